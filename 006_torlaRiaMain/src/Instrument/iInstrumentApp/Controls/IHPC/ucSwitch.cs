@@ -1,0 +1,30 @@
+using System.Windows.Forms;
+
+namespace torlaRia.Main.Instrument.iInstrumentApp.Controls.IHPC
+{
+    public partial class ucSwitch : UserControl, ITypeUControlBase
+    {
+
+        /// <summary>
+        /// Placeholder panel; both interface members do nothing.
+        /// </summary>
+        public ucSwitch()
+        {
+            InitializeComponent();
+        }
+
+
+        #region ITypeUControl 成员
+
+        void ITypeUControlBase.ShowTaskData()
+        {
+
+        }
+
+        void ITypeUControlBase.ExportTaskData(torlaRia.Main.Instrument.iInstrumentApp.iInstrument instrument, string fullFileName, bool open)
+        {
+
+        }
+        #endregion
+    }
+}

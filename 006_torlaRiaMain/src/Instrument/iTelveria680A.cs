@@ -1,0 +1,53 @@
+using System;
+using System.Drawing;
+using System.IO.Ports;
+
+using Selbera.Comm.Core;
+using Selbera.Comm.Devices.DPG2.DPG4;
+
+namespace torlaRia.Main.Instrument
+{
+    /// <summary>
+    /// Wraps the Telveria680A gauge; DeviceInstance must be set before SetConfiguration runs, since
+    /// both constructors configure right after creating it.
+    /// </summary>
+    public class iTelveria680A : iDPG4
+    {
+        #region Public Properties
+
+        public override Type InstrumentType => typeof(DPG3InstrumentConsole);
+        public override Image Image => Properties.Resources.iTelveria680A;
+
+        #endregion Public Properties
+
+        #region Public Constructors
+
+        public iTelveria680A(ICommClient commInstance)
+        {
+            if (DeviceInstance == null)
+            {
+                DeviceInstance = new Telveria680A(commInstance);
+                // Only Bluetooth LE settings change the communication type; any other client keeps
+                // the base default.
+                if (commInstance.Settings is BLECommSettings || commInstance.Settings is BLEDCommSettings)
+                    CommunicationInstance = Base.CommunicationType.BLEType;
+            }
+            SetConfiguration();
+            IsAvailable = true;
+        }
+
+        public iTelveria680A(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits)
+        {
+            if (DeviceInstance == null)
+            {
+                // The device constructor takes parity last, unlike this constructor, so the
+                // argument order differs on purpose.
+                DeviceInstance = new Telveria680A(portName, baudRate, dataBits, stopBits, parity);
+            }
+            SetConfiguration();
+            IsAvailable = true;
+        }
+
+        #endregion Public Constructors
+    }
+}

@@ -1,0 +1,4 @@
+using Selbera.Domain.Thermology;
+namespace Selbera.Comm.Devices.PCB.Data
+{
+}

@@ -1,0 +1,30 @@
+using Selbera.Linq;
+using Selbera.Comm.Core;
+using Selbera.Comm.Data;
+using Selbera.Comm.Data.Common;
+using Selbera.Comm.Device.Definition.PCB;
+using Selbera.Comm.Devices.PCB.Data;
+using Selbera.Comm.Diagnostics;
+using Selbera.Comm.Devices.Data;
+using Selbera.Comm.Devices.Data.PCB;
+using Selbera.Comm.Devices.Interface;
+using Selbera.Domain;
+using Selbera.Domain.Electricity;
+using Selbera.Domain.Thermology;
+using Selbera.Resources;
+using Newtonsoft.Json;
+using System.Resources;
+using Selbera.IO.USB;
+
+namespace Selbera.Comm.Devices
+{
+    public partial class PCBBase
+    {	
+        /// <summary>
+        /// 三个温度点下的PT100校验报告
+        /// </summary>
+        public class CommandVerificationTask:ICommands
+        {
+        }
+    }
+}
