@@ -1,0 +1,10 @@
+# Sets up the stand-ins of stubs/ for the programs and the tests (source it from the repository root):
+# puts stubs/bin on PATH, links the Windows system-folder programs at '/' (Mono gives an empty
+# Environment.SystemDirectory, so "\msiexec.exe" resolves from '/'), and sets MONO_IOMAP.
+STUBS="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
+export PATH="$STUBS/bin:$PATH"
+export MONO_IOMAP=all
+export MSIEXEC_PRODUCTS="${MSIEXEC_PRODUCTS:-$STUBS/bin/msiexec.products}"
+for prog in msiexec.exe; do
+  ln -sf "$STUBS/bin/$prog" "/$prog" 2>/dev/null || true
+done
