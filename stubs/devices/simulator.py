@@ -1,0 +1,94 @@
+#!/usr/bin/env python3
+"""Instrument simulator: the one stand-in for every instrument (devices are not rebuilt here).
+
+It keeps each instrument's state and computes every reply from it. One family module a file in families/
+(families/<name>.py with a class Instrument(options) whose handle(request) returns the reply text, or None for
+no reply). The transports:
+  --tcp PORT       text lines over TCP on 127.0.0.1 (0 = a free port); requests end with "\n", replies too
+  --pty PATH       the serial side: a pseudo-terminal whose slave is linked at PATH (e.g. /dev/ttyUSB7);
+                   requests and replies end with the family's TERMINATOR (default "\0")
+Prints "READY <port or path>" on stdout once it listens. Reply formats: README.md beside this file.
+"""
+import argparse
+import importlib.util
+import os
+import socket
+import sys
+import threading
+import tty
+
+HERE = os.path.dirname(os.path.abspath(__file__))
+
+
+def load_family(name, options):
+    spec = importlib.util.spec_from_file_location(name, os.path.join(HERE, "families", name + ".py"))
+    module = importlib.util.module_from_spec(spec)
+    spec.loader.exec_module(module)
+    return module, module.Instrument(options)
+
+
+def serve_stream(read, write, instrument, terminator):
+    buffer = b""
+    while True:
+        chunk = read()
+        if not chunk:
+            return
+        buffer += chunk
+        while terminator in buffer:
+            line, buffer = buffer.split(terminator, 1)
+            request = line.decode("latin-1").strip("\r")
+            if not request:
+                continue
+            reply = instrument.handle(request)
+            if reply is not None:
+                data = reply if isinstance(reply, bytes) else reply.encode("latin-1")
+                write(data + terminator)
+
+
+def main():
+    parser = argparse.ArgumentParser()
+    parser.add_argument("--family", required=True)
+    parser.add_argument("--tcp", type=int)
+    parser.add_argument("--pty")
+    parser.add_argument("--option", action="append", default=[], help="key=value handed to the family")
+    args = parser.parse_args()
+    options = dict(o.split("=", 1) for o in args.option)
+    module, instrument = load_family(args.family, options)
+    lock = threading.Lock()
+
+    def locked(request):
+        with lock:
+            return instrument.handle(request)
+
+    class Guarded:
+        handle = staticmethod(locked)
+
+    if args.tcp is not None:
+        terminator = getattr(module, "TCP_TERMINATOR", b"\n")
+        server = socket.socket()
+        server.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
+        server.bind(("127.0.0.1", args.tcp))
+        server.listen(8)
+        print("READY %d" % server.getsockname()[1], flush=True)
+        while True:
+            conn, _ = server.accept()
+            threading.Thread(target=serve_stream, daemon=True,
+                             args=(lambda c=conn: c.recv(4096), conn.sendall, Guarded, terminator)).start()
+    elif args.pty:
+        terminator = getattr(module, "SERIAL_TERMINATOR", b"\0")
+        master, slave = os.openpty()
+        tty.setraw(slave)
+        if os.path.lexists(args.pty):
+            os.remove(args.pty)
+        os.symlink(os.ttyname(slave), args.pty)
+        print("READY %s" % args.pty, flush=True)
+        try:
+            serve_stream(lambda: os.read(master, 4096), lambda d: os.write(master, d), Guarded, terminator)
+        finally:
+            os.remove(args.pty)
+    else:
+        sys.exit("give --tcp or --pty")
+
+
+if __name__ == "__main__":
+    main()
