@@ -8,3 +8,5 @@ export MSIEXEC_PRODUCTS="${MSIEXEC_PRODUCTS:-$STUBS/bin/msiexec.products}"
 for prog in msiexec.exe; do
   ln -sf "$STUBS/bin/$prog" "/$prog" 2>/dev/null || true
 done
+# The USB instruments the Selbera.IO.USB stand-in lists ("<vid> <pid> <location> <endpoint> [name]").
+export SELBERA_USB_DEVICES="${SELBERA_USB_DEVICES:-$STUBS/devices/usb-devices.txt}"
