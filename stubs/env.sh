@@ -10,3 +10,5 @@ for prog in msiexec.exe; do
 done
 # The USB instruments the Selbera.IO.USB stand-in lists ("<vid> <pid> <location> <endpoint> [name]").
 export SELBERA_USB_DEVICES="${SELBERA_USB_DEVICES:-$STUBS/devices/usb-devices.txt}"
+# The driver state the pnputil stand-in records and the USB stand-in reads.
+export SELBERA_USB_DRIVERS="${SELBERA_USB_DRIVERS:-${TMPDIR:-/tmp}/selbera-usb-drivers.txt}"
