@@ -10,6 +10,7 @@ using System.Threading;
 using System.IO;
 using System.Diagnostics;
 using System.Management;
+using ZigBeeDemo;
 
 namespace LiveUpdater
 {
