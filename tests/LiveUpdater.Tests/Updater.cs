@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text;
@@ -71,14 +72,41 @@ namespace LiveUpdater.Tests
             method.Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
+        /// <summary>
+        /// Clicks the handler that opens a file dialog, and in the dialog types the file name and
+        /// presses Open, as a person does.
+        /// </summary>
+        public static void ClickAndChoose(UpdaterMain form, string handler, string fileName)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
+                if (dialog == null)
+                    return;
+                timer.Stop();
+                List<Control> controls = new List<Control>();
+                AddAll(dialog, controls);
+                controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            };
+            timer.Start();
+            Click(form, handler);
+            timer.Dispose();
+        }
+
+        static void AddAll(Control parent, List<Control> controls)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                controls.Add(child);
+                AddAll(child, controls);
+            }
+        }
+
         public static T Get<T>(UpdaterMain form, string field)
         {
             return (T)typeof(UpdaterMain).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
-        public static void Set(UpdaterMain form, string field, object value)
-        {
-            typeof(UpdaterMain).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, value);
         }
 
         public static string Message(string id)

@@ -192,8 +192,8 @@ namespace LiveUpdater.Tests
             UpdaterMain form = Open(null, pid, "1.1.0.0");
             Updater.Get<RadioButton>(form, "rbnOffline").Checked = true;
             Updater.Click(form, "btnLineCheck_Click");
-            Updater.Set(form, "offlineUpdateFiles", zipFile);
-            Updater.Get<TextBox>(form, "textBox1").Text = zipFile;
+            Updater.ClickAndChoose(form, "btnScanFiles_Click", zipFile);
+            Assert.Equal(zipFile, Updater.Get<TextBox>(form, "textBox1").Text);
             return form;
         }
 
