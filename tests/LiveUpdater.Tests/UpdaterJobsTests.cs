@@ -137,6 +137,24 @@ namespace LiveUpdater.Tests
             }
         }
 
+        [Fact]
+        public void Download_of_a_missing_package_offers_retry()
+        {
+            Publish("1.2.0.0");
+            File.Delete(Path.Combine(server, "Land.zip"));
+            using (UpdateServer web = new UpdateServer(server))
+            {
+                UpdaterMain form = Open(web, 0, "1.1.0.0");
+                CheckOnline(form);
+
+                Updater.Click(form, "btnOK_Click");
+                Assert.True(Updater.Pump(() => Updater.Get<Button>(form, "btnRetry").Visible));
+
+                Assert.Equal(Updater.Message("UPDATE_NETWORK_ERROR_DURING_DOWNLOAD"), Updater.Get<Label>(form, "label2").Text);
+                Assert.False(Updater.Get<Button>(form, "btnSetup").Visible);
+            }
+        }
+
         /// <summary>
         /// Install and offline install end with RestartSetting, which asks WMI for the console user.
         /// Without the System.Management stand-in of stubs/ that call throws NotImplementedException
@@ -198,7 +216,7 @@ namespace LiveUpdater.Tests
         }
 
         [Fact]
-        public void Offline_update_refuses_another_product_and_installs_a_newer_one()
+        public void Offline_update_refuses_another_product_or_an_older_version_and_installs_a_newer_one()
         {
             Directory.CreateDirectory(Path.Combine(root, "offline"));
             string other = Path.Combine(root, "offline", "Other.zip");
@@ -212,6 +230,16 @@ namespace LiveUpdater.Tests
             Assert.Equal("old", File.ReadAllText(Path.Combine(app, "Land.exe")));
             Assert.False(sleep.HasExited);
             Assert.False(Directory.Exists(Path.Combine(root, "offline", "Other")));
+            form.Dispose();
+
+            string older = Path.Combine(root, "offline", "Older.zip");
+            Updater.Zip(older, "ProductInfo.ini", Updater.ProductInfo(Name, "1.0.0.0"), "Land.exe", "older");
+            form = OpenOffline(older, sleep.Id);
+            Updater.Click(form, "btnOfflineSetup_Click");
+
+            Assert.Equal(Updater.Message("UPDATE_CURRENT_SOFTWARE_VERSION_HIGHER_THAN_OFFLINE_UPDATE_PACKAGE"), Updater.Get<Label>(form, "label2").Text);
+            Assert.Equal("old", File.ReadAllText(Path.Combine(app, "Land.exe")));
+            Assert.False(sleep.HasExited);
             form.Dispose();
 
             // The name is compared with '/' read as ' '.
