@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# Builds the Windows API stand-ins of stubs/ (run it before starting a program or the tests; .ci/run runs it):
+# - kernel32/libkernel32.so and user32/libuser32.so (with the name libUser32.so, for DllImport("User32.dll")),
+#   found by Mono through LD_LIBRARY_PATH;
+# - System.Management/bin/System.Management.dll, the WMI stand-in that MONO_PATH puts before Mono's GAC.
+set -euo pipefail
+STUBS="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
+
+gcc -O2 -Wall -shared -fPIC -pthread -o "$STUBS/kernel32/libkernel32.so" "$STUBS/kernel32/kernel32.c"
+gcc -O2 -Wall -shared -fPIC -pthread -o "$STUBS/user32/libuser32.so" "$STUBS/user32/user32.c"
+ln -sf libuser32.so "$STUBS/user32/libUser32.so"
+
+dotnet build "$STUBS/System.Management/System.Management.csproj" -nologo -v q
+
