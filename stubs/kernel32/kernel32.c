@@ -1,7 +1,8 @@
 /*
- * Stand-in for the Windows kernel32.dll entry points that the programs declare with DllImport("kernel32"):
- * GetPrivateProfileString, WritePrivateProfileString (the INI file API) and SetProcessWorkingSetSize.
- * Built with gcc into libkernel32.so (stubs/build.sh); Mono finds it through LD_LIBRARY_PATH.
+ * Stand-in for the Windows kernel32.dll entry points that the programs declare with DllImport("kernel32") or
+ * DllImport("kernel32.dll"): GetPrivateProfileString, WritePrivateProfileString (the INI file API) and
+ * SetProcessWorkingSetSize. Built with gcc into libkernel32.so (stubs/build.sh); Mono finds it for both names
+ * (it tries lib<name>.so, with ".dll" dropped) through LD_LIBRARY_PATH.
  *
  * Which names Mono looks up: a DllImport without ExactSpelling is tried under its own name first, then with
  * the charset suffix, which is "A" for CharSet.Ansi (the default) and for CharSet.Auto on Linux, "W" for
