@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -38,10 +37,7 @@ namespace LiveUpdater.Tests
 
         /// <summary>
         /// Takes the argument as LiveUpdater's Main does (decode, split into pairs,
-        /// Constant.SetConstant) and opens the form. Without the user32 stand-in of stubs/ its
-        /// constructor stops at its last lines (the drop shadow through GetClassLong), after the
-        /// whole form is built; the constructor is then run on the instance itself so that the
-        /// built form is kept, and its cross-thread switch is set as those last lines do.
+        /// Constant.SetConstant) and opens the form.
         /// </summary>
         public static UpdaterMain Open(string argument)
         {
@@ -52,15 +48,7 @@ namespace LiveUpdater.Tests
                 argdic.Add(sArray[i], sArray[i + 1]);
             Constant.SetConstant(argdic);
 
-            UpdaterMain form = (UpdaterMain)FormatterServices.GetUninitializedObject(typeof(UpdaterMain));
-            try
-            {
-                typeof(UpdaterMain).GetConstructor(new[] { typeof(bool) }).Invoke(form, new object[] { false });
-            }
-            catch (TargetInvocationException e) when (e.InnerException is EntryPointNotFoundException)
-            {
-                Form.CheckForIllegalCrossThreadCalls = false;
-            }
+            UpdaterMain form = new UpdaterMain(false);
             form.Show();
             Application.DoEvents();
             return form;

@@ -156,20 +156,12 @@ namespace LiveUpdater.Tests
         }
 
         /// <summary>
-        /// Install and offline install end with RestartSetting, which asks WMI for the console user.
-        /// Without the System.Management stand-in of stubs/ that call throws NotImplementedException
-        /// after the files are in place; with it the form offers the restart (or asks for a manual one).
+        /// Install and offline install end with RestartSetting, which asks WMI (the System.Management stand-in of
+        /// stubs/) for the console user: the form offers the restart, or asks for a manual one.
         /// </summary>
         void Install(UpdaterMain form, string handler)
         {
-            try
-            {
-                Updater.Click(form, handler);
-            }
-            catch (TargetInvocationException e) when (e.InnerException is NotImplementedException)
-            {
-                return;
-            }
+            Updater.Click(form, handler);
             Assert.Contains(Updater.Get<Label>(form, "label2").Text, new[] { Updater.Message("UPDATE_UPDATE_SUCCESSFULLY_RESTART_SOFTWARE"), Updater.Message("UPDATE_UPDATE_SUCCESSFULLY_RESTART_SOFTWARE_MANUAL") });
         }
 
