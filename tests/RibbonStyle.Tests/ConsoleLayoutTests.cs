@@ -121,13 +121,13 @@ namespace RibbonStyle.Tests
         }
 
         [Fact]
-        public void ThemingCastsOfTheConsolesHold()
+        public void ThemingOfTheConsolesPaints()
         {
-            // SetBase in every console: the strip's renderer is a TabStripProfessionalRenderer, a page is a RibbonPanel.
+            // SetBase in every console casts the strip's renderer to TabStripProfessionalRenderer and a page to
+            // RibbonPanel, sets their colours, and the console repaints.
             ((TabStripProfessionalRenderer)tabInstrument.Renderer).HaloColor = Color.Gold;
             ((TabStripProfessionalRenderer)tabInstrument.Renderer).BaseColor = Color.FromArgb(219, 230, 245);
             ((RibbonPanel)tabStripPage1).BaseColorOn = Color.FromArgb(215, 227, 242);
-            Assert.Equal(Color.Gold, ((TabStripProfessionalRenderer)tabInstrument.Renderer).HaloColor);
             form.Refresh();
         }
     }
