@@ -20,7 +20,7 @@ namespace Selbera.Comm.Devices
 	/// HPC测试仪基类
 	/// </summary>
 	[Serializable]
-	public class HPCBase : SCPI_ECHO_BaseDevice,
+	public partial class HPCBase : SCPI_ECHO_BaseDevice,
 		IResettable,
 		IVersionStringReadable,
 		ISerialNumberModifiable,

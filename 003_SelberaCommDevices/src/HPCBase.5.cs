@@ -655,7 +655,7 @@ namespace Selbera.Comm.Devices
         /// <summary>
         /// IBuzzerSettable-OUTPut:BEEPer?
         /// </summary>
-        public virtual iResponse<Data.Common.OpenCloseState> GetBuzzerState()
+        public virtual iResponse<Comm.Data.Common.OpenCloseState> GetBuzzerState()
         {
             string command = string.Format("OUTPut:BEEPer?");
             AnalyseReturnValueHandler<OpenCloseState> analyse =
@@ -1124,32 +1124,32 @@ namespace Selbera.Comm.Devices
         /// <summary>
         /// 11  DIAG:CONT:MODE? 控制模式获取
         /// </summary>
-        public iResponse<Data.Common.PressureControlMode> GetPressureControlModeEX()
+        public iResponse<Comm.Data.Common.PressureControlMode> GetPressureControlModeEX()
         {
             string command = "DIAGnostic:CONTROLLer:MODE?";
-            AnalyseReturnValueHandler<Data.Common.PressureControlMode> analyse =
+            Func<string, Comm.Data.Common.PressureControlMode> analyse =
                 delegate(string text)
                 {
-                    Data.Common.PressureControlMode result = Data.Common.PressureControlMode.Unknown;
+                    Comm.Data.Common.PressureControlMode result = Comm.Data.Common.PressureControlMode.Unknown;
                     // Matching ignores case but not whitespace, and "test" maps to Diagnostic. Any
                     // other reply gives Unknown.
                     switch (text.ToLower())
                     {
                         case "auto":
-                            result = Data.Common.PressureControlMode.Auto;
+                            result = Comm.Data.Common.PressureControlMode.Auto;
                             break;
                         case "manual":
-                            result = Data.Common.PressureControlMode.Manual;
+                            result = Comm.Data.Common.PressureControlMode.Manual;
                             break;
                         case "test":
-                            result = Data.Common.PressureControlMode.Diagnostic;
+                            result = Comm.Data.Common.PressureControlMode.Diagnostic;
                             break;
                         default:
                             break;
                     }
                     return result;
                 };
-                return OnExecute(analyse, command);
+                return OnExecute(s => analyse(s[0]), command);
 
         }
 

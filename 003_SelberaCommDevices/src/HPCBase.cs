@@ -30,8 +30,7 @@ using ProtoBuf;
 
 namespace Selbera.Comm.Devices
 {
-    [Serializable]
-    public class HPCBase : SCPI_ECHO_BaseDevice,
+    public partial class HPCBase : SCPI_ECHO_BaseDevice,
         IResettable,
         IVersionStringReadable,
         ISerialNumberModifiable,
@@ -299,16 +298,13 @@ namespace Selbera.Comm.Devices
         #region - USB 功能 -
 
         /// <summary>
-        /// The VID/PID pair is static and shared by all instances, so it must be set before
-        /// GetAllOnlineUSBDevices is called.
+        /// The VID/PID pair is static and shared by all instances (fields in HPCBase.8.cs).
         /// </summary>
-        static int _vid;
         public static int VID
         {
             get { return HPCBase._vid; }
             set { HPCBase._vid = value; }
         }
-        static int _pid;
         public static int PID
         {
             get { return HPCBase._pid; }
