@@ -1,0 +1,64 @@
+using System;
+using System.Globalization;
+
+namespace Selbera.Domain.Mechanics
+{
+    /// <summary>
+    /// A pressure value with its unit.
+    /// </summary>
+    [Serializable]
+    public struct Pressure : IComparable<Pressure>
+    {
+        public static readonly Pressure Empty = new Pressure(0, Unit.unknown);
+
+        public double Value;
+        public Unit Unit;
+
+        public Pressure(double value, Unit unit)
+        {
+            Value = value;
+            Unit = unit;
+        }
+
+        /// <summary>The same pressure in another pressure unit.</summary>
+        public Pressure ToUnit(Unit unit)
+        {
+            return new Pressure(UnitConverter.Transfer(Value, Unit, unit), unit);
+        }
+
+        public bool IsEmpty()
+        {
+            return Unit == null || !Unit.IsValid;
+        }
+
+        public int CompareTo(Pressure other)
+        {
+            return Value.CompareTo(other.Unit == Unit ? other.Value : other.ToUnit(Unit).Value);
+        }
+
+        public static bool operator <(Pressure a, Pressure b)
+        {
+            return a.CompareTo(b) < 0;
+        }
+
+        public static bool operator >(Pressure a, Pressure b)
+        {
+            return a.CompareTo(b) > 0;
+        }
+
+        public static bool operator <=(Pressure a, Pressure b)
+        {
+            return a.CompareTo(b) <= 0;
+        }
+
+        public static bool operator >=(Pressure a, Pressure b)
+        {
+            return a.CompareTo(b) >= 0;
+        }
+
+        public override string ToString()
+        {
+            return Value.ToString(CultureInfo.InvariantCulture) + (Unit == null ? "" : Unit.Symbol);
+        }
+    }
+}
