@@ -1,0 +1,245 @@
+"""HPC family (hand-held pressure calibrator, 003): SCPI over TCP, with command echo.
+
+State: six pressure channels (1 IPM, 2 EPM A, 3 EPM B, 4 supply, 5 vacuum, 6 barometer) kept in Pa, each
+with its own display unit; the controller's set-point, control mode (MEASure / CONTrol / VENT), vent limit
+and slew rate; identity (serial number, model, versions); the clock (an offset to the host clock); and the
+SCPI error queue. In CONTrol the IPM pressure approaches the set-point exponentially (time constant TAU
+seconds), in VENT it falls to 0 (gauge); it is stable within STABLE_BAND of the range.
+Replies: README.md beside simulator.py ("HPC").
+"""
+import math
+import re
+import time
+from datetime import datetime, timedelta
+
+TCP_TERMINATOR = b"\n"
+
+# Pressure unit ids (as the Selbera.Domain PressureUnit holders number them) and their size in Pa.
+UNITS = {
+    "Pa": (1130, 1.0), "MPa": (1132, 1e6), "kPa": (1133, 1e3), "hPa": (1136, 100.0),
+    "bar": (1137, 1e5), "mbar": (1138, 100.0), "psi": (1141, 6894.757293168361),
+    "kg/cm2": (1145, 98066.5), "inH2O": (1146, 249.08891), "mmH2O": (1149, 9.80665),
+    "inHg": (1155, 3386.389), "mmHg": (1157, 133.322387415),
+}
+UNIT_BY_ID = {uid: (name, factor) for name, (uid, factor) in UNITS.items()}
+TAU = 0.15
+STABLE_BAND = 0.0005
+ERRORS = {
+    -113: "Undefined header",
+    -109: "Missing parameter",
+    -224: "Illegal parameter value",
+    -222: "Data out of range",
+    -221: "Settings conflict",
+}
+
+
+def keyword(pattern, token):
+    """SCPI keyword match: the upper-case short form or the whole word, any case."""
+    short = "".join(c for c in pattern if c.isupper() or c.isdigit() or c in "*?")
+    return token.upper() in (short.upper(), pattern.upper())
+
+
+def fmt(value):
+    return repr(float(value)) if value == value else "NaN"
+
+
+class Instrument:
+    def __init__(self, options):
+        self.echo = options.get("echo", "1") == "1"
+        self.serial = options.get("serial", "HPC2026120001")
+        self.model = options.get("model", "HPC-MP")
+        self.version = options.get("version", "HPC-MP V1.08")
+        self.firmware = options.get("firmware", "HPC-MP-V1.08")
+        self.range_pa = float(options.get("range_kpa", "2000")) * 1e3
+        self.atmos_pa = 101325.0
+        self.channels = {1: 0.0, 2: 0.0, 3: 0.0, 4: 0.0, 5: 0.0, 6: self.atmos_pa}
+        self.units = {n: UNITS["kPa"][0] for n in self.channels}
+        self.mode = "MEASure"
+        self.setpoint_pa = 0.0
+        self.vent_pa = 0.0
+        self.slew_pa = 1000.0
+        self.moved_at = time.monotonic()
+        self.start_pa = 0.0
+        self.target_pa = 0.0
+        self.clock_offset = timedelta(0)
+        self.errors = []
+
+    # ---- physics -------------------------------------------------------------------------
+    def ipm(self):
+        t = time.monotonic() - self.moved_at
+        return self.target_pa + (self.start_pa - self.target_pa) * math.exp(-t / TAU)
+
+    def move_to(self, target):
+        self.start_pa = self.ipm()
+        self.moved_at = time.monotonic()
+        self.target_pa = target
+
+    def pressure(self, n):
+        return self.ipm() if n == 1 else self.channels[n]
+
+    def stable(self):
+        return abs(self.ipm() - self.target_pa) <= STABLE_BAND * self.range_pa
+
+    def now(self):
+        return datetime.now() + self.clock_offset
+
+    # ---- protocol --------------------------------------------------------------------------
+    def error(self, code):
+        self.errors.append(code)
+        return None
+
+    def handle(self, request):
+        reply = self.dispatch(request.strip())
+        if not self.echo:
+            return reply
+        return request if reply is None else request + "\n" + reply
+
+    def dispatch(self, line):
+        header, _, arg = line.partition(" ")
+        arg = arg.strip()
+        tokens = header.lstrip(":").split(":")
+        query = header.endswith("?")
+        if query:
+            tokens[-1] = tokens[-1][:-1]
+
+        def match(*pattern):
+            if len(pattern) != len(tokens):
+                return None
+            numbers = []
+            for p, t in zip(pattern, tokens):
+                m = re.fullmatch(r"([A-Za-z*]+)(\d*)", t)
+                if not m:
+                    return None
+                word, num = m.groups()
+                if p.endswith("#"):
+                    if not keyword(p[:-1], word):
+                        return None
+                    numbers.append(int(num or "1"))
+                elif num or not keyword(p, word):
+                    return None
+            return numbers or [None]
+
+        if match("*CLS"):
+            self.errors.clear()
+            return None
+        if match("*RST"):
+            self.__init__({"echo": "1" if self.echo else "0", "serial": self.serial, "model": self.model,
+                           "version": self.version, "firmware": self.firmware,
+                           "range_kpa": str(self.range_pa / 1e3)})
+            return None
+        if match("SYSTem", "ERRor") and query:
+            code = self.errors.pop(0) if self.errors else 0
+            return '%d,"%s"' % (code, ERRORS.get(code, "No error"))
+        if match("DIAGnostic", "VERSion") and query:
+            return self.version
+        if match("DIAGnostic", "IDN"):
+            if query:
+                return self.serial
+            if not arg:
+                return self.error(-109)
+            self.serial = arg
+            return None
+        if match("DIAGnostic", "MODel"):
+            if query:
+                return self.model
+            return self.error(-221)  # the model is set on the instrument only
+        if match("SYSTem", "VERSion") and query:
+            part = arg.strip('"').upper()
+            if part.startswith("CONT") or part.startswith("ELEC"):
+                return self.firmware
+            return self.error(-224)
+        n = match("MEASure", "SCALar", "PRESsure#")
+        if n and query:
+            ch = n[0]
+            if ch not in self.channels:
+                return self.error(-224)
+            name, factor = UNIT_BY_ID[self.units[ch]]
+            return "%s,%d" % (fmt(self.pressure(ch) / factor), self.units[ch])
+        n = match("UNIT", "PRESsure#")
+        if n:
+            ch = n[0]
+            if ch not in self.channels:
+                return self.error(-224)
+            if query:
+                return str(self.units[ch])
+            name = arg.strip('"')
+            if name not in UNITS:
+                return self.error(-224)
+            self.units[ch] = UNITS[name][0]
+            return None
+        if match("SOURce", "PRESsure"):
+            factor = UNIT_BY_ID[self.units[1]][1]
+            if query:
+                return "%s,%d" % (fmt(self.setpoint_pa / factor), self.units[1])
+            value = self.number(arg)
+            if value is None:
+                return None
+            pa = value * factor
+            if not (-self.atmos_pa <= pa <= self.range_pa):
+                return self.error(-222)
+            self.setpoint_pa = pa
+            if self.mode == "CONTrol":
+                self.move_to(pa)
+            return None
+        if match("CALCulate", "PRESsure", "LIMit", "VENT"):
+            factor = UNIT_BY_ID[self.units[1]][1]
+            if query:
+                return "%s,%d" % (fmt(self.vent_pa / factor), self.units[1])
+            value = self.number(arg)
+            if value is None:
+                return None
+            pa = value * factor
+            if not (0 <= pa <= self.range_pa):
+                return self.error(-222)
+            self.vent_pa = pa
+            return None
+        if match("OUTPut", "PRESsure", "MODE") or match("OUTPut", "MODE"):
+            if query:
+                return self.mode
+            for mode in ("MEASure", "CONTrol", "VENT"):
+                if keyword(mode, arg):
+                    self.set_mode(mode)
+                    return None
+            return self.error(-224)
+        if match("OUTPut", "PRESsure", "STABle") and query:
+            return "1" if self.stable() else "0"
+        if match("SYSTem", "DATE") and query:
+            d = self.now()
+            return "%04d,%02d,%02d" % (d.year, d.month, d.day)
+        if match("SYSTem", "TIME") and query:
+            d = self.now()
+            return "%02d,%02d,%02d" % (d.hour, d.minute, d.second)
+        if match("SYSTem", "RTC") and not query:
+            when = self.parse_datetime(arg.strip('"'))
+            if when is None:
+                return self.error(-224)
+            self.clock_offset = when - datetime.now()
+            return None
+        return self.error(-113)
+
+    def set_mode(self, mode):
+        self.mode = mode
+        if mode == "CONTrol":
+            self.move_to(self.setpoint_pa)
+        elif mode == "VENT":
+            self.move_to(0.0)
+        else:
+            self.start_pa = self.target_pa = self.ipm()
+            self.moved_at = time.monotonic()
+
+    def number(self, text):
+        try:
+            return float(text)
+        except ValueError:
+            self.error(-224)
+            return None
+
+    @staticmethod
+    def parse_datetime(text):
+        for f in ("%m/%d/%Y %H:%M:%S", "%m/%d/%Y %I:%M:%S %p", "%d/%m/%Y %H:%M:%S", "%Y-%m-%d %H:%M:%S",
+                  "%Y/%m/%d %H:%M:%S", "%d.%m.%Y %H:%M:%S"):
+            try:
+                return datetime.strptime(text, f)
+            except ValueError:
+                pass
+        return None
