@@ -51,6 +51,16 @@ namespace Selbera.Comm.Commander
         }
 
         /// <summary>
+        /// CRC-16/MODBUS of the first length bytes.
+        /// </summary>
+        public static ushort CRCModBus(byte[] data, int length)
+        {
+            byte[] part = new byte[length];
+            Array.Copy(data, part, length);
+            return (ushort)new CRCEntity(CRCCoding.Modbus).Sum(part);
+        }
+
+        /// <summary>
         /// The checksum of the entity's coding.
         /// </summary>
         public int Sum(byte[] data)

@@ -1,0 +1,28 @@
+using System;
+using Selbera.Comm.Core;
+using Selbera.Comm.Devices;
+
+namespace Selbera.Comm.Data.DPS
+{
+    /// <summary>
+    /// A DPS100 external pressure module, spoken to in ConST through the transport it is given.
+    /// </summary>
+    public class DPS100 : ConSTBaseDevice
+    {
+        public DPS100(ICommClient commInstance)
+            : base(commInstance)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A DPS-EX external pressure module, spoken to in ConST through the transport it is given.
+    /// </summary>
+    public class DPSEX : ConSTBaseDevice
+    {
+        public DPSEX(ICommClient commInstance)
+            : base(commInstance)
+        {
+        }
+    }
+}
