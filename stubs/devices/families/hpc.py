@@ -49,7 +49,7 @@ class Instrument:
         self.serial = options.get("serial", "HPC2026120001")
         self.model = options.get("model", "HPC-MP")
         self.version = options.get("version", "HPC-MP V1.08")
-        self.firmware = options.get("firmware", "HPC-MP-V1.08")
+        self.firmware = options.get("firmware", "HPC-MP V1.08")
         self.range_pa = float(options.get("range_kpa", "2000")) * 1e3
         self.atmos_pa = 101325.0
         self.channels = {1: 0.0, 2: 0.0, 3: 0.0, 4: 0.0, 5: 0.0, 6: self.atmos_pa}

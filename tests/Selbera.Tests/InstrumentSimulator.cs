@@ -1,0 +1,73 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+
+namespace Selbera.Tests
+{
+    /// <summary>
+    /// Starts stubs/devices/simulator.py for one instrument family on a free loopback port and stops it
+    /// when disposed.
+    /// </summary>
+    public sealed class InstrumentSimulator : IDisposable
+    {
+        private readonly Process _process;
+
+        public InstrumentSimulator(string family, params string[] options)
+        {
+            string script = FindScript();
+            string arguments = "\"" + script + "\" --family " + family + " --tcp 0";
+            foreach (string option in options)
+                arguments += " --option " + option;
+            _process = Process.Start(new ProcessStartInfo("python3", arguments)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = false,
+            });
+            string ready = _process.StandardOutput.ReadLine();
+            if (ready == null || !ready.StartsWith("READY "))
+            {
+                Dispose();
+                throw new InvalidOperationException("simulator did not start: " + ready);
+            }
+            Port = int.Parse(ready.Substring(6));
+        }
+
+        public IPAddress Address
+        {
+            get { return IPAddress.Loopback; }
+        }
+
+        public int Port { get; private set; }
+
+        private static string FindScript()
+        {
+            DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null)
+            {
+                string candidate = Path.Combine(dir.FullName, "stubs", "devices", "simulator.py");
+                if (File.Exists(candidate))
+                    return candidate;
+                dir = dir.Parent;
+            }
+            throw new FileNotFoundException("stubs/devices/simulator.py");
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                if (!_process.HasExited)
+                {
+                    _process.Kill();
+                    _process.WaitForExit(2000);
+                }
+            }
+            catch (InvalidOperationException)
+            {
+            }
+            _process.Dispose();
+        }
+    }
+}
