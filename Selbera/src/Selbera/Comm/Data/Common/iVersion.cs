@@ -1,0 +1,41 @@
+using System;
+
+namespace Selbera.Comm.Data.Common
+{
+    /// <summary>
+    /// A firmware version as the instruments report it: a prefix naming the instrument or board
+    /// ("HPC-LLP", "APC2", ...) and the version numbers.
+    /// </summary>
+    [Serializable]
+    public class iVersion
+    {
+        public iVersion()
+        {
+            Prefix = string.Empty;
+        }
+
+        public iVersion(string prefix, int majorVersion, int minorVersion, int buildNumber, int revision)
+        {
+            Prefix = prefix ?? string.Empty;
+            MajorVersion = majorVersion;
+            MinorVersion = minorVersion;
+            BuildNumber = buildNumber;
+            Revision = revision;
+        }
+
+        public string Prefix { get; set; }
+
+        public int MajorVersion { get; set; }
+
+        public int MinorVersion { get; set; }
+
+        public int BuildNumber { get; set; }
+
+        public int Revision { get; set; }
+
+        public override string ToString()
+        {
+            return string.Format("{0} V{1}.{2}.{3}.{4}", Prefix, MajorVersion, MinorVersion, BuildNumber, Revision).Trim();
+        }
+    }
+}
