@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Selbera.Comm.Data.HPC;
 using Selbera.Comm.Data.Common;
+using HartProcessItem = Selbera.Comm.Data.HPC.HartProcessItem;
 using System.IO.Ports;
 using Selbera.Comm.Core;
 using System.Net;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Selbera.Comm.Data;
 using Selbera.Comm.Data.Common;
+using HartProcessItem = Selbera.Comm.Data.HPC.HartProcessItem;
 using Selbera.Comm.Data.Devices;
 using Selbera.Comm.Data.Resources;
 using Selbera.Comm.Commander;
