@@ -56,7 +56,7 @@ namespace Selbera.Comm.Devices
 
             if (this.IsSupportECHO)
             {
-                AnalyseReturnValueHandler<ValueAndUnit> func = (x) =>
+                Func<string, ValueAndUnit> func = (x) =>
                 {
                     int temp;
                     bool s = int.TryParse(x, out temp);
@@ -115,7 +115,7 @@ namespace Selbera.Comm.Devices
                         Thread.Sleep(2000);
                     }
 
-                    AnalyseReturnValueHandler<ValueAndUnit> func = (x) =>
+                    Func<string, ValueAndUnit> func = (x) =>
                     {
                         int temp;
                         bool s = int.TryParse(x, out temp);
@@ -324,7 +324,7 @@ namespace Selbera.Comm.Devices
         public iResponse<AutoStepInfo> GetAutoStepInfo()
         {
             string cmdstr = "SYSTem:CONTrol:ATUOstep?";
-            AnalyseReturnValueHandler<AutoStepInfo> func = (x) =>
+            Func<string, AutoStepInfo> func = (x) =>
             {
                 AutoStepInfo info = new AutoStepInfo();
                 // The reply must hold at least nine comma-separated fields in this order: low, up,
@@ -375,7 +375,7 @@ namespace Selbera.Comm.Devices
             // field by its position in the comma-separated reply. If the field order changes on
             // the device, all of these break together.
             string cmdstr = "DIAGnostic:CONTROLLer:INFomation?";
-            AnalyseReturnValueHandler<double> func = (x) =>
+            Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 double value = Convert.ToDouble(strvalue[0]);
@@ -391,7 +391,7 @@ namespace Selbera.Comm.Devices
         public iResponse<double> Get8_8VPowerVoltage()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:INFomation?";
-            AnalyseReturnValueHandler<double> func = (x) =>
+            Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 double value = Convert.ToDouble(strvalue[1]);
@@ -408,7 +408,7 @@ namespace Selbera.Comm.Devices
         public iResponse<double> GetPlus8VPowerVoltage()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:INFomation?";
-            AnalyseReturnValueHandler<double> func = (x) =>
+            Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 double value = Convert.ToDouble(strvalue[2]);
@@ -426,7 +426,7 @@ namespace Selbera.Comm.Devices
         public iResponse<double> GetPlus5VPowerVoltage()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:INFomation?";
-            AnalyseReturnValueHandler<double> func = (x) =>
+            Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 double value = Convert.ToDouble(strvalue[3]);
@@ -443,7 +443,7 @@ namespace Selbera.Comm.Devices
         public iResponse<double> GetMinus5VPowerVoltage()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:INFomation?";
-            AnalyseReturnValueHandler<double> func = (x) =>
+            Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 double value = Convert.ToDouble(strvalue[4]);
@@ -461,7 +461,7 @@ namespace Selbera.Comm.Devices
         public iResponse<double> GetMotorCurrent()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:INFomation?";
-            AnalyseReturnValueHandler<double> func = (x) =>
+            Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 // Field 10 is scaled by 1000. A reply of 0.25 gives 250.
@@ -479,7 +479,7 @@ namespace Selbera.Comm.Devices
         public iResponse<double> GetBMP280_OriginalAtmosphere()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:INFomation?";
-            AnalyseReturnValueHandler<double> func = (x) =>
+            Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 // Field 11 is scaled by 100. A reply of 1013.25 gives 101325.
@@ -497,7 +497,7 @@ namespace Selbera.Comm.Devices
         public iResponse<double> GetBMP280_Atmosphere()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:INFomation?";
-            AnalyseReturnValueHandler<double> func = (x) =>
+            Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 // Field 12 is scaled by 100, the same as the raw reading.
@@ -515,7 +515,7 @@ namespace Selbera.Comm.Devices
         public iResponse<double> GetBMP280_Temperature()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:INFomation?";
-            AnalyseReturnValueHandler<double> func = (x) =>
+            Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 double value = Convert.ToDouble(strvalue[13]);
@@ -533,7 +533,7 @@ namespace Selbera.Comm.Devices
         public iResponse<double> GetMotor_Temperature()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:INFomation?";
-            AnalyseReturnValueHandler<double> func = (x) =>
+            Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 double value = Convert.ToDouble(strvalue[14]);
@@ -550,7 +550,7 @@ namespace Selbera.Comm.Devices
         public iResponse<int> GetValveStateValue()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:INFomation?";
-            AnalyseReturnValueHandler<int> func = (x) =>
+            Func<string, int> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 // This returns the valve state as a plain integer, with no mapping to an enum.
@@ -595,7 +595,7 @@ namespace Selbera.Comm.Devices
             // is only meaningful when field 20 of the controller information reply is 1, and that
             // is not checked here.
             string cmdstr = "DIAGnostic:CONTROLLer:POWer:StATe?";
-            AnalyseReturnValueHandler<GetSourceState> func = (x) =>
+            Func<string, GetSourceState> func = (x) =>
             {
                 GetSourceState rst = new GetSourceState();
                 string[] strvalue = x.Split(',');
@@ -635,7 +635,7 @@ namespace Selbera.Comm.Devices
         public iResponse<PowerState> Get8_8VPowerState()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:POWer:StATe?";
-            AnalyseReturnValueHandler<PowerState> func = (x) =>
+            Func<string, PowerState> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 // Field 9 is read here. GetControlPanelPowerState maps field 9 to Plus8V, so the
@@ -652,7 +652,7 @@ namespace Selbera.Comm.Devices
         public iResponse<PowerState> GetPlus8VPowerState()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:POWer:StATe?";
-            AnalyseReturnValueHandler<PowerState> func = (x) =>
+            Func<string, PowerState> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (PowerState)Convert.ToInt32(strvalue[10]);
@@ -666,7 +666,7 @@ namespace Selbera.Comm.Devices
         public iResponse<PowerState> GetPlus5VPowerState()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:POWer:StATe?";
-            AnalyseReturnValueHandler<PowerState> func = (x) =>
+            Func<string, PowerState> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (PowerState)Convert.ToInt32(strvalue[11]);
@@ -681,7 +681,7 @@ namespace Selbera.Comm.Devices
         public iResponse<PowerState> GetMinus5VPowerState()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:POWer:StATe?";
-            AnalyseReturnValueHandler<PowerState> func = (x) =>
+            Func<string, PowerState> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (PowerState)Convert.ToInt32(strvalue[12]);
@@ -695,7 +695,7 @@ namespace Selbera.Comm.Devices
         public iResponse<PowerState> Get3_3VPowerState()
         {
             string cmdstr = "DIAGnostic:CONTROLLer:POWer:StATe?";
-            AnalyseReturnValueHandler<PowerState> func = (x) =>
+            Func<string, PowerState> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (PowerState)Convert.ToInt32(strvalue[13]);
@@ -746,7 +746,7 @@ namespace Selbera.Comm.Devices
         public iResponse<double> GetBatteryCapacity()
         {
             string cmdstr = "DIAGnostic:BATTery:CAPacity?";
-            AnalyseReturnValueHandler<double> func = (x) =>
+            Func<string, double> func = (x) =>
             {
                 double capacity = Convert.ToDouble(x);
                 return capacity;
@@ -761,7 +761,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Voltage> GetBatteryVoltage()
         {
             string cmdstr = "DIAGnostic:BATTery:VOLTage?";
-            AnalyseReturnValueHandler<Voltage> func = (x) =>
+            Func<string, Voltage> func = (x) =>
             {
                 Voltage vol = new Voltage(Convert.ToDouble(x));
                 return vol;
@@ -778,7 +778,7 @@ namespace Selbera.Comm.Devices
             // This sends the capacity query, so the returned current holds the same number as
             // GetBatteryCapacity.
             string cmdstr = "DIAGnostic:BATTery:CAPacity?";
-            AnalyseReturnValueHandler<Current> func = (x) =>
+            Func<string, Current> func = (x) =>
             {
                 Current cur = new Current(Convert.ToDouble(x));
                 return cur;
@@ -804,7 +804,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> Check24VPower()
         {
             string cmdstr = "DIAGnostic:ElECtricity:EXCeption?";
-            AnalyseReturnValueHandler<CheckStata> func = (x) =>
+            Func<string, CheckStata> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 // The field is parsed as a base-2 string. "1" gives 1 and "0" gives 0. Any digit
@@ -820,7 +820,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> CheckAnalog5VPower()
         {
             string cmdstr = "DIAGnostic:ElECtricity:EXCeption?";
-            AnalyseReturnValueHandler<CheckStata> func = (x) =>
+            Func<string, CheckStata> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 // Field 11 is shared by several checks in this region, so they all report the same
@@ -836,7 +836,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> CheckDigital5VPower()
         {
             string cmdstr = "DIAGnostic:ElECtricity:EXCeption?";
-            AnalyseReturnValueHandler<CheckStata> func = (x) =>
+            Func<string, CheckStata> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (CheckStata)Convert.ToInt32(strvalue[11], 2);
@@ -851,7 +851,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> CheckAnalog2_5VPower()
         {
             string cmdstr = "DIAGnostic:ElECtricity:EXCeption?";
-            AnalyseReturnValueHandler<CheckStata> func = (x) =>
+            Func<string, CheckStata> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 // The parsed bit is shifted left by one, so "1" gives CheckStata value 2 and "0"
@@ -867,7 +867,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> CheckAnalogNegative2_5VPower()
         {
             string cmdstr = "DIAGnostic:ElECtricity:EXCeption?";
-            AnalyseReturnValueHandler<CheckStata> func = (x) =>
+            Func<string, CheckStata> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (CheckStata)Convert.ToInt32(Convert.ToInt32(strvalue[11], 2) << 1);
@@ -884,7 +884,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> CheckAD5700()
         {
             string cmdstr = "DIAGnostic:ElECtricity:EXCeption?";
-            AnalyseReturnValueHandler<CheckStata> func = (x) =>
+            Func<string, CheckStata> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (CheckStata)Convert.ToInt32(strvalue[20], 2);
@@ -898,7 +898,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> CheckAD7190()
         {
             string cmdstr = "DIAGnostic:ElECtricity:EXCeption?";
-            AnalyseReturnValueHandler<CheckStata> func = (x) =>
+            Func<string, CheckStata> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (CheckStata)Convert.ToInt32(strvalue[19], 2);
@@ -912,7 +912,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> CheckAD7190WithOutInterruptDriven()
         {
             string cmdstr = "DIAGnostic:ElECtricity:EXCeption?";
-            AnalyseReturnValueHandler<CheckStata> func = (x) =>
+            Func<string, CheckStata> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (CheckStata)Convert.ToInt32(strvalue[19], 2);
@@ -926,7 +926,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> CheckAD7190ReSet()
         {
             string cmdstr = "DIAGnostic:ElECtricity:EXCeption?";
-            AnalyseReturnValueHandler<CheckStata> func = (x) =>
+            Func<string, CheckStata> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 // Field 19 is read as a decimal number. Any value of 1 or more is mapped to 1 and
@@ -942,7 +942,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> CheckMemory()
         {
             string cmdstr = "DIAGnostic:ElECtricity:EXCeption?";
-            AnalyseReturnValueHandler<CheckStata> func = (x) =>
+            Func<string, CheckStata> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (CheckStata)Convert.ToInt32(strvalue[2], 2);
@@ -956,7 +956,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> CheckCalData()
         {
             string cmdstr = "DIAGnostic:ElECtricity:EXCeption?";
-            AnalyseReturnValueHandler<CheckStata> func = (x) =>
+            Func<string, CheckStata> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 // Field 11 is reduced to 0 or 1, the same way as in CheckAD7190ReSet. A
@@ -972,7 +972,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> CheckCRC()
         {
             string cmdstr = "DIAGnostic:ElECtricity:EXCeption?";
-            AnalyseReturnValueHandler<CheckStata> func = (x) =>
+            Func<string, CheckStata> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (CheckStata)Convert.ToInt32(strvalue[11], 2);
@@ -986,7 +986,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> TestMemory_Controller(Int32 index)
         {
             string cmdstr = "DIAGnostic:CONTROLLer:FRAM:AUToTEST " + index.ToString();
-            AnalyseReturnValueHandler<CheckStata> func = (x) =>
+            Func<string, CheckStata> func = (x) =>
             {
                 // Only the lowest bit of the reply is kept. A reply of 3 gives 1.
                 return (CheckStata)(Convert.ToInt32(x) % 2);
@@ -1014,7 +1014,7 @@ namespace Selbera.Comm.Devices
             // These read by position from the mainboard information reply, not from the controller
             // information reply used above.
             string cmdstr = "DIAGnostic:MBOard:INFomation?";
-            AnalyseReturnValueHandler<PowerState> func = (x) =>
+            Func<string, PowerState> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (PowerState)Convert.ToInt32(strvalue[1]);
@@ -1028,7 +1028,7 @@ namespace Selbera.Comm.Devices
         public iResponse<PowerState> Get4_2VPowerStata()
         {
             string cmdstr = "DIAGnostic:MBOard:INFomation?";
-            AnalyseReturnValueHandler<PowerState> func = (x) =>
+            Func<string, PowerState> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (PowerState)Convert.ToInt32(strvalue[6]);
@@ -1042,7 +1042,7 @@ namespace Selbera.Comm.Devices
         public iResponse<PowerState> Get5VPowerStata()
         {
             string cmdstr = "DIAGnostic:MBOard:INFomation?";
-            AnalyseReturnValueHandler<PowerState> func = (x) =>
+            Func<string, PowerState> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 return (PowerState)Convert.ToInt32(strvalue[9]);
@@ -1058,7 +1058,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Voltage> GetBatteryVoltageWithMainboard()
         {
             string cmdstr = "DIAGnostic:MBOard:INFomation?";
-            AnalyseReturnValueHandler<Voltage> func = (x) =>
+            Func<string, Voltage> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
                 // Field 10 of the mainboard reply is read as the battery voltage.

@@ -48,7 +48,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Voltage> GetPowerAdapterVoltage()
         {
             string command = "DIAGnostic:MBOard:INFomation?";
-            var analyse = new AnalyseReturnValueHandler<Voltage>(delegate(string text)
+            var analyse = new Func<string, Voltage>(delegate(string text)
                     {
                         string[] hpc = text.Split(',');
                         // Anything other than exactly seven fields falls back to Positive8V
@@ -81,7 +81,7 @@ namespace Selbera.Comm.Devices
         {
 
             string command = "DIAGnostic:MBOard:INFomation?";
-            var analyse = new AnalyseReturnValueHandler<Voltage>(delegate(string text)
+            var analyse = new Func<string, Voltage>(delegate(string text)
             {
                 string[] hpc = text.Split(',');
                 if (hpc.Length != 7)
@@ -128,7 +128,7 @@ namespace Selbera.Comm.Devices
         public iResponse<List<double>> GetEnergyCheckStata()
         {
             string command = "TEST:Consumption?";
-            var analyse = new AnalyseReturnValueHandler<List<double>>(delegate(string text)
+            var analyse = new Func<string, List<double>>(delegate(string text)
                                                         {
                                                             // Only a reply with exactly two fields is parsed;
                                                             // anything else gives an empty list and no error.
@@ -152,7 +152,7 @@ namespace Selbera.Comm.Devices
         public iResponse<CheckStata> GetPowerCheckStata()
         {
             string command = "DIAGnostic:ElECtricity:EXCeption:DATA?";
-            var analyse = new AnalyseReturnValueHandler<CheckStata>(delegate(string text)
+            var analyse = new Func<string, CheckStata>(delegate(string text)
                     {
                         // Only the exact text "OK,OK" passes, so added whitespace or different
                         // letter case gives a failure.
@@ -174,7 +174,7 @@ namespace Selbera.Comm.Devices
         public iResponse <List<double>> GetVoltageCheckStata()
         {
             string command = "TEST:ElECtricity:ITEM? V";
-            var analyse = new AnalyseReturnValueHandler<List<double>>(delegate(string text)
+            var analyse = new Func<string, List<double>>(delegate(string text)
             {
                 // Every field is parsed with no length check; a field that is not a number throws,
                 // and double.Parse uses the current culture.
@@ -195,7 +195,7 @@ namespace Selbera.Comm.Devices
         public iResponse<List<double>> GetCurrentCheckStata()
         {
             string command = "TEST:ElECtricity:ITEM? MA";
-            var analyse = new AnalyseReturnValueHandler<List<double>>(delegate(string text)
+            var analyse = new Func<string, List<double>>(delegate(string text)
             {
                 string[] hpc = text.Split(',');
                 List<double> mac = new List<double>();
@@ -214,7 +214,7 @@ namespace Selbera.Comm.Devices
         public iResponse<List<double>> GetSourceCurrentCheckStata()
         {
             string command = "TEST:ElECtricity:ITEM? MASource";
-            var analyse = new AnalyseReturnValueHandler<List<double>>(delegate(string text)
+            var analyse = new Func<string, List<double>>(delegate(string text)
             {
                 string[] hpc = text.Split(',');
                 List<double> mac = new List<double>();
@@ -233,7 +233,7 @@ namespace Selbera.Comm.Devices
         public iResponse<List<int>> GetSwitchCheckStata()
         {
             string command = "TEST:ElECtricity:ITEM? SW";
-            var analyse = new AnalyseReturnValueHandler<List<int>>(delegate(string text)
+            var analyse = new Func<string, List<int>>(delegate(string text)
             {
                 // The switch readings are parsed as integers, so a fractional or empty field
                 // throws.
@@ -272,7 +272,7 @@ namespace Selbera.Comm.Devices
             // The free-space reply is returned as raw comma-separated strings, and the number of
             // fields is left for the caller to check.
             string command = "MMEMory:DISK:FREE? \"\\SDMemory\"";
-            var analyse = new AnalyseReturnValueHandler<List<string>>(delegate(string text)
+            var analyse = new Func<string, List<string>>(delegate(string text)
                                                     {
                                                         var sds = text.Split(',');
                                                         return sds.ToList() ;
@@ -376,7 +376,7 @@ namespace Selbera.Comm.Devices
         public iResponse<bool> SearchFile(string path)
         {
             string command = string.Format("MMEMory:EXISt:FILE? \"{0}\"", path);
-            var analyse = new AnalyseReturnValueHandler<bool>(delegate(string text)
+            var analyse = new Func<string, bool>(delegate(string text)
             {
                 // Any reply other than "1" reports the file as missing, including an error text.
                 if (text.Trim() == "0")
@@ -402,7 +402,7 @@ namespace Selbera.Comm.Devices
         public iResponse<bool> SearchStorageCardFile(string path)
         {
             string command = "MMEMory:EXISt:FILE? \"\\Storage_Card\\" + path + "\"";
-            var analyse = new AnalyseReturnValueHandler<bool>(delegate(string text)
+            var analyse = new Func<string, bool>(delegate(string text)
             {
                 // Unlike SearchFile, the reply is not trimmed here, so "1" followed by whitespace
                 // reads as false.
@@ -428,7 +428,7 @@ namespace Selbera.Comm.Devices
         public iResponse<bool> SearchDirectory(string path)
         {
             string command = string.Format("MMEMory:EXISt:DIREctory? \"{0}\"", path);
-            var analyse = new AnalyseReturnValueHandler<bool>(delegate(string text)
+            var analyse = new Func<string, bool>(delegate(string text)
             {
                 // The directory query treats "-1" as not found; any other reply that is not "1"
                 // also gives false.
@@ -469,7 +469,7 @@ namespace Selbera.Comm.Devices
         public iResponse<string> ReadFileData(string path)
         {
             string command = string.Format("MMEMory:DATA? \"{0}\"", path);
-            var analyse = new AnalyseReturnValueHandler<string>(delegate(string text)
+            var analyse = new Func<string, string>(delegate(string text)
             {
                 return text;
             });
@@ -484,7 +484,7 @@ namespace Selbera.Comm.Devices
             string command = string.Format("MMEMory:DELete \"{0}\"", path);
             // The raw reply text is parsed but the result is returned as a plain iResponse, so the
             // text is not seen by the caller.
-            var analyse = new AnalyseReturnValueHandler<string>(delegate(string text)
+            var analyse = new Func<string, string>(delegate(string text)
             {
                 return text;
             });
@@ -499,7 +499,7 @@ namespace Selbera.Comm.Devices
             // The path is placed under Storage_Card by joining strings, so the caller passes a
             // name relative to the card root.
             string command = "MMEMory:DELete \"\\Storage_Card\\" + path + "\"";
-            var analyse = new AnalyseReturnValueHandler<string>(delegate(string text)
+            var analyse = new Func<string, string>(delegate(string text)
             {
                 return text;
             });
@@ -530,7 +530,7 @@ namespace Selbera.Comm.Devices
         public iResponse<ProgramState> GetProgramState(string ProgramPath)
         {
             string command = string.Format("PROGram:STATe? \"{0}\"", ProgramPath);
-            var analyse = new AnalyseReturnValueHandler<ProgramState>(delegate(string text)
+            var analyse = new Func<string, ProgramState>(delegate(string text)
                     {
                         // States are matched without regard to case or surrounding whitespace, and
                         // any other reply maps to Unknown instead of an error.
@@ -918,7 +918,7 @@ namespace Selbera.Comm.Devices
             // The reply is a flat comma list of groups: a positive count or flag, then name,
             // encryption and signal. For example "1,Lab,WPA,70" gives one network named Lab with
             // WPA and signal 70.
-            AnalyseReturnValueHandler<List<WifiNameAndConnector>> analyse = delegate(string text)
+            Func<string, List<WifiNameAndConnector>> analyse = delegate(string text)
             {
                 // The fields are split on every comma, so a network name that contains a comma
                 // shifts every later field.
@@ -1149,7 +1149,7 @@ namespace Selbera.Comm.Devices
                     }
                     return result;
                 };
-                return OnExecute(s => analyse(s[0]), command);
+                return OnExecute(analyse, command);
 
         }
 

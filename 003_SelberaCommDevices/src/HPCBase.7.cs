@@ -636,7 +636,7 @@ namespace Selbera.Comm.Devices
 
         private iResponse<Pressure> InnerGetPressurebyUnit(Unit unit, string cmd)
         {
-            AnalyseReturnValueHandler<Pressure> analyseHandler = new AnalyseReturnValueHandler<Pressure>(returnValue =>
+            Func<string[], Pressure> analyseHandler = new Func<string[], Pressure>(returnValue =>
             {
                 string[] vv = returnValue[0].Split(',');
                 // Split always returns at least one element, so this check never fires; only the

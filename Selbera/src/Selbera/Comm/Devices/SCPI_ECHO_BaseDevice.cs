@@ -194,14 +194,13 @@ namespace Selbera.Comm.Devices
         }
 
         /// <summary>
-        /// The reply text (replies of several commands joined by the postfix).
+        /// The reply text (the lines of several replies joined by ',').
         /// </summary>
         public iResponse<string> OnExecute(iPolicy policy, params string[] cmds)
         {
-            string postfix = new string(CmdPostfixs);
             return OnExecute<string>((string[] returnValue, out string result) =>
             {
-                result = string.Join(postfix, returnValue);
+                result = string.Join(",", returnValue);
                 return true;
             }, policy, cmds);
         }
@@ -234,19 +233,42 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResponse<T> OnExecute<T>(Func<string[], T> analyse, int expectedReplyCount, params string[] cmds)
         {
-            return OnExecute<T>((string[] returnValue, out T result) =>
+            return OnExecute(ToHandler(analyse), Policy, expectedReplyCount, cmds);
+        }
+
+        /// <summary>
+        /// The one-string parser form: analyse gets the reply lines joined by ','.
+        /// </summary>
+        public iResponse<T> OnExecute<T>(Func<string, T> analyse, params string[] cmds)
+        {
+            return OnExecute(analyse, Policy, cmds.Length, cmds);
+        }
+
+        public iResponse<T> OnExecute<T>(Func<string, T> analyse, iPolicy policy, params string[] cmds)
+        {
+            return OnExecute(analyse, policy, cmds.Length, cmds);
+        }
+
+        public iResponse<T> OnExecute<T>(Func<string, T> analyse, iPolicy policy, int expectedReplyCount, params string[] cmds)
+        {
+            return OnExecute(ToHandler<T>(returnValue => analyse(string.Join(",", returnValue))), policy, expectedReplyCount, cmds);
+        }
+
+        private static AnalyseReturnValueHandler<T> ToHandler<T>(Func<string[], T> analyse)
+        {
+            return (string[] returnValue, out T result) =>
             {
                 try
                 {
                     result = analyse(returnValue);
                     return true;
                 }
-                catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException || ex is ArgumentException || ex is OverflowException)
+                catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException || ex is ArgumentException || ex is OverflowException || ex is InvalidCastException)
                 {
                     result = default(T);
                     return false;
                 }
-            }, Policy, expectedReplyCount, cmds);
+            };
         }
 
         /// <summary>
