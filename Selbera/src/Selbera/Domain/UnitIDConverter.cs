@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using Selbera.Domain.Mechanics;
+
+namespace Selbera.Domain
+{
+    /// <summary>
+    /// The pressure units an instrument accepts, with the code and the text its commands take for each
+    /// (UNIT:PRESsure &lt;code&gt;, UNIT:PRESsure1 "&lt;text&gt;").
+    /// </summary>
+    public static class UnitIDConverter
+    {
+        private static readonly Unit[] PressureUnits = new Unit[]
+        {
+            PressureUnit.Pa, PressureUnit.kPa, PressureUnit.MPa, PressureUnit.hPa, PressureUnit.bar, PressureUnit.mbar,
+            PressureUnit.psi, PressureUnit.kg_cm2, PressureUnit.inH2O, PressureUnit.inH2O_20C, PressureUnit.mmH2O,
+            PressureUnit.mmH2O_20C, PressureUnit.inHg, PressureUnit.mmHg
+        };
+
+        private static readonly Dictionary<Unit, int> _unitCodeDictionary = new Dictionary<Unit, int>();
+        private static readonly Dictionary<Unit, string> _unitStringDictionary = new Dictionary<Unit, string>();
+
+        static UnitIDConverter()
+        {
+            foreach (Unit u in PressureUnits)
+            {
+                _unitCodeDictionary[u] = u.ID;
+                _unitStringDictionary[u] = u.Name;
+            }
+        }
+
+        /// <summary>Pressure unit -> its numeric unit code.</summary>
+        public static Dictionary<Unit, int> UnitCodeDictionary
+        {
+            get { return _unitCodeDictionary; }
+        }
+
+        /// <summary>Pressure unit -> its name as the commands take it.</summary>
+        public static Dictionary<Unit, string> UnitStringDictionary
+        {
+            get { return _unitStringDictionary; }
+        }
+    }
+}
