@@ -348,7 +348,7 @@ namespace Selbera.Comm.Devices
         public iResponse<string> GetSerialNumber()
         {
             const string cmd1 = "DIAGnostic:IDN?";
-            return OnExecute(s => s[0], cmd1);
+            return OnExecute((string[] s) => s[0], cmd1);
         }
 
         public iResponse SetSerialNumber(string SN)
@@ -801,7 +801,7 @@ namespace Selbera.Comm.Devices
         public iResponse<string> GetAtmosSensorSN()
         {
             const string cmd1 = "DIAGnostic:BARosensor:SN?";
-            return OnExecute(s => s[0], cmd1);
+            return OnExecute((string[] s) => s[0], cmd1);
         }
 
         #endregion

@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading;
 using Selbera.Comm.Commander;
 using Selbera.Comm.Core;
+using Selbera.Comm.Data.Common;
 
 namespace Selbera.Comm.Devices
 {
@@ -386,6 +387,24 @@ namespace Selbera.Comm.Devices
             if (code == 0)
                 return iErrorCode.None;
             return new iErrorCode(code.ToString(System.Globalization.CultureInfo.InvariantCulture), fields.Length > 1 ? fields[1].Trim().Trim('"') : string.Empty);
+        }
+
+        #endregion
+
+        #region Common reply parsers
+
+        /// <summary>"1" on line, "0" off line.</summary>
+        protected bool AnalyseOnOff(string[] returnValue, out OnOFFLineState result)
+        {
+            result = returnValue[0] == "1" ? OnOFFLineState.Online : returnValue[0] == "0" ? OnOFFLineState.Offline : OnOFFLineState.unknown;
+            return result != OnOFFLineState.unknown;
+        }
+
+        /// <summary>"1" open, "0" closed.</summary>
+        protected bool AnalyseOpenColse(string[] returnValue, out OpenCloseState result)
+        {
+            result = returnValue[0] == "1" ? OpenCloseState.Open : returnValue[0] == "0" ? OpenCloseState.Close : OpenCloseState.Unknown;
+            return result != OpenCloseState.Unknown;
         }
 
         #endregion

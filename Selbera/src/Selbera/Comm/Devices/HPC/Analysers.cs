@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using Selbera.Comm.Commander;
+using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices.DataLogger;
 using Selbera.Comm.Devices.HPCTask;
 
@@ -147,9 +148,9 @@ namespace Selbera.Comm.Devices
         }
 
         /// <summary>"InProgress", "Completed" or "Exception".</summary>
-        public static bool MakeTestState(string[] returnValue, out HPCBase.TestState result)
+        public static bool MakeTestState(string[] returnValue, out TestState result)
         {
-            return Enum.TryParse(returnValue[0].Trim(), true, out result) && result != HPCBase.TestState.UnKnown;
+            return Enum.TryParse(returnValue[0].Trim(), true, out result) && result != TestState.UnKnown;
         }
 
         public static bool MakeDouble(string[] returnValue, out double result)

@@ -18,6 +18,14 @@ namespace Selbera.Comm.Devices
         private const string BinaryWriteCommand = "DIAGnostic:BINary:WRITe ";
         private const string BinaryReadCommand = "DIAGnostic:BINary:READ? ";
 
+        /// <summary>
+        /// Whether the instrument is the electrical variant whose controller data (":READ?") carries the
+        /// electrical reading (two OEM builds); set by the application that knows the build.
+        /// </summary>
+        public bool Is_YM_PL_ZNGQ_Electircal { get; set; }
+
+        public bool Is_WH_PL_ZNGQ_Electircal { get; set; }
+
         #region bool query helpers
 
         /// <summary>
@@ -43,6 +51,11 @@ namespace Selbera.Comm.Devices
             iResponse<T> response = OnExecute(handler, new iPolicy(timeout, Policy.ReceiveIdleTimeOut, tryCount, Policy.Eof), cmd);
             output = response.Result;
             return response.IsCorrect;
+        }
+
+        public bool TrySCPIRead(string cmd, Func<string[], bool> handler)
+        {
+            return TrySCPIRead(cmd, handler, Policy.RequestTimeOut, Policy.TryCount);
         }
 
         public bool TrySCPIRead(string cmd, Func<string[], bool> handler, int timeout, int tryCount)

@@ -78,7 +78,7 @@ namespace Selbera.Comm.Devices
             }
         };
 
-        public static readonly AnalyseReturnValueHandler<HPCBase.PressureRateType> GetPressureRateType = (string[] returnValue, out HPCBase.PressureRateType result) =>
+        public static readonly AnalyseReturnValueHandler<PressureRateType> GetPressureRateType = (string[] returnValue, out PressureRateType result) =>
         {
             return Enum.TryParse(returnValue[0].Trim(), true, out result);
         };

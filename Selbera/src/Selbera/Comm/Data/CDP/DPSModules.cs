@@ -2,7 +2,7 @@ using System;
 using Selbera.Comm.Core;
 using Selbera.Comm.Devices;
 
-namespace Selbera.Comm.Data.DPS
+namespace Selbera.Comm.Data.CDP
 {
     /// <summary>
     /// A DPS100 external pressure module, spoken to in ConST through the transport it is given.
