@@ -39,7 +39,7 @@ namespace Selbera.Tests
             Assert.Equal("HPC-MP", version.Result.Prefix);
             Assert.Equal(1, version.Result.MajorVersion);
             Assert.Equal(8, version.Result.MinorVersion);
-            Assert.Equal(HPCBase.DeviceModel.MP, _hpc.GetDeviceModel().Result);
+            Assert.Equal(Selbera.Comm.Data.HPC.DeviceModel.MP, _hpc.GetDeviceModel().Result);
         }
 
         [Fact]
