@@ -65,11 +65,12 @@ namespace Selbera.Tests
             Assert.True(stable.IsCorrect);
             Pressure reached = _hpc.GetPressure_IPM().Result;
             Assert.Equal(PressureUnit.bar, reached.Unit);
-            Assert.Equal(2, reached.Value, 2);
+            // Stable means within 0.05 % of the 2000 kPa range (0.01 bar) of the set-point.
+            Assert.InRange(reached.Value, 1.99, 2.01);
 
             Assert.True(_hpc.SetPressureControlMode(PressureControlMode.Vent).IsCorrect);
             Assert.True(WaitStable().IsCorrect);
-            Assert.Equal(0, _hpc.GetPressure_IPM().Result.Value, 2);
+            Assert.InRange(_hpc.GetPressure_IPM().Result.Value, -0.01, 0.01);
         }
 
         private iResponse WaitStable()

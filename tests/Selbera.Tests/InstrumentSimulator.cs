@@ -18,7 +18,7 @@ namespace Selbera.Tests
             string script = FindScript();
             string arguments = "\"" + script + "\" --family " + family + " --tcp 0";
             foreach (string option in options)
-                arguments += " --option " + option;
+                arguments += " --option \"" + option + "\"";
             _process = Process.Start(new ProcessStartInfo("python3", arguments)
             {
                 UseShellExecute = false,
@@ -65,6 +65,9 @@ namespace Selbera.Tests
                 }
             }
             catch (InvalidOperationException)
+            {
+            }
+            catch (System.ComponentModel.Win32Exception)
             {
             }
             _process.Dispose();
