@@ -14,9 +14,22 @@ namespace Selbera.Tests
         private readonly Process _process;
 
         public InstrumentSimulator(string family, params string[] options)
+            : this(null, family, options)
+        {
+        }
+
+        /// <summary>
+        /// The simulator serving the serial side at the pty link ptyLink instead of TCP.
+        /// </summary>
+        public static InstrumentSimulator OnPty(string ptyLink, string family, params string[] options)
+        {
+            return new InstrumentSimulator(ptyLink, family, options);
+        }
+
+        private InstrumentSimulator(string ptyLink, string family, string[] options)
         {
             string script = FindScript();
-            string arguments = "\"" + script + "\" --family " + family + " --tcp 0";
+            string arguments = "\"" + script + "\" --family " + family + (ptyLink == null ? " --tcp 0" : " --pty \"" + ptyLink + "\"");
             foreach (string option in options)
                 arguments += " --option \"" + option + "\"";
             _process = Process.Start(new ProcessStartInfo("python3", arguments)
@@ -31,7 +44,8 @@ namespace Selbera.Tests
                 Dispose();
                 throw new InvalidOperationException("simulator did not start: " + ready);
             }
-            Port = int.Parse(ready.Substring(6));
+            if (ptyLink == null)
+                Port = int.Parse(ready.Substring(6));
         }
 
         public IPAddress Address

@@ -13,6 +13,7 @@ import time
 from datetime import datetime, timedelta
 
 TCP_TERMINATOR = b"\n"
+SERIAL_TERMINATOR = b"\n"
 
 # Pressure unit ids (as the Selbera.Domain PressureUnit holders number them) and their size in Pa.
 UNITS = {
