@@ -9,7 +9,8 @@ namespace Selbera.Comm.Commander.ConST
         Write,
         Modify,
         R = Read,
-        W = Write
+        W = Write,
+        WRITE = Write
     }
 
     /// <summary>
