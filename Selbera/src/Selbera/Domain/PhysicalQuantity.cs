@@ -20,6 +20,11 @@ namespace Selbera.Domain
             Unit = unit;
         }
 
+        public static PhysicalQuantity Parse(double value, Unit unit)
+        {
+            return new PhysicalQuantity(value, unit);
+        }
+
         public override string ToString()
         {
             return Value.ToString(CultureInfo.InvariantCulture) + (Unit == null ? "" : Unit.Symbol);

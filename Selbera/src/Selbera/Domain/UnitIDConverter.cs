@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
+using Selbera.Comm.Data.Common;
 using Selbera.Domain.Mechanics;
 
 namespace Selbera.Domain
 {
     /// <summary>
     /// The pressure units an instrument accepts, with the code and the text its commands take for each
-    /// (UNIT:PRESsure &lt;code&gt;, UNIT:PRESsure1 "&lt;text&gt;").
+    /// (UNIT:PRESsure &lt;code&gt;, UNIT:PRESsure1 "&lt;text&gt;"). The code is the unit's numeric code (Unit.ID)
+    /// for every model; the _BP and _LLP tables are the units of those APC models (which units each model
+    /// refuses is not known, so they hold every pressure unit).
     /// </summary>
     public static class UnitIDConverter
     {
@@ -33,6 +36,27 @@ namespace Selbera.Domain
         public static Dictionary<Unit, int> UnitCodeDictionary
         {
             get { return _unitCodeDictionary; }
+        }
+
+        public static Dictionary<Unit, int> UnitCodeDictionary_BP
+        {
+            get { return _unitCodeDictionary; }
+        }
+
+        public static Dictionary<Unit, int> UnitCodeDictionary_LLP
+        {
+            get { return _unitCodeDictionary; }
+        }
+
+        /// <summary>The unit table of the model the firmware version names (LLP, BP), else the general one.</summary>
+        public static Dictionary<Unit, int> GetDic(iVersion version)
+        {
+            string prefix = version == null || version.Prefix == null ? string.Empty : version.Prefix.ToUpperInvariant();
+            if (prefix.Contains("LLP"))
+                return UnitCodeDictionary_LLP;
+            if (prefix.Contains("BP"))
+                return UnitCodeDictionary_BP;
+            return UnitCodeDictionary;
         }
 
         /// <summary>Pressure unit -> its name as the commands take it.</summary>

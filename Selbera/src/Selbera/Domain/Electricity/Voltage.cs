@@ -11,6 +11,12 @@ namespace Selbera.Domain.Electricity
     {
         public static readonly Voltage Empty = new Voltage(0, Unit.unknown);
 
+        /// <summary>The 8 V supply rail of an instrument's main board.</summary>
+        public static readonly Voltage Positive8V = new Voltage(8, VoltageUnit.V);
+
+        /// <summary>The 12 V analog supply of an instrument's main board.</summary>
+        public static readonly Voltage Analog12V = new Voltage(12, VoltageUnit.V);
+
         public double Value;
         public Unit Unit;
 

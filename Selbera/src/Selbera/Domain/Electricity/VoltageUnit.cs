@@ -36,6 +36,13 @@ namespace Selbera.Domain.Electricity
             return unit != unknown;
         }
 
+        /// <summary>The unit with this code, if it is of this kind.</summary>
+        public static bool TryParse(int id, out Unit unit)
+        {
+            unit = Parse(id);
+            return unit != unknown;
+        }
+
         public static bool IsUnit(string text)
         {
             return Parse(text) != unknown;

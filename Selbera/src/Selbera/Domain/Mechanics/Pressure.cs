@@ -11,6 +11,9 @@ namespace Selbera.Domain.Mechanics
     {
         public static readonly Pressure Empty = new Pressure(0, Unit.unknown);
 
+        /// <summary>No reading: the value is NaN.</summary>
+        public static readonly Pressure NaN = new Pressure(double.NaN, Unit.unknown);
+
         public double Value;
         public Unit Unit;
 

@@ -11,6 +11,12 @@ namespace Selbera.Domain.Thermology
     {
         public static readonly Temperature Empty = new Temperature(0, Unit.unknown);
 
+        /// <summary>No reading: the value is NaN.</summary>
+        public static readonly Temperature NaN = new Temperature(double.NaN, Unit.unknown);
+
+        /// <summary>The unit temperatures come in when a reply names none (°C).</summary>
+        public static readonly Unit DefaultUnit = TemperatureUnit.C;
+
         public double Value;
         public Unit Unit;
 

@@ -33,6 +33,16 @@ namespace Selbera.Comm.Data.Common
 
         public int Revision { get; set; }
 
+        /// <summary>Reads the version reply in returnValue[0] (see iAnalyzer.CSTVersionToiVersion); false when it is empty.</summary>
+        public static bool Parse(string[] returnValue, out iVersion result)
+        {
+            result = new iVersion();
+            if (returnValue == null || returnValue.Length == 0 || string.IsNullOrEmpty(returnValue[0]))
+                return false;
+            result = iAnalyzer.CSTVersionToiVersion(returnValue[0]);
+            return true;
+        }
+
         public override string ToString()
         {
             return string.Format("{0} V{1}.{2}.{3}.{4}", Prefix, MajorVersion, MinorVersion, BuildNumber, Revision).Trim();
