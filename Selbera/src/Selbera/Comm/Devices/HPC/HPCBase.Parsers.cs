@@ -132,5 +132,82 @@ namespace Selbera.Comm.Devices
             result = new List<string>(returnValue[0].Split(','));
             return result.Count >= 2;
         }
+
+        /// <summary>
+        /// The user barometer calibration: "&lt;standard 1&gt;,&lt;reading 1&gt;,&lt;standard 2&gt;,&lt;reading 2&gt;,&lt;yyyy&gt;,&lt;M&gt;,&lt;d&gt;".
+        /// </summary>
+        private static bool pneumaticCalDataAnalyse(string[] returnValue, out CalibrationDataStruct result)
+        {
+            result = default(CalibrationDataStruct);
+            string[] fields = returnValue[0].Split(',');
+            double s1, r1, s2, r2;
+            ushort year, month, day;
+            if (fields.Length != 7 || !iAnalyzer.ICStringToDouble(fields[0], out s1) || !iAnalyzer.ICStringToDouble(fields[1], out r1)
+                || !iAnalyzer.ICStringToDouble(fields[2], out s2) || !iAnalyzer.ICStringToDouble(fields[3], out r2)
+                || !ushort.TryParse(fields[4], out year) || !ushort.TryParse(fields[5], out month) || !ushort.TryParse(fields[6], out day))
+                return false;
+            result.PointCount = 2;
+            result.ListStands = new List<double> { s1, s2 };
+            result.ListPoints = new List<double> { r1, r2 };
+            result.Year = year;
+            result.Month = month;
+            result.Day = day;
+            return true;
+        }
+
+        /// <summary>
+        /// One module a ';'-separated record: "&lt;index&gt;,&lt;name&gt;,&lt;serial number&gt;,&lt;lower&gt;,&lt;upper&gt;,&lt;unit id&gt;".
+        /// </summary>
+        private static bool allModuleInfosAnalyse(string[] returnValue, out List<ModuleDetails> result)
+        {
+            result = new List<ModuleDetails>();
+            foreach (string record in returnValue[0].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] f = record.Split(',');
+                int index, unitId;
+                double lower, upper;
+                if (f.Length < 6 || !int.TryParse(f[0], out index) || !iAnalyzer.ICStringToDouble(f[3], out lower)
+                    || !iAnalyzer.ICStringToDouble(f[4], out upper) || !int.TryParse(f[5], out unitId))
+                    return false;
+                result.Add(new ModuleDetails { Index = index, Name = f[1], SerialNumber = f[2], Range = new PressureRange(lower, upper, PressureUnit.Parse(unitId)) });
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// One module type a ';'-separated record: "&lt;name&gt;,&lt;lower&gt;,&lt;upper&gt;,&lt;unit id&gt;".
+        /// </summary>
+        private static bool moduleRangeLimitsNewAnalyse(string[] returnValue, out List<ModuleRangeLimitsNew> result)
+        {
+            result = new List<ModuleRangeLimitsNew>();
+            foreach (string record in returnValue[0].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] f = record.Split(',');
+                double lower, upper;
+                int unitId;
+                if (f.Length < 4 || !iAnalyzer.ICStringToDouble(f[1], out lower) || !iAnalyzer.ICStringToDouble(f[2], out upper)
+                    || !int.TryParse(f[3], out unitId))
+                    return false;
+                result.Add(new ModuleRangeLimitsNew { Name = f[0], Range = new PressureRange(lower, upper, PressureUnit.Parse(unitId)) });
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The same reply as moduleRangeLimitsNewAnalyse, each range in kPa.
+        /// </summary>
+        private static bool moduleRangeLimitsAnalyse(string[] returnValue, out List<ModuleRangeLimits> result)
+        {
+            List<ModuleRangeLimitsNew> limits;
+            result = new List<ModuleRangeLimits>();
+            if (!moduleRangeLimitsNewAnalyse(returnValue, out limits))
+                return false;
+            foreach (ModuleRangeLimitsNew limit in limits)
+            {
+                PressureRange kPa = limit.Range.ToUnit(PressureUnit.kPa);
+                result.Add(new ModuleRangeLimits { Name = limit.Name, Lower = kPa.LowerValue, Upper = kPa.UpperValue });
+            }
+            return true;
+        }
     }
 }
