@@ -91,6 +91,10 @@ namespace Selbera.Domain.Tests
             Assert.Equal(2, v.MinorVersion);
             Assert.Equal(30, v.BuildNumber);
             Assert.Equal("CPU-BOARD", iAnalyzer.CSTVersionToiVersion("CPU-BOARD").Prefix);
+            // Versions order by their numbers, not by the prefix.
+            Assert.True(iAnalyzer.CSTVersionToiVersion("PGC-HOST V0.0.4.10") <= new iVersion("PGC-HOST", 0, 0, 4, 10));
+            Assert.True(new iVersion("A", 0, 1, 0, 0) > new iVersion("B", 0, 0, 4, 10));
+            Assert.False(new iVersion("A", 1, 2, 3, 4) < new iVersion("A", 1, 2, 3, 4));
         }
     }
 }

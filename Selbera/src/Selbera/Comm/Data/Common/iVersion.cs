@@ -14,6 +14,17 @@ namespace Selbera.Comm.Data.Common
             Prefix = string.Empty;
         }
 
+        /// <summary>The version read from a version reply (see iAnalyzer.CSTVersionToiVersion).</summary>
+        public iVersion(string text)
+        {
+            iVersion v = iAnalyzer.CSTVersionToiVersion(text);
+            Prefix = v.Prefix;
+            MajorVersion = v.MajorVersion;
+            MinorVersion = v.MinorVersion;
+            BuildNumber = v.BuildNumber;
+            Revision = v.Revision;
+        }
+
         public iVersion(string prefix, int majorVersion, int minorVersion, int buildNumber, int revision)
         {
             Prefix = prefix ?? string.Empty;
@@ -41,6 +52,39 @@ namespace Selbera.Comm.Data.Common
                 return false;
             result = iAnalyzer.CSTVersionToiVersion(returnValue[0]);
             return true;
+        }
+
+        /// <summary>Orders by the version numbers (major, minor, build, revision); the prefix is not compared.</summary>
+        private static int Compare(iVersion a, iVersion b)
+        {
+            int[] x = { a.MajorVersion, a.MinorVersion, a.BuildNumber, a.Revision };
+            int[] y = { b.MajorVersion, b.MinorVersion, b.BuildNumber, b.Revision };
+            for (int i = 0; i < x.Length; i++)
+            {
+                if (x[i] != y[i])
+                    return x[i].CompareTo(y[i]);
+            }
+            return 0;
+        }
+
+        public static bool operator <(iVersion a, iVersion b)
+        {
+            return Compare(a, b) < 0;
+        }
+
+        public static bool operator >(iVersion a, iVersion b)
+        {
+            return Compare(a, b) > 0;
+        }
+
+        public static bool operator <=(iVersion a, iVersion b)
+        {
+            return Compare(a, b) <= 0;
+        }
+
+        public static bool operator >=(iVersion a, iVersion b)
+        {
+            return Compare(a, b) >= 0;
         }
 
         public override string ToString()
