@@ -28,7 +28,10 @@ namespace Selbera.Domain.Tests
             Assert.Equal(0.2, range.UpperValue, 9);
             Assert.True(new Pressure(1, PressureUnit.bar) > new Pressure(99, PressureUnit.kPa));
 
-            // The instruments send unit codes; the holders restrict parsing to their own kind.
+            // The instruments send unit codes; the holders restrict parsing to their own kind. Parsing finds
+            // the units of holders no code has touched yet (no test uses the resistance or percent holders).
+            Assert.Equal(1284, Unit.Parse("kΩ").ID);
+            Assert.Equal(1342, Unit.Parse("%").ID);
             Assert.Same(PressureUnit.kPa, Unit.Parse(1133));
             Assert.Same(PressureUnit.kPa, Unit.Parse("1133"));
             Assert.Same(TemperatureUnit.C, Unit.Parse(1001));

@@ -136,13 +136,13 @@ namespace Selbera.Domain
         {
             if (_loaded)
                 return;
-            _loaded = true;
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Mechanics.PressureUnit).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Thermology.TemperatureUnit).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Electricity.CurrentUnit).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Electricity.VoltageUnit).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Electricity.ResistanceUnit).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Percent.PercentUnit).TypeHandle);
+            _loaded = true;
         }
 
         private static volatile bool _loaded;
