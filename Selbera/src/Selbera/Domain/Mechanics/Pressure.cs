@@ -39,6 +39,27 @@ namespace Selbera.Domain.Mechanics
             return Value.CompareTo(other.Unit == Unit ? other.Value : other.ToUnit(Unit).Value);
         }
 
+        /// <summary>The same pressure: equal values in the same unit (no conversion).</summary>
+        public static bool operator ==(Pressure a, Pressure b)
+        {
+            return a.Value == b.Value && a.Unit == b.Unit;
+        }
+
+        public static bool operator !=(Pressure a, Pressure b)
+        {
+            return !(a == b);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is Pressure && this == (Pressure)obj;
+        }
+
+        public override int GetHashCode()
+        {
+            return Value.GetHashCode() ^ (Unit == null ? 0 : Unit.GetHashCode());
+        }
+
         public static bool operator <(Pressure a, Pressure b)
         {
             return a.CompareTo(b) < 0;

@@ -1,4 +1,5 @@
 using System;
+using Selbera.Domain;
 using Selbera.Domain.Mechanics;
 
 namespace Selbera.Comm.Data.Common
@@ -30,6 +31,45 @@ namespace Selbera.Comm.Data.Common
         public PressureControlMode ControlMode;
         public bool IsBusy;
         public bool IsError;
+
+        /// <summary>The further fields of a P27 reading (DIAGnostic:MAChine:PRESsure?), in reply order.</summary>
+        public string Status;
+        public string Mode;
+        public Pressure[] Pressures;
+        public double Vacuum;
+        public double Atmosphere;
+        public Unit Unit;
+        public double Resolution;
+        public int[] Parameters;
+
+        /// <summary>
+        /// A P27 reading: the status text, the pressures of the reply (the first is the current pressure, the
+        /// second the target), the mode text, the vacuum and atmosphere values, the error flag, then the unit,
+        /// resolution and further parameters of the reading.
+        /// </summary>
+        public PressureControllerData_AllData(string status, Pressure currentPressure, Pressure targetPressure, Pressure pressure3,
+            Pressure pressure4, Pressure pressure5, string mode, Pressure pressure6, Pressure pressure7, double vacuum,
+            double atmosphere, Pressure pressure8, bool isError, Unit unit, double resolution, int parameter1, int parameter2,
+            int parameter3)
+            : this()
+        {
+            Status = status;
+            CurrentPressure = currentPressure;
+            TargetPressure = targetPressure;
+            Pressures = new Pressure[] { currentPressure, targetPressure, pressure3, pressure4, pressure5, pressure6, pressure7, pressure8 };
+            Mode = mode;
+            Vacuum = vacuum;
+            Atmosphere = atmosphere;
+            IsError = isError;
+            Unit = unit;
+            Resolution = resolution;
+            Parameters = new int[] { parameter1, parameter2, parameter3 };
+            ElectricalUnit = string.Empty;
+            ElectricalValue = double.NaN;
+            SwitchValue = SwitchValue.Empty;
+            StableState = PressureStableState.UnKnown;
+            ControlMode = PressureControlMode.Unknown;
+        }
     }
 
     /// <summary>
