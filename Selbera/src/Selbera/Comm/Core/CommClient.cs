@@ -108,13 +108,21 @@ namespace Selbera.Comm.Core
                 if (!IsOpen && !Connect())
                     return new iResult(this, command, policy);
                 int tryTimes = Math.Max(policy.TryCount, 1);
-                for (int count = 0; count < tryTimes; count++)
+                try
                 {
-                    ClearInBuffer();
-                    Write(command.Data);
-                    byte[] data = Receive(policy);
-                    if (data != null)
-                        return new iResult(this, command, policy, data);
+                    for (int count = 0; count < tryTimes; count++)
+                    {
+                        ClearInBuffer();
+                        Write(command.Data);
+                        byte[] data = Receive(policy);
+                        if (data != null)
+                            return new iResult(this, command, policy, data);
+                    }
+                }
+                catch (Exception ex) when (IsTransportFault(ex))
+                {
+                    // The line went away (peer closed, port removed): no reply; the next call reconnects.
+                    Close();
                 }
                 return new iResult(this, command, policy);
             }
@@ -126,7 +134,14 @@ namespace Selbera.Comm.Core
             {
                 if (!IsOpen && !Connect())
                     return;
-                Write(command.Data);
+                try
+                {
+                    Write(command.Data);
+                }
+                catch (Exception ex) when (IsTransportFault(ex))
+                {
+                    Close();
+                }
             }
         }
 
@@ -148,11 +163,18 @@ namespace Selbera.Comm.Core
                 if (!IsOpen && !Connect())
                     return new iResult();
                 int tryTimes = Math.Max(policy.TryCount, 1);
-                for (int count = 0; count < tryTimes; count++)
+                try
                 {
-                    byte[] data = Receive(policy);
-                    if (data != null)
-                        return new iResult(this, policy, data);
+                    for (int count = 0; count < tryTimes; count++)
+                    {
+                        byte[] data = Receive(policy);
+                        if (data != null)
+                            return new iResult(this, policy, data);
+                    }
+                }
+                catch (Exception ex) when (IsTransportFault(ex))
+                {
+                    Close();
                 }
                 return new iResult(this, policy, new byte[] { });
             }
@@ -197,6 +219,12 @@ namespace Selbera.Comm.Core
                 }
                 Thread.Sleep(2);
             }
+        }
+
+        private static bool IsTransportFault(Exception ex)
+        {
+            return ex is System.IO.IOException || ex is System.Net.Sockets.SocketException || ex is ObjectDisposedException
+                || ex is InvalidOperationException || ex is TimeoutException;
         }
 
         private static bool EndsFrame(List<byte> buffer, char[] eof)
