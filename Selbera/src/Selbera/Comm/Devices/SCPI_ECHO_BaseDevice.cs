@@ -140,7 +140,7 @@ namespace Selbera.Comm.Devices
                     return new iResult(CommInstance, text, policy, rest.Data);
                 }
             }
-            string eof = policy.Eof == null ? string.Empty : new string(policy.Eof);
+            string eof = policy.Eof == null || policy.Eof.Length == 0 ? "\n" : new string(policy.Eof);
             return new iResult(CommInstance, text, policy, TextEncoding.GetBytes(string.Join(eof, lines) + eof));
         }
 
