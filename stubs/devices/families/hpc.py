@@ -204,12 +204,16 @@ class Instrument:
             return self.error(-224)
         if match("OUTPut", "PRESsure", "STABle") and query:
             return "1" if self.stable() else "0"
-        if match("SYSTem", "DATE") and query:
+        if match("SYSTem", "DATE"):
             d = self.now()
-            return "%04d,%02d,%02d" % (d.year, d.month, d.day)
-        if match("SYSTem", "TIME") and query:
+            if query:
+                return "%04d,%02d,%02d" % (d.year, d.month, d.day)
+            return self.set_clock(d, arg, ("year", "month", "day"))
+        if match("SYSTem", "TIME"):
             d = self.now()
-            return "%02d,%02d,%02d" % (d.hour, d.minute, d.second)
+            if query:
+                return "%02d,%02d,%02d" % (d.hour, d.minute, d.second)
+            return self.set_clock(d, arg, ("hour", "minute", "second"))
         if match("SYSTem", "RTC") and not query:
             when = self.parse_datetime(arg.strip('"'))
             if when is None:
@@ -227,6 +231,18 @@ class Instrument:
         else:
             self.start_pa = self.target_pa = self.ipm()
             self.moved_at = time.monotonic()
+
+    def set_clock(self, now, arg, fields):
+        """SYSTem:DATE y,m,d / SYSTem:TIME h,m,s: replaces those fields of the instrument's clock."""
+        try:
+            values = [int(v) for v in arg.split(",")]
+            when = now.replace(**dict(zip(fields, values))) if len(values) == 3 else None
+        except ValueError:
+            when = None
+        if when is None:
+            return self.error(-224)
+        self.clock_offset = when - datetime.now()
+        return None
 
     def number(self, text):
         try:
