@@ -30,8 +30,7 @@ using ProtoBuf;
 
 namespace Selbera.Comm.Devices
 {
-    [Serializable]
-    public class HPCBase : SCPI_ECHO_BaseDevice,
+    public partial class HPCBase : SCPI_ECHO_BaseDevice,
         IResettable,
         IVersionStringReadable,
         ISerialNumberModifiable,
@@ -299,16 +298,13 @@ namespace Selbera.Comm.Devices
         #region - USB 功能 -
 
         /// <summary>
-        /// The VID/PID pair is static and shared by all instances, so it must be set before
-        /// GetAllOnlineUSBDevices is called.
+        /// The VID/PID pair is static and shared by all instances (fields in HPCBase.8.cs).
         /// </summary>
-        static int _vid;
         public static int VID
         {
             get { return HPCBase._vid; }
             set { HPCBase._vid = value; }
         }
-        static int _pid;
         public static int PID
         {
             get { return HPCBase._pid; }
@@ -352,7 +348,7 @@ namespace Selbera.Comm.Devices
         public iResponse<string> GetSerialNumber()
         {
             const string cmd1 = "DIAGnostic:IDN?";
-            return OnExecute(s => s[0], cmd1);
+            return OnExecute((string[] s) => s[0], cmd1);
         }
 
         public iResponse SetSerialNumber(string SN)
@@ -805,7 +801,7 @@ namespace Selbera.Comm.Devices
         public iResponse<string> GetAtmosSensorSN()
         {
             const string cmd1 = "DIAGnostic:BARosensor:SN?";
-            return OnExecute(s => s[0], cmd1);
+            return OnExecute((string[] s) => s[0], cmd1);
         }
 
         #endregion
