@@ -17,7 +17,7 @@ using Selbera.Comm.Data.LANTAFEN;
 using Selbera.Comm.Devices.Interface;
 using Selbera.Comm.Devices.LANTAFEN;
 using Selbera.IO.USB;
-using Selbera.Json;
+using Newtonsoft.Json;
 using Selbera.Domain;
 using Selbera.Domain.Electricity;
 using Selbera.Domain.Thermology;
@@ -32,7 +32,7 @@ namespace Selbera.Comm.Devices
     /// 该类加入GPIB支持
     /// </remarks>
     [Serializable]
-    public class LANTAFENBase : SCPI_ECHO_BaseDevice, IResettable, IVersionStringReadable, ISerialNumberModifiable, IDevTypeModifiable, IKeyboardLockable, ISystemDateTimeModifiable
+    public partial class LANTAFENBase : SCPI_ECHO_BaseDevice, IResettable, IVersionStringReadable, ISerialNumberModifiable, IDevTypeModifiable, IKeyboardLockable, ISystemDateTimeModifiable
     {
         private static int _vid = 11801;    // VID
         private static int _pid = 286;      // PID

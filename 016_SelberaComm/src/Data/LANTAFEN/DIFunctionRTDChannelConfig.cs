@@ -43,7 +43,7 @@ namespace Selbera.Comm.Data.LANTAFEN
         public DIFunctionRTDChannelConfig()
         {
             ClassName = "DIFunctionRTDChannelConfig";
-            ElectricalFunctionType = Data.LANTAFEN.DIElectricalFunctionType.RTD;
+            ElectricalFunctionType = (byte)Data.LANTAFEN.DIElectricalFunctionType.RTD;
         }
 
         /// <summary>

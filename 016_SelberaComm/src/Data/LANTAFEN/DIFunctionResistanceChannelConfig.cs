@@ -25,7 +25,7 @@ namespace Selbera.Comm.Data.LANTAFEN
         public DIFunctionResistanceChannelConfig()
         {
             ClassName = "DIFunctionResistanceChannelConfig";
-            ElectricalFunctionType = Data.LANTAFEN.DIElectricalFunctionType.Resistance;
+            ElectricalFunctionType = (byte)Data.LANTAFEN.DIElectricalFunctionType.Resistance;
         }
 
         /// <summary>

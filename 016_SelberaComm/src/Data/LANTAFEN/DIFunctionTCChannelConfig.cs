@@ -40,7 +40,7 @@ namespace Selbera.Comm.Data.LANTAFEN
         public DIFunctionTCChannelConfig()
         {
             ClassName = "DIFunctionTCChannelConfig";
-            ElectricalFunctionType = Data.LANTAFEN.DIElectricalFunctionType.TC;
+            ElectricalFunctionType = (byte)Data.LANTAFEN.DIElectricalFunctionType.TC;
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace Selbera.Comm.Data.LANTAFEN
         public DIFunctionThermistorChannelConfig()
         {
             ClassName = "DIFunctionThermistorChannelConfig";
-            ElectricalFunctionType = Data.LANTAFEN.DIElectricalFunctionType.Thermistor;
+            ElectricalFunctionType = (byte)Data.LANTAFEN.DIElectricalFunctionType.Thermistor;
         }
 
         /// <summary>

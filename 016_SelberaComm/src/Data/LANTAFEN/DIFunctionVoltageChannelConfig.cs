@@ -17,7 +17,7 @@ namespace Selbera.Comm.Data.LANTAFEN
         public DIFunctionVoltageChannelConfig()
         {
             ClassName = "DIFunctionVoltageChannelConfig";
-            ElectricalFunctionType = Data.LANTAFEN.DIElectricalFunctionType.Voltage;
+            ElectricalFunctionType = (byte)Data.LANTAFEN.DIElectricalFunctionType.Voltage;
         }
 
         /// <summary>

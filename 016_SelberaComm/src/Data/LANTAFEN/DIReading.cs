@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using Selbera.Comm.Commander;
-using Selbera.Json;
-using Selbera.Json.Converters;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
 
 namespace Selbera.Comm.Data.LANTAFEN
 {

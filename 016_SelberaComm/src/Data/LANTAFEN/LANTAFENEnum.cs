@@ -562,7 +562,10 @@ namespace Selbera.Comm.Devices.LANTAFEN
         Scanning = 2,
         PauseScan = 3,
         StopScan = 4,
-        FinishScan = 5
+        FinishScan = 5,
+        Start = Scanning,
+        Pause = PauseScan,
+        Stop = StopScan
     }
 
     public enum MathCompare

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using ProtoBuf;
+using Selbera.Comm.Commander;
 
 namespace Selbera.Comm.Devices.LANTAFEN
 {

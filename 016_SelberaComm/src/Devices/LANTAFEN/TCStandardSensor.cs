@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Selbera.Domain.DataProcessing;
-using Selbera.Json;
+using Newtonsoft.Json;
 using ProtoBuf;
 using ProtoBuf.Meta;
 

@@ -190,7 +190,7 @@ namespace Selbera.Comm.Devices.LANTAFEN
             TemperatureSensorInfo result = null;
             Stream stream = new MemoryStream(data);
             // The false argument makes an unresolved type return null rather than throw.
-            Type t = Type.GetType("Selbera.Comm.Devices.ATC.Data." + className, false);
+            Type t = System.Type.GetType("Selbera.Comm.Devices.ATC.Data." + className, false);
             if (t != null)
             {
                 try
