@@ -4449,7 +4449,7 @@ namespace Selbera.Comm.Devices
         {
             string regResolver = @"(LANTAFEN.Module.Channels.DI.)(\w+)(, LANTAFEN.Module.Channels)";
             Regex r = new Regex(regResolver, RegexOptions.Compiled);
-            return r.Replace(lantafenJson, "Selbera.Comm.Data.LANTAFEN.$2,Selbera.Comm.Devices.LANTAFEN");
+            return r.Replace(lantafenJson, "Selbera.Comm.Data.LANTAFEN.$2," + typeof(DIReading).Assembly.GetName().Name);
         }
         /// <summary>
         /// 描设置TAU模块数据
