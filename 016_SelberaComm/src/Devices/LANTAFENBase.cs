@@ -3366,7 +3366,7 @@ namespace Selbera.Comm.Devices
                 {
                     return isResult;
                 }
-                offset = offset + bufferlength + 1;
+                offset = offset + bufferlength;
 
             }
 

@@ -551,8 +551,8 @@ class Instrument:
             if f is None:
                 return self.error(-224)
             offset, n = int(a[1]), int(a[2])
-            chunk = f["data"][offset:offset + n + 1]
-            return "%s,%d" % (base64.b64encode(chunk).decode(), crc_ccitt(chunk))
+            chunk = f["data"][offset:offset + n]
+            return "%s,%d" % (base64.b64encode(chunk).decode(), len(f["data"]))
         if h == "PATTERN:DAQ:DATA:DELETE":
             names = unquote(arg).split("|")
             self.daq_files = [f for f in self.daq_files if f["FileFullName"] not in names and f["Name"] not in names]
