@@ -101,6 +101,12 @@ namespace Selbera.Comm.Devices
             return SN;
         }
 
+        /// <summary>Opens the transport; true when it is open.</summary>
+        public bool Open()
+        {
+            return CommInstance.Connect();
+        }
+
         public void Close()
         {
             CommInstance.Close();

@@ -78,9 +78,10 @@ namespace Selbera.Comm.Devices
             get { return CommInstance.Settings != null && CommInstance.Settings.Encoding != null ? CommInstance.Settings.Encoding : Encoding.ASCII; }
         }
 
+        /// <summary>A SCPI query ("...?") or a ConST read ("addr:R:CMD", e.g. the echo probe "255:R:OVER").</summary>
         private static bool IsQuery(string command)
         {
-            return command.IndexOf('?') >= 0;
+            return command.IndexOf('?') >= 0 || command.IndexOf(":R:", StringComparison.Ordinal) >= 0;
         }
 
         #region Execute
