@@ -21,6 +21,7 @@ using Selbera.Comm.Data.HeatSource;
 using Selbera.Comm.Data.FIU;
 using Selbera.Comm.Data.ATCU;
 using Selbera.Comm.Data.Common;
+using Selbera.Comm.Devices.PCB.Data;
 
 namespace Selbera.Comm.Devices
 {

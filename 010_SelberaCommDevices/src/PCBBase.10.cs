@@ -10,6 +10,7 @@ using Selbera.Comm.Devices.PCB.Data;
 using Selbera.Domain;
 using Selbera.Domain.DataProcessing;
 using Selbera.Domain.Thermology;
+using HartProcessItem = Selbera.Comm.Devices.PCB.Data.HartProcessItem;
 
 namespace Selbera.Comm.Devices
 {
@@ -149,6 +150,7 @@ namespace Selbera.Comm.Devices
             return Execute(analyser, "CALI:SET?");
         }
         
+#if PCB_SYS_DIALECT // GetSystemTime: the same method stands in PCBBase.2 with the DIAGnostic/SYSTem command that PCBBase.7 (GetName/GetSN) and 006 use; this SYS: copy stays out of the build.
         public iResponse<DateTime> GetSystemTime()
         {
             AnalyseReturnValueHandler<DateTime> analyse = (string[] returnValue, out DateTime result) =>
@@ -179,6 +181,7 @@ namespace Selbera.Comm.Devices
             };
             return Execute(analyse, "SYS:TIME?");
         }
+#endif
 
 
         public iResponse KeyboardLocked
@@ -242,6 +245,7 @@ namespace Selbera.Comm.Devices
             return OnExecute(analyser, "SYS:DEBUG?");
         }
 
+#if PCB_SYS_DIALECT // GetSerialNumber, GetDevType: the same method stands in PCBBase.5 with the DIAGnostic/SYSTem command that PCBBase.7 (GetName/GetSN) and 006 use; this SYS: copy stays out of the build.
         public virtual iResponse<string> GetSerialNumber()
         {
             AnalyseReturnValueHandler<string> analyser = (string[] returnValue, out string result) =>
@@ -282,6 +286,7 @@ namespace Selbera.Comm.Devices
             };
             return OnExecute(analyser, "SYS:TYPE?");
         }
+#endif
 
         public iResponse<byte> GetSystemMode()
         {

@@ -5,6 +5,7 @@ using Selbera.Comm.Devices.PCB.Data;
 using Selbera.Domain;
 using Selbera.Domain.Electricity;
 using Selbera.Domain.Thermology;
+using HartProcessItem = Selbera.Comm.Devices.PCB.Data.HartProcessItem;
 
 namespace Selbera.Comm.Devices
 {

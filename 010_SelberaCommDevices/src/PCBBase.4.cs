@@ -10,7 +10,8 @@ using Selbera.Comm.Devices.PCB.Task.Serialization.SearchCandition;
 using Selbera.Comm.Data.Common;
 using System.IO;
 using Selbera.Comm.Devices.Interface;
-using Selbera.Json;
+using Newtonsoft.Json;
+using HartProcessItem = Selbera.Comm.Devices.PCB.Data.HartProcessItem;
 
 namespace Selbera.Comm.Devices
 {

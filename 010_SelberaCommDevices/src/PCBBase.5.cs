@@ -16,11 +16,11 @@ using Selbera.Comm.Devices.PCB.Data;
 using Selbera.Comm.Utility.Tools;
 using Selbera.Domain.DataProcessing;
 using Selbera.Domain.Thermology;
+using Selbera.Comm.Commander.CPPI;
 
 namespace Selbera.Comm.Devices
 {
-    [Serializable]
-    public class PCBBase : SCPI_ECHO_BaseDevice, IResettable, IVersionStringReadable,
+    public partial class PCBBase : SCPI_ECHO_BaseDevice, IResettable, IVersionStringReadable,
         ISerialNumberModifiable, IDevTypeModifiable, IKeyboardLockable, ISystemDateTimeModifiable
     {
         #region  文件操作

@@ -14,7 +14,6 @@ using Selbera.Domain.Thermology;
 
 namespace Selbera.Comm.Devices
 {
-    [Serializable]
     public partial class PCBBase : SCPI_ECHO_BaseDevice, IResettable, IVersionStringReadable, ISerialNumberModifiable, IDevTypeModifiable, IKeyboardLockable, ISystemDateTimeModifiable
     {
         #region boxsetting

@@ -22,7 +22,6 @@ namespace Selbera.Comm.Devices
     /// <summary>
     /// 通信协议的基础类型
     /// </summary>
-    [Serializable]
     public partial class PCBBase : SCPI_ECHO_BaseDevice,
         IResettable,
         IVersionStringReadable,

@@ -17,6 +17,7 @@ using Selbera.Comm.Core.Client;
 using Selbera.Comm.Devices.Exceptions;
 using Selbera.Comm.Core.Data;
 using Selbera.Domain.Electricity;
+using CJCType = Selbera.Comm.Devices.PCB.Task.Types.CJCType;
 
 
 namespace Selbera.Comm.Devices

@@ -10,6 +10,7 @@ using Selbera.Comm.Devices.Tools.Data;
 using Selbera.Domain.DataProcessing;
 using Selbera.Comm.Commander.CPPI;
 using Selbera.Comm.Commander.Event;
+using AirValveTool = Selbera.Comm.Devices.PCB.Data.AirValveTool;
 
 namespace Selbera.Comm.Devices.PCB
 {

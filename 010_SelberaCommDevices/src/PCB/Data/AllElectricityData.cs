@@ -1,4 +1,5 @@
 using Selbera.Comm.Data.Common;
+using Selbera.Comm.Devices.PCB.Task.Types;
 
 namespace Selbera.Comm.Devices.PCB.Data
 {

@@ -1,4 +1,5 @@
 using System;
+using Selbera.Comm.Devices.PCB.Task.Types;
 
 namespace Selbera.Comm.Devices.PCB.Data
 {

@@ -1,4 +1,5 @@
 using Selbera.Comm.Devices.PCB.Data;
+using Selbera.Comm.Devices.PCB.Task.Types;
 
 namespace Selbera.Comm.Devices.PCB.Task.Serialization.DITasks
 {
