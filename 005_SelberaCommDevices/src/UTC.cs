@@ -11,7 +11,6 @@ using Selbera.Domain;
 using Selbera.Domain.DataProcessing;
 using Selbera.IO.USB;
 using Selbera.Domain.Thermology;
-using Selbera.Comm.Devices.PCB.Task.Types;
 using Selbera.Comm.Devices.PCB.Data;
 using Selbera.Comm.Data.PCB;
 

@@ -184,6 +184,7 @@ namespace Selbera.Comm.Devices
 #endif
 
 
+#if PCB_SYS_DIALECT // KeyboardLocked: its fallback (FunctionMethodHandler, KeyboardLock(out bool).Success) belongs to an older device layer that is not in the repository; left out of the build.
         public iResponse KeyboardLocked
         {
             get
@@ -216,6 +217,7 @@ namespace Selbera.Comm.Devices
                 return OnExecute(analyse, function, "SYS:LOCK?");
             }
         }
+#endif
 
         public virtual iResponse<Dictionary<string, string>> GetSysDebugInfo()
         {

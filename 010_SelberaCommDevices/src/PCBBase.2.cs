@@ -111,7 +111,7 @@ namespace Selbera.Comm.Devices
                 // slew type, slew value, limit flag, lower limit, upper limit, control method and
                 // air valve. It needs at least 11 fields, or indexing throws.
                 String[] vs = data.Split(',');
-                iResponse<ControllingTemperatureSettings> ret = new iResponse<ControllingTemperatureSettings>(data, true,iErrorCode.Empty,true);
+                iResponse<ControllingTemperatureSettings> ret = new iResponse<ControllingTemperatureSettings>(new List<iResult>(), true,iErrorCode.Empty,new ControllingTemperatureSettings());
                 // If the unit name matches no entry in unitMap, the unit stays unknown. Then the
                 // deviation and the absolute slew are not filled in.
                 ret.Result.Unit = TemperatureUnit.unknown;
@@ -184,7 +184,7 @@ namespace Selbera.Comm.Devices
                 {
                     ret.Result.SetPointRange = TemperatureRange.Empty;
                 }
-                ret.Result.ControlMethod = (ControlMethodType)Convert.ToInt32(vs[9]);
+                ret.Result.ControlMethod = (ControllingTemperatureMethod)Convert.ToInt32(vs[9]);
                 ret.Result.AirValueState = !vs[10].Equals("0");
                  
                 return ret;
@@ -335,7 +335,7 @@ namespace Selbera.Comm.Devices
         public iResponse<TemperatureRange> GetTemperatureCSetRange()
         {
             String cmd = "SOURce:TEMPerature:SETPoints:LIMit?";
-            return OnExecute<TemperatureRange>(data =>
+            return OnExecute<TemperatureRange>((string data) =>
             {
                 return TemperatureRange.Empty;
             }, cmd);
@@ -529,7 +529,7 @@ namespace Selbera.Comm.Devices
        public iResponse<Power24VState> Get24VState()
        {
            String str = "OUTPut:24V:STATe?";
-           return base.OnExecute( m=>
+           return base.OnExecute( (string m)=>
            {
                // The reply is cast straight to the enum, so a number that the enum does not define
                // is not rejected. Text that is not a number makes Convert throw.
@@ -587,7 +587,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Byte> GetEleCategory()
         {
             String commandStr = "DIAGnostic:ELECtricity:CATegory?";
-            return OnExecute(data =>
+            return OnExecute((string data) =>
             {
                 return Convert.ToByte(data);
             }, commandStr);
@@ -676,7 +676,7 @@ namespace Selbera.Comm.Devices
                     data.AddRange(ms[1].Split(','));
                     data.AddValueRange(ms[3].Split(new Char[] { ',' }));
 
-                    return new iResponse<ManufacturerElectricityCalibrationData>(m, true, iErrorCode.Empty, true);
+                    return new iResponse<ManufacturerElectricityCalibrationData>(new List<iResult>(), true, iErrorCode.Empty, data);
 
                 }, cmd);
         }
@@ -835,10 +835,10 @@ namespace Selbera.Comm.Devices
                                             Convert.ToInt32(mm[2 + count * 2 + 1]),
                                             Convert.ToInt32(mm[2 + count * 2 + 2]));
                 data.Date = date;
-                data.Temp = mm[2 + count * 2 + 3];
-                data.OptHeight = mm[2 + count * 2 + 4];
-                data.Kh = mm[2 + count * 2 + 5];
-                return new iResponse<CalibrationElectricityData>(m, true, iErrorCode.Empty, true);
+                data.Temp = DataConverter.ValueToDouble(mm[2 + count * 2 + 3]);
+                data.OptHeight = DataConverter.ValueToDouble(mm[2 + count * 2 + 4]);
+                data.Kh = DataConverter.ValueToDouble(mm[2 + count * 2 + 5]);
+                return new iResponse<CalibrationElectricityData>(new List<iResult>(), true, iErrorCode.Empty, data);
             }, cmd);
         }
 

@@ -111,7 +111,7 @@ namespace Selbera.Comm.Devices
                                 for (int i = 2; i < result.CalibrationCount + 2; i++)
                                 {
                                     StandardCalibration sc = new StandardCalibration();
-                                    if (Data.Common.iAnalyzer.ICStringToDouble(source[i], out doubleTemp))
+                                    if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(source[i], out doubleTemp))
                                     {
                                         sc.point = doubleTemp;
                                     }
@@ -119,7 +119,7 @@ namespace Selbera.Comm.Devices
                                     {
                                         parseSuccess = false;
                                     }
-                                    if (Data.Common.iAnalyzer.ICStringToDouble(source[i + result.CalibrationCount], out doubleTemp))
+                                    if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(source[i + result.CalibrationCount], out doubleTemp))
                                     {
                                         sc.value = doubleTemp;
                                     }
@@ -258,7 +258,7 @@ namespace Selbera.Comm.Devices
                                 for (int i = 2; i <= 6; i++)
                                 {
                                     StandardCalibration sc = new StandardCalibration();
-                                    if (Data.Common.iAnalyzer.ICStringToDouble(source[i], out pointTemp) && Data.Common.iAnalyzer.ICStringToDouble(source[i + result.CalibrationCount + 1], out doubleTemp))
+                                    if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(source[i], out pointTemp) && Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(source[i + result.CalibrationCount + 1], out doubleTemp))
                                     {
                                         sc.point = pointTemp;
                                         sc.value = doubleTemp;
@@ -277,11 +277,11 @@ namespace Selbera.Comm.Devices
                                 // day/month/year order.
                                 if (int.TryParse(source[source.Length - 6], out d) && int.TryParse(source[source.Length - 5], out m) && int.TryParse(source[source.Length - 4], out y))
                                     result.Date = Convert.ToDateTime(d.ToString() + "/" + m.ToString() + "/" + y.ToString());
-                                if (Data.Common.iAnalyzer.ICStringToDouble(source[source.Length - 3], out doubleTemp))
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(source[source.Length - 3], out doubleTemp))
                                     result.Temp = doubleTemp;
-                                if (Data.Common.iAnalyzer.ICStringToDouble(source[source.Length - 2], out doubleTemp))
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(source[source.Length - 2], out doubleTemp))
                                     result.OptHeight = doubleTemp;
-                                if (Data.Common.iAnalyzer.ICStringToDouble(source[source.Length - 1], out doubleTemp))
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(source[source.Length - 1], out doubleTemp))
                                     result.Kh = doubleTemp;
 
                                 return result;
@@ -300,7 +300,7 @@ namespace Selbera.Comm.Devices
                 get
                 {
                     return new CommandDescriptor(
-                        commandString: "CAL2PT RESULT " + CalibrationCalculationHelper.ElectricityCalibrationDataToString((Parameters[0] as Selbera.Comm.Devices.PCB.Data.CalibrationElectricityData?)),
+                        commandString: "CAL2PT RESULT " + CalibrationCalculationHelper.ElectricityCalibrationDataToString((Parameters[0] as Selbera.Comm.Devices.PCB.Data.CalibrationElectricityData)),
                         outputConvert: (returnValue =>
                         {
                             return true;

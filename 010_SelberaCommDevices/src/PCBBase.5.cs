@@ -42,7 +42,7 @@ namespace Selbera.Comm.Devices
                     result = false;
                     try
                     {
-                        if (strings.Count > 0)
+                        if (strings.Length > 0)
                         {
                             var val = strings[0].Trim();
                             bool o;
@@ -254,7 +254,7 @@ namespace Selbera.Comm.Devices
                     result = false;
                     try
                     {
-                        if (strings.Count > 0)
+                        if (strings.Length > 0)
                         {
                             var val = strings[0].Trim();
                             bool o;
@@ -289,7 +289,7 @@ namespace Selbera.Comm.Devices
                     result = false;
                     try
                     {
-                        if (strings.Count > 0)
+                        if (strings.Length > 0)
                         {
                             var val = strings[0].Trim();
                             bool o;
@@ -326,7 +326,7 @@ namespace Selbera.Comm.Devices
                     result = string.Empty;
                     try
                     {
-                        if (strings.Count > 0)
+                        if (strings.Length > 0)
                         {
                             var val = strings[0].Trim();
                             result = val;
@@ -512,7 +512,7 @@ namespace Selbera.Comm.Devices
                     result = new TemperatureRange();
                     try
                     {
-                        if (strings.Count < 1)
+                        if (strings.Length < 1)
                             return false;
                         var ss = strings[0].Split(new[] { ',' });
                         if (ss.Length != 3)
@@ -547,7 +547,7 @@ namespace Selbera.Comm.Devices
                     result = new TemperatureRange();
                     try
                     {
-                        if (strings.Count < 1)
+                        if (strings.Length < 1)
                             return false;
                         var ss = strings[0].Split(new[] { ',' });
                         if (ss.Length != 3)
@@ -556,9 +556,9 @@ namespace Selbera.Comm.Devices
                         }
                         result.LowerValue = DataConverter.ValueToDouble(ss[0]);
                         result.UpperValue = DataConverter.ValueToDouble(ss[1]);
-                        // The unit is kept as the text the device sends, unlike
-                        // GetTemperatureRange, which maps a numeric id.
-                        result.Unit = ss[2];
+                        // The unit is read by its name, unlike GetTemperatureRange, which maps a
+                        // numeric id.
+                        result.Unit = Selbera.Domain.Unit.Parse(ss[2]);
                         return true;
                     }
                     catch
@@ -676,7 +676,7 @@ namespace Selbera.Comm.Devices
                     result = new List<bool>();
                     try
                     {
-                        if (strings.Count == 0)
+                        if (strings.Length == 0)
                             return false;
                         var ss = strings[0].Split(new[] { ',' });
                         for (int i = 0; i < ss.Length; i++)
@@ -741,7 +741,7 @@ namespace Selbera.Comm.Devices
                     result = Temperature.NaN;
                     try
                     {
-                        if (strings.Count < 1)
+                        if (strings.Length < 1)
                             return false;
                         result = new Temperature(DataConverter.ValueToDouble(strings[0]),
                                                      Temperature.DefaultUnit);
@@ -922,7 +922,7 @@ namespace Selbera.Comm.Devices
                     result = new List<StartupLogosModel>();
                     try
                     {
-                        if (strings.Count < 1)
+                        if (strings.Length < 1)
                             return false;
                         // Every returned line is checked. Names other than the two known bitmaps
                         // are skipped silently, so an empty list can still be a success.
@@ -1143,7 +1143,7 @@ namespace Selbera.Comm.Devices
                     result = new MEASureData();
                     try
                     {
-                        if (strings.Count < 1)
+                        if (strings.Length < 1)
                             return false;
                         var ss = strings[0].Split(new[] { ',' });
                         // At least five fields are required. Any extra field beyond the sixth is
@@ -1195,7 +1195,7 @@ namespace Selbera.Comm.Devices
                     result = new MEASureData();
                     try
                     {
-                        if (strings.Count < 1)
+                        if (strings.Length < 1)
                             return false;
                         var ss = strings[0].Split(new[] { ',' });
                         if (ss.Length < 5)
@@ -1477,7 +1477,7 @@ namespace Selbera.Comm.Devices
                     result = OpenCloseState.Close;
                     try
                     {
-                        if (strings.Count < 1)
+                        if (strings.Length < 1)
                             return false;
                         // Only the exact text "1" means Open. Anything else is read as Close.
                         if (strings[0] == "1")

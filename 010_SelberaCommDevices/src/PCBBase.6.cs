@@ -25,6 +25,7 @@ using Selbera.Comm.Devices.PCB.Protocol;
 using Selbera.Comm.Interface;
 using Selbera.Comm.Utils;
 using Selbera.Comm.Data.PCB;
+using Selbera.Comm.Commander.CPPI;
 
 namespace Selbera.Comm.Devices
 {
@@ -241,7 +242,7 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResponse<string> CPPI_GetElectricalLoaderVersion()
         {
-            var cmd = new iCPPICommand(address: 0x01, instruction: 0x03EB);
+            var cmd = new iCPPICommand(address: 0x01, instruction: 0x03EB, data: new byte[0]);
             return this.ElectricalTransmissionInstruction(cmd, PCBAnalyse.AnalyseElectricalLoaderVersionRead);
         }
 

@@ -99,7 +99,7 @@ namespace Selbera.Comm.Devices
                             if (returnValue.Length > 0 && returnValue[0].Length > 0)
                             {
                                 double chipTemperature;
-                                if (Data.Common.iAnalyzer.ICStringToDouble(returnValue[0], out chipTemperature))
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(returnValue[0], out chipTemperature))
                                 {
                                     return new Temperature(chipTemperature, TemperatureUnit.C);
                                 }

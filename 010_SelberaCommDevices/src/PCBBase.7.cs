@@ -21,6 +21,7 @@ using Selbera.Domain.Pressure;
 using System.Diagnostics;
 using Selbera.Comm.Data.Common.Json;
 using Selbera.Comm.Core.Commander.Commands;
+using Selbera.Comm.Commander.CPPI;
 
 
 namespace Selbera.Comm.Devices
@@ -192,9 +193,9 @@ namespace Selbera.Comm.Devices
             commands.Add("SENSor:REF:AVAilable?");
             commands.Add("UNIT:TEMPerature?");
 
-            AnalyseReturnValueHandler<LogIIT01ChannelInfoData> handler = returnValue =>
+            AnalyseReturnValueHandler<LogIIT01ChannelInfoData> handler = (string[] returnValue, out LogIIT01ChannelInfoData data) =>
             {
-                LogIIT01ChannelInfoData data = new LogIIT01ChannelInfoData();
+                data = new LogIIT01ChannelInfoData();
 
                 // returnValue is indexed up to 5, matching the six queries in the order they were
                 // added; reordering the commands list breaks every index below.
@@ -353,9 +354,9 @@ namespace Selbera.Comm.Devices
             commands.Add("MEASure:SCALar:AELectricity?");
             commands.Add("DIAGnostic:CONTroller:RUNinfo? 0");
 
-            AnalyseReturnValueHandler<AllElectricityData> handler = returnValue =>
+            AnalyseReturnValueHandler<AllElectricityData> handler = (string[] returnValue, out AllElectricityData data) =>
             {
-                AllElectricityData data = new AllElectricityData();
+                data = new AllElectricityData();
 
                 return true;
             };
@@ -400,8 +401,9 @@ namespace Selbera.Comm.Devices
         private iResponse<string> GetLiveDataCom()
         {
             string cmd = "Data:Live?";
-            AnalyseReturnValueHandler<string> handler = returnValue =>
+            AnalyseReturnValueHandler<string> handler = (string[] returnValue, out string result) =>
             {
+                result = returnValue[0];
                 return true;
             };
 

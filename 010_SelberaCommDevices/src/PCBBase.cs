@@ -17,7 +17,7 @@ using Selbera.Comm.Core.Client;
 using Selbera.Comm.Devices.Exceptions;
 using Selbera.Comm.Core.Data;
 using Selbera.Domain.Electricity;
-using CJCType = Selbera.Comm.Devices.PCB.Task.Types.CJCType;
+using EnumDescription = Selbera.Comm.Devices.PCB.Task.Types.EnumDescription;
 
 
 namespace Selbera.Comm.Devices
@@ -256,7 +256,7 @@ namespace Selbera.Comm.Devices
             string cmdstr = string.Format("*HELP? {0}", commandRegx);
             // The reply is parsed as a boolean saying whether the board accepts the given command
             // pattern.
-            return OnExecute<bool>(iAnalyzer.ParseResponsBoolMessage, cmdstr);
+            return OnExecute<bool>(Parsers.TryParseFlag, cmdstr);
         }
         #endregion
 
@@ -269,7 +269,7 @@ namespace Selbera.Comm.Devices
             // This reply holds several fields; the methods down to GetChB24V send the same query
             // and only the parser differs, so each call is a separate round trip.
             string cmdstr = "MEASure:SCALar:AELectricity?";
-            return OnExecute<ChannelData>(iAnalyzer.GetChannelDataList, cmdstr);
+            return OnExecute<ChannelData>(AnalyzerChannelData, cmdstr);
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace Selbera.Comm.Devices
         public virtual iResponse<ValueUnitData> GetRefResistanceValue()
         {
             string cmdstr = "MEASure:SCALar:AELectricity?";
-            return OnExecute<ValueUnitData>(iAnalyzer.GetRefResistanceValue, cmdstr);
+            return OnExecute<ValueUnitData>(Parsers.TryParseValueUnitData, cmdstr);
         }
 
         /// <summary>
@@ -289,7 +289,7 @@ namespace Selbera.Comm.Devices
         public virtual iResponse<ValueUnitData> GetRefResistanceOriginalValue()
         {
             string cmdstr = "MEASure:SCALar:AELectricity?";
-            return OnExecute<ValueUnitData>(iAnalyzer.GetRefResistanceOriginalValue, cmdstr);
+            return OnExecute<ValueUnitData>(ParseRefResistanceOriginalValue, cmdstr);
         }
 
         /// <summary>
@@ -299,7 +299,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Voltage> GetChA24V()
         {
             string cmdstr = "MEASure:SCALar:AELectricity?";
-            return OnExecute<Voltage>(iAnalyzer.GetChA24v, cmdstr);
+            return OnExecute<Voltage>(ParseChA24V, cmdstr);
 
         }
 
@@ -310,7 +310,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Voltage> GetChB24V()
         {
             string cmdstr = "MEASure:SCALar:AELectricity?";
-            return OnExecute<Voltage>(iAnalyzer.GetChB24v, cmdstr);
+            return OnExecute<Voltage>(ParseChB24V, cmdstr);
         }
 
         /// <summary>
@@ -322,7 +322,7 @@ namespace Selbera.Comm.Devices
             // The four ChA/ChB TC methods share this query and each pulls a different field from
             // the reply.
             string cmdstr = "MEASure:SCALar:AEINfo?";
-            return OnExecute<Voltage>(iAnalyzer.GetChASmV, cmdstr);
+            return OnExecute<Voltage>(ParseChASmV, cmdstr);
         }
 
         /// <summary>
@@ -332,7 +332,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Voltage> GetChBTCmV()
         {
             string cmdstr = "MEASure:SCALar:AEINfo?";
-            return OnExecute<Voltage>(iAnalyzer.GetChBSmV, cmdstr);
+            return OnExecute<Voltage>(ParseChBSmV, cmdstr);
         }
 
         /// <summary>
@@ -342,7 +342,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Resistance> GetChATCResistance()
         {
             string cmdstr = "MEASure:SCALar:AEINfo?";
-            return OnExecute<Resistance>(iAnalyzer.GetChAStandardResistance, cmdstr);
+            return OnExecute<Resistance>(ParseChAStandardResistance, cmdstr);
         }
 
         /// <summary>
@@ -352,7 +352,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Resistance> GetChBTCResistance()
         {
             string cmdstr = "MEASure:SCALar:AEINfo?";
-            return OnExecute<Resistance>(iAnalyzer.GetChBStandardResistance, cmdstr);
+            return OnExecute<Resistance>(ParseChBStandardResistance, cmdstr);
         }
 
         /// <summary>
@@ -365,7 +365,7 @@ namespace Selbera.Comm.Devices
             // The enum name of channelType is sent as the argument, so renaming an enum member
             // changes the command.
             string cmdstr = "MEASure:SCALar:CH? " + channelType.ToString();
-            return OnExecute<Tuple<PhysicalData, PhysicalData>>(iAnalyzer.GetChannelValues, cmdstr);
+            return OnExecute<Tuple<PhysicalData, PhysicalData>>(ParseCurrentAndVoltage, cmdstr);
         }
 
         /// <summary>
@@ -409,7 +409,7 @@ namespace Selbera.Comm.Devices
         public iResponse<TCChannelInfo> GetTCChannelProfile(int channel)
         {
             string cmdstr = string.Format("SENSe:ELECtricity:TCCHannel{0}?", channel);
-            return OnExecute<TCChannelInfo>(iAnalyzer.GetTCChannelProfile, cmdstr);
+            return OnExecute<TCChannelInfo>(ParseTCChannelInfo, cmdstr);
         }
 
         public iResponse SetRTDChannelProfile(ChannelEnum channel, RTDSensorTypeList sensorName, string sn, Wire wireType)
@@ -459,7 +459,7 @@ namespace Selbera.Comm.Devices
         public iResponse<RTDChannelInfo> GetRTDChannelProfile(ChannelEnum channel)
         {
             string cmdstr = string.Format("SENSe:ELECtricity:RTDChannel{0}?", Convert.ToInt32(channel));
-            return OnExecute<RTDChannelInfo>(iAnalyzer.GetRTDChannelProfile, cmdstr);
+            return OnExecute<RTDChannelInfo>(ParseRTDChannelInfo, cmdstr);
         }
         /// <summary>
         /// 指定频道1和2的测量项目
@@ -486,7 +486,7 @@ namespace Selbera.Comm.Devices
         public iResponse<ElectricityItemType[]> GetChannelItem()
         {
             string cmdstr = "SENSe:ELECtricity:CHITem?";
-            return OnExecute<ElectricityItemType[]>(iAnalyzer.GetChannelItem, cmdstr);
+            return OnExecute<ElectricityItemType[]>(ParseElectricityItemTypes, cmdstr);
         }
 
         /// <summary>
@@ -496,7 +496,7 @@ namespace Selbera.Comm.Devices
         public iResponse<ValueUnitData> GetChAMeasureValue()
         {
             string cmdstr = "MEASure:SCALar:ELECtricity1?";
-            return OnExecute<ValueUnitData>(iAnalyzer.GetElectricity, cmdstr);
+            return OnExecute<ValueUnitData>(Parsers.TryParseValueUnitData, cmdstr);
         }
 
         /// <summary>
@@ -506,7 +506,7 @@ namespace Selbera.Comm.Devices
         public iResponse<ValueUnitData> GetChAElectricSignalOldValue()
         {
             string cmdstr = "MEASure:SCALar:ELECtricity1?";
-            return OnExecute<ValueUnitData>(iAnalyzer.GetElectricityODOLDValues, cmdstr);
+            return OnExecute<ValueUnitData>(ParseElectricityOldValue, cmdstr);
         }
 
         /// <summary>
@@ -516,7 +516,7 @@ namespace Selbera.Comm.Devices
         public iResponse<ValueUnitData> GetChBMeasureValue()
         {
             string cmdstr = "MEASure:SCALar:ELECtricity2?";
-            return OnExecute<ValueUnitData>(iAnalyzer.GetElectricity, cmdstr);
+            return OnExecute<ValueUnitData>(Parsers.TryParseValueUnitData, cmdstr);
         }
 
         /// <summary>
@@ -526,7 +526,7 @@ namespace Selbera.Comm.Devices
         public iResponse<ValueUnitData> GetChBElectricSignalOldValue()
         {
             string cmdstr = "MEASure:SCALar:ELECtricity2?";
-            return OnExecute<ValueUnitData>(iAnalyzer.GetElectricityODOLDValues, cmdstr);
+            return OnExecute<ValueUnitData>(ParseElectricityOldValue, cmdstr);
         }
 
         /// <summary>
@@ -536,7 +536,7 @@ namespace Selbera.Comm.Devices
         public iResponse<ValueUnitData> GetRefTemperatureValue()
         {
             string cmdstr = "MEASure:SCALar:ELECtricity3?";
-            return OnExecute<ValueUnitData>(iAnalyzer.GetRTDTemperature, cmdstr);
+            return OnExecute<ValueUnitData>(Parsers.TryParseValueUnitData, cmdstr);
         }
 
 
@@ -552,7 +552,7 @@ namespace Selbera.Comm.Devices
             // The path is spelled ElECtricity; SCPI headers are usually case-insensitive, so this
             // matches the other commands only if the board ignores case.
             string cmdstr = string.Format("SENSe:ElECtricity:CHINfo{0}?", Channel);//量程需要参数1电压或者2RTD的量程
-            return OnExecute<RTDChannelInfo>(iAnalyzer.GetRTDChannelInformation, cmdstr);
+            return OnExecute<RTDChannelInfo>(ParseRTDChannelWireInfo, cmdstr);
         }
 
         /// <summary>
@@ -564,7 +564,7 @@ namespace Selbera.Comm.Devices
         public iResponse<VoltageRange> GetProjectRange(int channel, ElectricityItemType item)
         {
             string cmdstr = string.Format("SENSe:ElECtricity:RANGe{0}? {1}", channel, item);//量程需要参数1电压或者2RTD的量程
-            return OnExecute<VoltageRange>(iAnalyzer.GetVoltageRange, cmdstr);
+            return OnExecute<VoltageRange>(Parsers.TryParseVoltageRange, cmdstr);
         }
         //设置通道测量类型
         public iResponse SetVoltageChannelProfile(int channel, VoltageType type)
@@ -582,7 +582,7 @@ namespace Selbera.Comm.Devices
             // This query waits 5000 instead of the default 2000 while keeping the same end
             // markers.
             var policy = new iPolicy(5000, 100, 1, this.Policy.Eof);
-            return OnExecute<VoltageType>(iAnalyzer.GetVoltageType, policy, cmdstr);
+            return OnExecute<VoltageType>(Parsers.TryParseVoltageType, policy, cmdstr);
 
         }
         public iResponse SetSwitchChannelProfile(int channel, TemperatureSwitchType type)
@@ -597,7 +597,7 @@ namespace Selbera.Comm.Devices
         public iResponse<TemperatureSwitchType> GetSwitchChannelProfile(int channel)
         {
             string cmdstr = string.Format("SENSe:ELECtricity:SWITchchannel{0}?", channel);
-            return OnExecute<TemperatureSwitchType>(iAnalyzer.GetTemperatureSwitchType, cmdstr);
+            return OnExecute<TemperatureSwitchType>(Parsers.TryParseTemperatureSwitch, cmdstr);
         }
 
         public iResponse SetChannelClearZero(int channel, ClearZeroState state)
@@ -633,7 +633,7 @@ namespace Selbera.Comm.Devices
             // All R0 getters send the same query, and each parser picks out the manufacturer or
             // user value for channel A or B; string.Format has nothing to fill in here.
             string cmdstr = string.Format("SENSe:ELECtricity:CJC:R0_?");  //此参数为返回值，
-            return OnExecute<Resistance>(iAnalyzer.GetManufactor_ChAR0, cmdstr);
+            return OnExecute<Resistance>(Parsers.TryParseRWAD, cmdstr);
         }
 
         /// <summary>
@@ -643,7 +643,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Resistance> GetManufactor_ChBR0()
         {
             string cmdstr = string.Format("SENSe:ELECtricity:CJC:R0_?");  //此参数为返回值，
-            return OnExecute<Resistance>(iAnalyzer.GetManufactor_ChBR0, cmdstr);
+            return OnExecute<Resistance>(Parsers.TryParseRWBD, cmdstr);
         }
 
 
@@ -654,7 +654,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Resistance> GetUser_ChAR0()
         {
             string cmdstr = string.Format("SENSe:ELECtricity:CJC:R0_?");  //此参数为返回值，
-            return OnExecute<Resistance>(iAnalyzer.GetUser_ChAR0, cmdstr);
+            return OnExecute<Resistance>(Parsers.TryParseRWA, cmdstr);
         }
 
         /// <summary>
@@ -664,7 +664,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Resistance> GetUser_ChBR0()
         {
             string cmdstr = string.Format("SENSe:ELECtricity:CJC:R0_?");  //此参数为返回值，
-            return OnExecute<Resistance>(iAnalyzer.GetUser_ChBR0, cmdstr);
+            return OnExecute<Resistance>(Parsers.TryParseRWB, cmdstr);
         }
 
 
@@ -678,7 +678,7 @@ namespace Selbera.Comm.Devices
             // The reply is parsed into an array in the order the d, e and f fields are listed in
             // the returns tag.
             string cmdstr = string.Format("SENSe:ELECtricity:CJC:R0_?");  //此参数为返回值，{d:0值,e:更改值,f:user0值}
-            return OnExecute<double[]>(iAnalyzer.GetCoolendChannelR0, cmdstr);
+            return OnExecute<double[]>(Parsers.TryParseSPT, cmdstr);
         }
 
         public iResponse SetCHRelation(Relation state)
@@ -691,7 +691,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Relation> GetCHRelation()
         {
             string cmdstr = string.Format("SENSe:ELECtricity:CHATtached?");
-            return OnExecute<Relation>(iAnalyzer.GetCHRelation, cmdstr);
+            return OnExecute<Relation>(Parsers.TryParseRelation, cmdstr);
         }
 
         /// <summary>
@@ -700,7 +700,7 @@ namespace Selbera.Comm.Devices
         public iResponse<TemperatureDataValue> GetTemperatureDataValue()
         {
             string strCmd = "MEASure:SCALar:TEMPerature?";
-            return OnExecute<TemperatureDataValue>(iAnalyzer.GetTemperatureDataValue, strCmd);
+            return OnExecute<TemperatureDataValue>(Parsers.TryParseTemperatureData, strCmd);
         }
 
         /// <summary>
@@ -712,7 +712,7 @@ namespace Selbera.Comm.Devices
             //获取实际加热块温度的。
             string strCmd = "MEASure:SCALar:CONTrol?";
             // GetHeatingPower sends the same query and reads the power field from the reply.
-            return OnExecute<TemperatureControllerProcessValue>(iAnalyzer.GetCurrentControlData, strCmd);
+            return OnExecute<TemperatureControllerProcessValue>(ParseTemperatureControllerProcessValue, strCmd);
         }
 
         /// <summary>
@@ -722,7 +722,7 @@ namespace Selbera.Comm.Devices
         public virtual iResponse<double> GetHeatingPower()
         {
             string cmdstr = "MEASure:SCALar:CONTrol?";
-            return OnExecute<double>(iAnalyzer.GetHeatingPower, cmdstr);
+            return OnExecute<double>(ParseHeatingPower, cmdstr);
         }
 
         /// <summary>

@@ -17,6 +17,7 @@ using Selbera.Domain.Thermology;
 using Selbera.IO.USB;
 using Selbera.Linq;
 using Selbera.Resources;
+using HartProcessItem = Selbera.Comm.Devices.PCB.Data.HartProcessItem;
 
 namespace Selbera.Comm.Devices
 {
@@ -148,7 +149,7 @@ namespace Selbera.Comm.Devices
                                  return Result;
                              }
                              double doubleTemp;
-                             if (Data.Common.iAnalyzer.ICStringToDouble(a[0], out doubleTemp))
+                             if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[0], out doubleTemp))
                              {
                                  Result.Value = doubleTemp;
                                  Result.Unit = ResistanceUnit.Ohm;
@@ -182,7 +183,7 @@ namespace Selbera.Comm.Devices
                                  return Result;
                              }
                              double doubleTemp;
-                             if (Data.Common.iAnalyzer.ICStringToDouble(a[1], out doubleTemp))
+                             if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[1], out doubleTemp))
                              {
                                  Result.Value = doubleTemp;
                                  Result.Unit = ResistanceUnit.Ohm;
@@ -218,7 +219,7 @@ namespace Selbera.Comm.Devices
                                  return Result;
                              }
                              double doubleTemp;
-                             if (Data.Common.iAnalyzer.ICStringToDouble(a[2], out doubleTemp))
+                             if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[2], out doubleTemp))
                              {
                                  Result.Value = doubleTemp;
                                  Result.Unit = ResistanceUnit.Ohm;
@@ -253,7 +254,7 @@ namespace Selbera.Comm.Devices
                                  return Result;
                              }
                              double doubleTemp;
-                             if (Data.Common.iAnalyzer.ICStringToDouble(a[3], out doubleTemp))
+                             if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[3], out doubleTemp))
                              {
                                  Result.Value = doubleTemp;
                                  Result.Unit = ResistanceUnit.Ohm;
@@ -286,7 +287,7 @@ namespace Selbera.Comm.Devices
                            if (a.Length > 1)
                            {
                                double firstNum, secondNum;
-                               if (Data.Common.iAnalyzer.ICStringToDouble(a[0], out firstNum) && Data.Common.iAnalyzer.ICStringToDouble(a[1], out secondNum))
+                               if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[0], out firstNum) && Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[1], out secondNum))
                                {
                                    result = new double[] { firstNum, secondNum };
                                    return result;
@@ -376,21 +377,21 @@ namespace Selbera.Comm.Devices
                             {
                                 bool parseSuccess = true;
                                 double doubleTemp;
-                                if (Data.Common.iAnalyzer.ICStringToDouble(a[0], out doubleTemp))//左侧的判断作用是判断参数是否属于double 
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[0], out doubleTemp))//左侧的判断作用是判断参数是否属于double 
                                     result.CurrentTemperature = new Temperature(doubleTemp, TemperatureUnit.C);
-                                if (Data.Common.iAnalyzer.ICStringToDouble(a[1], out doubleTemp))
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[1], out doubleTemp))
                                     result.InsideTemperature = new Selbera.Domain.Thermology.Temperature(doubleTemp, TemperatureUnit.C);
-                                if (Data.Common.iAnalyzer.ICStringToDouble(a[2], out doubleTemp))
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[2], out doubleTemp))
                                     result.ExternalTemperature = new Temperature(doubleTemp, TemperatureUnit.C);
-                                if (Data.Common.iAnalyzer.ICStringToDouble(a[3], out doubleTemp))
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[3], out doubleTemp))
                                     result.ExternalCH1TemperatureDifference = new Temperature(doubleTemp, TemperatureUnit.C);
-                                if (Data.Common.iAnalyzer.ICStringToDouble(a[4], out doubleTemp))
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[4], out doubleTemp))
                                     result.InsideOriginalTemperature = new Temperature(doubleTemp, TemperatureUnit.C);
-                                if (Data.Common.iAnalyzer.ICStringToDouble(a[5], out doubleTemp))
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[5], out doubleTemp))
                                     result.OriginalResistanceValue = new Resistance(doubleTemp, ResistanceUnit.Ohm);
-                                if (Data.Common.iAnalyzer.ICStringToDouble(a[6], out doubleTemp))
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[6], out doubleTemp))
                                     result.TemperatureDifference = new Temperature(doubleTemp, TemperatureUnit.C);
-                                if (Data.Common.iAnalyzer.ICStringToDouble(a[7], out doubleTemp))
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[7], out doubleTemp))
                                     result.VoltageDifference = new Voltage(doubleTemp, VoltageUnit.mV);
                                 if (parseSuccess)
                                 {
@@ -435,7 +436,7 @@ namespace Selbera.Comm.Devices
                             if (a.Length > 7)
                             {
                                 double doubleTemp;
-                                if (Data.Common.iAnalyzer.ICStringToDouble(a[4], out doubleTemp))
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[4], out doubleTemp))
                                 {
                                     Temperature result = new Temperature(doubleTemp, TemperatureUnit.C);
                                     return result;
@@ -577,7 +578,7 @@ namespace Selbera.Comm.Devices
                              return Result;
                          }
                          double doubleTemp;
-                         if (Data.Common.iAnalyzer.ICStringToDouble(a[5], out doubleTemp))
+                         if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[5], out doubleTemp))
                          {
                              Result.Value = doubleTemp;
                              Result.Unit = Domain.Thermology.TemperatureUnit.C;
@@ -614,7 +615,7 @@ namespace Selbera.Comm.Devices
                              return Result;
                          }
                          double doubleTemp;
-                         if (Data.Common.iAnalyzer.ICStringToDouble(a[5], out doubleTemp))
+                         if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[5], out doubleTemp))
                          {
                              Result.Value = doubleTemp;
                              Result.Unit = Domain.Thermology.TemperatureUnit.C;
@@ -670,7 +671,7 @@ namespace Selbera.Comm.Devices
                                 for (int i = 2; i < result.CalibrationCount + 2; i++)
                                 {
                                     StandardCalibration sc = new StandardCalibration();
-                                    if (Data.Common.iAnalyzer.ICStringToDouble(source[i], out doubleTemp))
+                                    if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(source[i], out doubleTemp))
                                     {
                                         sc.point = doubleTemp;
                                     }
@@ -678,7 +679,7 @@ namespace Selbera.Comm.Devices
                                     {
                                         parseSuccess = false;
                                     }
-                                    if (Data.Common.iAnalyzer.ICStringToDouble(source[i + result.CalibrationCount], out doubleTemp))
+                                    if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(source[i + result.CalibrationCount], out doubleTemp))
                                     {
                                         sc.value = doubleTemp;
                                     }
@@ -898,7 +899,7 @@ namespace Selbera.Comm.Devices
                             if (a.Length > 1)
                             {
                                 double doubleTemp = double.NaN;
-                                if (Data.Common.iAnalyzer.ICStringToDouble(a[0], out doubleTemp))
+                                if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(a[0], out doubleTemp))
                                 {
                                     return new ValueAndUnit(doubleTemp, a[1]);
                                 }

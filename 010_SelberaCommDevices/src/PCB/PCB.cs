@@ -12,7 +12,6 @@ using Selbera.Domain.DataProcessing;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices.PCB.Data;
 using Selbera.Comm.Data.PCB;
-using Selbera.Comm.Devices.PCB.Task.Types;
 
 namespace Selbera.Comm.Devices.PCB
 {

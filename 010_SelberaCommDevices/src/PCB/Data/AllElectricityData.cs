@@ -1,5 +1,4 @@
 using Selbera.Comm.Data.Common;
-using Selbera.Comm.Devices.PCB.Task.Types;
 
 namespace Selbera.Comm.Devices.PCB.Data
 {
@@ -85,7 +84,7 @@ namespace Selbera.Comm.Devices.PCB.Data
     /// Readings are nullable, so null means the device did not report that value, which is
     /// different from 0.
     /// </summary>
-    public class ChannelData
+    public partial class ChannelData
     {
         public Selbera.Domain.Unit PVUnit { get; set; }
 

@@ -186,7 +186,7 @@ namespace Selbera.Comm.Devices.PCB.Data
             Stream ms = new MemoryStream(data);
             // Only a bare class name is accepted. The namespace is prefixed and the name match is
             // case-sensitive, and a type in another assembly resolves to null.
-            Type type = Type.GetType("Selbera.Comm.Devices.PCB.Data." + className, false, false);
+            Type type = System.Type.GetType("Selbera.Comm.Devices.PCB.Data." + className, false, false);
             if (type != null)
             {
                 try

@@ -124,3 +124,14 @@ namespace Selbera.Domain.Thermology
         public string TUnit { get; set; }
     }
 }
+
+namespace Selbera.Comm.Devices.Interface
+{
+    /// <summary>Which run a start/stop task makes (sent by name).</summary>
+    public enum TemperatureType
+    {
+        Up,
+        Down,
+        Hold
+    }
+}

@@ -7,6 +7,19 @@ using Selbera.Domain.Thermology;
 namespace Selbera.Comm.Devices.PCB.Data
 {
     /// <summary>
+    /// Cold-junction compensation of a thermocouple channel; sent and read by name. The board is
+    /// never sent manufacturerMeasurement (PCBBase turns it into manufacturerConfigure).
+    /// </summary>
+    public enum CJCType
+    {
+        Auto,
+        Fixed,
+        External,
+        manufacturerConfigure,
+        manufacturerMeasurement
+    }
+
+    /// <summary>
     /// State of the external (side-plate) reference sensor: reply "online,smart,enabled" (1/0 each).
     /// </summary>
     public class ExternalSensorState
@@ -28,6 +41,7 @@ namespace Selbera.Comm.Devices.PCB.Data
             NowProjectUnit = Unit.unknown;
         }
 
+        public TestProjectCode ProjectID { get; set; }
         public Unit NowProjectUnit { get; set; }
         public int CalibrationCount { get; set; }
         public List<StandardCalibration> StandardCalibrations { get; set; }
@@ -126,6 +140,53 @@ namespace Selbera.Comm.Devices.PCB.Data
         public TemperatureSensorInfo Base64Data { get; set; }
         public string CRC16 { get; set; }
         public TemperatureRange MeasureRange { get; set; }
+    }
+
+    public partial class ChannelData
+    {
+        /// <summary>
+        /// One channel block "pvUnitId,pv,svUnitId,sv,tv,extra1,extra2" (unit ids as numbers; a
+        /// field that does not parse stays empty).
+        /// </summary>
+        public static ChannelData Parse(string[] fields)
+        {
+            ChannelData data = new ChannelData();
+            double value;
+            int id;
+            data.PVUnit = fields.Length > 0 && int.TryParse(fields[0], out id) ? Unit.Parse(id) : Unit.unknown;
+            if (fields.Length > 1 && Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[1], out value)) data.PV = value;
+            data.SVUnit = fields.Length > 2 && int.TryParse(fields[2], out id) ? Unit.Parse(id) : Unit.unknown;
+            if (fields.Length > 3 && Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[3], out value)) data.SV = value;
+            if (fields.Length > 4 && Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[4], out value)) data.TV = value;
+            if (fields.Length > 5 && Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[5], out value)) data.Extra1 = value;
+            if (fields.Length > 6 && Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[6], out value)) data.Extra2 = value;
+            return data;
+        }
+    }
+
+    /// <summary>
+    /// The text CAL2PT RESULT sends: "unitId,count,points...,values...,day,month,year,temp,height,kh"
+    /// (the layout the CAL2PT readers of PCBBase.5.2 parse).
+    /// </summary>
+    public static class CalibrationCalculationHelper
+    {
+        public static string ElectricityCalibrationDataToString(CalibrationElectricityData data)
+        {
+            List<string> fields = new List<string>();
+            fields.Add(data.NowProjectUnit.StringId);
+            fields.Add(data.StandardCalibrations.Count.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            foreach (StandardCalibration item in data.StandardCalibrations)
+                fields.Add(Selbera.Comm.Data.Common.iAnalyzer.DoubleToICString(item.point));
+            foreach (StandardCalibration item in data.StandardCalibrations)
+                fields.Add(Selbera.Comm.Data.Common.iAnalyzer.DoubleToICString(item.value));
+            fields.Add(data.Date.Day.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            fields.Add(data.Date.Month.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            fields.Add(data.Date.Year.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            fields.Add(Selbera.Comm.Data.Common.iAnalyzer.DoubleToICString(data.Temp));
+            fields.Add(Selbera.Comm.Data.Common.iAnalyzer.DoubleToICString(data.OptHeight));
+            fields.Add(Selbera.Comm.Data.Common.iAnalyzer.DoubleToICString(data.Kh));
+            return string.Join(",", fields);
+        }
     }
 
     // The thermistor and ITS sensors of the sensor library. TemperatureSensorInfo names them in its
