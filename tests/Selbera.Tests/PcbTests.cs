@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Selbera.Comm.Commander;
+using Selbera.Comm.Data.Common;
+using Selbera.Comm.Data.PCB;
+using Selbera.Comm.Devices;
+using Selbera.Comm.Devices.Interface;
+using Selbera.Comm.Devices.PCB;
+using Selbera.Comm.Devices.PCB.Data;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DITasks;
+using Selbera.Domain;
+using Selbera.Domain.Electricity;
+using Selbera.Domain.Thermology;
+using Xunit;
+using AirValveTool = Selbera.Comm.Devices.PCB.Data.AirValveTool;
+
+namespace Selbera.Tests
+{
+    /// <summary>
+    /// The PCB jobs through PCB(IPAddress, port) against the instrument simulator (family pcb); the air-valve
+    /// sub-board through AirValveComponent(IPAddress, port) on the simulator's board port.
+    /// </summary>
+    public class PcbTests : IDisposable
+    {
+        private readonly int _boardPort;
+        private readonly InstrumentSimulator _simulator;
+        private readonly PCB _pcb;
+
+        public PcbTests()
+        {
+            _boardPort = FreePort();
+            _simulator = new InstrumentSimulator("pcb", "serial=PCB0042", "board_port=" + _boardPort);
+            _pcb = new PCB(_simulator.Address, _simulator.Port);
+        }
+
+        public void Dispose()
+        {
+            _pcb.Close();
+            _simulator.Dispose();
+        }
+
+        internal static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void ConnectAndIdentify()
+        {
+            Assert.True(_pcb.IsExist());
+            Assert.Equal("PCB-660", _pcb.GetName());
+            Assert.Equal("PCB0042", _pcb.GetSN());
+        }
+
+        [Fact]
+        public void ControlsToTheTargetTemperature()
+        {
+            Assert.True(_pcb.SetTargetTemperature(new Temperature(50, TemperatureUnit.C)).IsCorrect);
+            Assert.Equal(ControllingTemperatureState.TEMPERATURE_HEATING, _pcb.GetControllingTemperatureStatus().Result);
+            iResponse<Temperature> target = _pcb.GetCurrentSetTemperature();
+            Assert.True(target.IsCorrect);
+            Assert.Equal(50, target.Result.Value, 6);
+            Assert.Equal(TemperatureUnit.C, target.Result.Unit);
+
+            iResponse<ControllingTemperatureState> state = _pcb.GetControllingTemperatureStatus();
+            for (int i = 0; i < 40 && state.Result != ControllingTemperatureState.TEMPERATURE_STABILITY; i++)
+            {
+                Thread.Sleep(100);
+                state = _pcb.GetControllingTemperatureStatus();
+            }
+            Assert.Equal(ControllingTemperatureState.TEMPERATURE_STABILITY, state.Result);
+            iResponse<TemperatureControllerProcessValue> process = _pcb.GetCurrentControlData();
+            Assert.True(process.IsCorrect);
+            Assert.True(process.Result.IsStable);
+            Assert.InRange(process.Result.MeasureTemperature.Value, 49.95, 50.05);
+        }
+
+        [Fact]
+        public void ReadsTheChannelCurrentAndVoltage()
+        {
+            iResponse<Tuple<PhysicalData, PhysicalData>> values = _pcb.GetChannelValues(RequestChannelValueType.PV);
+            Assert.True(values.IsCorrect);
+            Assert.Equal(CurrentUnit.mA, values.Result.Item1.Unit);
+            Assert.Equal(VoltageUnit.V, values.Result.Item2.Unit);
+            // The block's transmitter: 4-20 mA over -40..660 C at the 23 C it starts at, across 250 ohm.
+            Assert.Equal(4 + 16 * 63.0 / 700, values.Result.Item1.Value, 4);
+            Assert.Equal(values.Result.Item1.Value * 0.25, values.Result.Item2.Value, 4);
+        }
+
+        [Fact]
+        public void SetsTheControllerFanSpeed()
+        {
+            Assert.True(_pcb.SetControllerFanSpeed(FanSpeed.HalfSpeed).IsCorrect);
+            Assert.Equal(0.5, _pcb.GetControllerFanSpeed().Result);
+            Assert.True(_pcb.SetControllerFanSpeed(FanSpeed.FullSpeed).IsCorrect);
+            Assert.Equal(1.0, _pcb.GetControllerFanSpeed().Result);
+        }
+
+        [Fact]
+        public void ReadsLiveDataAsProtobuf()
+        {
+            Assert.True(_pcb.SetTargetTemperature(new Temperature(80, TemperatureUnit.C)).IsCorrect);
+            Selbera.Comm.Devices.PCB.Data.PB.LiveData live = _pcb.GetLiveData();
+            Assert.NotNull(live);
+            Assert.Equal("PCB0042", live.DeviceId);
+            Assert.Equal(80, live.Controller.TargetNumber);
+            Assert.Equal(TemperatureUnit.C.ID, live.Controller.UnitId);
+            Assert.True(live.Controller.IsControlling);
+            Assert.Equal(CurrentUnit.mA.ID, live.Channel1.ElectricityStub.PrimaryValue.UnitId);
+        }
+
+        [Fact]
+        public void AddsReadsAndDeletesTasks()
+        {
+            DITask first = new DITask() { Id = Guid.NewGuid(), Name = "Thermometer A" };
+            DITask second = new DITask() { Id = Guid.NewGuid(), Name = "Thermometer B" };
+            Assert.True(_pcb.AddTask(first).IsCorrect);
+            Assert.True(_pcb.AddTask(second).IsCorrect);
+
+            iResponse<List<DITask>> headers = _pcb.GetTaskHeaders(0, 10);
+            Assert.True(headers.IsCorrect);
+            Assert.Equal(new[] { first.Id, second.Id }, headers.Result.ConvertAll(t => t.Id));
+            Assert.Equal("Thermometer B", headers.Result[1].Name);
+            Assert.Single(_pcb.GetTaskHeaders(1, 10).Result);
+
+            Assert.True(_pcb.DeleteAllTasks().IsCorrect);
+            headers = _pcb.GetTaskHeaders(0, 10);
+            Assert.True(headers.IsCorrect);
+            Assert.Empty(headers.Result);
+        }
+
+        [Fact]
+        public void SetsTheCalibrationDueDate()
+        {
+            Assert.True(_pcb.SetDeviceCalDueDate(true, new DateTime(2099, 6, 30)).IsCorrect);
+            Assert.Equal(new DateTime(2099, 6, 30), _pcb.GetDeviceCalDueDate().Result);
+            Assert.False(_pcb.GetDeviceCalDueState().Result);
+
+            Assert.True(_pcb.SetDeviceCalDueDate(true, DateTime.Today.AddDays(-1)).IsCorrect);
+            Assert.True(_pcb.GetDeviceCalDueState().Result);
+        }
+
+        [Fact]
+        public void SetsTheSystemDateTimeAndSerialNumber()
+        {
+            DateTime when = new DateTime(2031, 3, 4, 5, 6, 7);
+            Assert.True(_pcb.SetSystemDateTime(when).IsCorrect);
+            iResponse<DateTime> clock = _pcb.GetSystemDateTime();
+            Assert.True(clock.IsCorrect);
+            Assert.InRange(clock.Result, when, when.AddSeconds(3));
+            Assert.Equal(when.TimeOfDay.Hours, _pcb.GetSystemTime().Result.Hour);
+
+            Assert.True(_pcb.SetSerialNumber("PCB0077").IsCorrect);
+            Assert.Equal("PCB0077", _pcb.GetSerialNumber().Result);
+        }
+
+        [Fact]
+        public void DrivesTheAirValveBoardOverCppi()
+        {
+            AirValveComponent board = new AirValveComponent(_simulator.Address, _boardPort);
+            try
+            {
+                Assert.True(board.SetAirValveControlParameter(AirValveTool.Location.one, 1.0).IsCorrect);
+                Assert.True(board.SetFanControlParameter(AirValveTool.Location.all, 0.5).IsCorrect);
+                iResponse<AirValveTool.RunningData> running = board.GetRunningData();
+                Assert.True(running.IsCorrect);
+                Assert.True(running.Result.OpenSwitch_01);
+                Assert.False(running.Result.CloseSwitch_01);
+                Assert.True(running.Result.CloseSwitch_02);
+                Assert.Equal(1500f, running.Result.Fanspeed);
+                Assert.Equal(1, board.GetControlState().Result);
+
+                Assert.True(board.Reset(AirValveTool.Location.one).IsCorrect);
+                Assert.Equal(0, board.GetControlState().Result);
+            }
+            finally
+            {
+                board.Close();
+            }
+        }
+
+        [Fact]
+        public void RejectedSetCommandGivesTheDeviceErrorCode()
+        {
+            // 900 C is above the block's range: the instrument refuses it with -222 in its error queue.
+            iResponse response = _pcb.SetTargetTemperature(new Temperature(900, TemperatureUnit.C));
+            Assert.False(response.IsCorrect);
+            Assert.Equal("-222", response.ErrorCode.Code);
+            Assert.Equal(ControllingTemperatureState.TEMPERATURE_STOP, _pcb.GetControllingTemperatureStatus().Result);
+        }
+    }
+}
