@@ -242,7 +242,7 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResponse<string> CPPI_GetElectricalLoaderVersion()
         {
-            var cmd = new iCPPICommand(address: 0x01, instruction: 0x03EB, data: new byte[0]);
+            var cmd = new iCPPICommand(address: 0x01, instruction: 0x03EB);
             return this.ElectricalTransmissionInstruction(cmd, PCBAnalyse.AnalyseElectricalLoaderVersionRead);
         }
 

@@ -13,6 +13,11 @@ namespace Selbera.Comm.Commander.CPPI
         public const byte DefaultControl = 0x02;
         public const int HeaderLength = 6;
 
+        public iCPPICommand(int address, int instruction)
+            : this(address, DefaultControl, instruction, null)
+        {
+        }
+
         public iCPPICommand(int address, int instruction, byte[] data)
             : this(address, DefaultControl, instruction, data)
         {
