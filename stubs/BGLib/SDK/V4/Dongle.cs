@@ -72,9 +72,15 @@ namespace BGLib.SDK.V4
             }
         }
 
+        /// <summary>
+        /// Ends discovery; no advertisement is reported once it returns.
+        /// </summary>
         internal void StopScan()
         {
             _scanning = false;
+            Thread scanner = _scanner;
+            if (scanner != null && scanner != Thread.CurrentThread)
+                scanner.Join();
         }
 
         private void Scan()
@@ -96,16 +102,18 @@ namespace BGLib.SDK.V4
         }
 
         /// <summary>
-        /// The AD structures the peripheral advertises: flags, its service (128-bit, least significant byte
-        /// first), its local name, and with a vid the manufacturer data (vid, pid, version 1, the address).
+        /// The AD structures the peripheral advertises: flags, its local name, and its service (128-bit, least
+        /// significant byte first) or, with a vid, the manufacturer data in its place (vid, pid, version 1, the
+        /// address); both do not fit into the 31 bytes of an advertisement.
         /// </summary>
         internal static Dictionary<byte, byte[]> Advertisement(PeripheralEntry entry)
         {
             Dictionary<byte, byte[]> ad = new Dictionary<byte, byte[]>();
             ad[0x01] = new byte[] { 0x06 };
-            ad[0x07] = LittleEndian(entry.Service);
             ad[0x09] = Encoding.ASCII.GetBytes(entry.Name);
-            if (entry.Vid.HasValue)
+            if (!entry.Vid.HasValue)
+                ad[0x07] = LittleEndian(entry.Service);
+            else
             {
                 List<byte> manufacturer = new List<byte>();
                 manufacturer.AddRange(BitConverter.GetBytes((ushort)entry.Vid.Value));
@@ -277,10 +285,10 @@ namespace BGLib.SDK.V4
             lock (_lock)
             {
                 _disposed = true;
-                _scanning = false;
                 links = _links.Values.ToList();
                 _links.Clear();
             }
+            StopScan();
             foreach (Link link in links)
                 link.Close();
         }
