@@ -60,7 +60,10 @@ namespace Selbera.BLE11x.Tests
             using (BledSetup bled = new BledSetup(Mac + " HPC-BLE 127.0.0.1:" + simulator.Port + " vid=2E19 pid=02F8"))
             using (BLE11xCommClient scanner = new BLE11xCommClient())
             {
-                List<BLEStation> found = scanner.FindStionList(bled.Port, new List<string> { "02F8" }, new List<string> { "2E19" });
+                // Each call scans 50 ms; the main program calls it again until a station shows.
+                List<BLEStation> found = new List<BLEStation>();
+                for (int i = 0; i < 20 && found.Count == 0; i++)
+                    found = scanner.FindStionList(bled.Port, new List<string> { "02F8" }, new List<string> { "2E19" });
                 BLEStation station = Assert.Single(found.GroupBy(s => s.Mac)).First();
                 Assert.Equal(Mac, station.Mac);
                 Assert.Equal("2E19", station.Vid);
