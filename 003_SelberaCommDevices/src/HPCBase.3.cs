@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Selbera.Comm.Data;
 using Selbera.Comm.Data.Common;
+using HartProcessItem = Selbera.Comm.Data.HPC.HartProcessItem;
 using Selbera.Comm.Data.Devices;
 using Selbera.Comm.Data.Resources;
 using Selbera.Comm.Commander;
@@ -20,7 +21,7 @@ namespace Selbera.Comm.Devices
 	/// HPC测试仪基类
 	/// </summary>
 	[Serializable]
-	public class HPCBase : SCPI_ECHO_BaseDevice,
+	public partial class HPCBase : SCPI_ECHO_BaseDevice,
 		IResettable,
 		IVersionStringReadable,
 		ISerialNumberModifiable,
