@@ -19,7 +19,11 @@ using Selbera.Comm.Service.Status;
 using System.Linq.Expressions;
 using Selbera.Comm.DataProcessing.LinearCal;
 using Selbera.Comm.Data.FT163.Dns;
-using Selbera.Json;
+using Newtonsoft.Json;
+using Selbera.Comm.Devices.PCB.Data;
+using Wire = Selbera.Comm.Devices.ATC.Data.Wire;
+using VoltageType = Selbera.Comm.Devices.ATC.Data.VoltageType;
+using TypeOfUse = Selbera.Comm.Devices.ATC.Data.TypeOfUse;
 
 namespace Selbera.Comm.Devices
 {

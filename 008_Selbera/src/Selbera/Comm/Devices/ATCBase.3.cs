@@ -5,7 +5,7 @@ using ATC.Documenting.Serialization.DIResults;
 using ATC.Documenting.Serialization.DITasks;
 using System.IO;
 using ProtoBuf;
-using Selbera.Json;
+using Newtonsoft.Json;
 using Selbera.Comm.Data.Common;
 using Selbera.Domain.Electricity;
 using Selbera.Domain.Thermology;
@@ -16,6 +16,8 @@ using Selbera.Comm.Devices.Interface;
 using Selbera.Comm.Devices.ATC.Task.Serialization.SearchCandition;
 using Selbera.Comm.Devices.ATC.Data;
 using Selbera.Domain.DataProcessing;
+using Selbera.Comm.Devices.PCB.Data;
+using DITaskSearchCandition = Selbera.Comm.Devices.PCB.Task.Serialization.SearchCandition.DITaskSearchCandition;
 
 namespace Selbera.Comm.Devices
 {

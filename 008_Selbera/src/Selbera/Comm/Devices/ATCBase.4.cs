@@ -5,6 +5,8 @@ using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices.ATC.Data;
 using Selbera.Comm.Devices.Interface;
 using Selbera.Domain.Thermology;
+using Selbera.Comm.Devices.PCB.Data;
+using Selbera.Comm.Commander.CPPI;
 
 namespace Selbera.Comm.Devices
 {

@@ -15,6 +15,9 @@ using Selbera.Domain.Thermology;
 using Selbera.Domain.Electricity;
 using Selbera.Domain;
 using Selbera.Utility.Text;
+using Selbera.Comm.Devices.PCB.Data;
+using CheckStata = Selbera.Comm.Data.PCB.CheckStata;
+using Selbera.Comm.Commander.CPPI;
 
 namespace Selbera.Comm.Devices
 {    /// <summary>

@@ -28,7 +28,11 @@ using Selbera.Domain.LengthUnit;
 using Selbera.Domain.Thermology;
 using Selbera.Domain.TimeManagement;
 using Selbera.IO.USB;
-using Selbera.Json;
+using Newtonsoft.Json;
+using Selbera.Comm.Devices.PCB.Data;
+using CheckStata = Selbera.Comm.Data.PCB.CheckStata;
+using VoltagePlusMinus = Selbera.Comm.Devices.ATC.Data.VoltagePlusMinus;
+using HartProcessItem = Selbera.Comm.Data.Common.HartProcessItem;
 
 #endregion
 

@@ -14,7 +14,12 @@ namespace Selbera.Comm.Devices
     using Selbera.Domain.Electricity;
     using Selbera.Domain.Physical;
     using Selbera.Domain.Thermology;
-    using Serialization = Selbera.Comm.Devices.ATC.Task.Serialization;
+    using Serialization = Selbera.Comm.Devices.PCB.Task.Serialization;
+    using Selbera.Comm.Devices.PCB.Data;
+    using DITaskSearchCandition = Selbera.Comm.Devices.PCB.Task.Serialization.SearchCandition.DITaskSearchCandition;
+    using TypeOfUse = Selbera.Comm.Devices.ATC.Data.TypeOfUse;
+    using TestProjectCode = Selbera.Comm.Devices.ATC.Data.TestProjectCode;
+    using HartProcessItem = Selbera.Comm.Data.Common.HartProcessItem;
 
     public partial class ATCBase
     {

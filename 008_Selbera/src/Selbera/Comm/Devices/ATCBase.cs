@@ -10,6 +10,8 @@ using Selbera.Comm.Devices.ATC.Data;
 using Selbera.Domain;
 using Selbera.Domain.DataProcessing;
 using Selbera.Domain.Thermology;
+using Selbera.Comm.Devices.PCB.Data;
+using VoltagePlusMinus = Selbera.Comm.Devices.ATC.Data.VoltagePlusMinus;
 
 namespace Selbera.Comm.Devices
 {

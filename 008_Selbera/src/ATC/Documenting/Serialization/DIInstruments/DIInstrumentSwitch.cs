@@ -1,6 +1,6 @@
 using System;
 using ProtoBuf;
-using Selbera.Comm.Devices.ATC.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
 using Selbera.Comm.Devices.ATC.Task.Types;
 
 namespace ATC.Documenting.Serialization.DIInstruments

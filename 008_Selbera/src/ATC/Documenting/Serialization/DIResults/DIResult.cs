@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using ProtoBuf;
 
 using Selbera.Comm.Devices.ATC.Task.Serialization;
-using Selbera.Comm.Devices.ATC.Task.Serialization.DIInstruments;
-using Selbera.Comm.Devices.ATC.Task.Serialization.DIResults;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
 using Selbera.Comm.Devices.ATC.Task.Types;
 
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ProtoBuf;
-using Selbera.Comm.Devices.ATC.Task.Serialization.DITasks;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DITasks;
 
 namespace ATC.Documenting.Serialization.DITasks
 {

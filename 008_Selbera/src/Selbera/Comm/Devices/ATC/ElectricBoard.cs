@@ -9,6 +9,7 @@ using Selbera.Domain.DataProcessing;
 using System.Threading;
 using Selbera.Comm.Devices.ATC.Data;
 using System.IO.Ports;
+using Selbera.Comm.Devices.PCB.Data;
 
 namespace Selbera.Comm.Devices.ATC
 {

@@ -1,4 +1,5 @@
 using Selbera.Comm.Common;
+using Selbera.Comm.Devices.ATC.Task.Types;
 
 namespace Selbera.Comm.Devices.ATC.Data
 {

@@ -1,5 +1,5 @@
 using System;
-using Selbera.Json;
+using Newtonsoft.Json;
 using ProtoBuf;
 using Selbera.Comm.Devices.ATC.Task.Types;
 

@@ -1,5 +1,5 @@
 using System;
-using Selbera.Json;
+using Newtonsoft.Json;
 using ProtoBuf;
 
 namespace Selbera.Comm.Devices.ATC.Task.Serialization
