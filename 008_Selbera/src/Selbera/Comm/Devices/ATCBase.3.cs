@@ -207,7 +207,7 @@ namespace Selbera.Comm.Devices
                 {
                     // The deserializer merges the stream into the instance passed in. Keep that
                     // instance, because the return value is what gets cast to T.
-                    obj = ProtoBuf.Serializer.Deserialize(type, obj, ms);
+                    obj = ProtoBuf.Meta.RuntimeTypeModel.Default.Deserialize(ms, obj, type);
                 }
                 return obj as T;
 
@@ -288,7 +288,7 @@ namespace Selbera.Comm.Devices
             }
 
             var cmmd = "DISPlay:HOME?";
-            iResponse<bool> response = OnExecute(r =>
+            iResponse<bool> response = OnExecute<bool>(r =>
             {
                 iPortResult result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -357,7 +357,7 @@ namespace Selbera.Comm.Devices
             // a display command. The path must match the one used by StartScreenSaver and
             // StopScreenSaver.
             var cmmd = "PROGram:STATe? \"\\FlashDisk\\ATC\\ScreenSaver.exe\"";
-            iResponse<bool> response = OnExecute(r =>
+            iResponse<bool> response = OnExecute<bool>(r =>
             {
                 iPortResult result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -429,7 +429,7 @@ namespace Selbera.Comm.Devices
             // The argument is a regex over command names. The instrument answers with an integer,
             // and any nonzero value means at least one command matches.
             var cmmd = string.Format("*HELP? {0}", commandRegx);
-            return OnExecute(r =>
+            return OnExecute<bool>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -557,7 +557,7 @@ namespace Selbera.Comm.Devices
         {
             // Existence of the root directory stands in for the card being present.
             var cmmd = "MMEMory:EXISt:DIREctory? " + "\"\\Storage_Card\"";
-            return OnExecute(r =>
+            return OnExecute<bool>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -589,7 +589,7 @@ namespace Selbera.Comm.Devices
             // Presence of the USB drive is judged from whether its root directory exists, with the
             // same exact-text parsing as StorageCardState.
             var cmmd = "MMEMory:EXISt:DIREctory? " + "\"\\Hard Disk\"";
-            return OnExecute(r =>
+            return OnExecute<bool>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -766,7 +766,7 @@ namespace Selbera.Comm.Devices
         public iResponse<OpenCloseState> GetBluetoothState()
         {
             string cmmd = "SYSTem:COMMunicate:BLUEtooth:STATe?";
-            return OnExecute(r =>
+            return OnExecute<OpenCloseState>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -991,7 +991,7 @@ namespace Selbera.Comm.Devices
           
             // The channel type enum name is sent as the argument text.
             string cmmd = "MEASure:SCALar:CH? " + channelType.ToString();
-            AnalyseReturnValueHandler<Tuple<PhysicalData, PhysicalData>> AnalyseReturnValue = new AnalyseReturnValueHandler<Tuple<PhysicalData, PhysicalData>>(r =>
+            Func<iPortResult, Tuple<PhysicalData, PhysicalData>> AnalyseReturnValue = new Func<iPortResult, Tuple<PhysicalData, PhysicalData>>(r =>
             {
                 iPortResult result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -1036,7 +1036,7 @@ namespace Selbera.Comm.Devices
             // The channel number is appended to the command header, so channel 2 sends
             // "SENSe:ElECtricity:CHINfo2?".
             string cmmd = string.Format("SENSe:ElECtricity:CHINfo{0}?", Channel);
-            AnalyseReturnValueHandler<RTDChannelInfo> AnalyseReturnValue = new AnalyseReturnValueHandler<RTDChannelInfo>(r =>
+            Func<iPortResult, RTDChannelInfo> AnalyseReturnValue = new Func<iPortResult, RTDChannelInfo>(r =>
             {
                 iPortResult result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -1102,7 +1102,7 @@ namespace Selbera.Comm.Devices
         {
             var cmmd = "SOURce:TEMPerature:SETPoints:LIMit?";
 
-            var AnalyseReturnValue = new AnalyseReturnValueHandler<TemperatureRange>(r =>
+            var AnalyseReturnValue = new Func<iPortResult, TemperatureRange?>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -1138,7 +1138,7 @@ namespace Selbera.Comm.Devices
         {
             string cmmd = "SOURce:TEMPerature:CONFig?";
 
-            var AnalyseReturnValue = new AnalyseReturnValueHandler<ControllingTemperatureSettings>(r =>
+            var AnalyseReturnValue = new Func<iPortResult, ControllingTemperatureSettings>(r =>
                  {
                      var result = r as iPortResult;
                      if (result == null || result.Content == null || result.Content.Count <= 0)

@@ -12,6 +12,7 @@ using Selbera.Domain.DataProcessing;
 using Selbera.Domain.Thermology;
 using Selbera.Comm.Devices.PCB.Data;
 using VoltagePlusMinus = Selbera.Comm.Devices.ATC.Data.VoltagePlusMinus;
+using Selbera.Comm.Commander.CPPI;
 
 namespace Selbera.Comm.Devices
 {
@@ -40,7 +41,7 @@ namespace Selbera.Comm.Devices
 
             var analyzer = new AnalyseReturnValueHandler<double>(AnalyzerHeap.CPPI_GetChBColdOriginalValue);
 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         /// <summary>
@@ -52,7 +53,7 @@ namespace Selbera.Comm.Devices
 
             var analyzer = new AnalyseReturnValueHandler<double>(AnalyzerHeap.CPPI_GetChAOriginalValue);
 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         /// <summary>
@@ -64,7 +65,7 @@ namespace Selbera.Comm.Devices
 
             var analyzer = new AnalyseReturnValueHandler<double>(AnalyzerHeap.CPPI_GetChAFinalValue);
 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         /// <summary>
@@ -76,7 +77,7 @@ namespace Selbera.Comm.Devices
 
             var analyzer = new AnalyseReturnValueHandler<double>(AnalyzerHeap.CPPI_GetChBOriginalValue);
 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         /// <summary>
@@ -88,7 +89,7 @@ namespace Selbera.Comm.Devices
 
             var analyzer = new AnalyseReturnValueHandler<double>(AnalyzerHeap.CPPI_GetChBFinalValue);
 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         /// <summary>
@@ -101,7 +102,7 @@ namespace Selbera.Comm.Devices
 
             var analyzer = new AnalyseReturnValueHandler<double>(AnalyzerHeap.CPPI_GetEleCtricityTemperature);
 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         /// <summary>
@@ -113,7 +114,7 @@ namespace Selbera.Comm.Devices
 
             var analyzer = new AnalyseReturnValueHandler<double>(AnalyzerHeap.CPPI_Get6Voltage);
 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         #endregion 电流表
@@ -130,7 +131,7 @@ namespace Selbera.Comm.Devices
 
             var analyzer = new AnalyseReturnValueHandler<OpenCloseState>(AnalyzerHeap.CPPI_Get24VOpenCloseState);
 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         /// <summary>
@@ -165,7 +166,7 @@ namespace Selbera.Comm.Devices
 
             var analyzer = new AnalyseReturnValueHandler<double>(AnalyzerHeap.CPPI_Get24VChAValue);
 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         /// <summary>
@@ -179,7 +180,7 @@ namespace Selbera.Comm.Devices
             var analyzer = new AnalyseReturnValueHandler<double>(AnalyzerHeap.CPPI_Get24VChBValue);
 
 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         /// <summary>
@@ -192,7 +193,7 @@ namespace Selbera.Comm.Devices
 
             var analyzer = new AnalyseReturnValueHandler<double>(AnalyzerHeap.CPPI_Get24Voltage);
 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         /// <summary>
@@ -225,7 +226,7 @@ namespace Selbera.Comm.Devices
             // the negative rail.
             var analyzer = new AnalyseReturnValueHandler<double>((output) => AnalyzerHeap.CPPI_Get2_5Voltage(output, value));
 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         /// <summary>
@@ -257,7 +258,7 @@ namespace Selbera.Comm.Devices
             var analyzer = new AnalyseReturnValueHandler<double>(
                 (output) => AnalyzerHeap.CPPI_Get5Voltage(output, value));
 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         #endregion 电压表
@@ -277,7 +278,7 @@ namespace Selbera.Comm.Devices
             var analyzer = new AnalyseReturnValueHandler<string>(AnalyzerHeap.CPPI_GetElectricalVersion);
 
             //执行命令 
-            return base.ElectricalTransmissionInstruction(cmd, analyzer);
+            return this.ElectricalTransmissionInstruction(cmd, analyzer);
         }
 
         /// <summary>
@@ -295,7 +296,7 @@ namespace Selbera.Comm.Devices
 
             // This goes through the control path, not the electrical path used by
             // CPPI_GetElectricalVersion.
-            return base.ControlTransmissionInstruction(cmd, analyzer);
+            return this.ControlTransmissionInstruction(cmd, analyzer);
         }
 
         #endregion 电控部分宽指令
