@@ -24,6 +24,11 @@ using Selbera.Comm.Devices.PCB.Data;
 using Wire = Selbera.Comm.Devices.ATC.Data.Wire;
 using VoltageType = Selbera.Comm.Devices.ATC.Data.VoltageType;
 using TypeOfUse = Selbera.Comm.Devices.ATC.Data.TypeOfUse;
+using ElectricityItemType = Selbera.Comm.Devices.ATC.Data.ElectricityItemType;
+using TCChannelInfo = Selbera.Comm.Devices.ATC.Data.TCChannelInfo;
+using RTDChannelInfo = Selbera.Comm.Devices.ATC.Data.RTDChannelInfo;
+using CJCType = Selbera.Comm.Devices.ATC.Data.CJCType;
+using EnumDescription = Selbera.Comm.Devices.PCB.Task.Types.EnumDescription;
 
 namespace Selbera.Comm.Devices
 {
@@ -214,7 +219,7 @@ namespace Selbera.Comm.Devices
             {
                 // The new Unit is overwritten straight away. Only the value from GetUnit reaches
                 // the caller.
-                Unit u = new Unit();
+                Unit u = Unit.unknown;
                 u = this.GetUnit(AnalyseReturnValue.ToInt(v));
                 return u;
             });

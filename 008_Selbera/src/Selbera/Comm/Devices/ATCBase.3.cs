@@ -18,6 +18,9 @@ using Selbera.Comm.Devices.ATC.Data;
 using Selbera.Domain.DataProcessing;
 using Selbera.Comm.Devices.PCB.Data;
 using DITaskSearchCandition = Selbera.Comm.Devices.PCB.Task.Serialization.SearchCandition.DITaskSearchCandition;
+using ElectricityItemType = Selbera.Comm.Devices.ATC.Data.ElectricityItemType;
+using RTDChannelInfo = Selbera.Comm.Devices.ATC.Data.RTDChannelInfo;
+using ControllingTemperatureSettings = Selbera.Comm.Devices.ATC.Data.DryBlockSettings;
 
 namespace Selbera.Comm.Devices
 {
@@ -699,7 +702,7 @@ namespace Selbera.Comm.Devices
         public iResponse<double> GetHeatingPower()
         {
             var cmmd = "MEASure:SCALar:CONTrol?";
-            return OnExecute(r =>
+            return OnExecute<double>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -872,7 +875,7 @@ namespace Selbera.Comm.Devices
             // system voltage is field 0. With more than three, it is field 1. Any other count
             // gives null.
             var cmmd = "DIAGnostic:SYSTem:INFOs:VOLTages?";
-            return OnExecute(r =>
+            return OnExecute<double>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -906,7 +909,7 @@ namespace Selbera.Comm.Devices
             // where it is field 2.
             var cmmd = "DIAGnostic:SYSTem:INFOs:VOLTages?";
 
-            return OnExecute(r =>
+            return OnExecute<double>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -932,7 +935,7 @@ namespace Selbera.Comm.Devices
         {
             // The 12 V reading is field 3 of the long voltage reply.
             var cmmd = "DIAGnostic:SYSTem:INFOs:VOLTages?";
-            return OnExecute(r =>
+            return OnExecute<double>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -959,7 +962,7 @@ namespace Selbera.Comm.Devices
             // although the guard above it only checks for more than three.
             var cmmd = "DIAGnostic:SYSTem:INFOs:VOLTages?";
 
-            return OnExecute(r =>
+            return OnExecute<double>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -1011,7 +1014,7 @@ namespace Selbera.Comm.Devices
                     return new Tuple<PhysicalData, PhysicalData>(StringToPhysicalData(tempData), StringToPhysicalData(channeldata));
                 }
 
-                return new Tuple<PhysicalData, PhysicalData>(new PhysicalData(-1, PhysicalData.TemperatureUnit.None), new PhysicalData(-1, PhysicalData.TemperatureUnit.None));
+                return new Tuple<PhysicalData, PhysicalData>(new PhysicalData(-1, Selbera.Domain.Unit.None), new PhysicalData(-1, Selbera.Domain.Unit.None));
             });
             return OnExecute(AnalyseReturnValue, cmmd);
         }
@@ -1064,7 +1067,7 @@ namespace Selbera.Comm.Devices
             // argument.
             var cmmd = string.Format("SENSe:ElECtricity:RANGe{0}? {1}",channel,item);
 
-            return OnExecute(r =>
+            return OnExecute<VoltageRange>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -1115,7 +1118,7 @@ namespace Selbera.Comm.Devices
                 if (result.Content.Count == 2)
                 {
                     return new TemperatureRange(StringToPhysicalData(result.Content[0].Data).Float64Value,
-                        StringToPhysicalData(result.Content[1].Data).Float64Value);
+                        StringToPhysicalData(result.Content[1].Data).Float64Value, StringToPhysicalData(result.Content[0].Data).Unit);
                 }
                 return null;
             
@@ -1280,12 +1283,12 @@ namespace Selbera.Comm.Devices
 
                 for (int i = 0; i < points.Count(); i++)
                 {
-                    standardCalibrations.Add(new StandardCalibration(DataConverter.ICStringToDouble(points[i]), DataConverter.ICStringToDouble(values[i])));
+                    standardCalibrations.Add(new StandardCalibration { point = DataConverter.ICStringToDouble(points[i]), value = DataConverter.ICStringToDouble(values[i]) });
                 }
                 int count = Convert.ToInt32(((string[])result.Content[0].Data.Split(','))[2]);
 
                 // The date text is parsed with the current culture's DateTime rules.
-                return new CalibrationElectricityData(DateTime.Parse(((string[])result.Content[0].Data.Split(','))[3]), standardCalibrations, count);
+                return new CalibrationElectricityData { Date = DateTime.Parse(((string[])result.Content[0].Data.Split(','))[3]), StandardCalibrations = standardCalibrations, CalibrationCount = count };
             }, cmmd);
         }
 

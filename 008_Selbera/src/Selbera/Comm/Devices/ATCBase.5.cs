@@ -18,6 +18,11 @@ using Selbera.Utility.Text;
 using Selbera.Comm.Devices.PCB.Data;
 using CheckStata = Selbera.Comm.Data.PCB.CheckStata;
 using Selbera.Comm.Commander.CPPI;
+using ElectricityItemType = Selbera.Comm.Devices.ATC.Data.ElectricityItemType;
+using TCChannelInfo = Selbera.Comm.Devices.ATC.Data.TCChannelInfo;
+using RTDChannelInfo = Selbera.Comm.Devices.ATC.Data.RTDChannelInfo;
+using AllElectricityData = Selbera.Comm.Devices.ATC.Data.AllElectricityData;
+using CJCType = Selbera.Comm.Devices.ATC.Data.CJCType;
 
 namespace Selbera.Comm.Devices
 {    /// <summary>
@@ -420,14 +425,14 @@ namespace Selbera.Comm.Devices
         }
         private iResponse<iVersion> InnerGetiVersion(string cmd)
         {
-            AnalyseReturnValueHandler<iVersion> handler = delegate(string[] returnValue, out iVersion result)
+            Selbera.Comm.Devices.AnalyseReturnValueHandler<iVersion> handler = delegate(string[] returnValue, out iVersion result)
             {
                 result = null;
                 // A version reply is accepted only when it contains ':'; anything else is treated
                 // as a failed parse rather than an empty version.
                 if (returnValue[0].Contains(":"))
                 {
-                    result = new iVersion(returnValue[0]);
+                    result = iAnalyzer.CSTVersionToiVersion(returnValue[0]);
                     return true;
                 }
                 return false;
@@ -455,9 +460,9 @@ namespace Selbera.Comm.Devices
 
         private iResponse<TemperatureRange> InnerGetTemperatureRange(string cmd)
         {
-            AnalyseReturnValueHandler<TemperatureRange> handler = delegate(string[] returnValue, out TemperatureRange result)
+            Selbera.Comm.Devices.AnalyseReturnValueHandler<TemperatureRange> handler = delegate(string[] returnValue, out TemperatureRange result)
             {
-                result = null;
+                result = default(TemperatureRange);
                 // The reply is expected as lower, upper, unit ID. The unit comes last here, while
                 // the temperature replies put it second.
                 string[] tmp = returnValue[0].Split(',');
@@ -483,9 +488,9 @@ namespace Selbera.Comm.Devices
         }
         private iResponse<Temperature> InnerGetTemperature(string cmd)
         {
-            AnalyseReturnValueHandler<Temperature> handler = delegate(string[] returnValue, out Temperature result)
+            Selbera.Comm.Devices.AnalyseReturnValueHandler<Temperature> handler = delegate(string[] returnValue, out Temperature result)
             {
-                result = null;
+                result = default(Temperature);
                 // The reply is expected as value, unit ID, and any extra fields are ignored.
                 // Numbers are parsed with iAnalyzer.ICStringToDouble, not with the current
                 // culture's format.

@@ -20,6 +20,7 @@ namespace Selbera.Comm.Devices
     using TypeOfUse = Selbera.Comm.Devices.ATC.Data.TypeOfUse;
     using TestProjectCode = Selbera.Comm.Devices.ATC.Data.TestProjectCode;
     using HartProcessItem = Selbera.Comm.Data.Common.HartProcessItem;
+    using AllElectricityData = Selbera.Comm.Devices.ATC.Data.AllElectricityData;
 
     public partial class ATCBase
     {

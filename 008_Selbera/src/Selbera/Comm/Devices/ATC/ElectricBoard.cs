@@ -10,6 +10,7 @@ using System.Threading;
 using Selbera.Comm.Devices.ATC.Data;
 using System.IO.Ports;
 using Selbera.Comm.Devices.PCB.Data;
+using AllMeasureValueItem = Selbera.Comm.Devices.ATC.Data.AllMeasureValueItem;
 
 namespace Selbera.Comm.Devices.ATC
 {
@@ -17,7 +18,7 @@ namespace Selbera.Comm.Devices.ATC
     /// Driver for the electrical measurement board; every command goes through the base device's
     /// OnExecute or ExetuteNonQuery with a numeric command code and an optional request payload.
     /// </summary>
-    public class ElectricBoard : CPPIBaseDevice
+    public partial class ElectricBoard : CPPIBaseDevice
     {
         #region Construction
 

@@ -33,6 +33,16 @@ namespace Selbera.Comm.Devices
             return base.OnExecute<T>(Adapt(returnValue => handler(string.Join(",", returnValue))), policy, cmds);
         }
 
+        public iResponse<T> OnExecute<T>(AnalyseReturnValueHandler<T> handler, int expectedReplyCount, params string[] cmds)
+        {
+            return OnExecute(handler, Policy, expectedReplyCount, cmds);
+        }
+
+        public iResponse<T> OnExecute<T>(AnalyseReturnValueHandler<T> handler, iPolicy policy, int expectedReplyCount, params string[] cmds)
+        {
+            return base.OnExecute<T>(Adapt(returnValue => handler(string.Join(",", returnValue))), policy, expectedReplyCount, cmds);
+        }
+
         /// <summary>
         /// The parser gets the reply as an iPortResult: one item per comma-separated field.
         /// </summary>
