@@ -10,6 +10,7 @@ using Selbera.Comm.Devices.ATC.Data;
 using Selbera.Domain;
 using Selbera.Domain.DataProcessing;
 using Selbera.Domain.Thermology;
+using UnitCollection = Selbera.Comm.Devices.PCB.UnitCollection;
 
 namespace Selbera.Comm.Devices.ATC
 {
