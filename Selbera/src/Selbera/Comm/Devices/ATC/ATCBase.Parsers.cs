@@ -501,11 +501,11 @@ namespace Selbera.Comm.Devices
                 return int.Parse(v.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
             }
 
-            /// <summary>"unit id,lower,upper".</summary>
+            /// <summary>"lower,upper,unit id" (the layout of ATCBase.5's range replies).</summary>
             public TemperatureRange ToTemperatureRange(string v)
             {
                 string[] f = Fields(v);
-                return new TemperatureRange(ToDouble(f[1]), ToDouble(f[2]), _device.GetUnit(ToInt(f[0])));
+                return new TemperatureRange(ToDouble(f[0]), ToDouble(f[1]), _device.GetUnit(ToInt(f[2])));
             }
 
             /// <summary>"stage,state,number,spot".</summary>
