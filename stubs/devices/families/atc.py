@@ -1,0 +1,569 @@
+"""ATC family (dry-block temperature calibrator, 008): SCPI over TCP, command echo optional (off by default).
+
+Stands in for the ATC instrument and, through the CPPI tunnels DIAGnostic:ElECtricity:COMMand and
+DIAGnostic:CONTroller:COMMand, its electrical and controller boards.
+State: the block temperature (kept in degC), which approaches the target exponentially (time constant TAU
+seconds) once a target is set; the stability band; the display unit; the TC profiles of the measurement
+channels; the 24 V output of the electrical board; the sensor library, tasks and results (protobuf records
+kept as sent); stored files; identity (serial number, model, versions); the clock (an offset to the host
+clock); and the SCPI error queue.
+Replies: README.md beside simulator.py ("ATC").
+"""
+import base64
+import math
+import re
+import struct
+import time
+import uuid
+from datetime import datetime
+
+TCP_TERMINATOR = b"\n"
+SERIAL_TERMINATOR = b"\n"
+
+# Temperature unit ids (as Selbera.Domain's TemperatureUnit numbers them): to degC and back.
+TO_C = {1000: lambda v: v - 273.15, 1001: lambda v: v, 1002: lambda v: (v - 32.0) / 1.8}
+FROM_C = {1000: lambda c: c + 273.15, 1001: lambda c: c, 1002: lambda c: c * 1.8 + 32.0}
+SPAN = {1000: 1.0, 1001: 1.0, 1002: 1.8}  # size of one degree of the unit in degC-steps, for differences
+# Thermocouple types the channels accept, with their ranges in degC.
+TC_RANGES = {"S": (-50, 1768), "R": (-50, 1768), "B": (250, 1820), "K": (-200, 1372), "N": (-200, 1300),
+             "E": (-200, 1000), "J": (-210, 1200), "T": (-200, 400)}
+CJC_MODES = ("FIX", "USER")
+STATE_STOP, STATE_HEATING, STATE_COOLING, STATE_STABLE = 0, 1, 2, 3
+ERRORS = {
+    -102: "Syntax error",
+    -109: "Missing parameter",
+    -113: "Undefined header",
+    -222: "Data out of range",
+    -224: "Illegal parameter value",
+    -256: "File name not found",
+}
+
+
+def keyword(pattern, token):
+    """SCPI keyword match: the upper-case short form or the whole word, any case."""
+    short = "".join(c for c in pattern if c.isupper() or c.isdigit() or c in "*?")
+    return token.upper() in (short.upper(), pattern.upper())
+
+
+def fmt(value):
+    return repr(float(value))
+
+
+def crc_ccitt(data, start=0):
+    """CRC-16/CCITT (XMODEM), as Selbera's CRCEntity(CRCCoding.CCITT).SumCcitt."""
+    crc = start
+    for b in data:
+        crc ^= b << 8
+        for _ in range(8):
+            crc = ((crc << 1) ^ 0x1021) & 0xFFFF if crc & 0x8000 else (crc << 1) & 0xFFFF
+    return crc
+
+
+# ---- protobuf (wire format only) --------------------------------------------------------------
+def read_varint(data, i):
+    shift = result = 0
+    while True:
+        b = data[i]
+        i += 1
+        result |= (b & 0x7F) << shift
+        if not b & 0x80:
+            return result, i
+        shift += 7
+
+
+def pb_fields(data):
+    """{field number: [values]}; varints as int, fixed64/32 as bytes, length-delimited as bytes."""
+    fields, i = {}, 0
+    while i < len(data):
+        key, i = read_varint(data, i)
+        number, wire = key >> 3, key & 7
+        if wire == 0:
+            value, i = read_varint(data, i)
+        elif wire == 1:
+            value, i = data[i:i + 8], i + 8
+        elif wire == 2:
+            length, i = read_varint(data, i)
+            value, i = data[i:i + length], i + length
+        elif wire == 5:
+            value, i = data[i:i + 4], i + 4
+        else:
+            raise ValueError("wire type %d" % wire)
+        fields.setdefault(number, []).append(value)
+    return fields
+
+
+def varint(n):
+    out = bytearray()
+    n &= (1 << 64) - 1
+    while True:
+        b = n & 0x7F
+        n >>= 7
+        out.append(b | (0x80 if n else 0))
+        if not n:
+            return bytes(out)
+
+
+def pb_bytes(number, payload):
+    return varint(number << 3 | 2) + varint(len(payload)) + payload
+
+
+def pb_varint(number, n):
+    return varint(number << 3) + varint(n)
+
+
+def pb_guid(message):
+    """The text of a protobuf-net bcl.Guid (fields 1 and 2: the low and high 8 bytes of Guid.ToByteArray)."""
+    f = pb_fields(message)
+    lo = f.get(1, [b"\0" * 8])[0]
+    hi = f.get(2, [b"\0" * 8])[0]
+    return str(uuid.UUID(bytes_le=bytes(lo) + bytes(hi)))
+
+
+def pb_list(records):
+    """A protobuf-net list at the root: the records as repeated field 1."""
+    return b"".join(pb_bytes(1, r) for r in records)
+
+
+def first(fields, number, default=None):
+    return fields.get(number, [default])[0]
+
+
+class Instrument:
+    def __init__(self, options):
+        self.options = dict(options)
+        self.echo = options.get("echo", "0") == "1"
+        self.serial = options.get("serial", "ATC2026120001")
+        self.model = options.get("model", "ATC-650B")
+        self.version = options.get("version", "ATC-650B V2.03")
+        self.eb_version = options.get("eb_version", "ATC-EB V1.02")
+        self.cb_version = options.get("cb_version", "ATC-CB V1.05")
+        self.tau = float(options.get("tau", "0.3"))
+        self.min_c = float(options.get("min_c", "-30"))
+        self.max_c = float(options.get("max_c", "660"))
+        self.ambient_c = float(options.get("ambient_c", "23"))
+        self.start_c = self.target_c = self.ambient_c
+        self.moved_at = time.monotonic()
+        self.controlling = False
+        self.stability_c = 0.05
+        self.unit = 1001
+        self.channels = {}
+        self.power24 = 0
+        self.sensors = []
+        self.tasks = []
+        self.results = []
+        self.files = {}
+        self.clock_offset = None
+        self.errors = []
+
+    # ---- physics -------------------------------------------------------------------------
+    def block_c(self):
+        t = time.monotonic() - self.moved_at
+        return self.target_c + (self.start_c - self.target_c) * math.exp(-t / self.tau)
+
+    def move_to(self, target_c):
+        self.start_c = self.block_c()
+        self.moved_at = time.monotonic()
+        self.target_c = target_c
+        self.controlling = True
+
+    def state(self):
+        if not self.controlling:
+            return STATE_STOP
+        t = self.block_c()
+        if abs(t - self.target_c) <= self.stability_c:
+            return STATE_STABLE
+        return STATE_HEATING if t < self.target_c else STATE_COOLING
+
+    def now(self):
+        return datetime.now() + self.clock_offset if self.clock_offset else datetime.now()
+
+    def show(self, celsius):
+        return FROM_C[self.unit](celsius)
+
+    # ---- protocol --------------------------------------------------------------------------
+    def error(self, code):
+        self.errors.append(code)
+        return None
+
+    def handle(self, request):
+        reply = self.dispatch(request.strip())
+        if not self.echo:
+            return reply
+        return request if reply is None else request + "\n" + reply
+
+    def dispatch(self, line):
+        header, _, arg = line.partition(" ")
+        arg = arg.strip()
+        tokens = header.lstrip(":").split(":")
+        query = header.endswith("?")
+        if query:
+            tokens[-1] = tokens[-1][:-1]
+
+        def match(*pattern):
+            if len(pattern) != len(tokens):
+                return None
+            numbers = []
+            for p, t in zip(pattern, tokens):
+                m = re.fullmatch(r"([A-Za-z*_]+)(\d*)", t)
+                if not m:
+                    return None
+                word, num = m.groups()
+                if p.endswith("#"):
+                    if not keyword(p[:-1], word):
+                        return None
+                    numbers.append(int(num or "1"))
+                elif num or not keyword(p, word):
+                    return None
+            return numbers or [None]
+
+        if line == "255:R:OVER":
+            # The ConST probe of ATCBase.Initialize: only an echoing instrument answers it.
+            return "255:F:OVER:ECHO" if self.echo else None
+        if match("*CLS"):
+            self.errors.clear()
+            return None
+        if match("*RST"):
+            self.__init__(self.options)
+            return None
+        if match("SYSTem", "ERRor") and query:
+            code = self.errors.pop(0) if self.errors else 0
+            return '%d,"%s"' % (code, ERRORS.get(code, "No error"))
+        if match("DIAGnostic", "VERSion") and query:
+            return self.version
+        if match("DIAGnostic", "MODel") and query:
+            return self.model
+        if match("DIAGnostic", "IDN"):
+            if query:
+                return self.serial
+            if not arg:
+                return self.error(-109)
+            self.serial = arg.strip('"')
+            return None
+        if match("SYSTem", "DATE") and query:
+            d = self.now()
+            return "%04d,%02d,%02d" % (d.year, d.month, d.day)
+        if match("SYSTem", "TIME") and query:
+            d = self.now()
+            return "%02d,%02d,%02d" % (d.hour, d.minute, d.second)
+        if match("SYSTem", "RTC") and not query:
+            when = self.parse_datetime(arg.strip('"'))
+            if when is None:
+                return self.error(-224)
+            self.clock_offset = when - datetime.now()
+            return None
+        if match("UNIT", "TEMPerature"):
+            if query:
+                return str(self.unit)
+            unit = self.integer(arg)
+            if unit not in TO_C:
+                return self.error(-224)
+            self.unit = unit
+            return None
+        if match("SOURce", "TEMPerature", "TARGet"):
+            if query:
+                return "%s,%d" % (fmt(self.show(self.target_c)), self.unit)
+            return self.set_target(arg.split(",")[:2])
+        if match("SOURce", "TEMPerature", "STATus", "CONTrol") and not query:
+            return self.set_target(arg.split(",")[:2])
+        if match("SOURce", "TEMPerature", "STATus") and query:
+            return str(self.state())
+        if match("SOURce", "TEMPerature", "STABility"):
+            if query:
+                return "%s,%d" % (fmt(self.stability_c * SPAN[self.unit]), self.unit)
+            value, unit = self.value_and_unit(arg)
+            if value is None:
+                return None
+            if not 0 < value / SPAN[unit] <= 10:
+                return self.error(-222)
+            self.stability_c = value / SPAN[unit]
+            return None
+        if match("MEASure", "SCALar", "CONTrol") and query:
+            # unit,measured,deviation,state,heating power %,fan power %,stable,arrived
+            t = self.block_c()
+            state = self.state()
+            heating = 0.0 if state in (STATE_STOP, STATE_COOLING) else min(100.0, abs(self.target_c - t) * 10)
+            fan = 100.0 if state == STATE_COOLING else 20.0
+            return "%d,%s,%s,%d,%s,%s,%d,%d" % (self.unit, fmt(self.show(t)), fmt((t - self.target_c) * SPAN[self.unit]),
+                                                state, fmt(heating), fmt(fan), state == STATE_STABLE, state == STATE_STABLE)
+        n = match("SENSe", "ELECtricity", "TCCHannel#")
+        if n:
+            return self.tc_channel(n[0], query, arg)
+        if match("MEASure", "SCALar", "CH") and query:
+            return self.channel_values(arg.strip().upper())
+        if match("SENSor", "SETSensorinfo", "ADD") and not query:
+            return self.add_sensor(arg)
+        if match("SENSor", "SEARch") and query:
+            return self.search_sensors(arg)
+        if match("TASK", "ADD", "TEST") and not query:
+            return self.add_record(self.tasks, arg, 1)
+        if match("TASK", "ADD", "RESult") and not query:
+            return self.add_record(self.results, arg, 2)
+        if match("TASK", "TEST", "COUNt") and query:
+            return str(len(self.tasks))
+        if match("TASK", "RESult", "COUNt") and query:
+            return str(len(self.results))
+        if match("TASK", "TEST", "CATalog") and query:
+            return self.catalog(self.tasks, arg)
+        if match("TASK", "RESult", "CATalog") and query:
+            return self.catalog(self.results, arg)
+        if match("TASK", "TEST", "INFo") and query:
+            return self.record(self.tasks, arg)
+        if match("TASK", "RESult", "INFo") and query:
+            return self.record(self.results, arg)
+        if match("TASK", "DELete") and not query:
+            return self.delete(arg)
+        if match("MMEMory", "FILE") and not query:
+            return self.write_file(arg)
+        if match("MMEMory", "DATA") and query:
+            name = arg.strip().strip('"')
+            if name not in self.files:
+                return self.error(-256)
+            data = self.files[name]
+            return "%s,%d" % (base64.b64encode(data).decode("ascii"), crc_ccitt(data))
+        if match("DIAGnostic", "ELECtricity", "COMMand") and not query:
+            return self.cppi(arg, "electrical")
+        if match("DIAGnostic", "CONTroller", "COMMand") and not query:
+            return self.cppi(arg, "controller")
+        return self.error(-113)
+
+    # ---- temperature control ---------------------------------------------------------------
+    def value_and_unit(self, arg):
+        parts = arg.split(",")
+        try:
+            value = float(parts[0])
+            unit = int(parts[1]) if len(parts) > 1 else self.unit
+        except (ValueError, IndexError):
+            return self.error(-224), None
+        if unit not in TO_C:
+            return self.error(-224), None
+        return value, unit
+
+    def set_target(self, parts):
+        value, unit = self.value_and_unit(",".join(parts))
+        if value is None:
+            return None
+        celsius = TO_C[unit](value)
+        if not self.min_c <= celsius <= self.max_c:
+            return self.error(-222)
+        self.move_to(celsius)
+        return None
+
+    # ---- measurement channels --------------------------------------------------------------
+    def tc_channel(self, channel, query, arg):
+        if channel not in (1, 2):
+            return self.error(-224)
+        if query:
+            profile = self.channels.get(channel)
+            if profile is None:
+                return self.error(-224)
+            lower, upper = TC_RANGES[profile["sensor"]]
+            return "TC,%d,%s,%s,%s,%s,%s" % (self.unit, fmt(self.show(lower)), fmt(self.show(upper)),
+                                            profile["sensor"], profile["cjc"], fmt(profile["cjc_value"]))
+        parts = [p.strip() for p in arg.split(",")]
+        if len(parts) < 3:
+            return self.error(-109)
+        sensor, cjc = parts[0].strip('"'), parts[1].upper()
+        try:
+            cjc_value = float(parts[2])
+        except ValueError:
+            return self.error(-224)
+        if sensor not in TC_RANGES or cjc not in CJC_MODES:
+            return self.error(-224)
+        self.channels[channel] = {"sensor": sensor, "cjc": cjc, "cjc_value": cjc_value}
+        return None
+
+    def channel_reading(self, channel, item):
+        """PV: the temperature the channel's sensor reads in the block (display unit); SV: its signal
+        (a thermocouple's mV against the cold junction, else a Pt100's ohm); TV: the cold-junction
+        temperature; FV: 0."""
+        t = self.block_c()
+        profile = self.channels.get(channel)
+        cjc = profile["cjc_value"] if profile and profile["cjc"] == "FIX" else self.ambient_c
+        if item == "PV":
+            return self.show(t)
+        if item == "SV":
+            return 0.0407 * (t - cjc) if profile else 100.0 * (1 + 0.00385 * t)
+        if item == "TV":
+            return self.show(cjc)
+        return 0.0
+
+    def channel_values(self, item):
+        if item not in ("PV", "SV", "TV", "FV"):
+            return self.error(-224)
+        return "%s,%s" % (fmt(self.channel_reading(1, item)), fmt(self.channel_reading(2, item)))
+
+    # ---- sensor library, tasks and results (protobuf records) -----------------------------
+    def add_sensor(self, arg):
+        kind, _, data = arg.partition(",")
+        try:
+            record = base64.b64decode(data.strip().strip('"'), validate=True)
+            fields = pb_fields(record)
+        except (ValueError, IndexError):
+            return self.error(-224)
+        self.sensors.append(fields)
+        return None
+
+    def search_sensors(self, arg):
+        try:
+            condition = pb_fields(base64.b64decode(arg.strip().strip('"'), validate=True))
+        except (ValueError, IndexError):
+            return self.error(-224)
+        search_all = first(condition, 1, 0) == 1
+        types = []
+        for value in condition.get(2, []):
+            # repeated enums come packed (bytes) or one by one (int)
+            if isinstance(value, int):
+                types.append(value)
+            else:
+                i = 0
+                while i < len(value):
+                    v, i = read_varint(value, i)
+                    types.append(v)
+        headers = []
+        for s in self.sensors:
+            kind = first(s, 3, 0)
+            if not search_all and types and kind not in types:
+                continue
+            # SensorHeader: 1 Id, 2 Name, 3 SN, 4 Type, 5 IsReadOnly, 6 CalibrateDate, 7 IndateDays
+            header = b""
+            if 1 in s:
+                header += pb_bytes(1, s[1][0])
+            if 2 in s:
+                header += pb_bytes(2, s[2][0])
+            if 20 in s:
+                header += pb_bytes(3, s[20][0])
+            header += pb_varint(4, kind)
+            if 30 in s:
+                header += pb_varint(5, s[30][0])
+            if 10 in s:
+                header += pb_bytes(6, s[10][0])
+            if 11 in s:
+                header += pb_varint(7, s[11][0])
+            headers.append(header)
+        return self.blob(pb_list(headers))
+
+    def add_record(self, store, arg, id_field):
+        try:
+            record = base64.b64decode(arg.strip().strip('"'), validate=True)
+            fields = pb_fields(record)
+        except (ValueError, IndexError):
+            return self.error(-224)
+        guid = pb_guid(first(fields, id_field, b""))
+        store[:] = [r for r in store if r[0] != guid]
+        store.append((guid, record))
+        return None
+
+    @staticmethod
+    def blob(data):
+        return '"%s"' % base64.b64encode(data).decode("ascii")
+
+    def catalog(self, store, arg):
+        try:
+            start, count = [int(p) for p in arg.split(",")[-2:]]
+        except ValueError:
+            return self.error(-224)
+        return self.blob(pb_list([r for _, r in store[start:start + count]]))
+
+    def record(self, store, arg):
+        guid = arg.strip().strip('"').lower()
+        for g, r in store:
+            if g == guid:
+                return self.blob(r)
+        return self.error(-224)
+
+    def delete(self, arg):
+        kind, _, which = arg.partition(",")
+        store = {"TASK": self.tasks, "RESULT": self.results}.get(kind.strip().upper())
+        if store is None:
+            return self.error(-224)
+        which = which.strip()
+        if which.upper() == "ALL":
+            store.clear()
+        else:
+            guids = {g.strip().lower() for g in which.strip('"').split(",")}
+            store[:] = [r for r in store if r[0] not in guids]
+        return None
+
+    # ---- files ------------------------------------------------------------------------------
+    def write_file(self, arg):
+        parts = arg.split(",")
+        if len(parts) != 3:
+            return self.error(-109)
+        name, data, crc = (p.strip().strip('"') for p in parts)
+        try:
+            content = base64.b64decode(data, validate=True)
+            expected = int(crc)
+        except ValueError:
+            return self.error(-224)
+        if crc_ccitt(content) != expected:
+            return self.error(-224)
+        self.files[name] = content
+        return None
+
+    # ---- CPPI boards behind the tunnels -----------------------------------------------------
+    def cppi(self, arg, board):
+        try:
+            frame = base64.b64decode(arg.strip().strip('"'), validate=True)
+        except ValueError:
+            return self.error(-224)
+        if len(frame) < 8:
+            return self.error(-224)
+        address, control, instruction, length = frame[0], frame[1], frame[2] | frame[3] << 8, frame[4] | frame[5] << 8
+        payload = frame[6:6 + length]
+        if len(frame) < 8 + length or crc_ccitt(frame[:6 + length]) != (frame[6 + length] | frame[7 + length] << 8):
+            return self.error(-224)
+        block = self.board_reply(board, instruction, payload)
+        if block is None:
+            return self.error(-224)
+        if not block:
+            return None  # a set instruction is acknowledged by the error queue only
+        body = bytes([address, (control - 1) & 0xFF]) + struct.pack("<HH", instruction, len(block)) + block
+        crc = crc_ccitt(body)
+        return base64.b64encode(body + struct.pack("<H", crc)).decode("ascii")
+
+    def board_reply(self, board, instruction, payload):
+        if instruction == 6:
+            return (self.eb_version if board == "electrical" else self.cb_version).encode("ascii")
+        if board != "electrical":
+            return None
+        if instruction == 0x0392:  # 914: 24 V output on (1) or off (0)
+            if len(payload) != 1 or payload[0] > 1:
+                return None
+            self.power24 = payload[0]
+            return b""
+        if instruction == 0x0393:  # 915: 24 V output state
+            return bytes([self.power24])
+        if instruction == 0x022B:  # 555: the measurement and supply status block
+            return self.status_block()
+        return None
+
+    def status_block(self):
+        """1 state byte, then big-endian singles: ChA final/original (1, 5), ChB final/original (9, 13),
+        cold ends 1 and 2 final/original (17-29), external reference final/original (33, 37), its sampling
+        time (int, 41), the alarm word (45), the 24 V rail (49), the board temperature (53), the 24 V
+        loops of ChA and ChB (57, 61), +2.5/-2.5 V (65, 69), +5/-5 V (73, 77) and 6 V (81)."""
+        t = self.block_c()
+        rail = 24.0 if self.power24 else 0.0
+        ohm = 100.0 * (1 + 0.00385 * t)
+        singles = [t, ohm, t, ohm, self.ambient_c, 0.0, self.ambient_c, 0.0, t, ohm]
+        block = bytes([0]) + b"".join(struct.pack(">f", v) for v in singles)
+        block += struct.pack(">i", 1000) + struct.pack(">I", 0)
+        block += b"".join(struct.pack(">f", v) for v in (rail, 35.0, rail, rail, 2.5, -2.5, 5.0, -5.0, 6.0))
+        return block
+
+    # ---- helpers ----------------------------------------------------------------------------
+    def integer(self, text):
+        try:
+            return int(text)
+        except ValueError:
+            return None
+
+    @staticmethod
+    def parse_datetime(text):
+        for f in ("%m/%d/%Y %H:%M:%S", "%m/%d/%Y %I:%M:%S %p", "%d/%m/%Y %H:%M:%S", "%Y-%m-%d %H:%M:%S",
+                  "%Y/%m/%d %H:%M:%S", "%d.%m.%Y %H:%M:%S"):
+            try:
+                return datetime.strptime(text, f)
+            except ValueError:
+                pass
+        return None
