@@ -455,7 +455,7 @@ class Instrument:
 
     @staticmethod
     def blob(data):
-        return '"%s"' % base64.b64encode(data).decode("ascii")
+        return "%s,%d" % (base64.b64encode(data).decode("ascii"), crc_ccitt(data))
 
     def catalog(self, store, arg):
         try:
