@@ -29,6 +29,10 @@ namespace Selbera.Tests
         {
             _simulator = new InstrumentSimulator("atc", "serial=ATC0042", "model=ATC-650B", "version=ATC-650B V2.03", "tau=0.2");
             _atc = new ATCDevice(_simulator.Address, _simulator.Port);
+            // The line is opened first, as the program does when it opens an instrument: a set command
+            // sent while the connection is still being made (the framework waits 1 s for it) is dropped.
+            for (int attempt = 0; attempt < 5 && !_atc.CommInstance.IsOpen; attempt++)
+                _atc.CommInstance.Connect();
         }
 
         public void Dispose()
