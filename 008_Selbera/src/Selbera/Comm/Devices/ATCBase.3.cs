@@ -1008,7 +1008,7 @@ namespace Selbera.Comm.Devices
                 var channeldata = double.Parse(result.Content[1].Data).ToString();
 
                 // Both values must be at least 1. Otherwise the pair is replaced by -1 values with
-                // TemperatureUnit.None as a marker.
+                // Unit.None as a marker.
                 if (double.Parse(tempData) >= 1 && double.Parse(channeldata) >= 1)
                 {
                     return new Tuple<PhysicalData, PhysicalData>(StringToPhysicalData(tempData), StringToPhysicalData(channeldata));
