@@ -189,6 +189,28 @@ namespace Selbera.Tests
         }
 
         [Fact]
+        public void ReadsTheTunnelRepliesBehindTheEchoOfAnEchoingInstrument()
+        {
+            using (InstrumentSimulator echoing = new InstrumentSimulator("atc", "echo=1", "serial=ATC0099"))
+            {
+                ATCDevice atc = new ATCDevice(echoing.Address, echoing.Port);
+                atc.IsSupportECHO = true;
+                for (int attempt = 0; attempt < 5 && !atc.CommInstance.IsOpen; attempt++)
+                    atc.CommInstance.Connect();
+                try
+                {
+                    Assert.True(atc.CPPI_Set24VOpenCloseState(OpenCloseState.Open).IsCorrect);
+                    Assert.Equal(24.0, atc.CPPI_Get24Voltage().Result, 3);
+                    Assert.Equal("ATC0099", atc.GetSerialNumber().Result);
+                }
+                finally
+                {
+                    atc.Close();
+                }
+            }
+        }
+
+        [Fact]
         public void ARejectedCommandGivesTheInstrumentsErrorCode()
         {
             iResponse response = _atc.SetTargetTemperature(new Temperature(900, TemperatureUnit.C));
