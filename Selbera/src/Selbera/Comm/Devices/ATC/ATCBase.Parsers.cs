@@ -178,9 +178,18 @@ namespace Selbera.Comm.Devices
             return Parsed(ParseMeasureData(new[] { v }, out result), result);
         }
 
+        /// <summary>MEASure:SV?: the four raw readings as decimal integers (raw / 4000 = the sensor's voltage).</summary>
         private MEASureData AnalyzeMEASure2(string v)
         {
-            return AnalyzeMEASure(v);
+            string[] f = Fields(v);
+            if (f.Length < 4)
+                throw new DataErrorException(v);
+            MEASureData result = new MEASureData();
+            result.ControlBoard = int.Parse(f[0], NumberStyles.Integer, CultureInfo.InvariantCulture);
+            result.ChannelA = int.Parse(f[1], NumberStyles.Integer, CultureInfo.InvariantCulture);
+            result.ChannelB = int.Parse(f[2], NumberStyles.Integer, CultureInfo.InvariantCulture);
+            result.ExternalPRT = int.Parse(f[3], NumberStyles.Integer, CultureInfo.InvariantCulture);
+            return result;
         }
 
         /// <summary>SENSe:ELECtricity:CJC:R0_?: "A,B" (ohm).</summary>
