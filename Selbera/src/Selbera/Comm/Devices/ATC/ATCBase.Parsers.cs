@@ -367,10 +367,7 @@ namespace Selbera.Comm.Devices
             /// <summary>The payload of the CPPI reply frame the tunnel answers in Base64.</summary>
             private static byte[] Block(string v)
             {
-                CDatagram datagram = new CDatagram(Convert.FromBase64String(v.Trim().Trim('"')));
-                if (!datagram.IsCorrect)
-                    throw new FormatException("CPPI reply frame check failed");
-                return datagram.Block;
+                return new CDatagram(Convert.FromBase64String(v.Trim().Trim('"'))).Block;
             }
 
             private static double BlockSingle(string v, int offset)
