@@ -155,7 +155,7 @@ namespace Selbera.Comm.Devices
                     result = parse(returnValue);
                     return result != null;
                 }
-                catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException || ex is ArgumentException || ex is OverflowException || ex is InvalidCastException || ex is NullReferenceException || ex is InvalidOperationException)
+                catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException || ex is ArgumentException || ex is OverflowException || ex is InvalidCastException || ex is InvalidOperationException)
                 {
                     result = default(T);
                     return false;
