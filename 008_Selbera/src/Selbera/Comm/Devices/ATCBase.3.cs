@@ -5,7 +5,7 @@ using ATC.Documenting.Serialization.DIResults;
 using ATC.Documenting.Serialization.DITasks;
 using System.IO;
 using ProtoBuf;
-using Selbera.Json;
+using Newtonsoft.Json;
 using Selbera.Comm.Data.Common;
 using Selbera.Domain.Electricity;
 using Selbera.Domain.Thermology;
@@ -16,6 +16,11 @@ using Selbera.Comm.Devices.Interface;
 using Selbera.Comm.Devices.ATC.Task.Serialization.SearchCandition;
 using Selbera.Comm.Devices.ATC.Data;
 using Selbera.Domain.DataProcessing;
+using Selbera.Comm.Devices.PCB.Data;
+using DITaskSearchCandition = Selbera.Comm.Devices.PCB.Task.Serialization.SearchCandition.DITaskSearchCandition;
+using ElectricityItemType = Selbera.Comm.Devices.ATC.Data.ElectricityItemType;
+using RTDChannelInfo = Selbera.Comm.Devices.ATC.Data.RTDChannelInfo;
+using ControllingTemperatureSettings = Selbera.Comm.Devices.ATC.Data.DryBlockSettings;
 
 namespace Selbera.Comm.Devices
 {
@@ -205,7 +210,7 @@ namespace Selbera.Comm.Devices
                 {
                     // The deserializer merges the stream into the instance passed in. Keep that
                     // instance, because the return value is what gets cast to T.
-                    obj = ProtoBuf.Serializer.Deserialize(type, obj, ms);
+                    obj = ProtoBuf.Meta.RuntimeTypeModel.Default.Deserialize(ms, obj, type);
                 }
                 return obj as T;
 
@@ -286,7 +291,7 @@ namespace Selbera.Comm.Devices
             }
 
             var cmmd = "DISPlay:HOME?";
-            iResponse<bool> response = OnExecute(r =>
+            iResponse<bool> response = OnExecute<bool>(r =>
             {
                 iPortResult result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -355,7 +360,7 @@ namespace Selbera.Comm.Devices
             // a display command. The path must match the one used by StartScreenSaver and
             // StopScreenSaver.
             var cmmd = "PROGram:STATe? \"\\FlashDisk\\ATC\\ScreenSaver.exe\"";
-            iResponse<bool> response = OnExecute(r =>
+            iResponse<bool> response = OnExecute<bool>(r =>
             {
                 iPortResult result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -427,7 +432,7 @@ namespace Selbera.Comm.Devices
             // The argument is a regex over command names. The instrument answers with an integer,
             // and any nonzero value means at least one command matches.
             var cmmd = string.Format("*HELP? {0}", commandRegx);
-            return OnExecute(r =>
+            return OnExecute<bool>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -555,7 +560,7 @@ namespace Selbera.Comm.Devices
         {
             // Existence of the root directory stands in for the card being present.
             var cmmd = "MMEMory:EXISt:DIREctory? " + "\"\\Storage_Card\"";
-            return OnExecute(r =>
+            return OnExecute<bool>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -587,7 +592,7 @@ namespace Selbera.Comm.Devices
             // Presence of the USB drive is judged from whether its root directory exists, with the
             // same exact-text parsing as StorageCardState.
             var cmmd = "MMEMory:EXISt:DIREctory? " + "\"\\Hard Disk\"";
-            return OnExecute(r =>
+            return OnExecute<bool>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -697,7 +702,7 @@ namespace Selbera.Comm.Devices
         public iResponse<double> GetHeatingPower()
         {
             var cmmd = "MEASure:SCALar:CONTrol?";
-            return OnExecute(r =>
+            return OnExecute<double>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -764,7 +769,7 @@ namespace Selbera.Comm.Devices
         public iResponse<OpenCloseState> GetBluetoothState()
         {
             string cmmd = "SYSTem:COMMunicate:BLUEtooth:STATe?";
-            return OnExecute(r =>
+            return OnExecute<OpenCloseState>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -870,7 +875,7 @@ namespace Selbera.Comm.Devices
             // system voltage is field 0. With more than three, it is field 1. Any other count
             // gives null.
             var cmmd = "DIAGnostic:SYSTem:INFOs:VOLTages?";
-            return OnExecute(r =>
+            return OnExecute<double>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -904,7 +909,7 @@ namespace Selbera.Comm.Devices
             // where it is field 2.
             var cmmd = "DIAGnostic:SYSTem:INFOs:VOLTages?";
 
-            return OnExecute(r =>
+            return OnExecute<double>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -930,7 +935,7 @@ namespace Selbera.Comm.Devices
         {
             // The 12 V reading is field 3 of the long voltage reply.
             var cmmd = "DIAGnostic:SYSTem:INFOs:VOLTages?";
-            return OnExecute(r =>
+            return OnExecute<double>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -957,7 +962,7 @@ namespace Selbera.Comm.Devices
             // although the guard above it only checks for more than three.
             var cmmd = "DIAGnostic:SYSTem:INFOs:VOLTages?";
 
-            return OnExecute(r =>
+            return OnExecute<double>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -989,7 +994,7 @@ namespace Selbera.Comm.Devices
           
             // The channel type enum name is sent as the argument text.
             string cmmd = "MEASure:SCALar:CH? " + channelType.ToString();
-            AnalyseReturnValueHandler<Tuple<PhysicalData, PhysicalData>> AnalyseReturnValue = new AnalyseReturnValueHandler<Tuple<PhysicalData, PhysicalData>>(r =>
+            Func<iPortResult, Tuple<PhysicalData, PhysicalData>> AnalyseReturnValue = new Func<iPortResult, Tuple<PhysicalData, PhysicalData>>(r =>
             {
                 iPortResult result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -1003,13 +1008,13 @@ namespace Selbera.Comm.Devices
                 var channeldata = double.Parse(result.Content[1].Data).ToString();
 
                 // Both values must be at least 1. Otherwise the pair is replaced by -1 values with
-                // TemperatureUnit.None as a marker.
+                // Unit.None as a marker.
                 if (double.Parse(tempData) >= 1 && double.Parse(channeldata) >= 1)
                 {
                     return new Tuple<PhysicalData, PhysicalData>(StringToPhysicalData(tempData), StringToPhysicalData(channeldata));
                 }
 
-                return new Tuple<PhysicalData, PhysicalData>(new PhysicalData(-1, PhysicalData.TemperatureUnit.None), new PhysicalData(-1, PhysicalData.TemperatureUnit.None));
+                return new Tuple<PhysicalData, PhysicalData>(new PhysicalData(-1, Selbera.Domain.Unit.None), new PhysicalData(-1, Selbera.Domain.Unit.None));
             });
             return OnExecute(AnalyseReturnValue, cmmd);
         }
@@ -1034,7 +1039,7 @@ namespace Selbera.Comm.Devices
             // The channel number is appended to the command header, so channel 2 sends
             // "SENSe:ElECtricity:CHINfo2?".
             string cmmd = string.Format("SENSe:ElECtricity:CHINfo{0}?", Channel);
-            AnalyseReturnValueHandler<RTDChannelInfo> AnalyseReturnValue = new AnalyseReturnValueHandler<RTDChannelInfo>(r =>
+            Func<iPortResult, RTDChannelInfo> AnalyseReturnValue = new Func<iPortResult, RTDChannelInfo>(r =>
             {
                 iPortResult result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -1062,7 +1067,7 @@ namespace Selbera.Comm.Devices
             // argument.
             var cmmd = string.Format("SENSe:ElECtricity:RANGe{0}? {1}",channel,item);
 
-            return OnExecute(r =>
+            return OnExecute<VoltageRange>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -1100,7 +1105,7 @@ namespace Selbera.Comm.Devices
         {
             var cmmd = "SOURce:TEMPerature:SETPoints:LIMit?";
 
-            var AnalyseReturnValue = new AnalyseReturnValueHandler<TemperatureRange>(r =>
+            var AnalyseReturnValue = new Func<iPortResult, TemperatureRange?>(r =>
             {
                 var result = r as iPortResult;
                 if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -1113,7 +1118,7 @@ namespace Selbera.Comm.Devices
                 if (result.Content.Count == 2)
                 {
                     return new TemperatureRange(StringToPhysicalData(result.Content[0].Data).Float64Value,
-                        StringToPhysicalData(result.Content[1].Data).Float64Value);
+                        StringToPhysicalData(result.Content[1].Data).Float64Value, StringToPhysicalData(result.Content[0].Data).Unit);
                 }
                 return null;
             
@@ -1136,7 +1141,7 @@ namespace Selbera.Comm.Devices
         {
             string cmmd = "SOURce:TEMPerature:CONFig?";
 
-            var AnalyseReturnValue = new AnalyseReturnValueHandler<ControllingTemperatureSettings>(r =>
+            var AnalyseReturnValue = new Func<iPortResult, ControllingTemperatureSettings>(r =>
                  {
                      var result = r as iPortResult;
                      if (result == null || result.Content == null || result.Content.Count <= 0)
@@ -1278,12 +1283,12 @@ namespace Selbera.Comm.Devices
 
                 for (int i = 0; i < points.Count(); i++)
                 {
-                    standardCalibrations.Add(new StandardCalibration(DataConverter.ICStringToDouble(points[i]), DataConverter.ICStringToDouble(values[i])));
+                    standardCalibrations.Add(new StandardCalibration { point = DataConverter.ICStringToDouble(points[i]), value = DataConverter.ICStringToDouble(values[i]) });
                 }
                 int count = Convert.ToInt32(((string[])result.Content[0].Data.Split(','))[2]);
 
                 // The date text is parsed with the current culture's DateTime rules.
-                return new CalibrationElectricityData(DateTime.Parse(((string[])result.Content[0].Data.Split(','))[3]), standardCalibrations, count);
+                return new CalibrationElectricityData { Date = DateTime.Parse(((string[])result.Content[0].Data.Split(','))[3]), StandardCalibrations = standardCalibrations, CalibrationCount = count };
             }, cmmd);
         }
 

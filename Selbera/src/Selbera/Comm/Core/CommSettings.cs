@@ -33,11 +33,14 @@ namespace Selbera.Comm.Core
             IPAddress = ipAddress;
             Port = port;
             IsConnectionOriented = isConnectionOriented;
+            SocketConnectTimeout = TimeSpan.FromSeconds(3);
         }
 
         public IPAddress IPAddress { get; set; }
         public int Port { get; set; }
         public bool IsConnectionOriented { get; set; }
+        /// <summary>How long a connect may take.</summary>
+        public TimeSpan SocketConnectTimeout { get; set; }
     }
 
     public class SerialPortCommSettings : CommSettings

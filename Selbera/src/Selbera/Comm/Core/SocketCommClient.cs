@@ -42,7 +42,7 @@ namespace Selbera.Comm.Core
                     _socket = new Socket(s.IPAddress.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                     _socket.NoDelay = true;
                     IAsyncResult pending = _socket.BeginConnect(s.IPAddress, s.Port, null, null);
-                    if (!pending.AsyncWaitHandle.WaitOne(Math.Max(s.ReadTimeout, 1000)))
+                    if (!pending.AsyncWaitHandle.WaitOne(s.SocketConnectTimeout))
                     {
                         Close();
                         return false;
