@@ -1,8 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Text;
-using System.Threading;
 using Selbera.Comm.Commander;
 using Selbera.Comm.Devices.ATC.Data;
 
@@ -74,76 +70,12 @@ namespace Selbera.Comm.Devices
         }
 
         /// <summary>
-        /// A parser always awaits the reply. The framework reads replies only to commands with '?';
-        /// ATC queries without one (the CPPI tunnels DIAGnostic:ElECtricity:COMMand and
-        /// DIAGnostic:CONTroller:COMMand) are read here, the rest go through the framework's OnExecute.
+        /// The framework's exchange: a command handed to a parser awaits its reply, with or without '?'
+        /// (the CPPI tunnels DIAGnostic:ElECtricity:COMMand and DIAGnostic:CONTroller:COMMand).
         /// </summary>
         private iResponse<T> ExecuteReplies<T>(Selbera.Comm.Devices.AnalyseReturnValueHandler<T> handler, iPolicy policy, int expectedReplyCount, string[] cmds)
         {
-            if (cmds.All(cmd => cmd.IndexOf('?') >= 0))
-                return base.OnExecute<T>(handler, policy, expectedReplyCount, cmds);
-            lock (ExecuteLock)
-            {
-                List<iResult> results = new List<iResult>();
-                iErrorCode error = iErrorCode.Fault2001;
-                for (int attempt = 0; attempt <= RetryCount; attempt++)
-                {
-                    if (attempt > 0)
-                        Thread.Sleep(RetryTimeSpan);
-                    List<string> replies = new List<string>();
-                    bool received = true;
-                    foreach (string cmd in cmds)
-                    {
-                        iResult result = ExchangeReply(policy, cmd);
-                        results.Add(result);
-                        if (!result.IsCorrect)
-                        {
-                            received = false;
-                            break;
-                        }
-                        replies.AddRange(ReplyLines(result.GetResultString()));
-                    }
-                    if (!received || replies.Count < expectedReplyCount)
-                    {
-                        error = iErrorCode.Fault2001;
-                        continue;
-                    }
-                    T value;
-                    if (handler(replies.ToArray(), out value))
-                        return new iResponse<T>(results, value);
-                    error = iErrorCode.Fault3001;
-                }
-                return new iResponse<T>(results, error);
-            }
-        }
-
-        /// <summary>
-        /// One exchange that awaits the reply; with IsSupportECHO the echoed command line is taken off.
-        /// </summary>
-        private iResult ExchangeReply(iPolicy policy, string cmd)
-        {
-            if (cmd.IndexOf('?') >= 0)
-                return Execute(policy, cmd);
-            Encoding encoding = CommInstance.Settings != null && CommInstance.Settings.Encoding != null ? CommInstance.Settings.Encoding : Encoding.ASCII;
-            iTextCommand text = new iTextCommand(cmd, CmdPostfixs, encoding);
-            iResult result = CommInstance.Execute(text, policy);
-            if (!IsSupportECHO || !result.IsCorrect)
-                return result;
-            List<string> lines = ReplyLines(result.GetResultString());
-            if (lines.Count > 0 && lines[0].Trim() == cmd.Trim())
-                lines.RemoveAt(0);
-            if (lines.Count == 0)
-            {
-                iResult rest = CommInstance.ExecuteScalar(policy);
-                return new iResult(CommInstance, text, policy, rest.IsCorrect ? rest.Data : null);
-            }
-            string postfix = new string(CmdPostfixs);
-            return new iResult(CommInstance, text, policy, encoding.GetBytes(string.Join(postfix, lines) + postfix));
-        }
-
-        private List<string> ReplyLines(string text)
-        {
-            return text.Split(CmdPostfixs).Select(line => line.Trim('\r')).Where(line => line.Length > 0).ToList();
+            return base.OnExecute<T>(handler, policy, expectedReplyCount, cmds);
         }
 
         private static Selbera.Comm.Devices.AnalyseReturnValueHandler<T> Adapt<T>(Func<string[], T> parse)
