@@ -38,7 +38,7 @@ namespace EBDemo
                 this.btnClear.Visibility = System.Windows.Visibility.Collapsed;
                 this.lstCommand.Visibility = System.Windows.Visibility.Collapsed;
             }
-            Version ver = GlobalParameters.AssemblyVersion;
+            System.Version ver = GlobalParameters.AssemblyVersion;
             string language = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
             this.Title = iProfile.GetValue("iWMN", "Model", System.Windows.Forms.Application.StartupPath + @"\..\Profile.ini");
             #endregion

@@ -32,10 +32,10 @@ namespace EBDemo
         /// <summary>
         /// Throws when the file has no version resource or its FileVersion text cannot be parsed.
         /// </summary>
-        private Version GetVersionFromFile(string filePath)
+        private System.Version GetVersionFromFile(string filePath)
         {
             FileVersionInfo info = FileVersionInfo.GetVersionInfo(filePath);
-            return new Version(info.FileVersion);
+            return new System.Version(info.FileVersion);
         }
 
         private void Update()
@@ -54,8 +54,8 @@ namespace EBDemo
                     }
                     else
                     {
-                        Version dataFileEdition = GetVersionFromFile(string.Format(@"{0}\LiveUpdater\LiveUpdater.exe", System.Windows.Forms.Application.StartupPath));
-                        Version currFileEdition = GetVersionFromFile(string.Format(@"{0}\LiveUpdater.exe", GlobalParameters.SoftwareApplicationDataDirectoryPath));
+                        System.Version dataFileEdition = GetVersionFromFile(string.Format(@"{0}\LiveUpdater\LiveUpdater.exe", System.Windows.Forms.Application.StartupPath));
+                        System.Version currFileEdition = GetVersionFromFile(string.Format(@"{0}\LiveUpdater.exe", GlobalParameters.SoftwareApplicationDataDirectoryPath));
                         if ((dataFileEdition.Major > currFileEdition.Major)
                          || (dataFileEdition.Major == currFileEdition.Major) && (dataFileEdition.Minor > currFileEdition.Minor)
                          || (dataFileEdition.Major == currFileEdition.Major) && (dataFileEdition.Minor == currFileEdition.Minor) && (dataFileEdition.Build > currFileEdition.Build))
@@ -82,7 +82,7 @@ namespace EBDemo
                 {
                     Process MainPro = Process.GetCurrentProcess();
                     string SoftwareName = GlobalParameters.AssemblyTitle;
-                    Version ver = GlobalParameters.AssemblyVersion;
+                    System.Version ver = GlobalParameters.AssemblyVersion;
                     // Three-part version, e.g. 2.1.5 for assembly version 2.1.5.0.
                     string SoftwareVersion = string.Format("{0}.{1}.{2}", ver.Major, ver.Minor, ver.Build);
                     string UpdateZipURL = iProfile.GetValue("Update", "UpdateZipURL", GlobalParameters.SoftwareUpdateProfileFilePath);

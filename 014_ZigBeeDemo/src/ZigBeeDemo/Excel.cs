@@ -73,7 +73,7 @@ namespace ZigBeeDemo
             //创建单元格，并设置值表头 设置表头居中 
             NPOI.HSSF.UserModel.HSSFCellStyle style = (NPOI.HSSF.UserModel.HSSFCellStyle)hssfWorkbook.CreateCellStyle();
             //创建一个居中格式
-            style.Alignment = NPOI.SS.UserModel.HorizontalAlignment.CENTER;
+            style.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
             NPOI.HSSF.UserModel.HSSFRow hssfrow1 = (NPOI.HSSF.UserModel.HSSFRow)hssfsheet.CreateRow(0);
             //创建单元格并设置单元格内容
             hssfrow1.CreateCell(0).SetCellValue(Properties.Resources.ChartView_HorizontialTitle);
@@ -172,7 +172,7 @@ namespace ZigBeeDemo
                 HSSFSheet hssfsheet = (HSSFSheet)hssfWorkbook.CreateSheet(tmpName);
                 hssfsheet.FitToPage = false;
                 HSSFCellStyle style = (HSSFCellStyle)hssfWorkbook.CreateCellStyle();
-                style.Alignment = NPOI.SS.UserModel.HorizontalAlignment.CENTER;
+                style.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
                 HSSFRow hssfrow = (HSSFRow)hssfsheet.CreateRow(0);
                 hssfrow.CreateCell(0).SetCellValue(Properties.Resources.ChartView_HorizontialTitle);
                 hssfsheet.SetColumnWidth(0, 20 * 256);
@@ -271,7 +271,7 @@ namespace ZigBeeDemo
                 HSSFSheet hssfsheet = (HSSFSheet)hssfWorkbook.CreateSheet(tmpName);
                 hssfsheet.FitToPage = false;
                 HSSFCellStyle style = (HSSFCellStyle)hssfWorkbook.CreateCellStyle();
-                style.Alignment = NPOI.SS.UserModel.HorizontalAlignment.CENTER;
+                style.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
                 HSSFRow hssfrow = (HSSFRow)hssfsheet.CreateRow(0);
                 hssfrow.CreateCell(0).SetCellValue(Properties.Resources.ChartView_HorizontialTitle);
                 hssfsheet.SetColumnWidth(0, 20 * 256);
@@ -319,7 +319,7 @@ namespace ZigBeeDemo
             HSSFSheet hssfuutinfo = (HSSFSheet)hssfWorkbook.CreateSheet("UUTInfo");
             hssfuutinfo.FitToPage = false;
             HSSFCellStyle uutstyle = (HSSFCellStyle)hssfWorkbook.CreateCellStyle();
-            uutstyle.Alignment = NPOI.SS.UserModel.HorizontalAlignment.CENTER;
+            uutstyle.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
 
             HSSFRow hssfrow = (HSSFRow)hssfuutinfo.CreateRow(0);
             hssfrow.CreateCell(0).SetCellValue("Name");
