@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ZigBeeDemo;
+using Xunit;
+
+namespace ZigBeeDemo.Tests
+{
+    /// <summary>
+    /// Jobs 2 to 4 through ZigBeeDevice (the HID receiver protocol) against the simulated receiver: find the
+    /// master and set its channel, read the module map, poll the gauges, and run their data logger.
+    /// </summary>
+    [Collection("Wireless receiver")]
+    public class DeviceTests
+    {
+        private readonly ZigBeeDevice device = ZigBeeDevice.GetInstance();
+
+        private List<IModule> Join(int channel)
+        {
+            bool joined;
+            Assert.True(device.ScanWMD(out joined));
+            if (device.ReadChannel() != channel)
+            {
+                Assert.False(device.IsChannelConflict());
+                Assert.True(device.Connect(channel));
+            }
+            Assert.True(device.EanbledMAC());
+            return device.ReadModuleMapping();
+        }
+
+        [Kernel32Fact]
+        public void FindsTheMasterSetsItsChannelAndReadsTheModuleMap()
+        {
+            List<IModule> modules = Join(11);
+
+            Assert.Equal(11, device.ReadChannel());
+            Assert.IsType<Computer>(modules[0]);
+            Assert.Equal(new[] { "00", "01" }, modules.OfType<Node>().Select(m => m.MAC).ToArray());
+            Assert.Equal(new[] { "0A", "0B" }, modules.OfType<Node>().Select(m => m.Address).ToArray());
+            Assert.All(modules.OfType<Node>(), m => Assert.Equal("500D030045063532".Substring(0, 8), m.ParentMAC.Substring(0, 8)));
+        }
+
+        [Kernel32Fact]
+        public void PollsAGaugesPressureUnitRangeAndPeak()
+        {
+            Node node = Join(11).OfType<Node>().First();
+            node.IsNew = true;
+
+            Assert.True(node.Update(device, UpdateType.Pressure));
+            Assert.True(node.Update(device, UpdateType.Other));
+
+            Assert.Equal("DPG1000B400K", node.Code);
+            Assert.Equal("(0~400)kPa", node.RangeString);
+            Assert.Equal("101.30", node.Pressure);
+            Assert.Equal("kPa", node.Unit);
+            Assert.Equal(101.3, node.PressurePeak.Up, 6);
+            Assert.Equal(5, device.GetRFRate(node));
+        }
+
+        [Kernel32Fact]
+        public void LoggerStartsStopsTakesAnIntervalAndDeletesOnlyWithThePassword()
+        {
+            Node node = Join(11).OfType<Node>().Last();
+
+            string[] info = device.GetLogInfo(node);
+            Assert.Equal(new[] { "0.200%", "0", "5", "20" }, info);
+            Assert.True(device.SetLogInterval(node, 2));
+            Assert.True(device.SetLogStatus(node, 1));
+            info = device.GetLogInfo(node);
+            Assert.Equal("1", info[1]);
+            Assert.Equal("2", info[2]);
+            Assert.True(int.Parse(info[3]) > 20);
+            Assert.True(device.SetLogStatus(node, 0));
+            Assert.Equal("0", device.GetLogInfo(node)[1]);
+
+            // The export first stops the upload and asks how many packages and readings there are.
+            Assert.True(device.StopLogUpload(node));
+            string[] count = device.GetLogDataCount(node);
+            Assert.Equal(int.Parse(info[3]), int.Parse(count[2]));
+
+            Assert.False(device.DeleteLogData(node, "000"));
+            Assert.Equal(info[3], device.GetLogInfo(node)[3]);
+            Assert.True(device.DeleteLogData(node, "218"));
+            Assert.Equal("0", device.GetLogInfo(node)[3]);
+        }
+    }
+}
