@@ -78,6 +78,23 @@ namespace ZigBeeDemo.Tests
             string[] count = device.GetLogDataCount(node);
             Assert.Equal(int.Parse(info[3]), int.Parse(count[2]));
 
+            // The download (ZigBeeDevice.GetLogData, whose log switch lives in the WPF tile, so its telegram is
+            // sent here as it sends it): "<MAC>:<address>:F:OFSAP:1\0", then each package as "<MAC>:" + 123 bytes,
+            // numbered from 1, the first data starting with a block marker.
+            byte[] raw = device.SendTelegram(string.Format("{0}:255:W:OFSAP:1", node.MAC), 100, int.Parse(count[1]));
+            string data = System.Text.Encoding.GetEncoding("iso-8859-1").GetString(raw);
+            string header = string.Format("{0}:{1}:F:OFSAP:1\0", node.MAC, node.Address);
+            Assert.StartsWith(header, data);
+            string[] packages = data.Substring(header.Length).Replace(node.MAC + ":", "\u250B").Split('\u250B');
+            Assert.Equal(int.Parse(count[1]) + 1, packages.Length);
+            for (int i = 1; i < packages.Length; i++)
+            {
+                byte[] package = System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(packages[i]);
+                Assert.True(package.Length == 123 || i == packages.Length - 1);
+                Assert.Equal(i, BitConverter.ToUInt16(package, 0));
+            }
+            Assert.Equal(new byte[] { 0xEB, 0xA5, 0xA5, 0xA7 }, System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(packages[1].Substring(2, 4)));
+
             Assert.False(device.DeleteLogData(node, "000"));
             Assert.Equal(info[3], device.GetLogInfo(node)[3]);
             Assert.True(device.DeleteLogData(node, "218"));
