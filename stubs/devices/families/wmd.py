@@ -11,7 +11,7 @@ Options (--option key=value): mode=hid|serial, version (the firmware, e.g. V1.5)
 number), channel (0 = none set), gauge_channel (the channel the gauges are on, default 11), gauges (how many,
 default 1), conflict (channels with another network on them, comma-separated), join_delay (seconds, default
 0.3), pressure, unit, temperature, drive (a folder: the bootloader drive that RFD:999 mounts there, marked by the
-file .mounted that an eject removes).
+file .mounted that an eject removes, holding firmware.bin, the image in the flash, as the bootloader shows it).
 """
 import os
 import time
@@ -118,11 +118,16 @@ class Instrument:
     def reachable_gauges(self):
         return [g for g in self.gauges if g.channel == self.channel] if self.joined() else []
 
+    def kind(self):
+        return "Serial" if self.mode == "serial" else "HID"
+
     def to_disk(self):
-        self.mode = "disk"
         if self.drive:
             os.makedirs(self.drive, exist_ok=True)
+            with open(os.path.join(self.drive, "firmware.bin"), "w") as image:
+                image.write("WMD %s %s firmware image\n" % (self.kind(), self.version))
             open(os.path.join(self.drive, ".mounted"), "w").close()
+        self.mode = "disk"
 
     # --- requests --------------------------------------------------------------------------------
     def handle(self, request):
@@ -142,7 +147,7 @@ class Instrument:
         if code == "010":
             return "RFD:010:%s" % self.network_state()
         if code == "900":
-            return "RFD:900:WMD %s %s" % ("Serial" if self.mode == "serial" else "HID", self.version)
+            return "RFD:900:WMD %s %s" % (self.kind(), self.version)
         if code == "999":
             self.to_disk()
             return "RFD:999:OK"

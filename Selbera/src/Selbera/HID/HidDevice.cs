@@ -39,7 +39,8 @@ namespace Selbera.HID
         }
 
         /// <summary>
-        /// Raised once, from a background thread, when the device leaves the bus (open or not).
+        /// Raised once, from a background thread, when the device leaves the bus (open or not). The device stays
+        /// open: the reports that arrived before are still read, and Close is the owner's.
         /// </summary>
         public event HidDeviceRemovedEventHandler OnHidDeviceRemoved;
 
@@ -184,7 +185,6 @@ namespace Selbera.HID
                     {
                         watchedDevices.Remove(device);
                     }
-                    device.Close();
                     HidDeviceRemovedEventHandler handler = device.OnHidDeviceRemoved;
                     if (handler != null)
                     {

@@ -131,7 +131,7 @@ namespace Selbera.HID
                 if (available == 0)
                 {
                     // Readable with nothing to read: the simulator has gone, as an unplugged receiver.
-                    if (socket.Poll(0, SelectMode.SelectRead))
+                    if (socket.Poll(0, SelectMode.SelectRead) && socket.Available == 0)
                         Dispose();
                     return null;
                 }
