@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Selbera.Comm.Commander;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices.APC2.Data;
+using DataType = Selbera.Comm.Devices.APC2.Data.DataType;
 
 namespace Selbera.Comm.Devices
 {

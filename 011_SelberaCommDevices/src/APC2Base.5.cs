@@ -36,6 +36,7 @@ using Selbera.Comm.HartProtocol.Command6;
 using Selbera.Comm.HartProtocol.Commons;
 using Selbera.IO.USB.Pipes;
 using Selbera.IO.USB.APC2Pipes;
+using DataType = Selbera.Comm.Devices.APC2.Data.DataType;
 
 namespace Selbera.Comm.Devices
 {

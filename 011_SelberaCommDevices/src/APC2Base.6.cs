@@ -3,6 +3,7 @@
   using Selbera.Comm.Data.Common;
   using Selbera.Comm.Devices.APC2.Data;
   using Selbera.Comm.Commander;
+  using Selbera.Comm.Commander.CPPI;
   using Selbera.Comm.Data.APC2Data;
   using Selbera.Comm.Devices.APC2;
   using Selbera.Comm.HartProtocal;
@@ -11,8 +12,7 @@
   using Selbera.Comm.Data.PPI;
   using Selbera.Comm.Data.CDP;
   using Selbera.COMM.Devices.Wrapper;
-  using Selbera.Comm.Devices.Domain;
-  using Selbera.Json;
+  using Newtonsoft.Json;
 
   namespace Selbera.Comm.Devices
   {

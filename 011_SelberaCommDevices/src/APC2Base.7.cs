@@ -7,7 +7,6 @@ using Selbera.Comm.Commander;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices.APC2;
 using Selbera.Comm.Devices.APC2.Data;
-using Selbera.Comm.Devices.CDP;
 using Selbera.Comm.HartProtocal;
 using Selbera.Domain;
 using Selbera.Domain.DataProcessing;

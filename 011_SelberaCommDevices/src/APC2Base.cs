@@ -1079,6 +1079,57 @@ namespace Selbera.Comm.Devices
         {
 
         }
+
+        public ConSTBaseDevice(string serialPortName, int baudrate, int databits, StopBits stopBits, Parity parity)
+            : base(serialPortName, baudrate, databits, stopBits, parity)
+        {
+
+        }
+
+        public ConSTBaseDevice(string serialPortName, DefaultDeviceCommSettings settings)
+            : base(serialPortName, settings)
+        {
+
+        }
+
+        public ConSTBaseDevice(ushort vid, ushort pid, string location)
+            : base(vid, pid, location)
+        {
+
+        }
+
+        public ConSTBaseDevice(CommSettings settings)
+            : base(settings)
+        {
+
+        }
+
+        /// <summary>
+        /// 模块地址与前缀（"&lt;Prefix&gt;&lt;Address&gt;:R|W:&lt;CMD&gt;"）。
+        /// </summary>
+        public string Prefix { get; set; } = string.Empty;
+        public int Address { get; set; } = 255;
+
+        /// <summary>
+        /// 与该模块的一次ConST通讯。
+        /// </summary>
+        public iResult Execute(Selbera.Comm.Commander.ConST.RWMark mark, string command, params string[] args)
+        {
+            Selbera.Comm.Commander.ConST.iConSTCommand text = new Selbera.Comm.Commander.ConST.iConSTCommand(Prefix, Address, mark, command, CmdPostfixs,
+                CommInstance.Settings != null && CommInstance.Settings.Encoding != null ? CommInstance.Settings.Encoding : Encoding.ASCII,
+                args.Length == 0 ? null : args);
+            return CommInstance.Execute(text, Policy);
+        }
+
+        public virtual bool Test()
+        {
+            return IsExist();
+        }
+
+        public virtual iErrorCode GetDeviceErrorCode(string data)
+        {
+            return iErrorCode.None;
+        }
     }
     //供内部使用，请勿修改；
     #endregion

@@ -7,7 +7,6 @@ using Selbera.Comm.Commander;
 using Selbera.Comm.Core;
 using Selbera.Comm.Devices.APC2;
 using Selbera.Comm.Devices.APC2.Data;
-using Selbera.Comm.Devices.DPSEX.Data;
 using Selbera.Domain;
 using Selbera.Domain.DataProcessing;
 using System.IO.Ports;
@@ -18,6 +17,7 @@ using System.Threading;
 using System.Timers;
 using Selbera.Comm.Data.Common;
 using Timer = System.Timers.Timer;
+using PressureControlMode = Selbera.Comm.Devices.APC2.Data.PressureControlMode;
 
 namespace Selbera.Comm.Devices
 {

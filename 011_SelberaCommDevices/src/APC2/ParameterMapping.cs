@@ -1,6 +1,7 @@
 using System;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices.APC2.Data;
+using PressureControlMode = Selbera.Comm.Data.Common.PressureControlMode;
 
 namespace Selbera.Comm.Devices.APC2
 {

@@ -17,7 +17,7 @@ namespace Selbera.Comm.Devices.APC2.Data
             set; 
         }
 
-        public Common.PressureType PressureType
+        public Comm.Data.Common.PressureType PressureType
         {
             get; 
             set; 
