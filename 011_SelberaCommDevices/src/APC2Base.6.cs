@@ -435,7 +435,7 @@
               string commandName = string.Format("DIAGnostic:SCREen:CHECker 3");
               // The device returns results for all functions. The requested function is applied
               // only while the reply is analysed.
-              return OnExecute(new AnalyseReturnValueHandler<ProgramFunctionCheckResult>(results => this.AnalyseResult(results, function)), new iPolicy(3000, 3000, 3), commandName);
+              return OnExecute(new Func<string[], ProgramFunctionCheckResult>(results => this.AnalyseResult(results, function)), new iPolicy(3000, 3000, 3), commandName);
           }
 
           /// <summary>

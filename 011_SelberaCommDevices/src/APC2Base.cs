@@ -137,9 +137,9 @@ namespace Selbera.Comm.Devices
                                 if (typeResp.IsCorrect)
                                 {
                                     if (typeResp.Result.ToUpper().Contains("CDP") || typeResp.Result.ToUpper().Contains("PMK") || typeResp.Result.ToUpper().Contains("DS"))
-                                        _HPM = new CDP(CommInstance);
+                                        _HPM = new Selbera.Comm.Data.CDP.CDPBase(CommInstance);
                                     else if (typeResp.Result.ToUpper().Contains("DPS-EX") || typeResp.Result.ToUpper().Contains("DS"))
-                                        _HPM = new DPSEXBase(CommInstance);
+                                        _HPM = new Selbera.Comm.Data.CDP.DPSEX(CommInstance);
 
                                     _HPM.Address = 129;
                                 }
@@ -174,9 +174,9 @@ namespace Selbera.Comm.Devices
                                 if (typeResp.IsCorrect)
                                 {
                                     if (typeResp.Result.ToUpper().Contains("CDP") || typeResp.Result.ToUpper().Contains("PMK") || typeResp.Result.ToUpper().Contains("DS"))
-                                        _LPM = new CDP(CommInstance);
+                                        _LPM = new Selbera.Comm.Data.CDP.CDPBase(CommInstance);
                                     else if (typeResp.Result.ToUpper().Contains("DPS-EX") || typeResp.Result.ToUpper().Contains("DS"))
-                                        _LPM = new DPSEXBase(CommInstance);
+                                        _LPM = new Selbera.Comm.Data.CDP.DPSEX(CommInstance);
 
                                     _LPM.Address = 130;
                                 }
@@ -288,7 +288,7 @@ namespace Selbera.Comm.Devices
 
         iResponse<Pressure> InnerGetPressure(string cmd)
         {
-            AnalyseReturnValueHandler<Pressure> parser = delegate(string[] returnValue, out iErrorCode error)
+            APC2AnalyseReturnValueHandler<Pressure> parser = delegate(string[] returnValue, out iErrorCode error)
              {
                  error = iErrorCode.None;
 
@@ -307,7 +307,7 @@ namespace Selbera.Comm.Devices
 
         iResponse<int> InnerGetInt32(params string[] cmd)
         {
-            AnalyseReturnValueHandler<int> inner = delegate(string[] returnValue, out iErrorCode error)
+            APC2AnalyseReturnValueHandler<int> inner = delegate(string[] returnValue, out iErrorCode error)
             {
                 error = iErrorCode.None;
                 int value = -1;
@@ -325,7 +325,7 @@ namespace Selbera.Comm.Devices
 
         iResponse<double> InnerGetDouble(params string[] cmd)
         {
-            AnalyseReturnValueHandler<double> inner = delegate(string[] returnValue, out iErrorCode error)
+            APC2AnalyseReturnValueHandler<double> inner = delegate(string[] returnValue, out iErrorCode error)
             {
                 error = iErrorCode.None;
                 double value = double.NaN;
@@ -343,7 +343,7 @@ namespace Selbera.Comm.Devices
 
         iResponse<bool> InnerGetBoolean(params string[] cmd)
         {
-            AnalyseReturnValueHandler<bool> inner = delegate(string[] returnValue, out iErrorCode error)
+            APC2AnalyseReturnValueHandler<bool> inner = delegate(string[] returnValue, out iErrorCode error)
             {
                 error = iErrorCode.None;
                 int value = -1;
@@ -377,7 +377,7 @@ namespace Selbera.Comm.Devices
 
         iResponse<OpenCloseState> InnerGetOpenCloseState(string cmd)
         {
-            AnalyseReturnValueHandler<OpenCloseState> parser = delegate(string[] returnValue, out iErrorCode error)
+            APC2AnalyseReturnValueHandler<OpenCloseState> parser = delegate(string[] returnValue, out iErrorCode error)
             {
                 error = iErrorCode.None;
                 int value = -1;
@@ -394,7 +394,7 @@ namespace Selbera.Comm.Devices
 
         iResponse<OnOFFLineState> InnerGetOnOFFLineState(string cmd)
         {
-            AnalyseReturnValueHandler<OnOFFLineState> parser = delegate(string[] returnValue, out iErrorCode error)
+            APC2AnalyseReturnValueHandler<OnOFFLineState> parser = delegate(string[] returnValue, out iErrorCode error)
             {
                 error = iErrorCode.None;
                 int value = -1;
@@ -411,7 +411,7 @@ namespace Selbera.Comm.Devices
 
         iResponse<CheckState> InnerGetCheckState(string cmd)
         {
-            AnalyseReturnValueHandler<CheckState> parser = delegate(string[] returnValue, out iErrorCode error)
+            APC2AnalyseReturnValueHandler<CheckState> parser = delegate(string[] returnValue, out iErrorCode error)
             {
                 error = iErrorCode.None;
                 int value = -1;
@@ -463,9 +463,9 @@ namespace Selbera.Comm.Devices
                             if (typeResp.IsCorrect)
                             {
                                 if (typeResp.Result.ToUpper().Contains("CDP") || typeResp.Result.ToUpper().Contains("PMK"))
-                                    _EPM_A = new CDP(CommInstance);
+                                    _EPM_A = new Selbera.Comm.Data.CDP.CDPBase(CommInstance);
                                 else if (typeResp.Result.ToUpper().Contains("DPS-EX"))
-                                    _EPM_A = new DPSEXBase(CommInstance);
+                                    _EPM_A = new Selbera.Comm.Data.CDP.DPSEX(CommInstance);
 
                                 _EPM_A.Address = 131;
                             }
@@ -499,9 +499,9 @@ namespace Selbera.Comm.Devices
                             if (typeResp.IsCorrect)
                             {
                                 if (typeResp.Result.ToUpper().Contains("CDP") || typeResp.Result.ToUpper().Contains("PMK"))
-                                    _EPM_B = new CDP(CommInstance);
+                                    _EPM_B = new Selbera.Comm.Data.CDP.CDPBase(CommInstance);
                                 else if (typeResp.Result.ToUpper().Contains("DPS-EX"))
-                                    _EPM_B = new DPSEXBase(CommInstance);
+                                    _EPM_B = new Selbera.Comm.Data.CDP.DPSEX(CommInstance);
 
                                 _EPM_B.Address = 132;
                             }
@@ -521,7 +521,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Pressure> GetPressure_IPM()
         {
             string cmd = "PRESsure1?";
-            AnalyseReturnValueHandler<Pressure> parser = delegate(string[] returnValue, out iErrorCode error)
+            APC2AnalyseReturnValueHandler<Pressure> parser = delegate(string[] returnValue, out iErrorCode error)
             {
                 error = iErrorCode.None;
 
@@ -541,7 +541,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Pressure> GetPressure_EPM_A()
         {
             string cmd = "PRESsure4?";
-            AnalyseReturnValueHandler<Pressure> parser = delegate(string[] returnValue, out iErrorCode error)
+            APC2AnalyseReturnValueHandler<Pressure> parser = delegate(string[] returnValue, out iErrorCode error)
             {
                 error = iErrorCode.None;
 
@@ -561,7 +561,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Pressure> GetPressure_EPM_B()
         {
             string cmd = "PRESsure5?";
-            AnalyseReturnValueHandler<Pressure> parser = delegate(string[] returnValue, out iErrorCode error)
+            APC2AnalyseReturnValueHandler<Pressure> parser = delegate(string[] returnValue, out iErrorCode error)
             {
                 error = iErrorCode.None;
 
@@ -698,7 +698,7 @@ namespace Selbera.Comm.Devices
         public iResponse<string> GetAtmosSensorSN()
         {
             string cmd = "DIAGnostic:MODule:COMMand 133:R:OTYPE";
-            AnalyseReturnValueHandler<string> analyser = delegate(string[] returnValue, out iErrorCode errorCode) { errorCode = iErrorCode.None; return returnValue[returnValue.Length - 1]; };
+            APC2AnalyseReturnValueHandler<string> analyser = delegate(string[] returnValue, out iErrorCode errorCode) { errorCode = iErrorCode.None; return returnValue[returnValue.Length - 1]; };
             return OnExecute<string>(analyser, cmd);
         }
 
@@ -830,7 +830,7 @@ namespace Selbera.Comm.Devices
             //DIAGnostic:CONTroller:MODUlelimit? 1
             string cmd = string.Format("DIAGnostic:CONTroller:MODUlelimit? {0}", (int)model);
 
-            AnalyseReturnValueHandler<ModelLimitSetting> parser = delegate(string[] returnValue, out iErrorCode errorCode)
+            APC2AnalyseReturnValueHandler<ModelLimitSetting> parser = delegate(string[] returnValue, out iErrorCode errorCode)
             {
                 errorCode = iErrorCode.None;
                 if (returnValue.Length < 4)
@@ -1021,7 +1021,7 @@ namespace Selbera.Comm.Devices
         {
             string cmd = "DIAGnostic:TEST:PUMP?";
 
-            AnalyseReturnValueHandler<PumpTestState> parser = delegate(string[] returnValue, out iErrorCode errorCode)
+            APC2AnalyseReturnValueHandler<PumpTestState> parser = delegate(string[] returnValue, out iErrorCode errorCode)
             {
                 errorCode = iErrorCode.None;
                 var value = -1;
@@ -1043,7 +1043,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Double[]> GetBATTery()
         {
             string cmd = "DIAGnostic:BATTery:VOLtage? ";
-            AnalyseReturnValueHandler<Double[]> parser = delegate(string[] returnValue, out iErrorCode errorCode)
+            APC2AnalyseReturnValueHandler<Double[]> parser = delegate(string[] returnValue, out iErrorCode errorCode)
             {
                 errorCode = iErrorCode.None;
                 double[] result = new double[3] { double.NaN, double.NaN, double.NaN };
