@@ -35,7 +35,7 @@ namespace Selbera.Comm.Devices
             // type.
             var cmdString = "DIAGnostic:CONTroller:TEST " + Convert.ToInt32(Tpye) +
                             ",4";
-            var response = OnExecute(
+            var response = OnExecute<string>(
                 (returnValue, out result) =>
                 {
                     // Only the first returned field is kept, and this always counts as success,
@@ -55,7 +55,7 @@ namespace Selbera.Comm.Devices
         {
             // Same command as GetSelfCheckError, but the second argument is 3.
             var cmdString = "DIAGnostic:CONTroller:TEST " + Convert.ToInt32(Tpye) + ",3";
-            var response = OnExecute(
+            var response = OnExecute<string>(
                 (returnValue, out result) =>
                 {
                     result = returnValue[0];
@@ -77,7 +77,7 @@ namespace Selbera.Comm.Devices
         public iResponse<double> GetRulerValue()
         {
             var cmdString = "DIAGnostic:CONTroller:INFomation? 0";
-            var response = OnExecute(
+            var response = OnExecute<double>(
                 (returnValue, out result) =>
                 {
                     if (returnValue[0].Length > 0)
@@ -125,7 +125,7 @@ namespace Selbera.Comm.Devices
         public iResponse<string> GetDeviceDDT()
         {
             var cmdString = "HART:DDLibrary:VERSion?";
-            var response = OnExecute(
+            var response = OnExecute<string>(
                 (returnValue, out result) =>
                 {
                     // An empty version string counts as failure and yields string.Empty.
@@ -153,7 +153,7 @@ namespace Selbera.Comm.Devices
         public iResponse<List<double>> GetBigPreTestInfo()
         {
             var cmdString = "DIAGnostic:LIQuid:BOOSter?";
-            iResponse<List<double>> response = OnExecute(
+            iResponse<List<double>> response = OnExecute<List<double>>(
                 (returnValue, out result) =>
                 {
                     string[] array = returnValue[0].Split(new char[] { ',' });
@@ -187,7 +187,7 @@ namespace Selbera.Comm.Devices
         public iResponse<bool> GetIsSupportCPS()
         {
             var cmdString = "DIAGnostic:CONTroller:CPS?";
-            var response = OnExecute(
+            var response = OnExecute<bool>(
                 (returnValue, out result) =>
                 {
                     // A reply of "0", "ON" or "30" counts as supported; every other reply gives
@@ -210,7 +210,7 @@ namespace Selbera.Comm.Devices
         public iResponse<OnOFFLineState> GetCPSOnlineState()
         {
             var cmdString = "DIAGnostic:CONTroller:CPS?";
-            var response = OnExecute(
+            var response = OnExecute<OnOFFLineState>(
                 (returnValue, out result) =>
                 {
                     // This reads the same CPS query as GetIsSupportCPS, yet here "0" means

@@ -21,7 +21,7 @@ using PressureControlMode = Selbera.Comm.Devices.APC2.Data.PressureControlMode;
 
 namespace Selbera.Comm.Devices
 {
-    public class APC2_ControlBoard : CPPIBaseDevice
+    public partial class APC2_ControlBoard : CPPIBaseDevice
     {
         private char[] eofChars = new char[] { '\r', '\n' };
         private Encoding encoding = Encoding.ASCII;
@@ -353,7 +353,7 @@ namespace Selbera.Comm.Devices
                     float max = DataConverter.ToSingle(returnvalue, 4, false);
 
                     var unitvalue = returnvalue[8];
-                    Selbera.Domain.Unit u = new Unit();
+                    Selbera.Domain.Unit u = Unit.unknown;
                     // Unit codes below 14 are mapped here. Codes in that range that are not listed
                     // (4 and 6 to 13) keep the default Unit. Codes of 14 and above go to
                     // PressureUnit.Parse instead.

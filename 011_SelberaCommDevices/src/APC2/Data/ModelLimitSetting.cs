@@ -1,3 +1,4 @@
+using System;
 using Common = Selbera.Comm.Data.Common;
 using Selbera.Domain.Mechanics;
 using Selbera.Comm.Data.Common.ChartData;
@@ -37,6 +38,38 @@ namespace Selbera.Comm.Devices.APC2.Data
             enable = isOpen;
             lowerValue = lowValue;
             upperValue = upValue;
+        }
+
+        /// <summary>
+        /// The order APC2Base uses: flag, bounds, then the model.
+        /// </summary>
+        public ModelLimitSetting(bool isOpen, double lowValue, double upValue, DeviceModelEnum model)
+            : this(model, isOpen, lowValue, upValue)
+        {
+        }
+
+        /// <summary>
+        /// A setting that could not be read: disabled, both bounds NaN.
+        /// </summary>
+        public static ModelLimitSetting NaN
+        {
+            get { return new ModelLimitSetting(); }
+        }
+
+        /// <summary>
+        /// "&lt;model&gt;,&lt;0|1&gt;,&lt;lower&gt;,&lt;upper&gt;" (DIAGnostic:CONTroller:MODUlelimit?).
+        /// </summary>
+        public static bool Parse(string[] returnValue, out ModelLimitSetting result)
+        {
+            result = NaN;
+            string[] fields = returnValue[0].Split(',');
+            int model;
+            double low, up;
+            if (fields.Length < 4 || !int.TryParse(fields[0].Trim(), out model) || !Enum.IsDefined(typeof(DeviceModelEnum), model)
+                || !Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[2].Trim(), out low) || !Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[3].Trim(), out up))
+                return false;
+            result = new ModelLimitSetting((DeviceModelEnum)model, fields[1].Trim() == "1", low, up);
+            return true;
         }
 
         public DeviceModelEnum DeviceModel

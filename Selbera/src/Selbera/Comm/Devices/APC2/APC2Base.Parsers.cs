@@ -44,7 +44,15 @@ namespace Selbera.Comm.Devices
             iResponse<T> response = OnExecute<T>((string[] returnValue, out T result) =>
             {
                 iErrorCode errorCode;
-                result = handler(returnValue, out errorCode);
+                try
+                {
+                    result = handler(returnValue, out errorCode);
+                }
+                catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException || ex is ArgumentException || ex is OverflowException || ex is InvalidCastException)
+                {
+                    result = default(T);
+                    errorCode = iErrorCode.Fault3001;
+                }
                 parseError = errorCode;
                 return errorCode == null || errorCode.IsEmpty() || errorCode == iErrorCode.None;
             }, policy, cmds.Length, cmds);
