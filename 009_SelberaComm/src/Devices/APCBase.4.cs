@@ -9,7 +9,6 @@ using Selbera.Comm.Connector.iTTCP;
 using Selbera.Comm.Connector.ConST;
 using Selbera.Comm.Connector.Others;
 using Selbera.Comm.Connector.Others.Alarm;
-using Selbera.Comm.Devices.CDP;
 using Selbera.Comm.Devices.Interface;
 using Selbera.Comm.Connector.ITMS;
 using Selbera.Comm.Devices.SCG;
@@ -310,7 +309,7 @@ namespace Selbera.Comm.Devices
                     // retrying, using the type from GetPressureRangeDetailedInfo_HPM. Its
                     // IsCorrect is not checked, so a failed range read still comes back as a
                     // success carrying whatever Type that Result holds.
-                    PressureType type = GetPressureRangeDetailedInfo_HPM().Result.Type;
+                    PressureType type = GetPressureRangeDetailedInfo_HPM().Result.PressureType;
                     return new iResponse<PressureType>(resultList, type);
                 }
                 t++;
@@ -492,7 +491,7 @@ namespace Selbera.Comm.Devices
                     // atmosphere. For example, a reading of 101.35 against an atmosphere of 101.30
                     // gives a difference of 0.05 and ends the wait. The threshold is applied to
                     // Value in whatever unit the subtraction yields.
-                    if (Math.Abs((p.Result - a.Result).Value) < 0.1) break;
+                    if (Math.Abs(p.Result.Value - a.Result.ToUnit(p.Result.Unit).Value) < 0.1) break;
                 }
                 else
                 {

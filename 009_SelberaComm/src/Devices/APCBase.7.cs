@@ -6,11 +6,13 @@ using Selbera.Comm.Devices.Interface;
 using Selbera.Comm.Commander;
 using Selbera.Comm.Commander.ConST;
 using Selbera.Domain.Mechanics;
+using ConST = Selbera.Comm.Commander.ConST;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Device;
 using Selbera.Comm.Common.Interface;
 using Selbera.Comm.Common;
 using System.Threading;
+using Selbera.Domain;
 using Selbera.Domain.Mathematics;
 
 

@@ -617,7 +617,7 @@ namespace Selbera.Comm.Devices
                 // Unlike the other reads this calls base.Execute with an explicit policy built
                 // from the Policy timeouts and try count, so the binary transfer does not go
                 // through this class's own Execute.
-                iResult result = base.Execute(new iPolicy(Policy.RequestTimeOut, Policy.ReceiveIdleTimeOut, Policy.TryCount), RWMark.Read, telegram, ((int)type).ToString(), taskIndex.ToString());
+                iResult result = this.Execute(new iPolicy(Policy.RequestTimeOut, Policy.ReceiveIdleTimeOut, Policy.TryCount), RWMark.Read, telegram, ((int)type).ToString(), taskIndex.ToString());
                 results.Add(result);
 
                 byte[] bytes = System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(result.GetResultString());
@@ -930,7 +930,7 @@ namespace Selbera.Comm.Devices
                 Stopwatch watch = new Stopwatch();
                 watch.Start();
 
-                iResult result = base.Execute(new iPolicy(Policy.RequestTimeOut, Policy.ReceiveIdleTimeOut, Policy.TryCount), RWMark.Read, telegram, ((int)type).ToString(), taskIndex.ToString());
+                iResult result = this.Execute(new iPolicy(Policy.RequestTimeOut, Policy.ReceiveIdleTimeOut, Policy.TryCount), RWMark.Read, telegram, ((int)type).ToString(), taskIndex.ToString());
                 watch.Stop();
                 TimeSpan tt = watch.Elapsed;
                 // Only the elapsed time of the transfer is written to the debug output; the task

@@ -13,6 +13,7 @@ using Selbera.Comm.Data.APC;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Devices.Interface;
+using CDP = Selbera.Comm.Data.CDP.CDPBase;
 
 namespace Selbera.Comm.Devices {
     [Serializable]
@@ -798,7 +799,7 @@ namespace Selbera.Comm.Devices {
                 // 设置连续读取基本压力命令
                 ExetuteNonQuery(new iTextCommand(
                     Address + "R:" +
-                    command + ":" + (int)state));
+                    command + ":" + (int)state, CmdPostfixs, ConSTEncoding));
 
                 // The same command text is wrapped in an iResult with an end-of-frame policy of
                 // 500, 10 and 5. The response lists it as the only result and reports success
@@ -807,7 +808,7 @@ namespace Selbera.Comm.Devices {
                     = new iResult(CommInstance,
                     new iTextCommand(
                     Address + "R:" +
-                    command + ":" + (int)state),
+                    command + ":" + (int)state, CmdPostfixs, ConSTEncoding),
                     new iPolicy(500, 10, 5, Policy.Eof));
                 listOfResult.Add(result);
 

@@ -9,6 +9,8 @@ using Selbera.Comm.Data.APC;
 using Selbera.Comm.Members;
 using Selbera.Domain;
 using Selbera.Domain.Mechanics;
+using ConST = Selbera.Comm.Commander.ConST;
+using CDPV03 = Selbera.Comm.Data.CDP.CDPBase;
 
 namespace Selbera.Comm.Devices
 {

@@ -9,6 +9,7 @@ using Selbera.Comm.Data.APC;
 using Selbera.Comm.Members;
 using Selbera.Domain;
 using Selbera.Domain.Mechanics;
+using ConST = Selbera.Comm.Commander.ConST;
 
 namespace Selbera.Comm.Devices
 {

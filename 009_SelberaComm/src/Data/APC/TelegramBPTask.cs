@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using Selbera.Comm.Common;
 using Selbera.Comm.Core;
-using Selbera.Comm.Devices.CDP;
 using Selbera.Domain;
 
 namespace Selbera.Comm.Data.APC
@@ -15,7 +14,7 @@ namespace Selbera.Comm.Data.APC
 		LayoutKind.Sequential,
 		Pack=1
 	)]
-	public unsafe struct TelegramBPTask
+	public unsafe partial struct TelegramBPTask
 	{
 		// Methods
 		public byte[] StructToBytes(object obj)
