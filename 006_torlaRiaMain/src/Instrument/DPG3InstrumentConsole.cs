@@ -12,7 +12,6 @@ using Selbera.Common;
 using Selbera.Comm.Core;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices;
-using Selbera.Comm.Devices.APC;
 using Selbera.Comm.Devices.DPG2;
 using Selbera.Comm.Devices.DPG2.DPG4;
 using Selbera.Comm.Devices.PCB;

@@ -15,7 +15,6 @@ using torlaRia.Excel;
 using System.Diagnostics;
 using NPOI.SS.UserModel;
 using Selbera.Comm.Common.Data;
-using Selbera.Comm.Devices.APC;
 using RS232Driver;
 using torlaRia.Main.Instrument.APC.Maintenance;
 namespace torlaRia.Main.Instrument

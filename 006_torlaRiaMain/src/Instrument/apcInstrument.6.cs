@@ -14,7 +14,6 @@ using torlaRia.Main.Resource;
 using Selbera.Domain;
 using Selbera.Comm.Common;
 using TabStripControl;
-using Selbera.Comm.Devices.APC;
 using Selbera.Log;
 using torlaRia.Main.Instrument;
 using torlaRia.Main.Task;

@@ -11,7 +11,6 @@ using System.Globalization;
 using Selbera.Log;
 using Selbera.Comm;
 using Selbera.Comm.AutoChannels;
-using Selbera.Comm.Devices.APC;
 using Selbera.Comm.Devices.CDP;
 using Selbera.Comm.Devices.PGC2;
 using Selbera.Comm.Devices.PCB;

@@ -32,7 +32,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
     using Selbera.Comm.Contracts.DI.PowerMeter;
     using Selbera.Comm.Controls;
     using Selbera.Comm.Devices;
-    using Selbera.Comm.Devices.APC;
     using Selbera.Comm.Devices.APC2;
     using Selbera.Comm.Devices.APC2.GasPore.Task.Serialization.SetDatumPressures;
     using Selbera.Comm.Devices.ATC;
