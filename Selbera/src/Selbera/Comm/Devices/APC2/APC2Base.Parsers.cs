@@ -62,6 +62,24 @@ namespace Selbera.Comm.Devices
         }
 
         /// <summary>
+        /// 执行命令并解析回复。APC2也回显不带'?'的读命令（如 "DIAGnostic:CONTroller:TEST 0,3"），
+        /// 其回显之后才是回复：交给解析器的回复行不含这些回显。
+        /// </summary>
+        public new iResponse<T> OnExecute<T>(AnalyseReturnValueHandler<T> handler, params string[] cmds)
+        {
+            return OnExecute(handler, Policy, cmds);
+        }
+
+        public new iResponse<T> OnExecute<T>(AnalyseReturnValueHandler<T> handler, iPolicy policy, params string[] cmds)
+        {
+            if (!IsSupportECHO || cmds.All(c => c.IndexOf('?') >= 0))
+                return base.OnExecute(handler, policy, cmds.Length, cmds);
+            HashSet<string> echoes = new HashSet<string>(cmds.Where(c => c.IndexOf('?') < 0).Select(c => c.Trim()));
+            return base.OnExecute<T>((string[] returnValue, out T result) =>
+                handler(returnValue.Where(line => !echoes.Contains(line.Trim())).ToArray(), out result), policy, cmds.Length, cmds);
+        }
+
+        /// <summary>
         /// 单参数解析器（异常视为回复无法解析），带通讯策略。
         /// </summary>
         public iResponse<T> OnExecute<T>(Func<string[], T> analyse, iPolicy policy, params string[] cmds)

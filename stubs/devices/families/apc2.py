@@ -1,0 +1,665 @@
+"""APC2 family (automatic pressure controller, 011): SCPI over TCP with command echo, and its control board
+(APC2_ControlBoard) speaking CPPI binary frames on a second TCP port (option board_port).
+
+State: the controller pressure (kept in Pa, approaching the set-point exponentially in CONTROL with time
+constant TAU, falling to 0 in VENT/EXHAUST, held in MEASURE), its target, slew rate and vent limit; the
+pressure modules (1 controller, 2 internal high, 3 internal low, 4/5 external A/B, offline) with their range
+and unit; the electrical measure (function) and source (function, target, ramp, enable); the barometric
+sensor offset; the battery (capacity falls with time); the self checks; the clock (an offset to the host
+clock) and its display formats; identity; the task store (folders, instruments, results; protobuf-net
+messages as Base64); the data manager's breather-valve records (JSON, thumbnail); the SCPI error queue.
+Replies: README.md beside simulator.py ("APC2").
+"""
+import base64
+import json
+import math
+import socket
+import struct
+import threading
+import time
+import uuid
+import zlib
+from datetime import datetime, timedelta, timezone
+
+TCP_TERMINATOR = b"\n"
+SERIAL_TERMINATOR = b"\n"
+
+# Unit ids as the Selbera.Domain unit holders number them, with their size in Pa (pressure).
+PRESSURE_UNITS = {1130: ("Pa", 1.0), 1132: ("MPa", 1e6), 1133: ("kPa", 1e3), 1136: ("hPa", 100.0),
+                  1137: ("bar", 1e5), 1138: ("mbar", 100.0), 1141: ("psi", 6894.757293168361)}
+UNIT_BY_NAME = {name.upper(): uid for uid, (name, _) in PRESSURE_UNITS.items()}
+MA, V = 1211, 1240
+TAU = 0.15
+STABLE_BAND = 0.0005
+ERRORS = {
+    -113: "Undefined header",
+    -109: "Missing parameter",
+    -224: "Illegal parameter value",
+    -222: "Data out of range",
+    -241: "Hardware missing",
+}
+MODES = ("MEASURE", "CONTROL", "VENT", "EXHAUST")
+BOARD_MODE = {"MEASURE": 0, "CONTROL": 1, "VENT": 2, "EXHAUST": 2}
+SOURCE_RANGE = {1: (0.0, 24.0, MA), 2: (0.0, 10.0, V), 3: (0.0, 30.0, V)}
+
+
+def fmt(value):
+    return repr(float(value)) if value == value else "NaN"
+
+
+def number(text):
+    try:
+        return float(text.strip())
+    except ValueError:
+        return None
+
+
+def split_args(arg):
+    """Comma-separated arguments; a double-quoted argument keeps its commas."""
+    out, cur, quoted = [], "", False
+    for c in arg:
+        if c == '"':
+            quoted = not quoted
+        elif c == "," and not quoted:
+            out.append(cur.strip())
+            cur = ""
+        else:
+            cur += c
+    out.append(cur.strip())
+    return out
+
+
+# ---- protobuf (protobuf-net wire format) ------------------------------------------------------
+def varint(n):
+    n &= (1 << 64) - 1
+    out = b""
+    while True:
+        b = n & 0x7F
+        n >>= 7
+        if n:
+            out += bytes([b | 0x80])
+        else:
+            return out + bytes([b])
+
+
+def pb_varint(field, n):
+    return varint(field << 3) + varint(n)
+
+
+def pb_bytes(field, data):
+    return varint(field << 3 | 2) + varint(len(data)) + data
+
+
+def pb_string(field, text):
+    return pb_bytes(field, text.encode("utf-8")) if text else b""
+
+
+def pb_double(field, value):
+    return varint(field << 3 | 1) + struct.pack("<d", value)
+
+
+def pb_guid(field, guid):
+    """bcl.Guid: fixed64 lo (1), fixed64 hi (2) of Guid.ToByteArray(); empty for Guid.Empty."""
+    b = uuid.UUID(guid).bytes_le
+    body = b"" if b == bytes(16) else b"\x09" + b[:8] + b"\x11" + b[8:]
+    return pb_bytes(field, body)
+
+
+def pb_datetime(field, when):
+    """bcl.DateTime: zigzag seconds since 1970-01-01 (1) with scale Seconds (2 = 3)."""
+    seconds = int((when - datetime(1970, 1, 1)).total_seconds())
+    body = (varint(1 << 3) + varint((seconds << 1) ^ (seconds >> 63)) if seconds else b"") + pb_varint(2, 3)
+    return pb_bytes(field, body)
+
+
+def group_message(g):
+    return (pb_guid(1, g["id"]) + pb_varint(2, 0) + pb_string(3, g["name"]) + pb_varint(4, g["level"])
+            + pb_guid(5, g["parent"]) + pb_varint(6, g["groups"]) + pb_varint(7, g["tasks"])
+            + pb_datetime(8, g["created"]) + pb_datetime(9, g["created"]))
+
+
+def result_header_fields(r):
+    return (pb_guid(1, r["id"]) + pb_guid(2, r["instrument"]) + pb_varint(3, 1 if r["passed"] else 0)
+            + pb_varint(4, r["type"]) + pb_string(5, r["operator"]) + pb_datetime(6, r["time"]))
+
+
+def result_message(r):
+    return result_header_fields(r) + pb_double(7, r["temperature"]) + pb_varint(8, 1001) + pb_double(9, r["humidity"])
+
+
+def instrument_message(i):
+    # DIInstrument (abstract) -> ProtoInclude 100 DIPressureInstrument (abstract) -> 200 DIPressureDialGauge
+    return (pb_bytes(100, pb_bytes(200, b"")) + pb_guid(1, i["id"]) + pb_string(2, i["name"]) + pb_string(3, i["sn"])
+            + pb_string(7, i["model"]) + pb_datetime(14, i["created"]) + pb_varint(17, i["results"]) + pb_guid(18, i["group"]))
+
+
+def b64_list(messages):
+    """A root List<T> is repeated field 1."""
+    return base64.b64encode(b"".join(pb_bytes(1, m) for m in messages)).decode("ascii")
+
+
+def tiny_png(shade):
+    raw = b"\x00" + bytes([shade, shade, shade])
+    chunk = lambda kind, data: struct.pack(">I", len(data)) + kind + data + struct.pack(">I", zlib.crc32(kind + data) & 0xFFFFFFFF)
+    return (b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", 1, 1, 8, 2, 0, 0, 0))
+            + chunk(b"IDAT", zlib.compress(raw)) + chunk(b"IEND", b""))
+
+
+# ---- CPPI (APC2_ControlBoard) -------------------------------------------------------------------
+def crc_ccitt(data):
+    crc = 0
+    for byte in data:
+        crc ^= byte << 8
+        for _ in range(8):
+            crc = ((crc << 1) ^ 0x1021) if crc & 0x8000 else crc << 1
+            crc &= 0xFFFF
+    return crc
+
+
+def cppi_frame(address, control, instruction, payload):
+    body = bytes([address, control]) + struct.pack("<HH", instruction, len(payload)) + payload
+    return body + struct.pack("<H", crc_ccitt(body))
+
+
+class Instrument:
+    def __init__(self, options):
+        self.options = options
+        self.echo = options.get("echo", "1") == "1"
+        self.serial = options.get("serial", "APC2026120001")
+        self.model = options.get("model", "APC2-2000")
+        self.version = options.get("version", "APC2 V1.02")
+        self.range_pa = float(options.get("range_kpa", "2000")) * 1e3
+        self.atmos_pa = 101325.0
+        self.errors = []
+        self.mode = "MEASURE"
+        self.setpoint_pa = 0.0
+        self.start_pa = self.target_pa = 0.0
+        self.moved_at = time.monotonic()
+        self.slew = 10.0
+        self.vent_pa = 0.0
+        # module n: [online, lower Pa, upper Pa, unit id]
+        self.modules = {1: [True, -100e3, self.range_pa, 1133], 2: [True, -100e3, self.range_pa, 1133],
+                        3: [True, -100e3, 200e3, 1133], 4: [False, 0.0, 0.0, 1133], 5: [False, 0.0, 0.0, 1133]}
+        self.measure_function, self.measure_param = 1, 0
+        self.measure_ma = 12.0
+        self.source_function, self.source_param = 1, 1
+        self.source_target = 4.0
+        self.source_enable = 0
+        self.ramp = [4.0, 20.0, MA, 10, 10, 2, 2, 1]
+        self.baro_offset, self.baro_date = 0.0, (2026, 1, 1)
+        self.powered_at = time.monotonic()
+        self.checks = {}
+        self.clock_offset = timedelta(0)
+        self.date_format, self.date_separator, self.time_24h, self.utc = 3, 1, 1, 8
+        self.tasks_init()
+        self.board_server = None
+        port = int(options.get("board_port", "0"))
+        if port:
+            self.board_server = socket.socket()
+            self.board_server.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
+            self.board_server.bind(("127.0.0.1", port))
+            self.board_server.listen(4)
+            threading.Thread(target=self.board_accept, daemon=True).start()
+        self.lock = threading.Lock()
+
+    def tasks_init(self):
+        now = datetime(2026, 12, 1, 9, 30, 0)
+        root = "00000000-0000-0000-0000-000000000000"
+        self.folders = [{"id": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-folder-%d" % n)), "name": name, "level": 1,
+                         "parent": root, "groups": 0, "tasks": 1, "created": now + timedelta(hours=n)}
+                        for n, name in enumerate(("Line A", "Line B", "Workshop"))]
+        self.instruments = [{"id": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-instrument-%d" % n)), "name": "Gauge %d" % (n + 1),
+                             "sn": "PG%04d" % (n + 1), "model": "PG-100", "created": now, "results": 0,
+                             "group": self.folders[n]["id"]} for n in range(3)]
+        self.results = []
+        for n in range(4):
+            inst = self.instruments[n % 3]
+            inst["results"] += 1
+            self.results.append({"id": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-result-%d" % n)), "instrument": inst["id"],
+                                 "passed": n != 2, "type": n % 2, "operator": ("Li", "Wang")[n % 2],
+                                 "time": now + timedelta(days=n), "temperature": 20.0 + n, "humidity": 45.0 + n})
+        self.breather = []
+        for n in range(2):
+            ins = [round(1.0 + 0.01 * k + 0.1 * n, 3) for k in range(5)]
+            outs = [round(-1.0 - 0.01 * k - 0.1 * n, 3) for k in range(5)]
+            self.breather.append({
+                "Guid": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-breather-%d" % n)), "Model": "BV-%d" % (n + 1),
+                "Name": "Valve %d" % (n + 1), "Sn": "BV%04d" % (n + 1), "Ope": "Li", "TestNotes": "",
+                "StartTime": (now + timedelta(days=n)).strftime("%Y-%m-%d %H:%M:%S"), "ValveType": 2, "UnitName": "(kPa)",
+                "InPointArray": {"values": ins}, "OutPointArray": {"values": outs},
+                "AverageIn": round(sum(ins) / len(ins), 4), "AverageOut": round(sum(outs) / len(outs), 4),
+                "TargetIn": 1.0, "TargetOut": -1.0,
+                "ErrorIn": round(sum(ins) / len(ins) - 1.0, 4), "ErrorOut": round(sum(outs) / len(outs) + 1.0, 4),
+                "ToleranceIn": 0.5, "ToleranceOut": 0.5, "_thumb": tiny_png(64 + 64 * n)})
+
+    # ---- physics -------------------------------------------------------------------------
+    def pressure(self):
+        t = time.monotonic() - self.moved_at
+        return self.target_pa + (self.start_pa - self.target_pa) * math.exp(-t / TAU)
+
+    def move_to(self, target):
+        self.start_pa = self.pressure()
+        self.moved_at = time.monotonic()
+        self.target_pa = target
+
+    def set_mode(self, mode):
+        self.mode = mode
+        if mode == "CONTROL":
+            self.move_to(self.setpoint_pa)
+        elif mode in ("VENT", "EXHAUST"):
+            self.move_to(0.0)
+        else:
+            self.start_pa = self.target_pa = self.pressure()
+            self.moved_at = time.monotonic()
+
+    def stable(self):
+        return abs(self.pressure() - self.target_pa) <= STABLE_BAND * self.range_pa
+
+    def unit(self):
+        return self.modules[1][3]
+
+    def factor(self):
+        return PRESSURE_UNITS[self.unit()][1]
+
+    def battery_capacity(self):
+        return max(0.0, 86.0 - (time.monotonic() - self.powered_at) / 3600.0)
+
+    def now(self):
+        return datetime.now() + self.clock_offset
+
+    # ---- protocol --------------------------------------------------------------------------
+    def error(self, code):
+        self.errors.append(code)
+        return None
+
+    def handle(self, request):
+        line = request.strip()
+        replies = [self.dispatch(part.strip()) for part in line.split(";")] if "?" in line else [self.dispatch(line)]
+        replies = [r for r in replies if r is not None]
+        reply = ";".join(replies) if replies else None
+        if not self.echo:
+            return reply
+        return request if reply is None else request + "\n" + reply
+
+    def dispatch(self, line):
+        header, _, arg = line.partition(" ")
+        arg = arg.strip()
+        h = header.upper().lstrip(":")
+        query = h.endswith("?")
+        h = h.rstrip("?")
+        args = split_args(arg) if arg else []
+
+        if h == "*CLS":
+            self.errors.clear()
+            return None
+        if h == "SYST:ERR" or h == "SYSTEM:ERROR":
+            code = self.errors.pop(0) if self.errors else 0
+            return '%d,"%s"' % (code, ERRORS.get(code, "No error"))
+        # identity
+        if h == "DIAGNOSTIC:VERSION" and query:
+            return self.version
+        if h == "DIAGNOSTIC:MODEL" and query:
+            return self.model
+        if h == "DIAGNOSTIC:IDN":
+            if query:
+                return self.serial
+            if not arg or len(arg) > 20 or not arg.isalnum():
+                return self.error(-224)
+            self.serial = arg
+            return None
+        # pressure controller
+        if h == "PRESSURE1" and query:
+            return "%s,%d" % (fmt(self.pressure() / self.factor()), self.unit())
+        if h == "PRESSURE:TARGET":
+            if query:
+                return "%s,%d" % (fmt(self.setpoint_pa / self.factor()), self.unit())
+            value = number(args[0]) if args else None
+            if value is None:
+                return self.error(-109)
+            unit = self.unit()
+            if len(args) > 1 and args[1].isdigit():
+                unit = int(args[1])
+                if unit not in PRESSURE_UNITS:
+                    return self.error(-224)
+            pa = value * PRESSURE_UNITS[unit][1]
+            if not (self.modules[1][1] <= pa <= self.modules[1][2]):
+                return self.error(-222)
+            self.setpoint_pa = pa
+            if self.mode == "CONTROL":
+                self.move_to(pa)
+            return None
+        if h.startswith("PRESSURE:MODULE") and h.endswith(":STABLE") and query:
+            return "1" if self.stable() else "0"
+        if h == "PRESSURE:MODE":
+            if query:
+                return self.mode
+            if arg.upper() not in MODES:
+                return self.error(-224)
+            self.set_mode(arg.upper())
+            return None
+        if h == "PRESSURE:SLEWRATE":
+            if query:
+                return "%s,%d" % (fmt(self.slew), self.unit())
+            value = number(arg)
+            if value is None or value <= 0:
+                return self.error(-222)
+            self.slew = value
+            return None
+        if h == "PRESSURE:PVENT":
+            if query:
+                return "%s,%d" % (fmt(self.vent_pa / self.factor()), self.unit())
+            value = number(arg)
+            if value is None or not 0 <= value * self.factor() <= self.range_pa:
+                return self.error(-222)
+            self.vent_pa = value * self.factor()
+            return None
+        # pressure modules
+        if h.startswith("PRESSURE:MODULE"):
+            rest = h[len("PRESSURE:MODULE"):]
+            n_text, _, what = rest.partition(":")
+            n = int(n_text) if n_text.isdigit() else 1
+            if what == "ONLINE" and query:
+                if n == 0:
+                    return ",".join("1" if self.modules[k][0] else "0" for k in sorted(self.modules))
+                return "1" if n in self.modules and self.modules[n][0] else "0"
+            if n not in self.modules:
+                return self.error(-224)
+            module = self.modules[n]
+            if not module[0]:
+                return self.error(-241)
+            if what == "UNIT":
+                if query:
+                    return str(module[3])
+                unit = int(arg) if arg.isdigit() else UNIT_BY_NAME.get(arg.upper())
+                if unit not in PRESSURE_UNITS:
+                    return self.error(-224)
+                module[3] = unit
+                return None
+            if what == "RANGE" and query:
+                name, factor = PRESSURE_UNITS[module[3]]
+                return "%s(gauge), %s, %s" % (name, fmt(module[1] / factor), fmt(module[2] / factor))
+            if what == "PTYPE" and query:
+                return "g"
+            return self.error(-113)
+        # electrical measure and source
+        if h == "ELECTRICITY:MEASURE" and query:
+            if self.measure_function == 4:
+                return "4,%d" % (1 if self.pressure() > 100e3 else 0)
+            return "%d,%s,%d" % (self.measure_function, fmt(self.measure_ma), MA if self.measure_function == 1 else V)
+        if h == "ELECTRICITY:MEASURE:SWITCH:ACTIONS" and query:
+            return "100.0 1133"
+        if h == "ELECTRICITY:MEASURE:FUNCTION":
+            if query:
+                return "%d" % self.measure_function if self.measure_function not in (1, 4) else "%d,%d" % (self.measure_function, self.measure_param)
+            code = int(args[0]) if args and args[0].isdigit() else 0
+            if not 1 <= code <= 6:
+                return self.error(-224)
+            self.measure_function = code
+            self.measure_param = int(args[1]) if len(args) > 1 and args[1].isdigit() else 0
+            return None
+        if h == "ELECTRICITY:SOURCE:FUNCTION":
+            if query:
+                return "%d,%d" % (self.source_function, self.source_param) if self.source_function == 1 else str(self.source_function)
+            code = int(args[0]) if args and args[0].isdigit() else 0
+            if code not in SOURCE_RANGE:
+                return self.error(-224)
+            self.source_function = code
+            self.source_param = int(args[1]) if len(args) > 1 and args[1].isdigit() else 0
+            low, high, _ = SOURCE_RANGE[code]
+            self.source_target = min(max(self.source_target, low), high)
+            return None
+        if h == "ELECTRICITY:SOURCE:TARGET":
+            low, high, unit = SOURCE_RANGE[self.source_function]
+            if query:
+                return "%s,%d" % (fmt(self.source_target), unit)
+            value = number(arg)
+            if value is None or not low <= value <= high:
+                return self.error(-222)
+            self.source_target = value
+            return None
+        if h == "ELECTRICITY:SOURCE:SLOPE":
+            if query:
+                return ",".join(fmt(v) if i < 2 else str(v) for i, v in enumerate(self.ramp))
+            if len(args) != 8:
+                return self.error(-109)
+            try:
+                down, up = float(args[0]), float(args[1])
+                rest = [int(a) for a in args[2:]]
+            except ValueError:
+                return self.error(-224)
+            low, high, _ = SOURCE_RANGE[self.source_function]
+            if not (low <= down < up <= high) or min(rest[1:]) < 0:
+                return self.error(-222)
+            self.ramp = [down, up] + rest
+            return None
+        if h == "ELECTRICITY:SOURCE:ENABLE":
+            if query:
+                return str(self.source_enable)
+            if arg not in ("0", "1", "2"):
+                return self.error(-224)
+            self.source_enable = int(arg)
+            return None
+        # calibration: barometric sensor
+        if h == "CALIBRATION:BAROSENSOR:OFFSET":
+            if query:
+                return "%s,%d,%d,%d" % (fmt(self.baro_offset), *self.baro_date)
+            if len(args) != 4:
+                return self.error(-109)
+            value = number(args[0])
+            try:
+                date = datetime(int(args[1]), int(args[2]), int(args[3]))
+            except ValueError:
+                return self.error(-224)
+            if value is None or abs(value) > 5000:
+                return self.error(-222)
+            self.baro_offset, self.baro_date = value, (date.year, date.month, date.day)
+            return None
+        if h == "CALIBRATION:BAROSENSOR:PRESETOFFSET":
+            self.baro_offset, self.baro_date = 0.0, (2026, 1, 1)
+            return None
+        if h == "CALIBRATION:BAROSENSOR:RAW" and query:
+            return "%s,%d" % (fmt(self.atmos_pa / 1e3 - self.baro_offset / 1e3), 1133)
+        # diagnostics
+        if h == "DIAGNOSTIC:BATTERY:VOLTAGE" and query:
+            cap = self.battery_capacity()
+            volts = 6.4 + 2.0 * cap / 100.0
+            return "2,%d,%s,%s,%s" % (1 if cap > 20 else 0, fmt(round(volts, 3)), fmt(0.35), fmt(round(cap, 2)))
+        if h == "DIAGNOSTIC:CONTROLLER:TEST":
+            if len(args) != 2 or not args[0].isdigit() or args[1] not in ("0", "1", "3", "4"):
+                return self.error(-224)
+            kind = int(args[0])
+            if kind > 3:
+                return self.error(-224)
+            if args[1] == "1":
+                self.checks[kind] = time.monotonic()
+                return None
+            if args[1] == "0":
+                self.checks.pop(kind, None)
+                return None
+            started = self.checks.get(kind)
+            state = 0 if started is None else (1 if time.monotonic() - started < 0.2 else 2)
+            if args[1] == "3":
+                return str(state)
+            return "0" if state == 2 or started is None else "1"
+        # system
+        if h == "SYSTEM:DATE":
+            d = self.now()
+            if query:
+                return d.strftime("%Y-%m-%d")
+            return self.set_clock(d, args, ("year", "month", "day"))
+        if h == "SYSTEM:TIME":
+            d = self.now()
+            if query:
+                return d.strftime("%H:%M:%S")
+            return self.set_clock(d, args, ("hour", "minute", "second"))
+        if h == "SYSTEM:DATE:FORMAT":
+            if query:
+                return str(self.date_format)
+            if arg not in ("1", "2", "3"):
+                return self.error(-224)
+            self.date_format = int(arg)
+            return None
+        if h == "SYSTEM:DATE:SEPARATOR":
+            if query:
+                return str(self.date_separator)
+            if arg not in ("1", "2"):
+                return self.error(-224)
+            self.date_separator = int(arg)
+            return None
+        if h == "SYSTEM:TIME:FORMAT":
+            if query:
+                return "%d,%d" % (self.time_24h, self.utc)
+            try:
+                fmt24, utc = (int(a) for a in args)
+            except ValueError:
+                return self.error(-224)
+            if fmt24 not in (0, 1) or not -12 <= utc <= 14:
+                return self.error(-222)
+            self.time_24h, self.utc = fmt24, utc
+            return None
+        # tasks
+        if h == "TASK:FOLDER:COUNT" and query:
+            return str(len(self.folders))
+        if h == "TASK:FOLDER:CATALOG" and query:
+            offset, count = (int(args[0]), int(args[1])) if len(args) >= 2 else (0, len(self.folders))
+            parent = args[2].lower() if len(args) > 2 else "00000000-0000-0000-0000-000000000000"
+            folders = [f for f in self.folders if f["parent"] == parent]
+            return b64_list(group_message(f) for f in folders[offset:offset + count])
+        if h == "TASK:RESULT:COUNT" and query:
+            return str(len(self.results))
+        if h == "TASK:QUERY:RESULT" and query:
+            if len(args) < 3:
+                return self.error(-109)
+            cond = args[0].split(",") if args[0] else []
+            found = self.results
+            for key, value in zip(cond[0::2], cond[1::2]):
+                field = {"0": "id", "1": "instrument", "2": "operator"}.get(key)
+                if field is None:
+                    return self.error(-224)
+                found = [r for r in found if str(r[field]).lower() == value.lower()]
+            index, count = int(args[1]), min(int(args[2]), 10)
+            return b64_list(result_header_fields(r) for r in found[index:index + count])
+        if h == "TASK:RESULT" and query:
+            found = [r for r in self.results if r["id"] == arg.lower()]
+            if not found:
+                return self.error(-224)
+            return base64.b64encode(result_message(found[0])).decode("ascii")
+        if h == "TASK:INSTRUMENT" and query:
+            found = [i for i in self.instruments if i["id"] == arg.lower()]
+            if not found:
+                return self.error(-224)
+            return base64.b64encode(instrument_message(found[0])).decode("ascii")
+        if h == "TASK:DELETE":
+            if len(args) != 2 or args[0].upper() not in ("TASK", "RESULT"):
+                return self.error(-224)
+            if args[0].upper() == "RESULT":
+                before = len(self.results)
+                for r in [r for r in self.results if r["id"] == args[1].lower()]:
+                    self.results.remove(r)
+                    for inst in self.instruments:
+                        if inst["id"] == r["instrument"]:
+                            inst["results"] -= 1
+                return str(before - len(self.results))
+            before = len(self.instruments)
+            self.instruments = [i for i in self.instruments if i["id"] != args[1].lower()]
+            return str(before - len(self.instruments))
+        # data manager (breather valve records)
+        if h.startswith("DATAMANAGER:"):
+            what = h[len("DATAMANAGER:"):]
+            if not args or args[0].upper() != "BREATHERVALVEDATA":
+                return self.error(-224)
+            if what == "COUNT" and query:
+                return str(len(self.breather))
+            if what == "INFO" and query:
+                start = int(args[1]) if len(args) > 1 else 0
+                count = int(args[2]) if len(args) > 2 else len(self.breather)
+                if not 0 <= start < len(self.breather):
+                    return self.error(-222)
+                records = [{k: v for k, v in b.items() if not k.startswith("_")} for b in self.breather[start:start + count]]
+                return json.dumps(records[0] if count == 1 else records)
+            # DEL <type>,<guid>; LENGth? / DATa? <type>,<content>,<guid>[,<start>,<length>]
+            guid = args[1] if what == "DEL" and len(args) > 1 else args[2] if len(args) > 2 else ""
+            record = next((b for b in self.breather if b["Guid"] == guid.lower()), None)
+            if record is None:
+                return self.error(-224)
+            if what == "DEL" and not query:
+                self.breather.remove(record)
+                return None
+            if what == "LENGTH" and query:
+                return str(len(record["_thumb"]))
+            if what == "DATA" and query and len(args) == 5:
+                start, length = int(args[3]), int(args[4])
+                return base64.b64encode(record["_thumb"][start:start + length]).decode("ascii")
+            return self.error(-113)
+        return self.error(-113)
+
+    def set_clock(self, now, args, fields):
+        try:
+            values = [int(v) for v in args]
+            when = now.replace(**dict(zip(fields, values))) if len(values) == 3 else None
+        except ValueError:
+            when = None
+        if when is None:
+            return self.error(-224)
+        self.clock_offset = when - datetime.now()
+        return None
+
+    # ---- control board (CPPI) --------------------------------------------------------------
+    def board_accept(self):
+        while True:
+            conn, _ = self.board_server.accept()
+            threading.Thread(target=self.board_serve, args=(conn,), daemon=True).start()
+
+    def board_serve(self, conn):
+        buffer = b""
+        while True:
+            chunk = conn.recv(4096)
+            if not chunk:
+                return
+            buffer += chunk
+            while len(buffer) >= 8:
+                length = buffer[4] | buffer[5] << 8
+                if len(buffer) < 8 + length:
+                    break
+                frame, buffer = buffer[:8 + length], buffer[8 + length:]
+                body = frame[:-2]
+                if struct.unpack("<H", frame[-2:])[0] != crc_ccitt(body):
+                    continue
+                address, control, instruction = frame[0], frame[1], frame[2] | frame[3] << 8
+                with self.lock:
+                    payload = self.board(instruction, frame[6:6 + length])
+                if payload is not None:
+                    conn.sendall(cppi_frame(address, (control - 1) & 0xFF, instruction, payload))
+
+    def board(self, instruction, data):
+        """Payload of the reply to one board instruction (floats big-endian), None for an unknown one."""
+        if instruction == 0x01F4 and data:  # set control mode
+            mode = {0: "MEASURE", 1: "CONTROL", 2: "VENT"}.get(data[0])
+            if mode is None:
+                return b"\x01"
+            self.set_mode(mode)
+            return b"\x00"
+        if instruction == 0x01F5:
+            return bytes([BOARD_MODE[self.mode]])
+        if instruction == 0x01F6 and len(data) == 4:  # set target, kPa
+            pa = struct.unpack(">f", data)[0] * 1e3
+            if not self.modules[1][1] <= pa <= self.modules[1][2]:
+                return b"\x01"
+            self.setpoint_pa = pa
+            if self.mode == "CONTROL":
+                self.move_to(pa)
+            return b"\x00"
+        if instruction == 0x01F7:
+            return struct.pack(">f", self.setpoint_pa / 1e3)
+        if instruction == 0x0205 and data:  # control data
+            p = self.pressure() / 1e3
+            f = lambda v: struct.pack(">f", v)
+            block = (bytes([0, BOARD_MODE[self.mode], 0]) + f(p) + bytes([0]) + f(p) + f(self.setpoint_pa / 1e3)
+                     + f(p) + f(0.0) + f(0.0) + f(0.0) + f(self.atmos_pa / 1e3) + bytes([0, 1]) + f(50.0)
+                     + bytes([1 if self.mode == "CONTROL" else 0, 0]) + bytes([0, 0]) + f(0.0) + bytes(6))
+            if data[0] == 2:  # power rails
+                block += f(24.0) + f(12.0) + f(7.0) + f(7.0) + f(7.0) + f(3.3) + f(-3.3)
+            # the mode's extra data: integral and two controller terms (CONTROL), vent flag (VENT)
+            block += f(0.5) + f(1.0) + f(2.0) if self.mode == "CONTROL" else bytes([1]) + bytes(11)
+            return block
+        return None
