@@ -16,3 +16,5 @@ export SELBERA_USB_DRIVERS="${SELBERA_USB_DRIVERS:-${TMPDIR:-/tmp}/selbera-usb-d
 [ -f "$STUBS/kernel32/libkernel32.so" ] && [ -f "$STUBS/System.Management/bin/System.Management.dll" ] || bash "$STUBS/build.sh"
 export LD_LIBRARY_PATH="$STUBS/kernel32:$STUBS/user32${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 export MONO_PATH="$STUBS/System.Management/bin${MONO_PATH:+:$MONO_PATH}"
+# The BLE peripherals the BGLib dongle stand-in sees ("<mac> <name> <endpoint> [options]").
+export SELBERA_BLE_DEVICES="${SELBERA_BLE_DEVICES:-$STUBS/devices/ble-devices.txt}"

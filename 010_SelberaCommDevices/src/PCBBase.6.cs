@@ -25,6 +25,7 @@ using Selbera.Comm.Devices.PCB.Protocol;
 using Selbera.Comm.Interface;
 using Selbera.Comm.Utils;
 using Selbera.Comm.Data.PCB;
+using Selbera.Comm.Commander.CPPI;
 
 namespace Selbera.Comm.Devices
 {

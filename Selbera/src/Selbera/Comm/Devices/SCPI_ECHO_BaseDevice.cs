@@ -78,9 +78,10 @@ namespace Selbera.Comm.Devices
             get { return CommInstance.Settings != null && CommInstance.Settings.Encoding != null ? CommInstance.Settings.Encoding : Encoding.ASCII; }
         }
 
+        /// <summary>A SCPI query ("...?") or a ConST read ("addr:R:CMD", e.g. the echo probe "255:R:OVER").</summary>
         private static bool IsQuery(string command)
         {
-            return command.IndexOf('?') >= 0;
+            return command.IndexOf('?') >= 0 || command.IndexOf(":R:", StringComparison.Ordinal) >= 0;
         }
 
         #region Execute
@@ -116,8 +117,17 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResult Execute(iPolicy policy, string command)
         {
+            return Execute(policy, command, IsQuery(command));
+        }
+
+        /// <summary>
+        /// As Execute(policy, command); query says whether a reply is awaited (a command handed to a reply parser is
+        /// a query even without '?', e.g. the tunnel commands "...:COMMand \"&lt;Base64&gt;\"").
+        /// </summary>
+        private iResult Execute(iPolicy policy, string command, bool query)
+        {
             iTextCommand text = new iTextCommand(command, CmdPostfixs, TextEncoding);
-            if (!IsSupportECHO && !IsQuery(command))
+            if (!IsSupportECHO && !query)
             {
                 CommInstance.ExetuteNonQuery(text);
                 return new iResult(CommInstance, text, policy);
@@ -129,7 +139,7 @@ namespace Selbera.Comm.Devices
             List<string> lines = SplitLines(result.GetResultString(), policy);
             if (lines.Count > 0 && lines[0].Trim() == command.Trim())
             {
-                if (!IsQuery(command))
+                if (!query)
                     return result;
                 lines.RemoveAt(0);
                 if (lines.Count == 0)
@@ -203,7 +213,7 @@ namespace Selbera.Comm.Devices
             {
                 result = string.Join(",", returnValue);
                 return true;
-            }, policy, cmds);
+            }, policy, cmds.Length, false, cmds);
         }
 
         public iResponse<T> OnExecute<T>(AnalyseReturnValueHandler<T> handler, params string[] cmds)
@@ -289,6 +299,15 @@ namespace Selbera.Comm.Devices
 
         public iResponse<T> OnExecute<T>(AnalyseReturnValueHandler<T> handler, iPolicy policy, int expectedReplyCount, params string[] cmds)
         {
+            return OnExecute(handler, policy, expectedReplyCount, true, cmds);
+        }
+
+        /// <summary>
+        /// awaitReply: every command is a query (a reply parser waits for its reply); else only the commands that
+        /// read as queries are.
+        /// </summary>
+        private iResponse<T> OnExecute<T>(AnalyseReturnValueHandler<T> handler, iPolicy policy, int expectedReplyCount, bool awaitReply, string[] cmds)
+        {
             lock (ExecuteLock)
             {
                 List<iResult> results = new List<iResult>();
@@ -301,7 +320,7 @@ namespace Selbera.Comm.Devices
                     bool received = true;
                     foreach (string cmd in cmds)
                     {
-                        iResult result = Execute(policy, cmd);
+                        iResult result = Execute(policy, cmd, awaitReply || IsQuery(cmd));
                         results.Add(result);
                         if (!result.IsCorrect)
                         {
