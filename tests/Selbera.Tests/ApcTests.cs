@@ -196,6 +196,35 @@ namespace Selbera.Tests
         }
     }
 
+    public class ApcOlderFirmwareTests
+    {
+        [Fact]
+        public void AllControllerDataOfTheShortLayout()
+        {
+            using (InstrumentSimulator simulator = new InstrumentSimulator("apc", "version=APC V02.01", "layout=short"))
+            {
+                APCV02 apc = new APCV02(simulator.Address, simulator.Port);
+                try
+                {
+                    // The reply has too few fields for the layout with the electrical signal; the same reply
+                    // is read again as the short layout.
+                    iResponse<PressureControllerData_AllData> all = apc.GetPressureControllerData_AllData();
+                    Assert.True(all.IsCorrect);
+                    Assert.Equal(PressureUnit.kPa, all.Result.CurrentPressure.Unit);
+                    Assert.Equal(PressureControlMode.Measure, all.Result.ControlMode);
+                    Assert.Equal(PressureStableState.Stable, all.Result.StableState);
+                    Assert.Equal(string.Empty, all.Result.ElectricalUnit);
+                    // The unit, the pressure and one OALLCTRLDATA exchange: no second request.
+                    Assert.Equal(3, all.Content.Count);
+                }
+                finally
+                {
+                    apc.Close();
+                }
+            }
+        }
+    }
+
     /// <summary>
     /// The BP tasks of the console of 006 (apcInstrument): the class APC over the instrument's serial port,
     /// here the simulator's pseudo-terminal.

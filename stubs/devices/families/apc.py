@@ -135,6 +135,7 @@ class Instrument:
         self.model = options.get("model", "APC-MP")
         self.serial = options.get("serial", "APC2026120001")
         self.module_version = options.get("module_version", "CDP V2.01")
+        self.short_layout = options.get("layout", "long") == "short"
         self.unit = KPA
         self.epm_unit = KPA
         self.mode = 0
@@ -295,6 +296,10 @@ class Instrument:
         if command == "CPFORMSTAT" and read:
             return "0"
         if command == "OALLCTRLDATA" and read:
+            if self.short_layout:
+                return ":".join([fmt(self.pressure()), fmt(self.in_unit(self.target, self.unit)),
+                                 "1" if self.stable() else "0", str(self.mode), "0",
+                                 "0" if self.stable() or self.mode != 1 else "1"])
             value, unit = self.electrical()
             if unit is None:
                 value_text, unit_text = "---", "---"
