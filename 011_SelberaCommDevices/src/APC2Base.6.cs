@@ -3,6 +3,7 @@
   using Selbera.Comm.Data.Common;
   using Selbera.Comm.Devices.APC2.Data;
   using Selbera.Comm.Commander;
+  using Selbera.Comm.Commander.CPPI;
   using Selbera.Comm.Data.APC2Data;
   using Selbera.Comm.Devices.APC2;
   using Selbera.Comm.HartProtocal;
@@ -11,8 +12,7 @@
   using Selbera.Comm.Data.PPI;
   using Selbera.Comm.Data.CDP;
   using Selbera.COMM.Devices.Wrapper;
-  using Selbera.Comm.Devices.Domain;
-  using Selbera.Json;
+  using Newtonsoft.Json;
 
   namespace Selbera.Comm.Devices
   {
@@ -435,7 +435,7 @@
               string commandName = string.Format("DIAGnostic:SCREen:CHECker 3");
               // The device returns results for all functions. The requested function is applied
               // only while the reply is analysed.
-              return OnExecute(new AnalyseReturnValueHandler<ProgramFunctionCheckResult>(results => this.AnalyseResult(results, function)), new iPolicy(3000, 3000, 3), commandName);
+              return OnExecute(new Func<string[], ProgramFunctionCheckResult>(results => this.AnalyseResult(results, function)), new iPolicy(3000, 3000, 3), commandName);
           }
 
           /// <summary>
@@ -917,7 +917,7 @@
               HartIdentifier result = null;
               // The polling request is built for short address 0, and the same 0 offset is used
               // when the reply frame is parsed.
-              var bytes = HartParser.CreateRequestBytesForPolling(0x00);
+              var bytes = HartParser.CreateRequestBytesForPolling();
               var base64String = Convert.ToBase64String(bytes);
               var str = this.OnExecute("DIAGnostic:HART:FORWard \"" + base64String + "\"");
               if (str != null && str.IsCorrect && str.Result != null)
@@ -929,7 +929,7 @@
                   if (buff[0] != "1,")
                       return result;
                   var temp = Convert.FromBase64String(buff[1]);
-                  result = HartParser.ParseResponseFrameForPolling(temp, 0);
+                  result = HartParser.ParseResponseFrameForPolling(temp);
               }
               return result;
           }

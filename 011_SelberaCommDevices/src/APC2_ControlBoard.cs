@@ -7,7 +7,6 @@ using Selbera.Comm.Commander;
 using Selbera.Comm.Core;
 using Selbera.Comm.Devices.APC2;
 using Selbera.Comm.Devices.APC2.Data;
-using Selbera.Comm.Devices.DPSEX.Data;
 using Selbera.Domain;
 using Selbera.Domain.DataProcessing;
 using System.IO.Ports;
@@ -18,10 +17,11 @@ using System.Threading;
 using System.Timers;
 using Selbera.Comm.Data.Common;
 using Timer = System.Timers.Timer;
+using PressureControlMode = Selbera.Comm.Devices.APC2.Data.PressureControlMode;
 
 namespace Selbera.Comm.Devices
 {
-    public class APC2_ControlBoard : CPPIBaseDevice
+    public partial class APC2_ControlBoard : CPPIBaseDevice
     {
         private char[] eofChars = new char[] { '\r', '\n' };
         private Encoding encoding = Encoding.ASCII;
@@ -353,7 +353,7 @@ namespace Selbera.Comm.Devices
                     float max = DataConverter.ToSingle(returnvalue, 4, false);
 
                     var unitvalue = returnvalue[8];
-                    Selbera.Domain.Unit u = new Unit();
+                    Selbera.Domain.Unit u = Unit.unknown;
                     // Unit codes below 14 are mapped here. Codes in that range that are not listed
                     // (4 and 6 to 13) keep the default Unit. Codes of 14 and above go to
                     // PressureUnit.Parse instead.
