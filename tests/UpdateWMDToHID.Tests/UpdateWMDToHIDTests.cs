@@ -144,5 +144,19 @@ namespace UpdateWMDToHID.Tests
                 wmdHID.Dispose();
             }
         }
+
+        [Fact]
+        public void Test_window_reports_a_channel_conflict_instead_of_joining()
+        {
+            using (var simulator = Simulator.Tcp("channel=11", "conflict=11"))
+            {
+                WMDHID wmdHID = new WMDHID(new HidDevice(FindReceiver(simulator)));
+
+                Assert.Equal(11, wmdHID.ReadChannel());
+                Assert.False(wmdHID.ReadNetJoined() && wmdHID.SetShortAddress());
+                Assert.True(wmdHID.IsChannelConflict());
+                wmdHID.Dispose();
+            }
+        }
     }
 }
