@@ -236,6 +236,8 @@ namespace Selbera.HID
         public void Write(byte[] data)
         {
             // Byte 0 of every report is the report id (0: the device has one report); the rest is zero padded.
+            if (outputLength < 2)
+                throw new System.IO.IOException("The HID device takes no output reports");
             int size = outputLength - 1;
             for (int offset = 0; offset < data.Length; offset += size)
             {
