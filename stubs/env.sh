@@ -20,3 +20,5 @@ export MONO_PATH="$STUBS/System.Management/bin${MONO_PATH:+:$MONO_PATH}"
 export SELBERA_BLE_DEVICES="${SELBERA_BLE_DEVICES:-$STUBS/devices/ble-devices.txt}"
 # Mono's SerialPort sets DTR/RTS on open, which a pty (the simulator's serial side) refuses: see stubs/ptyserial.
 export LD_PRELOAD="$STUBS/ptyserial/libptyserial.so${LD_PRELOAD:+:$LD_PRELOAD}"
+# The wireless receivers the Selbera.HID stand-in lists (one simulator endpoint "127.0.0.1:<port>" a line).
+export SELBERA_HID_DEVICES="${SELBERA_HID_DEVICES:-$STUBS/devices/hid-devices.txt}"
