@@ -104,7 +104,7 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResult Execute(iPolicy policy, params string[] cmds)
         {
-            return Execute(policy, string.Join(";", cmds));
+            return base.Execute(policy, string.Join(";", cmds));
         }
 
         #endregion
