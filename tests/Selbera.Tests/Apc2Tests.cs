@@ -82,6 +82,16 @@ namespace Selbera.Tests
             Assert.InRange(data.CurrentPressure.Value, -1.0, 1.0);
         }
 
+        [Fact]
+        public void AnUnknownControlModeIsRefusedWithoutAnExchange()
+        {
+            iResponse response = _apc2.SetPressureControlMode(DevicePressureControlMode.UnKnown);
+            Assert.False(response.IsCorrect);
+            Assert.Equal(Selbera.Comm.Commander.iErrorCode.Fault4000, response.ErrorCode);
+            Assert.Empty(response.Content);
+            Assert.Equal(DevicePressureControlMode.MEASURE, _apc2.GetPressureControlMode().Result);
+        }
+
         private PressureControllerData_AllData WaitStable()
         {
             iResponse<PressureControllerData_AllData> data = _apc2.GetPressureControllerData_AllData();
