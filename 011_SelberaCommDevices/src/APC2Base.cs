@@ -1060,7 +1060,7 @@ namespace Selbera.Comm.Devices
     }
 
     #region ConsInstances
-    public class ConSTBaseDevice : SCPI_ECHO_BaseDevice
+    public partial class ConSTBaseDevice : SCPI_ECHO_BaseDevice
     {
         public ConSTBaseDevice(IPAddress ipAddress, int port, bool isConnectionOriented)
             : base(ipAddress, port, isConnectionOriented)
