@@ -67,12 +67,8 @@ namespace Selbera.Comm.Devices
             return CommInstance.Execute(command, Policy);
         }
 
-        public iResponse OnExecute(int instruction, byte data)
-        {
-            return OnExecute(instruction, new byte[] { data });
-        }
-
-        public iResponse OnExecute(int instruction, byte[] data)
+        /// <summary>An instruction with its payload: none, the bytes one by one, or an array.</summary>
+        public iResponse OnExecute(int instruction, params byte[] data)
         {
             iResponse<byte[]> response = OnExecute<byte[]>((byte[] block, out byte[] result) =>
             {
@@ -82,12 +78,7 @@ namespace Selbera.Comm.Devices
             return new iResponse(response.Content, response.IsCorrect, response.ErrorCode);
         }
 
-        public iResponse<T> OnExecute<T>(AnalyseReturnValueHandler_Byte<T> handler, int instruction)
-        {
-            return OnExecute(handler, instruction, new byte[0]);
-        }
-
-        public iResponse<T> OnExecute<T>(AnalyseReturnValueHandler_Byte<T> handler, int instruction, byte[] data)
+        public iResponse<T> OnExecute<T>(AnalyseReturnValueHandler_Byte<T> handler, int instruction, params byte[] data)
         {
             lock (ExecuteLock)
             {
