@@ -816,7 +816,7 @@ namespace Selbera.Comm.Devices
             // This raw binary command skips SCPI framing, so it must carry its own CRLF
             // terminator.
             string cmd = "129:R:ORAN\r\n";
-            iResult rpt = CommInstance.Execute(new iBinaryCommand(Encoding.UTF8.GetBytes(cmd)), Policy);
+            iResult rpt = base.Execute(new iBinaryCommand(Encoding.UTF8.GetBytes(cmd)));
             if (rpt.IsCorrect)
             {
                 string result = Encoding.UTF8.GetString(rpt.Data);
@@ -831,7 +831,7 @@ namespace Selbera.Comm.Devices
         {
             // This uses the same raw framing as GetMoudelRange, at module address 129.
             string cmd = "129:R:OTEMP\r\n";
-            iResult rpt = CommInstance.Execute(new iBinaryCommand(Encoding.UTF8.GetBytes(cmd)), Policy);
+            iResult rpt = base.Execute(new iBinaryCommand(Encoding.UTF8.GetBytes(cmd)));
             if (rpt.IsCorrect)
             {
                 string result = Encoding.UTF8.GetString(rpt.Data);

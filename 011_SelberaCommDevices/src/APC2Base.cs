@@ -1115,10 +1115,18 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResult Execute(Selbera.Comm.Commander.ConST.RWMark mark, string command, params string[] args)
         {
+            return Execute(Policy, mark, command, args);
+        }
+
+        /// <summary>
+        /// 与该模块的一次ConST通讯，按给定的策略等待回复。
+        /// </summary>
+        public iResult Execute(iPolicy policy, Selbera.Comm.Commander.ConST.RWMark mark, string command, params string[] args)
+        {
             Selbera.Comm.Commander.ConST.iConSTCommand text = new Selbera.Comm.Commander.ConST.iConSTCommand(Prefix, Address, mark, command, CmdPostfixs,
                 CommInstance.Settings != null && CommInstance.Settings.Encoding != null ? CommInstance.Settings.Encoding : Encoding.ASCII,
                 args.Length == 0 ? null : args);
-            return CommInstance.Execute(text, Policy);
+            return CommInstance.Execute(text, policy);
         }
 
         public virtual bool Test()

@@ -838,7 +838,7 @@ namespace Selbera.Comm.Devices
             // once. RetryCount and RetryTimeSpan are not used here.
             do
             {
-                iResult iResult = this.Execute(new iBinaryCommand(command));
+                iResult iResult = base.Execute(new iBinaryCommand(command));
 
                 iResultList.Add(iResult);
 
@@ -906,7 +906,7 @@ namespace Selbera.Comm.Devices
             int intRetryConnectCount = 0;
             do
             {
-                iResult iResult = this.Execute(new iBinaryCommand(command));
+                iResult iResult = base.Execute(new iBinaryCommand(command));
 
                 iResultList.Add(iResult);
 
@@ -961,7 +961,7 @@ namespace Selbera.Comm.Devices
             int intRetryConnectCount = 0;
             do
             {
-                iResult iResult = this.Execute(new iBinaryCommand(command));
+                iResult iResult = base.Execute(new iBinaryCommand(command));
                 iResultList.Add(iResult);
 
                 if (iResult.IsCorrect)

@@ -614,10 +614,10 @@ namespace Selbera.Comm.Devices
                 // lengths before they are copied into the struct.
                 this.CommInstance.Settings.Encoding = Encoding.GetEncoding("iso-8859-1");
 
-                // Unlike the other reads this passes an explicit policy built from the Policy
-                // timeouts and try count, without its end-of-frame, so the binary transfer is not
-                // cut at a byte that looks like one.
-                iResult result = this.Execute(new iPolicy(Policy.RequestTimeOut, Policy.ReceiveIdleTimeOut, Policy.TryCount), RWMark.Read, telegram, ((int)type).ToString(), taskIndex.ToString());
+                // Unlike the other reads this calls base.Execute with an explicit policy built
+                // from the Policy timeouts and try count, so the binary transfer does not go
+                // through this class's own Execute.
+                iResult result = base.Execute(new iPolicy(Policy.RequestTimeOut, Policy.ReceiveIdleTimeOut, Policy.TryCount), RWMark.Read, telegram, ((int)type).ToString(), taskIndex.ToString());
                 results.Add(result);
 
                 byte[] bytes = System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(result.GetResultString());
@@ -930,7 +930,7 @@ namespace Selbera.Comm.Devices
                 Stopwatch watch = new Stopwatch();
                 watch.Start();
 
-                iResult result = this.Execute(new iPolicy(Policy.RequestTimeOut, Policy.ReceiveIdleTimeOut, Policy.TryCount), RWMark.Read, telegram, ((int)type).ToString(), taskIndex.ToString());
+                iResult result = base.Execute(new iPolicy(Policy.RequestTimeOut, Policy.ReceiveIdleTimeOut, Policy.TryCount), RWMark.Read, telegram, ((int)type).ToString(), taskIndex.ToString());
                 watch.Stop();
                 TimeSpan tt = watch.Elapsed;
                 // Only the elapsed time of the transfer is written to the debug output; the task

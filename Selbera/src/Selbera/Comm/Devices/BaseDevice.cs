@@ -101,6 +101,27 @@ namespace Selbera.Comm.Devices
             return SN;
         }
 
+        /// <summary>
+        /// One exchange of a prepared request (a text or a binary frame).
+        /// </summary>
+        public iResult Execute(iCommand command)
+        {
+            return Execute(command, Policy);
+        }
+
+        public iResult Execute(iCommand command, iPolicy policy)
+        {
+            return CommInstance.Execute(command, policy);
+        }
+
+        /// <summary>
+        /// Sends a prepared request without waiting for a reply.
+        /// </summary>
+        public void ExetuteNonQuery(iCommand command)
+        {
+            CommInstance.ExetuteNonQuery(command);
+        }
+
         /// <summary>Opens the transport; true when it is open.</summary>
         public bool Open()
         {

@@ -62,11 +62,6 @@ namespace Selbera.Comm.Devices
         public byte Address { get; set; }
         public byte Control { get; set; }
 
-        public iResult Execute(iCommand command)
-        {
-            return CommInstance.Execute(command, Policy);
-        }
-
         /// <summary>An instruction with its payload: none, the bytes one by one, or an array.</summary>
         public iResponse OnExecute(int instruction, params byte[] data)
         {

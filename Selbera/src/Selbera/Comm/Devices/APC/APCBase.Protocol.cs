@@ -6,7 +6,7 @@ using Selbera.Comm.Commander.ConST;
 namespace Selbera.Comm.Devices
 {
     /// <summary>
-    /// The ConST exchanges of the APC code besides ConSTBaseDevice.Execute(RWMark, command, args), and the
+    /// The ConST exchanges of the APC code besides ConSTBaseDevice.Execute, and the
     /// reading of a ConST reply "&lt;address&gt;:F:&lt;CMD&gt;:&lt;field&gt;:&lt;field&gt;..." (a device error:
     /// "&lt;address&gt;:E:&lt;CMD&gt;:&lt;code&gt;", turned into an error code by GetDeviceErrorCode).
     /// </summary>
@@ -18,16 +18,6 @@ namespace Selbera.Comm.Devices
         }
 
         /// <summary>
-        /// One ConST exchange with this device, waiting for the reply as the given policy says.
-        /// </summary>
-        public iResult Execute(iPolicy policy, RWMark mark, string command, params string[] args)
-        {
-            iConSTCommand text = new iConSTCommand(Prefix, Address, mark, command, CmdPostfixs, ConSTEncoding,
-                args.Length == 0 ? null : args);
-            return CommInstance.Execute(text, policy);
-        }
-
-        /// <summary>
         /// One ConST exchange with the module at the given address (e.g. 129 the high-pressure module).
         /// </summary>
         public iResult Execute(int address, RWMark mark, string command, char[] postfix, params string[] args)
@@ -35,27 +25,6 @@ namespace Selbera.Comm.Devices
             iConSTCommand text = new iConSTCommand(Prefix, address, mark, command, postfix, ConSTEncoding,
                 args.Length == 0 ? null : args);
             return CommInstance.Execute(text, Policy);
-        }
-
-        /// <summary>
-        /// One exchange of a prepared request (a ConST text or a binary frame).
-        /// </summary>
-        public iResult Execute(iCommand command)
-        {
-            return Execute(command, Policy);
-        }
-
-        public iResult Execute(iCommand command, iPolicy policy)
-        {
-            return CommInstance.Execute(command, policy);
-        }
-
-        /// <summary>
-        /// Sends a prepared request without waiting for a reply.
-        /// </summary>
-        public void ExetuteNonQuery(iCommand command)
-        {
-            CommInstance.ExetuteNonQuery(command);
         }
 
         /// <summary>
