@@ -1134,7 +1134,7 @@ namespace Selbera.Comm.Devices
             return IsExist();
         }
 
-        public virtual iErrorCode GetDeviceErrorCode(string data)
+        protected virtual iErrorCode GetDeviceErrorCode(string data)
         {
             return iErrorCode.None;
         }

@@ -181,7 +181,7 @@ namespace Selbera.Comm.Devices
             return new iResponse(results, ec);
         }
 
-        public override iErrorCode GetDeviceErrorCode(string code)
+        protected override iErrorCode GetDeviceErrorCode(string code)
         {
             // Codes missing from FaultDictionary still give an error code, with an empty
             // description, so no lookup failure escapes.
