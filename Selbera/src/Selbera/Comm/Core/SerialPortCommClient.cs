@@ -10,7 +10,6 @@ namespace Selbera.Comm.Core
     public class SerialPortCommClient : CommClient
     {
         private SerialPort _port;
-        private PtyPort _pty;
 
         public SerialPortCommClient(SerialPortCommSettings settings)
             : base(settings)
@@ -19,12 +18,12 @@ namespace Selbera.Comm.Core
 
         public override int Available
         {
-            get { return !IsOpen ? 0 : _pty != null ? _pty.BytesToRead : _port.BytesToRead; }
+            get { return !IsOpen ? 0 : _port.BytesToRead; }
         }
 
         public override bool IsOpen
         {
-            get { return (_port != null && _port.IsOpen) || (_pty != null && _pty.IsOpen); }
+            get { return _port != null && _port.IsOpen; }
         }
 
         public override bool Connect()
@@ -41,14 +40,7 @@ namespace Selbera.Comm.Core
                 _port.Open();
                 return true;
             }
-            catch (IOException)
-            {
-                // A pseudo-terminal (the simulator's serial side) refuses the modem-line ioctl.
-                Close();
-                _pty = PtyPort.TryOpen(s.PortName);
-                return _pty != null;
-            }
-            catch (Exception ex) when (ex is UnauthorizedAccessException || ex is ArgumentException || ex is InvalidOperationException)
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is ArgumentException || ex is InvalidOperationException)
             {
                 Close();
                 return false;
@@ -57,11 +49,6 @@ namespace Selbera.Comm.Core
 
         public override void Close()
         {
-            if (_pty != null)
-            {
-                _pty.Dispose();
-                _pty = null;
-            }
             if (_port != null)
             {
                 if (_port.IsOpen)
@@ -73,9 +60,7 @@ namespace Selbera.Comm.Core
 
         public override void ClearInBuffer()
         {
-            if (_pty != null)
-                _pty.DiscardInBuffer();
-            else if (IsOpen)
+            if (IsOpen)
                 _port.DiscardInBuffer();
         }
 
@@ -88,7 +73,7 @@ namespace Selbera.Comm.Core
         public override int Read(out byte[] data, int count)
         {
             data = new byte[count];
-            int len = _pty != null ? _pty.Read(data, 0, count) : _port.Read(data, 0, count);
+            int len = _port.Read(data, 0, count);
             if (len < count)
                 Array.Resize(ref data, len);
             return len;
@@ -96,10 +81,7 @@ namespace Selbera.Comm.Core
 
         public override void Write(byte[] data, int offset, int count)
         {
-            if (_pty != null)
-                _pty.Write(data, offset, count);
-            else
-                _port.Write(data, offset, count);
+            _port.Write(data, offset, count);
         }
     }
 }
