@@ -3,7 +3,9 @@
 
 It keeps each instrument's state and computes every reply from it. One family module a file in families/
 (families/<name>.py with a class Instrument(options) whose handle(request) returns the reply text, or None for
-no reply). The transports:
+no reply); families/ is on the module path, so a family imports the shared modules there (scpi.py: the SCPI side,
+wire.py: CRC, protobuf, CPPI frames and the TCP listeners this file uses too) and the family it builds on. The
+transports:
   --tcp PORT       text lines over TCP on 127.0.0.1 (0 = a free port); requests end with "\n", replies too
   --pty PATH       the serial side: a pseudo-terminal whose slave is linked at PATH (e.g. /dev/ttyUSB7);
                    requests and replies end with the family's TERMINATOR (default "\0")
@@ -12,12 +14,13 @@ Prints "READY <port or path>" on stdout once it listens. Reply formats: README.m
 import argparse
 import importlib.util
 import os
-import socket
 import sys
 import threading
 import tty
 
 HERE = os.path.dirname(os.path.abspath(__file__))
+sys.path.insert(0, os.path.join(HERE, "families"))
+import wire  # noqa: E402
 
 
 def load_family(name, options):
@@ -65,15 +68,9 @@ def main():
 
     if args.tcp is not None:
         terminator = getattr(module, "TCP_TERMINATOR", b"\n")
-        server = socket.socket()
-        server.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
-        server.bind(("127.0.0.1", args.tcp))
-        server.listen(8)
+        server = wire.tcp_server(args.tcp, 8)
         print("READY %d" % server.getsockname()[1], flush=True)
-        while True:
-            conn, _ = server.accept()
-            threading.Thread(target=serve_stream, daemon=True,
-                             args=(lambda c=conn: c.recv(4096), conn.sendall, Guarded, terminator)).start()
+        wire.accept_forever(server, lambda conn: serve_stream(lambda: conn.recv(4096), conn.sendall, Guarded, terminator))
     elif args.pty:
         terminator = getattr(module, "SERIAL_TERMINATOR", b"\0")
         master, slave = os.openpty()

@@ -18,6 +18,8 @@ import struct
 import time
 from datetime import datetime, timedelta
 
+from wire import crc_ccitt
+
 TCP_TERMINATOR = b"\n"
 SERIAL_TERMINATOR = b"\n"
 
@@ -65,16 +67,6 @@ class BPTask(ctypes.Structure):
         ("reportCheckPoints", ctypes.c_uint8 * 2), ("reportUpOrDown", ctypes.c_uint8 * 2),
         ("results", ctypes.c_float * 612),
     ]
-
-
-def crc_ccitt(data):
-    """CRC-16/CCITT, polynomial 0x1021, start 0."""
-    crc = 0
-    for b in data:
-        crc ^= b << 8
-        for _ in range(8):
-            crc = ((crc << 1) ^ 0x1021) & 0xFFFF if crc & 0x8000 else (crc << 1) & 0xFFFF
-    return crc
 
 
 def task_telegram(task):

@@ -5,13 +5,9 @@ reading MEASure:SCALar:AELectricity?. State added: the four electrical channels 
 mV, its standard resistance), the supply rails and the fault bits of the board's chips.
 Replies: README.md beside simulator.py ("PCB, RTC, UTC").
 """
-import importlib.util
-import os
 import struct
 
-_spec = importlib.util.spec_from_file_location("pcb", os.path.join(os.path.dirname(os.path.abspath(__file__)), "pcb.py"))
-pcb = importlib.util.module_from_spec(_spec)
-_spec.loader.exec_module(pcb)
+import pcb
 
 TCP_TERMINATOR = pcb.TCP_TERMINATOR
 SERIAL_TERMINATOR = pcb.SERIAL_TERMINATOR

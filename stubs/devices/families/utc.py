@@ -5,13 +5,9 @@ five-value manual control (lower, upper, middle heater power in W, fan output an
 lines with the fan speed and the rails where UTC reads them, the cooling control mode and the all-channel
 measure line MEASure:AEINfo?. Replies: README.md beside simulator.py ("PCB, RTC, UTC").
 """
-import importlib.util
-import os
 import time
 
-_spec = importlib.util.spec_from_file_location("pcb", os.path.join(os.path.dirname(os.path.abspath(__file__)), "pcb.py"))
-pcb = importlib.util.module_from_spec(_spec)
-_spec.loader.exec_module(pcb)
+import pcb
 
 TCP_TERMINATOR = pcb.TCP_TERMINATOR
 SERIAL_TERMINATOR = pcb.SERIAL_TERMINATOR

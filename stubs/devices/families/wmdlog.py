@@ -10,14 +10,10 @@ Options, besides those of "wmd": log_interval (default 1), log_capacity (default
 recorded before the start, in one block ending now; default 0), log_password (default 218).
 """
 import datetime
-import importlib.util
-import os
 import struct
 import time
 
-_spec = importlib.util.spec_from_file_location("wmd", os.path.join(os.path.dirname(os.path.abspath(__file__)), "wmd.py"))
-wmd = importlib.util.module_from_spec(_spec)
-_spec.loader.exec_module(wmd)
+import wmd
 
 TCP_TERMINATOR = wmd.TCP_TERMINATOR
 SERIAL_TERMINATOR = wmd.SERIAL_TERMINATOR
