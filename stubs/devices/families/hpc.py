@@ -8,9 +8,10 @@ seconds), in VENT it falls to 0 (gauge); it is stable within STABLE_BAND of the 
 Replies: README.md beside simulator.py ("HPC").
 """
 import math
-import re
 import time
-from datetime import datetime, timedelta
+
+import scpi
+from scpi import fmt, keyword
 
 TCP_TERMINATOR = b"\n"
 SERIAL_TERMINATOR = b"\n"
@@ -25,28 +26,13 @@ UNITS = {
 UNIT_BY_ID = {uid: (name, factor) for name, (uid, factor) in UNITS.items()}
 TAU = 0.15
 STABLE_BAND = 0.0005
-ERRORS = {
-    -113: "Undefined header",
-    -109: "Missing parameter",
-    -224: "Illegal parameter value",
-    -222: "Data out of range",
-    -221: "Settings conflict",
-}
 
 
-def keyword(pattern, token):
-    """SCPI keyword match: the upper-case short form or the whole word, any case."""
-    short = "".join(c for c in pattern if c.isupper() or c.isdigit() or c in "*?")
-    return token.upper() in (short.upper(), pattern.upper())
+class Instrument(scpi.Instrument):
+    ECHO = "1"
 
-
-def fmt(value):
-    return repr(float(value)) if value == value else "NaN"
-
-
-class Instrument:
     def __init__(self, options):
-        self.echo = options.get("echo", "1") == "1"
+        scpi.Instrument.__init__(self, options)
         self.serial = options.get("serial", "HPC2026120001")
         self.model = options.get("model", "HPC-MP")
         self.version = options.get("version", "HPC-MP V1.08")
@@ -62,8 +48,6 @@ class Instrument:
         self.moved_at = time.monotonic()
         self.start_pa = 0.0
         self.target_pa = 0.0
-        self.clock_offset = timedelta(0)
-        self.errors = []
 
     # ---- physics -------------------------------------------------------------------------
     def ipm(self):
@@ -81,69 +65,12 @@ class Instrument:
     def stable(self):
         return abs(self.ipm() - self.target_pa) <= STABLE_BAND * self.range_pa
 
-    def now(self):
-        return datetime.now() + self.clock_offset
-
     # ---- protocol --------------------------------------------------------------------------
-    def error(self, code):
-        self.errors.append(code)
-        return None
+    def reset(self):
+        """*RST: the power-on state; the serial number stays."""
+        self.__init__(dict(self.options, serial=self.serial))
 
-    def handle(self, request):
-        reply = self.dispatch(request.strip())
-        if not self.echo:
-            return reply
-        return request if reply is None else request + "\n" + reply
-
-    def dispatch(self, line):
-        header, _, arg = line.partition(" ")
-        arg = arg.strip()
-        tokens = header.lstrip(":").split(":")
-        query = header.endswith("?")
-        if query:
-            tokens[-1] = tokens[-1][:-1]
-
-        def match(*pattern):
-            if len(pattern) != len(tokens):
-                return None
-            numbers = []
-            for p, t in zip(pattern, tokens):
-                m = re.fullmatch(r"([A-Za-z*]+)(\d*)", t)
-                if not m:
-                    return None
-                word, num = m.groups()
-                if p.endswith("#"):
-                    if not keyword(p[:-1], word):
-                        return None
-                    numbers.append(int(num or "1"))
-                elif num or not keyword(p, word):
-                    return None
-            return numbers or [None]
-
-        if match("*CLS"):
-            self.errors.clear()
-            return None
-        if match("*RST"):
-            self.__init__({"echo": "1" if self.echo else "0", "serial": self.serial, "model": self.model,
-                           "version": self.version, "firmware": self.firmware,
-                           "range_kpa": str(self.range_pa / 1e3)})
-            return None
-        if match("SYSTem", "ERRor") and query:
-            code = self.errors.pop(0) if self.errors else 0
-            return '%d,"%s"' % (code, ERRORS.get(code, "No error"))
-        if match("DIAGnostic", "VERSion") and query:
-            return self.version
-        if match("DIAGnostic", "IDN"):
-            if query:
-                return self.serial
-            if not arg:
-                return self.error(-109)
-            self.serial = arg
-            return None
-        if match("DIAGnostic", "MODel"):
-            if query:
-                return self.model
-            return self.error(-221)  # the model is set on the instrument only
+    def commands(self, match, query, arg):
         if match("SYSTem", "VERSion") and query:
             part = arg.strip('"').upper()
             if part.startswith("CONT") or part.startswith("ELEC"):
@@ -174,7 +101,7 @@ class Instrument:
                 return "%s,%d" % (fmt(self.setpoint_pa / factor), self.units[1])
             value = self.number(arg)
             if value is None:
-                return None
+                return self.error(-224)
             pa = value * factor
             if not (-self.atmos_pa <= pa <= self.range_pa):
                 return self.error(-222)
@@ -188,7 +115,7 @@ class Instrument:
                 return "%s,%d" % (fmt(self.vent_pa / factor), self.units[1])
             value = self.number(arg)
             if value is None:
-                return None
+                return self.error(-224)
             pa = value * factor
             if not (0 <= pa <= self.range_pa):
                 return self.error(-222)
@@ -204,23 +131,7 @@ class Instrument:
             return self.error(-224)
         if match("OUTPut", "PRESsure", "STABle") and query:
             return "1" if self.stable() else "0"
-        if match("SYSTem", "DATE"):
-            d = self.now()
-            if query:
-                return "%04d,%02d,%02d" % (d.year, d.month, d.day)
-            return self.set_clock(d, arg, ("year", "month", "day"))
-        if match("SYSTem", "TIME"):
-            d = self.now()
-            if query:
-                return "%02d,%02d,%02d" % (d.hour, d.minute, d.second)
-            return self.set_clock(d, arg, ("hour", "minute", "second"))
-        if match("SYSTem", "RTC") and not query:
-            when = self.parse_datetime(arg.strip('"'))
-            if when is None:
-                return self.error(-224)
-            self.clock_offset = when - datetime.now()
-            return None
-        return self.error(-113)
+        return scpi.Instrument.commands(self, match, query, arg)
 
     def set_mode(self, mode):
         self.mode = mode
@@ -231,32 +142,3 @@ class Instrument:
         else:
             self.start_pa = self.target_pa = self.ipm()
             self.moved_at = time.monotonic()
-
-    def set_clock(self, now, arg, fields):
-        """SYSTem:DATE y,m,d / SYSTem:TIME h,m,s: replaces those fields of the instrument's clock."""
-        try:
-            values = [int(v) for v in arg.split(",")]
-            when = now.replace(**dict(zip(fields, values))) if len(values) == 3 else None
-        except ValueError:
-            when = None
-        if when is None:
-            return self.error(-224)
-        self.clock_offset = when - datetime.now()
-        return None
-
-    def number(self, text):
-        try:
-            return float(text)
-        except ValueError:
-            self.error(-224)
-            return None
-
-    @staticmethod
-    def parse_datetime(text):
-        for f in ("%m/%d/%Y %H:%M:%S", "%m/%d/%Y %I:%M:%S %p", "%d/%m/%Y %H:%M:%S", "%Y-%m-%d %H:%M:%S",
-                  "%Y/%m/%d %H:%M:%S", "%d.%m.%Y %H:%M:%S"):
-            try:
-                return datetime.strptime(text, f)
-            except ValueError:
-                pass
-        return None

@@ -12,12 +12,14 @@ Replies: README.md beside simulator.py ("PCB, RTC, UTC").
 """
 import base64
 import math
-import re
-import socket
 import struct
-import threading
 import time
-from datetime import datetime, timedelta
+from datetime import datetime
+
+import scpi
+import wire
+from scpi import keyword
+from wire import pb_bytes, pb_double, pb_string, pb_varint
 
 TCP_TERMINATOR = b"\n"
 SERIAL_TERMINATOR = b"\n"
@@ -32,96 +34,20 @@ TEMPERATURE_UNITS = {
 }
 RANGE_C = (-40.0, 660.0)
 MA_ID, V_ID = 1211, 1240
-ERRORS = {
-    -113: "Undefined header",
-    -109: "Missing parameter",
-    -224: "Illegal parameter value",
-    -222: "Data out of range",
-    -221: "Settings conflict",
-}
 # Controller states (Selbera.Domain.Thermology.ControllingTemperatureState).
 STOP, HEATING, COOLING, STABLE = 0, 1, 2, 3
-
-
-def keyword(pattern, token):
-    """SCPI keyword match: the upper-case short form or the whole word, any case."""
-    short = "".join(c for c in pattern if c.isupper() or c.isdigit() or c in "*?")
-    return token.upper() in (short.upper(), pattern.upper())
 
 
 def fmt(value):
     return repr(float(value))
 
 
-def crc_ccitt(data):
-    """CRC-16/CCITT, poly 0x1021, start 0 (the CPPI frame check)."""
-    crc = 0
-    for b in data:
-        crc ^= b << 8
-        for _ in range(8):
-            crc = ((crc << 1) ^ 0x1021) if crc & 0x8000 else (crc << 1)
-            crc &= 0xFFFF
-    return crc
-
-
-def cppi_frame(address, control, instruction, payload):
-    body = bytes([address, control, instruction & 0xFF, instruction >> 8, len(payload) & 0xFF, len(payload) >> 8]) + payload
-    crc = crc_ccitt(body)
-    return body + bytes([crc & 0xFF, crc >> 8])
-
-
-def cppi_parse(frame):
-    """(address, control, instruction, payload) of a frame whose length and CRC hold, else None."""
-    if len(frame) < 8:
-        return None
-    length = frame[4] | (frame[5] << 8)
-    if len(frame) < 8 + length:
-        return None
-    body = frame[:6 + length]
-    crc = crc_ccitt(body)
-    if frame[6 + length] != crc & 0xFF or frame[7 + length] != crc >> 8:
-        return None
-    return frame[0], frame[1], frame[2] | (frame[3] << 8), frame[6:6 + length]
-
-
-# ---- protobuf (as protobuf-net writes it: double fixed64, int/bool varint, string/message length-delimited) ----
-def _varint(n):
-    if n < 0:
-        n += 1 << 64
-    out = bytearray()
-    while True:
-        b = n & 0x7F
-        n >>= 7
-        if n:
-            out.append(b | 0x80)
-        else:
-            out.append(b)
-            return bytes(out)
-
-
-def pb_double(field, value):
-    return _varint(field << 3 | 1) + struct.pack("<d", value)
-
-
-def pb_int(field, value):
-    return _varint(field << 3) + _varint(int(value))
-
-
-def pb_bytes(field, data):
-    return _varint(field << 3 | 2) + _varint(len(data)) + data
-
-
-def pb_string(field, text):
-    return pb_bytes(field, text.encode("utf-8"))
-
-
-class Instrument:
+class Instrument(scpi.Instrument):
     MODEL = "PCB-660"
     FAMILY = "PCB"
 
     def __init__(self, options):
-        self.options = options
-        self.echo = options.get("echo", "0") == "1"
+        scpi.Instrument.__init__(self, options)
         self.serial = options.get("serial", self.FAMILY + "2026120001")
         self.model = options.get("model", self.MODEL)
         self.version = options.get("version", "%s V1.02" % self.MODEL)
@@ -135,14 +61,12 @@ class Instrument:
         self.tasks = []
         self.results = []
         self.cal_due = None
-        self.clock_offset = timedelta(0)
-        self.errors = []
         self.board_valves = {}
         self.board_fans = {}
         self.board_leds = {}
         if options.get("board_port") and not getattr(self, "board_started", False):
             self.board_started = True
-            self.start_board(int(options["board_port"]))
+            wire.listen_cppi(int(options["board_port"]), lambda address, instruction, payload: self.air_valve(instruction, payload))
 
     # ---- physics -------------------------------------------------------------------------
     def temperature_c(self):
@@ -173,78 +97,13 @@ class Instrument:
     def to_unit(self, celsius, unit=None):
         return TEMPERATURE_UNITS[unit or self.unit][0](celsius)
 
-    def now(self):
-        return datetime.now() + self.clock_offset
-
     # ---- protocol --------------------------------------------------------------------------
-    def error(self, code):
-        self.errors.append(code)
-        return None
-
-    def handle(self, request):
-        reply = self.dispatch(request.strip())
-        if not self.echo:
-            return reply
-        return request if reply is None else request + "\n" + reply
-
-    def tokens(self, line):
-        header, _, arg = line.partition(" ")
-        tokens = header.lstrip(":").split(":")
-        query = header.endswith("?")
-        if query:
-            tokens[-1] = tokens[-1][:-1]
-        return tokens, query, arg.strip()
-
-    def dispatch(self, line):
-        tokens, query, arg = self.tokens(line)
-
-        def match(*pattern):
-            if len(pattern) != len(tokens):
-                return None
-            numbers = []
-            for p, t in zip(pattern, tokens):
-                m = re.fullmatch(r"([A-Za-z*]+)(\d*)", t)
-                if not m:
-                    return None
-                word, num = m.groups()
-                if p.endswith("#"):
-                    if not keyword(p[:-1], word):
-                        return None
-                    numbers.append(int(num or "1"))
-                elif num or not keyword(p, word):
-                    return None
-            return numbers or [None]
-
-        return self.commands(match, query, arg)
-
     def commands(self, match, query, arg):
-        if match("*CLS"):
-            self.errors.clear()
-            return None
-        if match("*RST"):
-            self.__init__(self.options)
-            return None
-        if match("SYSTem", "ERRor") and query:
-            code = self.errors.pop(0) if self.errors else 0
-            return '%d,"%s"' % (code, ERRORS.get(code, "No error"))
-        if match("DIAGnostic", "VERSion") and query:
-            return self.version
         if match("SYSTem", "VERSion") and query:
             part = arg.strip('"').upper()
             if part.startswith("CONT") or part.startswith("ELEC") or part.startswith("HARD"):
                 return self.firmware
             return self.error(-224)
-        if match("DIAGnostic", "IDN"):
-            if query:
-                return self.serial
-            if not arg:
-                return self.error(-109)
-            self.serial = arg.strip('"')
-            return None
-        if match("DIAGnostic", "MODel"):
-            if query:
-                return self.model
-            return self.error(-221)  # the model is set on the instrument only
         if match("UNIT", "TEMPerature"):
             if query:
                 return str(self.unit)
@@ -297,7 +156,7 @@ class Instrument:
         if match("Data", "Live") and query:
             return base64.b64encode(self.live_data()).decode("ascii")
         if match("DIAGnostic", "CONTroller", "COMMand") or match("DIAGnostic", "ELECtricity", "COMMand"):
-            return self.tunnel(arg)
+            return self.tunnel(arg, self.board_reply)
         if match("TASK", "ADD", "TEST"):
             return self.store(self.tasks, arg)
         if match("TASK", "ADD", "RESult"):
@@ -329,23 +188,7 @@ class Instrument:
             if self.cal_due is None:
                 return self.error(-224)
             return None
-        if match("SYSTem", "DATE"):
-            d = self.now()
-            if query:
-                return "%04d,%02d,%02d" % (d.year, d.month, d.day)
-            return self.set_clock(d, arg, ("year", "month", "day"))
-        if match("SYSTem", "TIME"):
-            d = self.now()
-            if query:
-                return "%02d,%02d,%02d" % (d.hour, d.minute, d.second)
-            return self.set_clock(d, arg, ("hour", "minute", "second"))
-        if match("SYSTem", "RTC") and not query:
-            when = self.parse_datetime(arg.strip('"'))
-            if when is None:
-                return self.error(-224)
-            self.clock_offset = when - datetime.now()
-            return None
-        return self.error(-113)
+        return scpi.Instrument.commands(self, match, query, arg)
 
     # ---- replies -------------------------------------------------------------------------
     def control_reply(self):
@@ -389,14 +232,14 @@ class Instrument:
         now = self.temperature_c()
         state = self.state()
         controller = (pb_double(1, self.to_unit(self.setpoint_c if self.setpoint_c is not None else now))
-                      + pb_int(2, self.unit) + pb_int(3, state != STOP) + pb_int(4, state == STABLE)
-                      + pb_int(5, 1) + pb_double(6, round(self.to_unit(now), 4)) + pb_int(7, 3)
+                      + pb_varint(2, self.unit) + pb_varint(3, state != STOP) + pb_varint(4, state == STABLE)
+                      + pb_varint(5, 1) + pb_double(6, round(self.to_unit(now), 4)) + pb_varint(7, 3)
                       + pb_double(12, self.heating_power()) + pb_double(15, self.to_unit(RANGE_C[0]))
                       + pb_double(16, self.to_unit(RANGE_C[1])))
-        value = pb_double(1, round(self.transmitter_ma(), 6)) + pb_int(2, MA_ID) + pb_int(3, 4)
-        channel = pb_int(1, 1) + pb_string(2, "CH1") + pb_bytes(3, pb_bytes(1, value))
+        value = pb_double(1, round(self.transmitter_ma(), 6)) + pb_varint(2, MA_ID) + pb_varint(3, 4)
+        channel = pb_varint(1, 1) + pb_string(2, "CH1") + pb_bytes(3, pb_bytes(1, value))
         return (pb_string(1, self.firmware) + pb_string(2, self.serial) + pb_bytes(3, controller)
-                + pb_bytes(4, channel) + pb_int(6, 1))
+                + pb_bytes(4, channel) + pb_varint(6, 1))
 
     def store(self, records, arg):
         try:
@@ -412,22 +255,7 @@ class Instrument:
             return self.error(-109)
         start, count = fields
         chosen = records[start:start + count]
-        return '"%s"' % base64.b64encode(b"".join(pb_bytes(1, r) for r in chosen)).decode("ascii")
-
-    def tunnel(self, arg):
-        """A CPPI frame for a board, Base64 in quotes: the board's reply frame in Base64."""
-        try:
-            frame = base64.b64decode(arg.strip().strip('"'), validate=True)
-        except ValueError:
-            return self.error(-224)
-        parsed = cppi_parse(frame)
-        if parsed is None:
-            return self.error(-224)
-        address, control, instruction, payload = parsed
-        block = self.board_reply(instruction, payload)
-        if block is None:
-            return self.error(-224)
-        return base64.b64encode(cppi_frame(address, (control - 1) & 0xFF, instruction, block)).decode("ascii")
+        return '"%s"' % base64.b64encode(wire.pb_list(chosen)).decode("ascii")
 
     def board_reply(self, instruction, payload):
         """The payload a tunnelled board instruction answers (None: unknown)."""
@@ -436,38 +264,6 @@ class Instrument:
         return None
 
     # ---- the air-valve sub-board (raw CPPI on board_port) ------------------------------------
-    def start_board(self, port):
-        server = socket.socket()
-        server.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
-        server.bind(("127.0.0.1", port))
-        server.listen(4)
-        threading.Thread(target=self.serve_board, args=(server,), daemon=True).start()
-
-    def serve_board(self, server):
-        while True:
-            conn, _ = server.accept()
-            threading.Thread(target=self.board_connection, args=(conn,), daemon=True).start()
-
-    def board_connection(self, conn):
-        buffer = b""
-        while True:
-            chunk = conn.recv(4096)
-            if not chunk:
-                return
-            buffer += chunk
-            while len(buffer) >= 8:
-                length = buffer[4] | (buffer[5] << 8)
-                if len(buffer) < 8 + length:
-                    break
-                frame, buffer = buffer[:8 + length], buffer[8 + length:]
-                parsed = cppi_parse(frame)
-                if parsed is None:
-                    continue
-                address, control, instruction, payload = parsed
-                block = self.air_valve(instruction, payload)
-                if block is not None:
-                    conn.sendall(cppi_frame(address, (control - 1) & 0xFF, instruction, block))
-
     def air_valve(self, instruction, payload):
         """The air-valve board (address 0xFF). Locations 1-6, 7 = all. 0x01F4 valve opening and 0x01F8 fan
         PWM (location, float32 big-endian 0..1, repeated); 0x01F5 reset (location); 0x01F7 LED (location,
@@ -501,39 +297,4 @@ class Instrument:
             return bytes([closed, opened]) + struct.pack(">f", speed)
         if instruction == 0x0190:
             return bytes([1 if any(v > 0 for v in self.board_valves.values()) else 0])
-        return None
-
-    # ---- helpers -------------------------------------------------------------------------
-    def number(self, text):
-        try:
-            return float(text)
-        except (TypeError, ValueError):
-            return None
-
-    def integer(self, text):
-        try:
-            return int(str(text).strip())
-        except (TypeError, ValueError):
-            return None
-
-    def set_clock(self, now, arg, fields):
-        """SYSTem:DATE y,m,d / SYSTem:TIME h,m,s: replaces those fields of the instrument's clock."""
-        try:
-            values = [int(v) for v in arg.split(",")]
-            when = now.replace(**dict(zip(fields, values))) if len(values) == 3 else None
-        except ValueError:
-            when = None
-        if when is None:
-            return self.error(-224)
-        self.clock_offset = when - datetime.now()
-        return None
-
-    @staticmethod
-    def parse_datetime(text):
-        """.NET DateTime.ToString() of the invariant or en-US culture (M/d/yyyy h:mm:ss [AM|PM]) or ISO text."""
-        for pattern in ("%m/%d/%Y %H:%M:%S", "%m/%d/%Y %I:%M:%S %p", "%Y-%m-%d %H:%M:%S", "%Y/%m/%d %H:%M:%S"):
-            try:
-                return datetime.strptime(text, pattern)
-            except ValueError:
-                pass
         return None
