@@ -11,11 +11,11 @@ Replies: README.md beside simulator.py ("ATC").
 """
 import base64
 import math
-import re
 import struct
 import time
-import uuid
-from datetime import datetime
+
+import scpi
+from wire import crc_ccitt, guid_text, pb_bytes, pb_fields, pb_list, pb_varint, read_varint
 
 TCP_TERMINATOR = b"\n"
 SERIAL_TERMINATOR = b"\n"
@@ -29,109 +29,19 @@ TC_RANGES = {"S": (-50, 1768), "R": (-50, 1768), "B": (250, 1820), "K": (-200, 1
              "E": (-200, 1000), "J": (-210, 1200), "T": (-200, 400)}
 CJC_MODES = ("FIX", "USER")
 STATE_STOP, STATE_HEATING, STATE_COOLING, STATE_STABLE = 0, 1, 2, 3
-ERRORS = {
-    -102: "Syntax error",
-    -109: "Missing parameter",
-    -113: "Undefined header",
-    -222: "Data out of range",
-    -224: "Illegal parameter value",
-    -256: "File name not found",
-}
-
-
-def keyword(pattern, token):
-    """SCPI keyword match: the upper-case short form or the whole word, any case."""
-    short = "".join(c for c in pattern if c.isupper() or c.isdigit() or c in "*?")
-    return token.upper() in (short.upper(), pattern.upper())
 
 
 def fmt(value):
     return repr(float(value))
 
 
-def crc_ccitt(data, start=0):
-    """CRC-16/CCITT (XMODEM), as Selbera's CRCEntity(CRCCoding.CCITT).SumCcitt."""
-    crc = start
-    for b in data:
-        crc ^= b << 8
-        for _ in range(8):
-            crc = ((crc << 1) ^ 0x1021) & 0xFFFF if crc & 0x8000 else (crc << 1) & 0xFFFF
-    return crc
-
-
-# ---- protobuf (wire format only) --------------------------------------------------------------
-def read_varint(data, i):
-    shift = result = 0
-    while True:
-        b = data[i]
-        i += 1
-        result |= (b & 0x7F) << shift
-        if not b & 0x80:
-            return result, i
-        shift += 7
-
-
-def pb_fields(data):
-    """{field number: [values]}; varints as int, fixed64/32 as bytes, length-delimited as bytes."""
-    fields, i = {}, 0
-    while i < len(data):
-        key, i = read_varint(data, i)
-        number, wire = key >> 3, key & 7
-        if wire == 0:
-            value, i = read_varint(data, i)
-        elif wire == 1:
-            value, i = data[i:i + 8], i + 8
-        elif wire == 2:
-            length, i = read_varint(data, i)
-            value, i = data[i:i + length], i + length
-        elif wire == 5:
-            value, i = data[i:i + 4], i + 4
-        else:
-            raise ValueError("wire type %d" % wire)
-        fields.setdefault(number, []).append(value)
-    return fields
-
-
-def varint(n):
-    out = bytearray()
-    n &= (1 << 64) - 1
-    while True:
-        b = n & 0x7F
-        n >>= 7
-        out.append(b | (0x80 if n else 0))
-        if not n:
-            return bytes(out)
-
-
-def pb_bytes(number, payload):
-    return varint(number << 3 | 2) + varint(len(payload)) + payload
-
-
-def pb_varint(number, n):
-    return varint(number << 3) + varint(n)
-
-
-def pb_guid(message):
-    """The text of a protobuf-net bcl.Guid (fields 1 and 2: the low and high 8 bytes of Guid.ToByteArray)."""
-    f = pb_fields(message)
-    lo = f.get(1, [b"\0" * 8])[0]
-    hi = f.get(2, [b"\0" * 8])[0]
-    return str(uuid.UUID(bytes_le=bytes(lo) + bytes(hi)))
-
-
-def pb_list(records):
-    """A protobuf-net list at the root: the records as repeated field 1."""
-    return b"".join(pb_bytes(1, r) for r in records)
-
-
 def first(fields, number, default=None):
     return fields.get(number, [default])[0]
 
 
-class Instrument:
+class Instrument(scpi.Instrument):
     def __init__(self, options):
-        self.options = dict(options)
-        self.echo = options.get("echo", "0") == "1"
+        scpi.Instrument.__init__(self, dict(options))
         self.serial = options.get("serial", "ATC2026120001")
         self.model = options.get("model", "ATC-650B")
         self.version = options.get("version", "ATC-650B V2.03")
@@ -152,8 +62,6 @@ class Instrument:
         self.tasks = []
         self.results = []
         self.files = {}
-        self.clock_offset = None
-        self.errors = []
 
     # ---- physics -------------------------------------------------------------------------
     def block_c(self):
@@ -174,83 +82,19 @@ class Instrument:
             return STATE_STABLE
         return STATE_HEATING if t < self.target_c else STATE_COOLING
 
-    def now(self):
-        return datetime.now() + self.clock_offset if self.clock_offset else datetime.now()
-
     def show(self, celsius):
         return FROM_C[self.unit](celsius)
 
     # ---- protocol --------------------------------------------------------------------------
-    def error(self, code):
-        self.errors.append(code)
-        return None
-
-    def handle(self, request):
-        reply = self.dispatch(request.strip())
-        if not self.echo:
-            return reply
-        return request if reply is None else request + "\n" + reply
-
     def dispatch(self, line):
-        header, _, arg = line.partition(" ")
-        arg = arg.strip()
-        tokens = header.lstrip(":").split(":")
-        query = header.endswith("?")
-        if query:
-            tokens[-1] = tokens[-1][:-1]
-
-        def match(*pattern):
-            if len(pattern) != len(tokens):
-                return None
-            numbers = []
-            for p, t in zip(pattern, tokens):
-                m = re.fullmatch(r"([A-Za-z*_]+)(\d*)", t)
-                if not m:
-                    return None
-                word, num = m.groups()
-                if p.endswith("#"):
-                    if not keyword(p[:-1], word):
-                        return None
-                    numbers.append(int(num or "1"))
-                elif num or not keyword(p, word):
-                    return None
-            return numbers or [None]
-
         if line == "255:R:OVER":
             # The ConST probe of ATCBase.Initialize: only an echoing instrument answers it.
             return "255:F:OVER:ECHO" if self.echo else None
-        if match("*CLS"):
-            self.errors.clear()
-            return None
-        if match("*RST"):
-            self.__init__(self.options)
-            return None
-        if match("SYSTem", "ERRor") and query:
-            code = self.errors.pop(0) if self.errors else 0
-            return '%d,"%s"' % (code, ERRORS.get(code, "No error"))
-        if match("DIAGnostic", "VERSion") and query:
-            return self.version
-        if match("DIAGnostic", "MODel") and query:
-            return self.model
-        if match("DIAGnostic", "IDN"):
-            if query:
-                return self.serial
-            if not arg:
-                return self.error(-109)
-            self.serial = arg.strip('"')
-            return None
-        if match("SYSTem", "DATE") and query:
-            d = self.now()
-            return "%04d,%02d,%02d" % (d.year, d.month, d.day)
-        if match("SYSTem", "TIME") and query:
-            d = self.now()
-            return "%02d,%02d,%02d" % (d.hour, d.minute, d.second)
-        if match("SYSTem", "RTC") and not query:
-            when = self.parse_datetime(arg.strip('"'))
-            if when is None:
-                return self.error(-224)
-            self.clock_offset = when - datetime.now()
-            return None
+        return scpi.Instrument.dispatch(self, line)
+
+    def commands(self, match, query, arg):
+        if not query and (match("DIAGnostic", "MODel") or match("SYSTem", "DATE") or match("SYSTem", "TIME")):
+            return self.error(-113)  # the ATC takes no model, date or time setting
         if match("UNIT", "TEMPerature"):
             if query:
                 return str(self.unit)
@@ -324,7 +168,7 @@ class Instrument:
             return self.cppi(arg, "electrical")
         if match("DIAGnostic", "CONTroller", "COMMand") and not query:
             return self.cppi(arg, "controller")
-        return self.error(-113)
+        return scpi.Instrument.commands(self, match, query, arg)
 
     # ---- temperature control ---------------------------------------------------------------
     def value_and_unit(self, arg):
@@ -448,7 +292,7 @@ class Instrument:
             fields = pb_fields(record)
         except (ValueError, IndexError):
             return self.error(-224)
-        guid = pb_guid(first(fields, id_field, b""))
+        guid = guid_text(first(fields, id_field, b""))
         store[:] = [r for r in store if r[0] != guid]
         store.append((guid, record))
         return None
@@ -502,24 +346,7 @@ class Instrument:
 
     # ---- CPPI boards behind the tunnels -----------------------------------------------------
     def cppi(self, arg, board):
-        try:
-            frame = base64.b64decode(arg.strip().strip('"'), validate=True)
-        except ValueError:
-            return self.error(-224)
-        if len(frame) < 8:
-            return self.error(-224)
-        address, control, instruction, length = frame[0], frame[1], frame[2] | frame[3] << 8, frame[4] | frame[5] << 8
-        payload = frame[6:6 + length]
-        if len(frame) < 8 + length or crc_ccitt(frame[:6 + length]) != (frame[6 + length] | frame[7 + length] << 8):
-            return self.error(-224)
-        block = self.board_reply(board, instruction, payload)
-        if block is None:
-            return self.error(-224)
-        if not block:
-            return None  # a set instruction is acknowledged by the error queue only
-        body = bytes([address, (control - 1) & 0xFF]) + struct.pack("<HH", instruction, len(block)) + block
-        crc = crc_ccitt(body)
-        return base64.b64encode(body + struct.pack("<H", crc)).decode("ascii")
+        return self.tunnel(arg, lambda instruction, payload: self.board_reply(board, instruction, payload))
 
     def board_reply(self, board, instruction, payload):
         if instruction == 6:
@@ -550,20 +377,3 @@ class Instrument:
         block += struct.pack(">i", 1000) + struct.pack(">I", 0)
         block += b"".join(struct.pack(">f", v) for v in (rail, 35.0, rail, rail, 2.5, -2.5, 5.0, -5.0, 6.0))
         return block
-
-    # ---- helpers ----------------------------------------------------------------------------
-    def integer(self, text):
-        try:
-            return int(text)
-        except ValueError:
-            return None
-
-    @staticmethod
-    def parse_datetime(text):
-        for f in ("%m/%d/%Y %H:%M:%S", "%m/%d/%Y %I:%M:%S %p", "%d/%m/%Y %H:%M:%S", "%Y-%m-%d %H:%M:%S",
-                  "%Y/%m/%d %H:%M:%S", "%d.%m.%Y %H:%M:%S"):
-            try:
-                return datetime.strptime(text, f)
-            except ValueError:
-                pass
-        return None
