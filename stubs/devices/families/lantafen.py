@@ -15,22 +15,18 @@ import base64
 import json
 import math
 import re
-import socket
 import struct
-import threading
 import time
 from datetime import datetime, timedelta
+
+import scpi
+import wire
+from scpi import split_args
+from wire import crc_ccitt, guid_text, pb_bytes, pb_double, pb_fields, pb_string, pb_varint
 
 TCP_TERMINATOR = b"\n"
 SERIAL_TERMINATOR = b"\n"
 
-ERRORS = {
-    -113: "Undefined header",
-    -109: "Missing parameter",
-    -221: "Settings conflict",
-    -222: "Data out of range",
-    -224: "Illegal parameter value",
-}
 CAL_CODE = "3721"
 DEVICE_TYPE = "LANTAFEN.Module.Channels.DI.%s, LANTAFEN.Module.Channels"
 # Unit ids (LANTAFENBase.GetUnitByID).
@@ -38,93 +34,6 @@ C, V, MA, OHM, PERCENT, NOUNIT = 1001, 1240, 1211, 1281, 1342, 32767
 # Sensor types (Data.LANTAFEN.SensorType) and the electrical function a header reports for them.
 THERMISTOR_SENSORS, TC_SENSORS = {1, 11, 12, 20}, {4, 6}
 INSTRUMENT_TYPES = {"SensorUUT": 0, "TransmitterUUT": 1, "RS": 2}
-
-
-# ---- protobuf (protobuf-net wire format) ------------------------------------------------------------
-def varint(n):
-    n &= (1 << 64) - 1
-    out = bytearray()
-    while True:
-        b = n & 0x7F
-        n >>= 7
-        if n:
-            out.append(b | 0x80)
-        else:
-            out.append(b)
-            return bytes(out)
-
-
-def pb_varint(field, n):
-    return varint(field << 3) + varint(n)
-
-
-def pb_bytes(field, data):
-    return varint(field << 3 | 2) + varint(len(data)) + data
-
-
-def pb_string(field, text):
-    return pb_bytes(field, text.encode("utf-8"))
-
-
-def pb_double(field, value):
-    return varint(field << 3 | 1) + struct.pack("<d", value)
-
-
-def pb_parse(data):
-    """field -> list of values (int for varint, bytes for length-delimited and for fixed64/fixed32)."""
-    fields, i = {}, 0
-    while i < len(data):
-        key, i = read_varint(data, i)
-        field, wire = key >> 3, key & 7
-        if wire == 0:
-            value, i = read_varint(data, i)
-        elif wire == 1:
-            value, i = data[i:i + 8], i + 8
-        elif wire == 2:
-            n, i = read_varint(data, i)
-            value, i = data[i:i + n], i + n
-        elif wire == 5:
-            value, i = data[i:i + 4], i + 4
-        else:
-            raise ValueError("wire type %d" % wire)
-        fields.setdefault(field, []).append(value)
-    return fields
-
-
-def read_varint(data, i):
-    shift = result = 0
-    while True:
-        b = data[i]
-        i += 1
-        result |= (b & 0x7F) << shift
-        if not b & 0x80:
-            return result, i
-        shift += 7
-
-
-def crc_ccitt(data, start=0):
-    crc = start
-    for b in data:
-        crc ^= b << 8
-        for _ in range(8):
-            crc = ((crc << 1) ^ 0x1021) & 0xFFFF if crc & 0x8000 else (crc << 1) & 0xFFFF
-    return crc
-
-
-def split_args(text):
-    """Comma-separated arguments; a quoted one keeps its commas and loses its quotes."""
-    args, cur, quoted = [], "", False
-    for ch in text:
-        if ch == '"':
-            quoted = not quoted
-        elif ch == "," and not quoted:
-            args.append(cur.strip())
-            cur = ""
-        else:
-            cur += ch
-    if cur.strip() or args:
-        args.append(cur.strip())
-    return args
 
 
 def unquote(text):
@@ -160,16 +69,13 @@ def tick_text(dt):
     return dt.strftime("%Y-%m-%d %H:%M:%S ") + "%03d" % (dt.microsecond // 1000)
 
 
-class Instrument:
+class Instrument(scpi.Instrument):
     def __init__(self, options):
-        self.options = options
-        self.echo = options.get("echo", "0") == "1"
+        scpi.Instrument.__init__(self, options)
         self.serial = options.get("serial", "LTF2026120001")
         self.model = options.get("model", "LANTAFEN-8A")
         self.version = options.get("version", "LANTAFEN V1.05")
         self.sweep_s = float(options.get("sweep_ms", "10")) / 1000.0
-        self.clock_offset = timedelta(0)
-        self.errors = []
         self.modules = {}          # module index -> list of channel configs (JSON objects)
         self.scan = []             # channel names in scan order
         self.nplc = 100
@@ -195,14 +101,7 @@ class Instrument:
         self.board_configs = {}
         self.board_scanning = True
         if "cppi_port" in options:
-            self.start_cppi(int(options["cppi_port"]))
-
-    def now(self):
-        return datetime.now() + self.clock_offset
-
-    def error(self, code):
-        self.errors.append(code)
-        return None
+            wire.listen_cppi(int(options["cppi_port"]), self.cppi)
 
     # ---- readings ---------------------------------------------------------------------------
     def sweeps(self):
@@ -344,7 +243,7 @@ class Instrument:
     def add_sensor(self, sensor_type, text):
         try:
             record = base64.b64decode(text, validate=True)
-            f = pb_parse(record)
+            f = pb_fields(record)
         except (ValueError, IndexError, struct.error):
             return self.error(-224)
         ident = f.get(1, [b""])[0]
@@ -371,7 +270,7 @@ class Instrument:
     def search(self, prefix, text):
         if INSTRUMENT_TYPES.get(prefix) != 0:
             return self.headers_reply([])
-        c = pb_parse(base64.b64decode(text))
+        c = pb_fields(base64.b64decode(text))
         found = self.sensors
         if not c.get(1, [0])[0]:
             types = c.get(2, [])
@@ -385,12 +284,6 @@ class Instrument:
         return self.headers_reply(found)
 
     # ---- protocol -----------------------------------------------------------------------------
-    def handle(self, request):
-        reply = self.dispatch(request.strip())
-        if not self.echo:
-            return reply
-        return request if reply is None else request + "\n" + reply
-
     def dispatch(self, line):
         header, _, arg = line.partition(" ")
         arg = arg.strip()
@@ -406,8 +299,7 @@ class Instrument:
         if h == "*ESR?":
             return "0"
         if h == "SYSTEM:ERROR?":
-            code = self.errors.pop(0) if self.errors else 0
-            return '%d,"%s"' % (code, ERRORS.get(code, "No error"))
+            return self.next_error()
         if h == "255:R:OVER":
             return "255:F:OVER:%s%s" % (self.version, " ECHO" if self.echo else "")
         # identity
@@ -428,23 +320,11 @@ class Instrument:
             return self.error(-221)  # the model is set in the factory only
         # clock
         if h == "SYSTEM:DATE?":
-            return self.now().strftime("%Y,%m,%d")
+            return self.date_reply()
         if h == "SYSTEM:TIME?":
-            return self.now().strftime("%H,%M,%S")
+            return self.time_reply()
         if h in ("SYSTEM:DATE", "SYSTEM:TIME"):
-            if len(a) != 3:
-                return self.error(-109)
-            try:
-                n = [int(x) for x in a]
-                cur = self.now()
-                if h == "SYSTEM:DATE":
-                    target = cur.replace(year=n[0], month=n[1], day=n[2])
-                else:
-                    target = cur.replace(hour=n[0], minute=n[1], second=n[2])
-            except ValueError:
-                return self.error(-222)
-            self.clock_offset += target - cur
-            return None
+            return self.set_clock(a, scpi.DATE_FIELDS if h == "SYSTEM:DATE" else scpi.TIME_FIELDS, missing=-109, invalid=-222)
         # channel configuration
         if h == "JSON:MODULE:CONFIG":
             index, _, text = arg.partition(",")
@@ -640,44 +520,6 @@ class Instrument:
         return self.error(-113)
 
     # ---- CPPI boards ----------------------------------------------------------------------------
-    def start_cppi(self, port):
-        server = socket.socket()
-        server.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
-        server.bind(("127.0.0.1", port))
-        server.listen(4)
-
-        def accept():
-            while True:
-                conn, _ = server.accept()
-                threading.Thread(target=self.serve_cppi, args=(conn,), daemon=True).start()
-
-        threading.Thread(target=accept, daemon=True).start()
-
-    def serve_cppi(self, conn):
-        buffer = b""
-        while True:
-            chunk = conn.recv(4096)
-            if not chunk:
-                return
-            buffer += chunk
-            while len(buffer) >= 8:
-                length = buffer[4] | buffer[5] << 8
-                if len(buffer) < 8 + length:
-                    break
-                frame, buffer = buffer[:8 + length], buffer[8 + length:]
-                if crc_ccitt(frame[:-2]) != (frame[-2] | frame[-1] << 8):
-                    continue
-                address, control = frame[0], frame[1]
-                instruction = frame[2] | frame[3] << 8
-                payload = frame[6:6 + length]
-                reply = self.cppi(address, instruction, payload)
-                if reply is None:
-                    continue
-                body = bytes([address, (control - 1) & 0xFF, instruction & 0xFF, instruction >> 8,
-                              len(reply) & 0xFF, len(reply) >> 8]) + reply
-                crc = crc_ccitt(body)
-                conn.sendall(body + bytes([crc & 0xFF, crc >> 8]))
-
     def cppi(self, address, instruction, payload):
         if address == 0xFF:   # LANTAFEN_Box3, the junction box
             if instruction == 500:
@@ -725,10 +567,3 @@ class Instrument:
             return None
         return None
 
-
-def guid_text(raw):
-    """The text form of a protobuf-net Guid message (fields 1, 2: the low and high 8 bytes)."""
-    f = pb_parse(raw) if raw else {}
-    b = f.get(1, [bytes(8)])[0] + f.get(2, [bytes(8)])[0]
-    d1, d2, d3 = struct.unpack_from("<IHH", b)
-    return "%08x-%04x-%04x-%s-%s" % (d1, d2, d3, b[8:10].hex(), b[10:16].hex())
