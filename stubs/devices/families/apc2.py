@@ -13,13 +13,17 @@ Replies: README.md beside simulator.py ("APC2").
 import base64
 import json
 import math
-import socket
 import struct
 import threading
 import time
 import uuid
 import zlib
-from datetime import datetime, timedelta, timezone
+from datetime import datetime, timedelta
+
+import scpi
+import wire
+from scpi import fmt, split_args
+from wire import pb_bytes, pb_double, pb_varint, varint
 
 TCP_TERMINATOR = b"\n"
 SERIAL_TERMINATOR = b"\n"
@@ -31,71 +35,15 @@ UNIT_BY_NAME = {name.upper(): uid for uid, (name, _) in PRESSURE_UNITS.items()}
 MA, V = 1211, 1240
 TAU = 0.15
 STABLE_BAND = 0.0005
-ERRORS = {
-    -113: "Undefined header",
-    -109: "Missing parameter",
-    -224: "Illegal parameter value",
-    -222: "Data out of range",
-    -241: "Hardware missing",
-}
 MODES = ("MEASURE", "CONTROL", "VENT", "EXHAUST")
 BOARD_MODE = {"MEASURE": 0, "CONTROL": 1, "VENT": 2, "EXHAUST": 2}
 SOURCE_RANGE = {1: (0.0, 24.0, MA), 2: (0.0, 10.0, V), 3: (0.0, 30.0, V)}
 
 
-def fmt(value):
-    return repr(float(value)) if value == value else "NaN"
-
-
-def number(text):
-    try:
-        return float(text.strip())
-    except ValueError:
-        return None
-
-
-def split_args(arg):
-    """Comma-separated arguments; a double-quoted argument keeps its commas."""
-    out, cur, quoted = [], "", False
-    for c in arg:
-        if c == '"':
-            quoted = not quoted
-        elif c == "," and not quoted:
-            out.append(cur.strip())
-            cur = ""
-        else:
-            cur += c
-    out.append(cur.strip())
-    return out
-
-
-# ---- protobuf (protobuf-net wire format) ------------------------------------------------------
-def varint(n):
-    n &= (1 << 64) - 1
-    out = b""
-    while True:
-        b = n & 0x7F
-        n >>= 7
-        if n:
-            out += bytes([b | 0x80])
-        else:
-            return out + bytes([b])
-
-
-def pb_varint(field, n):
-    return varint(field << 3) + varint(n)
-
-
-def pb_bytes(field, data):
-    return varint(field << 3 | 2) + varint(len(data)) + data
-
-
+# ---- protobuf-net messages (the wire helpers: wire.py) ------------------------------------------
 def pb_string(field, text):
-    return pb_bytes(field, text.encode("utf-8")) if text else b""
-
-
-def pb_double(field, value):
-    return varint(field << 3 | 1) + struct.pack("<d", value)
+    """protobuf-net writes no field for an empty (null) string."""
+    return wire.pb_string(field, text) if text else b""
 
 
 def pb_guid(field, guid):
@@ -145,32 +93,16 @@ def tiny_png(shade):
             + chunk(b"IDAT", zlib.compress(raw)) + chunk(b"IEND", b""))
 
 
-# ---- CPPI (APC2_ControlBoard) -------------------------------------------------------------------
-def crc_ccitt(data):
-    crc = 0
-    for byte in data:
-        crc ^= byte << 8
-        for _ in range(8):
-            crc = ((crc << 1) ^ 0x1021) if crc & 0x8000 else crc << 1
-            crc &= 0xFFFF
-    return crc
+class Instrument(scpi.Instrument):
+    ECHO = "1"
 
-
-def cppi_frame(address, control, instruction, payload):
-    body = bytes([address, control]) + struct.pack("<HH", instruction, len(payload)) + payload
-    return body + struct.pack("<H", crc_ccitt(body))
-
-
-class Instrument:
     def __init__(self, options):
-        self.options = options
-        self.echo = options.get("echo", "1") == "1"
+        scpi.Instrument.__init__(self, options)
         self.serial = options.get("serial", "APC2026120001")
         self.model = options.get("model", "APC2-2000")
         self.version = options.get("version", "APC2 V1.02")
         self.range_pa = float(options.get("range_kpa", "2000")) * 1e3
         self.atmos_pa = 101325.0
-        self.errors = []
         self.mode = "MEASURE"
         self.setpoint_pa = 0.0
         self.start_pa = self.target_pa = 0.0
@@ -189,17 +121,11 @@ class Instrument:
         self.baro_offset, self.baro_date = 0.0, (2026, 1, 1)
         self.powered_at = time.monotonic()
         self.checks = {}
-        self.clock_offset = timedelta(0)
         self.date_format, self.date_separator, self.time_24h, self.utc = 3, 1, 1, 8
         self.tasks_init()
-        self.board_server = None
         port = int(options.get("board_port", "0"))
         if port:
-            self.board_server = socket.socket()
-            self.board_server.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
-            self.board_server.bind(("127.0.0.1", port))
-            self.board_server.listen(4)
-            threading.Thread(target=self.board_accept, daemon=True).start()
+            wire.listen_cppi(port, self.board_frame)
         self.lock = threading.Lock()
 
     def tasks_init(self):
@@ -264,22 +190,11 @@ class Instrument:
     def battery_capacity(self):
         return max(0.0, 86.0 - (time.monotonic() - self.powered_at) / 3600.0)
 
-    def now(self):
-        return datetime.now() + self.clock_offset
-
     # ---- protocol --------------------------------------------------------------------------
-    def error(self, code):
-        self.errors.append(code)
-        return None
-
-    def handle(self, request):
-        line = request.strip()
+    def answer(self, line):
         replies = [self.dispatch(part.strip()) for part in line.split(";")] if "?" in line else [self.dispatch(line)]
         replies = [r for r in replies if r is not None]
-        reply = ";".join(replies) if replies else None
-        if not self.echo:
-            return reply
-        return request if reply is None else request + "\n" + reply
+        return ";".join(replies) if replies else None
 
     def dispatch(self, line):
         header, _, arg = line.partition(" ")
@@ -293,8 +208,7 @@ class Instrument:
             self.errors.clear()
             return None
         if h == "SYST:ERR" or h == "SYSTEM:ERROR":
-            code = self.errors.pop(0) if self.errors else 0
-            return '%d,"%s"' % (code, ERRORS.get(code, "No error"))
+            return self.next_error()
         # identity
         if h == "DIAGNOSTIC:VERSION" and query:
             return self.version
@@ -313,7 +227,7 @@ class Instrument:
         if h == "PRESSURE:TARGET":
             if query:
                 return "%s,%d" % (fmt(self.setpoint_pa / self.factor()), self.unit())
-            value = number(args[0]) if args else None
+            value = self.number(args[0]) if args else None
             if value is None:
                 return self.error(-109)
             unit = self.unit()
@@ -340,7 +254,7 @@ class Instrument:
         if h == "PRESSURE:SLEWRATE":
             if query:
                 return "%s,%d" % (fmt(self.slew), self.unit())
-            value = number(arg)
+            value = self.number(arg)
             if value is None or value <= 0:
                 return self.error(-222)
             self.slew = value
@@ -348,7 +262,7 @@ class Instrument:
         if h == "PRESSURE:PVENT":
             if query:
                 return "%s,%d" % (fmt(self.vent_pa / self.factor()), self.unit())
-            value = number(arg)
+            value = self.number(arg)
             if value is None or not 0 <= value * self.factor() <= self.range_pa:
                 return self.error(-222)
             self.vent_pa = value * self.factor()
@@ -412,7 +326,7 @@ class Instrument:
             low, high, unit = SOURCE_RANGE[self.source_function]
             if query:
                 return "%s,%d" % (fmt(self.source_target), unit)
-            value = number(arg)
+            value = self.number(arg)
             if value is None or not low <= value <= high:
                 return self.error(-222)
             self.source_target = value
@@ -445,7 +359,7 @@ class Instrument:
                 return "%s,%d,%d,%d" % (fmt(self.baro_offset), *self.baro_date)
             if len(args) != 4:
                 return self.error(-109)
-            value = number(args[0])
+            value = self.number(args[0])
             try:
                 date = datetime(int(args[1]), int(args[2]), int(args[3]))
             except ValueError:
@@ -483,15 +397,13 @@ class Instrument:
             return "0" if state == 2 or started is None else "1"
         # system
         if h == "SYSTEM:DATE":
-            d = self.now()
             if query:
-                return d.strftime("%Y-%m-%d")
-            return self.set_clock(d, args, ("year", "month", "day"))
+                return self.now().strftime("%Y-%m-%d")
+            return self.set_clock(args, scpi.DATE_FIELDS)
         if h == "SYSTEM:TIME":
-            d = self.now()
             if query:
-                return d.strftime("%H:%M:%S")
-            return self.set_clock(d, args, ("hour", "minute", "second"))
+                return self.now().strftime("%H:%M:%S")
+            return self.set_clock(args, scpi.TIME_FIELDS)
         if h == "SYSTEM:DATE:FORMAT":
             if query:
                 return str(self.date_format)
@@ -593,43 +505,10 @@ class Instrument:
             return self.error(-113)
         return self.error(-113)
 
-    def set_clock(self, now, args, fields):
-        try:
-            values = [int(v) for v in args]
-            when = now.replace(**dict(zip(fields, values))) if len(values) == 3 else None
-        except ValueError:
-            when = None
-        if when is None:
-            return self.error(-224)
-        self.clock_offset = when - datetime.now()
-        return None
-
     # ---- control board (CPPI) --------------------------------------------------------------
-    def board_accept(self):
-        while True:
-            conn, _ = self.board_server.accept()
-            threading.Thread(target=self.board_serve, args=(conn,), daemon=True).start()
-
-    def board_serve(self, conn):
-        buffer = b""
-        while True:
-            chunk = conn.recv(4096)
-            if not chunk:
-                return
-            buffer += chunk
-            while len(buffer) >= 8:
-                length = buffer[4] | buffer[5] << 8
-                if len(buffer) < 8 + length:
-                    break
-                frame, buffer = buffer[:8 + length], buffer[8 + length:]
-                body = frame[:-2]
-                if struct.unpack("<H", frame[-2:])[0] != crc_ccitt(body):
-                    continue
-                address, control, instruction = frame[0], frame[1], frame[2] | frame[3] << 8
-                with self.lock:
-                    payload = self.board(instruction, frame[6:6 + length])
-                if payload is not None:
-                    conn.sendall(cppi_frame(address, (control - 1) & 0xFF, instruction, payload))
+    def board_frame(self, address, instruction, payload):
+        with self.lock:
+            return self.board(instruction, payload)
 
     def board(self, instruction, data):
         """Payload of the reply to one board instruction (floats big-endian), None for an unknown one."""
