@@ -12,7 +12,6 @@ Replies: README.md beside simulator.py ("APC2").
 """
 import base64
 import json
-import math
 import struct
 import threading
 import time
@@ -22,6 +21,7 @@ from datetime import datetime, timedelta
 
 import scpi
 import wire
+from lag import Lag
 from scpi import fmt, split_args
 from wire import pb_bytes, pb_double, pb_varint, varint
 
@@ -105,8 +105,7 @@ class Instrument(scpi.Instrument):
         self.atmos_pa = 101325.0
         self.mode = "MEASURE"
         self.setpoint_pa = 0.0
-        self.start_pa = self.target_pa = 0.0
-        self.moved_at = time.monotonic()
+        self.lag = Lag(0.0, TAU)  # the controller pressure
         self.slew = 10.0
         self.vent_pa = 0.0
         # module n: [online, lower Pa, upper Pa, unit id]
@@ -160,26 +159,19 @@ class Instrument(scpi.Instrument):
 
     # ---- physics -------------------------------------------------------------------------
     def pressure(self):
-        t = time.monotonic() - self.moved_at
-        return self.target_pa + (self.start_pa - self.target_pa) * math.exp(-t / TAU)
-
-    def move_to(self, target):
-        self.start_pa = self.pressure()
-        self.moved_at = time.monotonic()
-        self.target_pa = target
+        return self.lag.value()
 
     def set_mode(self, mode):
         self.mode = mode
         if mode == "CONTROL":
-            self.move_to(self.setpoint_pa)
+            self.lag.move_to(self.setpoint_pa)
         elif mode in ("VENT", "EXHAUST"):
-            self.move_to(0.0)
+            self.lag.move_to(0.0)
         else:
-            self.start_pa = self.target_pa = self.pressure()
-            self.moved_at = time.monotonic()
+            self.lag.hold()
 
     def stable(self):
-        return abs(self.pressure() - self.target_pa) <= STABLE_BAND * self.range_pa
+        return abs(self.pressure() - self.lag.target) <= STABLE_BAND * self.range_pa
 
     def unit(self):
         return self.modules[1][3]
@@ -240,7 +232,7 @@ class Instrument(scpi.Instrument):
                 return self.error(-222)
             self.setpoint_pa = pa
             if self.mode == "CONTROL":
-                self.move_to(pa)
+                self.lag.move_to(pa)
             return None
         if h.startswith("PRESSURE:MODULE") and h.endswith(":STABLE") and query:
             return "1" if self.stable() else "0"
@@ -526,7 +518,7 @@ class Instrument(scpi.Instrument):
                 return b"\x01"
             self.setpoint_pa = pa
             if self.mode == "CONTROL":
-                self.move_to(pa)
+                self.lag.move_to(pa)
             return b"\x00"
         if instruction == 0x01F7:
             return struct.pack(">f", self.setpoint_pa / 1e3)

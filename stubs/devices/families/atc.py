@@ -10,11 +10,10 @@ clock); and the SCPI error queue.
 Replies: README.md beside simulator.py ("ATC").
 """
 import base64
-import math
 import struct
-import time
 
 import scpi
+from lag import Lag
 from wire import crc_ccitt, guid_text, pb_bytes, pb_fields, pb_list, pb_varint, read_varint
 
 TCP_TERMINATOR = b"\n"
@@ -47,12 +46,10 @@ class Instrument(scpi.Instrument):
         self.version = options.get("version", "ATC-650B V2.03")
         self.eb_version = options.get("eb_version", "ATC-EB V1.02")
         self.cb_version = options.get("cb_version", "ATC-CB V1.05")
-        self.tau = float(options.get("tau", "0.3"))
         self.min_c = float(options.get("min_c", "-30"))
         self.max_c = float(options.get("max_c", "660"))
         self.ambient_c = float(options.get("ambient_c", "23"))
-        self.start_c = self.target_c = self.ambient_c
-        self.moved_at = time.monotonic()
+        self.block = Lag(self.ambient_c, float(options.get("tau", "0.3")))
         self.controlling = False
         self.stability_c = 0.05
         self.unit = 1001
@@ -65,22 +62,19 @@ class Instrument(scpi.Instrument):
 
     # ---- physics -------------------------------------------------------------------------
     def block_c(self):
-        t = time.monotonic() - self.moved_at
-        return self.target_c + (self.start_c - self.target_c) * math.exp(-t / self.tau)
+        return self.block.value()
 
     def move_to(self, target_c):
-        self.start_c = self.block_c()
-        self.moved_at = time.monotonic()
-        self.target_c = target_c
+        self.block.move_to(target_c)
         self.controlling = True
 
     def state(self):
         if not self.controlling:
             return STATE_STOP
         t = self.block_c()
-        if abs(t - self.target_c) <= self.stability_c:
+        if abs(t - self.block.target) <= self.stability_c:
             return STATE_STABLE
-        return STATE_HEATING if t < self.target_c else STATE_COOLING
+        return STATE_HEATING if t < self.block.target else STATE_COOLING
 
     def show(self, celsius):
         return FROM_C[self.unit](celsius)
@@ -105,7 +99,7 @@ class Instrument(scpi.Instrument):
             return None
         if match("SOURce", "TEMPerature", "TARGet"):
             if query:
-                return "%s,%d" % (fmt(self.show(self.target_c)), self.unit)
+                return "%s,%d" % (fmt(self.show(self.block.target)), self.unit)
             return self.set_target(arg.split(",")[:2])
         if match("SOURce", "TEMPerature", "STATus", "CONTrol") and not query:
             return self.set_target(arg.split(",")[:2])
@@ -125,9 +119,9 @@ class Instrument(scpi.Instrument):
             # unit,measured,deviation,state,heating power %,fan power %,stable,arrived
             t = self.block_c()
             state = self.state()
-            heating = 0.0 if state in (STATE_STOP, STATE_COOLING) else min(100.0, abs(self.target_c - t) * 10)
+            heating = 0.0 if state in (STATE_STOP, STATE_COOLING) else min(100.0, abs(self.block.target - t) * 10)
             fan = 100.0 if state == STATE_COOLING else 20.0
-            return "%d,%s,%s,%d,%s,%s,%d,%d" % (self.unit, fmt(self.show(t)), fmt((t - self.target_c) * SPAN[self.unit]),
+            return "%d,%s,%s,%d,%s,%s,%d,%d" % (self.unit, fmt(self.show(t)), fmt((t - self.block.target) * SPAN[self.unit]),
                                                 state, fmt(heating), fmt(fan), state == STATE_STABLE, state == STATE_STABLE)
         n = match("SENSe", "ELECtricity", "TCCHannel#")
         if n:

@@ -7,10 +7,8 @@ SCPI error queue. In CONTrol the IPM pressure approaches the set-point exponenti
 seconds), in VENT it falls to 0 (gauge); it is stable within STABLE_BAND of the range.
 Replies: README.md beside simulator.py ("HPC").
 """
-import math
-import time
-
 import scpi
+from lag import Lag
 from scpi import fmt, keyword
 
 TCP_TERMINATOR = b"\n"
@@ -45,25 +43,17 @@ class Instrument(scpi.Instrument):
         self.setpoint_pa = 0.0
         self.vent_pa = 0.0
         self.slew_pa = 1000.0
-        self.moved_at = time.monotonic()
-        self.start_pa = 0.0
-        self.target_pa = 0.0
+        self.lag = Lag(0.0, TAU)  # the IPM pressure
 
     # ---- physics -------------------------------------------------------------------------
     def ipm(self):
-        t = time.monotonic() - self.moved_at
-        return self.target_pa + (self.start_pa - self.target_pa) * math.exp(-t / TAU)
-
-    def move_to(self, target):
-        self.start_pa = self.ipm()
-        self.moved_at = time.monotonic()
-        self.target_pa = target
+        return self.lag.value()
 
     def pressure(self, n):
         return self.ipm() if n == 1 else self.channels[n]
 
     def stable(self):
-        return abs(self.ipm() - self.target_pa) <= STABLE_BAND * self.range_pa
+        return abs(self.ipm() - self.lag.target) <= STABLE_BAND * self.range_pa
 
     # ---- protocol --------------------------------------------------------------------------
     def reset(self):
@@ -107,7 +97,7 @@ class Instrument(scpi.Instrument):
                 return self.error(-222)
             self.setpoint_pa = pa
             if self.mode == "CONTrol":
-                self.move_to(pa)
+                self.lag.move_to(pa)
             return None
         if match("CALCulate", "PRESsure", "LIMit", "VENT"):
             factor = UNIT_BY_ID[self.units[1]][1]
@@ -136,9 +126,8 @@ class Instrument(scpi.Instrument):
     def set_mode(self, mode):
         self.mode = mode
         if mode == "CONTrol":
-            self.move_to(self.setpoint_pa)
+            self.lag.move_to(self.setpoint_pa)
         elif mode == "VENT":
-            self.move_to(0.0)
+            self.lag.move_to(0.0)
         else:
-            self.start_pa = self.target_pa = self.ipm()
-            self.moved_at = time.monotonic()
+            self.lag.hold()

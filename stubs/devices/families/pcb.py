@@ -11,13 +11,13 @@ with the option board_port=<port> the air-valve sub-board answers raw CPPI frame
 Replies: README.md beside simulator.py ("PCB, RTC, UTC").
 """
 import base64
-import math
 import struct
 import time
 from datetime import datetime
 
 import scpi
 import wire
+from lag import Lag
 from scpi import keyword
 from wire import pb_bytes, pb_double, pb_string, pb_varint
 
@@ -54,8 +54,7 @@ class Instrument(scpi.Instrument):
         self.firmware = options.get("firmware", "%s V1.02" % self.MODEL)
         self.unit = 1001
         self.setpoint_c = None
-        self.start_c = self.target_c = float(options.get("ambient_c", "23.0"))
-        self.moved_at = time.monotonic()
+        self.lag = Lag(float(options.get("ambient_c", "23.0")), TAU)  # the block temperature
         self.manual = [0.0] * 6
         self.cooling_mode = 0
         self.tasks = []
@@ -70,8 +69,7 @@ class Instrument(scpi.Instrument):
 
     # ---- physics -------------------------------------------------------------------------
     def temperature_c(self):
-        t = time.monotonic() - self.moved_at
-        return self.target_c + (self.start_c - self.target_c) * math.exp(-t / TAU)
+        return self.lag.value()
 
     def state(self):
         if self.setpoint_c is None:
@@ -114,7 +112,7 @@ class Instrument(scpi.Instrument):
             return None
         if match("SOURce", "TEMPerature", "TARGet"):
             if query:
-                c = self.setpoint_c if self.setpoint_c is not None else self.target_c
+                c = self.setpoint_c if self.setpoint_c is not None else self.lag.target
                 return "%s,%d" % (fmt(self.to_unit(c)), self.unit)
             fields = arg.split(",")
             unit = self.integer(fields[1]) if len(fields) > 1 else self.unit
@@ -125,9 +123,7 @@ class Instrument(scpi.Instrument):
             if not (RANGE_C[0] <= celsius <= RANGE_C[1]):
                 return self.error(-222)
             self.setpoint_c = celsius
-            self.start_c = self.temperature_c()
-            self.target_c = celsius
-            self.moved_at = time.monotonic()
+            self.lag.move_to(celsius)
             return None
         if match("SOURce", "TEMPerature", "STATus") and query:
             return str(self.state())
@@ -205,7 +201,7 @@ class Instrument(scpi.Instrument):
         now = self.temperature_c()
         ext, internal, propeller, blower, fan, compressor = self.manual
         run = [
-            fmt(round(time.monotonic() - self.moved_at, 3)),               # 0 tick counter
+            fmt(round(time.monotonic() - self.lag.since, 3)),              # 0 tick counter
             "AUTO" if self.setpoint_c is not None else "MANUAL",           # 1 control mode
             "INT",                                                         # 2 measure configuration
             fmt(round(now, 4)),                                            # 3 Tint2 / revised temperature
