@@ -13,6 +13,7 @@ import base64
 import struct
 
 import scpi
+import wire
 from lag import Lag
 from wire import crc_ccitt, guid_text, pb_bytes, pb_fields, pb_list, pb_varint, read_varint
 
@@ -157,7 +158,7 @@ class Instrument(scpi.Instrument):
             if name not in self.files:
                 return self.error(-256)
             data = self.files[name]
-            return "%s,%d" % (base64.b64encode(data).decode("ascii"), crc_ccitt(data))
+            return wire.record(data)
         if match("DIAGnostic", "ELECtricity", "COMMand") and not query:
             return self.cppi(arg, "electrical")
         if match("DIAGnostic", "CONTroller", "COMMand") and not query:
@@ -278,7 +279,7 @@ class Instrument(scpi.Instrument):
             if 11 in s:
                 header += pb_varint(7, s[11][0])
             headers.append(header)
-        return self.blob(pb_list(headers))
+        return wire.record(pb_list(headers))
 
     def add_record(self, store, arg, id_field):
         try:
@@ -291,22 +292,18 @@ class Instrument(scpi.Instrument):
         store.append((guid, record))
         return None
 
-    @staticmethod
-    def blob(data):
-        return "%s,%d" % (base64.b64encode(data).decode("ascii"), crc_ccitt(data))
-
     def catalog(self, store, arg):
         try:
             start, count = [int(p) for p in arg.split(",")[-2:]]
         except ValueError:
             return self.error(-224)
-        return self.blob(pb_list([r for _, r in store[start:start + count]]))
+        return wire.record(pb_list([r for _, r in store[start:start + count]]))
 
     def record(self, store, arg):
         guid = arg.strip().strip('"').lower()
         for g, r in store:
             if g == guid:
-                return self.blob(r)
+                return wire.record(r)
         return self.error(-224)
 
     def delete(self, arg):

@@ -265,7 +265,7 @@ class Instrument(scpi.Instrument):
 
     def headers_reply(self, sensors):
         data = b"".join(pb_bytes(1, s["header"]) for s in sensors)
-        return "SENSORHEADERS,%s,%d" % (base64.b64encode(data).decode(), crc_ccitt(data))
+        return "SENSORHEADERS," + wire.record(data)
 
     def search(self, prefix, text):
         if INSTRUMENT_TYPES.get(prefix) != 0:
@@ -372,7 +372,7 @@ class Instrument(scpi.Instrument):
             return self.readings_json(int(a[0]) if a and a[0] else 1)
         if h == "PB:MEASURE:SCAN:SDATA?":
             data = self.readings_pb(int(a[0]) if a and a[0] else 1)
-            return "SDATA,%s,%d" % (base64.b64encode(data).decode(), crc_ccitt(data))
+            return "SDATA," + wire.record(data)
         if h == "SCAN:DATA:LAST?":
             parts = []
             for r in self.readings(1):
@@ -470,7 +470,7 @@ class Instrument(scpi.Instrument):
         if h == "SENSOR:INFORMATIONS?":
             for s in self.sensors:
                 if guid_text(s["id"]) == unquote(arg).lower():
-                    return "SENSORINFO,%s,%d" % (base64.b64encode(s["record"]).decode(), crc_ccitt(s["record"]))
+                    return "SENSORINFO," + wire.record(s["record"])
             return self.error(-224)
         if h == "SENSOR:DELETE":
             ids = a[1].lower().split("|") if len(a) > 1 else []

@@ -7,6 +7,7 @@ repeated; a Guid is bcl.Guid, fields 1 and 2 the low and high 8 bytes of Guid.To
 control byte is the request's minus one), and the TCP listeners on 127.0.0.1: simulator.py's text port and the
 second port on which a family's boards take binary CPPI frames (lantafen cppi_port, pcb and apc2 board_port).
 """
+import base64
 import socket
 import struct
 import threading
@@ -21,6 +22,11 @@ def crc_ccitt(data, start=0):
         for _ in range(8):
             crc = ((crc << 1) ^ 0x1021) & 0xFFFF if crc & 0x8000 else (crc << 1) & 0xFFFF
     return crc
+
+
+def record(data):
+    """A record as the SCPI families send it: "<base64 of the bytes>,<CRC-16/CCITT of the bytes>"."""
+    return "%s,%d" % (base64.b64encode(data).decode("ascii"), crc_ccitt(data))
 
 
 # ---- protobuf (protobuf-net wire format) ------------------------------------------------------------
