@@ -28,6 +28,7 @@ STABLE_BAND = 0.0005
 
 class Instrument(scpi.Instrument):
     ECHO = "1"
+    FIRMWARE_PARTS = ("CONT", "ELEC")
 
     def __init__(self, options):
         scpi.Instrument.__init__(self, options)
@@ -61,11 +62,6 @@ class Instrument(scpi.Instrument):
         self.__init__(dict(self.options, serial=self.serial))
 
     def commands(self, match, query, arg):
-        if match("SYSTem", "VERSion") and query:
-            part = arg.strip('"').upper()
-            if part.startswith("CONT") or part.startswith("ELEC"):
-                return self.firmware
-            return self.error(-224)
         n = match("MEASure", "SCALar", "PRESsure#")
         if n and query:
             ch = n[0]

@@ -45,6 +45,7 @@ def fmt(value):
 class Instrument(scpi.Instrument):
     MODEL = "PCB-660"
     FAMILY = "PCB"
+    FIRMWARE_PARTS = ("CONT", "ELEC", "HARD")
 
     def __init__(self, options):
         scpi.Instrument.__init__(self, options)
@@ -97,11 +98,6 @@ class Instrument(scpi.Instrument):
 
     # ---- protocol --------------------------------------------------------------------------
     def commands(self, match, query, arg):
-        if match("SYSTem", "VERSion") and query:
-            part = arg.strip('"').upper()
-            if part.startswith("CONT") or part.startswith("ELEC") or part.startswith("HARD"):
-                return self.firmware
-            return self.error(-224)
         if match("UNIT", "TEMPerature"):
             if query:
                 return str(self.unit)

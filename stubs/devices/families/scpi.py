@@ -3,7 +3,8 @@
 Instrument is their base class: the command echo, the SCPI error queue (SYSTem:ERRor?, *CLS), the instrument clock
 (an offset to the host clock; SYSTem:DATE/TIME/RTC), header parsing and keyword matching (the upper-case short
 form or the long form, any case, a numeric suffix where the pattern ends in "#"), the common commands
-(Instrument.commands, which a family calls for what it does not answer itself) and the CPPI tunnels
+(Instrument.commands: *RST, DIAGnostic:VERSion?/IDN/MODel, SYSTem:VERSion?, ...; a family calls it for what it
+does not answer itself) and the CPPI tunnels
 (DIAGnostic:...:COMMand "<base64 frame>"). Conventions: README.md beside simulator.py.
 """
 import base64
@@ -97,6 +98,7 @@ def parse_datetime(text):
 
 class Instrument:
     ECHO = "0"  # the echo option's default
+    FIRMWARE_PARTS = ()  # the parts whose SYSTem:VERSion? "<part>:..." is the firmware text (none: -113)
 
     def __init__(self, options):
         self.options = options
@@ -130,6 +132,10 @@ class Instrument:
             return self.next_error()
         if match("DIAGnostic", "VERSion") and query:
             return self.version
+        if match("SYSTem", "VERSion") and query and self.FIRMWARE_PARTS:
+            if arg.strip('"').upper().startswith(self.FIRMWARE_PARTS):
+                return self.firmware
+            return self.error(-224)
         if match("DIAGnostic", "IDN"):
             if query:
                 return self.serial
