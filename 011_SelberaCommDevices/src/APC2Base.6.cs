@@ -917,7 +917,7 @@
               HartIdentifier result = null;
               // The polling request is built for short address 0, and the same 0 offset is used
               // when the reply frame is parsed.
-              var bytes = HartParser.CreateRequestBytesForPolling();
+              var bytes = HartParser.CreateRequestBytesForPolling(0x00);
               var base64String = Convert.ToBase64String(bytes);
               var str = this.OnExecute("DIAGnostic:HART:FORWard \"" + base64String + "\"");
               if (str != null && str.IsCorrect && str.Result != null)
@@ -929,7 +929,7 @@
                   if (buff[0] != "1,")
                       return result;
                   var temp = Convert.FromBase64String(buff[1]);
-                  result = HartParser.ParseResponseFrameForPolling(temp);
+                  result = HartParser.ParseResponseFrameForPolling(temp, 0);
               }
               return result;
           }

@@ -44,15 +44,27 @@ namespace Selbera.Comm.HartProtocal
 
         public static byte[] CreateRequestBytesForPolling()
         {
-            return Frame(0x02, new byte[] { 0x80 }, 0, new byte[0]);
+            return CreateRequestBytesForPolling(0x00);
+        }
+
+        /// <summary>Command 0 to the device at this polling address (short frame).</summary>
+        public static byte[] CreateRequestBytesForPolling(byte pollingAddress)
+        {
+            return Frame(0x02, new byte[] { (byte)(0x80 | (pollingAddress & 0x3F)) }, 0, new byte[0]);
         }
 
         /// <summary>The identifier in a command-0 response, or null.</summary>
         public static HartIdentifier ParseResponseFrameForPolling(byte[] buffer)
         {
+            return ParseResponseFrameForPolling(buffer, 0);
+        }
+
+        /// <summary>The identifier in a command-0 response that starts at offset in buffer, or null.</summary>
+        public static HartIdentifier ParseResponseFrameForPolling(byte[] buffer, int offset)
+        {
             byte[] data;
             byte address;
-            if (!ReadResponse(buffer, 0, 0, out data, out address) || data.Length < 12)
+            if (!ReadResponse(buffer, offset, 0, out data, out address) || data.Length < 12)
                 return null;
             return new HartIdentifier
             {
