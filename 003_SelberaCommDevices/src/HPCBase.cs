@@ -298,7 +298,8 @@ namespace Selbera.Comm.Devices
         #region - USB 功能 -
 
         /// <summary>
-        /// The VID/PID pair is static and shared by all instances (fields in HPCBase.8.cs).
+        /// The VID/PID pair is static and shared by all instances, so it must be set before
+        /// GetAllOnlineUSBDevices is called.
         /// </summary>
         public static int VID
         {
