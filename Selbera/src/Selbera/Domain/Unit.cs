@@ -131,6 +131,28 @@ namespace Selbera.Domain
             return unknown;
         }
 
+        /// <summary>
+        /// Reads "value" or "value,unit" / "value unit" (invariant culture) of a quantity of the given kind; without a
+        /// unit the value is in defaultUnit. False when the number does not parse or the unit is not of that kind.
+        /// </summary>
+        internal static bool TryParseQuantity(string text, Unit defaultUnit, string kind, out double value, out Unit unit)
+        {
+            value = 0;
+            unit = defaultUnit;
+            if (string.IsNullOrEmpty(text))
+                return false;
+            string[] parts = text.Trim().Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0 || !double.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                return false;
+            if (parts.Length > 1)
+            {
+                unit = ParseOfKind(parts[1], kind);
+                if (unit == unknown)
+                    return false;
+            }
+            return true;
+        }
+
         /// <summary>The unit holders register their units when first touched; Parse must see them all.</summary>
         private static void EnsureLoaded()
         {

@@ -37,18 +37,11 @@ namespace Selbera.Domain.Electricity
         /// </summary>
         public static bool TryParse(string text, Unit defaultUnit, out Current result)
         {
-            result = Empty;
-            if (string.IsNullOrEmpty(text))
-                return false;
-            string[] parts = text.Trim().Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
             double value;
-            if (parts.Length == 0 || !double.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
-                return false;
-            Unit unit = defaultUnit;
-            if (parts.Length > 1 && !CurrentUnit.TryParse(parts[1], out unit))
-                return false;
-            result = new Current(value, unit);
-            return true;
+            Unit unit;
+            bool parsed = Unit.TryParseQuantity(text, defaultUnit, CurrentUnit.KindName, out value, out unit);
+            result = parsed ? new Current(value, unit) : Empty;
+            return parsed;
         }
 
         public override string ToString()

@@ -30,12 +30,6 @@ namespace Selbera.Domain.Electricity
             return u.Kind == KindName ? u : unknown;
         }
 
-        public static new bool TryParse(string text, out Unit unit)
-        {
-            unit = Parse(text);
-            return unit != unknown;
-        }
-
         /// <summary>The unit with this code, if it is of this kind.</summary>
         public static bool TryParse(int id, out Unit unit)
         {

@@ -19,21 +19,10 @@ namespace Selbera.Domain.Electricity
         {
         }
 
-        public static new Unit Parse(string text)
-        {
-            return ParseOfKind(text, KindName);
-        }
-
         public static new Unit Parse(int id)
         {
             Unit u = Unit.Parse(id);
             return u.Kind == KindName ? u : unknown;
-        }
-
-        public static new bool TryParse(string text, out Unit unit)
-        {
-            unit = Parse(text);
-            return unit != unknown;
         }
 
         /// <summary>The unit with this code, if it is of this kind.</summary>
@@ -41,11 +30,6 @@ namespace Selbera.Domain.Electricity
         {
             unit = Parse(id);
             return unit != unknown;
-        }
-
-        public static bool IsUnit(string text)
-        {
-            return Parse(text) != unknown;
         }
     }
 }

@@ -43,18 +43,11 @@ namespace Selbera.Domain.Electricity
         /// </summary>
         public static bool TryParse(string text, Unit defaultUnit, out Voltage result)
         {
-            result = Empty;
-            if (string.IsNullOrEmpty(text))
-                return false;
-            string[] parts = text.Trim().Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
             double value;
-            if (parts.Length == 0 || !double.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
-                return false;
-            Unit unit = defaultUnit;
-            if (parts.Length > 1 && !VoltageUnit.TryParse(parts[1], out unit))
-                return false;
-            result = new Voltage(value, unit);
-            return true;
+            Unit unit;
+            bool parsed = Unit.TryParseQuantity(text, defaultUnit, VoltageUnit.KindName, out value, out unit);
+            result = parsed ? new Voltage(value, unit) : Empty;
+            return parsed;
         }
 
         public override string ToString()

@@ -36,23 +36,5 @@ namespace Selbera.Domain.Thermology
             Unit u = Unit.Parse(id);
             return u.Kind == KindName ? u : unknown;
         }
-
-        public static new bool TryParse(string text, out Unit unit)
-        {
-            unit = Parse(text);
-            return unit != unknown;
-        }
-
-        /// <summary>The unit with this code, if it is of this kind.</summary>
-        public static bool TryParse(int id, out Unit unit)
-        {
-            unit = Parse(id);
-            return unit != unknown;
-        }
-
-        public static bool IsUnit(string text)
-        {
-            return Parse(text) != unknown;
-        }
     }
 }
