@@ -197,11 +197,6 @@ namespace System.Management
             set { Properties[propertyName].Value = value; }
         }
 
-        public object GetPropertyValue(string propertyName)
-        {
-            return this[propertyName];
-        }
-
         public virtual object Clone()
         {
             List<PropertyData> copy = new List<PropertyData>();

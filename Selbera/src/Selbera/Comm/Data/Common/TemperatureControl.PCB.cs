@@ -41,11 +41,6 @@ namespace Selbera.Comm.Data.Common
 
         public string Code { get; private set; }
 
-        public bool HasException
-        {
-            get { return Code.Length > 0 && Code != "0"; }
-        }
-
         public override string ToString()
         {
             return Code;

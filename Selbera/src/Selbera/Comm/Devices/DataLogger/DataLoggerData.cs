@@ -11,36 +11,18 @@ namespace Selbera.Comm.Devices.DataLogger
     [ProtoContract]
     public class LoggerSqliteBriefInfo
     {
-        [ProtoMember(1)]
-        public string Guid { get; set; }
-        [ProtoMember(2)]
-        public string Name { get; set; }
-        [ProtoMember(3)]
-        public int DataCount { get; set; }
     }
 
     /// <summary>The configuration of a logged curve.</summary>
     [ProtoContract]
     public class LoggerInfo
     {
-        [ProtoMember(1)]
-        public string Guid { get; set; }
-        [ProtoMember(2)]
-        public string Name { get; set; }
-        [ProtoMember(3)]
-        public int IntervalMs { get; set; }
     }
 
     /// <summary>The statistics of a logged curve.</summary>
     [ProtoContract]
     public class StatisticsDataToSave
     {
-        [ProtoMember(1)]
-        public double Max { get; set; }
-        [ProtoMember(2)]
-        public double Min { get; set; }
-        [ProtoMember(3)]
-        public double Average { get; set; }
     }
 
     /// <summary>
@@ -59,21 +41,11 @@ namespace Selbera.Comm.Devices.DataLogger
     [ProtoContract]
     public class LeakTestInfoHeader
     {
-        [ProtoMember(1)]
-        public string Guid { get; set; }
-        [ProtoMember(2)]
-        public string Name { get; set; }
     }
 
     /// <summary>The result header of a leak test.</summary>
     [ProtoContract]
     public class LeakTestInfo
     {
-        [ProtoMember(1)]
-        public string Guid { get; set; }
-        [ProtoMember(2)]
-        public double StartPressure { get; set; }
-        [ProtoMember(3)]
-        public double EndPressure { get; set; }
     }
 }

@@ -526,7 +526,6 @@ namespace Selbera.Comm.Devices
             /// <summary>The Base64 CDatagram reply of the electrical board's loader version.</summary>
             public static readonly AnalyseReturnValueHandler<string> AnalyseElectricalLoaderVersionRead = F.ja;
 
-            public static OpenCloseState AnalyseOpenClose(string[] p) { return Run<OpenCloseState>(F.iu, p); }
             public static byte AnalyseSingleByte2(string[] p) { return Run<byte>(F.iv, p); }
             public static DateTime AnalyseElectricalDate(string[] p) { return Run<DateTime>(F.iw, p); }
             public static DateTime AnalyseDateTime(string[] p) { return Run<DateTime>(F.ix, p); }
