@@ -37,7 +37,7 @@ namespace Selbera.BLE11x.Tests
             using (InstrumentSimulator simulator = new InstrumentSimulator("hpc"))
             using (BledSetup bled = new BledSetup(
                 Mac + " HPC-BLE 127.0.0.1:" + simulator.Port,
-                "00:1A:2B:3C:4D:5F HPC-OFF 127.0.0.1:" + FreePort()))
+                "00:1A:2B:3C:4D:5F HPC-OFF 127.0.0.1:" + InstrumentSimulator.FreePort()))
             using (BLE11xDevice device = new BLE11xDevice(bled.Port, 256000, Parity.None, 8, StopBits.One))
             {
                 device.StartDiscovery();
@@ -152,15 +152,6 @@ namespace Selbera.BLE11x.Tests
                 Thread.Sleep(10);
             }
             return line.ToString();
-        }
-
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 
 namespace Selbera.Tests
 {
@@ -54,6 +55,16 @@ namespace Selbera.Tests
         }
 
         public int Port { get; private set; }
+
+        /// <summary>A loopback port that nothing listens on (for a second endpoint a test needs).</summary>
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
 
         private static string FindScript()
         {

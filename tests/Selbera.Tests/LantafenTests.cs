@@ -26,7 +26,7 @@ namespace Selbera.Tests
 
         public LantafenTests()
         {
-            _cppiPort = FreePort();
+            _cppiPort = InstrumentSimulator.FreePort();
             _simulator = new InstrumentSimulator("lantafen", "serial=LTF0042", "model=LANTAFEN-8A", "version=LANTAFEN V1.05",
                 "cppi_port=" + _cppiPort);
             _lantafen = new LANTAFENBase(_simulator.Address, _simulator.Port);
@@ -36,15 +36,6 @@ namespace Selbera.Tests
         {
             _lantafen.Close();
             _simulator.Dispose();
-        }
-
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         /// <summary>A TC and a voltage channel in the front module, scanned.</summary>

@@ -31,7 +31,7 @@ namespace Selbera.Tests
 
         public PcbTests()
         {
-            _boardPort = FreePort();
+            _boardPort = InstrumentSimulator.FreePort();
             _simulator = new InstrumentSimulator("pcb", "serial=PCB0042", "board_port=" + _boardPort);
             _pcb = new PCB(_simulator.Address, _simulator.Port);
         }
@@ -40,15 +40,6 @@ namespace Selbera.Tests
         {
             _pcb.Close();
             _simulator.Dispose();
-        }
-
-        internal static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         [Fact]
