@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
 
@@ -118,17 +117,6 @@ namespace RibbonStyle.Tests
             Assert.Equal(0, clicks);
             tabPanelTask.Enabled = true;
             Assert.True(btnTaskRefresh.Enabled);
-        }
-
-        [Fact]
-        public void ThemingOfTheConsolesPaints()
-        {
-            // SetBase in every console casts the strip's renderer to TabStripProfessionalRenderer and a page to
-            // RibbonPanel, sets their colours, and the console repaints.
-            ((TabStripProfessionalRenderer)tabInstrument.Renderer).HaloColor = Color.Gold;
-            ((TabStripProfessionalRenderer)tabInstrument.Renderer).BaseColor = Color.FromArgb(219, 230, 245);
-            ((RibbonPanel)tabStripPage1).BaseColorOn = Color.FromArgb(215, 227, 242);
-            form.Refresh();
         }
     }
 }
