@@ -121,7 +121,7 @@ namespace Selbera.Domain.DataProcessing
 
         public static double RoundDouble(double value, int digits)
         {
-            return Math.Round(value, digits);
+            return Round(value, digits);
         }
 
         /// <summary>四舍五入: halves round away from zero.</summary>

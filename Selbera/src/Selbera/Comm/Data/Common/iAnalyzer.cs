@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using Selbera.Domain;
+using Selbera.Domain.DataProcessing;
 
 namespace Selbera.Comm.Data.Common
 {
@@ -14,17 +15,12 @@ namespace Selbera.Comm.Data.Common
 
         public static bool ICStringToDouble(string icStr, out double value)
         {
-            value = 0;
-            if (string.IsNullOrEmpty(icStr))
-            {
-                return false;
-            }
-            return double.TryParse(icStr.Trim(), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out value);
+            return DataConverter.ICStringToDouble(icStr, out value);
         }
 
         public static string DoubleToICString(double value)
         {
-            return value.ToString(CultureInfo.InvariantCulture.NumberFormat);
+            return DataConverter.DoubleToICString(value);
         }
 
         public static string ICDoubleToString(double value)
@@ -43,7 +39,7 @@ namespace Selbera.Comm.Data.Common
 
         public static double Round(double value, int digits)
         {
-            return Math.Round(value, digits, MidpointRounding.AwayFromZero);
+            return DataConverter.Round45(value, digits);
         }
 
         /// <summary>
