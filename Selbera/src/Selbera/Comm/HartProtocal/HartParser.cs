@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Selbera.Domain.DataProcessing;
 
 namespace Selbera.Comm.HartProtocal
 {
@@ -77,7 +78,7 @@ namespace Selbera.Comm.HartProtocal
             if (!ReadResponse(buffer, offset, 1, out data, out address) || data.Length < 5)
                 return false;
             unit = data[0];
-            value = ToSingle(data, 1);
+            value = DataConverter.ToSingle(data, 1);
             return true;
         }
 
@@ -94,8 +95,8 @@ namespace Selbera.Comm.HartProtocal
             percent = float.NaN;
             if (!ReadResponse(buffer, offset, 2, out data, out address) || data.Length < 8)
                 return false;
-            current = ToSingle(data, 0);
-            percent = ToSingle(data, 4);
+            current = DataConverter.ToSingle(data, 0);
+            percent = DataConverter.ToSingle(data, 4);
             return true;
         }
 
@@ -116,9 +117,9 @@ namespace Selbera.Comm.HartProtocal
                 AlarmSelection = data[0],
                 TransferFunction = data[1],
                 RangeUnitCode = data[2],
-                URV = ToSingle(data, 3),
-                LRV = ToSingle(data, 7),
-                Damping = ToSingle(data, 11)
+                URV = DataConverter.ToSingle(data, 3),
+                LRV = DataConverter.ToSingle(data, 7),
+                Damping = DataConverter.ToSingle(data, 11)
             };
             return true;
         }
@@ -183,12 +184,6 @@ namespace Selbera.Comm.HartProtocal
             data = new byte[count - 2];
             Array.Copy(buffer, i + 2, data, 0, count - 2);
             return true;
-        }
-
-        private static float ToSingle(byte[] data, int index)
-        {
-            byte[] bytes = { data[index + 3], data[index + 2], data[index + 1], data[index] };
-            return BitConverter.ToSingle(bytes, 0);
         }
     }
 }
