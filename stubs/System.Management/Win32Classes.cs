@@ -135,30 +135,6 @@ namespace System.Management
             return int.Parse(text.Replace("0x", ""), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>The flags of the driver-state file, by "vid pid" (as Selbera.IO.USB reads them).</summary>
-        private static Dictionary<string, List<string>> DriverStates()
-        {
-            Dictionary<string, List<string>> drivers = new Dictionary<string, List<string>>();
-            string file = Environment.GetEnvironmentVariable("SELBERA_USB_DRIVERS");
-            if (string.IsNullOrEmpty(file))
-                file = Path.Combine(Path.GetTempPath(), "selbera-usb-drivers.txt");
-            if (!File.Exists(file))
-                return drivers;
-            foreach (string raw in File.ReadAllLines(file))
-            {
-                string[] fields = raw.Split('#')[0].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                if (fields.Length < 2)
-                    continue;
-                string key = Hex(fields[0]) + " " + Hex(fields[1]);
-                List<string> flags;
-                if (!drivers.TryGetValue(key, out flags))
-                    drivers[key] = flags = new List<string>();
-                for (int i = 2; i < fields.Length; i++)
-                    flags.Add(fields[i].ToLowerInvariant());
-            }
-            return drivers;
-        }
-
         private static List<UsbDevice> UsbDevices()
         {
             List<UsbDevice> devices = new List<UsbDevice>();
@@ -183,32 +159,20 @@ namespace System.Management
                 }
             }
 
-            // The instruments configured for the simulator, as Selbera.IO.USB lists them.
-            Dictionary<string, List<string>> drivers = DriverStates();
-            string file = Environment.GetEnvironmentVariable("SELBERA_USB_DEVICES");
-            if (!string.IsNullOrEmpty(file) && File.Exists(file))
+            // The instruments configured for the simulator, as Selbera.IO.USB lists them (its file is compiled in here).
+            foreach (Selbera.IO.USB.DeviceProperties configured in Selbera.IO.USB.USBDevice.GetConfiguredDevices())
             {
-                foreach (string raw in File.ReadAllLines(file))
-                {
-                    string[] fields = raw.Split('#')[0].Trim().Split(new[] { ' ', '\t' }, 5, StringSplitOptions.RemoveEmptyEntries);
-                    if (fields.Length < 4)
-                        continue;
-                    UsbDevice device = new UsbDevice();
-                    device.Vid = Hex(fields[0]);
-                    device.Pid = Hex(fields[1]);
-                    device.DeviceID = string.Format("USB\\VID_{0:X4}&PID_{1:X4}\\{2}", device.Vid, device.Pid, fields[2]);
-                    device.Name = fields.Length > 4 ? fields[4] : fields[2];
-                    device.Manufacturer = null;
-                    device.Controller = "USB\\BUS\\SIMULATOR";
-                    List<string> flags;
-                    if (drivers.TryGetValue(device.Vid + " " + device.Pid, out flags))
-                    {
-                        device.DriverInstalled = flags.Contains("installed");
-                        device.Started = device.DriverInstalled && !flags.Contains("nostart");
-                    }
-                    device.Port = fields[3].StartsWith("/dev/", StringComparison.Ordinal) ? fields[3] : null;
-                    devices.Add(device);
-                }
+                UsbDevice device = new UsbDevice();
+                device.Vid = configured.VID;
+                device.Pid = configured.PID;
+                device.DeviceID = string.Format("USB\\VID_{0:X4}&PID_{1:X4}\\{2}", device.Vid, device.Pid, configured.DeviceLocation);
+                device.Name = configured.FriendlyName;
+                device.Manufacturer = null;
+                device.Controller = "USB\\BUS\\SIMULATOR";
+                device.DriverInstalled = configured.DriverInstalled;
+                device.Started = configured.Started;
+                device.Port = configured.Endpoint.StartsWith("/dev/", StringComparison.Ordinal) ? configured.Endpoint : null;
+                devices.Add(device);
             }
             return devices;
         }
