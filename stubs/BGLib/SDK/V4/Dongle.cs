@@ -20,6 +20,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using BGLib.Wand;
+using Selbera.IO.USB;
 
 namespace BGLib.SDK.V4
 {
@@ -297,19 +298,10 @@ namespace BGLib.SDK.V4
 
         private static bool IsPluggedIn(string portName)
         {
-            string file = Environment.GetEnvironmentVariable("SELBERA_USB_DEVICES");
-            if (string.IsNullOrEmpty(file) || !File.Exists(file) || string.IsNullOrEmpty(portName))
+            List<DeviceProperties> dongles = new List<DeviceProperties>();
+            if (string.IsNullOrEmpty(portName) || !USBDevice.Find(VendorId, ProductId, ref dongles))
                 return false;
-            foreach (string raw in File.ReadAllLines(file))
-            {
-                string[] fields = raw.Split('#')[0].Trim().Split(new[] { ' ', '\t' }, 5, StringSplitOptions.RemoveEmptyEntries);
-                if (fields.Length < 5)
-                    continue;
-                if (ParseHex(fields[0]) == VendorId && ParseHex(fields[1]) == ProductId
-                    && fields[4].TrimEnd().EndsWith("(" + portName + ")", StringComparison.OrdinalIgnoreCase))
-                    return true;
-            }
-            return false;
+            return dongles.Any(d => d.FriendlyName.TrimEnd().EndsWith("(" + portName + ")", StringComparison.OrdinalIgnoreCase));
         }
 
         private static List<PeripheralEntry> ReadPeripherals()
