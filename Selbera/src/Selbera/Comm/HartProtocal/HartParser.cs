@@ -9,7 +9,6 @@ namespace Selbera.Comm.HartProtocal
     /// </summary>
     public class HartIdentifier
     {
-        public byte PollingAddress { get; set; }
         public byte ManufacturerId { get; set; }
         public byte DeviceType { get; set; }
         public uint DeviceId { get; set; }
@@ -20,12 +19,9 @@ namespace Selbera.Comm.HartProtocal
     /// </summary>
     public class OutputInfo
     {
-        public byte AlarmSelection { get; set; }
         public byte TransferFunction { get; set; }
-        public byte RangeUnitCode { get; set; }
         public float URV { get; set; }
         public float LRV { get; set; }
-        public float Damping { get; set; }
     }
 
     /// <summary>
@@ -57,7 +53,6 @@ namespace Selbera.Comm.HartProtocal
                 return null;
             return new HartIdentifier
             {
-                PollingAddress = (byte)(address & 0x3F),
                 ManufacturerId = data[1],
                 DeviceType = data[2],
                 DeviceId = (uint)((data[9] << 16) | (data[10] << 8) | data[11])
@@ -114,12 +109,9 @@ namespace Selbera.Comm.HartProtocal
                 return false;
             info = new OutputInfo
             {
-                AlarmSelection = data[0],
                 TransferFunction = data[1],
-                RangeUnitCode = data[2],
                 URV = DataConverter.ToSingle(data, 3),
-                LRV = DataConverter.ToSingle(data, 7),
-                Damping = DataConverter.ToSingle(data, 11)
+                LRV = DataConverter.ToSingle(data, 7)
             };
             return true;
         }
