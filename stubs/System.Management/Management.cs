@@ -46,22 +46,9 @@ namespace System.Management
     /// <summary>The namespace the queries go to; this stand-in answers for this machine's root\cimv2 only.</summary>
     public class ManagementScope
     {
-        public ManagementScope()
-            : this("\\\\.\\root\\cimv2")
-        {
-        }
-
-        public ManagementScope(string path)
-            : this(path, new ConnectionOptions())
-        {
-        }
-
         public ManagementScope(string path, ConnectionOptions options)
         {
-            Options = options;
         }
-
-        public ConnectionOptions Options { get; set; }
     }
 
     public abstract class ManagementQuery
@@ -71,10 +58,6 @@ namespace System.Management
 
     public class ObjectQuery : ManagementQuery
     {
-        public ObjectQuery()
-        {
-        }
-
         public ObjectQuery(string query)
         {
             QueryString = query;
@@ -179,7 +162,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementBaseObject : Component, ICloneable
+    public class ManagementBaseObject : Component
     {
         internal ManagementBaseObject(string className, List<PropertyData> properties)
         {
@@ -194,15 +177,6 @@ namespace System.Management
         public object this[string propertyName]
         {
             get { return Properties[propertyName].Value; }
-            set { Properties[propertyName].Value = value; }
-        }
-
-        public virtual object Clone()
-        {
-            List<PropertyData> copy = new List<PropertyData>();
-            foreach (PropertyData property in Properties)
-                copy.Add(new PropertyData(property.Name, property.Value));
-            return new ManagementObject(ClassName, copy);
         }
     }
 
@@ -230,33 +204,16 @@ namespace System.Management
 
     public class ManagementObjectSearcher : Component
     {
-        public ManagementObjectSearcher()
-            : this(new ManagementScope(), new ObjectQuery())
-        {
-        }
-
         public ManagementObjectSearcher(string queryString)
-            : this(new ManagementScope(), new ObjectQuery(queryString))
         {
+            Query = new ObjectQuery(queryString);
         }
 
-        public ManagementObjectSearcher(ObjectQuery query)
-            : this(new ManagementScope(), query)
-        {
-        }
-
-        public ManagementObjectSearcher(string scope, string queryString)
-            : this(new ManagementScope(scope), new ObjectQuery(queryString))
-        {
-        }
-
+        /// <summary>The scope is this machine's root\cimv2, whatever it names.</summary>
         public ManagementObjectSearcher(ManagementScope scope, ObjectQuery query)
         {
-            Scope = scope;
             Query = query;
         }
-
-        public ManagementScope Scope { get; set; }
 
         public ObjectQuery Query { get; set; }
 
