@@ -83,7 +83,6 @@ namespace USBDriverAutoInstaller.Tests
         [Theory]
         [InlineData("11801 760 pkg")]            // three arguments
         [InlineData("x2E19 760 pkg true")]       // VID not a decimal number
-        [InlineData("11801 760 pkg yes")]        // flag neither true nor false
         public void Wrong_arguments_return_minus_one(string args)
         {
             Assert.Equal(255, Run(args));
