@@ -106,15 +106,12 @@ namespace RibbonStyle.Tests
             btnTaskRefresh.Visible = true;
             btnTaskRefresh.PerformClick();
             Assert.Equal(2, clicks);
-        }
 
-        [Fact]
-        public void DisabledPanelDisablesItsButtons()
-        {
+            // A disabled panel disables its buttons.
             tabPanelTask.Enabled = false;
             Assert.False(btnTaskRefresh.Enabled);
             btnTaskRefresh.PerformClick();
-            Assert.Equal(0, clicks);
+            Assert.Equal(2, clicks);
             tabPanelTask.Enabled = true;
             Assert.True(btnTaskRefresh.Enabled);
         }
