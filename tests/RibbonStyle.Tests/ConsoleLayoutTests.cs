@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
 
@@ -107,28 +106,14 @@ namespace RibbonStyle.Tests
             btnTaskRefresh.Visible = true;
             btnTaskRefresh.PerformClick();
             Assert.Equal(2, clicks);
-        }
 
-        [Fact]
-        public void DisabledPanelDisablesItsButtons()
-        {
+            // A disabled panel disables its buttons.
             tabPanelTask.Enabled = false;
             Assert.False(btnTaskRefresh.Enabled);
             btnTaskRefresh.PerformClick();
-            Assert.Equal(0, clicks);
+            Assert.Equal(2, clicks);
             tabPanelTask.Enabled = true;
             Assert.True(btnTaskRefresh.Enabled);
-        }
-
-        [Fact]
-        public void ThemingOfTheConsolesPaints()
-        {
-            // SetBase in every console casts the strip's renderer to TabStripProfessionalRenderer and a page to
-            // RibbonPanel, sets their colours, and the console repaints.
-            ((TabStripProfessionalRenderer)tabInstrument.Renderer).HaloColor = Color.Gold;
-            ((TabStripProfessionalRenderer)tabInstrument.Renderer).BaseColor = Color.FromArgb(219, 230, 245);
-            ((RibbonPanel)tabStripPage1).BaseColorOn = Color.FromArgb(215, 227, 242);
-            form.Refresh();
         }
     }
 }

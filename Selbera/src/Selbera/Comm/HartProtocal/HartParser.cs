@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Selbera.Domain.DataProcessing;
 
 namespace Selbera.Comm.HartProtocal
 {
@@ -8,7 +9,6 @@ namespace Selbera.Comm.HartProtocal
     /// </summary>
     public class HartIdentifier
     {
-        public byte PollingAddress { get; set; }
         public byte ManufacturerId { get; set; }
         public byte DeviceType { get; set; }
         public uint DeviceId { get; set; }
@@ -19,12 +19,9 @@ namespace Selbera.Comm.HartProtocal
     /// </summary>
     public class OutputInfo
     {
-        public byte AlarmSelection { get; set; }
         public byte TransferFunction { get; set; }
-        public byte RangeUnitCode { get; set; }
         public float URV { get; set; }
         public float LRV { get; set; }
-        public float Damping { get; set; }
     }
 
     /// <summary>
@@ -68,7 +65,6 @@ namespace Selbera.Comm.HartProtocal
                 return null;
             return new HartIdentifier
             {
-                PollingAddress = (byte)(address & 0x3F),
                 ManufacturerId = data[1],
                 DeviceType = data[2],
                 DeviceId = (uint)((data[9] << 16) | (data[10] << 8) | data[11])
@@ -89,7 +85,7 @@ namespace Selbera.Comm.HartProtocal
             if (!ReadResponse(buffer, offset, 1, out data, out address) || data.Length < 5)
                 return false;
             unit = data[0];
-            value = ToSingle(data, 1);
+            value = DataConverter.ToSingle(data, 1);
             return true;
         }
 
@@ -106,8 +102,8 @@ namespace Selbera.Comm.HartProtocal
             percent = float.NaN;
             if (!ReadResponse(buffer, offset, 2, out data, out address) || data.Length < 8)
                 return false;
-            current = ToSingle(data, 0);
-            percent = ToSingle(data, 4);
+            current = DataConverter.ToSingle(data, 0);
+            percent = DataConverter.ToSingle(data, 4);
             return true;
         }
 
@@ -125,12 +121,9 @@ namespace Selbera.Comm.HartProtocal
                 return false;
             info = new OutputInfo
             {
-                AlarmSelection = data[0],
                 TransferFunction = data[1],
-                RangeUnitCode = data[2],
-                URV = ToSingle(data, 3),
-                LRV = ToSingle(data, 7),
-                Damping = ToSingle(data, 11)
+                URV = DataConverter.ToSingle(data, 3),
+                LRV = DataConverter.ToSingle(data, 7)
             };
             return true;
         }
@@ -195,12 +188,6 @@ namespace Selbera.Comm.HartProtocal
             data = new byte[count - 2];
             Array.Copy(buffer, i + 2, data, 0, count - 2);
             return true;
-        }
-
-        private static float ToSingle(byte[] data, int index)
-        {
-            byte[] bytes = { data[index + 3], data[index + 2], data[index + 1], data[index] };
-            return BitConverter.ToSingle(bytes, 0);
         }
     }
 }
