@@ -265,7 +265,7 @@ namespace Selbera.Comm.Devices
             return OnExecute(ToHandler<T>(returnValue => analyse(string.Join(",", returnValue))), policy, expectedReplyCount, cmds);
         }
 
-        private static AnalyseReturnValueHandler<T> ToHandler<T>(Func<string[], T> analyse)
+        protected static AnalyseReturnValueHandler<T> ToHandler<T>(Func<string[], T> analyse)
         {
             return (string[] returnValue, out T result) =>
             {

@@ -196,49 +196,32 @@ namespace Selbera.Comm.Devices
             return DateTime.TryParseExact(t, formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out result);
         }
 
-        private static AnalyseReturnValueHandler<T> Handler<T>(Func<string[], T> analyse)
-        {
-            return (string[] returnValue, out T result) =>
-            {
-                try
-                {
-                    result = analyse(returnValue);
-                    return true;
-                }
-                catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException || ex is ArgumentException || ex is OverflowException || ex is InvalidCastException)
-                {
-                    result = default(T);
-                    return false;
-                }
-            };
-        }
-
         #endregion
 
         #region 各命令的回复解析器（4：系统、文件；6：诊断、信息）
 
         /// <summary>"yyyy-MM-dd"</summary>
-        static readonly AnalyseReturnValueHandler<DateTime> ParseData = Handler(r => ParseDateOrThrow(r[0]));
+        static readonly AnalyseReturnValueHandler<DateTime> ParseData = ToHandler(r => ParseDateOrThrow(r[0]));
 
         /// <summary>"HH:mm:ss"</summary>
-        static readonly AnalyseReturnValueHandler<DateTime> parseTime = Handler(r => DateTime.ParseExact(r[0].Trim().Trim('"'), "H:m:s", CultureInfo.InvariantCulture));
+        static readonly AnalyseReturnValueHandler<DateTime> parseTime = ToHandler(r => DateTime.ParseExact(r[0].Trim().Trim('"'), "H:m:s", CultureInfo.InvariantCulture));
 
         /// <summary>"yyyy-MM-dd[ HH:mm:ss]"</summary>
-        static readonly AnalyseReturnValueHandler<DateTime> ParseDateTime = Handler(r => ParseDateOrThrow(r[0]));
+        static readonly AnalyseReturnValueHandler<DateTime> ParseDateTime = ToHandler(r => ParseDateOrThrow(r[0]));
 
         /// <summary>两行："yyyy-MM-dd" 与 "HH:mm:ss"</summary>
-        static readonly AnalyseReturnValueHandler<DateTime> analyseDateTime = Handler(r =>
+        static readonly AnalyseReturnValueHandler<DateTime> analyseDateTime = ToHandler(r =>
             ParseDateOrThrow(r[0]).Add(DateTime.ParseExact(r[1].Trim().Trim('"'), "H:m:s", CultureInfo.InvariantCulture).TimeOfDay));
 
         /// <summary>"yyyy-MM-dd,&lt;周期(月)&gt;,&lt;到期提示 0|1&gt;"</summary>
-        static readonly AnalyseReturnValueHandler<SystemCalbrationTimeInfo> analyseSystemCalbrationTimeInfo = Handler(r =>
+        static readonly AnalyseReturnValueHandler<SystemCalbrationTimeInfo> analyseSystemCalbrationTimeInfo = ToHandler(r =>
         {
             string[] f = SplitFields(r[0]);
             return new SystemCalbrationTimeInfo() { CalbrationTime = ParseDateOrThrow(f[0]), CalbrationCycleTime = ToInt32(f[1]), IsOutDuePrompt = f[2] == "1" };
         });
 
         /// <summary>"&lt;名称&gt;,&lt;地址&gt;;..."</summary>
-        static readonly AnalyseReturnValueHandler<Dictionary<string, string>> analyseBlueToothSearch = Handler(r =>
+        static readonly AnalyseReturnValueHandler<Dictionary<string, string>> analyseBlueToothSearch = ToHandler(r =>
         {
             Dictionary<string, string> result = new Dictionary<string, string>();
             foreach (string item in r[0].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
@@ -250,13 +233,13 @@ namespace Selbera.Comm.Devices
         });
 
         /// <summary>按键代码（整数）</summary>
-        static readonly AnalyseReturnValueHandler<KeyEnum> analyseLastKey = Handler(r => (KeyEnum)ToInt32(r[0]));
+        static readonly AnalyseReturnValueHandler<KeyEnum> analyseLastKey = ToHandler(r => (KeyEnum)ToInt32(r[0]));
 
         /// <summary>"&lt;路径&gt;,&lt;路径&gt;,..."</summary>
-        static readonly AnalyseReturnValueHandler<List<string>> analySeUSB_Location = Handler(r => SplitFields(r[0]).Where(s => s.Length > 0).ToList());
+        static readonly AnalyseReturnValueHandler<List<string>> analySeUSB_Location = ToHandler(r => SplitFields(r[0]).Where(s => s.Length > 0).ToList());
 
         /// <summary>"&lt;目录名&gt;,&lt;大小&gt;;&lt;名称&gt;,&lt;类型&gt;,&lt;大小&gt;;..."</summary>
-        static readonly AnalyseReturnValueHandler<FileInfo> analyseCatalog = Handler(r =>
+        static readonly AnalyseReturnValueHandler<FileInfo> analyseCatalog = ToHandler(r =>
         {
             string[] items = r[0].Split(';');
             string[] head = SplitFields(items[0]);
@@ -270,27 +253,27 @@ namespace Selbera.Comm.Devices
         });
 
         /// <summary>"&lt;名称&gt;,&lt;名称&gt;,..."</summary>
-        static readonly AnalyseReturnValueHandler<string[]> parseUSBDirectory = Handler(r => SplitFields(r[0]));
+        static readonly AnalyseReturnValueHandler<string[]> parseUSBDirectory = ToHandler(r => SplitFields(r[0]));
 
         /// <summary>"yyyy-MM-dd"</summary>
-        static readonly AnalyseReturnValueHandler<DateTime> AnalyseToDate = Handler(r => ParseDateOrThrow(r[0]));
+        static readonly AnalyseReturnValueHandler<DateTime> AnalyseToDate = ToHandler(r => ParseDateOrThrow(r[0]));
 
         /// <summary>"&lt;宽&gt;,&lt;高&gt;"</summary>
-        static readonly AnalyseReturnValueHandler<ScreenSize> AnalyseToScreenSize = Handler(r =>
+        static readonly AnalyseReturnValueHandler<ScreenSize> AnalyseToScreenSize = ToHandler(r =>
         {
             string[] f = SplitFields(r[0]);
             return new ScreenSize() { Width = ToDouble(f[0]), Height = ToDouble(f[1]) };
         });
 
         /// <summary>8个数：目标,压力,内部,大气,正压,负压,外部A,外部B</summary>
-        static readonly AnalyseReturnValueHandler<PressureControllerInfo> AnalyseToPressureControllerInfo = Handler(r =>
+        static readonly AnalyseReturnValueHandler<PressureControllerInfo> AnalyseToPressureControllerInfo = ToHandler(r =>
         {
             double[] v = SplitFields(r[0]).Select(ToDouble).ToArray();
             return new PressureControllerInfo() { PTarget = v[0], P = v[1], PInt = v[2], Atmos = v[3], PPositive = v[4], PNegative = v[5], PExternalA = v[6], PExternalB = v[7] };
         });
 
         /// <summary>19个数，按ElectricControllerInfo的属性顺序</summary>
-        static readonly AnalyseReturnValueHandler<ElectricControllerInfo> AnalyseToElectricControllerInfo = Handler(r =>
+        static readonly AnalyseReturnValueHandler<ElectricControllerInfo> AnalyseToElectricControllerInfo = ToHandler(r =>
         {
             double[] v = SplitFields(r[0]).Select(ToDouble).ToArray();
             return new ElectricControllerInfo()
@@ -302,52 +285,52 @@ namespace Selbera.Comm.Devices
         });
 
         /// <summary>"&lt;高压模块压力&gt;,&lt;温度&gt;,&lt;低压模块压力&gt;,&lt;温度&gt;"</summary>
-        static readonly AnalyseReturnValueHandler<InterPressureModuleInfo> AnalyseToInterPressureModuleInfo = Handler(r =>
+        static readonly AnalyseReturnValueHandler<InterPressureModuleInfo> AnalyseToInterPressureModuleInfo = ToHandler(r =>
         {
             double[] v = SplitFields(r[0]).Select(ToDouble).ToArray();
             return new InterPressureModuleInfo() { HighModulePressure = v[0], HighModuleTemperature = v[1], LowModulePressure = v[2], LowModuleTemperature = v[3] };
         });
 
         /// <summary>"1" 开，"0" 关</summary>
-        static readonly AnalyseReturnValueHandler<OpenCloseState> AnalyseToPumpState = Handler(r => ToOpenClose(r[0]));
+        static readonly AnalyseReturnValueHandler<OpenCloseState> AnalyseToPumpState = ToHandler(r => ToOpenClose(r[0]));
 
         /// <summary>"1" 开，"0" 关</summary>
-        static readonly AnalyseReturnValueHandler<OpenCloseState> AnalyseToValveState = Handler(r => ToOpenClose(r[0]));
+        static readonly AnalyseReturnValueHandler<OpenCloseState> AnalyseToValveState = ToHandler(r => ToOpenClose(r[0]));
 
         /// <summary>第一个字段的数值</summary>
-        static readonly AnalyseReturnValueHandler<double> AnalyseToValues = Handler(r => ToDouble(SplitFields(r[0])[0]));
+        static readonly AnalyseReturnValueHandler<double> AnalyseToValues = ToHandler(r => ToDouble(SplitFields(r[0])[0]));
 
         /// <summary>第一个字段的数值</summary>
-        static readonly AnalyseReturnValueHandler<double> AnalyseETLTemperature = Handler(r => ToDouble(SplitFields(r[0])[0]));
+        static readonly AnalyseReturnValueHandler<double> AnalyseETLTemperature = ToHandler(r => ToDouble(SplitFields(r[0])[0]));
 
         /// <summary>第一个字段的数值</summary>
-        static readonly AnalyseReturnValueHandler<double> AnalyseStringByDouble = Handler(r => ToDouble(SplitFields(r[0])[0]));
+        static readonly AnalyseReturnValueHandler<double> AnalyseStringByDouble = ToHandler(r => ToDouble(SplitFields(r[0])[0]));
 
         /// <summary>阀位（整数）</summary>
-        static readonly AnalyseReturnValueHandler<int> AnalyseToSwitchValveState = Handler(r => ToInt32(r[0]));
+        static readonly AnalyseReturnValueHandler<int> AnalyseToSwitchValveState = ToHandler(r => ToInt32(r[0]));
 
         /// <summary>以','分隔的各数值</summary>
-        static readonly AnalyseReturnValueHandler<List<double>> AnalyseToENCTestResult = Handler(r => SplitFields(r[0]).Select(ToDouble).ToList());
+        static readonly AnalyseReturnValueHandler<List<double>> AnalyseToENCTestResult = ToHandler(r => SplitFields(r[0]).Select(ToDouble).ToList());
 
         /// <summary>"0" 适配器，"1" 电池</summary>
-        static readonly AnalyseReturnValueHandler<PowerType> AnalyseToPowerType = Handler(r => (PowerType)ToInt32(r[0]));
+        static readonly AnalyseReturnValueHandler<PowerType> AnalyseToPowerType = ToHandler(r => (PowerType)ToInt32(r[0]));
 
         /// <summary>以','分隔的各启动画面的名称（StartupLogosModel的成员名）</summary>
-        static readonly AnalyseReturnValueHandler<List<StartupLogosModel>> AnalyseToLogo = Handler(r =>
+        static readonly AnalyseReturnValueHandler<List<StartupLogosModel>> AnalyseToLogo = ToHandler(r =>
             SplitFields(r[0]).Where(s => s.Length > 0).Select(s => (StartupLogosModel)Enum.Parse(typeof(StartupLogosModel), s, true)).ToList());
 
         /// <summary>ResistancePowerSupplyMode的成员名</summary>
-        static readonly AnalyseReturnValueHandler<ResistancePowerSupplyMode> AnalyseToResistancePowerSupplyMode = Handler(r =>
+        static readonly AnalyseReturnValueHandler<ResistancePowerSupplyMode> AnalyseToResistancePowerSupplyMode = ToHandler(r =>
             (ResistancePowerSupplyMode)Enum.Parse(typeof(ResistancePowerSupplyMode), r[0].Trim(), true));
 
         /// <summary>"1" 已连接</summary>
-        static readonly AnalyseReturnValueHandler<bool> AnalyseToDeviceIsConnected = Handler(r => r[0].Trim() == "1");
+        static readonly AnalyseReturnValueHandler<bool> AnalyseToDeviceIsConnected = ToHandler(r => r[0].Trim() == "1");
 
         /// <summary>HartProcessItem的代码（整数）</summary>
-        static readonly AnalyseReturnValueHandler<HartProcessItem> AnalyseToHartProcessItem = Handler(r => (HartProcessItem)ToInt32(r[0]));
+        static readonly AnalyseReturnValueHandler<HartProcessItem> AnalyseToHartProcessItem = ToHandler(r => (HartProcessItem)ToInt32(r[0]));
 
         /// <summary>"&lt;值&gt;,&lt;单位&gt;"</summary>
-        static readonly AnalyseReturnValueHandler<ValueAndUnit> AnalyseToValueAndUnit = Handler(r =>
+        static readonly AnalyseReturnValueHandler<ValueAndUnit> AnalyseToValueAndUnit = ToHandler(r =>
         {
             string[] f = SplitFields(r[0]);
             return new ValueAndUnit(ToDouble(f[0]), f.Length > 1 ? f[1] : string.Empty);
