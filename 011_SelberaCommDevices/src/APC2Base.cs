@@ -13,6 +13,8 @@ using System.Text.RegularExpressions;
 using Selbera.Domain.DataProcessing;
 using Selbera.Comm.Core;
 using Selbera.IO.USB;
+using CDP = Selbera.Comm.Data.CDP.CDPBase;
+using DPSEXBase = Selbera.Comm.Data.CDP.DPSEX;
 
 namespace Selbera.Comm.Devices
 {
@@ -137,9 +139,9 @@ namespace Selbera.Comm.Devices
                                 if (typeResp.IsCorrect)
                                 {
                                     if (typeResp.Result.ToUpper().Contains("CDP") || typeResp.Result.ToUpper().Contains("PMK") || typeResp.Result.ToUpper().Contains("DS"))
-                                        _HPM = new Selbera.Comm.Data.CDP.CDPBase(CommInstance);
+                                        _HPM = new CDP(CommInstance);
                                     else if (typeResp.Result.ToUpper().Contains("DPS-EX") || typeResp.Result.ToUpper().Contains("DS"))
-                                        _HPM = new Selbera.Comm.Data.CDP.DPSEX(CommInstance);
+                                        _HPM = new DPSEXBase(CommInstance);
 
                                     _HPM.Address = 129;
                                 }
@@ -174,9 +176,9 @@ namespace Selbera.Comm.Devices
                                 if (typeResp.IsCorrect)
                                 {
                                     if (typeResp.Result.ToUpper().Contains("CDP") || typeResp.Result.ToUpper().Contains("PMK") || typeResp.Result.ToUpper().Contains("DS"))
-                                        _LPM = new Selbera.Comm.Data.CDP.CDPBase(CommInstance);
+                                        _LPM = new CDP(CommInstance);
                                     else if (typeResp.Result.ToUpper().Contains("DPS-EX") || typeResp.Result.ToUpper().Contains("DS"))
-                                        _LPM = new Selbera.Comm.Data.CDP.DPSEX(CommInstance);
+                                        _LPM = new DPSEXBase(CommInstance);
 
                                     _LPM.Address = 130;
                                 }
@@ -463,9 +465,9 @@ namespace Selbera.Comm.Devices
                             if (typeResp.IsCorrect)
                             {
                                 if (typeResp.Result.ToUpper().Contains("CDP") || typeResp.Result.ToUpper().Contains("PMK"))
-                                    _EPM_A = new Selbera.Comm.Data.CDP.CDPBase(CommInstance);
+                                    _EPM_A = new CDP(CommInstance);
                                 else if (typeResp.Result.ToUpper().Contains("DPS-EX"))
-                                    _EPM_A = new Selbera.Comm.Data.CDP.DPSEX(CommInstance);
+                                    _EPM_A = new DPSEXBase(CommInstance);
 
                                 _EPM_A.Address = 131;
                             }
@@ -499,9 +501,9 @@ namespace Selbera.Comm.Devices
                             if (typeResp.IsCorrect)
                             {
                                 if (typeResp.Result.ToUpper().Contains("CDP") || typeResp.Result.ToUpper().Contains("PMK"))
-                                    _EPM_B = new Selbera.Comm.Data.CDP.CDPBase(CommInstance);
+                                    _EPM_B = new CDP(CommInstance);
                                 else if (typeResp.Result.ToUpper().Contains("DPS-EX"))
-                                    _EPM_B = new Selbera.Comm.Data.CDP.DPSEX(CommInstance);
+                                    _EPM_B = new DPSEXBase(CommInstance);
 
                                 _EPM_B.Address = 132;
                             }
@@ -1088,12 +1090,6 @@ namespace Selbera.Comm.Devices
 
         public ConSTBaseDevice(string serialPortName, DefaultDeviceCommSettings settings)
             : base(serialPortName, settings)
-        {
-
-        }
-
-        public ConSTBaseDevice(ushort vid, ushort pid, string location)
-            : base(vid, pid, location)
         {
 
         }
