@@ -48,11 +48,6 @@ namespace Microsoft.Research.DynamicDataDisplay
             set { visible = value; area.InvalidateVisual(); }
         }
 
-        internal IEnumerable<LineGraph> Graphs
-        {
-            get { return graphs; }
-        }
-
         internal void AddGraph(LineGraph graph)
         {
             graphs.Add(graph);
@@ -114,16 +109,15 @@ namespace Microsoft.Research.DynamicDataDisplay
         public double LegendLeft { get; set; }
     }
 
-    /// <summary>A line graph: a data source drawn with a pen, and its description.</summary>
+    /// <summary>A line graph: a data source drawn with a pen.</summary>
     public class LineGraph
     {
         private readonly IPointDataSource source;
 
-        internal LineGraph(IPointDataSource source, double thickness, string description)
+        internal LineGraph(IPointDataSource source, double thickness)
         {
             this.source = source;
             Thickness = thickness;
-            Description = description;
             Stroke = Brushes.Blue;
             source.DataChanged += delegate { if (Changed != null) Changed(this, EventArgs.Empty); };
         }
@@ -131,8 +125,6 @@ namespace Microsoft.Research.DynamicDataDisplay
         internal event EventHandler Changed;
 
         public double Thickness { get; private set; }
-
-        public string Description { get; private set; }
 
         public Brush Stroke { get; set; }
 
@@ -146,7 +138,7 @@ namespace Microsoft.Research.DynamicDataDisplay
     {
         public static LineGraph AddLineGraph(this ChartPlotter plotter, IPointDataSource pointSource, double lineThickness, string description)
         {
-            LineGraph graph = new LineGraph(pointSource, lineThickness, description);
+            LineGraph graph = new LineGraph(pointSource, lineThickness);
             plotter.AddGraph(graph);
             return graph;
         }
