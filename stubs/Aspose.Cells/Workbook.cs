@@ -419,7 +419,7 @@ namespace Aspose.Cells
                 CellRangeAddress region = sheet.Npoi.GetMergedRegion(i);
                 if (region.IsInRange(Row, Column))
                 {
-                    return new Range(region.FirstRow, region.FirstColumn, region.LastRow - region.FirstRow + 1, region.LastColumn - region.FirstColumn + 1);
+                    return new Range(region.FirstColumn, region.LastColumn - region.FirstColumn + 1);
                 }
             }
             return null;
@@ -433,19 +433,13 @@ namespace Aspose.Cells
 
     public class Range
     {
-        internal Range(int firstRow, int firstColumn, int rowCount, int columnCount)
+        internal Range(int firstColumn, int columnCount)
         {
-            FirstRow = firstRow;
             FirstColumn = firstColumn;
-            RowCount = rowCount;
             ColumnCount = columnCount;
         }
 
-        public int FirstRow { get; private set; }
-
         public int FirstColumn { get; private set; }
-
-        public int RowCount { get; private set; }
 
         public int ColumnCount { get; private set; }
     }
