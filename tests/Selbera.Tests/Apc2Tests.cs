@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices;
@@ -30,7 +29,7 @@ namespace Selbera.Tests
 
         public Apc2Tests()
         {
-            _boardPort = FreePort();
+            _boardPort = InstrumentSimulator.FreePort();
             _simulator = new InstrumentSimulator("apc2", "serial=APC2X0042", "model=APC2-2000", "version=APC2 V1.02", "board_port=" + _boardPort);
             _apc2 = new APC2Device(_simulator.Address, _simulator.Port);
         }
@@ -39,15 +38,6 @@ namespace Selbera.Tests
         {
             _apc2.Close();
             _simulator.Dispose();
-        }
-
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         [Fact]
@@ -94,12 +84,8 @@ namespace Selbera.Tests
 
         private PressureControllerData_AllData WaitStable()
         {
-            iResponse<PressureControllerData_AllData> data = _apc2.GetPressureControllerData_AllData();
-            for (int i = 0; i < 50 && data.IsCorrect && data.Result.StableState != PressureStableState.Stabled; i++)
-            {
-                Thread.Sleep(100);
-                data = _apc2.GetPressureControllerData_AllData();
-            }
+            iResponse<PressureControllerData_AllData> data = InstrumentSimulator.WaitFor(() => _apc2.GetPressureControllerData_AllData(),
+                d => !d.IsCorrect || d.Result.StableState == PressureStableState.Stabled);
             Assert.True(data.IsCorrect);
             Assert.Equal(PressureStableState.Stabled, data.Result.StableState);
             return data.Result;

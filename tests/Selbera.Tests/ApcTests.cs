@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Net.Sockets;
@@ -50,18 +49,6 @@ namespace Selbera.Tests
                     reply.Append((char)b);
                 return reply.ToString();
             }
-        }
-
-        private static T WaitFor<T>(Func<T> read, Func<T, bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            T value = read();
-            while (!done(value) && watch.ElapsedMilliseconds < 5000)
-            {
-                Thread.Sleep(20);
-                value = read();
-            }
-            return value;
         }
 
         [Fact]
@@ -114,7 +101,7 @@ namespace Selbera.Tests
             Assert.Equal(PressureControlMode.Control, _apc.GetPressureControlMode().Result);
             Assert.Equal(500, _apc.GetTargetPressure().Result.Value, 3);
 
-            iResponse<PressureControllerData_PressureData> data = WaitFor(() => _apc.GetPressureControllerData_PressureData(),
+            iResponse<PressureControllerData_PressureData> data = InstrumentSimulator.WaitFor(() => _apc.GetPressureControllerData_PressureData(),
                 d => d.IsCorrect && d.Result.StableState == PressureStableState.Stable);
             Assert.InRange(data.Result.CurrentPressure.Value, 499, 501);
 

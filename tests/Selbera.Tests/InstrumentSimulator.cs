@@ -66,6 +66,19 @@ namespace Selbera.Tests
             return port;
         }
 
+        /// <summary>Reads until done says so, for at most 5 s; gives the last value read.</summary>
+        public static T WaitFor<T>(Func<T> read, Func<T, bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            T value = read();
+            while (!done(value) && watch.ElapsedMilliseconds < 5000)
+            {
+                System.Threading.Thread.Sleep(20);
+                value = read();
+            }
+            return value;
+        }
+
         private static string FindScript()
         {
             DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);

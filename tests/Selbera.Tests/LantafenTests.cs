@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -51,18 +50,6 @@ namespace Selbera.Tests
             Assert.True(_lantafen.StartScanChannels(scan).IsCorrect);
         }
 
-        private static T WaitFor<T>(Func<T> read, Func<T, bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            T value = read();
-            while (!done(value) && watch.ElapsedMilliseconds < 5000)
-            {
-                Thread.Sleep(20);
-                value = read();
-            }
-            return value;
-        }
-
         [Fact]
         public void ConnectAndIdentify()
         {
@@ -109,7 +96,7 @@ namespace Selbera.Tests
         public void ScansReadsJsonAndProtobufReadingsAndPauses()
         {
             ConfigureAndScan();
-            iResponse<List<DIReading>> json = WaitFor(() => _lantafen.GetMeasureValues(5), r => r.IsCorrect && r.Result[0].Values.Count == 5);
+            iResponse<List<DIReading>> json = InstrumentSimulator.WaitFor(() => _lantafen.GetMeasureValues(5), r => r.IsCorrect && r.Result[0].Values.Count == 5);
             Assert.Equal(new[] { "CH1-01", "CH1-02" }, json.Result.Select(r => r.ChannelName));
             DITemperatureReading tc = Assert.IsType<DITemperatureReading>(json.Result[0]);
             Assert.Equal(1001, tc.TempUnit);
@@ -143,7 +130,7 @@ namespace Selbera.Tests
             ConfigureAndScan();
             Assert.True(_lantafen.SetDAQScanConfig(new DAQScanConfig(100, NPLCType.Fast)).IsCorrect);
             Assert.True(_lantafen.StartDAQScan().IsCorrect);
-            Assert.Equal(DAQScanState.FinishScan, WaitFor(() => _lantafen.GetDAQScanState().Result, s => s == DAQScanState.FinishScan));
+            Assert.Equal(DAQScanState.FinishScan, InstrumentSimulator.WaitFor(() => _lantafen.GetDAQScanState().Result, s => s == DAQScanState.FinishScan));
 
             Assert.Equal(1, _lantafen.GetDAQFilesCount().Result);
             FileResultItem item = _lantafen.GetDAQFilesInfo(0, 1).Result.Single();
