@@ -71,7 +71,6 @@ namespace Selbera.HID
                         Vid = device.VendorID,
                         Pid = device.ProductID,
                         Manufacturer = ReadString(device.GetManufacturer),
-                        Product = ReadString(device.GetProductName),
                         SerialNumber = ReadString(device.GetSerialNumber),
                         DevicePath = device.DevicePath
                     });

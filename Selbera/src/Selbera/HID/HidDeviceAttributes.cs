@@ -8,7 +8,6 @@ namespace Selbera.HID
         public int Vid { get; set; }
         public int Pid { get; set; }
         public string Manufacturer { get; set; }
-        public string Product { get; set; }
         public string SerialNumber { get; set; }
         public string DevicePath { get; set; }
     }

@@ -41,7 +41,6 @@ namespace Selbera.HID
                     Vid = int.Parse(fields[1], NumberStyles.HexNumber),
                     Pid = int.Parse(fields[2], NumberStyles.HexNumber),
                     Manufacturer = fields[3],
-                    Product = fields[4],
                     SerialNumber = fields[5],
                     DevicePath = PathPrefix + endpoint
                 });
