@@ -132,7 +132,7 @@ namespace UpdateWMDToHID.Tests
                 Assert.True(wmdHID.ReadNetJoined() && wmdHID.SetShortAddress());
 
                 string[] propertys = wmdHID.GetMeters().Select(m => m.Split(':')).Single(p => p.Length >= 7 && p[0].ToLower() == "device" && p[4] == "01");
-                UC_HID gauge = new UC_HID { UniqueAddress = propertys[6], Address = propertys[1], MAC = propertys[2].Contains("0x") ? propertys[2].Remove(0, 2) : propertys[2] };
+                UC_HID gauge = new UC_HID { Address = propertys[1], MAC = propertys[2].Contains("0x") ? propertys[2].Remove(0, 2) : propertys[2] };
                 string val;
                 Assert.True(wmdHID.ReadPressure(gauge, out val));
                 Assert.Equal("101.325 kPa", val);
