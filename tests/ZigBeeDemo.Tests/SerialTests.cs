@@ -1,7 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using ZigBeeDemo;
+using Selbera.Tests;
 using Xunit;
 
 namespace ZigBeeDemo.Tests
@@ -13,24 +13,15 @@ namespace ZigBeeDemo.Tests
     public class SerialTests : IDisposable
     {
         private readonly string port = Path.Combine(Path.GetTempPath(), "ttyWMD" + Guid.NewGuid().ToString("N").Substring(0, 8));
-        private readonly Process simulator;
+        private readonly InstrumentSimulator simulator;
 
         public SerialTests()
         {
-            string script = Path.Combine(Simulator.RepositoryRoot(), "stubs", "devices", "simulator.py");
-            ProcessStartInfo info = new ProcessStartInfo("python3", string.Format("\"{0}\" --family wmd --pty \"{1}\" --option mode=serial --option channel=11", script, port));
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
-            simulator = Process.Start(info);
-            string ready = simulator.StandardOutput.ReadLine();
-            Assert.StartsWith("READY ", ready);
+            simulator = InstrumentSimulator.OnPty(port, "wmd", "mode=serial", "channel=11");
         }
 
         public void Dispose()
         {
-            if (!simulator.HasExited)
-                simulator.Kill();
-            simulator.WaitForExit(2000);
             simulator.Dispose();
             if (File.Exists(port))
                 File.Delete(port);

@@ -1,7 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Text;
+using Selbera.Tests;
 using Xunit;
 
 namespace ZigBeeDemo.Tests
@@ -13,41 +12,20 @@ namespace ZigBeeDemo.Tests
     /// </summary>
     public sealed class Simulator : IDisposable
     {
-        private readonly Process process;
+        private readonly InstrumentSimulator simulator;
         private readonly string devicesFile = Path.Combine(Path.GetTempPath(), "zb-hid-" + Guid.NewGuid().ToString("N") + ".txt");
 
         public Simulator()
         {
-            string script = Path.Combine(RepositoryRoot(), "stubs", "devices", "simulator.py");
-            ProcessStartInfo info = new ProcessStartInfo("python3", string.Format("\"{0}\" --family wmdlog --tcp 0 --option gauges=2 --option join_delay=0.2 --option logged=20 --option log_interval=5 --option pressure=101.3", script));
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
-            process = Process.Start(info);
-            string ready = process.StandardOutput.ReadLine();
-            if (ready == null || !ready.StartsWith("READY "))
-                throw new InvalidOperationException("The simulator did not start: " + ready);
-            Port = int.Parse(ready.Substring(6));
-            File.WriteAllText(devicesFile, "127.0.0.1:" + Port + "\n");
+            simulator = new InstrumentSimulator("wmdlog", "gauges=2", "join_delay=0.2", "logged=20", "log_interval=5", "pressure=101.3");
+            File.WriteAllText(devicesFile, "127.0.0.1:" + simulator.Port + "\n");
             Environment.SetEnvironmentVariable("SELBERA_HID_DEVICES", devicesFile);
-        }
-
-        public int Port { get; private set; }
-
-        public static string RepositoryRoot()
-        {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (dir != null && !File.Exists(Path.Combine(dir, "stubs", "devices", "simulator.py")))
-                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-            return dir;
         }
 
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("SELBERA_HID_DEVICES", null);
-            if (!process.HasExited)
-                process.Kill();
-            process.WaitForExit(2000);
-            process.Dispose();
+            simulator.Dispose();
             File.Delete(devicesFile);
         }
     }
