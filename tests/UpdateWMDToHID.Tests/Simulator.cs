@@ -1,39 +1,29 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 
 namespace UpdateWMDToHID.Tests
 {
     /// <summary>
-    /// Runs stubs/devices/simulator.py with the family wmd (the wireless receiver) on a free loopback port or on a
-    /// pseudo-terminal linked at a /dev/ttyUSB path, and ends it on Dispose.
+    /// Runs stubs/devices/simulator.py (through Selbera.Tests' InstrumentSimulator) with the family wmd (the wireless
+    /// receiver) on a free loopback port or on a pseudo-terminal linked at a /dev/ttyUSB path, and ends it on Dispose.
     /// </summary>
     sealed class Simulator : IDisposable
     {
-        readonly Process process;
+        readonly Selbera.Tests.InstrumentSimulator simulator;
 
         public string Endpoint { get; private set; }
 
-        Simulator(string transport, string[] options)
+        Simulator(Selbera.Tests.InstrumentSimulator simulator, string endpoint)
         {
-            string script = Path.Combine(RepositoryRoot(), "stubs", "devices", "simulator.py");
-            string args = string.Format("\"{0}\" --family wmd {1}", script, transport);
-            foreach (string option in options)
-                args += string.Format(" --option \"{0}\"", option);
-            var psi = new ProcessStartInfo("python3", args) { UseShellExecute = false, RedirectStandardOutput = true };
-            process = Process.Start(psi);
-            string ready = process.StandardOutput.ReadLine();
-            if (ready == null || !ready.StartsWith("READY "))
-                throw new InvalidOperationException("simulator did not start: " + ready);
-            Endpoint = ready.Substring(6);
+            this.simulator = simulator;
+            Endpoint = endpoint;
         }
 
         /// <summary>The HID receiver on TCP; Endpoint is "127.0.0.1:port".</summary>
         public static Simulator Tcp(params string[] options)
         {
-            var simulator = new Simulator("--tcp 0", options);
-            simulator.Endpoint = "127.0.0.1:" + simulator.Endpoint;
-            return simulator;
+            var simulator = new Selbera.Tests.InstrumentSimulator("wmd", options);
+            return new Simulator(simulator, "127.0.0.1:" + simulator.Port);
         }
 
         /// <summary>The serial receiver on a pseudo-terminal linked at a free /dev/ttyUSB9n; Endpoint is that path.</summary>
@@ -43,27 +33,14 @@ namespace UpdateWMDToHID.Tests
             {
                 string path = "/dev/ttyUSB" + n;
                 if (!File.Exists(path))
-                    return new Simulator("--pty " + path, options);
+                    return new Simulator(Selbera.Tests.InstrumentSimulator.OnPty(path, "wmd", options), path);
             }
             throw new InvalidOperationException("no free /dev/ttyUSB9n");
         }
 
-        static string RepositoryRoot()
-        {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (dir != null && !File.Exists(Path.Combine(dir, "stubs", "devices", "simulator.py")))
-                dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            return dir;
-        }
-
         public void Dispose()
         {
-            if (!process.HasExited)
-            {
-                process.Kill();
-                process.WaitForExit(5000);
-            }
-            process.Dispose();
+            simulator.Dispose();
             // A killed simulator leaves its /dev link behind.
             if (Endpoint.StartsWith("/dev/"))
                 File.Delete(Endpoint);
