@@ -489,9 +489,9 @@ namespace Selbera.Comm.Devices
                     }
                     // In absolute mode, venting is complete when the reading is within 0.1 of
                     // atmosphere. For example, a reading of 101.35 against an atmosphere of 101.30
-                    // gives a difference of 0.05 and ends the wait. The threshold is applied in
-                    // the unit of the reading.
-                    if (Math.Abs(p.Result.Value - a.Result.ToUnit(p.Result.Unit).Value) < 0.1) break;
+                    // gives a difference of 0.05 and ends the wait. The threshold is applied to
+                    // Value in whatever unit the subtraction yields.
+                    if (Math.Abs((p.Result - a.Result).Value) < 0.1) break;
                 }
                 else
                 {

@@ -80,6 +80,12 @@ namespace Selbera.Domain.Mechanics
             return a.CompareTo(b) >= 0;
         }
 
+        /// <summary>The difference, in the unit of a.</summary>
+        public static Pressure operator -(Pressure a, Pressure b)
+        {
+            return new Pressure(a.Value - (b.Unit == a.Unit ? b.Value : b.ToUnit(a.Unit).Value), a.Unit);
+        }
+
         public override string ToString()
         {
             return Value.ToString(CultureInfo.InvariantCulture) + (Unit == null ? "" : Unit.Symbol);
