@@ -23,10 +23,8 @@ namespace WizardBase
         private int currentStepIndex = -1;
 
         public event WizardNextButtonClickEventHandler NextButtonClick;
-        public event WizardClickEventHandler BackButtonClick;
         public event WizardClickEventHandler CancelButtonClick;
         public event WizardClickEventHandler FinishButtonClick;
-        public event EventHandler CurrentStepIndexChanged;
 
         public WizardControl()
         {
@@ -82,7 +80,6 @@ namespace WizardBase
                 btnBack.Enabled = value > 0 && !(step is FinishStep);
                 btnNext.Text = value == steps.Count - 1 ? "Finish" : "Next >";
                 btnCancel.Enabled = !(step is FinishStep);
-                if (CurrentStepIndexChanged != null) CurrentStepIndexChanged(this, EventArgs.Empty);
             }
         }
 
@@ -90,12 +87,6 @@ namespace WizardBase
         {
             get { return btnNext.Enabled; }
             set { btnNext.Enabled = value; }
-        }
-
-        public bool BackButtonEnabled
-        {
-            get { return btnBack.Enabled; }
-            set { btnBack.Enabled = value; }
         }
 
         public void Next()
@@ -113,9 +104,7 @@ namespace WizardBase
 
         public void Back()
         {
-            WizardClickEventArgs args = new WizardClickEventArgs();
-            if (BackButtonClick != null) BackButtonClick(this, args);
-            if (!args.Cancel) CurrentStepIndex = currentStepIndex - 1;
+            CurrentStepIndex = currentStepIndex - 1;
         }
 
         private void Cancel()
