@@ -97,7 +97,7 @@ namespace WizardBase
                 if (FinishButtonClick != null) FinishButtonClick(this, finish);
                 return;
             }
-            WizardNextButtonClickEventArgs args = new WizardNextButtonClickEventArgs(currentStepIndex, currentStepIndex + 1);
+            WizardNextButtonClickEventArgs args = new WizardNextButtonClickEventArgs(currentStepIndex + 1);
             if (NextButtonClick != null) NextButtonClick(this, args);
             if (!args.Cancel) CurrentStepIndex = args.NextStepIndex;
         }
