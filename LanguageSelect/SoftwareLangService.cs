@@ -1,5 +1,3 @@
-// Stand-in for the LanguageSelect library (the language service 006 and 014 start through, not to be had):
-// written from its callers, only the members they use.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
