@@ -79,6 +79,8 @@ namespace LiveUpdater.Tests
                 controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
             };
             timer.Start();
+            // Mono's dialog opens in its last folder or the Desktop and stops on a message box where that folder is missing.
+            Get<OpenFileDialog>(form, "openFileDialog1").InitialDirectory = Path.GetDirectoryName(fileName);
             Click(form, handler);
             timer.Dispose();
         }
