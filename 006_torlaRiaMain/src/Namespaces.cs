@@ -1,0 +1,2 @@
+// Namespaces that 006's files name in using directives but that hold none of the types those files use:
+// declared empty, so that the using lines compile.
