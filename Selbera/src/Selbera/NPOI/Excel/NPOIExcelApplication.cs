@@ -7,14 +7,15 @@ using NPOI.SS.UserModel;
 using NPOI.HPSF;
 using NPOI.HSSF.UserModel;
 using NPOI.HSSF.Util;
+using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
 using System.Windows.Forms;
+using BorderStyle = NPOI.SS.UserModel.BorderStyle;
+using HorizontalAlignment = NPOI.SS.UserModel.HorizontalAlignment;
 using System.IO;
 using System.Data;
-using SystemEx;
-using torlaRia.Main.Instrument;
 
-namespace torlaRia.Main.NPOIExport
+namespace Selbera.NPOI.Excel
 {
     public enum ExcelFormat
     {
@@ -23,11 +24,10 @@ namespace torlaRia.Main.NPOIExport
     }
 
     /// <summary>
-    /// Wraps one NPOI workbook; the workbook is created on first use of Workbook or by an explicit
-    /// InitializeWorkbook call, and most methods use the field directly, so they need one of those
-    /// to have run first.
+    /// Wraps one NPOI workbook, read from a template or report file by the constructor; the exports
+    /// fill it by cell location and write it to a new file.
     /// </summary>
-    public class NPOIExcelReport
+    public class NPOIExcelApplication
     {
         private string _DataFieldFlag = @"#";
         public string DataFieldFlag
@@ -62,6 +62,18 @@ namespace torlaRia.Main.NPOIExport
             }
         }
         #endregion
+
+        /// <summary>
+        /// Reads the whole file (.xls or .xlsx) and closes it, so the file may be deleted or written over
+        /// while the workbook is in use.
+        /// </summary>
+        public NPOIExcelApplication(string excelFileName)
+        {
+            using (FileStream fs = new FileStream(excelFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
+            {
+                workbook = WorkbookFactory.Create(fs);
+            }
+        }
 
         #region  ====Method=====
         /// <summary>
@@ -259,8 +271,8 @@ namespace torlaRia.Main.NPOIExport
             font.FontName = "宋体";
             font.Boldweight = (short)FontBoldWeight.Bold;
             ICellStyle cellStyle = workbook.CreateCellStyle();
-            cellStyle.Alignment = HorizontalAlignment.CENTER;
-            cellStyle.VerticalAlignment = VerticalAlignment.CENTER;
+            cellStyle.Alignment = HorizontalAlignment.Center;
+            cellStyle.VerticalAlignment = VerticalAlignment.Center;
             cellStyle.SetFont(font);
 
             //写入列标题
@@ -511,10 +523,10 @@ namespace torlaRia.Main.NPOIExport
             // The top, bottom, left and right arguments are ignored; all four sides become
             // DASH_DOT. The style object is changed in place, so every cell sharing it changes
             // too.
-            cell.CellStyle.BorderTop = BorderStyle.DASH_DOT;
-            cell.CellStyle.BorderBottom = BorderStyle.DASH_DOT;
-            cell.CellStyle.BorderLeft = BorderStyle.DASH_DOT;
-            cell.CellStyle.BorderRight = BorderStyle.DASH_DOT;
+            cell.CellStyle.BorderTop = BorderStyle.DashDot;
+            cell.CellStyle.BorderBottom = BorderStyle.DashDot;
+            cell.CellStyle.BorderLeft = BorderStyle.DashDot;
+            cell.CellStyle.BorderRight = BorderStyle.DashDot;
            
 
               int i= cell.CellStyle.Index;
@@ -570,15 +582,165 @@ namespace torlaRia.Main.NPOIExport
         #endregion
 
         #endregion
+        #region 按位置设值、批注图片、公式、工作表
+        /// <summary>
+        /// 按位置设值: each value goes to the cell at its Row and Column of the sheet (created when missing).
+        /// Numbers and booleans are written as such, everything else as its text (null as empty text).
+        /// </summary>
+        public bool SetDataByLocation(List<NPOIValue> data, string sheetName)
+        {
+            ISheet sheet = GetOrCreateSheet(sheetName);
+            if (data == null) return true;
+            foreach (NPOIValue p in data)
+            {
+                ICell cell = GetOrCreateCell(GetOrCreateRow(sheet, p.Row), p.Column);
+                switch (p.Value is Enum ? TypeCode.Object : Convert.GetTypeCode(p.Value))
+                {
+                    case TypeCode.Boolean:
+                        cell.SetCellValue((bool)p.Value);
+                        break;
+                    case TypeCode.SByte: case TypeCode.Byte: case TypeCode.Int16: case TypeCode.UInt16:
+                    case TypeCode.Int32: case TypeCode.UInt32: case TypeCode.Int64: case TypeCode.UInt64:
+                    case TypeCode.Single: case TypeCode.Double: case TypeCode.Decimal:
+                        cell.SetCellValue(Convert.ToDouble(p.Value));
+                        break;
+                    default:
+                        cell.SetCellValue(Convert.ToString(p.Value));
+                        break;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 批注图片: puts the picture over the cell whose comment reads commentName (over its whole merged
+        /// area when the cell is merged) and removes that comment. False when the sheet or comment is missing.
+        /// </summary>
+        public bool InsertCommentPicture(string sheetName, string commentName, Image picture)
+        {
+            ISheet sheet = workbook.GetSheet(sheetName);
+            if (sheet == null || picture == null) return false;
+            foreach (IRow row in sheet)
+            {
+                foreach (ICell cell in row.Cells)
+                {
+                    if (cell.CellComment == null || cell.CellComment.String.String.Trim() != commentName)
+                        continue;
+                    CellRangeAddress area = new CellRangeAddress(cell.RowIndex, cell.RowIndex, cell.ColumnIndex, cell.ColumnIndex);
+                    for (int i = 0; i < sheet.NumMergedRegions; i++)
+                    {
+                        if (sheet.GetMergedRegion(i).IsInRange(cell.RowIndex, cell.ColumnIndex))
+                            area = sheet.GetMergedRegion(i);
+                    }
+                    using (MemoryStream ms = new MemoryStream())
+                    {
+                        picture.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                        int pictureIndex = workbook.AddPicture(ms.ToArray(), PictureType.PNG);
+                        IClientAnchor anchor = workbook.GetCreationHelper().CreateClientAnchor();
+                        anchor.Col1 = area.FirstColumn;
+                        anchor.Row1 = area.FirstRow;
+                        anchor.Col2 = area.LastColumn + 1;
+                        anchor.Row2 = area.LastRow + 1;
+                        sheet.CreateDrawingPatriarch().CreatePicture(anchor, pictureIndex);
+                    }
+                    cell.RemoveCellComment();
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 公式转值: evaluates every formula of the sheet and puts its result in the cell in place of the
+        /// formula, so later changes to the cells it read no longer change it.
+        /// </summary>
+        public void EvaluateAndOverwriteCells(string sheetName)
+        {
+            ISheet sheet = workbook.GetSheet(sheetName);
+            if (sheet == null) return;
+            IFormulaEvaluator evaluator = workbook.GetCreationHelper().CreateFormulaEvaluator();
+            foreach (IRow row in sheet)
+            {
+                foreach (ICell cell in row.Cells)
+                {
+                    if (cell.CellType == CellType.Formula)
+                        evaluator.EvaluateInCell(cell);
+                }
+            }
+        }
+
+        public void SetSheetsVisible(List<string> sheetNames)
+        {
+            SetSheetsHidden(sheetNames, SheetState.Visible);
+        }
+
+        public void SetSheetsHidden(List<string> sheetNames)
+        {
+            SetSheetsHidden(sheetNames, SheetState.Hidden);
+        }
+
+        private void SetSheetsHidden(List<string> sheetNames, SheetState state)
+        {
+            foreach (string name in sheetNames)
+            {
+                int index = workbook.GetSheetIndex(name);
+                if (index >= 0)
+                    workbook.SetSheetHidden(index, state);
+            }
+        }
+
+        /// <summary>
+        /// 设置打开时显示的工作表
+        /// </summary>
+        public void SetActiveSheet(string sheetName)
+        {
+            int index = workbook.GetSheetIndex(sheetName);
+            if (index < 0) return;
+            for (int i = 0; i < workbook.NumberOfSheets; i++)
+                workbook.GetSheetAt(i).IsSelected = i == index;
+            workbook.SetActiveSheet(index);
+        }
+
+        public List<ISheet> GetSheets(List<string> sheetNames)
+        {
+            List<ISheet> sheets = new List<ISheet>();
+            foreach (string name in sheetNames)
+            {
+                ISheet sheet = workbook.GetSheet(name);
+                if (sheet != null)
+                    sheets.Add(sheet);
+            }
+            return sheets;
+        }
+
+        /// <summary>
+        /// The 0-based index of the sheet's last row; -1 when the sheet is missing.
+        /// </summary>
+        public int GetSheetLastRowNumber(string sheetName)
+        {
+            ISheet sheet = workbook.GetSheet(sheetName);
+            return sheet == null ? -1 : sheet.LastRowNum;
+        }
+        #endregion
+
         /// <summary>
         /// 创建EXCEL
         /// </summary>
         /// <param name="fileName">文件名</param>
         public void WriteToFile(String fileName)
         {
-            // Formulas are marked for recalculation so values filled into a template update when
-            // the file is opened in Excel.
-            for (int i = 0; i < workbook.NumberOfSheets; i++)
+            WriteToFile(fileName, true);
+        }
+
+        /// <summary>
+        /// 创建EXCEL
+        /// </summary>
+        /// <param name="fileName">文件名</param>
+        /// <param name="forceFormulaRecalculation">formulas are marked for recalculation, so values filled
+        /// into a template update when the file is opened in Excel</param>
+        public void WriteToFile(String fileName, bool forceFormulaRecalculation)
+        {
+            for (int i = 0; i < workbook.NumberOfSheets && forceFormulaRecalculation; i++)
                 workbook.GetSheetAt(i).ForceFormulaRecalculation = true;
             // FileMode.Create overwrites an existing file. If Write throws, the stream is left
             // open.
