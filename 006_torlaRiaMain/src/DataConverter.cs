@@ -107,5 +107,32 @@ namespace torlaRia.Main
             value = 0;
             return decimal.TryParse(ObjectToString(obj), out value);
         }
+
+        // The members below are the library's (Selbera.Domain.DataProcessing.DataConverter), which 006's callers
+        // reach under this class's name.
+        public static decimal ToDecimal(string value)
+        {
+            return Selbera.Domain.DataProcessing.DataConverter.ToDecimal(value);
+        }
+
+        public static DateTime ICStringToDateTime(string icStr)
+        {
+            return Selbera.Domain.DataProcessing.DataConverter.ICStringToDateTime(icStr);
+        }
+
+        public static double Round(double value, int digits)
+        {
+            return Selbera.Domain.DataProcessing.DataConverter.Round(value, digits);
+        }
+
+        public static double RoundDouble(double value, int digits)
+        {
+            return Selbera.Domain.DataProcessing.DataConverter.RoundDouble(value, digits);
+        }
+
+        public static double Round45(double value, int digits)
+        {
+            return Selbera.Domain.DataProcessing.DataConverter.Round45(value, digits);
+        }
     }
 }

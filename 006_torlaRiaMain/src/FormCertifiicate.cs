@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using torlaRia.Main.Properties;
 using torlaRia.Main.Resource;
 using System.IO;
 namespace torlaRia.Main

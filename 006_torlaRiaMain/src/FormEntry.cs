@@ -12,6 +12,7 @@ using SystemEx.ICEZipLib;
 using System.Text;
 using LanguageSelect;
 using Selbera.Drivers.DriverInstaller;
+using ZigBeeDemo;
 namespace torlaRia.Main {
     public partial class FormEntry : Form {
         public delegate void RebootSystemDelegate(Form mainForm);

@@ -1,4 +1,4 @@
-// Replacement for Aspose.Cells (a paid library, not to be used): the members 014 (and 006) call, working on an
+// Replacement for Aspose.Cells (a paid library, not to be used): the members 014 and 006 call, working on an
 // NPOI workbook (.xls/.xlsx); Save to a .pdf file renders the visible sheets' cells through PDFsharp (PdfRenderer.cs).
 using System;
 using System.Collections;
@@ -114,6 +114,25 @@ namespace Aspose.Cells
         public Worksheet Add(string sheetName)
         {
             return new Worksheet(workbook, workbook.Npoi.CreateSheet(sheetName));
+        }
+
+        public void RemoveAt(string sheetName)
+        {
+            workbook.Npoi.RemoveSheetAt(workbook.Npoi.GetSheetIndex(sheetName));
+        }
+
+        /// <summary>The sheet shown when the file is opened.</summary>
+        public int ActiveSheetIndex
+        {
+            get { return workbook.Npoi.ActiveSheetIndex; }
+            set
+            {
+                for (int i = 0; i < Count; i++)
+                {
+                    workbook.Npoi.GetSheetAt(i).IsSelected = i == value;
+                }
+                workbook.Npoi.SetActiveSheet(value);
+            }
         }
 
         public IEnumerator<Worksheet> GetEnumerator()
@@ -304,6 +323,24 @@ namespace Aspose.Cells
             }
         }
 
+        /// <summary>The cell at the last data row and the last data column, or null when the sheet holds no data.</summary>
+        public Cell LastCell
+        {
+            get
+            {
+                int row = MaxDataRow;
+                return row < 0 ? null : this[row, MaxDataColumn];
+            }
+        }
+
+        /// <summary>The range between two cells named such as "A1" and "H40".</summary>
+        public Range CreateRange(string upperLeftCell, string lowerRightCell)
+        {
+            CellReference first = new CellReference(upperLeftCell);
+            CellReference last = new CellReference(lowerRightCell);
+            return new Range(sheet, new CellRangeAddress(first.Row, last.Row, first.Col, last.Col));
+        }
+
         public void Merge(int firstRow, int firstColumn, int totalRows, int totalColumns)
         {
             sheet.Npoi.AddMergedRegion(new CellRangeAddress(firstRow, firstRow + totalRows - 1, firstColumn, firstColumn + totalColumns - 1));
@@ -406,6 +443,27 @@ namespace Aspose.Cells
             }
         }
 
+        public void PutValue(string value)
+        {
+            GetOrCreate().SetCellValue(value);
+        }
+
+        public void PutValue(double value)
+        {
+            GetOrCreate().SetCellValue(value);
+        }
+
+        /// <summary>A copy of the cell's style; SetStyle puts it on a cell.</summary>
+        public Style GetStyle()
+        {
+            return new Style(sheet.Workbook.Npoi, GetOrCreate().CellStyle);
+        }
+
+        public void SetStyle(Style style)
+        {
+            GetOrCreate().CellStyle = style.Npoi;
+        }
+
         public bool IsMerged
         {
             get { return GetMergedRange() != null; }
@@ -419,7 +477,7 @@ namespace Aspose.Cells
                 CellRangeAddress region = sheet.Npoi.GetMergedRegion(i);
                 if (region.IsInRange(Row, Column))
                 {
-                    return new Range(region.FirstColumn, region.LastColumn - region.FirstColumn + 1);
+                    return new Range(sheet, region);
                 }
             }
             return null;
@@ -433,15 +491,100 @@ namespace Aspose.Cells
 
     public class Range
     {
-        internal Range(int firstColumn, int columnCount)
+        private readonly Worksheet sheet;
+        private readonly CellRangeAddress area;
+
+        internal Range(Worksheet sheet, CellRangeAddress area)
         {
-            FirstColumn = firstColumn;
-            ColumnCount = columnCount;
+            this.sheet = sheet;
+            this.area = area;
         }
 
-        public int FirstColumn { get; private set; }
+        public int FirstColumn
+        {
+            get { return area.FirstColumn; }
+        }
 
-        public int ColumnCount { get; private set; }
+        public int ColumnCount
+        {
+            get { return area.LastColumn - area.FirstColumn + 1; }
+        }
+
+        /// <summary>Pastes the source range's values (formulas as their last result) and number formats into this
+        /// range, from its upper-left cell; the source may be in another workbook.</summary>
+        public void Copy(Range range, PasteOptions options)
+        {
+            IWorkbook workbook = sheet.Workbook.Npoi;
+            Dictionary<string, ICellStyle> styles = new Dictionary<string, ICellStyle>();
+            for (int r = 0; r <= range.area.LastRow - range.area.FirstRow; r++)
+            {
+                IRow srcRow = range.sheet.Npoi.GetRow(range.area.FirstRow + r);
+                if (options.OnlyVisibleCells && srcRow != null && srcRow.ZeroHeight) continue;
+                for (int c = 0; c < range.ColumnCount; c++)
+                {
+                    ICell src = srcRow == null ? null : srcRow.GetCell(range.area.FirstColumn + c);
+                    if (options.OnlyVisibleCells && range.sheet.Npoi.IsColumnHidden(range.area.FirstColumn + c)) continue;
+                    if (options.SkipBlanks && (src == null || !Cell.HasData(src))) continue;
+                    ICell cell = new Cell(sheet, area.FirstRow + r, area.FirstColumn + c).GetOrCreate();
+                    CellType type = src == null ? CellType.Blank : src.CellType == CellType.Formula ? src.CachedFormulaResultType : src.CellType;
+                    switch (type)
+                    {
+                        case CellType.Numeric: cell.SetCellValue(src.NumericCellValue); break;
+                        case CellType.String: cell.SetCellValue(src.StringCellValue); break;
+                        case CellType.Boolean: cell.SetCellValue(src.BooleanCellValue); break;
+                        default: cell.SetCellType(CellType.Blank); break;
+                    }
+                    if (src == null) continue;
+                    string format = src.CellStyle.GetDataFormatString();
+                    string key = cell.CellStyle.Index + "|" + format;
+                    if (!styles.ContainsKey(key))
+                    {
+                        ICellStyle style = workbook.CreateCellStyle();
+                        style.CloneStyleFrom(cell.CellStyle);
+                        style.DataFormat = workbook.CreateDataFormat().GetFormat(format);
+                        styles[key] = style;
+                    }
+                    cell.CellStyle = styles[key];
+                }
+            }
+        }
+    }
+
+    public enum PasteType
+    {
+        ValuesAndNumberFormats
+    }
+
+    public class PasteOptions
+    {
+        public PasteType PasteType { get; set; }
+
+        /// <summary>Cells of hidden source rows and columns are left out.</summary>
+        public bool OnlyVisibleCells { get; set; }
+
+        /// <summary>Empty source cells leave the target cells as they are.</summary>
+        public bool SkipBlanks { get; set; }
+    }
+
+    /// <summary>A cell style (a copy, put on cells by Cell.SetStyle); Custom is its number format.</summary>
+    public class Style
+    {
+        private readonly IWorkbook workbook;
+
+        internal Style(IWorkbook workbook, ICellStyle source)
+        {
+            this.workbook = workbook;
+            Npoi = workbook.CreateCellStyle();
+            Npoi.CloneStyleFrom(source);
+        }
+
+        internal ICellStyle Npoi { get; private set; }
+
+        public string Custom
+        {
+            get { return Npoi.GetDataFormatString(); }
+            set { Npoi.DataFormat = workbook.CreateDataFormat().GetFormat(value); }
+        }
     }
 
     public static class CellsHelper

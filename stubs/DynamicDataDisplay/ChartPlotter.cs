@@ -1,5 +1,5 @@
 // Stand-in for DynamicDataDisplay (Microsoft.Research.DynamicDataDisplay: ChartPlotter and its axes, titles, cursor,
-// line graphs and ObservableDataSource), not served by a package registry here. Only the members 014 uses: the
+// line graphs and ObservableDataSource), not served by a package registry here. Only the members 014 and 006 use: the
 // plotter keeps its line graphs and a visible data rectangle and draws each graph as a polyline in that rectangle.
 using System;
 using System.Collections.Generic;
@@ -21,19 +21,34 @@ using Microsoft.Research.DynamicDataDisplay.DataSources;
 
 namespace Microsoft.Research.DynamicDataDisplay
 {
-    /// <summary>A chart: child elements (titles, cursor) in a Grid, and line graphs drawn in the Visible rectangle.</summary>
-    public class ChartPlotter : Grid
+    /// <summary>A chart: child elements (titles, cursor) laid over each other, and line graphs drawn in the Visible rectangle.</summary>
+    [ContentProperty("Children")]
+    public class ChartPlotter : ContentControl
     {
         private readonly List<LineGraph> graphs = new List<LineGraph>();
         private readonly GraphArea area;
+        private readonly Grid grid = new Grid();
         private Rect visible = new Rect(0, 0, 1, 1);
 
         public ChartPlotter()
         {
             Legend = new Legend();
+            Viewport = new Viewport2D(this);
             area = new GraphArea(this);
-            Children.Add(area);
+            grid.Children.Add(area);
+            Content = grid;
+            Children = new ObservableCollection<UIElement>();
+            Children.CollectionChanged += delegate(object sender, NotifyCollectionChangedEventArgs e)
+            {
+                if (e.OldItems != null) foreach (UIElement item in e.OldItems) grid.Children.Remove(item);
+                if (e.NewItems != null) foreach (UIElement item in e.NewItems) grid.Children.Add(item);
+            };
         }
+
+        /// <summary>The elements inside the plotter (titles, cursor), as XAML lists them.</summary>
+        public ObservableCollection<UIElement> Children { get; private set; }
+
+        public Viewport2D Viewport { get; private set; }
 
         public AxisBase VerticalAxis { get; set; }
 
@@ -100,6 +115,35 @@ namespace Microsoft.Research.DynamicDataDisplay
                     }
                 }
             }
+        }
+    }
+
+    /// <summary>The plotter's viewport: the data rectangle shown.</summary>
+    public class Viewport2D
+    {
+        private readonly ChartPlotter plotter;
+
+        internal Viewport2D(ChartPlotter plotter)
+        {
+            this.plotter = plotter;
+        }
+
+        public Rect Visible
+        {
+            get { return plotter.Visible; }
+        }
+    }
+
+    public static class DoubleExtensions
+    {
+        public static bool IsNaN(this double d)
+        {
+            return double.IsNaN(d);
+        }
+
+        public static bool IsInfinite(this double d)
+        {
+            return double.IsInfinity(d);
         }
     }
 

@@ -9,7 +9,6 @@ using torlaRia.Main.Base;
 using torlaRia.Main.Helper;
 using torlaRia.Main.ObjectModel;
 using torlaRia.Main.Override;
-using torlaRia.Main.Properties;
 using torlaRia.Main.Resource;
 using torlaRia.Main.Ribbons;
 using torlaRia.helper;

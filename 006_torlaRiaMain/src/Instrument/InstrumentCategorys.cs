@@ -75,15 +75,15 @@ namespace torlaRia.Main.Instrument
         /// </summary>
         public static Dictionary<string, Types.InstrumentCategory> dicAPCAInstruments = new Dictionary<string, Types.InstrumentCategory>
         {
-            {Resource.iResource.GetString("Gauges"),Types.InstrumentCategory.Gauge},//"压力表仪表类"
-            {Resource.iResource.GetString("DigitalGauges"),Types.InstrumentCategory.DigitalGauge},//"数字表仪表类"
+            {Resource.iResource.GetString("Gauges"),Types.InstrumentCategory.PressureDialGauge},//"压力表仪表类"
+            {Resource.iResource.GetString("DigitalGauges"),Types.InstrumentCategory.PressureDigitalGauge},//"数字表仪表类"
             {Resource.iResource.GetString("PressureTransmitters"),Types.InstrumentCategory.PressureTransmitter},//"压力变送器类"
-            {Resource.iResource.GetString("PressureTransducer"),Types.InstrumentCategory.ElectronicMano},//"电子压力计/压力传感器类"
+            {Resource.iResource.GetString("PressureTransducer"),Types.InstrumentCategory.PressureTransducer},//"电子压力计/压力传感器类"
             {Resource.iResource.GetString("PressureSwitches"),Types.InstrumentCategory.PressureSwitch},//"压力开关类"
             {Resource.iResource.GetString("IPConverters"),Types.InstrumentCategory.IPConverter},//"I/P转换器类"
             {Resource.iResource.GetString("IIConverter"),Types.InstrumentCategory.IIConverter},
-            {Resource.iResource.GetString("ElectricContactPressureGauge"),Types.InstrumentCategory.SwitchGauge},//"电接点压力表类"
-            {Resource.iResource.GetString("ValveOpeningMeter"),Types.InstrumentCategory.ValveOpening}//"阀位仪类"
+            {Resource.iResource.GetString("ElectricContactPressureGauge"),Types.InstrumentCategory.ElectricContactPressureGauge},//"电接点压力表类"
+            {Resource.iResource.GetString("ValveOpeningMeter"),Types.InstrumentCategory.ValveOpeningMeter}//"阀位仪类"
         };
 
         /// <summary>

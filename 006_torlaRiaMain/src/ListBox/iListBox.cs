@@ -6,6 +6,8 @@ using System.Drawing;
 
 namespace torlaRia.Main.ListBox
 {
+    public delegate void OnItemClickEventHandler(object sender, EventArgs e);
+
     /// <summary>
     /// Panel that stacks its child controls top to bottom in fixed-height rows and lets the user
     /// pick one item at a time.
