@@ -456,6 +456,7 @@ namespace LiveUpdater
         {
             BackgroundWorker bWorker = (BackgroundWorker)sender;
             DownloadToFiles downLoadFile = new DownloadToFiles();
+            Directory.CreateDirectory(localUpdateFilesLocation);
             //这里调用了下载zip的方法,这个方法可以被stop以至于不能成功的进行后续操作
             bool isDownLoadFileOK = downLoadFile.DownLoadFile(bWorker, Constant.SoftwareUpdateZipURL,localUpdateFilesLocation + "\\" + downloadFileName + ".tmp");
             //判断zip文件是否已经下载进电脑

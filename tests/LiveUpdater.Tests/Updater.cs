@@ -37,9 +37,9 @@ namespace LiveUpdater.Tests
 
         /// <summary>
         /// Takes the argument as LiveUpdater's Main does (decode, split into pairs,
-        /// Constant.SetConstant) and opens the form.
+        /// Constant.SetConstant) and opens the form; withoutCheck as Main gives it for UPDATEWITHOUTCHECK.
         /// </summary>
-        public static UpdaterMain Open(string argument)
+        public static UpdaterMain Open(string argument, bool withoutCheck = false)
         {
             string text = Encoding.Default.GetString(Convert.FromBase64String(argument));
             string[] sArray = text.Split(new char[2] { '&', '=' });
@@ -48,7 +48,7 @@ namespace LiveUpdater.Tests
                 argdic.Add(sArray[i], sArray[i + 1]);
             Constant.SetConstant(argdic);
 
-            UpdaterMain form = new UpdaterMain(false);
+            UpdaterMain form = new UpdaterMain(withoutCheck);
             form.Show();
             Application.DoEvents();
             return form;

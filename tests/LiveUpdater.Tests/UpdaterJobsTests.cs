@@ -137,6 +137,22 @@ namespace LiveUpdater.Tests
             }
         }
 
+        /// <summary>Started with UPDATEWITHOUTCHECK on a machine where no check ran: the download folder does not exist yet.</summary>
+        [Fact]
+        public void Update_without_check_downloads_into_a_new_folder()
+        {
+            Publish("1.2.0.0");
+            using (UpdateServer web = new UpdateServer(server))
+            {
+                opened = Updater.Open(Updater.Argument(0, Path.Combine(app, "Land.exe"), Name, "1.1.0.0", web.Url("Land.zip"), web.Url("Land.ini"), app, Company), true);
+
+                Assert.True(Updater.Pump(() => Updater.Get<Button>(opened, "btnSetup").Visible || Updater.Get<Button>(opened, "btnRetry").Visible));
+
+                Assert.Equal(Updater.Message("UPDATE_DOWNLOAD_COMPLETE_SETUP_RIGHT_NOW"), Updater.Get<Label>(opened, "label2").Text);
+                Assert.Equal(File.ReadAllBytes(Path.Combine(server, "Land.zip")), File.ReadAllBytes(Path.Combine(Local, "Land.zip")));
+            }
+        }
+
         [Fact]
         public void Download_of_a_missing_package_offers_retry()
         {
