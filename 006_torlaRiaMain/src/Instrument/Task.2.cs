@@ -218,7 +218,7 @@ namespace torlaRia.Main.Instrument
                 {
                     // For MEA output with app number ST, the tolerance is stated in the input
                     // unit. For most other types it is a percentage.
-                    if (OutputAppType == AppType.MEA && OutputAppNumber == AppMEANumber.ST)
+                    if (OutputAppType == AppType.E && OutputAppNumber == AppMEANumber.ST)
                     {
                         return string.Format("{0}{1}", aTolerance, UUT_InputUnit);
                     }
@@ -1261,7 +1261,7 @@ namespace torlaRia.Main.Instrument
                     }
                     else
                     {
-                        if (TransFunction == TransferFunction.SQRT)
+                        if (TransFunction == TransferFunction.SqRoot)
                         {
                             // An input below UUT_InputMin gives NaN from the square root, and an
                             // input range of zero divides by zero. Either way the error at that

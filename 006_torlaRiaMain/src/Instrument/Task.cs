@@ -8,7 +8,6 @@ using System.Windows.Interop;
 using Selbera.Comm.Devices;
 using System.Windows.Controls;
 using Selbera.Comm.Request;
-using HARTType = Selbera.Comm.Devices.HARTType;
 using System.Windows;
 using Selbera.Drivers.DriverInstaller;
 using Selbera.Comm.ATCInfo;
@@ -510,7 +509,7 @@ namespace torlaRia.Main.Instrument
                     // Square-root transfer applies to the scaled input for every instrument type
                     // except loop indicators; e.g. with input 0–100, output 4–20 and a point at
                     // 25, sqrt(0.25) gives 12.
-                    if (UUTTransferFunc == TransferFunction.SquareRoot && UUTType != torlaRia.Main.Instrument.InstrumentType.LoopIndicator)
+                    if (UUTTransferFunc == TransferFunction.SqRoot && UUTType != torlaRia.Main.Instrument.InstrumentType.LoopIndicator)
                     {
                         xx = (float)(Math.Sqrt((TaskCalPointList[i] - UUTInputMin) / (UUTInputMax - UUTInputMin))
                         * (UUTOutputMax - UUTOutputMin) + UUTOutputMin);

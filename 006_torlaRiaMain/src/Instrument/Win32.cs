@@ -3,7 +3,6 @@ using System.Timers;
 using System.Runtime.InteropServices;
 
 using torlaRia.Main.Resource;
-using torlaRia.Main.Type;
 using System.Windows.Forms;
 using Selbera.Domain.Device;
 

@@ -17,7 +17,7 @@ namespace torlaRia.Main.Instrument
         {
             get
             {
-                return typeof(SystemEx.Protocols.Cppi.DPCInstrument2);
+                return typeof(DPCInstrument2);
             }
         }
 
