@@ -149,7 +149,7 @@ class Instrument(scpi.Instrument):
             outs = [round(-1.0 - 0.01 * k - 0.1 * n, 3) for k in range(5)]
             self.breather.append({
                 "Guid": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-breather-%d" % n)), "Model": "BV-%d" % (n + 1),
-                "Name": "Valve %d" % (n + 1), "Sn": "BV%04d" % (n + 1), "Ope": "Li", "TestNotes": "",
+                "Name": "Valve %d" % (n + 1), "Sn": "BV%04d" % (n + 1), "Ope": "Li", "TestNotes": "", "type": "PV",
                 "StartTime": (now + timedelta(days=n)).strftime("%Y-%m-%d %H:%M:%S"), "ValveType": 2, "UnitName": "(kPa)",
                 "InPointArray": {"values": ins}, "OutPointArray": {"values": outs},
                 "AverageIn": round(sum(ins) / len(ins), 4), "AverageOut": round(sum(outs) / len(outs), 4),

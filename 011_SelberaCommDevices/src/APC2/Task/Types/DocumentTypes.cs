@@ -13,24 +13,55 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
         AMS,
     }
 
+    /// <summary>
+    /// The long names are those 006 (apcaInstrument, _811A) reads the same values under.
+    /// </summary>
     public enum DIPressureType
     {
         G,
         A,
         D,
-        S
+        S,
+        Gauge = G,
+        Absolute = A,
+        Differential = D,
+        Sealed = S
     }
 
+    /// <summary>
+    /// NUp is the one-way stroke (up only), NUpNDown up and down; the other names are those 006 reads
+    /// them under.
+    /// </summary>
     public enum DIStroke
     {
         NUpNDown,
-        NUp
+        NUp,
+        Enable = NUpNDown,
+        OneWay = NUp,
+        Uni_Directional = NUp,
+        Single = NUp,
+        Increase = NUp,
+        Inter5 = NUp,
+        Force = NUp
     }
 
+    /// <summary>
+    /// Closed is the action (switched on) state, Open the reset (off) state; the other names are those
+    /// 006 reads them under.
+    /// </summary>
     public enum DISwitchStatus
     {
         Open,
-        Closed
+        Closed,
+        Opened = Open,
+        OPEN = Open,
+        OFF = Open,
+        OffState = Open,
+        Reset = Open,
+        CLOSE = Closed,
+        ON = Closed,
+        OnState = Closed,
+        Action = Closed
     }
     
     /// <summary>
@@ -111,6 +142,12 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
         IIConverter,
         PressureTransducer,
         /// <summary>
+        /// Categories of the sibling families that 006 lists beside the APC2 ones (no APC2 task has them).
+        /// </summary>
+        Balance = 10,
+        Fuse = 11,
+        ATCU = 12,
+        /// <summary>
         /// 组册
         /// </summary>
         Group = 100
@@ -186,9 +223,15 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
     /// <summary>
     /// 开关期望开关控制动作
     /// </summary>
+    /// <summary>
+    /// Closed: the action closes the contact (a normally open switch, tripping on rising pressure);
+    /// the other names are those 006 reads the values under.
+    /// </summary>
     public enum SwitchSetActionType
     {
-        Open, Closed, Unknown
+        Open, Closed, Unknown,
+        Break = Open, Disconnect = Open, Low = Open,
+        Close = Closed, NormallyOpen = Closed, Rising = Closed, High = Closed
     }
 
     public enum SwitchType

@@ -5,7 +5,7 @@ namespace Selbera.Comm.Devices.APC2.Data.ApplicationData
 {
     /// <summary>
     /// 带小数位数的数值（误差计算中的输入、输出与误差值）。
-    /// 与double之间可隐式转换，运算按double进行。
+    /// 与double之间可隐式转换，运算按double进行；也可由文本显式转换而来（只显示该文本，如压力形式）。
     /// </summary>
     [Serializable]
     public class TValue
@@ -52,6 +52,32 @@ namespace Selbera.Comm.Devices.APC2.Data.ApplicationData
         }
 
         /// <summary>
+        /// 文本值（非数值），null文本得null。
+        /// </summary>
+        public static explicit operator TValue(string text)
+        {
+            return text == null ? null : new TValue() { _text = text };
+        }
+
+        /// <summary>
+        /// 与文本比较：null只等于null，否则比较显示的文本。
+        /// </summary>
+        public static bool operator ==(TValue value, string text)
+        {
+            if (ReferenceEquals(value, null) || text == null)
+                return ReferenceEquals(value, null) && text == null;
+            return value.ToString() == text;
+        }
+
+        public static bool operator !=(TValue value, string text)
+        {
+            return !(value == text);
+        }
+
+        [NonSerialized]
+        private string _text;
+
+        /// <summary>
         /// 一个double的小数位数（按不变区域的最短表示，最多15位）。
         /// </summary>
         private static int DecimalsOf(double value)
@@ -67,6 +93,8 @@ namespace Selbera.Comm.Devices.APC2.Data.ApplicationData
 
         public override string ToString()
         {
+            if (_text != null)
+                return _text;
             return Value.ToString("F" + Decimals.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         }
     }

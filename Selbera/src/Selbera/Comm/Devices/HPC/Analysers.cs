@@ -71,9 +71,24 @@ namespace Selbera.Comm.Devices
             return FromProto(returnValue[0], out result);
         }
 
+        /// <summary>
+        /// Text, not protobuf (DIInstrumentBriefInfo has no contract): "&lt;name&gt;,&lt;guid&gt;,&lt;category&gt;" per
+        /// instrument, ';'-separated; an empty reply is an empty list.
+        /// </summary>
         public static bool MakeTaskInstrumentBriefInfoHandler(string[] returnValue, out List<DIInstrumentBriefInfo> result)
         {
-            return FromProto(returnValue[0], out result);
+            result = new List<DIInstrumentBriefInfo>();
+            int category;
+            Guid id;
+            foreach (string entry in returnValue[0].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] fields = entry.Split(',');
+                if (fields.Length != 3 || !Guid.TryParse(fields[1], out id)
+                    || !int.TryParse(fields[2], NumberStyles.Integer, CultureInfo.InvariantCulture, out category))
+                    return false;
+                result.Add(new DIInstrumentBriefInfo(fields[0], fields[1], (InstrumentCategory)category));
+            }
+            return true;
         }
 
         public static bool MakeTaskResultInfoHeader(string[] returnValue, out List<DITestResultInfoHeader> result)
@@ -81,9 +96,22 @@ namespace Selbera.Comm.Devices
             return FromProto(returnValue[0], out result);
         }
 
+        /// <summary>
+        /// Text, not protobuf (DIResultBriefInfo has no contract): "&lt;result guid&gt;,&lt;instrument guid&gt;" per
+        /// result, ';'-separated; an empty reply is an empty list.
+        /// </summary>
         public static bool MakeTaskResultBriefInfo(string[] returnValue, out List<DIResultBriefInfo> result)
         {
-            return FromProto(returnValue[0], out result);
+            result = new List<DIResultBriefInfo>();
+            Guid resultId, instrumentId;
+            foreach (string entry in returnValue[0].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] fields = entry.Split(',');
+                if (fields.Length != 2 || !Guid.TryParse(fields[0], out resultId) || !Guid.TryParse(fields[1], out instrumentId))
+                    return false;
+                result.Add(new DIResultBriefInfo(resultId, instrumentId));
+            }
+            return true;
         }
 
         public static bool MakeTaskResult(string[] returnValue, out DITestResultInfo result)

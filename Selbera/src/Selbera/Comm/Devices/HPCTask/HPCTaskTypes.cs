@@ -23,7 +23,14 @@ namespace Selbera.Comm.Devices.HPCTask
         IPConverter,
         ValveOpening,
         Gauge = PressureDialGauge,
-        DigitalGauge = PressureDigitalGauge
+        DigitalGauge = PressureDigitalGauge,
+        // the names 006's task refresh dialog (TaskRefreshConfig) lists them under
+        Gauges = PressureDialGauge,
+        DigitalGauges = PressureDigitalGauge,
+        Transmitter = PressureTransmitter,
+        Switches = PressureSwitch,
+        IPConverters = IPConverter,
+        ValveOpeningMeter = ValveOpening
     }
 
     public enum ProcessMode

@@ -17,6 +17,8 @@ namespace Selbera.Comm.Devices.APC2.BREAther
         public string Ope { get; set; }
         public string TestNotes { get; set; }
         public string StartTime { get; set; }
+        /// <summary>阀门类型（导出时写入BaseInfo表）</summary>
+        public string type { get; set; }
         /// <summary>0 呼气，1 吸气，2 呼气与吸气</summary>
         public int ValveType { get; set; }
         public string UnitName { get; set; }
