@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Data.LANTAFEN;
 using Selbera.Comm.Core;
+using Selbera.Comm.Commander;
 using Selbera.Comm.Utilities;
 using System.Net;
 using System.Drawing;

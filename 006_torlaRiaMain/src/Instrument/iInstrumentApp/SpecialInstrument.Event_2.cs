@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using torlaRia.Main.Instrument.iInstrument.Common.Services;
-using torlaRia.Main.Instrument.iInstrument.Common.Services.Instruments;
 using torlaRia.Main.Instrument.iInstrumentApp._811A;
 using torlaRia.Main.Log;
 using torlaRia.Main.Resource;

@@ -28,8 +28,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
 	using torlaRia.Main.Instrument.iInstrumentApp._111B;
  
 	public partial class apcaInstrument : Form {
-		private static string CACHE_FILE_PATH = string.Format("{0}\\{1}", GlobalSettings.DATA_CACHE, "Cache");
-
 		#region BREAtherValveInfo
 
 		private void btnBreatherExportAll_Click(object sender, EventArgs e) {
@@ -257,7 +255,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
 		private void exportToolStripMenuItem_Click(object sender, EventArgs e) {
 		}
 		// 添加树节点（根级）
-		delegate void TreeViewAddEventHandle(object sender, System.Windows.Forms.TreeNode data);
 		/// <summary>
 		/// Worker threads add nodes through Invoke, which blocks until the UI thread has added the
 		/// node.

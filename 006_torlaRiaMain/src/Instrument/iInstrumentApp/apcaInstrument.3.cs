@@ -14,7 +14,6 @@ using Selbera.Comm.Devices.APC2.Task.Serialization.Instruments;
 using System.IO;
 using System.Xml.Serialization;
 using Selbera.Comm.Devices.APC2.Task.Serialization.Results;
-using CommonUnit = Selbera.Comm.Devices.APC2.Task.Serialization.Results.CommonUnit;
 using torlaRia.Main.Instrument.iUSBDevice;
 using torlaRia.Main.Resource;
 using System.Drawing.Printing;
@@ -27,11 +26,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
     /// </summary>
     public partial class apcaInstrument : Form
     {
-        #region 参数
-        private static double N = 1000;
-        private static string CACHE_FILE_PATH;
-
-        #endregion
 
         private void RefreshMethod(object param)
         {
@@ -647,7 +641,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         break;
                     case InstrumentCategory.Balance:
                         break;
-                    case InstrumentCategory.Unknow:
+                    case InstrumentCategory.Unkown:
                         break;
                 }
             

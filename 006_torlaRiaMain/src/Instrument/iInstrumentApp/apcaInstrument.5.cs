@@ -26,13 +26,13 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             switch (taskInfoHeader.Instrument.Category)
             {
                 //전기접점 압력스위치 모드 온,오프 일때
-                case Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory.ElectricContact:
+                case Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory.ElectricContactPressureGauge:
                     // The process setting is read as dial gauge settings for the electric contact
                     // case as well, because both categories take TapEnable from that type.
                     tappingEnable = (ResultInfo.Result.TestInfo.ProcessSetting as Selbera.Comm.Devices.APC2.Task.Serialization.Base.DITDialGaugeProcessTestSettings).TapEnable;
                     break;
 
-                case Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory.DialGauge:
+                case Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory.PressureDialGauge:
                     tappingEnable = (ResultInfo.Result.TestInfo.ProcessSetting as Selbera.Comm.Devices.APC2.Task.Serialization.Base.DITDialGaugeProcessTestSettings).TapEnable;
                     break;
             }

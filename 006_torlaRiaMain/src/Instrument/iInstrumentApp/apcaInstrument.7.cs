@@ -23,7 +23,6 @@ using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 using svc = SystemEx.Collections.Generic;
 
-using TaskResult = torlaRia.Main.Instrument.iInstrumentApp._811A.TaskResult;
 using ResultInfo = torlaRia.Main.Instrument.iInstrumentApp._811A.ResultInfo;
 using TSKResultType = Selbera.Comm.Devices.APC2.Task.Types.ResultType;
 using Aspose.Cells;
@@ -286,21 +285,19 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
             switch (pressureType)
             {
-                // The resource keys do not follow the enum names (Absolute maps to the "_G" text,
-                // Sealed to "_A"); the label text depends on this mapping, not on the names.
-                case DIPressureType.Absolute:
+                case DIPressureType.Gauge:
                     result = iResource.GetString("PressureForm_G");
                     break;
 
-                case DIPressureType.Sealed:
+                case DIPressureType.Absolute:
                     result = iResource.GetString("PressureForm_A");
                     break;
 
-                case DIPressureType.Differ:
+                case DIPressureType.Differential:
                     result = iResource.GetString("PressureForm_D");
                     break;
 
-                case DIPressureType.Seated:
+                case DIPressureType.Sealed:
                     result = iResource.GetString("PressureForm_S");
                     break;
             }
@@ -521,8 +518,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             foundHelper.WriteToFile(fileName);
         }
 
-        static string CACHE_FILE_PATH = "";
-
         /// <summary>
         /// 递归到文件夹导出
         /// </summary>
@@ -696,8 +691,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     string fileName = string.Format("{0}_{1}_{2}", taskInfoHeader.Instrument.Name, taskInfoHeader.ResultInfos[i].ResutlType, taskInfoHeader.ResultInfos[i].ExecuteDateTime.ToString("yyyyMMddHHmmss"));
                     string savePath = dialog.SelectedPath + string.Format("\\{0}.csv", fileName);
                     // A CSV already in the cache folder is copied over the target; otherwise the
-                    // file is written from the result. With CACHE_FILE_PATH empty, this looks for
-                    // a root-relative path.
+                    // file is written from the result.
                     string cachePath = CACHE_FILE_PATH + string.Format("\\{0}.csv", fileName);
                     iProfile.SetValue("Globalization", "DefaultDirectory", cachePath, GlobalParameters.ProfileFilePath);
                     try

@@ -35,30 +35,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 {
     public partial class apcaInstrument : Form
     {
-        #region
-
-        //多点单位转换预设值
-
-        static double To = 273.15 + 20;
-        /// <summary>
-        /// The lapse rate is in K/m and must stay negative for the altitude formula to give
-        /// positive heights below Po.
-        /// </summary>
-        static double L = -0.0065;//标准温度梯度递减率，-0.0065
-        static double Po = 1013.25;
-        /// <summary>
-        /// N is the barometric exponent g*M/(R*L), inverted here, so 1/N ≈ -5.2559 with L =
-        /// -0.0065. Because of that, Math.Pow in GetHightDataValue takes (P/Po)^(1/N) directly.
-        /// Changing the sign of L flips the sign of the result.
-        /// </summary>
-        static double N = 1 / (-9.80665 * 0.0289644 / 8.31446 / L);
-        /// <summary>
-        /// This factor turns metres into feet. It is applied after the metre result, so the two
-        /// altitude branches differ only by this factor.
-        /// </summary>
-        static double MToF = 3.28084;
-        #endregion
-
         /// <summary>
         /// 保存校准点信息
         /// </summary>

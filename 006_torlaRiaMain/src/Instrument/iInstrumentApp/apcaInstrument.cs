@@ -7,11 +7,9 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using torlaRia.Main.Instrument.iAPCA;
 using torlaRia.Main.Instrument.iInstrumentApp._811A;
 using torlaRia.Main.Resource;
 using Selbera.Comm.Devices;
-using APCData = Selbera.Comm.Devices.APC2.APCData;
 using TValue = Selbera.Comm.Devices.APC2.Data.ApplicationData.TValue;
 using System.Threading;
 using System.Globalization;
@@ -43,7 +41,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         iAPCA apc = null;
         iInstrument instrument = null;
         ToolTip toolTip1 = new ToolTip();
-        static String CACHE_FILE_PATH;
         
 
         //==========TaskInfo=======================
@@ -53,7 +50,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         string DifferentialGapError;//差动缺口误差 
         string Deadband;//死区
         string DeadZone;//死区[pt]
-        Object SetPoint;//设定点
+        string SetPoint;//设定点
         string strSetActionType;
         String strSwitchType;
         string CalibratorModel, CalibratorSN, CalibratorVersion;

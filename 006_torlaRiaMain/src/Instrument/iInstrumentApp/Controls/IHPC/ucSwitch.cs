@@ -21,7 +21,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp.Controls.IHPC
 
         }
 
-        void ITypeUControlBase.ExportTaskData(torlaRia.Main.Instrument.iInstrumentApp.iInstrument instrument, string fullFileName, bool open)
+        void ITypeUControlBase.ExportTaskData(torlaRia.Main.Instrument.iInstrument instrument, string fullFileName, bool open)
         {
 
         }
