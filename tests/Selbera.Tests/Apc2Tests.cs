@@ -140,7 +140,8 @@ namespace Selbera.Tests
             Assert.Equal(new DateTime(2026, 12, 1, 10, 30, 0), folders[1].CreationTime);
 
             Assert.Equal(4, _apc2.GetAllTaskResultCount().Result);
-            List<DITRsultInfoHeader> headers = _apc2.GetQueryResultHeader(new Dictionary<int, string>(), 0, 10).Result;
+            // The console pages with key 4, the total it reads through, which filters nothing.
+            List<DITRsultInfoHeader> headers = _apc2.GetQueryResultHeader(new Dictionary<int, string>() { { 4, "4" } }, 0, 10).Result;
             Assert.Equal(4, headers.Count);
             Assert.False(headers[2].IsPassed);
             // Condition 1 is the instrument: results 0 and 3 belong to the first instrument.
@@ -164,6 +165,7 @@ namespace Selbera.Tests
             Assert.Equal(2, _apc2.GetDataCount(DataType.BreatherValveData).Result);
             BREAtherValveStruct record = _apc2.GetDataInfo<BREAtherValveStruct>(DataType.BreatherValveData, 1, 1).Result;
             Assert.Equal("Valve 2", record.Name);
+            Assert.Equal("PV", record.type);
             Assert.Equal(5, record.InPointArray.values.Length);
             Assert.True(_apc2.DelData(DataType.BreatherValveData, record.Guid).IsCorrect);
             Assert.Equal(1, _apc2.GetDataCount(DataType.BreatherValveData).Result);

@@ -23,7 +23,7 @@ import scpi
 import wire
 from lag import Lag
 from scpi import fmt, split_args
-from wire import pb_bytes, pb_double, pb_varint, varint
+from wire import pb_bytes, pb_datetime, pb_double, pb_guid, pb_varint, varint
 
 TCP_TERMINATOR = b"\n"
 SERIAL_TERMINATOR = b"\n"
@@ -44,20 +44,6 @@ SOURCE_RANGE = {1: (0.0, 24.0, MA), 2: (0.0, 10.0, V), 3: (0.0, 30.0, V)}
 def pb_string(field, text):
     """protobuf-net writes no field for an empty (null) string."""
     return wire.pb_string(field, text) if text else b""
-
-
-def pb_guid(field, guid):
-    """bcl.Guid: fixed64 lo (1), fixed64 hi (2) of Guid.ToByteArray(); empty for Guid.Empty."""
-    b = uuid.UUID(guid).bytes_le
-    body = b"" if b == bytes(16) else b"\x09" + b[:8] + b"\x11" + b[8:]
-    return pb_bytes(field, body)
-
-
-def pb_datetime(field, when):
-    """bcl.DateTime: zigzag seconds since 1970-01-01 (1) with scale Seconds (2 = 3)."""
-    seconds = int((when - datetime(1970, 1, 1)).total_seconds())
-    body = (varint(1 << 3) + varint((seconds << 1) ^ (seconds >> 63)) if seconds else b"") + pb_varint(2, 3)
-    return pb_bytes(field, body)
 
 
 def group_message(g):
@@ -437,6 +423,8 @@ class Instrument(scpi.Instrument):
             cond = args[0].split(",") if args[0] else []
             found = self.results
             for key, value in zip(cond[0::2], cond[1::2]):
+                if key == "4":
+                    continue  # the total the caller pages through (006's QueryType.TotalCount): no filter
                 field = {"0": "id", "1": "instrument", "2": "operator"}.get(key)
                 if field is None:
                     return self.error(-224)

@@ -12,6 +12,7 @@ import socket
 import struct
 import threading
 import uuid
+from datetime import datetime
 
 
 def crc_ccitt(data, start=0):
@@ -92,6 +93,25 @@ def pb_double(field, value):
 def pb_list(records):
     """A protobuf-net list at the root: the records as repeated field 1."""
     return b"".join(pb_bytes(1, r) for r in records)
+
+
+def pb_single(field, value):
+    """A float (C# float): fixed32."""
+    return varint(field << 3 | 5) + struct.pack("<f", value)
+
+
+def pb_guid(field, guid):
+    """bcl.Guid: fixed64 lo (1), fixed64 hi (2) of Guid.ToByteArray(); empty for Guid.Empty."""
+    b = uuid.UUID(guid).bytes_le
+    body = b"" if b == bytes(16) else b"\x09" + b[:8] + b"\x11" + b[8:]
+    return pb_bytes(field, body)
+
+
+def pb_datetime(field, when):
+    """bcl.DateTime: zigzag seconds since 1970-01-01 (1) with scale Seconds (2 = 3)."""
+    seconds = int((when - datetime(1970, 1, 1)).total_seconds())
+    body = (varint(1 << 3) + varint((seconds << 1) ^ (seconds >> 63)) if seconds else b"") + pb_varint(2, 3)
+    return pb_bytes(field, body)
 
 
 def guid_text(message):
