@@ -8,7 +8,8 @@ wire.py: CRC, protobuf, CPPI frames and the TCP listeners this file uses too) an
 transports:
   --tcp PORT       text lines over TCP on 127.0.0.1 (0 = a free port); requests end with "\n", replies too
   --pty PATH       the serial side: a pseudo-terminal whose slave is linked at PATH (e.g. /dev/ttyUSB7);
-                   requests and replies end with the family's TERMINATOR (default "\0")
+                   requests and replies end with the family's TERMINATOR (default "\0"); a family whose
+                   serial requests are framed otherwise gives split_serial(buffer) -> (request, reply end, rest)
 Prints "READY <port or path>" on stdout once it listens. Reply formats: README.md beside this file.
 """
 import argparse
@@ -30,15 +31,28 @@ def load_family(name, options):
     return module, module.Instrument(options)
 
 
-def serve_stream(read, write, instrument, terminator):
+def split_at(terminator):
+    def split(buffer):
+        if terminator not in buffer:
+            return None
+        line, rest = buffer.split(terminator, 1)
+        return line, terminator, rest
+    return split
+
+
+def serve_stream(read, write, instrument, split):
+    """split(buffer) -> (request, terminator of the reply, rest) or None while the request is incomplete."""
     buffer = b""
     while True:
         chunk = read()
         if not chunk:
             return
         buffer += chunk
-        while terminator in buffer:
-            line, buffer = buffer.split(terminator, 1)
+        while True:
+            found = split(buffer)
+            if found is None:
+                break
+            line, terminator, buffer = found
             request = line.decode("latin-1").strip("\r")
             if not request:
                 continue
@@ -67,12 +81,12 @@ def main():
         handle = staticmethod(locked)
 
     if args.tcp is not None:
-        terminator = getattr(module, "TCP_TERMINATOR", b"\n")
+        split = split_at(getattr(module, "TCP_TERMINATOR", b"\n"))
         server = wire.tcp_server(args.tcp, 8)
         print("READY %d" % server.getsockname()[1], flush=True)
-        wire.accept_forever(server, lambda conn: serve_stream(lambda: conn.recv(4096), conn.sendall, Guarded, terminator))
+        wire.accept_forever(server, lambda conn: serve_stream(lambda: conn.recv(4096), conn.sendall, Guarded, split))
     elif args.pty:
-        terminator = getattr(module, "SERIAL_TERMINATOR", b"\0")
+        split = getattr(module, "split_serial", None) or split_at(getattr(module, "SERIAL_TERMINATOR", b"\0"))
         master, slave = os.openpty()
         tty.setraw(slave)
         if os.path.lexists(args.pty):
@@ -80,7 +94,7 @@ def main():
         os.symlink(os.ttyname(slave), args.pty)
         print("READY %s" % args.pty, flush=True)
         try:
-            serve_stream(lambda: os.read(master, 4096), lambda d: os.write(master, d), Guarded, terminator)
+            serve_stream(lambda: os.read(master, 4096), lambda d: os.write(master, d), Guarded, split)
         finally:
             os.remove(args.pty)
     else:
