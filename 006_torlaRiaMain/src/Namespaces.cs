@@ -9,3 +9,6 @@ namespace Selbera.Domain.Device { }
 namespace LanguageControl { }
 namespace Selbera.Comm.Devices.Apc2 { }
 namespace Selbera.Domain.BusinessObject.UnitPressure { }
+namespace torlaRia.Tools { }
+namespace torlaRia.Main.MyUserControl { }
+namespace torlaRia.Main.MyButtonFrm { }
