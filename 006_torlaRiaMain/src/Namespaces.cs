@@ -12,3 +12,5 @@ namespace Selbera.Domain.BusinessObject.UnitPressure { }
 namespace torlaRia.Tools { }
 namespace torlaRia.Main.MyUserControl { }
 namespace torlaRia.Main.MyButtonFrm { }
+namespace torlaRia.Main.Base.ViewObject { }
+namespace torlaRia.Main.SupportParameter { }

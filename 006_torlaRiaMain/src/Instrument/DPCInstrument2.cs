@@ -14,14 +14,9 @@ using Selbera.Comm.Core;
 using Selbera.Comm.Devices.APC2;
 using Selbera.Drivers.DriverInstaller;
 using Selbera.IO.USB;
-using torlaRia.Main.Interface;
-using torlaRia.Main.Device;
-using torlaRia.Main.Comm;
 using torlaRia.Main.SupportParameter;
 using torlaRia.Main.Resource;
 using LanguageSelect;
-using torlaRia.Main.Comm.Devices;
-using torlaRia.Main.Comm.Devices.LANTAFEN;
 using torlaRia.Excel;
 using RibbonStyle;
 

@@ -26,7 +26,6 @@ namespace torlaRia.Main.Instrument
 {
     public partial class apcInstrument : Form
     {
-        private iInstrument instrument;
 
         #region Report
 

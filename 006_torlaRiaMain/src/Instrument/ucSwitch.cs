@@ -42,15 +42,15 @@ namespace torlaRia.Main.Instrument
             this.taskSwitch = task;
 
             string strPressureForm = string.Empty;
-            if (task.PForm == PressureForm.G)
+            if (task.PForm == PressureForm.Gauge)
             {
                 strPressureForm = iResource.GetString("PressureForm_G");
             }
-            else if (task.PForm == PressureForm.A)
+            else if (task.PForm == PressureForm.Absolute)
             {
                 strPressureForm = iResource.GetString("PressureForm_A");
             }
-            else if (task.PForm == PressureForm.D)
+            else if (task.PForm == PressureForm.Differential)
             {
                 strPressureForm = iResource.GetString("PressureForm_D");
             }

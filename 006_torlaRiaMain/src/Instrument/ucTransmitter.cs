@@ -95,15 +95,15 @@ namespace torlaRia.Main.Instrument
         {
             taskTransmitter = task;
             string pressureForm = string.Empty;
-            if (task.PForm == PressureForm.G)
+            if (task.PForm == PressureForm.Gauge)
             {
                 pressureForm = iResource.GetString("PressureForm_G");
             }
-            else if (task.PForm == PressureForm.A)
+            else if (task.PForm == PressureForm.Absolute)
             {
                 pressureForm = iResource.GetString("PressureForm_A");
             }
-            else if (task.PForm == PressureForm.D)
+            else if (task.PForm == PressureForm.Differential)
             {
                 pressureForm = iResource.GetString("PressureForm_D");
             }
