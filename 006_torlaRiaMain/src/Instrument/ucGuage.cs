@@ -5,9 +5,11 @@ using System.Linq;
 using System.Windows.Forms;
 
 using torlaRia.Main.Resource;
+using torlaRia.Main.Instrument.ApcInstrumentation;
 
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 
 using torlaRia.Excel;
 

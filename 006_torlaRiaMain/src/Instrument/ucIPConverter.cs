@@ -10,6 +10,7 @@ using torlaRia.Main.Instrument.ApcInstrumentation;
 using torlaRia.Main.Resource;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 using Application = System.Windows.Forms.Application;
 using Task = torlaRia.Main.Instrument.ApcInstrumentation.Task2;
 

@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using NPOI.SS.UserModel;
+using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 
 using torlaRia.Main.Instrument.ApcInstrumentation;
 using torlaRia.Main.Resource;

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using NPOI.SS.UserModel;
+using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 using torlaRia.Main.Resource;
 using torlaRia.Main.Instrument.ApcInstrumentation;
 using torlaRia.Excel;
