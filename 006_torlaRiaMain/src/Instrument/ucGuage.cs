@@ -40,9 +40,9 @@ namespace torlaRia.Main.Instrument
             this.taskGuage = task;
 
             string pressureForm = string.Empty;
-            if (task.PForm == ApcInstrumentation.PressureForm.Gauge) pressureForm = iResource.GetString("PressureForm_G");
-            else if (task.PForm == ApcInstrumentation.PressureForm.Absolute) pressureForm = iResource.GetString("PressureForm_A");
-            else if (task.PForm == ApcInstrumentation.PressureForm.Differential) pressureForm = iResource.GetString("PressureForm_D");
+            if (task.PForm == PressureForm.Gauge) pressureForm = iResource.GetString("PressureForm_G");
+            else if (task.PForm == PressureForm.Absolute) pressureForm = iResource.GetString("PressureForm_A");
+            else if (task.PForm == PressureForm.Differential) pressureForm = iResource.GetString("PressureForm_D");
             this.lblPressureForm.Text = pressureForm;
 
             this.lblPressureRange.Text = string.Format("({0}~{1}){2}",
