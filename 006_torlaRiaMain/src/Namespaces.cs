@@ -14,3 +14,4 @@ namespace torlaRia.Main.MyUserControl { }
 namespace torlaRia.Main.MyButtonFrm { }
 namespace torlaRia.Main.Base.ViewObject { }
 namespace torlaRia.Main.SupportParameter { }
+namespace torlaRia.Drawing { }

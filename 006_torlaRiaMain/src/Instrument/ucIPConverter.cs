@@ -25,7 +25,7 @@ namespace torlaRia.Main.Instrument
     {
         #region Member Variables
 
-        private Task taskIPConverter;
+        private Task2 taskIPConverter;
         private double toleranceIndicator = 0;  //Indicator tolerance
         private double toleranceHysteresis = 0;
 
@@ -60,7 +60,7 @@ namespace torlaRia.Main.Instrument
         /// 加载模板包含的主要内容
         /// </summary>
         /// <param name="task"></param>
-        public void LoadTask(Task task)
+        public void LoadTask(Task2 task)
         {
             taskIPConverter = task;
 
@@ -107,7 +107,7 @@ namespace torlaRia.Main.Instrument
         /// 显示后校数据
         /// </summary>
         /// <param name="task"></param>
-        private void ShowAsLeftCalibrationData(Task task)
+        private void ShowAsLeftCalibrationData(Task2 task)
         {
             calDateAsLeft = task.AsLeftTime.ToString("yyyy-MM-dd");
             temperatureAsLeft = string.Format("{0}°C", task.AsLeftTemperature.ToString());
@@ -369,7 +369,7 @@ namespace torlaRia.Main.Instrument
         /// 显示前校数据
         /// </summary>
         /// <param name="task"></param>
-        private void ShowAsFoundCalibrationData(Task task)
+        private void ShowAsFoundCalibrationData(Task2 task)
         {
             calDateAsFound = task.AsFoundTime.ToString("yyyy-MM-dd");
             temperatureAsFound = string.Format("{0}°C", task.AsFoundTemperature.ToString());
