@@ -46,3 +46,9 @@ namespace Selbera.Comm.Devices.APC2CTRL.TypeDefine { }
 namespace Selbera.Comm.Devices.ATCU.Task.Serialization.SearchCandition { }
 namespace Selbera.Comm.Devices.ATCU.Task.Serialization.DIInstruments { }
 namespace ATCU.Documenting.Serialization.DITasks { }
+namespace torlaRia.Tools { }
+namespace torlaRia.Main.MyUserControl { }
+namespace torlaRia.Main.MyButtonFrm { }
+namespace torlaRia.Main.Base.ViewObject { }
+namespace torlaRia.Main.SupportParameter { }
+namespace torlaRia.Drawing { }

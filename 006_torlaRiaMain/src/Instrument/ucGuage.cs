@@ -5,9 +5,11 @@ using System.Linq;
 using System.Windows.Forms;
 
 using torlaRia.Main.Resource;
+using torlaRia.Main.Instrument.ApcInstrumentation;
 
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 
 using torlaRia.Excel;
 
@@ -38,9 +40,9 @@ namespace torlaRia.Main.Instrument
             this.taskGuage = task;
 
             string pressureForm = string.Empty;
-            if (task.PForm == ApcInstrumentation.PressureForm.G) pressureForm = iResource.GetString("PressureForm_G");
-            else if (task.PForm == ApcInstrumentation.PressureForm.A) pressureForm = iResource.GetString("PressureForm_A");
-            else if (task.PForm == ApcInstrumentation.PressureForm.D) pressureForm = iResource.GetString("PressureForm_D");
+            if (task.PForm == PressureForm.Gauge) pressureForm = iResource.GetString("PressureForm_G");
+            else if (task.PForm == PressureForm.Absolute) pressureForm = iResource.GetString("PressureForm_A");
+            else if (task.PForm == PressureForm.Differential) pressureForm = iResource.GetString("PressureForm_D");
             this.lblPressureForm.Text = pressureForm;
 
             this.lblPressureRange.Text = string.Format("({0}~{1}){2}",
