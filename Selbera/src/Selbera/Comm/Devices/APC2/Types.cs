@@ -243,20 +243,6 @@ namespace Selbera.Comm.Devices.APC2.Data
     }
 
     [Serializable]
-    public enum FileType
-    {
-        DIRECTORY = 0,
-        FIFE = 1,
-        Data = 2,
-        Binary = 3,
-        Image = 4,
-        PressureImageBMP = 5,
-        DataLogger_File = 6,
-        Primary = 7,
-        Secondary = 8
-    }
-
-    [Serializable]
     public enum FileWriteType
     {
         TRUNcate = 0,
