@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using RibbonStyle;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Data.CDP;
+using Selbera.Core.Extensions;
 using Selbera.Domain;
 using Selbera.Domain.Topologies;
 using SysTimer = System.Timers.Timer;
@@ -294,7 +295,7 @@ namespace torlaRia.Main.Instrument {
             if (rename.ShowDialog() == DialogResult.OK) {
                 gaugeName = rename.name;
                 Text = "{0} ({1})".FormatWith(instrument.Model, gaugeName);
-                torlaRia.Main.Profile.iProfile.SetValue("GaugeName", instrument.SerialNumber, gaugeName, GlobalParameters.ProfileFilePath);
+                iProfile.SetValue("GaugeName", instrument.SerialNumber, gaugeName, GlobalParameters.ProfileFilePath);
             }
         }
 
@@ -323,7 +324,7 @@ namespace torlaRia.Main.Instrument {
             cbxTemperatureUnit.Visible = true;
             label22.Top -= 20;
             cbxPressureUnit.Top -= 20;
-            Main.Profile.iProfile.SetValue("DPSEXSetting", "DisplayTemperature", "1", GlobalParameters.ProfileFilePath);
+            iProfile.SetValue("DPSEXSetting", "DisplayTemperature", "1", GlobalParameters.ProfileFilePath);
         }
 
         private void rbtHiddenTemp_Click(object sender, EventArgs e) {
@@ -337,7 +338,7 @@ namespace torlaRia.Main.Instrument {
             cbxTemperatureUnit.Visible = false;
             label22.Top += 20;
             cbxPressureUnit.Top += 20;
-            Main.Profile.iProfile.SetValue("DPSEXSetting", "DisplayTemperature", "0", GlobalParameters.ProfileFilePath);
+            iProfile.SetValue("DPSEXSetting", "DisplayTemperature", "0", GlobalParameters.ProfileFilePath);
         }
 
         /// <summary>
@@ -366,15 +367,15 @@ namespace torlaRia.Main.Instrument {
         private void InitializeUI(iInstrument inst) {
             string name;
             try {
-                string res = Main.Profile.iProfile.GetValue("DPSEXSetting", "Resolution", GlobalParameters.ProfileFilePath);
+                string res = iProfile.GetValue("DPSEXSetting", "Resolution", GlobalParameters.ProfileFilePath);
                 if (!string.IsNullOrEmpty(res))
                     Resolution = int.Parse(res);
-                res = Main.Profile.iProfile.GetValue("DPSEXSetting", "TemperUnit", GlobalParameters.ProfileFilePath);
+                res = iProfile.GetValue("DPSEXSetting", "TemperUnit", GlobalParameters.ProfileFilePath);
                 if (!string.IsNullOrEmpty(res)) {
                     TemperUnit = res;
                     cbxTemperatureUnit.Text = res;
                 }
-                res = Main.Profile.iProfile.GetValue("DPSEXSetting", "DisplayTemperature", GlobalParameters.ProfileFilePath);
+                res = iProfile.GetValue("DPSEXSetting", "DisplayTemperature", GlobalParameters.ProfileFilePath);
                 // A missing value or "0" hides temperature, so a fresh profile starts with it
                 // hidden. The shifts here must match rbtHiddenTemp_Click so showing it again
                 // restores the original layout.
@@ -403,7 +404,7 @@ namespace torlaRia.Main.Instrument {
                 }
             }
 
-            name = torlaRia.Main.Profile.iProfile.GetValue("GaugeName", inst.SerialNumber, GlobalParameters.ProfileFilePath);
+            name = iProfile.GetValue("GaugeName", inst.SerialNumber, GlobalParameters.ProfileFilePath);
             // Without a saved name the serial number is used, and names are stored per serial
             // number.
             gaugeName = string.IsNullOrEmpty(name) ? inst.SerialNumber : name;
@@ -548,8 +549,8 @@ namespace torlaRia.Main.Instrument {
                     TemperUnit = cbxTemperatureUnit.Text;
                     // Resolution and temperature unit persist only in the profile; the device
                     // receives just the pressure unit.
-                    Main.Profile.iProfile.SetValue("DPSEXSetting", "Resolution", Resolution.ToString(), GlobalParameters.ProfileFilePath);
-                    Main.Profile.iProfile.SetValue("DPSEXSetting", "TemperUnit", TemperUnit, GlobalParameters.ProfileFilePath);
+                    iProfile.SetValue("DPSEXSetting", "Resolution", Resolution.ToString(), GlobalParameters.ProfileFilePath);
+                    iProfile.SetValue("DPSEXSetting", "TemperUnit", TemperUnit, GlobalParameters.ProfileFilePath);
                 }
             } catch (Exception ex) {
                 LogWrapper.Exception(ex);

@@ -6,12 +6,12 @@ using Selbera.Comm.Commander;
 using Selbera.Comm.Core;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Commander.ConST;
-using Selbera.Comm.Devices.GenericCommand.SCPIBase.Type;
 using Selbera.Domain;
 using Selbera.Domain.Mechanics;
 using Selbera.Comm.Devices.Data;
 using Selbera.Comm.Devices.Consts;
 using Selbera.Comm.Data.CDP;
+using DPSEXBase = Selbera.Comm.Data.CDP.DPSEX;
 using Selbera.Comm.Data.Common;
 using Selbera.Core.Extensions;
 

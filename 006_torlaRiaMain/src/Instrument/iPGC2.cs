@@ -13,7 +13,6 @@ using Selbera.Domain.Thermology;
 using Selbera.Log;
 using Selbera.Comm.Devices.PGC2.QuickTest;
 using Selbera.Comm.Devices.PGC2.PSVTest;
-using static torlaRia.Main.Base.CommunicationProtocol;
 
 namespace torlaRia.Main.Instrument
 {

@@ -39,11 +39,9 @@ using Selbera.Comm.Device;
 using Selbera.Comm.Devices.PGC2;
 using Selbera.Comm.Devices;
 using Selbera.Comm.CmdHandler;
-using Selbera.Comm.Devices.HPC;
 
 using torlaRia.Main.Instrument.iInstrumentSubject;
 using torlaRia.Main.Instrument.iInstrumentApp;
-using torlaRia.Main.Instrument.iInstrumentApp.Task;
 using torlaRia.Main.Instrument.iInstruments.PGC2;
 
 using RibbonStyle;

@@ -1,6 +1,7 @@
 using Microsoft.Win32;
 using MeterERP;
 using NPOI.SS.UserModel;
+using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 using Panel = System.Windows.Forms.Panel;
 using System;
 using System.IO;

@@ -14,15 +14,4 @@ namespace Selbera.Comm.Data.CDP
         {
         }
     }
-
-    /// <summary>
-    /// A DPS-EX external pressure module, spoken to in ConST through the transport it is given.
-    /// </summary>
-    public class DPSEX : ConSTBaseDevice
-    {
-        public DPSEX(ICommClient commInstance)
-            : base(commInstance)
-        {
-        }
-    }
 }
