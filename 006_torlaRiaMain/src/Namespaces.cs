@@ -52,3 +52,8 @@ namespace torlaRia.UILib.UserControl.ChildGourp { }
 namespace torlaRia.UILib.UserControl.Sheet { }
 namespace torlaRia.UILib.UserControl.Sheet.Data { }
 namespace torlaRia.UILib.UserControl.Window { }
+namespace Aspose.Cells.Charts { }
+namespace Aspose.Cells.Rendering { }
+namespace Selbera.Comm.Resource { }
+namespace Selbera.Domain.Collector { }
+namespace torlaRia.Main.View { }
