@@ -207,7 +207,7 @@ namespace torlaRia.Main.Instrument
                     string unit = prangeRes.Result.Unit.Symbol;
                     // UnitIndex is only set when a PRESUnit item's Name or Alias matches the
                     // symbol, ignoring case. Otherwise it keeps its earlier value.
-                    for (int i = 0; i < this.PRESUnit.Items.Length; i++)
+                    for (int i = 0; i < PRESUnit.Items.Length; i++)
                     {
                         if (unit.ToUpper().Equals(PRESUnit.Items[i].Name.ToUpper()) ||
                             unit.ToUpper().Equals(PRESUnit.Items[i].Alias.ToUpper()))

@@ -198,9 +198,9 @@ namespace torlaRia.Main.Instrument
                     // Matches the reported unit symbol against each unit's Name or Alias, ignoring
                     // case. The first match wins. If nothing matches, unitIndex keeps its previous
                     // value, which starts at 0.
-                    for (int i = 0; i < iObject.PRESUnit.Items.Length; i++)
+                    for (int i = 0; i < PRESUnit.Items.Length; i++)
                     {
-                        if (unit.ToUpper().Equals(iObject.PRESUnit.Items[i].Name.ToUpper()) || unit.ToUpper().Equals(iObject.PRESUnit.Items[i].Alias.ToUpper()))
+                        if (unit.ToUpper().Equals(PRESUnit.Items[i].Name.ToUpper()) || unit.ToUpper().Equals(PRESUnit.Items[i].Alias.ToUpper()))
                         {
                             unitIndex = i;
                             break;

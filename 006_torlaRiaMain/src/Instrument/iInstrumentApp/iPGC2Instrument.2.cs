@@ -49,6 +49,8 @@ using Selbera.NPOI.Excel;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     public partial class iPGC2Instrument : Form
     {
         /// <summary>

@@ -52,6 +52,8 @@ using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     public partial class iPGC2Instrument : Form
     {
         #region Events

@@ -30,6 +30,8 @@ using Selbera.Comm.Common;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     public partial class iPGC2Instrument : Form
     {
         /// <summary>

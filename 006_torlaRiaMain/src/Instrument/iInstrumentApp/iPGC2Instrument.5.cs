@@ -27,6 +27,8 @@ using System.Linq.Expressions;
 using System.Drawing;
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     partial class iPGC2Instrument
     {
         /// <summary>        
