@@ -22,6 +22,16 @@ from wire import record
 TCP_TERMINATOR = b"\n"
 SERIAL_TERMINATOR = b"\n"
 
+
+def split_serial(buffer):
+    """On the serial port SCPI lines end in "\n", but 006's port scan first sends the ConST probe "255:R:OVER\0":
+    a request ends at the first "\n" or "\0", and its reply ends the same way."""
+    ends = [i for i in (buffer.find(b"\n"), buffer.find(b"\0")) if i >= 0]
+    if not ends:
+        return None
+    i = min(ends)
+    return buffer[:i], buffer[i:i + 1], buffer[i + 1:]
+
 KPA, CELSIUS = 1133, 1001
 DATA_PARTS, IMAGE_PARTS = (2, 6), (4, 5)  # FileType: Data, DataLogger_File / Image, PressureImageBMP
 STAMP = "%Y-%m-%dT%H:%M:%S"
@@ -180,6 +190,13 @@ class Instrument(scpi.Instrument):
     def reset(self):
         """*RST: the identity and the stored files stay."""
         self.errors.clear()
+
+    def handle(self, request):
+        """The port scan's probe "<address>:R:OVER" is answered "<address>:F:OVER:<version>" (iPGC2 by "PGC-HOST")."""
+        fields = request.strip().split(":")
+        if len(fields) == 3 and fields[1:] == ["R", "OVER"]:
+            return "%s:F:OVER:%s" % (fields[0], self.version)
+        return scpi.Instrument.handle(self, request)
 
     def commands(self, match, query, arg):
         args = scpi.split_args(arg)
