@@ -1373,7 +1373,7 @@ namespace Selbera.Comm.Devices
             // LocalCRC prints the checksum bytes in BitConverter order, which is little-endian on
             // the usual platforms. Reversing the two hex pairs gives the high byte first; for
             // example "34 12" becomes "12 34", which is the form searched for in the reply text.
-            crc = string.Join(" ",crc.Split(' ').Reverse().ToArray());
+            crc = string.Join(" ",Enumerable.Reverse(crc.Split(' ')).ToArray());
 
             Dictionary<int, byte[]> updateDatas = new Dictionary<int, byte[]>();
             byte cutLength = 128;

@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
+using Selbera.NPOI.Excel;
+using Xunit;
+
+namespace Selbera.Tests
+{
+    public class NPOIExcelTests
+    {
+        /// <summary>
+        /// Formulas that read other formulas, evaluated many times in one run: NPOI's evaluation cache
+        /// must take Mono's negative hash codes (NPOI 2.4.1 threw IndexOutOfRangeException there).
+        /// </summary>
+        [Fact]
+        public void EvaluateAndOverwriteCellsPutsTheFormulaResultsInTheCells()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "evaluate-" + Guid.NewGuid() + ".xlsx");
+            try
+            {
+                IWorkbook book = new XSSFWorkbook();
+                IRow row = book.CreateSheet("Data").CreateRow(0);
+                row.CreateCell(0).SetCellValue(2);
+                row.CreateCell(1).SetCellFormula("A1*3");
+                row.CreateCell(2).SetCellFormula("B1+1");
+                row.CreateCell(3).SetCellFormula("SUM(A1:C1)");
+                row.CreateCell(4).SetCellFormula("D1/B1&\" x\"");
+                using (FileStream fs = File.Create(file))
+                    book.Write(fs);
+
+                for (int i = 0; i < 40; i++)
+                {
+                    NPOIExcelApplication excel = new NPOIExcelApplication(file);
+                    excel.EvaluateAndOverwriteCells("Data");
+                    IRow result = excel.Workbook.GetSheet("Data").GetRow(0);
+                    Assert.Equal(CellType.Numeric, result.GetCell(3).CellType);
+                    Assert.Equal(new double[] { 6, 7, 15 }, new[] { result.GetCell(1).NumericCellValue, result.GetCell(2).NumericCellValue, result.GetCell(3).NumericCellValue });
+                    Assert.Equal("2.5 x", result.GetCell(4).StringCellValue);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
