@@ -88,7 +88,7 @@ namespace torlaRia.Main.Base
         /// <param name="checkExcelComponenet">检查Excle的插件</param>
         /// <param name="checkXls2PDFComponent">检查XLS转换成PDF的插件</param>
         /// <returns></returns>
-        public static bool CheckOfficeComponents(bool checkExcelComponenet, bool checkXls2PDFComponent)
+        public static bool CheckOfficeComponents(bool checkExcelComponenet = true, bool checkXls2PDFComponent = true)
         {
             return true;
         }
