@@ -9,3 +9,8 @@ namespace Selbera.Domain.Device { }
 namespace LanguageControl { }
 namespace Selbera.Comm.Devices.Apc2 { }
 namespace Selbera.Domain.BusinessObject.UnitPressure { }
+namespace Aspose.Cells.Charts { }
+namespace Aspose.Cells.Rendering { }
+namespace Selbera.Comm.Resource { }
+namespace Selbera.Domain.Collector { }
+namespace torlaRia.Main.View { }
