@@ -67,7 +67,7 @@ namespace torlaRia.Main.Instrument
         }
         private void timerRefresh_Tick(object sender, EventArgs e)
         {
-            PressureStruct ps = dpg.GetPressureStruct(Selbera.Comm.Devices.DPG2.PressureStructType.Raw);
+            Selbera.Comm.Devices.DPG2.PressureStruct ps = dpg.GetPressureStruct(Selbera.Comm.Devices.DPG2.PressureStructType.Raw);
             int outputUnitIndex = UnitCollection.GetUnitIndex(ps.Pressure.Unit.Symbol);
             // When the raw reading comes back in another unit, ask the instrument to switch back
             // and skip this tick, so the display and recorded points always use the configured

@@ -484,7 +484,7 @@ namespace torlaRia.Main.Instrument
                 List<Selbera.Domain.Unit> units = instrument.GetPressureSupportUnit();
                 iResponse<DisplayDigit> digit = instrument.DeviceInstance.GetDisplayDigit();
                 PressureRange pRange = instrument.GetPressureRange();
-                PressureStruct pStruct = instrument.GetPressureStruct(PressureStructType.AllOfThem);
+                Selbera.Comm.Devices.DPG2.PressureStruct pStruct = instrument.GetPressureStruct(PressureStructType.AllOfThem);
                 int pressureDigits = DataLengthRound.GetDigits(pRange, pStruct.Pressure.Unit.Value, Resolution);
                 PressureRange pPeak = instrument.GetPeakData();
                 string battery = instrument.GetBattery();

@@ -53,7 +53,7 @@ namespace torlaRia.Main.Instrument
 
         private void timerRefresh_Tick(object sender, EventArgs e)
         {
-            PressureStruct ps = dpg.GetPressureStruct(PressureStructType.PrimaryPressure);
+            Selbera.Comm.Devices.DPG2.PressureStruct ps = dpg.GetPressureStruct(PressureStructType.PrimaryPressure);
 
             int unitIndex = UnitCollection.GetUnitIndex(ps.Pressure.Unit.Symbol);
 

@@ -173,7 +173,7 @@ namespace torlaRia.Main.Instrument
                 }
 
                 var pRange = instrument.GetPressureRange();
-                PressureStruct pressure;
+                Selbera.Comm.Devices.DPG2.PressureStruct pressure;
                 if (IsDPG4) pressure = (instrument as iDPG4).GetPressureStruct(Selbera.Comm.Devices.DPG2.Data.Enums.DPG4PressureStructType.PressureTemperature);
                 else pressure = instrument.GetPressureStruct(PressureStructType.PressureTemperature);
                 // The pressure digits depend on the range, the current unit and the display
@@ -611,7 +611,7 @@ namespace torlaRia.Main.Instrument
                 // Telveria601 is not asked for its display digit, so it is treated as 5 digits.
                 if(!IsConST210) res= instrument.DeviceInstance.GetDisplayDigit().Result;
                 var pRange = instrument.GetPressureRange();
-                PressureStruct pStruct;
+                Selbera.Comm.Devices.DPG2.PressureStruct pStruct;
                 if (IsDPG4) pStruct = (instrument as iDPG4).GetPressureStruct(Selbera.Comm.Devices.DPG2.Data.Enums.DPG4PressureStructType.PressureTemperature);
                 else pStruct = instrument.GetPressureStruct(PressureStructType.PressureTemperature);
                 int pressureDigits = DataLengthRound.GetDigits(pRange, pStruct.Pressure.Unit.Value, Resolution);

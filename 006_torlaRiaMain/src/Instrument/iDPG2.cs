@@ -247,7 +247,7 @@ namespace torlaRia.Main.Instrument
 
         #region -- Function
 
-        public PressureStruct GetPressureStruct(PressureStructType pressureStructType)
+        public Selbera.Comm.Devices.DPG2.PressureStruct GetPressureStruct(PressureStructType pressureStructType)
         {
             // Same pattern as most calls below: a failed reply is logged, and Result is still
             // returned, which may be a default value.
@@ -1313,7 +1313,7 @@ namespace torlaRia.Main.Instrument
                 // After an exception it waits 500 ms, then returns a Fault2011 response with an
                 // empty result list instead of throwing.
                 Thread.Sleep(500);
-                return new iResponse<string>(new List<Selbera.Comm.Commander.iResult>(), iErrorCode.Fault2011);
+                return new iResponse<string>(new List<Selbera.Comm.Commander.iResult>(), Selbera.Comm.Commander.iErrorCode.Fault2011);
             }
         }
 

@@ -279,7 +279,7 @@ namespace torlaRia.Main.Instrument
         /// Gets the pressure struct.
         /// </summary>
         /// <returns></returns>
-        public PressureStruct GetPressureStruct(PressureStructType pressureStructType)
+        public Selbera.Comm.Devices.DPG2.PressureStruct GetPressureStruct(PressureStructType pressureStructType)
         {
             // The pattern in these wrappers is the same: a failure is logged and the device's
             // Result is still returned, so callers may get default or null data.

@@ -22,8 +22,6 @@ using Selbera.Comm.Core;
 using Selbera.Comm.Data;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices;
-using Selbera.Comm.Devices.PCB;
-using Selbera.Comm.Devices.DPC2;
 using Selbera.Comm.Devices.ATC;
 using Selbera.Comm.Devices.DPG2;
 using Selbera.Comm.Devices.DPSEX;
@@ -36,7 +34,6 @@ using RibbonStyle;
 
 using torlaRia.Main.Editors;
 using torlaRia.Main.Device;
-using torlaRia.Main.Object;
 using torlaRia.Main.Base;
 using torlaRia.Main.Resource;
 using torlaRia.Main.Instrument.iInstrumentApp.IDPG2;

@@ -18,6 +18,8 @@ namespace Selbera.Comm.Commander
         public static readonly iErrorCode Fault2003 = new iErrorCode("2003", "Incomplete response");
         /// <summary>Sending failed.</summary>
         public static readonly iErrorCode Fault2005 = new iErrorCode("2005", "Send failed");
+        /// <summary>The exchange failed with an exception.</summary>
+        public static readonly iErrorCode Fault2011 = new iErrorCode("2011", "Communication exception");
         /// <summary>The reply could not be parsed.</summary>
         public static readonly iErrorCode Fault3001 = new iErrorCode("3001", "Response parse error");
         /// <summary>The reply was not the one expected.</summary>

@@ -35,6 +35,11 @@ namespace Selbera.Comm.Devices.DPG2
 
         #region Identity
 
+        public bool Connected
+        {
+            get { return CommInstance.IsOpen; }
+        }
+
         public override bool IsExist()
         {
             iResponse<string> response = GetVersion();
@@ -410,6 +415,12 @@ namespace Selbera.Comm.Devices.DPG2
         #endregion
 
         #region Data logger
+
+        /// <summary>On when the model has a data logger.</summary>
+        public iResponse<OpenCloseState> GetDataLoggingEnableState()
+        {
+            return Query(r => State(r[0]), "LOGGing:ENABle?");
+        }
 
         public iResponse<OpenCloseState> GetDataloggerState()
         {
