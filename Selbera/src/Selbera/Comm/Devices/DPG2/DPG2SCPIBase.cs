@@ -80,7 +80,7 @@ namespace Selbera.Comm.Devices.DPG2
 
         /// <summary>
         /// The module's range ("lower,upper,unit,pressure type" in the module's unit); inDisplayUnit converts it
-        /// into the unit the gauge displays.
+        /// into the unit the gauge displays (a custom unit leaves it in the module's unit).
         /// </summary>
         public iResponse<PressureModelRange> GetPressureModuleRange(bool inDisplayUnit)
         {
@@ -88,9 +88,10 @@ namespace Selbera.Comm.Devices.DPG2
             return Query(r =>
             {
                 string[] f = Fields(r);
-                PressureRange range = new PressureRange(Number(f[0]), Number(f[1]), Unit.Parse(Integer(f[2])));
-                if (inDisplayUnit)
-                    range = range.ToUnit(Unit.Parse(Integer(r[1])));
+                PressureRange range = new PressureRange(Number(f[0]), Number(f[1]), UnitOf(Integer(f[2])));
+                Unit display = inDisplayUnit ? UnitOf(Integer(r[1])) : range.Unit;
+                if (range.Unit.IsConvertibleTo(display))
+                    range = range.ToUnit(display);
                 return new PressureModelRange { PressureRange = range, PressureType = (PressureType)Integer(f[3]) };
             }, cmds);
         }
@@ -124,7 +125,7 @@ namespace Selbera.Comm.Devices.DPG2
             return Query(r =>
             {
                 string[] f = Fields(r);
-                return new PressureRange(Number(f[0]), Number(f[1]), Unit.Parse(Integer(f[2])));
+                return new PressureRange(Number(f[0]), Number(f[1]), UnitOf(Integer(f[2])));
             }, "CALCulate:PEAK?");
         }
 
@@ -138,7 +139,7 @@ namespace Selbera.Comm.Devices.DPG2
             return Query(r =>
             {
                 string[] f = Fields(r);
-                return new PressureAlarm { AlarmState = State(f[0]), AlarmRange = new PressureRange(Number(f[1]), Number(f[2]), Unit.Parse(Integer(f[3]))) };
+                return new PressureAlarm { AlarmState = State(f[0]), AlarmRange = new PressureRange(Number(f[1]), Number(f[2]), UnitOf(Integer(f[3]))) };
             }, "CALCulate:ALARm?");
         }
 
@@ -156,7 +157,7 @@ namespace Selbera.Comm.Devices.DPG2
             return Query(r =>
             {
                 string[] f = Fields(r);
-                return new PressureTare { TareState = State(f[0]), TarePressure = new Pressure(Number(f[1]), Unit.Parse(Integer(f[2]))) };
+                return new PressureTare { TareState = State(f[0]), TarePressure = new Pressure(Number(f[1]), UnitOf(Integer(f[2]))) };
             }, "CALCulate:TARE?");
         }
 
@@ -203,7 +204,7 @@ namespace Selbera.Comm.Devices.DPG2
 
         public iResponse<Unit> GetPressureUnit()
         {
-            return Query(r => Unit.Parse(Integer(r[0])), "UNIT:PRESsure?");
+            return Query(r => UnitOf(Integer(r[0])), "UNIT:PRESsure?");
         }
 
         /// <summary>unitId: the unit's id as text (-1 the custom unit).</summary>
@@ -220,7 +221,7 @@ namespace Selbera.Comm.Devices.DPG2
 
         public iResponse<Unit> GetTemperatureUnit()
         {
-            return Query(r => Unit.Parse(Integer(r[0])), "UNIT:TEMPerature?");
+            return Query(r => UnitOf(Integer(r[0])), "UNIT:TEMPerature?");
         }
 
         public iResponse SetTemperatureUnit(string unitId)
@@ -231,7 +232,7 @@ namespace Selbera.Comm.Devices.DPG2
         /// <summary>The units the unit key steps through (the custom unit: id -1).</summary>
         public iResponse<List<Unit>> GetPressureSupportUnit()
         {
-            return Query(r => Fields(r).Select(f => Integer(f) == CustomUnit.Value ? CustomUnit : Unit.Parse(Integer(f))).ToList(), "UNIT:PRESsure:LIST?");
+            return Query(r => Fields(r).Select(f => UnitOf(Integer(f))).ToList(), "UNIT:PRESsure:LIST?");
         }
 
         public iResponse SetPressureSupportUnit(List<string> unitIds)
@@ -576,6 +577,12 @@ namespace Selbera.Comm.Devices.DPG2
             return (OpenCloseState)state;
         }
 
+        /// <summary>The unit of an id, the gauge's custom unit for -1.</summary>
+        private static Unit UnitOf(int id)
+        {
+            return id == CustomUnit.Value ? CustomUnit : Unit.Parse(id);
+        }
+
         private static DateTime ToDate(string[] f)
         {
             return new DateTime(Integer(f[0]), Integer(f[1]), Integer(f[2]));
@@ -585,9 +592,9 @@ namespace Selbera.Comm.Devices.DPG2
         protected static PressureStruct ToPressureStruct(string[] returnValue)
         {
             string[] f = Fields(returnValue);
-            PressureStruct result = new PressureStruct { Pressure = new Pressure(Number(f[0]), Unit.Parse(Integer(f[1]))), Temperature = Selbera.Domain.Thermology.Temperature.NaN };
+            PressureStruct result = new PressureStruct { Pressure = new Pressure(Number(f[0]), UnitOf(Integer(f[1]))), Temperature = Selbera.Domain.Thermology.Temperature.NaN };
             if (f.Length >= 4)
-                result.Temperature = new Selbera.Domain.Thermology.Temperature(Number(f[2]), Unit.Parse(Integer(f[3])));
+                result.Temperature = new Selbera.Domain.Thermology.Temperature(Number(f[2]), UnitOf(Integer(f[3])));
             return result;
         }
 
