@@ -569,6 +569,14 @@ namespace Selbera.Comm.Data.APC
         /// for 7.
         /// </summary>
         Uknown = 7,
+        // The consoles name the six task types in their own words (reports, as-found and
+        // as-left views): the same device codes 1-6.
+        DigitalBarograph = Digital, DigitalBarometer = Digital, regular = Digital, Linearity = Digital,
+        MercuryBarometer = Mercury, MerBarometer = Mercury, transmitter = Mercury, Linearity_Temp = Mercury,
+        AneroidBarometer = Box, AneBarometer = Box, pressureindicator = Box, Linearity_Temp_P = Box,
+        Altimeter = PHeight, BPandCDGauge = PHeight, Linearity_Mercury = PHeight,
+        Transmitters = Transmitter, PressureTransmitter = Transmitter, CommDevice = Transmitter, LinearityV2 = Transmitter,
+        Switches = Switch, PressureSwitch = Switch, switc = Switch, StatusSwitch = Switch,
     }
     [System.Serializable]
     public enum TaskProcessMode
@@ -576,7 +584,9 @@ namespace Selbera.Comm.Data.APC
         UnKnow=-1,
         OneWay=0,
         RoundTrip=1,
-        Symmetric=2
+        Symmetric=2,
+        // Names the consoles give the up-and-down stroke.
+        Double = RoundTrip, Inner = RoundTrip, Bidirectional = RoundTrip, Transmitter = RoundTrip, TwoWay = RoundTrip
     }
 
     [System.Serializable]

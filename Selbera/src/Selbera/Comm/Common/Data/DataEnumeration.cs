@@ -19,7 +19,8 @@ namespace Selbera.Comm.Common.Data
         }
 
         /// <summary>
-        /// Which test data a task holds (as found, as left, both) or how its test ended.
+        /// Which test data a task holds: the task record's code 1 as found only, 2 as left only, 3 both.
+        /// The BP task and the console name the same codes in their own words.
         /// </summary>
         [Serializable]
         public enum TestDataType
@@ -28,9 +29,9 @@ namespace Selbera.Comm.Common.Data
             AsFound = 1,
             AsLeft = 2,
             Both = 3,
-            UnQualified = 4,
-            Qualified = 5,
-            UnFininsh = 6
+            UnQualified = AsFound, AsFormerOnly = AsFound, Found = AsFound, Normal = AsFound, NotComplete = AsFound,
+            Qualified = AsLeft, AsLeftOnly = AsLeft, Left = AsLeft, Abnormal = AsLeft,
+            UnFininsh = Both, OutTolerance = Both, Complete = Both, Experiment = Both
         }
     }
 }

@@ -186,7 +186,9 @@ namespace Selbera.Comm.Data.Common
         FallingEdgeTrip = 1,
         Switch = RisingEdgeTrip,
         Range = FallingEdgeTrip,
-        HighPressureTrip = RisingEdgeTrip
+        HighPressureTrip = RisingEdgeTrip,
+        High = RisingEdgeTrip,
+        Trip_High = RisingEdgeTrip
     }
 
     /// <summary>
