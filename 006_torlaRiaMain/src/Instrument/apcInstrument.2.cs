@@ -12,14 +12,12 @@ using torlaRia.Main.UIEx;
 using NPOI.SS.UserModel;
 using Selbera.Comm.Common.Data;
 using Selbera.Comm.Communication;
-using Selbera.Comm.Communication.EventHandler;
 using Selbera.Comm.Communication.HardwareLib;
 using Selbera.Comm.Data;
 using Selbera.Comm.Data.APC;
 using Selbera.Domain.Data;
 using Selbera.HID;
 using Selbera.Log;
-using Geti7BusSystem = Selbera.Comm.Communication.Geti7BusSystem;
 using TestDataType = Selbera.Comm.Common.Data.DataEnumeration.TestDataType;
 
 namespace torlaRia.Main.Instrument

@@ -26,7 +26,7 @@ namespace torlaRia.Main.Instrument
         {
             try
             {
-                string ci = iProfile.GetValue("Langs", "Culture", Selbera.Comm.Common.GlobalParameters.ProfileFilePath);
+                string ci = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
                 // The template path depends on the culture stored in the profile, so every culture
                 // folder needs its own Templates\bpAPC\Aneroid.xls.
                 string modelPath = string.Format(@"{0}\{1}\Templates\{2}\Aneroid.xls", Application.StartupPath, ci, "bpAPC");
@@ -251,7 +251,7 @@ namespace torlaRia.Main.Instrument
         {
             try
             {
-                string ci = iProfile.GetValue("Langs", "Culture", Selbera.Comm.Common.GlobalParameters.ProfileFilePath);
+                string ci = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
                 // The culture folder must contain Templates\bpAPC\Altimeter.xls.
                 string modelPath = string.Format(@"{0}\{1}\Templates\{2}\Altimeter.xls", Application.StartupPath, ci, "bpAPC");
                 IWorkbook workbook = null;

@@ -16,7 +16,7 @@ using System.Diagnostics;
 using NPOI.SS.UserModel;
 using Selbera.Comm.Common.Data;
 using RS232Driver;
-using torlaRia.Main.Instrument.APC.Maintenance;
+using TestDataType = Selbera.Comm.Common.Data.DataEnumeration.TestDataType;
 namespace torlaRia.Main.Instrument
 {
     /// <summary>
@@ -34,7 +34,7 @@ namespace torlaRia.Main.Instrument
         {
             try
             {
-                string culture = torlaRia.Main.Tools.iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
+                string culture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
                 string templatesPath = string.Format("{0}\\{1}\\Templates\\{2}\\Transmitters.xls", System.Windows.Forms.Application.StartupPath, culture, "bpAPC");//模板路径
                 IWorkbook workbook = null;//创建NPOI作用的workbook
                 int sigDigits = 4;
@@ -306,7 +306,7 @@ namespace torlaRia.Main.Instrument
         {
             try
             {
-                string culture = torlaRia.Main.Tools.iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
+                string culture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
                 string templatesPath = String.Format("{0}\\{1}\\Templates\\{2}\\Switch.xls", System.Windows.Forms.Application.StartupPath, culture, "bpAPC");//模板路径
                 IWorkbook workbook = null;//创建NPOI作用的workbook
                 // Switch reports use 2 decimals throughout, while transmitter reports use 4.
@@ -521,7 +521,7 @@ namespace torlaRia.Main.Instrument
             System.Windows.Forms.FolderBrowserDialog fb = new System.Windows.Forms.FolderBrowserDialog();
             // The folder dialog starts in the profile's default directory, if that directory still
             // exists.
-            string fbDialog = torlaRia.Main.Tools.iProfile.GetValue("Globalization", "DefaultDirectory", GlobalParameters.ProfileFilePath);
+            string fbDialog = iProfile.GetValue("Globalization", "DefaultDirectory", GlobalParameters.ProfileFilePath);
             if (Directory.Exists(fbDialog))
             {
                 fb.SelectedPath = fbDialog; //BROWSING DIRECTORY

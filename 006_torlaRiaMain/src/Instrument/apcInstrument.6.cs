@@ -8,18 +8,13 @@ using Selbera.Comm.Data;
 using Selbera.Comm.Data.APC;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Data.GI;
-using torlaRia.Main.Control;
-using torlaRia.Main.Properies;
 using torlaRia.Main.Resource;
 using Selbera.Domain;
 using Selbera.Comm.Common;
 using TabStripControl;
 using Selbera.Log;
 using torlaRia.Main.Instrument;
-using torlaRia.Main.Task;
-using Selbera.Comm.Devices.HPC;
 using Aspose.Cells;
-using Config = torlaRia.Main.Properies.Config;
 
 namespace torlaRia.Main.Instrument
 {

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using torlaRia.Main.Component;
 using torlaRia.Main.Resource;
 using Selbera.Comm;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Data.APC;
 using torlaRia.Main.Instrument.Tasking.iAPC;
 using RibbonStyle;
-using Selbera.Log.APC;
 using System.Text.RegularExpressions;
 
 namespace torlaRia.Main.Instrument

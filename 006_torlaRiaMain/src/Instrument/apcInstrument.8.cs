@@ -38,7 +38,7 @@ namespace torlaRia.Main.Instrument
             // The culture from the profile picks the template folder, e.g. "en-US" gives
             // <StartupPath>\en-US\Templates\<instrument type name>\Gauges-Tappping.xls. The file
             // must exist under that exact name.
-            string language = torlaRia.Profile.iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
+            string language = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
             string filePath = String.Format("{0}\\{1}\\Templates\\{2}\\Gauges-Tappping.xls", System.Windows.Forms.Application.StartupPath,
                 language, this.instrument.GetType().Name);
 
@@ -196,7 +196,7 @@ namespace torlaRia.Main.Instrument
         private void ExportDigitalGaugesReport(string fileName, TDigitalGauge t, bool isOpen)
         {
 
-            string language = torlaRia.Profile.iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
+            string language = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
             // The template is resolved the same way, with DigitalGauges.xls as the file name.
             string filePath = String.Format("{0}\\{1}\\Templates\\{2}\\DigitalGauges.xls", System.Windows.Forms.Application.StartupPath,
                 language, this.instrument.GetType().Name);
@@ -325,7 +325,7 @@ namespace torlaRia.Main.Instrument
         /// </summary>
         private void ExportTransmitterReport(string fileName, TTransmitter t, bool isOpen)
         {
-            string language = torlaRia.Profile.iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
+            string language = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
             // The template path follows the same culture and instrument-type layout, with
             // Transmitter.xls as the file name.
             string filePath = String.Format("{0}\\{1}\\Templates\\{2}\\Transmitter.xls", System.Windows.Forms.Application.StartupPath, language,
@@ -458,7 +458,7 @@ namespace torlaRia.Main.Instrument
         /// </summary>
         private void ExportSwitchReport(string fileName, TSwitch t, bool isOpen)
         {
-            string language = torlaRia.Profile.iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
+            string language = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
             // The Switch template must provide a sheet named "Data" instead of numbered data
             // sheets.
             string filePath = String.Format("{0}\\{1}\\Templates\\{2}\\Switch.xls", System.Windows.Forms.Application.StartupPath, language, 
@@ -583,7 +583,7 @@ namespace torlaRia.Main.Instrument
         /// </summary>
         private void ExportIPConverterReport(string fileName, TIPConverter t, bool isOpen)
         {
-            string language = torlaRia.Profile.iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
+            string language = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
             // The template is resolved the same way, with IPConverter.xls as the file name.
             string filePath = String.Format("{0}\\{1}\\Templates\\{2}\\IPConverter.xls", System.Windows.Forms.Application.StartupPath, language,
                                              this.instrument.GetType().Name);
