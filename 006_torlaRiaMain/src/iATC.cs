@@ -8,7 +8,7 @@ using Selbera.Comm.Core;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Devices.ATC.Task.Serialization;
-using Selbera.Comm.Devices.ATC.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
 using Selbera.Comm.Devices.ATC.Task.Serialization.SearchCandition;
 using Selbera.Domain.Mechanics;
 
@@ -224,7 +224,7 @@ namespace torlaRia . Main . Instrument
 		/// <summary>
 		/// Same count-then-fetch pattern as GetQueryInstruments, for tasks.
 		/// </summary>
-		public List<ATC . Documenting . Serialization . DITasks . DITask> GetQueryTasks ( Selbera . Comm . Devices . ATC . Task . Serialization . SearchCandition . DITaskSearchCandition condition )
+		public List<ATC . Documenting . Serialization . DITasks . DITask> GetQueryTasks ( Selbera . Comm . Devices . PCB . Task . Serialization . SearchCandition . DITaskSearchCandition condition )
 		{
 			int taskCount = 0 ;
 			List<ATC . Documenting . Serialization . DITasks . DITask> result = new List<ATC . Documenting . Serialization . DITasks . DITask> ( ) ;

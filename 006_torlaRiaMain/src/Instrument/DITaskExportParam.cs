@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Selbera.Comm.Devices.HPCTask;
+using Selbera.Comm.Data.Common;
 using torlaRia.Main.Resource;
 
 namespace torlaRia.Main.Instrument
@@ -81,7 +82,7 @@ namespace torlaRia.Main.Instrument
             }
             switch (taskInstrument.Category)
             {
-                case InstrumentCategory.Gauges:
+                case InstrumentCategory.Gauge:
                     InstrumentTypeName = iResource.GetString("Gauges");
                     // Gauges report their output range, while switches, transmitters and valve
                     // opening meters report their input range.
@@ -152,20 +153,20 @@ namespace torlaRia.Main.Instrument
                         MaxErrorRD = MaxErrorRDValue.ToString("f" + Math.Max(taskResult.ProcessDatas[0].InputDecimals, taskResult.ProcessDatas[0].OutputDecimals).ToString());
                     }
                     break;
-                case InstrumentCategory.Switches:
+                case InstrumentCategory.PressureSwitch:
                     InstrumentTypeName = iResource.GetString("Switches");
                     Ranges = "(" + taskInstrument.InputInfo.LRV + "~" + taskInstrument.InputInfo.URV + ")" + taskInstrument.InputInfo.Unit.Name;
                     break;
-                case InstrumentCategory.IPConverters:
+                case InstrumentCategory.IPConverter:
                     InstrumentTypeName = iResource.GetString("IPConverters");
                     Ranges = "(" + taskInstrument.OutputInfo.LRV + "~" + taskInstrument.OutputInfo.URV + ")" + taskInstrument.OutputInfo.Unit.Name;
                     break;
-                case InstrumentCategory.Transmitters:
+                case InstrumentCategory.PressureTransmitter:
                     InstrumentTypeName = iResource.GetString("Transmitters");
                     Ranges = "(" + taskInstrument.InputInfo.LRV + "~" + taskInstrument.InputInfo.URV + ")" + taskInstrument.InputInfo.Unit.Name;
                     break;
 
-                case InstrumentCategory.ValveOpeningMeter:
+                case InstrumentCategory.ValveOpening:
                     InstrumentTypeName = iResource.GetString("ValveOpeningMeter");
                     Ranges = "(" + taskInstrument.InputInfo.LRV + "~" + taskInstrument.InputInfo.URV + ")" + taskInstrument.InputInfo.Unit.Name;
                     break;
@@ -239,7 +240,7 @@ namespace torlaRia.Main.Instrument
                     // Valve opening meters compare the converted output against the raw input
                     // reading instead of the converted input, because their output is converted
                     // onto the input scale.
-                    if (taskInstrument.Category != InstrumentCategory.ValveOpeningMeter)
+                    if (taskInstrument.Category != InstrumentCategory.ValveOpening)
                     {
                         if (isRoutTrip)
                         {
@@ -334,7 +335,7 @@ namespace torlaRia.Main.Instrument
                     {
                         errorStr = string.Empty;
                     }
-                    if (taskInstrument.Category != InstrumentCategory.ValveOpeningMeter)
+                    if (taskInstrument.Category != InstrumentCategory.ValveOpening)
                     {
                         if (taskResult.ProcessDatas[repeat].InputDownDatas.Length != 0)
                         {
@@ -476,7 +477,7 @@ namespace torlaRia.Main.Instrument
             outputDatasTrans = new double[outputDatas.Length];
             switch (taskInstrument.Category)
             {
-                case InstrumentCategory.Transmitters:
+                case InstrumentCategory.PressureTransmitter:
                     for (int i = 0; i < outputDatas.Length; i++)
                     {
                         outputDatasTrans[i] = outputDatas[i];
@@ -485,14 +486,14 @@ namespace torlaRia.Main.Instrument
                     // inputDatas.
                     inputDatasTrans = DatasXferFunTrans(inputDatas, taskInstrument.XferFunType, taskInstrument.InputInfo.LRV, taskInstrument.InputInfo.URV, taskInstrument.OutputInfo.LRV, taskInstrument.OutputInfo.URV);
                     break;
-                case InstrumentCategory.IPConverters:
+                case InstrumentCategory.IPConverter:
                     for (int i = 0; i < outputDatas.Length; i++)
                     {
                         outputDatasTrans[i] = outputDatas[i];
                     }
                     inputDatasTrans = DatasXferFunTrans(inputDatas, taskInstrument.XferFunType, taskInstrument.InputInfo.LRV, taskInstrument.InputInfo.URV, taskInstrument.OutputInfo.LRV, taskInstrument.OutputInfo.URV);
                     break;
-                case InstrumentCategory.ValveOpeningMeter:
+                case InstrumentCategory.ValveOpening:
                     outputDatasTrans = DatasXferFunTrans(outputDatas, taskInstrument.XferFunType, taskInstrument.OutputInfo.LRV, taskInstrument.OutputInfo.URV, taskInstrument.InputInfo.LRV, taskInstrument.InputInfo.URV);
                     inputDatasTrans = DatasXferFunTrans(inputDatas, taskInstrument.XferFunType, taskInstrument.InputInfo.LRV, taskInstrument.InputInfo.URV, taskInstrument.OutputInfo.LRV, taskInstrument.OutputInfo.URV);
                     break;

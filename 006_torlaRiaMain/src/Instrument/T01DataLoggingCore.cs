@@ -1,6 +1,5 @@
 using Common;
 using Selbera.Comm.Devices;
-using HARTType = Selbera.Comm.Devices.HARTType;
 using PCB = Selbera.Comm.Devices.PCB.PCB;
 using System.Windows.Interop;
 using System;

@@ -19,12 +19,12 @@ namespace torlaRia.Main.Instrument
         /// would throw when the form is constructed.
         /// </summary>
         Dictionary<string, InstrumentCategory> instruments = new Dictionary<string, InstrumentCategory>(){
-                                {iResource.GetString("Gauges"), InstrumentCategory.Gauges},
-                                {iResource.GetString("DigitalGauges"), InstrumentCategory.DigitalGauges},
-                                {iResource.GetString("Transmitters"), InstrumentCategory.Transmitter},
-                                {iResource.GetString("Switches"), InstrumentCategory.Switches},
-                                {iResource.GetString("IPConverters"), InstrumentCategory.IPConverters},
-                                {iResource.GetString("ValveOpeningMeter"), InstrumentCategory.ValveOpeningMeter}};
+                                {iResource.GetString("Gauges"), InstrumentCategory.Gauge},
+                                {iResource.GetString("DigitalGauges"), InstrumentCategory.DigitalGauge},
+                                {iResource.GetString("Transmitters"), InstrumentCategory.PressureTransmitter},
+                                {iResource.GetString("Switches"), InstrumentCategory.PressureSwitch},
+                                {iResource.GetString("IPConverters"), InstrumentCategory.IPConverter},
+                                {iResource.GetString("ValveOpeningMeter"), InstrumentCategory.ValveOpening}};
 
         public TaskRefreshConfig()
         {

@@ -8,7 +8,6 @@ using Selbera.Comm.Core;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Devices.DPC2;
-using Selbera.Comm.Devices.HPC;
 using Selbera.Comm.Devices.PCB;
 using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
 using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;

@@ -4,17 +4,17 @@ using System.Collections.Generic;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Data.LANTAFEN;
-using Selbera.Comm.Devices.ATCU.Task.Serialization.SearchCandition;
+using Selbera.Comm.Devices.PCB.Task.Serialization.SearchCandition;
 using Selbera.Comm.Core;
 using Selbera.Comm.Utilities;
 using System.Net;
-using Selbera.Comm.Devices.ATCU.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
 using torlaRia.Main.Instrument.iInstrumentApp;
 using System.Drawing;
 using torlaRia.Properties;
 using torlaRia.Main.Base;
-using ATCU.Documenting.Serialization.DIResults;
-using ATCU.Documenting.Serialization.DITasks;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DITasks;
 namespace torlaRia.Main.Instrument
 {
     /// <summary>

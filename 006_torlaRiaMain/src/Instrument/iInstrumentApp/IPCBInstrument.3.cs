@@ -12,8 +12,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 {
     public partial class IPCBInstrument : Form
     {
-        // 设定表示
-        public string DataUnit { get; set; }
         // 过程
         public void FilledProcessResultData(System.Windows.Forms.ListView lv, Selbera.Comm.Devices.PCB.Task.Serialization.DIResults.DIResult result)
         {
@@ -28,7 +26,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             // NaN, not an exception.
             double rv = (result.DUTInstrument.OutputInfo.Urv - result.DUTInstrument.OutputInfo.Lrv) / (result.DUTInstrument.InputInfo.Urv - result.DUTInstrument.InputInfo.Lrv);
 
-            bool isTotalGather = (result.Task.TestInfo.ProcessTestSetting.ProcessMode == ProcessMode.TotalGather);
+            bool isTotalGather = (result.Task.TestInfo.ProcessTestSetting.ProcessMode == ProcessMode.NUpNDown);
             bool hasSecondlyResult = false;
 
             // Each accumulator holds two lists: index 0 for primary readings, index 1 for
@@ -67,7 +65,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 string errorunit = string.Empty;
                 // A digital manometer's second list always shows errors in percent. Other results
                 // use percent only for the simple error type; otherwise they use DataUnit.
-                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.Simple || result.DUTInstrument.Category == InstrumentCategory.DigitalManometer && i == 1)
+                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.RELATIVETOSPAN || result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && i == 1)
                 {
                     errorunit = "%";
                 }
@@ -111,7 +109,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     ListViewGroup detailgroup = new ListViewGroup();
                     // The cycle tags for a digital manometer's second list use a separate prefix,
                     // so they stay apart from the first list's cycle tags.
-                    if (result.DUTInstrument.Category == InstrumentCategory.DigitalManometer && i == 1)
+                    if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && i == 1)
                     {
                         detailgroup.Tag = "ProcessDTCycle" + cycleindex.ToString();
                     }
@@ -146,7 +144,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
                             }
                         }
-                        if (result.DUTInstrument.Category == InstrumentCategory.DigitalManometer && (result.DUTInstrument as Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentDigitGauge).IsOutEnable && i == 1)
+                        if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentDigitGauge).IsOutEnable && i == 1)
                         {
                             // Each j picks the j-th process value of every point at this set
                             // value. Every point must have at least num values, or the index will
@@ -183,7 +181,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                 }
                             }
                         }
-                        if (result.DUTInstrument.Category == InstrumentCategory.DigitalManometer && (result.DUTInstrument as Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentDigitGauge).IsOutEnable && i == 1)
+                        if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentDigitGauge).IsOutEnable && i == 1)
                         {
                             for (int j = 0; j < num; j++)
                             {
@@ -321,7 +319,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // After the second list of a digital manometer, the top two groups are both
                 // summary groups. Swapping them puts the first list's summary back above the
                 // second's.
-                if (result.DUTInstrument.Category == InstrumentCategory.DigitalManometer && i == 1)
+                if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && i == 1)
                 {
                     if ((string)groupList[0].Tag == "ProcessTotal" && (string)groupList[1].Tag == "ProcessTotal")
                     {

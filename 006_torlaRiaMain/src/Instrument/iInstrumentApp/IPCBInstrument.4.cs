@@ -69,16 +69,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // n upward and m downward process values give n*m hysteresis figures. The upward
                 // point's SetValue is used on both sides so that both readings are corrected to
                 // the same set point.
-                var ud = UpDownGrp.First(t => t.Key == ProcessDirection.Upwards).SelectMany(u =>
-                   UpDownGrp.First(s => s.Key == ProcessDirection.Downwards), (u, d) =>
+                var ud = UpDownGrp.First(t => t.Key == ProcessDirection.UP).SelectMany(u =>
+                   UpDownGrp.First(s => s.Key == ProcessDirection.DOWN), (u, d) =>
                    new { u, d }).SelectMany(a => a.u.InputProcessValues, (a, uu) => new { a, uu }).SelectMany(h => h.a.d.InputProcessValues, (h, dd) => Math.Round(-(h.a.u.OutputValue + slope * ((h.a.u as DIPoint).SetValue - h.uu)) +
                        (h.a.d.OutputValue + slope * ((h.a.u as DIPoint).SetValue - dd)), demicalOutPut)
                        );
                 HyErrorList[0].AddRange(ud.ToList());
                 if (IsContainSecondlyResultPoint)
                 {
-                    var ud1 = UpDownGrp.First(t => t.Key == ProcessDirection.Upwards).SelectMany(u =>
-                   UpDownGrp.First(s => s.Key == ProcessDirection.Downwards), (u, d) =>
+                    var ud1 = UpDownGrp.First(t => t.Key == ProcessDirection.UP).SelectMany(u =>
+                   UpDownGrp.First(s => s.Key == ProcessDirection.DOWN), (u, d) =>
                    new { u, d }).SelectMany(a => a.u.SecondlyResultPoint.InputProcessValues, (a, uu) => new { a, uu }).SelectMany(h => h.a.d.SecondlyResultPoint.InputProcessValues, (h, dd) => Math.Round(-(h.a.u.SecondlyResultPoint.OutputValue + slope * ((h.a.u.SecondlyResultPoint as DIPoint).SetValue - h.uu)) +
                        (h.a.d.SecondlyResultPoint.OutputValue + slope * ((h.a.u.SecondlyResultPoint as DIPoint).SetValue - dd)), demicalOutPut)
                        );
@@ -124,7 +124,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             string unit = string.Empty;
             // For a digit gauge the second output (i == 1) is always shown in percent, whatever
             // the configured error type.
-            if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.Percent || (result.DUTInstrument.Category == InstrumentCategory.DigitGauge && i == 1))
+            if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.RELATIVETOSPAN || (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && i == 1))
             {
                 unit = "%";
             }
@@ -135,7 +135,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             // For a digit gauge with output enabled, the i == 1 row takes its error from
             // ErrorLsitForDig2 and its hysteresis from ErrorLsitForDig instead of the general
             // lists.
-            if (!(result.DUTInstrument.Category == InstrumentCategory.DigitGauge && ((result.DUTInstrument) as DIInstrumentDigitGauge).IsOutEnable) || i != 1)
+            if (!(result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((result.DUTInstrument) as DIInstrumentDigitGauge).IsOutEnable) || i != 1)
             {
                 lvird.SubItems.Add(GetValidValue(error, unit, demicalOutPut));
             }
@@ -150,7 +150,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lvird.SubItems.Add("----");
                 }
             }
-            if (!(result.DUTInstrument.Category == InstrumentCategory.DigitGauge && ((result.DUTInstrument) as DIInstrumentDigitGauge).IsOutEnable) || i != 1)
+            if (!(result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((result.DUTInstrument) as DIInstrumentDigitGauge).IsOutEnable) || i != 1)
             {
                 if (IsRoundTrip && HyErrorList.Count > 0)
                 {

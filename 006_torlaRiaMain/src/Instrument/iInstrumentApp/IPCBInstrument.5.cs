@@ -13,7 +13,6 @@ using torlaRia.Main.Instrument.Devices.PCBEx;
 using Selbera.Comm.Devices.PCB.Task;
 using System.Text.RegularExpressions;
 using torlaRia.Main.Common;
-using torlaRia.Main.Instrument.Instrument;
 using torlaRia.Main.Common.Helper;
 using torlaRia.Main.IO.Xml.Common;
 using torlaRia.Main.Device.InstrumentParams;
@@ -30,7 +29,6 @@ using Selbera.Drivers.DriverInstaller;
 using torlaRia.Main.Instrument.Common;
 using DynamicDataDisplay;
 using WF = System.Windows;
-using FD = torlaRia.Main.Config.Config.FontDictionary;
 using System.Globalization;
 
 using Selbera.Domain.Response;
@@ -81,7 +79,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 if (IsRoundTrip)
                 {
                     // Only round-trip runs tell up from down; a single trip gets one fixed label.
-                    round = ((DIResultPoint)item).ProcessDirection == ProcessDirection.Up ? iResource.GetString("Up") : iResource.GetString("Down");
+                    round = ((DIResultPoint)item).ProcessDirection == ProcessDirection.UP ? iResource.GetString("Up") : iResource.GetString("Down");
                 }
                 else
                 {
@@ -99,7 +97,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // A digit meter with analog output enabled uses the digital-thermometer conversion
                 // on the second pass (i == 1), with the per-slot output reading rather than the
                 // point's OutputValue.
-                if (result.DUTInstrument.Category == InstrumentCategory.DigitMeter && ((result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && i == 1))
+                if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && i == 1))
                 {
                     allowedError = TempToElecValueWithDigitalThermometer(item.OutputProcessValues[id], item.InputValue, result);
                 }
@@ -122,7 +120,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
                 // Same condition as above, so errors from the analog-output pass go to their own
                 // list and do not mix with the display errors.
-                if (result.DUTInstrument.Category == InstrumentCategory.DigitMeter
+                if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer
                     && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && i == 1)
                 {
                     ErrorLsitForDig2.Add(error);
@@ -168,7 +166,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 if (result.DUTInstrument.XferFunction.FunType == XferFunType.Linear)
                 {
                     ///  检仪为温度指示调节仪时，允差=|（输出值相对应的电信号-输入标准信号）/量程|*100%
-                    if (result.DUTInstrument.Category == InstrumentCategory.TemperatureInst || (result.DUTInstrument.Category == InstrumentCategory.DigitMeter /*如果是数显表类型则要区分有没有模拟量输出*/&& result.DUTInstrument is DIInstrumentDigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable))
+                    if (result.DUTInstrument.Category == InstrumentCategory.TemperatureController || (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer /*如果是数显表类型则要区分有没有模拟量输出*/&& result.DUTInstrument is DIInstrumentDigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable))
                     {
                         if (urv2Lrv != 0)
                         {
@@ -251,7 +249,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             double urv2Lrv = result.DUTInstrument.InputInfo.Urv - result.DUTInstrument.InputInfo.Lrv;
             double urv3Lrv = result.DUTInstrument.OutputInfo.Urv - result.DUTInstrument.OutputInfo.Lrv;
 
-            if (result.DUTInstrument.Category == InstrumentCategory.DigitMeter
+            if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer
                     && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && urv2Lrv != 0)
             {
                 urv3Lrv = (result.DUTInstrument as DIInstrumentDigitGauge).AnalogOutputInfo.Urv - (result.DUTInstrument as DIInstrumentDigitGauge).AnalogOutputInfo.Lrv;
@@ -270,10 +268,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 /// 输出值-输入参考值
                 if (result.DUTInstrument.XferFunction.FunType == XferFunType.Linear
-                    || (result.DUTInstrument.Category == InstrumentCategory.DigitMeter
+                    || (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer
                     && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable))
                 {
-                    if (result.DUTInstrument.Category == InstrumentCategory.TemperatureInst || (result.DUTInstrument.Category == InstrumentCategory.DigitMeter /*如果是数显表类型则要区分有没有模拟量输出*/&& result.DUTInstrument is DIInstrumentDigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable))
+                    if (result.DUTInstrument.Category == InstrumentCategory.TemperatureController || (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer /*如果是数显表类型则要区分有没有模拟量输出*/&& result.DUTInstrument is DIInstrumentDigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable))
                     {
                         if (urv2Lrv != 0)
                         {
@@ -342,7 +340,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             double? allowedError = null;
             List<double> segnums = new List<double>();
             double o = 0;
-            if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == Selbera.Comm.Devices.PCB.Task.Types.ErrorType.ConstDegree)
+            if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == Selbera.Comm.Devices.PCB.Task.Types.ErrorType.RELATIVETOSPAN)
             {
                 double constDegee;
                 /// 从参数中计算
@@ -361,7 +359,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     return "----";
                 }
             }
-            else if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == Selbera.Comm.Devices.PCB.Task.Types.ErrorType.ListDegree
+            else if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == Selbera.Comm.Devices.PCB.Task.Types.ErrorType.ABSOLUTE
                     && result.DUTInstrument.ErrorDataInfo.SegmentPoints != null)
             {
                 segnums.AddRange(result.DUTInstrument.ErrorDataInfo.SegmentPoints);
@@ -452,7 +450,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 double? allowedError = null;
                 List<double> segnums = new List<double>();
                 double o = 0;
-                if (newResult.DialErrorDataInfo.ResultErrorType == Selbera.Comm.Devices.PCB.Task.Types.ErrorType.ConstDegree)
+                if (newResult.DialErrorDataInfo.ResultErrorType == Selbera.Comm.Devices.PCB.Task.Types.ErrorType.RELATIVETOSPAN)
                 {
                     double constDegee;
                     /// 从参数中计算
@@ -469,7 +467,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         return "----";
                     }
                 }
-                else if (newResult.DialErrorDataInfo.ResultErrorType == Selbera.Comm.Devices.PCB.Task.Types.ErrorType.ListDegree
+                else if (newResult.DialErrorDataInfo.ResultErrorType == Selbera.Comm.Devices.PCB.Task.Types.ErrorType.ABSOLUTE
                         && newResult.DialErrorDataInfo.SegmentPoints != null)
                 {
                     segnums.AddRange(newResult.DialErrorDataInfo.SegmentPoints);

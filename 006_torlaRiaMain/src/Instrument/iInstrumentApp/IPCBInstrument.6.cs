@@ -15,7 +15,6 @@ using Selbera.Comm.Devices.CDP;
 using Selbera.Comm.Devices.PGC2;
 using Selbera.Comm.Devices.PCB;
 using Selbera.Comm.Devices.ATCU;
-using Selbera.Comm.Devices.HPC;
 using Selbera.Comm.Devices.LANTAFEN;
 using Selbera.Comm.Common;
 using Selbera.Comm.Common.CIDP;
@@ -107,10 +106,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 lsvCVData.SubItems.Add(GetValidValue(Math.Round(dataGrp.ElementAt(0).SetValue, (int)lesMeasureData[0].ActionValueDecimals),(int)lesMeasureData[0].ActionValueDecimals));
                
 
-                var openCs = dataGrp.FirstOrDefault(t => t.SWState == SwitchStatus.OFF);
+                var openCs = dataGrp.FirstOrDefault(t => t.SWState == SwitchStatus.Open);
                 lsvCVData.SubItems.Add(openCs == null ? "----" : GetValidValue(openCs.ActionValue,openCs.ActionValueDecimals));
 
-                var closeCs = dataGrp.FirstOrDefault(t => t.SWState == SwitchStatus.ON);
+                var closeCs = dataGrp.FirstOrDefault(t => t.SWState == SwitchStatus.Closed);
                 lsvCVData.SubItems.Add(closeCs == null ? "----" : GetValidValue(closeCs.ActionValue, closeCs.ActionValueDecimals));
 
                 // The gap is shown only when both readings exist in this cycle.
@@ -178,7 +177,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         {
                             dTolerance *= 1.5;
                         }
-                        if (result.DUTInstrument.Category == InstrumentCategory.Isolated)
+                        if (result.DUTInstrument.Category == InstrumentCategory.Thermistor)
                         {
                             dTolerance = 2;
                         }
@@ -201,9 +200,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 {
                     // A cycle that lacks an open or close reading gives NaN here and not an
                     // exception, so one incomplete cycle still leaves a row.
-                    double openV = grp.FirstOrDefault(t => t.SWState == SwitchStatus.OFF)?.ActionValue?? double.NaN;
-                    double closeV = grp.FirstOrDefault(t => t.SWState == SwitchStatus.ON)?.ActionValue?? double.NaN;
-                    double setV = grp.FirstOrDefault(t => t.SWState == SwitchStatus.OFF)?.SetValue?? double.NaN;
+                    double openV = grp.FirstOrDefault(t => t.SWState == SwitchStatus.Open)?.ActionValue?? double.NaN;
+                    double closeV = grp.FirstOrDefault(t => t.SWState == SwitchStatus.Closed)?.ActionValue?? double.NaN;
+                    double setV = grp.FirstOrDefault(t => t.SWState == SwitchStatus.Open)?.SetValue?? double.NaN;
 
                     // The differential gap of one cycle is close minus open. For example, 10.4
                     // minus 9.8 gives 0.6, rounded to the action decimals of this setpoint.

@@ -1,5 +1,4 @@
 using eXmasLib.Const;
-using torlaRia.Main.Object;
 using torlaRia.Main.Resource;
 using Microsoft.Win32;
 using System;
@@ -204,10 +203,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     }
                     lblTemp4R.Text = eContactString;
                     break;
-                case InstrumentCategory.TemperatureTransmitter:
+                case InstrumentCategory.LiquidInGlassThermometer:
                 // Both categories share one layout. The separate lines here carry no trailing
                 // spaces.
-                case InstrumentCategory.ManometerWithTemperatureTransmitter:
+                case InstrumentCategory.SurfaceThermometer:
                     lblTemp1.Text = iResource.GetString(StringEnum.Range);
                     lblTemp1R.Text = "(" + result.DUTInstrument.OutputInfo.Lrv + "～" + result.DUTInstrument.OutputInfo.Urv + ")" + result.DUTInstrument.OutputInfo.Unit.Name;
                     lblTemp2.Text = iResource.GetString(StringEnum.Tolerance);
@@ -229,7 +228,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     if ((result.DUTInstrument as DIInstrumentSurface) is { } sul1)
                         lblTemp3R.Text = sul1.ScaleInterval.ToString();
                     break;
-                case InstrumentCategory.RTD4wire:
+                case InstrumentCategory.RTD:
                     lblTemp1.Text = iResource.GetString(StringEnum.Range);
                     lblTemp1R.Text = "(" + result.DUTInstrument.OutputInfo.Lrv + "～" + result.DUTInstrument.OutputInfo.Urv + ")" + result.DUTInstrument.OutputInfo.Unit.Name;
 
@@ -247,7 +246,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     toolTip1.SetToolTip(lblTemp2R, tempErrStr);
                     lblTemp3.Text = iResource.GetString(StringEnum.Wire);
                     // Any wiring value other than two- or three-wire is shown as "4".
-                    lblTemp3R.Text = (result.DUTInstrument as DIInstrumentRTD).RTDWiredType == Wire.TwoWire ? "2" : (result.DUTInstrument as DIInstrumentRTD).RTDWiredType == Wire.ThreeWire ? "3" : "4";
+                    lblTemp3R.Text = (result.DUTInstrument as DIInstrumentRTD).RTDWiredType == Wire.Two ? "2" : (result.DUTInstrument as DIInstrumentRTD).RTDWiredType == Wire.Three ? "3" : "4";
                     lblTemp4.Text = iResource.GetString(StringEnum.TypeOfThermalResistance);
                     lblTemp4R.Text = (result.DUTInstrument as DIInstrumentRTD).SensorInfo.SensorType.ToString();
 
@@ -256,7 +255,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp5.Text = "R0";
                     lblTemp5R.Text = (result.DUTInstrument as DIInstrumentRTD).SensorInfo.R0.ToString();
                     break;
-                case InstrumentCategory.RTDDialGauge:
+                case InstrumentCategory.RTDDialGaugeThermometer:
                     {
                         // This cast is used without a null check inside the tolerance block below.
                         var lRTD = result.DUTInstrument as DIInstrumentRTDDialGauge;
@@ -289,7 +288,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         lblTemp2R.Text = tempErrStr;
                         toolTip1.SetToolTip(lblTemp2R, tempErrStr);
                         lblTemp3.Text = iResource.GetString(StringEnum.Wire);
-                        lblTemp3R.Text = (result.DUTInstrument as DIInstrumentRTDDialGauge).RTDWiredType == Wire.TwoWire ? "2" : (result.DUTInstrument as DIInstrumentRTDDialGauge).RTDWiredType == Wire.ThreeWire ? "3" : "4";
+                        lblTemp3R.Text = (result.DUTInstrument as DIInstrumentRTDDialGauge).RTDWiredType == Wire.Two ? "2" : (result.DUTInstrument as DIInstrumentRTDDialGauge).RTDWiredType == Wire.Three ? "3" : "4";
                         lblTemp4.Text = iResource.GetString(StringEnum.TypeOfThermalResistance);
                         lblTemp4R.Text = (result.DUTInstrument as DIInstrumentRTDDialGauge).SensorInfo.SensorType.ToString();
 
@@ -316,7 +315,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp3.Text = iResource.GetString(StringEnum.Wire);
                     // Thermistor wiring uses WiredType rather than RTDWiredType. The same
                     // "anything else is 4" rule applies.
-                    lblTemp3R.Text = (result.DUTInstrument as DIInstrumentThermistor).WiredType == Wire.TwoWire ? "2" : (result.DUTInstrument as DIInstrumentThermistor).WiredType == Wire.ThreeWire ? "3" : "4";
+                    lblTemp3R.Text = (result.DUTInstrument as DIInstrumentThermistor).WiredType == Wire.Two ? "2" : (result.DUTInstrument as DIInstrumentThermistor).WiredType == Wire.Three ? "3" : "4";
                     lblTemp4.Text = "Rtn";
                     lblTemp4R.Text = (result.DUTInstrument as DIInstrumentThermistor).Param1.ToString();
                     lblTemp5.Text = "Tn";
@@ -324,7 +323,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp6.Text = "β";
                     lblTemp6R.Text = (result.DUTInstrument as DIInstrumentThermistor).Param3.ToString();
                     break;
-                case InstrumentCategory.Thermocouple:
+                case InstrumentCategory.TC:
                     lblTemp1.Text = iResource.GetString(StringEnum.Range);
                     lblTemp1R.Text = "(" + result.DUTInstrument.OutputInfo.Lrv + "～" + result.DUTInstrument.OutputInfo.Urv + ")" + result.DUTInstrument.OutputInfo.Unit.Name;
                     lblTemp2.Text = iResource.GetString(StringEnum.Tolerance);
@@ -344,7 +343,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp4.Text = iResource.GetString(StringEnum.ColdEndCompensationType);
                     // Any CJC type other than Automatic is labeled Fixed. However, the fixed
                     // compensation value is shown only for CJCType.Fixed.
-                    lblTemp4R.Text = (result.DUTInstrument as DIInstrumentTC).CJCType == CJCType.Automatic ? iResource.GetString(StringEnum.Automatic) : iResource.GetString(StringEnum.Fixed);
+                    lblTemp4R.Text = (result.DUTInstrument as DIInstrumentTC).CJCType == CJCType.Auto ? iResource.GetString(StringEnum.Automatic) : iResource.GetString(StringEnum.Fixed);
                     // If the type is not Fixed, lblTemp5 is not written in this case and keeps its
                     // previous text.
                     if ((result.DUTInstrument as DIInstrumentTC).CJCType == CJCType.Fixed)
@@ -353,7 +352,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         lblTemp5R.Text = (result.DUTInstrument as DIInstrumentTC).FixedCJC.ToString();
                     }
                     break;
-                case InstrumentCategory.VoltageToCurrent:
+                case InstrumentCategory.Transmitter:
                     lblTemp1.Text = iResource.GetString(StringEnum.Input);
                     // This category shows input and output ranges instead of a single range. The
                     // input uses InputInfo, so that object must be set.
@@ -366,7 +365,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp4.Text = iResource.GetString(StringEnum.TheAccuracyOf);
                     lblTemp4R.Text = result.DUTInstrument.Accuracy + "%";
                     break;
-                case InstrumentCategory.DigitalIndicator:
+                case InstrumentCategory.DigitalThermometer:
                     lblTemp1.Text = iResource.GetString(StringEnum.Input);
                     lblTemp1R.Text = "(" + result.DUTInstrument.InputInfo.Lrv + "～" + result.DUTInstrument.InputInfo.Urv + ")" + result.DUTInstrument.InputInfo.Unit.Name;
                     lblTemp2.Text = iResource.GetString(StringEnum.TheAccuracyOf);
@@ -411,7 +410,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp3.Text = iResource.GetString(StringEnum.SetPointRange);
                     lblTemp3R.Text = "(" + (result.DUTInstrument as DIInstrumentSwitch).SetpointLower + "～" + (result.DUTInstrument as DIInstrumentSwitch).SetpointUpper + ")" + result.DUTInstrument.OutputInfo.Unit.Name;
                     lblTemp4.Text = iResource.GetString(StringEnum.SwitchType);
-                    lblTemp4R.Text = (result.DUTInstrument as DIInstrumentSwitch).SwitchType == SwitchType.NormalOpen ? iResource.GetString(StringEnum.NormalOpen) : iResource.GetString(StringEnum.NormalClose);
+                    lblTemp4R.Text = (result.DUTInstrument as DIInstrumentSwitch).SwitchType == SwitchType.NO ? iResource.GetString(StringEnum.NormalOpen) : iResource.GetString(StringEnum.NormalClose);
                     lblTemp5.Text = iResource.GetString(StringEnum.SetPointError);
                     lblTemp5R.Text = (result.DUTInstrument as DIInstrumentSwitch).SetpointError + result.DUTInstrument.OutputInfo.Unit.Name;
                     lblTemp6.Text = iResource.GetString(StringEnum.SwitchChannelType);
@@ -432,8 +431,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp4.Text = iResource.GetString(StringEnum.SwitchType);
                     // Both halves read the same SwitchType. The second contact therefore always
                     // shows the same open/close text as the first.
-                    lblTemp4R.Text = (ldcs.SwitchType == SwitchType.NormalOpen ? iResource.GetString(StringEnum.NormalOpen) : iResource.GetString(StringEnum.NormalClose)) +
-                                     "," + (ldcs.SwitchType == SwitchType.NormalOpen ? iResource.GetString(StringEnum.NormalOpen) : iResource.GetString(StringEnum.NormalClose));
+                    lblTemp4R.Text = (ldcs.SwitchType == SwitchType.NO ? iResource.GetString(StringEnum.NormalOpen) : iResource.GetString(StringEnum.NormalClose)) +
+                                     "," + (ldcs.SwitchType == SwitchType.NO ? iResource.GetString(StringEnum.NormalOpen) : iResource.GetString(StringEnum.NormalClose));
                     lblTemp5.Text = iResource.GetString(StringEnum.SetPointError);
                     lblTemp5R.Text = string.Format("{0},{1}{2}", ldcs.SetpointError, ldcs.SecondSetpointError, result.DUTInstrument.OutputInfo.Unit.Name);
                     lblTemp6.Text = iResource.GetString(StringEnum.SwitchChannelType);
@@ -445,7 +444,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp7R.Text = "(" + ldcs.DeadBandMin + "～" + ldcs.DeadBandMax + "),(" + ldcs.SecondDeadBandMin + "～" + ldcs.SecondDeadBandMax + ")" + result.DUTInstrument.OutputInfo.Unit.Name;
                     break;
                 // For None, no kind-specific label is changed.
-                case InstrumentCategory.None:
+                case InstrumentCategory.Unkown:
                     break;
             }
 

@@ -13,6 +13,7 @@ using System.Globalization;
 using NPOI.HSSF.UserModel;
 using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
+using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 using NPOI.SS.Util;
 
 using torlaRia.Main.Base;
@@ -30,7 +31,6 @@ using System.Diagnostics;
 using Selbera.Comm.Devices.PCB;
 using Selbera.Comm.Devices.ATC.Data;
 using Selbera.Comm.Devices.ATC.Command;
-using Selbera.Comm.Devices.HPC.Task;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {
@@ -45,13 +45,13 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         {
             switch (switchCategory)
             {
-                case Selbera.Comm.Devices.PCB.Task.Types.SwitchCategory.NPN:
+                case Selbera.Comm.Devices.PCB.Task.Types.SwitchCategory.Switch_NPN:
                     return iResource.GetString("Switch_NPN");
-                case Selbera.Comm.Devices.PCB.Task.Types.SwitchCategory.PNP:
+                case Selbera.Comm.Devices.PCB.Task.Types.SwitchCategory.Switch_PNP:
                     return iResource.GetString("Switch_PNP");
-                case Selbera.Comm.Devices.PCB.Task.Types.SwitchCategory.DRY:
+                case Selbera.Comm.Devices.PCB.Task.Types.SwitchCategory.Switch:
                     return iResource.GetString("Switch_Dry");
-                case Selbera.Comm.Devices.PCB.Task.Types.SwitchCategory.WET:
+                case Selbera.Comm.Devices.PCB.Task.Types.SwitchCategory.Switch_V:
                 // WET and any unlisted category both show the wet-switch text.
                 default:
                     return iResource.GetString("Switch_Wet");

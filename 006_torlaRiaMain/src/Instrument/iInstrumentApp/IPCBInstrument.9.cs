@@ -15,7 +15,6 @@ using Selbera.Core;
 using Selbera.Log;
 using Selbera.Serial;
 using Selbera.Serial.Ports;
-using AsposeCharts = Aspose.Cells.Charts;
 using NDRules;
 using ICE.Tools;
 using Selbera.Drivers.DriverInstaller;

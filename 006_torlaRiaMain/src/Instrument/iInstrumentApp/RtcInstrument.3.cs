@@ -10,8 +10,8 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 
 using System.Xml.Serialization;
-using ATCU.Documenting.Serialization.DIResults;
-using Selbera.Comm.Devices.ATCU.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
 using Microsoft.Win32;
 using torlaRia.Main.Resource;
 
@@ -32,7 +32,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             // output units. For input 0..100 and output 4..20 it is 16/100 = 0.16. An input span
             // of zero gives infinity or NaN, and that carries into every value that uses slope.
             double slope = (result.DUTInstrument.OutputInfo.Urv - result.DUTInstrument.OutputInfo.Lrv) / (result.DUTInstrument.InputInfo.Urv - result.DUTInstrument.InputInfo.Lrv);
-            bool isRepeat = result.Task.TestInfo.ProcessTestSetting.ProcessMode == Selbera.Comm.Devices.ATCU.Task.Types.ProcessMode.Repeatability;
+            bool isRepeat = result.Task.TestInfo.ProcessTestSetting.ProcessMode == Selbera.Comm.Devices.PCB.Task.Types.ProcessMode.NUpNDown;
             #region temp
             List<double> setValueData = new List<double>();
             List<double> inputData = new List<double>();
@@ -60,8 +60,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 string errorUnit = string.Empty;
                 // The error is shown in percent for the absolute error type and for a digital
                 // gauge's second point list; otherwise it is in DataUnit.
-                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == Selbera.Comm.Devices.ATCU.Task.Types.ErrorType.AbsoluteError
-                    || (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitGauge && pointListIndex == 1))
+                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == Selbera.Comm.Devices.PCB.Task.Types.ErrorType.RELATIVETOSPAN
+                    || (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer && pointListIndex == 1))
                 {
                     errorUnit = "%";
                 }
@@ -93,7 +93,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 {
                     pointCycleIndex += 1;
                     ListViewGroup cyclelvGroup = new ListViewGroup();
-                    if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitGauge && pointListIndex == 1)
+                    if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer && pointListIndex == 1)
                     {
                         // Cycle groups of the analog-output list get a different tag prefix, so
                         // they can be told apart from the main list's cycles.
@@ -114,7 +114,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         int singleSetpointCount = 0;
                         foreach (var pointData in singlePointData)
                         {
-                            if (pointData.ProcessDirection == Selbera.Comm.Devices.ATCU.Task.Types.ProcessDirection.Up)
+                            if (pointData.ProcessDirection == Selbera.Comm.Devices.PCB.Task.Types.ProcessDirection.UP)
                             {
                                 // This pass writes up-direction points only; down points are
                                 // written in the reversed pass so they follow the up rows.
@@ -140,7 +140,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     // modes show the single-trip label.
                                     if (isRepeat)
                                     {
-                                        trip = pointData.ProcessDirection == Selbera.Comm.Devices.ATCU.Task.Types.ProcessDirection.Up ? iResource.GetString("Up") : iResource.GetString("Down");
+                                        trip = pointData.ProcessDirection == Selbera.Comm.Devices.PCB.Task.Types.ProcessDirection.UP ? iResource.GetString("Up") : iResource.GetString("Down");
                                     }
                                     else
                                     {
@@ -154,7 +154,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     setValueData.Add(pointData.SetValue);
                                     inputData.Add(pointData.InputProcessValues[dataIndex]);
                                     double lastTempData = double.NaN;
-                                    if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable
+                                    if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable
                                         && pointListIndex == 1)
                                     {
                                         // For the analog output, the error is computed from the
@@ -182,7 +182,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     {
                                         errorVal = Math.Round(lastTempData, demicalInput);
                                     }
-                                    if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitGauge
+                                    if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer
                                         && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable
                                         && pointListIndex == 1)
                                     {
@@ -204,7 +204,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                 }
                             }
                         }
-                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && pointListIndex == 1)
+                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && pointListIndex == 1)
                         {
                             for (int index = 0; index < singleSetpointCount; index++)
                             {
@@ -212,8 +212,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                 // converted output minus the measured input, kept separately for
                                 // up and down points. The averages are taken once the cycles are
                                 // done.
-                                var upDiff = singlePointData.Where(t => t.ProcessDirection == Selbera.Comm.Devices.ATCU.Task.Types.ProcessDirection.Up).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[index], item.InputValue, result) - item.InputProcessValues[index]);
-                                var downDiff = singlePointData.Where(t => t.ProcessDirection == Selbera.Comm.Devices.ATCU.Task.Types.ProcessDirection.Down).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[index], item.InputValue, result) - item.InputProcessValues[index]);
+                                var upDiff = singlePointData.Where(t => t.ProcessDirection == Selbera.Comm.Devices.PCB.Task.Types.ProcessDirection.UP).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[index], item.InputValue, result) - item.InputProcessValues[index]);
+                                var downDiff = singlePointData.Where(t => t.ProcessDirection == Selbera.Comm.Devices.PCB.Task.Types.ProcessDirection.DOWN).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[index], item.InputValue, result) - item.InputProcessValues[index]);
                                 upDiffData.AddRange(upDiff);
                                 downDiffData.AddRange(downDiff);
                             }
@@ -225,7 +225,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         int singleSetpointCount = 0;
                         foreach (var pointData in singlePointData)
                         {
-                            if (pointData.ProcessDirection == Selbera.Comm.Devices.ATCU.Task.Types.ProcessDirection.Down)
+                            if (pointData.ProcessDirection == Selbera.Comm.Devices.PCB.Task.Types.ProcessDirection.DOWN)
                             {
                                 for (int dataIndex = 0; dataIndex < pointData.InputProcessValues.Length; dataIndex++)
                                 {
@@ -243,7 +243,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     string trip;
                                     if (isRepeat)
                                     {
-                                        trip = pointData.ProcessDirection == Selbera.Comm.Devices.ATCU.Task.Types.ProcessDirection.Up ? iResource.GetString("Up") : iResource.GetString("Down");
+                                        trip = pointData.ProcessDirection == Selbera.Comm.Devices.PCB.Task.Types.ProcessDirection.UP ? iResource.GetString("Up") : iResource.GetString("Down");
                                     }
                                     else
                                     {
@@ -257,7 +257,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     setValueData.Add(pointData.SetValue);
                                     inputData.Add(pointData.InputProcessValues[dataIndex]);
                                     double lastTempData = double.NaN;
-                                    if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable
+                                    if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable
                                         && pointListIndex == 1)
                                     {
                                         lastTempData = TempToElecValueWithDigitalThermometer(pointData.OutputProcessValues[dataIndex], pointData.InputValue, result);
@@ -277,7 +277,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     {
                                         errorVal = Math.Round(lastTempData, demicalInput);
                                     }
-                                    if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitGauge
+                                    if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer
                                     && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable
                                     && pointListIndex == 1)
                                     {
@@ -293,12 +293,12 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                 }
                             }
                         }
-                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && pointListIndex == 1)
+                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && pointListIndex == 1)
                         {
                             for (int index = 0; index < singleSetpointCount; index++)
                             {
-                                var upDiff = singlePointData.Where(t => t.ProcessDirection == Selbera.Comm.Devices.ATCU.Task.Types.ProcessDirection.Up).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[index], item.InputValue, result) - item.InputProcessValues[index]);
-                                var downDiff = singlePointData.Where(t => t.ProcessDirection == Selbera.Comm.Devices.ATCU.Task.Types.ProcessDirection.Down).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[index], item.InputValue, result) - item.InputProcessValues[index]);
+                                var upDiff = singlePointData.Where(t => t.ProcessDirection == Selbera.Comm.Devices.PCB.Task.Types.ProcessDirection.UP).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[index], item.InputValue, result) - item.InputProcessValues[index]);
+                                var downDiff = singlePointData.Where(t => t.ProcessDirection == Selbera.Comm.Devices.PCB.Task.Types.ProcessDirection.DOWN).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[index], item.InputValue, result) - item.InputProcessValues[index]);
                                 upDiffData.AddRange(upDiff);
                                 downDiffData.AddRange(downDiff);
                             }
@@ -308,7 +308,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     //移动回差数据
                     if (isRepeat)
                     {
-                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.AbsPressureGauge)
+                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.HighPrecision)
                         {
                             foreach (var singlePointData in setPointData)
                             {
@@ -323,7 +323,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     // units here. The down reading is corrected with the up
                                     // point's SetValue, which matches because both come from the
                                     // same SetValue group.
-                                    var hystersisDiff = upDownGrp.First(t => t.Key == Selbera.Comm.Devices.ATCU.Task.Types.ProcessDirection.Up).SelectMany(u => upDownGrp.First(s => s.Key == Selbera.Comm.Devices.ATCU.Task.Types.ProcessDirection.Down), (u, d) => new { u, d }).SelectMany(a => a.u.InputProcessValues, (a, uu) => new { a, uu }).SelectMany(a => a.a.d.InputProcessValues,
+                                    var hystersisDiff = upDownGrp.First(t => t.Key == Selbera.Comm.Devices.PCB.Task.Types.ProcessDirection.UP).SelectMany(u => upDownGrp.First(s => s.Key == Selbera.Comm.Devices.PCB.Task.Types.ProcessDirection.DOWN), (u, d) => new { u, d }).SelectMany(a => a.u.InputProcessValues, (a, uu) => new { a, uu }).SelectMany(a => a.a.d.InputProcessValues,
                                         (a, dd) => Math.Round(-(a.a.u.OutputValue + (a.a.u.SetValue - a.uu)) + (a.a.d.OutputValue + (a.a.u.SetValue - dd)), demicalOutPut));
                                     hystersisData.AddRange(hystersisDiff.ToList());
                                 }
@@ -344,7 +344,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     // 50: up output 12.000 at input 49.9 becomes 12.016. Down
                                     // output 12.050 at input 50.1 becomes 12.034. Hysteresis is
                                     // 0.018 before rounding.
-                                    var hystersisDiff = upDownGrp.First(t => t.Key == Selbera.Comm.Devices.ATCU.Task.Types.ProcessDirection.Up).SelectMany(u => upDownGrp.First(s => s.Key == Selbera.Comm.Devices.ATCU.Task.Types.ProcessDirection.Down), (u, d) => new { u, d }).SelectMany(a => a.u.InputProcessValues, (a, uu) => new { a, uu }).SelectMany(a => a.a.d.InputProcessValues,
+                                    var hystersisDiff = upDownGrp.First(t => t.Key == Selbera.Comm.Devices.PCB.Task.Types.ProcessDirection.UP).SelectMany(u => upDownGrp.First(s => s.Key == Selbera.Comm.Devices.PCB.Task.Types.ProcessDirection.DOWN), (u, d) => new { u, d }).SelectMany(a => a.u.InputProcessValues, (a, uu) => new { a, uu }).SelectMany(a => a.a.d.InputProcessValues,
                                         (a, dd) => Math.Round(-(a.a.u.OutputValue + slope * (a.a.u.SetValue - a.uu)) + (a.a.d.OutputValue + slope * (a.a.u.SetValue - dd)), demicalOutPut));
                                     hystersisData.AddRange(hystersisDiff.ToList());
                                 }
@@ -364,10 +364,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         // from zero here, while the other Math.Round calls use the default
                         // banker's rounding.
                         var diffData = setPointsGrp.Select(g => Math.Round(g.Max(gg => gg.OutputValue + slope * (gg.SetValue - gg.InputValue)) - g.Min(gg => gg.OutputValue + slope * (gg.SetValue - gg.InputValue)), demicalOutPut, MidpointRounding.AwayFromZero));
-                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DheInternalPump
-                        || result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DheExternalPump
-                        || result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.ComprehensiveCalibratorP
-                        || result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.ComprehensiveCalibratorP_HighP)
+                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.Comparator
+                        || result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.Mechanical
+                        || result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.RotameterPT606
+                        || result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.Dial)
                         {
                             // For these categories the spread is reported as half its value, for
                             // example a spread of 0.04 shows as 0.02.
@@ -438,8 +438,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     totalpointListItem.SubItems.Add("----");
                 }
                 string totalErrorUnit = string.Empty;
-                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == Selbera.Comm.Devices.ATCU.Task.Types.ErrorType.AbsoluteError
-                    || (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitGauge && pointListIndex == 1))
+                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == Selbera.Comm.Devices.PCB.Task.Types.ErrorType.RELATIVETOSPAN
+                    || (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer && pointListIndex == 1))
                 {
                     totalErrorUnit = "%";
                 }
@@ -447,7 +447,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 {
                     totalErrorUnit = DataUnit;
                 }
-                if (!(result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitGauge
+                if (!(result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer
                     && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable
                     && pointListIndex == 1))
                 {
@@ -465,7 +465,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     }
                 }
 
-                if (!(result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitGauge
+                if (!(result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer
                     && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable
                     && pointListIndex == 1))
                 {
@@ -501,7 +501,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
                 viewData.Insert(1, totalpointListItem);
 
-                if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitGauge && pointListIndex == 1)
+                if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer && pointListIndex == 1)
                 {
                     // When a second point list is present, its summary group was also inserted at
                     // the front, ahead of the first list's summary. The swap moves the first

@@ -8,7 +8,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using ATCU.Documenting.Serialization.DIResults;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
 using ATCU.Documenting.Serialization.PDL;
 using torlaRia.Domain.Instrument;
 using torlaRia.Excel;

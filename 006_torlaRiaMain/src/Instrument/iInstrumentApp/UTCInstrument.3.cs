@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Selbera.Comm.Devices.ATCU.Task.Serialization.DIInstruments;
-using Selbera.Comm.Devices.ATCU.Task.Serialization.DIResults;
-using Selbera.Comm.Devices.ATCU.Task.Types;
-using DIResult = ATCU.Documenting.Serialization.DIResults.DIResult;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
+using Selbera.Comm.Devices.PCB.Task.Types;
+using DIResult = Selbera.Comm.Devices.PCB.Task.Serialization.DIResults.DIResult;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {
@@ -34,7 +34,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             slope = (result.DUTInstrument.OutputInfo.Urv - result.DUTInstrument.OutputInfo.Lrv) / (result.DUTInstrument.InputInfo.Urv - result.DUTInstrument.InputInfo.Lrv);//测试仪表斜率
             // The "Up"/"Down" labels and the hysteresis calculation only apply when the test runs
             // both directions; otherwise every row is labelled as a single trip.
-            bool IsUpAndDown = result.Task.TestInfo.ProcessTestSetting.ProcessMode == ProcessMode.UpAndDown ? true : false;
+            bool IsUpAndDown = result.Task.TestInfo.ProcessTestSetting.ProcessMode == ProcessMode.NUpNDown ? true : false;
             List<double> RealInputValue = new List<double>(); //误差表设定点
             List<double> RealOutputValue = new List<double>(); //误差表实际点 （通讯表实际点）
             List<double> TempRealInputValue = new List<double>(); //数显表正反行程平均误差
@@ -62,7 +62,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     OutputUnit = (result.DUTInstrument as DIInstrumentDigitGauge).AnalogOutputInfo.Unit.Name;
                 }
                 string ErrorUnit = string.Empty;
-                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.ERROR_PERCENT || (result.DUTInstrument.Category == InstrumentCategory.PGC2 && jjj == 1))
+                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.RELATIVETOSPAN || (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && jjj == 1))
                 {
                     ErrorUnit = "%";
                 }
@@ -92,7 +92,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 {
                     indexCycle++;
                     ListViewGroup groupCycle = new ListViewGroup();
-                    if (result.DUTInstrument.Category == InstrumentCategory.PGC2 && jjj == 1)
+                    if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && jjj == 1)
                     {
                         groupCycle.Tag = "ProcessDTCycle" + indexCycle;
                     }
@@ -114,7 +114,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         int tempPointCount = 0;
                         foreach (DIProcessResultPoint t in values)
                         {
-                            if (t.ProcessDirection == ProcessDirection.Up)
+                            if (t.ProcessDirection == ProcessDirection.UP)
                             {
                                 for (int j = 0; j < t.InputProcessValues.Length; j++)
                                 {
@@ -133,7 +133,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     string upDown;
                                     if (IsUpAndDown)
                                     {
-                                        upDown = t.ProcessDirection == ProcessDirection.Up ? GetLangResourcesShowStr("Up") : GetLangResourcesShowStr("Down");
+                                        upDown = t.ProcessDirection == ProcessDirection.UP ? GetLangResourcesShowStr("Up") : GetLangResourcesShowStr("Down");
                                     }
                                     else
                                     {
@@ -148,7 +148,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     TempRealOutputValue.Add(t.InputProcessValues[j]);
 
                                     double temp = double.NaN;
-                                    if (result.DUTInstrument.Category == InstrumentCategory.PGC2 && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
+                                    if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
                                     {
                                         temp = TempToElecValueWithDigitalThermometer(t.OutputProcessValues[j], t.InputValue, result);
                                     }
@@ -172,7 +172,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     // Errors from the PGC2 second channel go to their own list, so
                                     // they never feed the maximum-error row lookup, which indexes
                                     // HysLineErr against the value lists.
-                                    if (result.DUTInstrument.Category == InstrumentCategory.PGC2 && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
+                                    if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
                                     {
                                         TempPositionCheckError.Add(realOutput);
                                     }
@@ -188,7 +188,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                             }
                         }
 
-                        if (result.DUTInstrument.Category == InstrumentCategory.PGC2 && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
+                        if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
                         {
                             for (int j = 0; j < tempPointCount; j++)
                             {
@@ -196,8 +196,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                 // output minus the measured input for every up point at the set
                                 // value. The averages of these up and down differences later give
                                 // the digital-thermometer hysteresis.
-                                var upList = values.Where(t=>t.ProcessDirection==ProcessDirection.Up).Select(item=>TempToElecValueWithDigitalThermometer(item.OutputProcessValues[j], item.InputValue, result) - item.InputProcessValues[j]);
-                                var downList = values.Where(t=>t.ProcessDirection == ProcessDirection.Down).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[j], item.InputValue, result) - item.InputProcessValues[j]);
+                                var upList = values.Where(t=>t.ProcessDirection==ProcessDirection.UP).Select(item=>TempToElecValueWithDigitalThermometer(item.OutputProcessValues[j], item.InputValue, result) - item.InputProcessValues[j]);
+                                var downList = values.Where(t=>t.ProcessDirection == ProcessDirection.DOWN).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[j], item.InputValue, result) - item.InputProcessValues[j]);
                                 TempHysLineErr.AddRange(upList);
                                 TempHysLineErrDown.AddRange(downList);
                             }
@@ -211,7 +211,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         int tempPointCount = 0;
                         foreach (DIProcessResultPoint t in values)
                         {
-                            if (t.ProcessDirection == ProcessDirection.Down)
+                            if (t.ProcessDirection == ProcessDirection.DOWN)
                             {
                                 for (int j = 0; j < t.InputProcessValues.Length; j++)
                                 {
@@ -225,7 +225,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     string UpDown;
                                     if (IsUpAndDown)
                                     {
-                                        UpDown = t.ProcessDirection == ProcessDirection.Up ? GetLangResourcesShowStr("Up") : GetLangResourcesShowStr("Down");
+                                        UpDown = t.ProcessDirection == ProcessDirection.UP ? GetLangResourcesShowStr("Up") : GetLangResourcesShowStr("Down");
                                     }
                                     else
                                     {
@@ -240,7 +240,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     TempRealOutputValue.Add(t.InputProcessValues[j]);
 
                                     double TempDouble = double.NaN;
-                                    if (result.DUTInstrument.Category == InstrumentCategory.PGC2 && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
+                                    if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
                                     {
                                         TempDouble = TempToElecValueWithDigitalThermometer(t.OutputProcessValues[j], t.InputValue, result);
                                     }
@@ -257,7 +257,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     else
                                         TempDouble1 = Math.Round(TempDouble, demicalOutPut);
 
-                                    if (result.DUTInstrument.Category == InstrumentCategory.PGC2 && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
+                                    if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
                                     {
                                         TempPositionCheckError.Add(TempDouble1);
                                     }
@@ -270,12 +270,12 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                 }
                             }
                         }
-                        if (result.DUTInstrument.Category == InstrumentCategory.PGC2 && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
+                        if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
                         {
                             for (int j = 0; j < tempPointCount; j++)
                             {
-                                var upList = values.Where(t => t.ProcessDirection == ProcessDirection.Up).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[j], item.InputValue, result) - item.InputProcessValues[j]);
-                                var downList = values.Where(t => t.ProcessDirection == ProcessDirection.Down).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[j], item.InputValue, result) - item.InputProcessValues[j]);
+                                var upList = values.Where(t => t.ProcessDirection == ProcessDirection.UP).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[j], item.InputValue, result) - item.InputProcessValues[j]);
+                                var downList = values.Where(t => t.ProcessDirection == ProcessDirection.DOWN).Select(item => TempToElecValueWithDigitalThermometer(item.OutputProcessValues[j], item.InputValue, result) - item.InputProcessValues[j]);
                                 TempHysLineErr.AddRange(upList);
                                 TempHysLineErrDown.AddRange(downList);
                             }
@@ -288,7 +288,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         // For C006 the input deviation is added to the output unscaled. Other
                         // categories scale it by the slope first. Both forms compare down against
                         // up at the up point's set value.
-                        if (result.DUTInstrument.Category == InstrumentCategory.C006)
+                        if (result.DUTInstrument.Category == InstrumentCategory.HighPrecision)
                         {
                             foreach (var values in ListHCostPointBar)//测量点循环顺序循环
                             {
@@ -297,8 +297,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                 // directions; a set value seen in one direction only adds nothing.
                                 if (UpDownGrp.Count() == 2)
                                 {
-                                    var temp = (from u in (UpDownGrp.First(t => t.Key == ProcessDirection.Up))
-                                                from d in (UpDownGrp.First(t => t.Key == ProcessDirection.Down))
+                                    var temp = (from u in (UpDownGrp.First(t => t.Key == ProcessDirection.UP))
+                                                from d in (UpDownGrp.First(t => t.Key == ProcessDirection.DOWN))
                                                 select new
                                                 {
                                                     u,
@@ -316,8 +316,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                 var UpDownGrp = from t in values group t by t.ProcessDirection;
                                 if (UpDownGrp.Count() == 2)
                                 {
-                                    var temp = (from u in (UpDownGrp.First(t => t.Key == ProcessDirection.Up))
-                                                from d in (UpDownGrp.First(t => t.Key == ProcessDirection.Down))
+                                    var temp = (from u in (UpDownGrp.First(t => t.Key == ProcessDirection.UP))
+                                                from d in (UpDownGrp.First(t => t.Key == ProcessDirection.DOWN))
                                                 select new
                                                 {
                                                     u,
@@ -344,7 +344,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         // the slope-corrected output across cycles. For example, corrected values
                         // 12.03, 12.01 and 12.05 give 0.04. Midpoints round away from zero.
                         var ErrorGrp = ListProcessData.Select(g => Math.Round(g.Max(gg => gg.OutputValue + slope*(gg.SetValue - gg.InputValue)) - g.Min(gg => gg.OutputValue + slope * (gg.SetValue - gg.InputValue)), demicalOutPut, MidpointRounding.AwayFromZero));
-                        if (result.DUTInstrument.Category == InstrumentCategory.C026 || result.DUTInstrument.Category == InstrumentCategory.C035 || result.DUTInstrument.Category == InstrumentCategory.C025 || result.DUTInstrument.Category == InstrumentCategory.C036)
+                        if (result.DUTInstrument.Category == InstrumentCategory.Comparator || result.DUTInstrument.Category == InstrumentCategory.Mechanical || result.DUTInstrument.Category == InstrumentCategory.RotameterPT606 || result.DUTInstrument.Category == InstrumentCategory.Dial)
                         {
                             // For these categories the repeatability is reported as half the
                             // spread.
@@ -422,7 +422,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     Geitem.SubItems.Add("----");
                 }
                 string ErrorUnit1 = string.Empty;
-                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.ERROR_PERCENT || (result.DUTInstrument.Category == InstrumentCategory.PGC2 && jjj == 1))
+                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.RELATIVETOSPAN || (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && jjj == 1))
                 {
                     ErrorUnit1 = "%";
                 }
@@ -430,7 +430,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 {
                     ErrorUnit1 = DataUnit;
                 }
-                if (result.DUTInstrument.Category == InstrumentCategory.PGC2 && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
+                if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
                 {
                     if (TempPositionCheckError.Count > 0)
                     {
@@ -447,7 +447,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     Geitem.SubItems.Add(GetValidValue(maxError, ErrorUnit1, demicalOutPut));
                 }
 
-                if (result.DUTInstrument.Category == InstrumentCategory.PGC2 && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
+                if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && jjj == 1)
                 {
                     if (TempRealInputValue.Count == 2)
                     {
@@ -480,7 +480,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
                 
                 itemArray.Insert(1, Geitem);
-                if (result.DUTInstrument.Category == InstrumentCategory.PGC2 && jjj == 1)
+                if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && jjj == 1)
                 {
                     // With two channels, each channel has put its summary group at index 0, so the
                     // second channel's group lands ahead of the first. This swap restores

@@ -5,12 +5,12 @@ using System.Windows.Forms;
 using Selbera.Comm.Core.CommTask;
 using Selbera.Comm.Devices.ATCU;
 using Selbera.Comm.Devices.ATCU.Task;
-using Selbera.Comm.Devices.ATCU.Task.Serialization.DIInstruments;
-using Selbera.Comm.Devices.ATCU.Task.Types;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Types;
 using Selbera.Main.ResultReporting;
 using torlaRia.Main.Model.ProjResult;
 using Selbera.Main;
-using CommResults = ATCU.Documenting.Serialization.DIResults;
+using CommResults = Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
 using Selbera.Main.Properties;
 using System.Text.RegularExpressions;
 using System.Globalization;
@@ -37,13 +37,13 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 return (OutputValue - oriValue);
             }
-            else if (result.DUTInstrument.XferFunction.FunType == XferFunType.LINEAR)
+            else if (result.DUTInstrument.XferFunction.FunType == XferFunType.Linear)
             {
                 // && binds tighter than ||, so a DIGITAL_CALIBRATOR always enters this branch. A
                 // DIGIT_GAUGE enters only when it is a DIInstrumentDigitGauge with IsOutEnable
                 // set.
-                if ((result.DUTInstrument.Category == InstrumentCategory.DIGITAL_CALIBRATOR) || 
-                    (result.DUTInstrument.Category == InstrumentCategory.DIGIT_GAUGE) && result.DUTInstrument is DIInstrumentDigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable)
+                if ((result.DUTInstrument.Category == InstrumentCategory.TemperatureController) || 
+                    (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer) && result.DUTInstrument is DIInstrumentDigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable)
                 {
                     if (elecUrv == 0)
                     {
@@ -123,7 +123,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             // This uses a direct 'as' cast without the 'is' check that line 43 has. It is checked
             // before the equal-span test, so an enabled gauge with a nonzero input span never
             // takes the plain-difference path.
-            if ((result.DUTInstrument.Category == InstrumentCategory.DIGIT_GAUGE && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable
+            if ((result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable
                 && elecUrv != 0))
             {
                 // For an enabled gauge, the span, URV and LRV are taken from AnalogOutputInfo
@@ -140,11 +140,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 return (OutputValue - oriValue);
             }
-            else if ((result.DUTInstrument.XferFunction.FunType == XferFunType.LINEAR) ||
-                (result.DUTInstrument.Category == InstrumentCategory.DIGIT_GAUGE && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable))
+            else if ((result.DUTInstrument.XferFunction.FunType == XferFunType.Linear) ||
+                (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable))
             {
-                if ((result.DUTInstrument.Category == InstrumentCategory.DIGITAL_CALIBRATOR) ||
-                        (result.DUTInstrument.Category == InstrumentCategory.DIGIT_GAUGE) && result.DUTInstrument is DIInstrumentDigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable)
+                if ((result.DUTInstrument.Category == InstrumentCategory.TemperatureController) ||
+                        (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer) && result.DUTInstrument is DIInstrumentDigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable)
                 {
                     if (elecUrv != 0)
                     {
@@ -210,7 +210,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             double? errortemp = null;
             List<double> segmentPoints = new List<double>();
             double tempNum = 0;
-            if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.FS_PCT)
+            if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.RELATIVETOSPAN)
             {
                 double errortem;
                 if (double.TryParse(result.DUTInstrument.Accuracy, NumberStyles.Any, CultureInfo.InvariantCulture, out errortem))
@@ -232,7 +232,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     return "----";
                 }
             }
-            else if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.SEGMENT_BASED  && (result.DUTInstrument.ErrorDataInfo.SegmentPoints != null))
+            else if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.ABSOLUTE  && (result.DUTInstrument.ErrorDataInfo.SegmentPoints != null))
             {
                 segmentPoints.AddRange(result.DUTInstrument.ErrorDataInfo.SegmentPoints);
                 int numSeg = -1;

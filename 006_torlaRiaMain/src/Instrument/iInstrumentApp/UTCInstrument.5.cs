@@ -2,18 +2,18 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using ATCU.Documenting.Serialization.DIInstruments;
-using ATCU.Documenting.Serialization.DIResults;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
 using Selbera.Comm.Devices.ATCU;
-using Selbera.Comm.Devices.ATCU.Task.Serialization;
-using Selbera.Comm.Devices.ATCU.Task.Serialization.DIInstruments;
-using Selbera.Comm.Devices.ATCU.Task.Types;
+using Selbera.Comm.Devices.PCB.Task.Serialization;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Types;
 using Selbera.Domain.Common.Utilities;
 using Selbera.Util.Schema;
 using Selbera.Util.Schema.Schemas;
 using Selbera.Util.Schema.Serialization;
-using DIInstrumentThermometersForTransformerWindings = Selbera.Comm.Devices.ATCU.Task.Serialization.DIInstruments.DIInstrumentThermometersForTransformerWindings;
-using DIInstrumentSwitch = ATCU.Documenting.Serialization.DIInstruments.DIInstrumentSwitch;
+using DIInstrumentThermometersForTransformerWindings = Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentThermometersForTransformerWindings;
+using DIInstrumentSwitch = Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentSwitch;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {
@@ -48,7 +48,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             var s = "-----";
             switch (result.Category)
             {
-                case InstrumentCategory.Controller:
+                case InstrumentCategory.TemperatureController:
                     // The range is shown as "(Lrv～Urv)" followed by the unit name, e.g. Lrv 0, Urv
                     // 100 and °C give "(0～100)°C".
                     lblTemp1.Text = GetLangResourcesShowStr("Range");
@@ -133,7 +133,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     }
                     lblTemp4R.Text = setpoints;
                     break;
-                case InstrumentCategory.FillingSysThermometer:
+                case InstrumentCategory.FilledSystemThermometer:
                     lblTemp1.Text = GetLangResourcesShowStr("Range");
                     lblTemp1R.Text = "(" + result.DUTInstrument.OutputInfo.Lrv + "～" +
                                      result.DUTInstrument.OutputInfo.Urv + ")" + result.DUTInstrument.OutputInfo.Unit.Name;
@@ -192,8 +192,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     }
                     lblTemp4R.Text = setpoints;
                     break;
-                case InstrumentCategory.PressureGage:
-                case InstrumentCategory.CompoundMeter:
+                case InstrumentCategory.LiquidInGlassThermometer:
+                case InstrumentCategory.SurfaceThermometer:
                     lblTemp1.Text = GetLangResourcesShowStr("Range");
                     lblTemp1R.Text = "(" + result.DUTInstrument.OutputInfo.Lrv + "～" +
                                      result.DUTInstrument.OutputInfo.Urv + ")" + result.DUTInstrument.OutputInfo.Unit.Name;
@@ -247,7 +247,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp3.Text = GetLangResourcesShowStr("Wire");
                     // Wire count maps Two to "2" and Thre to "3". Any other value, including
                     // values not shown here, displays as "4".
-                    lblTemp3R.Text = (result.DUTInstrument as DIInstrumentRTD).RTDWiredType == Wire.Two ? "2" : ((result.DUTInstrument as DIInstrumentRTD).RTDWiredType == Wire.Thre ? "3" : "4");
+                    lblTemp3R.Text = (result.DUTInstrument as DIInstrumentRTD).RTDWiredType == Wire.Two ? "2" : ((result.DUTInstrument as DIInstrumentRTD).RTDWiredType == Wire.Three ? "3" : "4");
                     lblTemp4.Text = GetLangResourcesShowStr("TypeOfThermalResistance");
                     lblTemp4R.Text = ((result.DUTInstrument as DIInstrumentRTD).SensorInfo).SensorType.ToString();
                     lblTemp5.Text = "R0";
@@ -281,7 +281,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // displays as "4".
                     lblTemp3R.Text = (result.DUTInstrument as DIInstrumentThermistor).WiredType == Wire.Two
                         ? "2"
-                        : ((result.DUTInstrument as DIInstrumentThermistor).WiredType == Wire.Thre ? "3" : "4");
+                        : ((result.DUTInstrument as DIInstrumentThermistor).WiredType == Wire.Three ? "3" : "4");
                     lblTemp4.Text = "Rtn";
                     // Param1, Param2 and Param3 are shown under the Rtn, Tn and β captions. The
                     // captions are fixed symbols, not localized.
@@ -320,7 +320,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp4.Text = GetLangResourcesShowStr("ColdEndCompensationType");
                     // Any CJCType other than Automatic is labelled with the "Fixed" text. The
                     // compensation value below appears only for CJCType.Fixed itself.
-                    lblTemp4R.Text = (result.DUTInstrument as DIInstrumentTC).CJCType == CJCType.Automatic
+                    lblTemp4R.Text = (result.DUTInstrument as DIInstrumentTC).CJCType == CJCType.Auto
                         ? GetLangResourcesShowStr("Automatic")
                         : GetLangResourcesShowStr("Fixed");
                     // When compensation is not Fixed, lblTemp5 is not written here and keeps
@@ -349,7 +349,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp4.Text = GetLangResourcesShowStr("TheAccuracyOf");
                     lblTemp4R.Text = result.DUTInstrument.Accuracy + "%";
                     break;
-                case InstrumentCategory.DigitGauge:
+                case InstrumentCategory.DigitalThermometer:
                     lblTemp1.Text = GetLangResourcesShowStr("Input");
                     lblTemp1R.Text = "(" + result.DUTInstrument.InputInfo.Lrv + "～" +
                                      result.DUTInstrument.InputInfo.Urv + ")" + result.DUTInstrument.InputInfo.Unit.Name;
@@ -421,7 +421,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                      result.DUTInstrument.OutputInfo.Unit.Name;
                     break;
                 // Undefined leaves every lblTempN caption and value as it was.
-                case InstrumentCategory.Undefined:
+                case InstrumentCategory.Unkown:
                    
                     break;
             }

@@ -21,7 +21,7 @@ using Selbera.Comm.Devices.ATC;
 using Selbera.Comm.Devices.ATC.Data;
 using Selbera.Comm.Devices.ATCU;
 using Selbera.Comm.Devices.ATCU.Task;
-using Selbera.Comm.Devices.ATCU.Task.Types;
+using Selbera.Comm.Devices.PCB.Task.Types;
 using Selbera.Comm.Devices.ATCU.Task.FuncParams;
 using Selbera.Comm.Devices.ATCU.Data;
 
@@ -38,11 +38,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             
             switch (switchCategory)
             {
-                case SwitchCategory.NPN:
+                case SwitchCategory.Switch_NPN:
                     return GetLangResourcesShowStr("Switch_NPN");
-                case SwitchCategory.PNP:
+                case SwitchCategory.Switch_PNP:
                     return GetLangResourcesShowStr("Switch_PNP");
-                case SwitchCategory.Dry:
+                case SwitchCategory.Switch:
                     return GetLangResourcesShowStr("Switch_Dry");
                 default:
                     //Wet method

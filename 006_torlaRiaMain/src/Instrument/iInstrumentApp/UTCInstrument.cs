@@ -11,14 +11,14 @@ using System.Windows.Forms;
 using MyDevelopper.Customize;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Devices.ATCU;
-using ATCU.Documenting.Serialization.DIResults;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
 using Selbera.Comm.Devices.ATCU.Task;
 using ExcelSerialization;
 using torlaRia.Main.Helpers;
 using System.Globalization;
 using System.Resources;
 using torlaRia.Main.Resource;
-using Selbera.Comm.Devices.ATCU.Task.Types;
+using Selbera.Comm.Devices.PCB.Task.Types;
 using ATCU.Documenting.Serialization;
 using Selbera.Extensions;
 using Selbera.Comm.Devices.ResultValues;
@@ -608,7 +608,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
 
             // Any status other than AsFound is shown as AsLeft.
-            string showResultType = (dir.ResultType == ResultStatus.AsFound ? GetLangResourcesShowStr("AsFound") : GetLangResourcesShowStr("AsLeft"));
+            string showResultType = (dir.ResultType == (byte)TResultType.AsFound ? GetLangResourcesShowStr("AsFound") : GetLangResourcesShowStr("AsLeft"));
             if (!string.IsNullOrEmpty(dir.DUTName))
             {
                 showName = showName + dir.DUTName + '_';

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using Selbera.Comm.Devices.ATCU.Task.Types;
-using ATCU.Documenting.Serialization.DIResults;
-using ATCU.Documenting.Serialization.DIInstruments;
-using Selbera.Comm.Devices.ATCU.Task.Serialization.DIResults;
+using Selbera.Comm.Devices.PCB.Task.Types;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {
@@ -70,9 +70,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // decimals of this group.
                 id.SubItems.Add(GetValidValue(Math.Round(dataGrp.ElementAt(0).SetValue, resultPoints[0].ActionValueDecimals),
                     resultPoints[0].ActionValueDecimals));
-                var fist = dataGrp.FirstOrDefault(t => t.SWState == SwitchStatus.OFF);
+                var fist = dataGrp.FirstOrDefault(t => t.SWState == SwitchStatus.Open);
                 id.SubItems.Add(fist == null ? "----" : GetValidValue(fist.ActionValue, fist.ActionValueDecimals));
-                var second = dataGrp.FirstOrDefault(t => t.SWState == SwitchStatus.ON);
+                var second = dataGrp.FirstOrDefault(t => t.SWState == SwitchStatus.Closed);
                 id.SubItems.Add(second == null ? "----" : GetValidValue(second.ActionValue, second.ActionValueDecimals));
                 id.SubItems.Add(second != null && fist != null
                     ? GetValidValue(
@@ -108,7 +108,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 };
                 it.SubItems.Add(GetValidValue(dataGrp.Key, DataUnit,
                     resultPoints.Find(t => t.SetValue == dataGrp.Key).SetValueDecimals));
-                if (result.DUTInstrument.Category == InstrumentCategory.SW_TEST)
+                if (result.DUTInstrument.Category == InstrumentCategory.Switch)
                 {
                     var v_setPointError = (result.DUTInstrument as DIInstrumentSwitch).SetpointError;
                     it.SubItems.Add(v_setPointError + result.DUTInstrument.OutputInfo.Unit.Name);
@@ -123,13 +123,13 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         // The permitted error is the span (Urv - Lrv) times the accuracy
                         // percentage. For example, a span of 100 at accuracy 0.5 gives 0.5.
                         var setPointError = (result.DUTInstrument.OutputInfo.Urv - result.DUTInstrument.OutputInfo.Lrv) * errorValue * 0.01;
-                        if (result.DUTInstrument.Category == InstrumentCategory.TE || result.DUTInstrument.Category == InstrumentCategory.RT)
+                        if (result.DUTInstrument.Category == InstrumentCategory.BridgeBox || result.DUTInstrument.Category == InstrumentCategory.Contact)
                         {
                             // For TE and RT instruments the tolerance is widened by half, e.g. 0.5
                             // becomes 0.75.
                             setPointError = setPointError * 1.5;
                         }
-                        if (result.DUTInstrument.Category == InstrumentCategory.PRESS_MULT)
+                        if (result.DUTInstrument.Category == InstrumentCategory.Thermistor)
                         {
                             // PRESS_MULT ignores the span calculation and always uses 2.
                             setPointError = 2;
@@ -150,9 +150,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // The OFF reading is stored as "on" and the ON reading as "off", so the gap is
                     // ON minus OFF and the midpoint is their average. If either state is missing,
                     // NaN carries through and the cell shows "----".
-                    var on = dd.FirstOrDefault(t => t.SWState == SwitchStatus.OFF)?.ActionValue ?? double.NaN;
-                    var off = dd.FirstOrDefault(t => t.SWState == SwitchStatus.ON)?.ActionValue ?? double.NaN;
-                    var setpoint = dd.FirstOrDefault(t => t.SWState == SwitchStatus.OFF)?.SetValue ?? double.NaN;
+                    var on = dd.FirstOrDefault(t => t.SWState == SwitchStatus.Open)?.ActionValue ?? double.NaN;
+                    var off = dd.FirstOrDefault(t => t.SWState == SwitchStatus.Closed)?.ActionValue ?? double.NaN;
+                    var setpoint = dd.FirstOrDefault(t => t.SWState == SwitchStatus.Open)?.SetValue ?? double.NaN;
                     // Gap per cycle, e.g. OFF 10.2 and ON 9.8 give -0.4, rounded to the action
                     // decimals of the first point in this setpoint.
                     vWork.Add(Math.Round(off - on, dataGrp.ElementAt(0).ActionValueDecimals));
@@ -161,7 +161,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // NaN.
                     vReturn.Add(Math.Round((on + off) / 2 - setpoint, dataGrp.ElementAt(0).ActionValueDecimals));
                 }
-                if (result.DUTInstrument.Category == InstrumentCategory.SW_TEST)
+                if (result.DUTInstrument.Category == InstrumentCategory.Switch)
                 {
                     // For switch-test instruments the error is the single reading farthest from
                     // its set value, with its sign kept (action minus set).

@@ -20,7 +20,6 @@ using torlaRia.Main.Resource;
 using torlaRia.Monica.Device;
 using Selbera.Comm.Devices;
 using Selbera.Log;
-using DeviceDefine = torlaRia.Main.Base.DeviceDefine;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {

@@ -47,9 +47,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
     using Selbera.Comm.Devices.DPGmini2;
     using Selbera.Comm.Devices.DPGmini2.Document.Serialization;
     using Selbera.Comm.Devices.DPSEX;
-    using Selbera.Comm.Devices.HPC;
-    using Selbera.Comm.Devices.HPC.Document.Serialization;
-    using Selbera.Comm.Devices.HPC.Document.Serialization.TestResult;
     using Selbera.Comm.Devices.PCB;
     using Selbera.Comm.Devices.PCB.Document.Serialization;
     using Selbera.Comm.Devices.PCB.Document.Serialization.DeviceResults;
@@ -60,9 +57,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
     using ATC.Documenting.Serialization.DIPreparation;
     using ATC.Documenting.Serialization.DIResults;
     using ATC.Documenting.Serialization.DITasks;
-    using Selbera.Comm.Devices.ATC.Task.Serialization.DIInstruments;
-    using Selbera.Comm.Devices.ATC.Task.Types;
+    using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
+    using Selbera.Comm.Devices.PCB.Task.Types;
     using Selbera.Comm.Devices.ATC.Task.Serialization.DIResults;
+    using DIProcessResultPoint = Selbera.Comm.Devices.PCB.Task.Serialization.DIResults.DIProcessResultPoint;
     using System.Windows.Interop;
     using Selbera.Comm.Devices.ATC.Task.Serialization.DICalculationCriterion;
 
@@ -93,7 +91,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
             List<ListViewGroup> gourpList = new List<ListViewGroup>();
             // Only BIDIRECTIONAGAIN counts as bidirectional. Every other mode labels rows as a
             // single trip and skips hysteresis.
-            bool isBidirectional = result.Task.TestInfo.ProcessTestSetting.ProcessMode == ProcessMode.BIDIRECTIONAGAIN;
+            bool isBidirectional = result.Task.TestInfo.ProcessTestSetting.ProcessMode == ProcessMode.NUpNDown;
             List<double> resultSetPointCollection = new List<double>();
             List<double> resultInputPointCollection = new List<double>();
 
@@ -126,7 +124,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                 string errorUnitName = string.Empty;
                 // && binds tighter than ||. The error column is in % for any ByRate instrument, or
                 // for a digital thermometer on the second channel only.
-                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.ByRate || result.DUTInstrument.Category == InstrumentCategory.数字温度表 && processIndex == 1) {
+                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.RELATIVETOSPAN || result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && processIndex == 1) {
                     errorUnitName = "%";
                 } else {
                     errorUnitName = this.DataUnit;
@@ -161,7 +159,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                     ListViewGroup repetitiongroup = new ListViewGroup();
                     // Second-channel cycles of a digital thermometer get their own tag prefix so
                     // they can be told apart from first-channel cycles.
-                    if (result.DUTInstrument.Category == InstrumentCategory.数字温度表 && processIndex == 1) {
+                    if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && processIndex == 1) {
                         repetitiongroup.Tag = "ProcessDTCycle" + RepetitionResultPointcnt.ToString();
                     } else {
                         repetitiongroup.Tag = "ProcessCycle" + RepetitionResultPointcnt.ToString();
@@ -213,7 +211,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                                 resultSetPointCollection.Add(rp.SetValue);//基本表里通道1或2用
                                 repetitionInputErrors.Add(rp.InputProcessValues[i]);//组表里的输入的集合
                                 double isTDOutTemp = double.NaN;//实际输出
-                                if (result.DUTInstrument.Category == InstrumentCategory.数字温度表 && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
+                                if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
                                     isTDOutTemp = TempToElecValueWithDigitalThermometer(rp.OutputProcessValues[i], rp.InputValue, result);
                                 } else {
                                     isTDOutTemp = TempToElecValue(rp.OutputValue, rp.InputValue, result);
@@ -236,7 +234,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                                 // errors feed hysteresErrors. Everything else feeds
                                 // hysteresInputErrors, which drives the maximum error and the
                                 // allowed-error lookup.
-                                if (result.DUTInstrument.Category == InstrumentCategory.数字温度表 && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
+                                if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
                                     //通道2
                                     hysteresErrors.Add(boolresult);
                                 } else {
@@ -250,7 +248,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                             }
                         }
 
-                        if (result.DUTInstrument.Category == InstrumentCategory.数字温度表 && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
+                        if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
                             for (int i = 0; i < counterVal; i++) {
                                 // For each reading index, every UP point contributes (converted
                                 // output - input) to repetitionErrors and every DOWN point to
@@ -301,7 +299,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                                 repetitionInputErrors.Add(rp.InputProcessValues[i]);
 
                                 double isTDOutTemp = double.NaN;//实际输出
-                                if (result.DUTInstrument.Category == InstrumentCategory.数字温度表 && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
+                                if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
                                     isTDOutTemp = TempToElecValueWithDigitalThermometer(rp.OutputProcessValues[i], rp.InputValue, result);
                                 } else {
                                     isTDOutTemp = TempToElecValue(rp.OutputValue, rp.InputValue, result);
@@ -317,7 +315,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                                 } else {
                                     boolresult = Math.Round(isTDOutTemp, demicalOutPut);
                                 }
-                                if (result.DUTInstrument.Category == InstrumentCategory.数字温度表 && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
+                                if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
                                     //通道2
                                     hysteresErrors.Add(boolresult);
                                 } else {
@@ -329,7 +327,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
 
                             }
                         }
-                        if (result.DUTInstrument.Category == InstrumentCategory.数字温度表 && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
+                        if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
                             for (int i = 0; i < counterVal; i++) {
                                 var valuesDefaultDirection = from point in g
                                                              where point.ProcessDirection == ProcessDirection.UP
@@ -348,7 +346,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                         // For this category the correction is added without slope, which treats
                         // input and output as 1:1. The other categories scale the same difference
                         // by slope.
-                        if (result.DUTInstrument.Category == InstrumentCategory.阀门定位器) {
+                        if (result.DUTInstrument.Category == InstrumentCategory.HighPrecision) {
                             foreach (var g in groups) {
                                 var UpDownGrp = from t in g
                                                 group t by t.ProcessDirection;
@@ -400,8 +398,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                                            select Math.Round(t, demicalOutPut, MidpointRounding.AwayFromZero);
 
                         // For these four positioner categories the repeatability spread is halved.
-                        if (result.DUTInstrument.Category == InstrumentCategory.阀门定位器波纹管 || result.DUTInstrument.Category == InstrumentCategory.阀门用智能定位器 ||
-                            result.DUTInstrument.Category == InstrumentCategory.角行程阀门定位器 || result.DUTInstrument.Category == InstrumentCategory.气缸阀门定位器) {
+                        if (result.DUTInstrument.Category == InstrumentCategory.Comparator || result.DUTInstrument.Category == InstrumentCategory.Mechanical ||
+                            result.DUTInstrument.Category == InstrumentCategory.RotameterPT606 || result.DUTInstrument.Category == InstrumentCategory.Dial) {
                             hysteresisErrors = from t in hysteresisErrors
                                                select t / 2;
                         }
@@ -467,12 +465,12 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                 }
 
                 string unit = string.Empty;
-                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.ByRate || result.DUTInstrument.Category == InstrumentCategory.数字温度表 && processIndex == 1) {
+                if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.RELATIVETOSPAN || result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && processIndex == 1) {
                     unit = "%";
                 } else {
                     unit = this.DataUnit;
                 }
-                if (result.DUTInstrument.Category == InstrumentCategory.数字温度表 && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
+                if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
                     if (hysteresErrors.Count > 0) {
                         // The sign of the largest-magnitude error is kept, as for the first
                         // channel.
@@ -484,7 +482,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                     totalResultitem.SubItems.Add(GetValidValue(max, unit, demicalOutPut));
                 }
 
-                if (result.DUTInstrument.Category == InstrumentCategory.数字温度表 && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
+                if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
                     // Hysteresis here is the down average minus the up average. It is shown only
                     // when exactly two averages exist; otherwise "----" is shown.
                     if (avgAllowedErrors.Count == 2) {
@@ -511,7 +509,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                 }
 
                 itemList.Insert(1, totalResultitem);
-                if (result.DUTInstrument.Category == InstrumentCategory.数字温度表 && processIndex == 1) {
+                if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && processIndex == 1) {
                     // The summary group just inserted sits at 0 and the first channel's at 1. The
                     // removals and inserts swap them so the first channel's summary stays on top.
                     if (gourpList[0].Tag.ToString() == "ProcessTotal" && gourpList[1].Tag.ToString() == "ProcessTotal") {

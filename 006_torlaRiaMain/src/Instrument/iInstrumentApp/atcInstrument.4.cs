@@ -7,9 +7,9 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Selbera.Comm.Devices.ATC.Task;
-using Selbera.Comm.Devices.ATC.Task.Types;
+using Selbera.Comm.Devices.PCB.Task.Types;
 using Selbera.Comm.Devices.ATC.Task.Serialization;
-using Selbera.Comm.Devices.ATC.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
 using Selbera.Log;
 using System.Globalization;
 namespace torlaRia.Main.Instrument.iInstrumentApp
@@ -56,7 +56,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             else if (result.DUTInstrument.XferFunction.FunType == XferFunType.Linear)
             {
                 if (result.DUTInstrument.Category == InstrumentCategory.Transmitter
-                    || result.DUTInstrument.Category == InstrumentCategory.DigitGauge && result.DUTInstrument is DIInstrumentDigitGauge && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable)
+                    || result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && result.DUTInstrument is DIInstrumentDigitGauge && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable)
                 {
                     if (inputScale != 0)
                     {
@@ -161,7 +161,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             // The direct cast assumes any DigitGauge instance is a DIInstrumentDigitGauge; any
             // other type throws InvalidCastException. The branch needs an enabled analog output
             // and a non-zero input span.
-            if ((result.DUTInstrument.Category == InstrumentCategory.DigitGauge) && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && inputScale != 0)
+            if ((result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer) && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && inputScale != 0)
             {
                 outputScale = ((DIInstrumentDigitGauge)result.DUTInstrument).AnalogOutputInfo.Urv - ((DIInstrumentDigitGauge)result.DUTInstrument).AnalogOutputInfo.Lrv;
                 outputUrv = ((DIInstrumentDigitGauge)result.DUTInstrument).AnalogOutputInfo.Urv;
@@ -179,10 +179,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 return OutputValue - oriValue;
             }
 
-            else if (result.DUTInstrument.XferFunction.FunType == XferFunType.Linear || (result.DUTInstrument.Category == InstrumentCategory.DigitGauge) && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable)
+            else if (result.DUTInstrument.XferFunction.FunType == XferFunType.Linear || (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer) && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable)
             {
                 if (result.DUTInstrument.Category == InstrumentCategory.Transmitter
-                    || result.DUTInstrument.Category == InstrumentCategory.DigitGauge && result.DUTInstrument is DIInstrumentDigitGauge && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable)
+                    || result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && result.DUTInstrument is DIInstrumentDigitGauge && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable)
                 {
                     if (inputScale != 0)
                     {
@@ -270,7 +270,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             List<double> SegmentPoint = new List<double>();
             double valuetemp = 0;
             //1、未设置最大误差,赋空值
-            if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.FixError)
+            if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.RELATIVETOSPAN)
             {
                 double MaxErrorResult;
                 // InvariantCulture makes "." the decimal separator whatever the Windows locale;
@@ -296,7 +296,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     return "----";
                 }
             }
-            else if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.Segment
+            else if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.ABSOLUTE
                    && result.DUTInstrument.ErrorDataInfo.SegmentPoints != null)
             {
                 SegmentPoint.AddRange(result.DUTInstrument.ErrorDataInfo.SegmentPoints);

@@ -1,9 +1,10 @@
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Selbera.Comm.Devices.ATC.Task.Serialization.DIResults;
+using DIContactResultPoint = Selbera.Comm.Devices.PCB.Task.Serialization.DIResults.DIContactResultPoint;
 using System.Linq;
 using Selbera.Comm.Devices.ATC.Task;
-using ATC.Documenting.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
 using System;
 using System.Globalization;
 
@@ -64,11 +65,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // with the precision of that point.
                 item1.SubItems.Add(GetValidValue(Math.Round(item.ElementAt(0).SetValue,pointlis[0].ActionValueDecimals),pointlis[0].ActionValueDecimals));
                 
-                var ce = item.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.ATC.Task.Types.SwitchStatus.Disconnect);
+                var ce = item.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Open);
                 item1.SubItems.Add(ce == null ? "----" : GetValidValue(ce.ActionValue,ce.ActionValueDecimals));
                 
                 
-                var ce1 = item.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.ATC.Task.Types.SwitchStatus.Close);
+                var ce1 = item.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Closed);
                 item1.SubItems.Add(ce1 == null ? "----" : GetValidValue(ce1.ActionValue,ce1.ActionValueDecimals));
                 // Differential gap is Close minus Disconnect, so it is signed; for example a close
                 // at 10.25 and a disconnect at 10.05 show 0.20. It needs both points, otherwise
@@ -101,7 +102,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 item5.Tag = "ContactTotalData";
                 item5.Text = string.Empty;
                 item5.SubItems.Add(GetValidValue(dataGrp.Key, DataUnit, (double)pointlis.Find(t=>t.SetValue == dataGrp.Key).SetValueDecimals));
-                if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATC.Task.Types.InstrumentCategory.Switch)
+                if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.Switch)
                 {
                     double ds = (result.DUTInstrument as DIInstrumentSwitch).SetpointError;
                     item5.SubItems.Add(ds.ToString() + result.DUTInstrument.OutputInfo.Unit.Name);
@@ -118,11 +119,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         // range of 0 to 100 at 0.5 gives 0.5. The instrument categories below then
                         // scale this value or replace it with a fixed 2.
                         double per = (result.DUTInstrument.OutputInfo.Urv - result.DUTInstrument.OutputInfo.Lrv) * a * 0.01;
-                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATC.Task.Types.InstrumentCategory.Inductance || result.DUTInstrument.Category == Selbera.Comm.Devices.ATC.Task.Types.InstrumentCategory.Displacement)
+                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.BridgeBox || result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.Contact)
                         {
                             per *= 1.5;
                         }
-                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATC.Task.Types.InstrumentCategory.Thermistor)
+                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.Thermistor)
                         {
                             per = 2d;
                         }
@@ -144,9 +145,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 {
                     // A missing switch state becomes NaN, which carries through the gap and error
                     // below so that GetValidValue prints dashes instead of a number.
-                    double clouse = conGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.ATC.Task.Types.SwitchStatus.Disconnect)?.ActionValue ?? double.NaN;
-                    double clode = conGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.ATC.Task.Types.SwitchStatus.Close)?.ActionValue ?? double.NaN;
-                    double sp = conGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.ATC.Task.Types.SwitchStatus.Disconnect)?.SetValue ?? double.NaN;
+                    double clouse = conGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Open)?.ActionValue ?? double.NaN;
+                    double clode = conGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Closed)?.ActionValue ?? double.NaN;
+                    double sp = conGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Open)?.SetValue ?? double.NaN;
 
                     RepetitionLis.Add(Math.Round(clode - clouse,dataGrp.ElementAt(0).ActionValueDecimals));
 
@@ -156,7 +157,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
 
 
-                if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATC.Task.Types.InstrumentCategory.Switch)
+                if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.Switch)
                 {
                     // For switch instruments the error is instead the single point farthest from
                     // its setpoint, shown with its sign.

@@ -1,11 +1,11 @@
 using System;
 using System.Windows.Forms;
 using Selbera.Comm.Devices.ATC.Task;
-using DIInstrumentSwitch = ATC.Documenting.Serialization.DIInstruments.DIInstrumentSwitch;
+using DIInstrumentSwitch = Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentSwitch;
 using ATC.Documenting.Serialization.DIResults;
 using System.Linq;
-using Selbera.Comm.Devices.ATC.Task.Serialization.DIInstruments;
-using Selbera.Comm.Devices.ATC.Task.Types;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Types;
 using Selbera.Comm.Devices.ATC.Service.Task.Serialization;
 using Selbera.Comm.Devices.ATC.Service.Commands;
 
@@ -162,8 +162,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     }
                     lblTemp4R.Text = electricContact;
                     break;
-                case InstrumentCategory.Hydrometer:
-                case InstrumentCategory.LightIntensityMeter:
+                case InstrumentCategory.LiquidInGlassThermometer:
+                case InstrumentCategory.SurfaceThermometer:
                     lblTemp1.Text = GetLangResourcesShowStr("Range");
                     lblTemp1R.Text = "(" + result.DUTInstrument.OutputInfo.Lrv + "～" + result.DUTInstrument.OutputInfo.Urv + ")" + result.DUTInstrument.OutputInfo.Unit.Name;
                     lblTemp2.Text = GetLangResourcesShowStr("Tolerance");
@@ -276,7 +276,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp4.Text = GetLangResourcesShowStr("TheAccuracyOf");
                     lblTemp4R.Text = result.DUTInstrument.Accuracy + "%";
                     break;
-                case InstrumentCategory.BitGauge:
+                case InstrumentCategory.DigitalThermometer:
                     lblTemp1.Text = GetLangResourcesShowStr("Input");
                     lblTemp1R.Text = "(" + result.DUTInstrument.InputInfo.Lrv + "～" + result.DUTInstrument.InputInfo.Urv + ")" + result.DUTInstrument.InputInfo.Unit.Name;
 
@@ -328,7 +328,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp3R.Text = "(" + (result.DUTInstrument as DIInstrumentSwitch).SetpointLower + "～" + (result.DUTInstrument as DIInstrumentSwitch).SetpointUpper + ")" + result.DUTInstrument.OutputInfo.Unit.Name;
 
                     lblTemp4.Text = GetLangResourcesShowStr("SwitchType");
-                    lblTemp4R.Text = (result.DUTInstrument as DIInstrumentSwitch).SwitchType == SwitchType.NormalOpen ? GetLangResourcesShowStr("NormalOpen") : GetLangResourcesShowStr("NormalClose");
+                    lblTemp4R.Text = (result.DUTInstrument as DIInstrumentSwitch).SwitchType == SwitchType.NO ? GetLangResourcesShowStr("NormalOpen") : GetLangResourcesShowStr("NormalClose");
 
                     lblTemp5.Text = GetLangResourcesShowStr("SetPointError");
                     lblTemp5R.Text = (result.DUTInstrument as DIInstrumentSwitch).SetpointError + result.DUTInstrument.OutputInfo.Unit.Name;

@@ -28,16 +28,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
     /// <summary>
     /// 加载转换语言
     /// </summary>
-    string GetSwitchCatgoryStr(Selbera.Comm.Devices.ATC.Task.Types.SwitchCategory switchCategory)
+    string GetSwitchCatgoryStr(Selbera.Comm.Devices.PCB.Task.Types.SwitchCategory switchCategory)
     {
         // Any category other than Switch0, Switch1 or Switch2 is shown as wet.
         switch (switchCategory)
         {
-            case Selbera.Comm.Devices.ATC.Task.Types.SwitchCategory.Switch1:
+            case Selbera.Comm.Devices.PCB.Task.Types.SwitchCategory.Switch_NPN:
                 return GetLangResourcesShowStr("Switch_NPN");
-            case Selbera.Comm.Devices.ATC.Task.Types.SwitchCategory.Switch2:
+            case Selbera.Comm.Devices.PCB.Task.Types.SwitchCategory.Switch_PNP:
                 return GetLangResourcesShowStr("Switch_PNP");
-            case Selbera.Comm.Devices.ATC.Task.Types.SwitchCategory.Switch0:
+            case Selbera.Comm.Devices.PCB.Task.Types.SwitchCategory.Switch:
                 return GetLangResourcesShowStr("Switch_Dry");
             default:
                 return GetLangResourcesShowStr("Switch_Wet");
@@ -322,7 +322,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         this.tabPanelTask.Enabled = false;
 
         SaveFileDialog sfd = new SaveFileDialog();
-        string localPath = iProfile.GetValue("Globalization", "DefaultDirectory", Main.Base.GlobalParameters.ProfileFilePath);    
+        string localPath = iProfile.GetValue("Globalization", "DefaultDirectory", GlobalParameters.ProfileFilePath);    
 
         if (Directory.Exists(localPath))
         {
@@ -335,7 +335,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         {
             string expFile = sfd.FileName;
             //记录默认路径
-            iProfile.SetValue("Globalization", "DefaultDirectory", sfd.FileName, Main.Base.GlobalParameters.ProfileFilePath);
+            iProfile.SetValue("Globalization", "DefaultDirectory", sfd.FileName, GlobalParameters.ProfileFilePath);
 
             try
             {

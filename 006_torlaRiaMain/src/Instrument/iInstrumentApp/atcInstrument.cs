@@ -30,7 +30,7 @@ using Selbera.Comm.Devices.ATC.Task;
 using Selbera.Comm.Devices.ATC.Document.Metadata;
 using Selbera.Comm.Devices.ATC.Configs.Types;
 using ATC.Documenting.Serialization.DCResults;
-using Selbera.Comm.Devices.ATC.Task.Types;
+using Selbera.Comm.Devices.PCB.Task.Types;
 using System.Runtime.Serialization.Json;
 using ATC.Task.Config.DataLoggerread;
 using torlaRia.Main.Instrument.iUSBDevice;
@@ -198,9 +198,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         private PictureBox pictureBox1;
         private LoadingCircle loadingCircle3;
 
-        public string DataUnit { get; set; }
 
-        public ATCTaskRefreshConfig refresh { get; set; }
 
         public atcInstrument(iInstrument inst)
         {
@@ -613,7 +611,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 return "";
             }
             // Any result type other than AsFound is labelled AsLeft.
-            string type = dir.ResultType == DataItemResultType.AsFound ? GetLangResourcesShowStr("AsFound") : GetLangResourcesShowStr("AsLeft");
+            string type = dir.ResultType == (byte)TResultType.AsFound ? GetLangResourcesShowStr("AsFound") : GetLangResourcesShowStr("AsLeft");
             if (!String.IsNullOrEmpty(dir.DUTName))
             {
                 // The millisecond timestamp keeps names distinct. For example, "Probe_2020-01-02

@@ -20,7 +20,6 @@ using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
 using Selbera.Comm.Devices.PCB.Task.Serialization.TaskResults.QueryResult;
 using Selbera.Comm.Devices.PCB.Task.Types;
 using Selbera.Comm.Devices.PCB.Task.Serialization.TaskResults.Result;
-using Selbera.Comm.Devices.HPC;
 using Selbera.Comm.Devices.PCB.Task;
 using Selbera.Comm.Serivices.PCB.Task;
 using System.Diagnostics;
@@ -33,7 +32,6 @@ using Selbera.NPOI.SS.UserModel;
 using System.Reflection;
 using NLog;
 using Selbera.Comm.Devices.PCB.Task.Serialization.DataLoggerOutput;
-using DataLoggerOutput = Selbera.Comm.Devices.PCB.Task.Serialization.DataLoggerOutput.DataLoggerOutput;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {
@@ -192,7 +190,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         iInstrument instrument = null;
         private IContainer components = null;
 
-        public string DataUnit { get; set; }
         public PCBTaskRefreshConfig refresh { get; set; }
         public IPCBInstrument(iInstrument inst)
         {
@@ -603,7 +600,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             if (dir != null)
             {
                 // Every type other than AsFound is labelled As Left.
-                string strResult = dir.ResultType == DIType.AsFound ? torlaRia.Main.Resource.iResource.GetString("AsFound") : torlaRia.Main.Resource.iResource.GetString("AsLeft");
+                string strResult = dir.ResultType == (byte)TResultType.AsFound ? torlaRia.Main.Resource.iResource.GetString("AsFound") : torlaRia.Main.Resource.iResource.GetString("AsLeft");
                 if (!string.IsNullOrEmpty(dir.DUTName))
                 {
                     // Milliseconds are kept in the time so that results run in the same second

@@ -13,10 +13,10 @@ using System.Windows.Forms;
 using System.Xml.XPath;
 using Aspose.Cells;
 using Selbera.Comm.Devices.ATCU.Task;
-using Selbera.Comm.Devices.ATCU.Task.Serialization.DIInstruments;
-using Selbera.Comm.Devices.ATCU.Task.Types;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Types;
 using Selbera.Comm.Devices.CDP;
-using ATCU.Documenting.Serialization.DIResults;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
 using Selbera.IO.USB;
 
 #endregion
@@ -57,8 +57,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
             if (result.DUTInstrument.XferFunction.FunType == XferFunType.Linear)
             {
-                if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.PID ||
-                    (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitalGauge &&
+                if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.TemperatureController ||
+                    (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer &&
                      result.DUTInstrument is DIInstrumentDigitGauge &&
                      (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable))
                 {
@@ -152,7 +152,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             double OutputTotalRange = result.DUTInstrument.OutputInfo.Urv - result.DUTInstrument.OutputInfo.Lrv;
             // With the analog output enabled, the analog output range replaces the output range.
             // The measured value is mapped back into input units.
-            if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitalGauge &&
+            if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer &&
                 (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && (InputTotalRange != 0))
             {
                 OutputTotalRange = (result.DUTInstrument as DIInstrumentDigitGauge).AnalogOutputInfo.Urv -
@@ -174,11 +174,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 return OutputValue - oriValue;
             }
             if (result.DUTInstrument.XferFunction.FunType == XferFunType.Linear ||
-                (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitalGauge &&
+                (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer &&
                  (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable))
             {
-                if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.PID ||
-                    (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.DigitalGauge &&
+                if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.TemperatureController ||
+                    (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer &&
                      result.DUTInstrument is DIInstrumentDigitGauge &&
                      (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable))
                 {
@@ -262,7 +262,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
             // An instrument-class error is the accuracy figure itself, rounded and suffixed with
             // "%", and not scaled by any range. Accuracy text that does not parse gives "----".
-            if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.InstrumentError)
+            if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.RELATIVETOSPAN)
             {
                 double temp;
                 // The invariant culture makes "." the decimal separator whatever the machine
@@ -284,7 +284,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     return "----";
                 }
             }
-            else if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.SegmentError &&
+            else if (result.DUTInstrument.ErrorDataInfo.ResultErrorType == ErrorType.ABSOLUTE &&
                 result.DUTInstrument.ErrorDataInfo.SegmentPoints != null)
             {
                 SetPoint.AddRange(result.DUTInstrument.ErrorDataInfo.SegmentPoints);

@@ -9,7 +9,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 {
     public partial class rtcInstrument : Form
     {
-        public void FilledContactResultData(ListView lv, ATCU.Documenting.Serialization.DIResults.DIResult result)
+        public void FilledContactResultData(ListView lv, Selbera.Comm.Devices.PCB.Task.Serialization.DIResults.DIResult result)
         {
             List<ListViewItem> lvis = new List<ListViewItem>();
             List<ListViewGroup> lvgs = new List<ListViewGroup>();
@@ -37,7 +37,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             lvis.Add(index);
             index.Font = new System.Drawing.Font("Lucida Sans Unicode", 9, System.Drawing.FontStyle.Bold);
 
-            var contactSWData = new List<Selbera.Comm.Devices.ATCU.Task.Serialization.DIResults.DIContactResultPoint>();
+            var contactSWData = new List<Selbera.Comm.Devices.PCB.Task.Serialization.DIResults.DIContactResultPoint>();
 
             for (int i = 0; i < result.ResultData.ContactResultPointLists.Count; i++)
             {
@@ -58,9 +58,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // The rounding digits come from the first point of the whole list, not from this
                 // group, so every row shares one precision.
                 l.SubItems.Add(GetValidValue(Math.Round(dataGrp.ElementAt(0).SetValue, contactSWData[0].ActionValueDecimals), contactSWData[0].ActionValueDecimals));
-                var swc = dataGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.ATCU.Task.Types.SwitchStatus.CONNECT);
+                var swc = dataGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Closed);
                 l.SubItems.Add(swc == null ? "----" : GetValidValue(swc.ActionValue, swc.ActionValueDecimals));
-                var swd = dataGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.ATCU.Task.Types.SwitchStatus.DISCONNECT);
+                var swd = dataGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Open);
                 l.SubItems.Add(swd == null ? "----" : GetValidValue(swd.ActionValue, swd.ActionValueDecimals));
                 // Differential gap is disconnect minus close for the same cycle. For example,
                 // disconnect 10.50 and close 10.20 give 0.30. It is shown as "----" unless both
@@ -99,9 +99,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // The set value's own decimal count is used here, taken from the first point whose
                 // set value matches this key.
                 l.SubItems.Add(GetValidValue(dataGrp.Key, DataUnit, contactSWData.Find(t => t.SetValue == dataGrp.Key).SetValueDecimals));
-                if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.Switch)
+                if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.Switch)
                 {
-                    double SetpointError = (result.DUTInstrument as ATCU.Documenting.Serialization.DIInstruments.DIInstrumentSwitch).SetpointError;
+                    double SetpointError = (result.DUTInstrument as Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentSwitch).SetpointError;
                     l.SubItems.Add(SetpointError.ToString() + result.DUTInstrument.OutputInfo.Unit.Name);
                 }
                 else
@@ -118,12 +118,12 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         // For a non-temperature switch it is fixed at 2, whatever the accuracy.
                         double sm = (result.DUTInstrument.OutputInfo.Urv - result.DUTInstrument.OutputInfo.Lrv) * valueAccuracy * 0.01;
 
-                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.ActuatorOutputContact ||
-                            result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.ActuatorOutputDelayContact)
+                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.BridgeBox ||
+                            result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.Contact)
                         {
                             sm *= 1.5;
                         }
-                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.NonTemperatureSwitch)
+                        if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.Thermistor)
                         {
                             sm = 2;
                         }
@@ -143,9 +143,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 {
                     // A missing connect or disconnect point becomes NaN. NaN then carries through
                     // the gap and midpoint values, and GetValidValue shows it as "----".
-                    double ct = rc.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.ATCU.Task.Types.SwitchStatus.CONNECT)?.ActionValue ?? double.NaN;
-                    double dt = rc.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.ATCU.Task.Types.SwitchStatus.DISCONNECT)?.ActionValue ?? double.NaN;
-                    double sp = rc.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.ATCU.Task.Types.SwitchStatus.CONNECT)?.SetValue ?? double.NaN;
+                    double ct = rc.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Closed)?.ActionValue ?? double.NaN;
+                    double dt = rc.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Open)?.ActionValue ?? double.NaN;
+                    double sp = rc.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Closed)?.SetValue ?? double.NaN;
                     repeatCCDiv.Add(Math.Round(dt - ct, dataGrp.ElementAt(0).ActionValueDecimals));
                     // The set point error for one cycle is the midpoint of the close and
                     // disconnect values minus the set point. For example, (10.2 + 10.5) / 2 - 10 =
@@ -153,7 +153,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     repeatCCDivBot.Add(Math.Round((ct + dt) / 2.0 - sp, dataGrp.ElementAt(0).ActionValueDecimals));
                 }
 
-                if (result.DUTInstrument.Category == Selbera.Comm.Devices.ATCU.Task.Types.InstrumentCategory.Switch)
+                if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.Switch)
                 {
                     // For switch instruments, the error is taken from the single point furthest
                     // from its set value, with its sign kept, rather than from midpoints.

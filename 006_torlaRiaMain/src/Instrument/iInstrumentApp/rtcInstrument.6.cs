@@ -21,16 +21,16 @@ using torlaRia.Main.Element.NodeObj;
 using torlaRia.Main.Element.User.Object_Factory;
 using torlaRia.Main.Element.User.FileControl.Export;
 using torlaRia.Main.Resource;
-using ATCU.Documenting.Serialization.DIResults;
-using ATCU.Documenting.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
 using torlaRia.Main.LoopQueue;
 using System.Windows.Forms.DataVisualization.Charting;
 using Selbera.Validation;
 using BasicElement.Common.Event;
 using ContactExecution.Entity.Event;
-using Selbera.Comm.Devices.ATCU.Task.Types;
+using Selbera.Comm.Devices.PCB.Task.Types;
 using Selbera.Comm.Devices.ATCU.Task;
-using Selbera.Comm.Devices.ATCU.Task.Serialization.DIInstruments;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
 using ContactExecution.UI.UIServices.Views;
 using Selbera.Comm.Devices.DPC2;
 using Selbera.Comm.Devices.ATCU.Task.Services.DeviceVerify;
@@ -75,7 +75,7 @@ using ContactExecution.UIServices.UUTMapping;
 using CT.Serials.Serivce;
 using ContactCheck._2._0.Control.OperateWarn;
 using ContactCheck._2._0.Control.BankView;
-using ATCU.Documenting.Serialization.DIResults.Stds;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults.Stds;
 using BasicElement.View.Element;
 using CT.Util.File;
 using NPOI.HSSF.UserModel;
@@ -252,8 +252,8 @@ private void GiveFixedValueHeader1(DIResult result)
 							}
 							lblTemp4R.Text = dsadsa;
 							break;
-						case InstrumentCategory.Pressure:
-						case InstrumentCategory.EDPressure:
+						case InstrumentCategory.LiquidInGlassThermometer:
+						case InstrumentCategory.SurfaceThermometer:
 							lblTemp1.Text = iResource.GetString("Range");
 							lblTemp1R.Text = "(" + result.DUTInstrument.OutputInfo.Lrv.ToString() + "～" + result.DUTInstrument.OutputInfo.Urv.ToString() + ")" + result.DUTInstrument.OutputInfo.Unit.Name;
 							lblTemp2.Text = iResource.GetString("Tolerance");
@@ -294,13 +294,13 @@ private void GiveFixedValueHeader1(DIResult result)
 							toolTip1.SetToolTip(lblTemp2R, tolerance);
 							lblTemp3.Text = iResource.GetString("Wire");
 							// Any wiring value other than two or three wire is shown as "4".
-							lblTemp3R.Text = ((result.DUTInstrument as DIInstrumentRTD).RTDWiredType == Wire.TwoWire) ? "2" : ((result.DUTInstrument as DIInstrumentRTD).RTDWiredType == Wire.ThreeWire) ? "3" : "4";
+							lblTemp3R.Text = ((result.DUTInstrument as DIInstrumentRTD).RTDWiredType == Wire.Two) ? "2" : ((result.DUTInstrument as DIInstrumentRTD).RTDWiredType == Wire.Three) ? "3" : "4";
 							lblTemp4.Text = iResource.GetString("TypeOfThermalResistance");
 							lblTemp4R.Text = (result.DUTInstrument as DIInstrumentRTD).SensorInfo.SensorType.ToString();
 							lblTemp5.Text = "R0";
 							lblTemp5R.Text = (result.DUTInstrument as DIInstrumentRTD).SensorInfo.R0.ToString();
 							break;
-						case InstrumentCategory.NTC:
+						case InstrumentCategory.Thermistor:
 							lblTemp1.Text = iResource.GetString("Range");
 							lblTemp1R.Text = "(" + result.DUTInstrument.OutputInfo.Lrv.ToString() + "～" + result.DUTInstrument.OutputInfo.Urv.ToString() + ")" + result.DUTInstrument.OutputInfo.Unit.Name;
 							lblTemp2.Text = iResource.GetString("Tolerance");
@@ -319,7 +319,7 @@ private void GiveFixedValueHeader1(DIResult result)
 							toolTip1.SetToolTip(lblTemp2R, tolerance);
 							lblTemp3.Text = iResource.GetString("Wire");
 							// Any wiring value other than two or three wire is shown as "4".
-							lblTemp3R.Text = ((result.DUTInstrument as DIInstrumentThermistor).WiredType == Wire.TwoWire) ? "2" : ((result.DUTInstrument as DIInstrumentThermistor).WiredType == Wire.ThreeWire) ? "3" : "4";
+							lblTemp3R.Text = ((result.DUTInstrument as DIInstrumentThermistor).WiredType == Wire.Two) ? "2" : ((result.DUTInstrument as DIInstrumentThermistor).WiredType == Wire.Three) ? "3" : "4";
 							lblTemp4.Text = "Rtn";
 							// Param1, Param2 and Param3 are shown under the captions Rtn, Tn and β
 							// in that order, so the mapping of parameters to captions depends on
@@ -370,7 +370,7 @@ private void GiveFixedValueHeader1(DIResult result)
 							lblTemp4.Text = iResource.GetString("TheAccuracyOf");
 							lblTemp4R.Text = (result.DUTInstrument.Accuracy) + "%";
 							break;
-						case InstrumentCategory.DigitGauge:
+						case InstrumentCategory.DigitalThermometer:
 							lblTemp1.Text = iResource.GetString("Input");
 							lblTemp1R.Text = "(" + result.DUTInstrument.InputInfo.Lrv.ToString() + "～" + result.DUTInstrument.InputInfo.Urv.ToString() + ")" + result.DUTInstrument.InputInfo.Unit.Name;
 							lblTemp2.Text = iResource.GetString("TheAccuracyOf");
@@ -418,7 +418,7 @@ private void GiveFixedValueHeader1(DIResult result)
 							// unit.
 							lblTemp3R.Text = "(" + (result.DUTInstrument as DIInstrumentSwitch).SetpointLower.ToString() + "～" + (result.DUTInstrument as DIInstrumentSwitch).SetpointUpper.ToString() + ")" + result.DUTInstrument.OutputInfo.Unit.Name;
 							lblTemp4.Text = iResource.GetString("SwitchType");
-							lblTemp4R.Text = ((result.DUTInstrument as DIInstrumentSwitch).SwitchType == SwitchType.NormalOpen) ? iResource.GetString("NormalOpen") : iResource.GetString("NormalClose");
+							lblTemp4R.Text = ((result.DUTInstrument as DIInstrumentSwitch).SwitchType == SwitchType.NO) ? iResource.GetString("NormalOpen") : iResource.GetString("NormalClose");
 							lblTemp5.Text = iResource.GetString("SetPointError");
 							lblTemp5R.Text = (result.DUTInstrument as DIInstrumentSwitch).SetpointError.ToString() + result.DUTInstrument.OutputInfo.Unit.Name;
 							lblTemp6.Text = iResource.GetString("SwitchChannelType");

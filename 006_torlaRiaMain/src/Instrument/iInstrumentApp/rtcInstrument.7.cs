@@ -10,13 +10,13 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.IO;
 using Selbera.Comm.Devices.ATC.Data;
-using Selbera.Comm.Devices.ATCU.Task.Types;
+using Selbera.Comm.Devices.PCB.Task.Types;
 using torlaRia.Main.Instrument.iUSBDevice;
 using torlaRia.Main.Resource;
 using torlaRia.Main.Base;
 using torlaRia.Excel;
-using torlaRia.Main.Instrument.iInstrument;
 using NPOI.SS.UserModel;
+using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 using NPOI.SS.Util;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
@@ -28,10 +28,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         {
             switch (switchCategory)
             {
-                case SwitchCategory.NPN: return iResource.GetString("Switch_NPN");
-                case SwitchCategory.PNP: return iResource.GetString("Switch_PNP");
-                case SwitchCategory.Dry: return iResource.GetString("Switch_Dry"); ;
-                case SwitchCategory.Wet: return iResource.GetString("Switch_Wet");
+                case SwitchCategory.Switch_NPN: return iResource.GetString("Switch_NPN");
+                case SwitchCategory.Switch_PNP: return iResource.GetString("Switch_PNP");
+                case SwitchCategory.Switch: return iResource.GetString("Switch_Dry"); ;
+                case SwitchCategory.Switch_V: return iResource.GetString("Switch_Wet");
                 // Any category other than the four listed shows the Wet text.
                 default: return iResource.GetString("Switch_Wet");
             }

@@ -10,7 +10,6 @@ using Selbera.Comm.Devices.APC2;
 using Selbera.Comm.Devices.DPC2;
 using Selbera.Comm.Devices.DPG2;
 using Selbera.Comm.Devices.DPSEX;
-using Selbera.Comm.Devices.HPC;
 using Selbera.Comm.Devices.PGC2;
 using Selbera.Comm.Devices.LANTAFEN;
 

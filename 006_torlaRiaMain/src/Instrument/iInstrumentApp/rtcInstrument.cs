@@ -13,7 +13,7 @@ using System.Collections.Generic;
 using System.Xaml;
 using System.Reflection;
 using RibbonStyle;
-using ATCU.Documenting.Serialization.DIResults;
+using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
 using torlaRia.Main.Resource;
 using torlaRia.Main.Instrument.CachedInstrument;
 using torlaRia.Main.Instrument.DBContext;
@@ -26,7 +26,7 @@ using Selbera.Log;
 using Selbera.Comm;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Devices.ATCU.Task;
-using Selbera.Comm.Devices.ATCU.Task.Types;
+using Selbera.Comm.Devices.PCB.Task.Types;
 using Selbera.Comm.Devices.ATCU.Task.Types.Switch;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
@@ -190,7 +190,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         private torlaRia.Main.Instrument.iUSBDevice.LoadingCircle loadingCircle3;
         #endregion
 
-        public string DataUnit { get; set; }      //from main Form
 
         /// <summary>
         /// The window title is "Model (name)". The name is the custom GaugeName saved in the
@@ -634,7 +633,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             return str_leftOrfind;
 
         }
-        private delegate void TreeViewAddEventHandle(object sender, TreeNode data);
         private void TreeViewRootAdd(object sender, TreeNode data)
         {
             if (this.tvTasks.InvokeRequired)
@@ -663,7 +661,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 this.tvTasks.SelectedNode.Nodes.Add(data);
             }
         }
-        private delegate void RefreshEndEventHandle(object sender);
         private void RefreshEnd(object sender)
         {
             if (this.tvTasks.InvokeRequired)

@@ -98,7 +98,16 @@ namespace Selbera.Comm.Devices.PCB.Task.Types
         [EnumDescription("ATCU_Task_Instrument_DoubleContactSwitch")]
         DoubleContactSwitch = 13,//双触点开关
         [EnumDescription("ATCU_Task_Instrument_RTDDialGaugeThermometer")]
-        RTDDialGaugeThermometer = 14//热膨胀式温度计
+        RTDDialGaugeThermometer = 14,//热膨胀式温度计
+        // Categories the temperature consoles of 006 give their own rules (contact tolerance x1.5, the
+        // hysteresis taken without the range slope, the repeatability halved); no device here reports them.
+        BridgeBox = 101,
+        Contact = 102,
+        HighPrecision = 103,
+        Comparator = 104,
+        Mechanical = 105,
+        RotameterPT606 = 106,
+        Dial = 107
     }
 
     public enum MaxErrorType

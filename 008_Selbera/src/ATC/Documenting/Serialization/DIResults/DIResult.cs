@@ -6,6 +6,8 @@ using Selbera.Comm.Devices.ATC.Task.Serialization;
 using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
 using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
 using Selbera.Comm.Devices.ATC.Task.Types;
+// The category is the PCB family's, as on the DUT instrument (PCB DIInstrument) the result carries.
+using InstrumentCategory = Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory;
 
 
 namespace ATC.Documenting.Serialization.DIResults

@@ -1,6 +1,8 @@
 using System;
 using ProtoBuf;
 using Selbera.Comm.Devices.ATC.Task.Types;
+// The category is the PCB family's, as on the DUT instrument (PCB DIInstrument) the result carries.
+using InstrumentCategory = Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory;
 
 namespace ATC.Documenting.Serialization.DITasks
 {
