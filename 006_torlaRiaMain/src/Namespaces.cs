@@ -266,7 +266,6 @@ namespace torlaRia.Main.OtherForms.WebResult.Service { }
 namespace torlaRia.Main.OtherForms.WebResult { }
 namespace torlaRia.Main.Service { }
 namespace torlaRia.Main.StaticDatas { }
-namespace torlaRia.Main.Temperature { }
 namespace torlaRia.Main.Tool { }
 namespace torlaRia.Main.UI.Controls { }
 namespace torlaRia.Main.Untilty { }

@@ -18,7 +18,6 @@ using torlaRia.Main.Resource;
 using torlaRia.Main.Instrument.CachedInstrument;
 using torlaRia.Main.Instrument.DBContext;
 using torlaRia.Main.Instrument.WizardDevice;
-using torlaRia.Main.Temperature;
 using torlaRia.Main.Instrument.Print;
 using torlaRia.Main.Instrument.iFunction;
 using torlaRia.Main.Instrument.iUSBDevice;
