@@ -15,6 +15,7 @@ import struct
 import scpi
 import wire
 from lag import Lag
+from records import DataLogger, Store, condition_args
 from wire import crc_ccitt, guid_text, pb_bytes, pb_fields, pb_list, pb_varint, read_varint
 
 TCP_TERMINATOR = b"\n"
@@ -23,6 +24,7 @@ SERIAL_TERMINATOR = b"\n"
 # Temperature unit ids (as Selbera.Domain's TemperatureUnit numbers them): to degC and back.
 TO_C = {1000: lambda v: v - 273.15, 1001: lambda v: v, 1002: lambda v: (v - 32.0) / 1.8}
 FROM_C = {1000: lambda c: c + 273.15, 1001: lambda c: c, 1002: lambda c: c * 1.8 + 32.0}
+UNIT_NAMES = {1000: "K", 1001: "C", 1002: "F"}
 SPAN = {1000: 1.0, 1001: 1.0, 1002: 1.8}  # size of one degree of the unit in degC-steps, for differences
 # Thermocouple types the channels accept, with their ranges in degC.
 TC_RANGES = {"S": (-50, 1768), "R": (-50, 1768), "B": (250, 1820), "K": (-200, 1372), "N": (-200, 1300),
@@ -57,8 +59,10 @@ class Instrument(scpi.Instrument):
         self.channels = {}
         self.power24 = 0
         self.sensors = []
-        self.tasks = []
-        self.results = []
+        self.tasks = Store(1)
+        self.results = Store(2)
+        self.logger = DataLogger()
+        self.app_version = options.get("app_version", "1.0.0.18")
         self.files = {}
 
     # ---- physics -------------------------------------------------------------------------
@@ -66,8 +70,11 @@ class Instrument(scpi.Instrument):
         return self.block.value()
 
     def move_to(self, target_c):
+        start = self.block_c()
         self.block.move_to(target_c)
         self.controlling = True
+        unit = self.unit
+        self.logger.record(self.now(), start, target_c, self.block.tau, UNIT_NAMES[unit], FROM_C[unit])
 
     def state(self):
         if not self.controlling:
@@ -134,23 +141,32 @@ class Instrument(scpi.Instrument):
         if match("SENSor", "SEARch") and query:
             return self.search_sensors(arg)
         if match("TASK", "ADD", "TEST") and not query:
-            return self.add_record(self.tasks, arg, 1)
+            return self.add_record(self.tasks, arg)
         if match("TASK", "ADD", "RESult") and not query:
-            return self.add_record(self.results, arg, 2)
+            return self.add_record(self.results, arg)
         if match("TASK", "TEST", "COUNt") and query:
-            return str(len(self.tasks))
+            return str(len(self.tasks.items))
         if match("TASK", "RESult", "COUNt") and query:
-            return str(len(self.results))
+            return str(len(self.results.items))
         if match("TASK", "TEST", "CATalog") and query:
-            return self.catalog(self.tasks, arg)
+            return self.catalog(self.tasks.records(), arg)
         if match("TASK", "RESult", "CATalog") and query:
-            return self.catalog(self.results, arg)
+            return self.catalog(self.results.records(), arg)
+        if match("TASK", "RESult", "SEARch", "COUNt") and query:
+            return self.search(arg, counting=True)
+        if match("TASK", "RESult", "SEARch", "CATalog") and query:
+            return self.search(arg, counting=False)
         if match("TASK", "TEST", "INFo") and query:
             return self.record(self.tasks, arg)
         if match("TASK", "RESult", "INFo") and query:
             return self.record(self.results, arg)
         if match("TASK", "DELete") and not query:
             return self.delete(arg)
+        if match("SYSTem", "VERSion") and query and arg.strip('"').upper().startswith("APPL"):
+            return "APPLication:V" + self.app_version
+        reply = self.logger.commands(self, match, query, arg, self.now())
+        if reply is not False:
+            return reply
         if match("MMEMory", "FILE") and not query:
             return self.write_file(arg)
         if match("MMEMory", "DATA") and query:
@@ -281,42 +297,42 @@ class Instrument(scpi.Instrument):
             headers.append(header)
         return wire.record(pb_list(headers))
 
-    def add_record(self, store, arg, id_field):
+    def add_record(self, store, arg):
         try:
-            record = base64.b64decode(arg.strip().strip('"'), validate=True)
-            fields = pb_fields(record)
+            store.add(base64.b64decode(arg.strip().strip('"'), validate=True))
         except (ValueError, IndexError):
             return self.error(-224)
-        guid = guid_text(first(fields, id_field, b""))
-        store[:] = [r for r in store if r[0] != guid]
-        store.append((guid, record))
         return None
 
-    def catalog(self, store, arg):
+    def catalog(self, records, arg):
         try:
             start, count = [int(p) for p in arg.split(",")[-2:]]
         except ValueError:
             return self.error(-224)
-        return wire.record(pb_list([r for _, r in store[start:start + count]]))
+        return wire.record(pb_list(records[start:start + count]))
+
+    def search(self, arg, counting):
+        """TASK:RESult:SEARch:COUNt? "<json>" / :CATalog? "<json>",<start>,<count>: the results the condition keeps."""
+        try:
+            condition, numbers = condition_args(arg)
+        except ValueError:
+            return self.error(-224)
+        found = self.results.search(condition)
+        if counting:
+            return str(len(found))
+        if len(numbers) != 2:
+            return self.error(-109)
+        return wire.record(pb_list(found[numbers[0]:numbers[0] + numbers[1]]))
 
     def record(self, store, arg):
-        guid = arg.strip().strip('"').lower()
-        for g, r in store:
-            if g == guid:
-                return wire.record(r)
-        return self.error(-224)
+        record = store.find(arg)
+        return self.error(-224) if record is None else wire.record(record)
 
     def delete(self, arg):
         kind, _, which = arg.partition(",")
         store = {"TASK": self.tasks, "RESULT": self.results}.get(kind.strip().upper())
-        if store is None:
+        if store is None or not store.delete(which):
             return self.error(-224)
-        which = which.strip()
-        if which.upper() == "ALL":
-            store.clear()
-        else:
-            guids = {g.strip().lower() for g in which.strip('"').split(",")}
-            store[:] = [r for r in store if r[0] not in guids]
         return None
 
     # ---- files ------------------------------------------------------------------------------

@@ -18,6 +18,7 @@ from datetime import datetime
 import scpi
 import wire
 from lag import Lag
+from records import DataLogger, Store, condition_args
 from scpi import keyword
 from wire import pb_bytes, pb_double, pb_string, pb_varint
 
@@ -33,6 +34,7 @@ TEMPERATURE_UNITS = {
     1002: (lambda c: c * 9.0 / 5.0 + 32.0, lambda f: (f - 32.0) * 5.0 / 9.0),
 }
 RANGE_C = (-40.0, 660.0)
+UNIT_NAMES = {1000: "K", 1001: "C", 1002: "F"}
 MA_ID, V_ID = 1211, 1240
 # Controller states (Selbera.Domain.Thermology.ControllingTemperatureState).
 STOP, HEATING, COOLING, STABLE = 0, 1, 2, 3
@@ -58,8 +60,10 @@ class Instrument(scpi.Instrument):
         self.lag = Lag(float(options.get("ambient_c", "23.0")), TAU)  # the block temperature
         self.manual = [0.0] * 6
         self.cooling_mode = 0
-        self.tasks = []
-        self.results = []
+        self.tasks = Store(1)
+        self.results = Store(2)
+        self.logger = DataLogger()
+        self.app_version = options.get("app_version", "1.0.0.18")
         self.cal_due = None
         self.board_valves = {}
         self.board_fans = {}
@@ -119,7 +123,9 @@ class Instrument(scpi.Instrument):
             if not (RANGE_C[0] <= celsius <= RANGE_C[1]):
                 return self.error(-222)
             self.setpoint_c = celsius
+            start = self.temperature_c()
             self.lag.move_to(celsius)
+            self.logger.record(self.now(), start, celsius, TAU, UNIT_NAMES[self.unit], TEMPERATURE_UNITS[self.unit][0])
             return None
         if match("SOURce", "TEMPerature", "STATus") and query:
             return str(self.state())
@@ -154,18 +160,29 @@ class Instrument(scpi.Instrument):
         if match("TASK", "ADD", "RESult"):
             return self.store(self.results, arg)
         if match("TASK", "TEST", "CATalog") and query:
-            return self.catalog(self.tasks, arg)
+            return self.catalog(self.tasks.records(), arg)
         if match("TASK", "RESult", "CATalog") and query:
-            return self.catalog(self.results, arg)
+            return self.catalog(self.results.records(), arg)
         if match("TASK", "RESult", "COUNt") and query:
-            return str(len(self.results))
+            return str(len(self.results.items))
+        if match("TASK", "RESult", "SEARch", "COUNt") and query:
+            return self.search(arg, counting=True)
+        if match("TASK", "RESult", "SEARch", "CATalog") and query:
+            return self.search(arg, counting=False)
+        if match("TASK", "RESult", "INFo") and query:
+            record = self.results.find(arg)
+            return self.error(-224) if record is None else '"%s"' % base64.b64encode(record).decode("ascii")
         if match("TASK", "DELete"):
             kind, _, which = arg.partition(",")
             records = self.tasks if keyword("TASK", kind) else self.results if keyword("RESult", kind) else None
-            if records is None or which.strip().upper() != "ALL":
+            if records is None or not records.delete(which):
                 return self.error(-224)
-            del records[:]
             return None
+        if match("SYSTem", "VERSion") and query and arg.strip('"').upper().startswith("APPL"):
+            return "APPLication:V" + self.app_version
+        reply = self.logger.commands(self, match, query, arg, self.now())
+        if reply is not False:
+            return reply
         if match("DIAGnostic", "CalDueDate"):
             if query:
                 return "?" if self.cal_due is None else "%d,%d,%d" % (self.cal_due.year, self.cal_due.month, self.cal_due.day)
@@ -235,19 +252,29 @@ class Instrument(scpi.Instrument):
 
     def store(self, records, arg):
         try:
-            records.append(base64.b64decode(arg.strip().strip('"'), validate=True))
-        except ValueError:
+            records.add(base64.b64decode(arg.strip().strip('"'), validate=True))
+        except (ValueError, IndexError):
             return self.error(-224)
         return None
 
     def catalog(self, records, arg):
         """The records from index start, at most count: a protobuf list (field 1 each) in Base64, in quotes."""
-        fields = [self.integer(v) for v in arg.split(",")]
+        fields = [self.integer(v) for v in arg.split(",")[-2:]]
         if len(fields) != 2 or None in fields:
             return self.error(-109)
         start, count = fields
-        chosen = records[start:start + count]
-        return '"%s"' % base64.b64encode(wire.pb_list(chosen)).decode("ascii")
+        return '"%s"' % base64.b64encode(wire.pb_list(records[start:start + count])).decode("ascii")
+
+    def search(self, arg, counting):
+        """TASK:RESult:SEARch:COUNt? "<json>" / :CATalog? "<json>",<start>,<count>: the results the condition keeps."""
+        try:
+            condition, numbers = condition_args(arg)
+        except ValueError:
+            return self.error(-224)
+        found = self.results.search(condition)
+        if counting:
+            return str(len(found))
+        return self.catalog(found, ",".join(str(n) for n in numbers))
 
     def board_reply(self, instruction, payload):
         """The payload a tunnelled board instruction answers (None: unknown)."""

@@ -209,6 +209,13 @@ namespace Selbera.Comm.Devices
             {
                 Sensor sensor;
                 ok = Parsers.TryParseSensor(returnValue, out sensor);
+                string[] record = returnValue[0].Trim().Split(COMMA);
+                if (!ok && record.Length == 2)
+                {
+                    // A data record (GetApplicationDatas): "<base64>,<CRC-16>".
+                    sensor = new Sensor() { SensorBase64 = record[0], SensorCRC16 = record[1] };
+                    ok = true;
+                }
                 value = sensor;
             }
             else if (type == typeof(ExternalSensorState))
