@@ -4,21 +4,21 @@ namespace torlaRia.Main.Instrument
 {
     /// <summary>
     /// Where the task export of the temperature consoles (ATC, PCB, RTC, UTC) writes into the template
-    /// {culture}\Templates\{instrument type}\Common.xls: the sheet names and the first row and column of each
-    /// block. The info sheet holds the device, reference and environment blocks (two columns each: caption,
-    /// value); the process sheet one block of ProcessResultDataColCount columns per cycle, starting at the cycle's
-    /// column in dicCycleInt (the digital gauge's second point list five columns to its right), and the totals;
-    /// the contact sheet the switch's readings and totals. The export hides every sheet and shows the one report
-    /// sheet that fits the result (process and contact, only one of them).
+    /// {culture}\Templates\{instrument type}\Common.xls. Everything goes to the one sheet "Report": the device,
+    /// reference and environment blocks at the top (two columns each: caption, value); from row 19 the process
+    /// results, one block of ProcessResultDataColCount columns per cycle starting at the cycle's column in
+    /// dicCycleInt (the digital gauge's second point list five columns to its right), the totals to their right;
+    /// from row 199 the switch's contact readings and their totals. The export hides every sheet and shows the
+    /// report sheet its result names (process and contact, only one of them): here all three are that sheet.
     /// </summary>
     public static class ATCExcelPara
     {
-        public const string SheetNameInfo = "Info";
-        public const string sheetNameProcessResult = "ProcessResult";
-        public const string sheetNameContactResult = "ContactResult";
+        public const string SheetNameInfo = "Report";
+        public const string sheetNameProcessResult = "Report";
+        public const string sheetNameContactResult = "Report";
         public const string SheetNmaeBoth = "Report";
-        public const string SheetNmaeOnlyProcessResult = "ProcessReport";
-        public const string SheetNmaeOnlyContactResult = "ContactReport";
+        public const string SheetNmaeOnlyProcessResult = "Report";
+        public const string SheetNmaeOnlyContactResult = "Report";
 
         public const int DeviceInfoStartRowIndex = 1;
         public const int DeviceInfoStartColIndex = 0;
@@ -29,14 +29,14 @@ namespace torlaRia.Main.Instrument
         public const int EnvironmentInfoStartColIndex = 2;
         public const int EnvironmentInfoColCount = 2;
 
-        public const int ProcessResultSheetCyRowIndex = 2;
+        public const int ProcessResultSheetCyRowIndex = 20;
         public const int ProcessResultDataColCount = 5;
         public const int ProcessResultTotalDataColIndex = 100;
 
-        public const int ContactTotalResultSheetCyRowIndex = 2;
+        public const int ContactTotalResultSheetCyRowIndex = 200;
         public const int ContactResultDataColIndex = 0;
         public const int ContactResultDataColCount = 5;
-        public const int ContactResultSheetCyRowIndex = 2;
+        public const int ContactResultSheetCyRowIndex = 200;
         public const int ContactTotalResultDataColIndex = 6;
         public const int ContactResultTotalDataColCount = 5;
 
