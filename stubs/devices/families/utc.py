@@ -19,6 +19,11 @@ class Instrument(pcb.Instrument):
     MODEL = "ATC-UC-650"
     FAMILY = "UTC"
 
+    def __init__(self, options):
+        pcb.Instrument.__init__(self, options)
+        # DIAGnostic:VERSion? names the UTC (006's network scan asks it for "ATC" before "UTC").
+        self.version = options.get("version", "UTC-650 V1.02")
+
     def commands(self, match, query, arg):
         if match("MEASure", "AEINfo") and query:
             return self.all_measure_values()
