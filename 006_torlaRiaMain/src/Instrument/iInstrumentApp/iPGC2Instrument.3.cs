@@ -39,11 +39,9 @@ using Selbera.Comm.Device;
 using Selbera.Comm.Devices.PGC2;
 using Selbera.Comm.Devices;
 using Selbera.Comm.CmdHandler;
-using Selbera.Comm.Devices.HPC;
 
 using torlaRia.Main.Instrument.iInstrumentSubject;
 using torlaRia.Main.Instrument.iInstrumentApp;
-using torlaRia.Main.Instrument.iInstrumentApp.Task;
 using torlaRia.Main.Instrument.iInstruments.PGC2;
 
 using RibbonStyle;
@@ -54,6 +52,8 @@ using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     public partial class iPGC2Instrument : Form
     {
         #region Events
