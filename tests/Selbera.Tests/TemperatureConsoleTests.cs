@@ -65,6 +65,9 @@ namespace Selbera.Tests
             using (InstrumentSimulator simulator = new InstrumentSimulator("atc"))
             {
                 ATCDevice atc = new ATCDevice(simulator.Address, simulator.Port);
+                // The scan keeps an ATC whose application is 1.0.0.16 or later (iATC.IsVersionOver0016).
+                Selbera.Comm.Data.Common.iVersion application = atc.GetiVersion_Application().Result;
+                Assert.Equal(new Version(1, 0, 0, 18), new Version(application.MajorVersion, application.MinorVersion, application.BuildNumber, application.Revision));
                 Guid[] ids = { Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid() };
                 var results = new[] {
                     new { Id = ids[0], Category = InstrumentCategory.RTD, At = new DateTime(2024, 5, 1, 10, 0, 0) },
