@@ -24,13 +24,21 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
     public enum DIStroke
     {
         NUpNDown,
-        NUp
+        NUp,
+        // DPC2 (006) names NUp so.
+        Stroke = NUp,
+        INCREASE = NUp
     }
 
     public enum DISwitchStatus
     {
         Open,
-        Closed
+        Closed,
+        // DPC2 (006) names the two states so.
+        Low = Open,
+        High = Closed,
+        OFF = Open,
+        ON = Closed
     }
     
     /// <summary>
@@ -110,6 +118,17 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
         ElectricContactPressureGauge,
         IIConverter,
         PressureTransducer,
+        // DPC2 (006): its dial gauge under three names, and its other kinds with the codes of
+        // InstrumentCategorys.dicDPC2Instruments (6 is a DPC2's pressure sensor).
+        DialGauge = PressureDialGauge,
+        DialGauges = PressureDialGauge,
+        Pressure = PressureDialGauge,
+        PressureSensor = 6,
+        ElectricMeter = 10,
+        GI202 = 11,
+        ProcessCalibrator = 12,
+        TemperatureSensor = 20,
+        FlowMeter = 30,
         /// <summary>
         /// 组册
         /// </summary>
@@ -188,7 +207,12 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
     /// </summary>
     public enum SwitchSetActionType
     {
-        Open, Closed, Unknown
+        Open, Closed, Unknown,
+        // DPC2 (006) names them so: the action that closes the switch, and no action set.
+        Low = Closed,
+        ResetPoint = Closed,
+        OFF_RESET__SEPARATE_TRIGGER_RESET = Closed,
+        STATE = Unknown
     }
 
     public enum SwitchType

@@ -1,0 +1,66 @@
+// The DPC2 task types that the APC2 task schema (011, Selbera.Comm.Devices.APC2.Task) does not hold, and the
+// device model code; written from their callers (006 iDPC2, DPC2Instrument).
+using Selbera.Comm.Devices.APC2.Task.Serialization.Instruments;
+using Selbera.Comm.Devices.APC2.Task.Types;
+
+namespace Selbera.Comm.Devices.DPC2
+{
+    /// <summary>The model code the DPC2 reports (DIAGnostic:MODel:ID?).</summary>
+    public enum DeviceModel
+    {
+        UnKnown = 0,
+        ConST326E = 1,
+        ConST326FC = 2
+    }
+
+    /// <summary>The figures of one task result that the console shows and exports.</summary>
+    public class TaskCalculate
+    {
+        public double MaxError { get; set; }
+        public double MaxHysteresis { get; set; }
+        public double ZeroError { get; set; }
+        public double FullError { get; set; }
+        public double TappingTolerance { get; set; }
+        public double MaxTappingShift { get; set; }
+        public double SetpointError { get; set; }
+        public double RepeatError { get; set; }
+        public double Deadband { get; set; }
+        public double DeadbandError { get; set; }
+    }
+
+    public class DITemperatureInstrument : DIInstrument
+    {
+        public string Wire { get; set; }
+        public string CJCType { get; set; }
+        public string CjcFixedValue { get; set; }
+    }
+
+    public class DITemperatureSwitch : DIInstrument
+    {
+        public double SetPoint { get; set; }
+        public SwitchSetActionType SetActionType { get; set; }
+    }
+
+    public class DITemperatureSwitchWithSensor : DIInstrument
+    {
+        public double SetPoint { get; set; }
+        public SwitchSetActionType SetActionType { get; set; }
+        public double DeadbandMin { get; set; }
+        public double DeadbandMax { get; set; }
+    }
+
+    public class DILimitSwitch : DIInstrument
+    {
+        public double SetPoint { get; set; }
+        public SwitchSetActionType SetActionType { get; set; }
+        public double DeadbandMin { get; set; }
+        public double DeadbandMax { get; set; }
+    }
+
+    /// <summary>A volume totalizer: output = KParam x input.</summary>
+    public class DIFlowIntegrator : DIInstrument
+    {
+        public double KParam { get; set; }
+        public double TotalFlow { get; set; }
+    }
+}
