@@ -10,6 +10,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Selbera.Comm.Devices.DPC2;
+using Selbera.Comm.Devices.APC2.Task.Serialization;
+using Selbera.Comm.Devices.APC2.Task.Serialization.Base;
 using Selbera.Domain.Electricity;
 using Selbera.Domain.Measure;
 
@@ -553,7 +555,7 @@ namespace torlaRia.Main.Instrument
                 excelValues.Add(new CellValue(startrow + 2, colindex + 2, fileInfo.JsonLoggerInfo.Operator));
                 excelValues.Add(new CellValue(startrow + 3, colindex + 2, ReplaceTimeT(fileInfo.JsonLoggerInfo.StartTime)));
                 excelValues.Add(new CellValue(startrow + 4, colindex + 2, fileInfo.JsonLoggerInfo.TriggerMode));
-                excelValues.Add(new CellValue(startrow + 5, colindex + 2, (Selbera.Domain.DataProcessing.DataConverter.ICStringToDouble(fileInfo.JsonLoggerInfo.IntervalMilliSeconds) / 1000) + DateTimeFormat.S));
+                excelValues.Add(new CellValue(startrow + 5, colindex + 2, (Selbera.Domain.DataProcessing.DataConverter.ICStringToDouble(fileInfo.JsonLoggerInfo.IntervalMilliSeconds) / 1000) + DateTimeFormat.S.ToString()));
                 excelValues.Add(new CellValue(startrow + 6, colindex + 2, testTimeSeconds ?? ""));
                 excelValues.Add(new CellValue(startrow + 7, colindex + 2, fileInfo.JsonLoggerInfo.Samples));
                 excelValues.Add(new CellValue(startrow + 8, colindex + 2, fileInfo.JsonLoggerInfo.ActualCount));

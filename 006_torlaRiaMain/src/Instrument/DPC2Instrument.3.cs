@@ -26,6 +26,8 @@ using Selbera.NPOI.Excel;
 
 namespace torlaRia.Main.Instrument
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     public partial class DPC2Instrument : Form
     {
         private void DoWorkLeak()

@@ -18,8 +18,13 @@ using System.Windows.Forms;
 using Selbera.Comm.Devices.APC2;
 using Selbera.Comm.Devices.Common;
 using Selbera.Comm.Devices.DPC2;
+using Selbera.Comm.Devices.APC2.Task.Serialization;
+using Selbera.Comm.Devices.APC2.Task.Serialization.Base;
+using Selbera.Comm.Devices.APC2.Task.Serialization.Instruments;
+using Selbera.Comm.Devices.APC2.Task.Types;
 using Selbera.Comm.Devices.Exceptions;
 using Xml.Schema.Linq;
+using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 
 namespace torlaRia.Main.Instrument
 {

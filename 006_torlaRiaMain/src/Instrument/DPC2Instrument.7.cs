@@ -23,15 +23,18 @@ using Selbera.Comm.Common;
 using Selbera.Comm.Core;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Devices.DPC2;
+using Selbera.Comm.Devices.APC2.Task.Serialization;
+using Selbera.Comm.Devices.APC2.Task.Serialization.Base;
 using Selbera.Domain.DataProcessing;
 using Selbera.Domain.StaticGlobal;
 using Selbera.Log;
-using LayoutType = torlaRia.Main.Base.LayoutType;
 using System.Linq;
 #endregion
 
 namespace torlaRia.Main.Instrument
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     /// <summary>
     /// Controller of DPC
     /// </summary>

@@ -20,7 +20,6 @@ using Selbera.Domain.Bean;
 using Selbera.Domain.DataProcessing;
 using Selbera.NPOI.Excel;
 using Application = System.Windows.Forms.Application;
-using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
 using Directory = System.IO.Directory;
 using File = System.IO.File;
 using MessageBox = System.Windows.Forms.MessageBox;
@@ -28,6 +27,8 @@ using Path = System.IO.Path;
 
 namespace torlaRia.Main.Instrument
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     /// <summary>
     /// Class DPC2Instrument.
     /// </summary>

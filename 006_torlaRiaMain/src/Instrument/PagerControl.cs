@@ -2,6 +2,9 @@ using System;
 using System.Windows.Forms;
 namespace torlaRia.Main.Instrument
 {
+    public delegate void PageChangedHandler();
+    public delegate void RefreshDataHandler();
+
     public partial class PagerControl : UserControl
     {
         public int Page { set; get; }

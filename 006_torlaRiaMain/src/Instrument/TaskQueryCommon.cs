@@ -1,4 +1,5 @@
 using Selbera.Comm.Devices.DPC2;
+using Selbera.Comm.Devices.APC2.Task.Types;
 
 using System;
 using System.Collections.Generic;

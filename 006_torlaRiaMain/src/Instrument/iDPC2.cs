@@ -3,6 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Devices.DPC2;
+using Selbera.Comm.Devices.APC2.Data.ApplicationData;
+using Selbera.Comm.Devices.APC2.Task.Serialization;
+using Selbera.Comm.Devices.APC2.Task.Serialization.Base;
+using Selbera.Comm.Devices.APC2.Task.Serialization.Instruments;
+using Selbera.Comm.Devices.APC2.Task.Types;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Core;
 
