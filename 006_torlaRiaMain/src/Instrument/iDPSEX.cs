@@ -6,12 +6,12 @@ using Selbera.Comm.Commander;
 using Selbera.Comm.Core;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Commander.ConST;
-using Selbera.Comm.Devices.GenericCommand.SCPIBase.Type;
 using Selbera.Domain;
 using Selbera.Domain.Mechanics;
 using Selbera.Comm.Devices.Data;
 using Selbera.Comm.Devices.Consts;
 using Selbera.Comm.Data.CDP;
+using DPSEXBase = Selbera.Comm.Data.CDP.DPSEX;
 using Selbera.Comm.Data.Common;
 using Selbera.Core.Extensions;
 
@@ -207,7 +207,7 @@ namespace torlaRia.Main.Instrument
                     string unit = prangeRes.Result.Unit.Symbol;
                     // UnitIndex is only set when a PRESUnit item's Name or Alias matches the
                     // symbol, ignoring case. Otherwise it keeps its earlier value.
-                    for (int i = 0; i < this.PRESUnit.Items.Length; i++)
+                    for (int i = 0; i < PRESUnit.Items.Length; i++)
                     {
                         if (unit.ToUpper().Equals(PRESUnit.Items[i].Name.ToUpper()) ||
                             unit.ToUpper().Equals(PRESUnit.Items[i].Alias.ToUpper()))

@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using NPOI.SS.UserModel;
+using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 
 using torlaRia.Main.Instrument.ApcInstrumentation;
 using torlaRia.Main.Resource;
@@ -42,15 +43,15 @@ namespace torlaRia.Main.Instrument
             this.taskSwitch = task;
 
             string strPressureForm = string.Empty;
-            if (task.PForm == PressureForm.G)
+            if (task.PForm == PressureForm.Gauge)
             {
                 strPressureForm = iResource.GetString("PressureForm_G");
             }
-            else if (task.PForm == PressureForm.A)
+            else if (task.PForm == PressureForm.Absolute)
             {
                 strPressureForm = iResource.GetString("PressureForm_A");
             }
-            else if (task.PForm == PressureForm.D)
+            else if (task.PForm == PressureForm.Differential)
             {
                 strPressureForm = iResource.GetString("PressureForm_D");
             }

@@ -16,9 +16,9 @@ from datetime import datetime, timedelta
 import apc2
 import scpi
 import wire
-from apc2 import b64_list, group_message, pb_datetime, pb_guid, result_header_fields, tiny_png
+from apc2 import b64_list, group_message, result_header_fields, tiny_png
 from scpi import split_args
-from wire import pb_bytes, pb_double, pb_varint
+from wire import pb_bytes, pb_datetime, pb_double, pb_guid, pb_varint
 
 TCP_TERMINATOR = b"\n"
 SERIAL_TERMINATOR = b"\n"

@@ -11,7 +11,6 @@ using torlaRia.Main.MessageManager;
 using torlaRia.Main.Resource;
 using torlaRia.Main.Safety;
 using torlaRia.Main.Setting.Timer;
-using torlaRia.Main.Unit;
 using torlaRia.Main.User.Permission;
 using torlaRia.Main.User.UserDAL;
 using torlaRia.Main.VersionAndUpdate;
@@ -36,7 +35,6 @@ using System.Windows.Forms;
 using Selbera.Comm.Common;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Devices.APC2;
-using Selbera.Comm.Devices.HPC;
 using Selbera.Comm.Devices.PGC2;
 using Selbera.Comm.Devices.PGC2.APC2WithPGC2;
 using Selbera.Comm.Devices.PGC2.HPCWithPGC2;
@@ -51,6 +49,8 @@ using Selbera.NPOI.Excel;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     public partial class iPGC2Instrument : Form
     {
         /// <summary>

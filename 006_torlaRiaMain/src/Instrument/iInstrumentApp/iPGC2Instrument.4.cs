@@ -1,6 +1,7 @@
 using Microsoft.Win32;
 using MeterERP;
 using NPOI.SS.UserModel;
+using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 using Panel = System.Windows.Forms.Panel;
 using System;
 using System.IO;
@@ -29,6 +30,8 @@ using Selbera.Comm.Common;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     public partial class iPGC2Instrument : Form
     {
         /// <summary>

@@ -13,32 +13,59 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
         AMS,
     }
 
+    /// <summary>
+    /// The long names are those 006 (apcaInstrument, _811A) reads the same values under.
+    /// </summary>
     public enum DIPressureType
     {
         G,
         A,
         D,
-        S
+        S,
+        Gauge = G,
+        Absolute = A,
+        Differential = D,
+        Sealed = S
     }
 
+    /// <summary>
+    /// NUp is the one-way stroke (up only), NUpNDown up and down; the other names are those 006 reads
+    /// them under.
+    /// </summary>
     public enum DIStroke
     {
         NUpNDown,
         NUp,
-        // DPC2 (006) names NUp so.
+        Enable = NUpNDown,
+        OneWay = NUp,
+        Uni_Directional = NUp,
+        Single = NUp,
+        Increase = NUp,
+        Inter5 = NUp,
+        Force = NUp,
         Stroke = NUp,
         INCREASE = NUp
     }
 
+    /// <summary>
+    /// Closed is the action (switched on) state, Open the reset (off) state; the other names are those
+    /// 006 reads them under.
+    /// </summary>
     public enum DISwitchStatus
     {
         Open,
         Closed,
-        // DPC2 (006) names the two states so.
-        Low = Open,
-        High = Closed,
+        Opened = Open,
+        OPEN = Open,
         OFF = Open,
-        ON = Closed
+        OffState = Open,
+        Reset = Open,
+        Low = Open,
+        CLOSE = Closed,
+        ON = Closed,
+        OnState = Closed,
+        Action = Closed,
+        High = Closed
     }
     
     /// <summary>
@@ -130,6 +157,12 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
         TemperatureSensor = 20,
         FlowMeter = 30,
         /// <summary>
+        /// Categories of the sibling families that 006 lists beside the APC2 ones (no APC2 task has them).
+        /// </summary>
+        Balance = 10,
+        Fuse = 11,
+        ATCU = 12,
+        /// <summary>
         /// 组册
         /// </summary>
         Group = 100
@@ -205,14 +238,18 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
     /// <summary>
     /// 开关期望开关控制动作
     /// </summary>
+    /// <summary>
+    /// Closed: the action closes the contact (a normally open switch, tripping on rising pressure);
+    /// the other names are those 006 reads the values under.
+    /// </summary>
     public enum SwitchSetActionType
     {
         Open, Closed, Unknown,
-        // DPC2 (006) names them so: the action that closes the switch, and no action set.
-        Low = Closed,
-        ResetPoint = Closed,
-        OFF_RESET__SEPARATE_TRIGGER_RESET = Closed,
-        STATE = Unknown
+        Break = Open, Disconnect = Open, Low = Open,
+        Close = Closed, NormallyOpen = Closed, Rising = Closed, High = Closed,
+        // DPC2 (006): the two names its console swaps the trip and reset readings under (as iDPC2 does
+        // under Low), and no action set.
+        ResetPoint = Low, OFF_RESET__SEPARATE_TRIGGER_RESET = Low, STATE = Unknown
     }
 
     public enum SwitchType

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 using Selbera.Comm.Commander;
 
 namespace Selbera.Comm.Devices
@@ -37,6 +38,23 @@ namespace Selbera.Comm.Devices
         public bool IsCorrect { get; set; }
         public List<iResult> Content { get; set; }
         public iErrorCode ErrorCode { get; set; }
+
+        /// <summary>
+        /// The call for a log line: its error code, then per exchange the request (text, else hex bytes) and/or
+        /// the reply, each when asked for.
+        /// </summary>
+        public string GetContent(bool withRequests = false, bool withReplies = false)
+        {
+            StringBuilder text = new StringBuilder(ErrorCode.ToString());
+            foreach (iResult result in Content)
+            {
+                if (withRequests && result.Command != null)
+                    text.Append(" > ").Append(result.Command is iTextCommand ? ((iTextCommand)result.Command).Text : BitConverter.ToString(result.Command.Data));
+                if (withReplies)
+                    text.Append(" < ").Append(result.Command is iTextCommand || result.Data == null ? result.GetResultString() : BitConverter.ToString(result.Data));
+            }
+            return text.ToString();
+        }
     }
 
     /// <summary>
