@@ -42,7 +42,9 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
         Single = NUp,
         Increase = NUp,
         Inter5 = NUp,
-        Force = NUp
+        Force = NUp,
+        Stroke = NUp,
+        INCREASE = NUp
     }
 
     /// <summary>
@@ -58,10 +60,12 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
         OFF = Open,
         OffState = Open,
         Reset = Open,
+        Low = Open,
         CLOSE = Closed,
         ON = Closed,
         OnState = Closed,
-        Action = Closed
+        Action = Closed,
+        High = Closed
     }
     
     /// <summary>
@@ -141,6 +145,17 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
         ElectricContactPressureGauge,
         IIConverter,
         PressureTransducer,
+        // DPC2 (006): its dial gauge under three names, and its other kinds with the codes of
+        // InstrumentCategorys.dicDPC2Instruments (6 is a DPC2's pressure sensor).
+        DialGauge = PressureDialGauge,
+        DialGauges = PressureDialGauge,
+        Pressure = PressureDialGauge,
+        PressureSensor = 6,
+        ElectricMeter = 10,
+        GI202 = 11,
+        ProcessCalibrator = 12,
+        TemperatureSensor = 20,
+        FlowMeter = 30,
         /// <summary>
         /// Categories of the sibling families that 006 lists beside the APC2 ones (no APC2 task has them).
         /// </summary>
@@ -231,7 +246,10 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
     {
         Open, Closed, Unknown,
         Break = Open, Disconnect = Open, Low = Open,
-        Close = Closed, NormallyOpen = Closed, Rising = Closed, High = Closed
+        Close = Closed, NormallyOpen = Closed, Rising = Closed, High = Closed,
+        // DPC2 (006): the two names its console swaps the trip and reset readings under (as iDPC2 does
+        // under Low), and no action set.
+        ResetPoint = Low, OFF_RESET__SEPARATE_TRIGGER_RESET = Low, STATE = Unknown
     }
 
     public enum SwitchType
