@@ -13,6 +13,7 @@ using System.Windows;
 using System.IO.Ports;
 using Selbera.Comm.Core;
 using Selbera.Comm.Data.Common;
+using DPCEX = Selbera.Comm.Devices.DPCEX;
 
 namespace torlaRia.Main.Instrument
 {
@@ -1223,7 +1224,7 @@ namespace torlaRia.Main.Instrument
 
         private DPCEX.TError InitErrorCalculator(DPCEX.QuickTestSetting quickTestSetting)
         {
-            TransferFunction transferFunction = TransferFunction.Linear;
+            DPCEX.TransferFunction transferFunction = DPCEX.TransferFunction.Linear;
             // DP and Level outputs always use a linear transfer. For other output types, only
             // Sqrt1 switches to square root, and any method not listed stays linear.
             if (quickTestSetting.OutputType != DPCEX.TestOutputType.DP && quickTestSetting.OutputType != DPCEX.TestOutputType.Level)
@@ -1231,10 +1232,10 @@ namespace torlaRia.Main.Instrument
                 switch (quickTestSetting.TransformMethod)
                 {
                     case DPCEX.QuickTestTransformMethod.Linear1:
-                        transferFunction = TransferFunction.Linear;
+                        transferFunction = DPCEX.TransferFunction.Linear;
                         break;
                     case DPCEX.QuickTestTransformMethod.Sqrt1:
-                        transferFunction = TransferFunction.SqrtRoot;
+                        transferFunction = DPCEX.TransferFunction.SqrtRoot;
                         break;
                 }
             }

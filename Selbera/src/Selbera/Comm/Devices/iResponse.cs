@@ -37,6 +37,16 @@ namespace Selbera.Comm.Devices
         public bool IsCorrect { get; set; }
         public List<iResult> Content { get; set; }
         public iErrorCode ErrorCode { get; set; }
+
+        /// <summary>What the call did, for a log: its error code and each exchange's request and reply.</summary>
+        public string GetContent()
+        {
+            System.Text.StringBuilder text = new System.Text.StringBuilder();
+            text.AppendFormat("{0} {1}", ErrorCode.Code, ErrorCode.Description);
+            foreach (iResult result in Content)
+                text.AppendFormat("; {0} -> {1}", result.Command is iTextCommand ? ((iTextCommand)result.Command).Text.Trim('\0', '\n') : "(binary)", result.IsCorrect ? result.GetResultString().Trim('\0', '\n', '\r') : "(none)");
+            return text.ToString();
+        }
     }
 
     /// <summary>
