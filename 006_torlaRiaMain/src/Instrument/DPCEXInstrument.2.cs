@@ -5,7 +5,6 @@ using torlaRia.Main.Helper;
 using torlaRia.Main.Instrument.iUSBDevice;
 using torlaRia.Main.Resource;
 using NPOI.HSSF.Util;
-using NPOI.SS.UserModel;
 using TabStripControlLibrary;
 using Selbera.Comm.Devices.DPCEX;
 using Selbera.Domain.DataProcessing;

@@ -32,7 +32,6 @@ namespace torlaRia.Main.Instrument
 {
     public partial class DPCEXInstrument : Form
     {
-        private LoadingCircle loadSnapImage;
 
         #region 泄漏数据
         /// <summary>

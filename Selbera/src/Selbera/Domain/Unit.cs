@@ -67,6 +67,12 @@ namespace Selbera.Domain
 
         public bool IsValid { get { return !string.IsNullOrEmpty(_kind); } }
 
+        /// <summary>True for unknown and None (no kind of quantity).</summary>
+        public bool IsEmpty()
+        {
+            return !IsValid;
+        }
+
         public static Unit Parse(int id)
         {
             EnsureLoaded();
