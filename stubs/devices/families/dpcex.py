@@ -175,7 +175,7 @@ class Instrument(scpi.Instrument):
         pressure = {"pressureType": 0, "Resolution": 0.001, "setPoint": 500.0, "actionType": "Up",
                     "deadZone": trange(5, 30, KPA, 3)}
         return [
-            task("PT-101", 2, {"Model": "PT", "inputRange": trange(0, 1000, KPA, 3), "outputRange": trange(4, 20, MA, 4),
+            task("PT-101", 3, {"Model": "PT", "inputRange": trange(0, 1000, KPA, 3), "outputRange": trange(4, 20, MA, 4),
                                "Transformation": 0}, {"PressureInstrument": dict(pressure, setPoint=0.0)},
                  transmitter_result(2, 0.01), transmitter_result(1, 0.0)),
             task("PS-201", 4, {"Model": "PS", "inputRange": trange(0, 1000, KPA, 3), "outputRange": trange(0, 1, 0, 0),
