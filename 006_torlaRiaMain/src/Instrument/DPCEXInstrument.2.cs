@@ -27,6 +27,8 @@ using Selbera.Comm.Devices;
 
 namespace torlaRia.Main.Instrument
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     public partial class DPCEXInstrument : Form
     {
         /// <summary>

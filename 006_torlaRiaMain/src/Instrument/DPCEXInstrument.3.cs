@@ -30,6 +30,8 @@ using Selbera.Drivers.DriverInstaller;
 
 namespace torlaRia.Main.Instrument
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     public partial class DPCEXInstrument : Form
     {
 

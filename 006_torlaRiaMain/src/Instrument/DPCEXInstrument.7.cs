@@ -21,6 +21,8 @@ using torlaRia.Main.Helper;
 #endregion
 namespace torlaRia.Main.Instrument
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     public partial class DPCEXInstrument : Form
     {
         /// <summary>
