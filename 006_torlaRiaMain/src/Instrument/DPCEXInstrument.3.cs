@@ -30,9 +30,10 @@ using Selbera.Drivers.DriverInstaller;
 
 namespace torlaRia.Main.Instrument
 {
+    using DataConverter = Selbera.Domain.DataProcessing.DataConverter;
+
     public partial class DPCEXInstrument : Form
     {
-        private LoadingCircle loadSnapImage;
 
         #region 泄漏数据
         /// <summary>
