@@ -72,6 +72,11 @@ namespace torlaRia.Main
             return valueD.ToString(CultureInfo.InvariantCulture.NumberFormat);
         }
 
+        public static string DoubleToICString(double valueD, int digits)
+        {
+            return Selbera.Domain.DataProcessing.DataConverter.DoubleToICString(valueD, digits);
+        }
+
         public static string DecimalToICString(decimal valueM)
         {
             return valueM.ToString(CultureInfo.InvariantCulture.NumberFormat);
@@ -110,6 +115,11 @@ namespace torlaRia.Main
 
         // The members below are the library's (Selbera.Domain.DataProcessing.DataConverter), which 006's callers
         // reach under this class's name.
+        public static decimal ICStringToDecimal(string icStr)
+        {
+            return Selbera.Domain.DataProcessing.DataConverter.ICStringToDecimal(icStr);
+        }
+
         public static decimal ToDecimal(string value)
         {
             return Selbera.Domain.DataProcessing.DataConverter.ToDecimal(value);

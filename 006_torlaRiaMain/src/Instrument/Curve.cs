@@ -37,9 +37,9 @@ namespace torlaRia.Main.Instrument
                 high += 1;
                 low -= 1;
             }
-            e.Graphics.DrawString(string.Format("{0} {1}", high, points[0].PressureUnit), Font, Brushes.Black, 2, area.Top);
-            e.Graphics.DrawString(string.Format("{0} {1}", low, points[0].PressureUnit), Font, Brushes.Black, 2, area.Bottom - Font.Height);
-            e.Graphics.DrawString(points[0].Time.ToString(), Font, Brushes.Black, area.Left, area.Bottom + 4);
+            e.Graphics.DrawString(string.Format("{0} {1}", high, points[0].Unit), Font, Brushes.Black, 2, area.Top);
+            e.Graphics.DrawString(string.Format("{0} {1}", low, points[0].Unit), Font, Brushes.Black, 2, area.Bottom - Font.Height);
+            e.Graphics.DrawString(points[0].DateTime.ToString(), Font, Brushes.Black, area.Left, area.Bottom + 4);
             PointF[] line = new PointF[points.Count];
             for (int i = 0; i < points.Count; i++)
             {

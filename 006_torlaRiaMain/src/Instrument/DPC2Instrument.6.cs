@@ -28,7 +28,6 @@ using Selbera.Log;
 using Selbera.Comm.Common;
 using Selbera.Comm.Device.Driver;
 using Selbera.Comm.Device.MultiData;
-using Selbera.Comm.Devices.DPCEX;
 using Selbera.Comm.Devices.DPC2;
 using Selbera.Comm.Devices.APC2.Data.ApplicationData;
 using Selbera.Comm.Devices.APC2.Task.Serialization;

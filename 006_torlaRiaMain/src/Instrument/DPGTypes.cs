@@ -13,10 +13,11 @@ namespace torlaRia.Main.Instrument
     }
 
     /// <summary>
-    /// What a DPG's bar graph shows, in the order of the console's list ("%", "Swing", "Alarm").
+    /// What a DPG's bar graph shows, in the order of the console's list ("%", "Swing", "Alarm"); no selection is None.
     /// </summary>
     public enum MimicPanelMode
     {
+        None = -1,
         Percent = 0,
         Swing = 1,
         Alarm = 2,
@@ -71,18 +72,18 @@ namespace torlaRia.Main.Instrument
     /// </summary>
     public class PressureData
     {
-        public DateTime Time { get; private set; }
+        public DateTime DateTime { get; private set; }
         public float Pressure { get; private set; }
-        public string PressureUnit { get; private set; }
+        public string Unit { get; private set; }
         public float Temperature { get; private set; }
         public string TemperatureUnit { get; private set; }
         public int Interval { get; private set; }
 
         public PressureData(DateTime time, float pressure, string pressureUnit, float temperature, string temperatureUnit, int interval)
         {
-            Time = time;
+            DateTime = time;
             Pressure = pressure;
-            PressureUnit = pressureUnit;
+            Unit = pressureUnit;
             Temperature = temperature;
             TemperatureUnit = temperatureUnit;
             Interval = interval;
