@@ -1,0 +1,51 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+namespace torlaRiaMain.Tests
+{
+    /// <summary>
+    /// Runs a test's body in a process started from the test output folder. 006 finds its files (Profile.ini,
+    /// Config, en-US\Templates) through Application.StartupPath, which Mono takes from the process's first
+    /// argument: under dotnet test that is the test host's folder, in this process it is the program's folder,
+    /// as when torlaRiaApp.exe runs.
+    /// </summary>
+    public static class ProgramFolder
+    {
+        /// <summary>Runs the static method of type in the program's folder; fails with what it threw.</summary>
+        public static void Run(Type type, string method)
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.GetFileName(Assembly.GetExecutingAssembly().Location));
+            ProcessStartInfo start = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName,
+                "\"" + exe + "\" \"" + type.AssemblyQualifiedName + "\" " + method)
+            {
+                UseShellExecute = false,
+                RedirectStandardError = true,
+                WorkingDirectory = Path.GetDirectoryName(exe),
+            };
+            using (Process process = Process.Start(start))
+            {
+                string error = process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                Assert.True(process.ExitCode == 0, error);
+            }
+        }
+
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            try
+            {
+                Type.GetType(args[0], true).GetMethod(args[1], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
+                return 0;
+            }
+            catch (TargetInvocationException e)
+            {
+                Console.Error.WriteLine(e.InnerException);
+                return 1;
+            }
+        }
+    }
+}
