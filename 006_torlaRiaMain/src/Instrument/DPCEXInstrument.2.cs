@@ -205,11 +205,9 @@ namespace torlaRia.Main.Instrument
                 int loop = DataConverter.ICStringToInt32(fileInfo.RecordConfig.TotalRecordNum);
                 int chnncelNum = fileInfo.ChannelConfig.ConfigItems.Count;
                 indexBytes = 0;
-                // Only one dataModel object is created, before the loop. Every entry added to the
-                // list is that same object.
-                DataLoggerFileData dataModel = new DataLoggerFileData();
                 do
                 {
+                    DataLoggerFileData dataModel = new DataLoggerFileData();
                     DateTime ts = DataConverter.ICStringToDateTime(fileInfo.UserConfig.Date + " " + fileInfo.UserConfig.Time);//开始时间
                     // The sample time is the start time plus the interval times the row number.
                     // indexBytes / chnncelNum is that row number because indexBytes moves by
