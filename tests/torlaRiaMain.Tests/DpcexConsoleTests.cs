@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Selbera.Comm.Devices.DPCEX;
+using Selbera.Tests;
+using torlaRia.Main;
+using torlaRia.Main.Instrument;
+using Xunit;
+
+namespace torlaRiaMain.Tests
+{
+    /// <summary>
+    /// The jobs of 006's DPCEX console as the main window joins them: the scan's iDPCEX on the simulator's serial
+    /// pty (family dpcex), its DPCEXInstrument listing, showing and deleting the device's files and tasks; and the
+    /// rules iDPCEX and the console apply to them.
+    /// </summary>
+    public class DpcexConsoleTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "dpcex-console-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        private readonly string _configBefore = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly InstrumentSimulator _simulator;
+        private readonly iDPCEX _instrument;
+        private readonly DPCEXInstrument _console;
+
+        public DpcexConsoleTests()
+        {
+            // The profile (culture en-US, as the program's first start writes it) in a folder of this test.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_dir, "config"));
+            torlaRia.Main.Instrument.iProfile.SetValue("Langs", "Culture", "en-US", GlobalParameters.ProfileFilePath);
+
+            string link = Path.Combine(_dir, "ttyDPCEX");
+            _simulator = InstrumentSimulator.OnPty(link, "dpcex");
+            // As iInstrumentBox builds a serial DPCEX and lists it.
+            _instrument = new iDPCEX(link, 9600, Parity.None, 8, StopBits.One);
+            Assert.True(_instrument.Update());
+            _instrument.CustomName = _instrument.SerialNumber;
+            _console = new DPCEXInstrument(_instrument);
+            _console.Show();
+        }
+
+        public void Dispose()
+        {
+            _console.Close();
+            _console.Dispose();
+            _simulator.Dispose();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _configBefore);
+            Directory.Delete(_dir, true);
+        }
+
+        private T Find<T>(string name) where T : Control
+        {
+            return (T)_console.Controls.Find(name, true).Single();
+        }
+
+        private object Call(string method, params object[] args)
+        {
+            return typeof(DPCEXInstrument).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_console, args);
+        }
+
+        /// <summary>Runs the window's messages (the console's workers show their results through Invoke) until done.</summary>
+        private static void Pump(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < 15000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>A tab opened by a click, its list's Refresh, then its files listed.</summary>
+        private ListView Refresh(string tab, Action refresh, string list)
+        {
+            ((ToolStrip)Find<Control>("tabInstrument")).Items[tab].PerformClick();
+            refresh();
+            Pump(() => Find<ListView>(list).Items.Count == 2);
+            return Find<ListView>(list);
+        }
+
+        /// <summary>The data list once a file is selected (by the test or, where the console does, by the refresh).</summary>
+        private ListView Shown(string list, string data, bool select = true)
+        {
+            if (select)
+                Find<ListView>(list).Items[0].Selected = true;
+            Pump(() => Find<ListView>(data).Items.Count > 0);
+            return Find<ListView>(data);
+        }
+
+        /// <summary>Delete (the selected file) and Delete All, as the console's buttons call them.</summary>
+        private void DeleteOneThenAll(DataManagerType kind, string name)
+        {
+            Assert.True(_instrument.DeleteFileByName(kind, name));
+            Assert.Equal(1, _instrument.GetFileCount(kind));
+            Assert.True(_instrument.DeleteAllFiles(kind));
+            Assert.Equal(0, _instrument.GetFileCount(kind));
+        }
+
+        [Fact]
+        public void DataLoggerFilesAreReadIntoTheirOwnTimedRowsAndDeleted()
+        {
+            ListView list = Refresh("tabDataLogger", _console.RefreshLogger, "lstLoggingList");
+            DataLoggerFileInfo info = (DataLoggerFileInfo)list.Items[0].Tag;
+            DataLoggerStruct data = _console.GetDataLoggerDatas(info, 10240, 0);
+            Assert.Equal(40, data.DataLoggerFileData.Count);
+            Assert.Equal(new DateTime(2026, 5, 1, 10, 0, 0).ToString(), data.DataLoggerFileData[0].ChannelTime);
+            Assert.Equal(100.0, data.DataLoggerFileData[0].ChnnelDatas[0], 3);
+            Assert.Equal(new DateTime(2026, 5, 1, 10, 0, 1, 500).ToString(), data.DataLoggerFileData[3].ChannelTime);
+            DeleteOneThenAll(DataManagerType.DataLogger, info.UserConfig.RecordFileName);
+        }
+
+        [Fact]
+        public void LeakTestsAreListedTheFirstShownWithItsSamplesAndDeleted()
+        {
+            ListView list = Refresh("tabLeakTest", _console.RefreshLeakData, "lstLeakList");
+            ListView data = Shown("lstLeakList", "lstLeakData", false);
+            Assert.Equal(60, data.Items.Count);
+            Assert.Equal("499.980", data.Items[1].SubItems[1].Text);
+            DeleteOneThenAll(DataManagerType.LeakTest, ((LeakTestFileInfo)list.Items[0].Tag).Name);
+        }
+
+        [Fact]
+        public void SnapshotsAreListedTheFirstShownAsAPictureAndDeleted()
+        {
+            Refresh("tabSnapShot", () => Call("RefreshWorkSnap"), "lstSnapList");
+            Pump(() => Find<PictureBox>("picBoxSnap").Image != null);
+            Assert.Equal(160, Find<PictureBox>("picBoxSnap").Image.Width);
+            DeleteOneThenAll(DataManagerType.Snapshot, ((SnapShotFileInfo)Find<ListView>("lstSnapList").Items[0].Tag).Name);
+        }
+
+        [Fact]
+        public void TasksOfTheQueriedTypeAreListedTheFirstShownWithItsErrorsAndDeleted()
+        {
+            // The query dialog's choice: only pressure transmitters (category 3).
+            _console.TaskQueryCommon = new TaskQueryCommon(InstrumentCategorys.dicDPCExInstruments);
+            _console.TaskQueryCommon.ConditionList[0] = "3";
+            ((ToolStrip)Find<Control>("tabInstrument")).Items["tabTask"].PerformClick();
+            new Thread(() => Call("DoWorkTask", (object)null)).Start();
+            ListView found = Shown("lstTaskList", "lstTaskFoundData", false);
+            TTask task = (TTask)Find<ListView>("lstTaskList").Items.Cast<ListViewItem>().Single().Tag;
+            Assert.Equal("PT-101", task.Name);
+            Assert.Equal(new[] { "1", "0.000", "4.0100", "0.062" }, found.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+
+            Assert.True(_instrument.DeleteTaskByGuid(1, task));
+            Assert.Equal(2, _instrument.GetTaskCount());
+            Assert.True(_instrument.DeleteTaskByCategory(InstrumentCategory.DPCEX));
+            Assert.Equal(0, _instrument.GetTaskCount());
+        }
+
+        [Fact]
+        public void PsvTestsAreListedShownWithTheirSamplesAndDeleted()
+        {
+            ListView list = Refresh("tabPSVTest", _console.RefreshPSVInfo, "lstPSVList");
+            ListView data = Shown("lstPSVList", "lstPSVData");
+            Assert.Equal(60, data.Items.Count);
+            Assert.Equal("20.000", data.Items[1].SubItems[1].Text);
+            DeleteOneThenAll(DataManagerType.PSVTestFile, ((PSVTestFileInfo)list.Items[0].Tag).RecordFileName);
+        }
+
+        [Fact]
+        public void AttTestsAreListedShownWithTheirPointsAndDeleted()
+        {
+            ListView list = Refresh("tabAirTightness", _console.RefreshATTInfo, "lstATTList");
+            ListView data = Shown("lstATTList", "lstATTData");
+            Assert.Equal(5, data.Items.Count);
+            Assert.Equal("1.594", data.Items[1].SubItems[2].Text);
+            DeleteOneThenAll(DataManagerType.ATTTestFile, ((ATTTestFileInfo)list.Items[0].Tag).RecordFileName);
+        }
+
+        [Fact]
+        public void QuickTestsAreListedShownWithTheirPointErrorsAndDeleted()
+        {
+            ListView list = Refresh("tabQuick", _console.RefreshQuickTestInfo, "lstQTTestList");
+            ListView data = Shown("lstQTTestList", "lstQTTestDataList");
+            Assert.Equal(5, data.Items.Count);
+            Assert.Equal("-0.097", data.Items[1].SubItems[3].Text);
+            DeleteOneThenAll(DataManagerType.QuickTestRecord, ((QuickTestFileInfo)list.Items[0].Tag).ID);
+        }
+
+        [Fact]
+        public void TheTaskQueryFiltersByCreationDateTypeAndNewestCountAndAMalformedConditionListsNothing()
+        {
+            List<TTask> tasks = _instrument.GetTaskCatalogList(InstrumentCategory.DPCEX, 0, 3);
+            _console.TaskQueryCommon = new TaskQueryCommon(InstrumentCategorys.dicDPCExInstruments);
+            Dictionary<int, string> conditions = _console.TaskQueryCommon.ConditionList;
+            Func<IEnumerable<string>> query = () => ((List<TTask>)Call("GetQueryTaskHeader", tasks)).Select(t => t.Name);
+
+            Assert.Equal(new[] { "PT-101", "PS-201", "FT-301" }, query());
+            conditions[1] = "2026/05/04 00:00:00,2026/05/05 23:59:59";
+            Assert.Equal(new[] { "PT-101", "PS-201" }, query());
+            conditions.Remove(1);
+            conditions[0] = "3,17";
+            conditions[3] = "1";
+            Assert.Equal(new[] { "FT-301" }, query());
+            conditions[1] = "2026/05/04";
+            Assert.Empty(query());
+        }
+
+        [Fact]
+        public void QuickTestErrorsAreAbsoluteInTheInputUnitThroughTheChosenTransferAndDpStaysLinear()
+        {
+            QuickTestSetting setting = new QuickTestSetting
+            {
+                OutputType = TestOutputType.PressureTransmittermA,
+                TransformMethod = QuickTestTransformMethod.Sqrt1,
+                InputRange = new TRange { lRV = 0, uRV = 1000, Unit = 1133, Decimals = 3 },
+                OutputRange = new TRange { lRV = 4, uRV = 20, Unit = 1211, Decimals = 4 },
+                Accuracy = 0.25,
+            };
+            Assert.Equal(0, _instrument.CalculateQuickTestSinglePointError(250, 12, setting).DisplayError, 3);
+            setting.TransformMethod = QuickTestTransformMethod.Linear1;
+            Assert.Equal(250, _instrument.CalculateQuickTestSinglePointError(250, 12, setting).DisplayError, 3);
+            Assert.Equal(-250, _instrument.CalculateQuickTestMaxError(new List<double> { 500, 750 }, new List<double> { 12, 12 }, setting).DisplayError, 3);
+            setting.OutputType = TestOutputType.DP;
+            setting.TransformMethod = QuickTestTransformMethod.Sqrt1;
+            Assert.Equal(250, _instrument.CalculateQuickTestSinglePointError(250, 12, setting).DisplayError, 3);
+        }
+
+        [Fact]
+        public void SwitchTasksReportTheSetPointErrorOfSpanOrAbsoluteByCategoryAndTotalizersTheLargestKFactorError()
+        {
+            TaskInstrument pressureSwitch = _instrument.GetTaskInstrumentAll(_instrument.GetTaskCatalogList(InstrumentCategory.PressureSwitch, 0, 1).Single());
+            TaskCalculate ofSpan = _instrument.GetSwitchTaskCalculate(pressureSwitch, pressureSwitch.AsFoudResult);
+            Assert.Equal(0.15, ofSpan.SetpointError, 3);
+            Assert.Equal(20, ofSpan.Deadband, 3);
+
+            pressureSwitch.TTask.Category = (uint)InstrumentCategory.LoopTest;
+            pressureSwitch.LoopInstrument = new LoopInstrument { setPoint = 500, deadZone = pressureSwitch.PressureInstrument.deadZone };
+            Assert.Equal(1.5, _instrument.GetSwitchTaskCalculate(pressureSwitch, pressureSwitch.AsFoudResult).SetpointError, 3);
+
+            Result counted = new Result { Datas = new List<TProcessPoints>() };
+            foreach (double[] point in new[] { new[] { 50.0, 510 }, new[] { 100.0, 985 } })
+            {
+                TProcessPoints row = new TProcessPoints();
+                row.Ups.Add(new TPoint { Input = (float)point[0], Output = (float)point[1] });
+                counted.Datas.Add(row);
+            }
+            Assert.Equal(-1.5, _instrument.CalculateMaxError_VolumeTotalizers(10, 1000, counted).DisplayError, 3);
+        }
+
+        [Fact]
+        public void AFileGoneFromTheDeviceReadsAsEmptyData()
+        {
+            LeakTestFileInfo leak = _instrument.GetLeakTestFileInfos(1, 0).Single();
+            PSVTestFileInfo psv = _instrument.GetPSVTestFileInfos(1, 0).Single();
+            DataLoggerFileInfo logger = _instrument.GetDataLoggerFileInfos(1, 0).Single();
+            foreach (DataManagerType kind in new[] { DataManagerType.LeakTest, DataManagerType.PSVTestFile, DataManagerType.DataLogger })
+                Assert.True(_instrument.DeleteAllFiles(kind));
+
+            Assert.Empty(_console.DivideObtainData<LeakTestStruct>(leak, 10240).LeakTestDatas);
+            Assert.Null(_console.DivideObtainData<PSVTestStruct>(psv, 10240).LeakTestDatas.Datas);
+            Assert.Empty(_console.GetDataLoggerDatas(logger, 10240, 0).DataLoggerFileData);
+        }
+    }
+}
