@@ -106,6 +106,7 @@ namespace torlaRia.Main.Instrument
         //蓝牙压力变化响应时间
         private int BLEDelay = 1000;
         public iDPG2(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits)
+            : base(portName, baudRate, parity, dataBits, stopBits)
         {
             if (this.DeviceInstance == null)
             {

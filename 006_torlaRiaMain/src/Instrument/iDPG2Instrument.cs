@@ -1145,8 +1145,10 @@ namespace torlaRia.Main.Instrument
                 {
                     atmText = result.ToString(string.Format("F{0}", digitCount));
                 }
-                data = new PressureData(DateTime.Parse(listviewItems[i].Item[1]), float.Parse(listviewItems[i].Item[2]), listviewItems[i].Item[4],
-                    float.Parse(listviewItems[i].Item[5]), listviewItems[i].Item[6], int.Parse(listviewItems[i].Item[7]));
+                // A row holds number, time, pressure, atmosphere, temperature ("-----" where the record has none).
+                float temperature;
+                float.TryParse(listviewItems[i].Item[4], out temperature);
+                data = new PressureData(DateTime.Parse(listviewItems[i].Item[1]), float.Parse(listviewItems[i].Item[2]), null, temperature, null, 0);
                 list.Add(data);
             }
             return list;

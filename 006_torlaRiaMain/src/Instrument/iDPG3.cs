@@ -143,6 +143,7 @@ namespace torlaRia.Main.Instrument
         /// <param name="dataBits">The data bits.</param>
         /// <param name="stopBits">The stop bits.</param>
         public iDPG3(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits)
+            : base(portName, baudRate, parity, dataBits, stopBits)
         {
             // Both constructors create the device object themselves, because DeviceInstance is
             // always unset at this point.

@@ -1177,9 +1177,10 @@ namespace torlaRia.Main.Instrument
                 {
                     decimalFormat = decimal4.ToString($"F{digit}");
                 }
-                point = new PressureData(DateTime.Parse(listviewItems[i].Item[1]), float.Parse(listviewItems[i].Item[2]),
-                       listviewItems[i].Item[4], float.Parse(listviewItems[i].Item[5]), listviewItems[i].Item[6],
-                       int.Parse(listviewItems[i].Item[7]));
+                // A row holds number, time, pressure, atmosphere, temperature ("-----" where the record has none).
+                float temperature;
+                float.TryParse(listviewItems[i].Item[4], out temperature);
+                point = new PressureData(DateTime.Parse(listviewItems[i].Item[1]), float.Parse(listviewItems[i].Item[2]), null, temperature, null, 0);
                 points.Add(point);
             }
             return points;

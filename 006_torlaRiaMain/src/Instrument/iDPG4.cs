@@ -47,6 +47,8 @@ namespace torlaRia.Main.Instrument
 
         public iDPG4(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits)
         {
+            // The port that user calibration sends through (iSerialPort.SendCommand), as iDPG3's serial constructor hands it on.
+            PortName = portName; BaudRate = baudRate; Parity = parity; DataBits = dataBits; StopBits = stopBits;
             if (DeviceInstance == null)
             {
                 DeviceInstance = new DPG4SCPI(

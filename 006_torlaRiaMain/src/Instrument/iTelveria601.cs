@@ -40,6 +40,8 @@ namespace torlaRia.Main.Instrument
 
         public iTelveria601(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits)
         {
+            // The port that user calibration sends through (iSerialPort.SendCommand), as iDPG3's serial constructor hands it on.
+            PortName = portName; BaudRate = baudRate; Parity = parity; DataBits = dataBits; StopBits = stopBits;
             if (DeviceInstance == null)
             {
                 DeviceInstance = new Telveria601(portName, baudRate, dataBits, stopBits, parity);

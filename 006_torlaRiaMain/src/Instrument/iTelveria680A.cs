@@ -38,6 +38,8 @@ namespace torlaRia.Main.Instrument
 
         public iTelveria680A(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits)
         {
+            // The port that user calibration sends through (iSerialPort.SendCommand), as iDPG3's serial constructor hands it on.
+            PortName = portName; BaudRate = baudRate; Parity = parity; DataBits = dataBits; StopBits = stopBits;
             if (DeviceInstance == null)
             {
                 // The device constructor takes parity last, unlike this constructor, so the

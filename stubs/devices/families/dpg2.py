@@ -29,12 +29,14 @@ CUSTOM = -1
 PERIOD = 20.0
 ATMOSPHERE = 101.325
 CAPACITY = 16384
+SENSOR_GAIN_ERROR, SENSOR_OFFSET_ERROR = 0.002, 0.3  # how the sensor reads a standard applied in user calibration (kPa)
 RECORD_BYTES = {0: 4, 1: 8, 2: 8, 3: 12}
 
 
 class Instrument(scpi.Instrument, legacy.Instrument):
     OVER = "DPGV2"
     MODEL = "DPG2"
+    VERSION = "DPG V2.0.3.6"  # "DPG V<major>.<minor>.<build>.<revision>", as the consoles parse it
     DPG3 = False  # the DPG3 commands (filter, pressure type, auto power-off, sub-view, override, data by address)
 
     def __init__(self, options):
@@ -43,7 +45,7 @@ class Instrument(scpi.Instrument, legacy.Instrument):
         self.model = options.get("model", self.MODEL)
         self.code = options.get("code", "")
         self.serial = options.get("serial", self.MODEL + "2026110001")
-        self.version = options.get("version", "V2.05")
+        self.version = options.get("version", self.VERSION)
         self.password = options.get("password", "123456")
         self.logger_enabled = options.get("logger", "1")
         self.lower, self.upper = float(options.get("lower_kpa", "-100")), float(options.get("range_kpa", "2000"))
@@ -59,7 +61,9 @@ class Instrument(scpi.Instrument, legacy.Instrument):
         self.peak = None
         self.unit, self.temperature_unit = 1133, CELSIUS
         self.unit_list = [1133, 1137, 1141, 1130, 1132, 1138, 1145, 1146, 1149, 1155, 1157]
-        self.custom = []  # [id, name, reference unit id, display name, coefficient text]
+        # [id, name, reference unit id, display name, coefficient text]: the gauge's custom unit slot, unnamed
+        # (undefined) until a custom unit is written
+        self.custom = [[str(CUSTOM), "", "1133", "", "1"]]
         self.rate = [0, 10, 1]
         self.digits, self.mimic, self.subview = 5, 0, 6
         self.backlight, self.brightness, self.backlight_time = 1, 80, 30
@@ -95,6 +99,9 @@ class Instrument(scpi.Instrument, legacy.Instrument):
             entry = next(c for c in self.custom if int(c[0]) == CUSTOM)
             return PRESSURE_UNITS[int(entry[2])] / float(entry[4])
         return PRESSURE_UNITS[uid]
+
+    def custom_defined(self):
+        return any(int(c[0]) == CUSTOM and c[1] for c in self.custom)
 
     def to_unit(self, kpa, uid=None):
         return kpa / self.unit_size(self.unit if uid is None else uid)
@@ -173,11 +180,12 @@ class Instrument(scpi.Instrument, legacy.Instrument):
         return "OK"
 
     def write_OCP(self, args):
-        """A point: the standard (in the display unit) against the sensor's present pressure."""
+        """A point: the operator applies the standard (in the display unit); the sensor reads it with its error."""
         if not self.calibrating or args[0] not in ("Z", "M", "F"):
             raise legacy.DeviceError("02")
         self.cal_points = [p for p in self.cal_points if p[0] != args[0]]
-        self.cal_points.append((args[0], self.from_unit(float(args[1]), self.unit), self.sensor()))
+        standard = self.from_unit(float(args[1]), self.unit)
+        self.cal_points.append((args[0], standard, standard * (1 + SENSOR_GAIN_ERROR) + SENSOR_OFFSET_ERROR))
         return "OK"
 
     def write_OCFOK(self, args):
@@ -336,7 +344,7 @@ class Instrument(scpi.Instrument, legacy.Instrument):
             if query:
                 return True, str(self.unit)
             uid = self.integer(args[0]) if args else None
-            if uid not in self.unit_list or (uid == CUSTOM and not any(int(c[0]) == CUSTOM for c in self.custom)):
+            if uid not in self.unit_list or (uid == CUSTOM and not self.custom_defined()):
                 return True, self.error(-224)
             self.unit = uid
             return True, None
@@ -344,7 +352,7 @@ class Instrument(scpi.Instrument, legacy.Instrument):
             step = {"NEXT": 1, "PREV": -1, "PREVIOUS": -1}.get(args[0].upper() if args else "")
             if step is None:
                 return True, self.error(-224)
-            units = [u for u in self.unit_list if u != CUSTOM or self.custom]
+            units = [u for u in self.unit_list if u != CUSTOM or self.custom_defined()]
             self.unit = units[(units.index(self.unit) + step) % len(units)] if self.unit in units else units[0]
             return True, None
         if match("UNIT", "PRESsure", "LIST"):

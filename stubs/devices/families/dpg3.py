@@ -10,4 +10,5 @@ split_serial = dpg2.split_serial
 class Instrument(dpg2.Instrument):
     OVER = "DPGV3"
     MODEL = "DPG3"
+    VERSION = "DPG V3.0.1.2"
     DPG3 = True

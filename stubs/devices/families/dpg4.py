@@ -11,3 +11,4 @@ split_serial = dpg3.split_serial
 class Instrument(dpg3.Instrument):
     OVER = "DPGV4"
     MODEL = "DPG4"
+    VERSION = "DPG V4.0.1.0"
