@@ -15,6 +15,7 @@ Prints "READY <port or path>" on stdout once it listens. Reply formats: README.m
 import argparse
 import importlib.util
 import os
+import signal
 import sys
 import threading
 import tty
@@ -93,6 +94,7 @@ def main():
             os.remove(args.pty)
         os.symlink(os.ttyname(slave), args.pty)
         print("READY %s" % args.pty, flush=True)
+        signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))  # kill: the link goes too
         try:
             serve_stream(lambda: os.read(master, 4096), lambda d: os.write(master, d), Guarded, split)
         finally:

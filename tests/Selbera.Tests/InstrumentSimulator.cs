@@ -13,6 +13,7 @@ namespace Selbera.Tests
     public sealed class InstrumentSimulator : IDisposable
     {
         private readonly Process _process;
+        private readonly string _ptyLink;
 
         public InstrumentSimulator(string family, params string[] options)
             : this(null, family, options)
@@ -29,6 +30,7 @@ namespace Selbera.Tests
 
         private InstrumentSimulator(string ptyLink, string family, string[] options)
         {
+            _ptyLink = ptyLink;
             string script = FindScript();
             string arguments = "\"" + script + "\" --family " + family + (ptyLink == null ? " --tcp 0" : " --pty \"" + ptyLink + "\"");
             foreach (string option in options)
@@ -109,6 +111,8 @@ namespace Selbera.Tests
             {
             }
             _process.Dispose();
+            if (_ptyLink != null)
+                File.Delete(_ptyLink);   // a killed simulator leaves its link, which a later pty could take
         }
     }
 }
