@@ -81,7 +81,7 @@ namespace torlaRia.Main {
             string cultureName = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
             // Templates live in a folder per culture under the startup path. If that folder is
             // missing, the click does nothing.
-            string directory = string.Format("{0}\\{1}\\templates", Application.StartupPath, cultureName);
+            string directory = string.Format("{0}\\{1}\\Templates", Application.StartupPath, cultureName);
             if (Directory.Exists(directory)) {
                 Process.Start("explorer.exe", directory);
             }
