@@ -9,7 +9,8 @@ using NPOI.SS.Util;
 
 namespace Aspose.Cells
 {
-    /// <summary>Stands in for Aspose's licence: SetLicense needs the licence file to exist. No key is made or checked here.</summary>
+    /// <summary>Stands in for Aspose's licence check, which always refuses: no key is made or known here, so no licence
+    /// file, present or not, is taken as valid.</summary>
     public class License
     {
         public void SetLicense(string licenseName)
@@ -18,6 +19,7 @@ namespace Aspose.Cells
             {
                 throw new FileNotFoundException("The licence file is missing.", licenseName);
             }
+            throw new InvalidOperationException("The licence is not valid.");
         }
     }
 
