@@ -19,9 +19,8 @@ using iProfile = torlaRia.Main.iProfile;
 namespace torlaRiaMain.Tests
 {
     /// <summary>
-    /// 006's start and its main window's jobs (issue 18). 006 reads its own files from Application.StartupPath, the
-    /// folder of the process's program: for the test host that is the SDK's folder, so the jobs that read them run
-    /// in a child process started from this test's output folder, where 006's files are copied (Run).
+    /// 006's start and its main window's jobs (issue 18). The jobs that read 006's files beside the program run in
+    /// 006's folder (ProgramFolder), with this test's profile folder, documents and stand-in settings.
     /// </summary>
     public class IntegrationTests : IDisposable
     {
@@ -51,7 +50,7 @@ namespace torlaRiaMain.Tests
             Run(nameof(StartTwice));
         }
 
-        public static void StartTwice()
+        private static void StartTwice()
         {
             MethodInfo main = typeof(FormEntry).Assembly.GetType("torlaRia.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
             StartThread(() => main.Invoke(null, null));
@@ -98,7 +97,7 @@ namespace torlaRiaMain.Tests
             }
         }
 
-        public static void ScanEveryPath()
+        private static void ScanEveryPath()
         {
             // The communication settings as FormSerialport saves them: every other serial port blacklisted, the
             // network instrument, the Bluetooth one through the BLED112 dongle; and a custom name.
@@ -161,7 +160,7 @@ namespace torlaRiaMain.Tests
             Run(nameof(ImportAndDeleteBreatherValve));
         }
 
-        public static void ImportAndDeleteBreatherValve()
+        private static void ImportAndDeleteBreatherValve()
         {
             iProfile.SetValue("Langs", "Culture", "en-US", GlobalParameters.ProfileFilePath);
             string stored = Path.Combine(Application.StartupPath, "en-US", "Templates", "iAPC2", "Custom", "BREAtherValve.xls");
@@ -202,7 +201,12 @@ namespace torlaRiaMain.Tests
         [Fact]
         public void Check_for_update_installs_the_updater_and_starts_it_with_the_program_in_base64()
         {
+            // The updater shipped beside the program is one that records the argument it is started with.
             _env["INTEG_RECORD"] = Path.Combine(_dir, "updater-arguments.txt");
+            _env["INTEG_UPDATER"] = Path.Combine(_dir, "LiveUpdater.exe");
+            CompilerResults recorder = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(new[] { "System.dll" }, _env["INTEG_UPDATER"]) { GenerateExecutable = true },
+                "static class Recorder { static void Main(string[] args) { System.IO.File.WriteAllText(System.Environment.GetEnvironmentVariable(\"INTEG_RECORD\"), args[0]); } }");
+            Assert.False(recorder.Errors.HasErrors);
             Run(nameof(CheckForUpdate));
             string[] arguments = Encoding.Default.GetString(Convert.FromBase64String(File.ReadAllText(_env["INTEG_RECORD"]))).Split('&');
             Assert.Equal(new[] { "SoftWarePID", "SoftWareFileName", "SoftWareName", "SoftWareVersion", "SoftWareUpdatePackURL", "SoftWareUpdateINIURL", "SoftWareCulture", "SoftWareCoverPath", "SoftWareCompany" }, arguments.Select(a => a.Split('=')[0]));
@@ -213,12 +217,11 @@ namespace torlaRiaMain.Tests
             Assert.Contains("SoftWareCompany=Telveria", arguments);
         }
 
-        public static void CheckForUpdate()
+        private static void CheckForUpdate()
         {
-            // The updater shipped beside the program (here the child's own program, which records its argument).
             string shipped = Path.Combine(Application.StartupPath, "LiveUpdater");
             Directory.CreateDirectory(shipped);
-            File.Copy(Application.ExecutablePath, Path.Combine(shipped, "LiveUpdater.exe"), true);
+            File.Copy(Environment.GetEnvironmentVariable("INTEG_UPDATER"), Path.Combine(shipped, "LiveUpdater.exe"), true);
             try
             {
                 Invoke(new FormEntry(), "checkForUpdateToolStripMenuItem_Click");
@@ -297,56 +300,20 @@ namespace torlaRiaMain.Tests
             return thread;
         }
 
-        private const string HostSource = @"
-static class Host
-{
-    // Runs a public static method of a test assembly as this program, or records the one argument it is started with.
-    [System.STAThread]
-    static void Main(string[] args)
-    {
-        if (args.Length == 1)
-        {
-            System.IO.File.WriteAllText(System.Environment.GetEnvironmentVariable(""INTEG_RECORD""), args[0]);
-            return;
-        }
-        try
-        {
-            System.Reflection.Assembly.LoadFrom(args[0]).GetType(args[1]).GetMethod(args[2]).Invoke(null, null);
-            System.Environment.Exit(0);
-        }
-        catch (System.Reflection.TargetInvocationException e)
-        {
-            System.Console.WriteLine(e.InnerException);
-            System.Environment.Exit(1);
-        }
-    }
-}";
-
-        /// <summary>Runs the public static method body of this class in a child Mono process whose program lies in the test output folder.</summary>
+        /// <summary>Runs the body (a static method of this class) in 006's folder (ProgramFolder) with this test's settings.</summary>
         private void Run(string body)
         {
-            string folder = AppDomain.CurrentDomain.BaseDirectory;
-            string host = Path.Combine(folder, "integ-host.exe");
-            if (!File.Exists(host))
-            {
-                CompilerResults compiled = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(new[] { "System.dll" }, host) { GenerateExecutable = true }, HostSource);
-                Assert.False(compiled.Errors.HasErrors, string.Join("\n", compiled.Errors.Cast<CompilerError>()));
-            }
-            ProcessStartInfo start = new ProcessStartInfo("mono", string.Format("\"{0}\" \"{1}\" {2} {3}", host, typeof(IntegrationTests).Assembly.Location, typeof(IntegrationTests).FullName, body))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                WorkingDirectory = folder,
-            };
+            Dictionary<string, string> before = _env.Keys.ToDictionary(k => k, Environment.GetEnvironmentVariable);
             foreach (KeyValuePair<string, string> variable in _env)
-                start.EnvironmentVariables[variable.Key] = variable.Value;
-            using (Process child = Process.Start(start))
+                Environment.SetEnvironmentVariable(variable.Key, variable.Value);
+            try
             {
-                System.Threading.Tasks.Task<string> output = child.StandardOutput.ReadToEndAsync();
-                if (!child.WaitForExit(240000))
-                    child.Kill();
-                child.WaitForExit();
-                Assert.True(child.ExitCode == 0, output.Result);
+                ProgramFolder.Run(typeof(IntegrationTests), body);
+            }
+            finally
+            {
+                foreach (KeyValuePair<string, string> variable in before)
+                    Environment.SetEnvironmentVariable(variable.Key, variable.Value);
             }
         }
     }
