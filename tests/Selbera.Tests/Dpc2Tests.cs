@@ -143,7 +143,7 @@ namespace Selbera.Tests
             Assert.Equal(1, _dpc2.GetQueryTaskCount(inLineA).Result);
             DITTaskHeader task = _dpc2.GetTaskHeaderOfFolder(folders[0].ID.ToString(), 0, 1).Result.Single();
             Assert.Equal("Gauge 1", task.Name);
-            Assert.Equal(InstrumentCategory.DialGauge, task.Category);
+            Assert.Equal(InstrumentCategory.PressureDialGauge, task.Category);
 
             DIInstrument instrument = _dpc2.GetTaskInstrument(task.ID.ToString()).Result;
             Assert.IsType<DIPressureDialGauge>(instrument);

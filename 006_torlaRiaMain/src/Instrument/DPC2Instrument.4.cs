@@ -22,6 +22,7 @@ using Selbera.Comm.Devices.APC2.Task.Serialization;
 using Selbera.Comm.Devices.APC2.Task.Serialization.Base;
 using Selbera.Comm.Devices.APC2.Task.Serialization.Instruments;
 using Selbera.Comm.Devices.APC2.Task.Types;
+using InstrumentCategory = Selbera.Comm.Devices.DPC2.DPC2InstrumentCategory;
 using Selbera.Comm.Devices.Exceptions;
 using Xml.Schema.Linq;
 using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;

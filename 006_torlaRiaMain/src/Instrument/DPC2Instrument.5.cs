@@ -9,6 +9,7 @@ using Selbera.Comm.Devices.APC2.Task.Serialization;
 using Selbera.Comm.Devices.APC2.Task.Serialization.Base;
 using Selbera.Comm.Devices.APC2.Task.Serialization.Instruments;
 using Selbera.Comm.Devices.APC2.Task.Types;
+using InstrumentCategory = Selbera.Comm.Devices.DPC2.DPC2InstrumentCategory;
 
 using torlaRia.Main.HelperClasses;
 

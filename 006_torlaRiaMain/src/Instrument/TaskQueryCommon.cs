@@ -1,5 +1,5 @@
 using Selbera.Comm.Devices.DPC2;
-using Selbera.Comm.Devices.APC2.Task.Types;
+using InstrumentCategory = Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory;
 
 using System;
 using System.Collections.Generic;

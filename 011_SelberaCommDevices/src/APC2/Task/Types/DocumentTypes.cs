@@ -145,17 +145,6 @@ namespace Selbera.Comm.Devices.APC2.Task.Types
         ElectricContactPressureGauge,
         IIConverter,
         PressureTransducer,
-        // DPC2 (006): its dial gauge under three names, and its other kinds with the codes of
-        // InstrumentCategorys.dicDPC2Instruments (6 is a DPC2's pressure sensor).
-        DialGauge = PressureDialGauge,
-        DialGauges = PressureDialGauge,
-        Pressure = PressureDialGauge,
-        PressureSensor = 6,
-        ElectricMeter = 10,
-        GI202 = 11,
-        ProcessCalibrator = 12,
-        TemperatureSensor = 20,
-        FlowMeter = 30,
         /// <summary>
         /// Categories of the sibling families that 006 lists beside the APC2 ones (no APC2 task has them).
         /// </summary>

@@ -2,6 +2,7 @@
 // device model code; written from their callers (006 iDPC2, DPC2Instrument).
 using Selbera.Comm.Devices.APC2.Task.Serialization.Instruments;
 using Selbera.Comm.Devices.APC2.Task.Types;
+using Category = Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory;
 
 namespace Selbera.Comm.Devices.DPC2
 {
@@ -11,6 +12,25 @@ namespace Selbera.Comm.Devices.DPC2
         UnKnown = 0,
         ConST326E = 1,
         ConST326FC = 2
+    }
+
+    /// <summary>
+    /// The DPC2 console's names for the categories of its tasks (the codes of 006's
+    /// InstrumentCategorys.dicDPC2Instruments) as values of the APC2 task schema's category, kept
+    /// out of that enum so that each APC2 category keeps its one name (the APC2 console picks its
+    /// templates by it).
+    /// </summary>
+    public static class DPC2InstrumentCategory
+    {
+        public const Category DialGauge = Category.PressureDialGauge;
+        public const Category DialGauges = Category.PressureDialGauge;
+        public const Category Pressure = Category.PressureDialGauge;
+        public const Category PressureSensor = (Category)6;
+        public const Category ElectricMeter = (Category)10;
+        public const Category GI202 = (Category)11;
+        public const Category ProcessCalibrator = (Category)12;
+        public const Category TemperatureSensor = (Category)20;
+        public const Category FlowMeter = (Category)30;
     }
 
     /// <summary>The figures of one task result that the console shows and exports.</summary>
