@@ -46,8 +46,8 @@ def text_part(header, rows, unicode):
     return "\r\n".join(lines).encode("utf-16-le" if unicode else "utf-8")
 
 
-def logger_file(n, unicode):
-    rows = [(stamp(START + timedelta(days=n, seconds=i)), [100.0 * (n + 1) + 12.5 * i, 4.0 + 1.6 * i]) for i in range(10)]
+def logger_file(n, unicode, count=10):
+    rows = [(stamp(START + timedelta(days=n, seconds=i)), [100.0 * (n + 1) + 12.5 * i, 4.0 + 1.6 * i]) for i in range(count)]
     info = {"Guid": uid("dpc2-logger-%d" % n), "Name": "Logger %d" % (n + 1), "Operator": "Li", "StartTime": rows[0][0],
             "TriggerMode": "Manual", "IntervalMilliSeconds": "1000", "TotalSeconds": str(len(rows) - 1),
             "Samples": str(len(rows)), "ActualCount": str(len(rows)), "DecimalSymbolIndex": "44" if unicode else "46",
@@ -180,7 +180,8 @@ class Instrument(scpi.Instrument):
         self.model = options.get("model", "ConST326")
         self.model_id = int(options.get("model_id", "0"))
         self.version = options.get("version", "DPC2 V1.02")
-        makers = {DATALOGGER: lambda: [logger_file(0, False), logger_file(1, True)], LEAK: lambda: [leak_file(0), leak_file(1)],
+        samples = int(options.get("logger_samples", "10"))
+        makers = {DATALOGGER: lambda: [logger_file(0, False, samples), logger_file(1, True)], LEAK: lambda: [leak_file(0), leak_file(1)],
                   SNAPSHOT: lambda: [snapshot_file(0), snapshot_file(1)], PSV: lambda: [psv_file(0)]}
         self.files = {kind: makers[kind]() for kind in self.KINDS}
         self.tasks_init()
