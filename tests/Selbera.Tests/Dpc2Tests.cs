@@ -7,10 +7,8 @@ using System.Net;
 using Selbera.Comm.Commander;
 using Selbera.Comm.Core;
 using Selbera.Comm.Devices;
-using Selbera.Comm.Devices.APC2.Data.ApplicationData;
 using Selbera.Comm.Devices.APC2.Task.Serialization;
 using Selbera.Comm.Devices.APC2.Task.Serialization.Base;
-using Selbera.Comm.Devices.APC2.Task.Serialization.Error;
 using Selbera.Comm.Devices.APC2.Task.Serialization.Instruments;
 using Selbera.Comm.Devices.APC2.Task.Types;
 using Selbera.Comm.Devices.DPC2;
@@ -20,7 +18,7 @@ namespace Selbera.Tests
 {
     /// <summary>
     /// The DPC2 console's jobs through DPC2Device / DDTDevice on the client that iDPC2(ICommClient) is handed, against
-    /// the instrument simulator (families dpc2 and ddt), and the error rules its task view rests on.
+    /// the instrument simulator (families dpc2 and ddt).
     /// </summary>
     public class Dpc2Tests : IDisposable
     {
@@ -129,10 +127,10 @@ namespace Selbera.Tests
             Assert.Equal("-256", deleteAgain.ErrorCode.Code);
         }
 
-        /// <summary>The task tab: folders, the tasks of a folder, a task's result with its points, and the error
-        /// figures that iDPC2.GetTaskCalculate takes from TErrorCalculation; then the task is deleted.</summary>
+        /// <summary>The task tab: folders, the tasks of a folder, a task's result with its points (their error figures
+        /// are checked as the console applies them, in torlaRiaMain.Tests); then the task is deleted.</summary>
         [Fact]
-        public void TaskFoldersTasksAndResultsAreReadAndTheirErrorsCalculated()
+        public void TaskFoldersTasksAndResultsAreReadAndDeleted()
         {
             int folderCount = _dpc2.GetFoldersCount().Result;
             List<DITGroup> folders = _dpc2.GetFolderList(0, folderCount, string.Empty).Result;
@@ -155,43 +153,10 @@ namespace Selbera.Tests
             DITResultProcessPointList points = result.ResultData.ProcessPointList;
             Assert.Equal(6, points.ResultPoints.Count);
 
-            // Readings (up 0, 500, 1000 kPa, then down) are off by -1.0, -0.6, -0.2, 0.2, 0.6, 1.0 kPa on a
-            // 1000 kPa span with a 1 % of span tolerance.
-            ErrorResult maxError = TErrorCalculation.CalculateMaxError(instrument, points);
-            Assert.Equal(0.1, Math.Abs(maxError.RealError.Value), 6);
-            Assert.Equal(0.1, maxError.ErrorDeviation, 6);
-            Assert.Equal(0.2, TErrorCalculation.CalcMaxHysteresis(instrument, points).RealError.Value, 6);
-            ErrorResult[] zeroSpan = TErrorCalculation.CalcZeroSpanError(instrument, points);
-            Assert.Equal(0.1, zeroSpan[0].RealError.Value, 6);
-            Assert.Equal(-0.08, zeroSpan[1].RealError.Value, 6);
-
             Assert.True(_dpc2.DeleteTask(task.ID.ToString()).IsCorrect);
             Assert.Equal(0, _dpc2.GetQueryTaskCount(inLineA).Result);
             Assert.Equal(1, _dpc2.GetAllTaskResultCount().Result);
             Assert.False(_dpc2.DeleteTask(task.ID.ToString()).IsCorrect);
-        }
-
-        [Fact]
-        public void SwitchSetPointDeviationAndRepeatabilityAreJudgedAgainstTheSpanTolerance()
-        {
-            DIUnit kPa = new DIUnit { Id = 1133, Name = "kPa" };
-            DIPressureSwitch pressureSwitch = new DIPressureSwitch
-            {
-                InputRange = new DITRange { LRV = 0, URV = 1000, Unit = kPa, Decimals = 2 },
-                TError = new DITError(ErrorDivideType.Value, ErrorCalType.Output, new[]
-                {
-                    new DISegmentError(ErrorType.RELATIVETOSPAN, new DISegmentInfo(0, 0, 1000, 0, kPa), new DISpanErrorTolerance(1.0, 1, new DIUnit { Name = "%" }))
-                })
-            };
-
-            ErrorResult setPoint = TErrorCalculation.CalculateSwitchSetPointDiviationError(pressureSwitch, new TValue(500, 2), new TValue(503, 2));
-            Assert.Equal(0.3, setPoint.RealError.Value, 6);
-            Assert.Equal(0.3, setPoint.ErrorDeviation, 6);
-            Assert.False(setPoint.IsOver);
-
-            ErrorResult repeatability = TErrorCalculation.CalculateSwitchRepeatability(pressureSwitch, new TValue(500, 2), 12.0);
-            Assert.Equal(1.2, repeatability.RealError.Value, 6);
-            Assert.True(repeatability.IsOver);
         }
     }
 }
