@@ -21,13 +21,16 @@ namespace RibbonStyle
             GripStyle = ToolStripGripStyle.Hidden;
         }
 
-        /// <summary>The selected tab; selecting one checks it and unchecks the others.</summary>
+        /// <summary>
+        /// The selected tab; selecting one checks it and unchecks the others. Selecting the selected tab again shows
+        /// its page too (a designer may check a tab before it names the tab's page).
+        /// </summary>
         public Tab SelectedTab
         {
             get { return _selectedTab; }
             set
             {
-                if (_selecting || ReferenceEquals(_selectedTab, value))
+                if (_selecting)
                 {
                     return;
                 }

@@ -78,6 +78,16 @@ namespace RibbonStyle.Tests
         }
 
         [Fact]
+        public void ClickingTheSelectedTabShowsItsPageWhenAnotherPageShows()
+        {
+            // As DPC2Instrument opens: its designer checks the Task tab before naming the page, and shows another page.
+            tabPageSwitcher1.SelectedTabStripPage = tabStripPage2;
+            tabTask.PerformClick();
+            Assert.True(tabStripPage1.Visible);
+            Assert.False(tabStripPage2.Visible);
+        }
+
+        [Fact]
         public void DisabledTabDoesNotSwitch()
         {
             tabSnapshot.Enabled = false;
