@@ -307,6 +307,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 QuickTestFileInfo quickTestFileInfo = (QuickTestFileInfo)param;
                 QuickTestStruct quickTestStruct = InstrumentInstance.GetQuickTestStruct(quickTestFileInfo);
                 
+                // The list is rebuilt on the window's thread, as the rows below are.
+                this.Invoke(new MethodInvoker(() =>
+                {
                 // Clear removes the columns too, and the column captions come from this test's
                 // task header. So the columns are rebuilt for every test.
                 lstQuickTestData.Clear();
@@ -335,6 +338,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
 
                 lstQuickTestData.Items.Add(new ListViewItem(new string[] { "", quickTestStruct.QuickTestHeader.Input, quickTestStruct.QuickTestHeader.Output, quickTestStruct.QuickTestHeader.Error }));
+                }));
                 // Input sets the row count. Output and Error must have at least as many entries.
                 for (int i = 0; i < quickTestStruct.QuickTestData.Input.Count; i++)
                 {
