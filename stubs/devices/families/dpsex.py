@@ -39,6 +39,7 @@ class Instrument:
         self.version = options.get("version", "DPS-EX V1.02")
         self.lower = float(options.get("lower_kpa", "-100"))
         self.upper = float(options.get("upper_kpa", "1000"))
+        self.ranges = int(options.get("ranges", "1"))
         self.unit = KPA
         self.digits = 5
         self.zero = 0.0
@@ -56,9 +57,10 @@ class Instrument:
         name, factor = UNITS[self.unit]
         return fmt(kpa / factor), name
 
-    def range(self):
-        """<lower>, <upper>, <unit> in the display unit."""
-        return [self.shown(self.lower)[0]] + list(self.shown(self.upper))
+    def range(self, number=None):
+        """<lower>, <upper>, <unit> in the display unit; range n of the module's ranges reaches n/ranges of the span."""
+        upper = self.upper * (number or self.ranges) / self.ranges
+        return [self.shown(self.lower)[0]] + list(self.shown(upper))
 
     # ---- protocol -------------------------------------------------------------------------------
     def handle(self, request):
@@ -76,9 +78,9 @@ class Instrument:
         if command == "ORANGEINFO":
             if len(args) != 1:
                 raise DeviceError("02")
-            if args[0] != "1":
+            if not args[0].isdigit() or not 1 <= int(args[0]) <= self.ranges:
                 raise DeviceError("03")
-            return self.range() + ["0", "0.05"]
+            return self.range(int(args[0])) + ["0", "0.05"]
         if args:
             raise DeviceError("02")
         if command == "OVER":
@@ -98,7 +100,7 @@ class Instrument:
         if command == "OPTYPE":
             return ["0"]
         if command == "ORANGENUM":
-            return ["1"]
+            return [str(self.ranges)]
         if command == "ODIGIT":
             return [str(self.digits)]
         if command == "PCALSTATE":
