@@ -129,14 +129,15 @@ namespace torlaRia.Main.Instrument {
             int unitIndex = units.IndexOf(((iDPG)instrument).GetPressureData().PressureUnit);
             cboUnit.SelectedIndex = (unitIndex == -1 && units.Count != 0) ? 0 : unitIndex;
 
-            // The state is read on a background thread so the form can finish showing.
+            // The state is read on a background thread so the form can finish showing; it starts
+            // once the form loads, as it marshals its reads onto the form's window.
             // IsBackground keeps the thread from holding the process open, and the UI culture is
             // copied so resource text matches.
             Thread refreshThread = new Thread(new ParameterizedThreadStart(RefreshUI));
             refreshThread.IsBackground = true;
             refreshThread.Name = "RefreshUI";
             refreshThread.CurrentUICulture = CultureInfo.CurrentUICulture;
-            refreshThread.Start();
+            this.Load += (sender, e) => refreshThread.Start();
         }
         #endregion
 

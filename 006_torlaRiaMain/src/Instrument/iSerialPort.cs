@@ -22,9 +22,10 @@ namespace torlaRia.Main.Instrument
         private readonly object sync = new object();
 
         /// <summary>
-        /// Text removed from every text reply (e.g. a reading that the instrument sends unasked); null keeps all.
+        /// Text removed from every text reply: the "\0" that ends each reply (so values hold no end mark); null keeps
+        /// all (the DPG consoles clear it).
         /// </summary>
-        public string DiscardString { get; set; }
+        public string DiscardString { get; set; } = "\0";
 
         /// <summary>
         /// The version text as the instrument reports it.
