@@ -80,7 +80,7 @@ def task_telegram(task):
 
 def make_task(task_type, name, points, cycles, performed, when):
     """A BP task over 0..upper kPa with its calibration points; a performed task holds the as-found and
-    as-left results computed from the points (as-found readings off by +0.1 % of the point, as-left by
+    as-left results (their cycle and point counts) computed from the points (as-found readings off by +0.1 % of the point, as-left by
     +0.01 %; the untapped readings 0.02 below)."""
     t = BPTask()
     t.taskType = task_type
@@ -92,7 +92,11 @@ def make_task(task_type, name, points, cycles, performed, when):
     for i, p in enumerate(points):
         t.calPointValue[i] = p
     t.runTimes = cycles
-    t.isPerformed = 1 if performed else 0
+    # Performed: code 3, as found and as left both run, each over all cycles and points.
+    t.isPerformed = 3 if performed else 0
+    if performed:
+        t.reportRunTimes[:] = [cycles, cycles]
+        t.reportCheckPoints[:] = [len(points), len(points)]
     t.strockMode[0] = t.strockMode[1] = 0  # round trip
     t.switchType = 0
     stamp = ADateTime(when.year, when.month, when.day, when.hour, when.minute, when.second)

@@ -106,9 +106,10 @@ class Instrument(legacy.Instrument):
         setpoint, reset = t["switch"] or (0, 0)
         head = (text(t["name"], 16)
                 + bytes([0, STATUS[t["status"]], int(t["tapped"]), t["transfer"], 0, 2, t["cycles"], len(t["points"])])
-                + struct.pack("<12f", low, high, out_low or 0, out_high or 0, 0.25, 0.1, 100, 0.01,
-                              setpoint, reset, setpoint, 1.0)
-                + text(t["unit"], 8) + text(out_unit or "", 8)
+                # input: what the APC reads back (the UUT's output, a gauge its range); output: what it applies
+                + struct.pack("<12f", low if out_low is None else out_low, high if out_low is None else out_high,
+                              low, high, 0.25, 0.1, 100, 0.01, setpoint, reset, setpoint, 1.0)
+                + text(out_unit or t["unit"], 8) + text(t["unit"], 8)
                 + struct.pack("<11f", *(t["points"] + [0] * (MAX_POINTS - len(t["points"])))))
         found = t["status"] in ("asfound", "asfoundasleft")
         left = t["status"] in ("asleft", "asfoundasleft")

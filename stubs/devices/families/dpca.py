@@ -101,6 +101,7 @@ class Instrument(dpc.Instrument):
         options = dict(options)
         options.setdefault("version", "DPC V2.40")
         options.setdefault("model", "DPC-200")
+        options.setdefault("serial", "DPC2026110002")
         dpc.Instrument.__init__(self, options)
 
     def telegram(self, command, payload):
@@ -116,7 +117,7 @@ class Instrument(dpc.Instrument):
         return year, month, day
 
     def cal_info(self, task):
-        info = CalInfo(Version=1, Size=ctypes.sizeof(CalInfo), InstrumentType=0x41, AsCalCategory=1,
+        info = CalInfo(Version=1, Size=ctypes.sizeof(CalInfo), InstrumentType=0x41, AsCalCategory=2,
                        UUT_Id=text(task["ident"]), UUT_Name=text(task["name"]), UUT_Customer=b"Plant",
                        Operator=b"Operator", Temperature=23.5, Humidity=45.0,
                        UUT_InputAppNumber=APP_PRESSURE, UUT_InputMin=0, UUT_InputMax=1000, UUT_InputDataBits=5,
