@@ -137,6 +137,8 @@ namespace SystemEx.Protocols.Cppi
             this.splitTask.Name = "splitTask";
             this.splitTask.Panel1.Controls.Add(this.lstTask);
             this.splitTask.Panel2.Controls.Add(this.pnlTask);
+            this.splitTask.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
+            this.splitTask.Size = new System.Drawing.Size(992, 580);
             this.splitTask.SplitterDistance = 280;
             // 
             // lstTask
