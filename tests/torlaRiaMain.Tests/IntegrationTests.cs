@@ -115,12 +115,11 @@ namespace torlaRiaMain.Tests
             typeof(FormEntry).GetMethod("ScanInstrument", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, null);
             iInstrumentBox box = (iInstrumentBox)typeof(FormEntry).GetField("instrumentBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
             List<iInstrument> cards = box.Controls.OfType<iInstrumentItem>().Select(c => c.Instrument).ToList();
-            // The legacy serial replies keep their "\0" terminator in the texts (not shown on the card).
-            string[] found = cards.Select(i => string.Join(" ", i.GetType().Name, i.Model, i.SerialNumber, i.Version.Text, i.CustomName).Replace("\0", "")).OrderBy(s => s, StringComparer.Ordinal).ToArray();
+            string[] found = cards.Select(i => string.Join(" ", i.GetType().Name, i.Model, i.SerialNumber, i.Version.Text, i.CustomName)).OrderBy(s => s, StringComparer.Ordinal).ToArray();
             Assert.Equal(new[]
             {
                 "iDPC DPC-100 DPC2026110001 DPC V2.30 DPC2026110001",
-                "iDPG2 DPG2 DPG22026110001 V2.05 DPG22026110001",
+                "iDPG2 DPG2 DPG22026110001 DPG V2.0.3.6 DPG22026110001",
                 "iHPC Telveria760A HPC2026120001 V1.08 HPC2026120001",
                 "iPCB PCB-660 PCB-INTEG-1 V1.02 Bench PCB",
                 "iWMD Wireless Master Wireless Master RFD:900:WMD HID V1.5 Wireless Master",
