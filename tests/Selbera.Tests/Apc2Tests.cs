@@ -139,28 +139,29 @@ namespace Selbera.Tests
             Assert.Equal(new[] { "Line A", "Line B", "Workshop" }, folders.Select(f => f.Name).ToArray());
             Assert.Equal(new DateTime(2026, 12, 1, 10, 30, 0), folders[1].CreationTime);
 
-            Assert.Equal(4, _apc2.GetAllTaskResultCount().Result);
-            // The console pages with key 4, the total it reads through, which filters nothing.
-            List<DITRsultInfoHeader> headers = _apc2.GetQueryResultHeader(new Dictionary<int, string>() { { 4, "4" } }, 0, 10).Result;
-            Assert.Equal(4, headers.Count);
-            Assert.False(headers[2].IsPassed);
-            // Condition 1 is the instrument: results 0 and 3 belong to the first instrument.
+            Assert.Equal(20, _apc2.GetAllTaskResultCount().Result);
+            // The console pages with key 4, the total it reads through, which filters nothing; a page holds 10 at most.
+            List<DITRsultInfoHeader> headers = _apc2.GetQueryResultHeader(new Dictionary<int, string>() { { 4, "20" } }, 0, 10).Result;
+            Assert.Equal(10, headers.Count);
+            // Condition 1 is the instrument: each has its as-found result (drifted out of tolerance) and its as-left one.
             Guid instrumentId = headers[0].InstrumentID;
             List<DITRsultInfoHeader> ofInstrument = _apc2.GetQueryResultHeader(new Dictionary<int, string>() { { 1, instrumentId.ToString() } }, 0, 10).Result;
-            Assert.Equal(new[] { headers[0].ID, headers[3].ID }, ofInstrument.Select(h => h.ID).ToArray());
+            Assert.Equal(new[] { headers[0].ID, headers[1].ID }, ofInstrument.Select(h => h.ID).ToArray());
+            Assert.Equal(new[] { false, true }, ofInstrument.Select(h => h.IsPassed).ToArray());
 
-            DITResultInfo result = _apc2.GetTaskResult(headers[1].ID.ToString()).Result;
+            DITResultInfo result = _apc2.GetTaskResult(headers[1].ID.ToString("N")).Result;
             Assert.Equal(headers[1].ID, result.ID);
             Assert.Equal("Wang", result.Operator);
             Assert.Equal(21.0, result.Temperature);
             DIInstrument instrument = _apc2.GetTaskInstrument(instrumentId.ToString()).Result;
             Assert.IsType<DIPressureDialGauge>(instrument);
-            Assert.Equal("Gauge 1", instrument.Name);
+            Assert.Equal("Dial gauge", instrument.Name);
             Assert.Equal(2, instrument.ResultCount);
 
             Assert.Equal(1, _apc2.ClearResult(headers[0].ID.ToString()).Result);
-            Assert.Equal(3, _apc2.GetAllTaskResultCount().Result);
+            Assert.Equal(19, _apc2.GetAllTaskResultCount().Result);
             Assert.Equal(1, _apc2.GetTaskInstrument(instrumentId.ToString()).Result.ResultCount);
+            Assert.Empty(_apc2.GetFolderList(0, 10, folders[0].ID.ToString("N")).Result);
 
             Assert.Equal(2, _apc2.GetDataCount(DataType.BreatherValveData).Result);
             BREAtherValveStruct record = _apc2.GetDataInfo<BREAtherValveStruct>(DataType.BreatherValveData, 1, 1).Result;

@@ -36,12 +36,9 @@ namespace torlaRia.Main.Instrument
             InitializeComponent();
             ConditionList = new Dictionary<int, string>();
             SearchTypes = new List<string>();
-            foreach (InstrumentCategory category in Enum.GetValues(typeof(InstrumentCategory)))
+            for (InstrumentCategory category = InstrumentCategory.PressureDialGauge; category <= InstrumentCategory.PressureTransducer; category++)
             {
-                if (category > InstrumentCategory.Unkown && category <= InstrumentCategory.PressureTransducer)
-                {
-                    cklbxType.Items.Add(category.ToString(), true);
-                }
+                cklbxType.Items.Add(iInstrumentApp._811A.TaskInfoHeader.CategoryName(category), true);
             }
             dtpStartUp.Value = DateTime.Today.AddMonths(-1);
             dtpEndUp.Value = DateTime.Today;

@@ -38,6 +38,23 @@ STABLE_BAND = 0.0005
 MODES = ("MEASURE", "CONTROL", "VENT", "EXHAUST")
 BOARD_MODE = {"MEASURE": 0, "CONTROL": 1, "VENT": 2, "EXHAUST": 2}
 SOURCE_RANGE = {1: (0.0, 24.0, MA), 2: (0.0, 10.0, V), 3: (0.0, 30.0, V)}
+# The task store: units (id, name) and the instruments, one of each category of InstrumentCategory:
+# (category, ProtoInclude tag of its DIPressureInstrument subtype (None: DIIIConverter), name, model, input range,
+# output range, accuracy in % of span, folder (None: the root), options)
+KPA, MA_UNIT, V_UNIT, PERCENT = (1133, "kPa"), (MA, "mA"), (V, "V"), (0, "%")
+DECIMALS = 3
+TASK_KINDS = [
+    (1, 200, "Dial gauge", "YB-150", (0.0, 1600.0, KPA), (0.0, 1600.0, KPA), 1.6, 0, {"division": 20.0}),
+    (1, 200, "Dial gauge (tapping)", "YB-100", (0.0, 1000.0, KPA), (0.0, 1000.0, KPA), 2.5, 0, {"division": 20.0, "tap": True}),
+    (2, 202, "Digital gauge", "DG-20", (0.0, 2000.0, KPA), (0.0, 2000.0, KPA), 0.25, 0, {}),
+    (3, 201, "Transmitter", "PT-3051", (0.0, 1000.0, KPA), (4.0, 20.0, MA_UNIT), 0.2, 1, {}),
+    (4, 203, "Pressure switch", "PS-10", (0.0, 1000.0, KPA), (0.0, 1000.0, KPA), 1.0, 2, {"setpoint": 500.0, "deadband": 30.0, "repeats": 3}),
+    (5, 204, "I/P converter", "IP-200", (4.0, 20.0, MA_UNIT), (20.0, 100.0, KPA), 0.5, 1, {}),
+    (6, 205, "Valve opening meter", "VO-1", (20.0, 100.0, KPA), (0.0, 100.0, PERCENT), 1.0, 2, {}),
+    (7, 206, "Contact gauge", "YXC-150", (0.0, 1600.0, KPA), (0.0, 1600.0, KPA), 1.6, 2, {"division": 20.0, "contacts": (400.0, 1200.0), "deadband": 40.0}),
+    (8, None, "I/I converter", "II-420", (4.0, 20.0, MA_UNIT), (4.0, 20.0, MA_UNIT), 0.1, None, {}),
+    (9, 207, "Transducer", "PX-10", (0.0, 1000.0, KPA), (0.0, 10.0, V_UNIT), 0.25, 1, {}),
+]
 
 
 # ---- protobuf-net messages (the wire helpers: wire.py) ------------------------------------------
@@ -57,19 +74,153 @@ def result_header_fields(r):
             + pb_varint(4, r["type"]) + pb_string(5, r["operator"]) + pb_datetime(6, r["time"]))
 
 
-def result_message(r):
-    return result_header_fields(r) + pb_double(7, r["temperature"]) + pb_varint(8, 1001) + pb_double(9, r["humidity"])
+def unit_message(field, unit):
+    return pb_bytes(field, pb_varint(1, unit[0]) + pb_string(2, unit[1]))
+
+
+def range_message(field, rng):
+    """DITRange: LRV, URV, unit, 3 decimals."""
+    return pb_bytes(field, pb_double(2, rng[0]) + pb_double(3, rng[1]) + unit_message(4, rng[2]) + pb_varint(6, DECIMALS))
+
+
+def point_message(set_value, inner):
+    """DITPoint -> 500 DITResultPoint -> <inner>: protobuf-net reads a subtype's field before its base's fields."""
+    return pb_bytes(500, inner) + pb_double(1, set_value) + pb_varint(2, DECIMALS)
+
+
+def doubles(field, values):
+    """A double[] or int[] (protobuf-net writes them unpacked, one field a value)."""
+    return b"".join(pb_double(field, v) if isinstance(v, float) else pb_varint(field, v) for v in values)
+
+
+def test_info(i):
+    """DITTestInfo: the process settings (the category's subtype, repeats, stroke, set points), the contact settings."""
+    kind = {1: pb_bytes(600, pb_varint(2, 1 if i["tap"] else 0)), 7: pb_bytes(600, pb_varint(2, 1 if i["tap"] else 0)),
+            3: pb_bytes(601, pb_varint(1, 0) + pb_double(2, 24.0)),
+            5: pb_bytes(602, pb_varint(1, 2) + pb_double(2, 24.0)), 8: pb_bytes(602, pb_varint(1, 2) + pb_double(2, 24.0)),
+            9: pb_bytes(602, pb_varint(1, 2) + pb_double(2, 10.0))}.get(i["category"], b"")
+    setting = (kind + pb_varint(1, i["repeats"]) + pb_varint(2, 0) + pb_varint(3, 1) + pb_varint(4, 5)
+               + b"".join(pb_bytes(6, pb_double(1, v) + pb_varint(2, DECIMALS)) for v in i["points"]))
+    contacts = b"".join(pb_bytes(4, pb_double(1, 1.0) + pb_double(2, c - i["deadband"]) + pb_double(3, c + i["deadband"]))
+                        for c in i["contacts"])
+    return pb_varint(1, 1) + pb_varint(2, 1 if i["contacts"] else 0) + pb_bytes(3, setting) + contacts
 
 
 def instrument_message(i):
-    # DIInstrument (abstract) -> ProtoInclude 100 DIPressureInstrument (abstract) -> 200 DIPressureDialGauge
-    return (pb_bytes(100, pb_bytes(200, b"")) + pb_guid(1, i["id"]) + pb_string(2, i["name"]) + pb_string(3, i["sn"])
-            + pb_string(7, i["model"]) + pb_datetime(14, i["created"]) + pb_varint(17, i["results"]) + pb_guid(18, i["group"]))
+    """DIInstrument -> 100 DIPressureInstrument -> 2xx its category's subtype (or 101 DIIIConverter), with its input and
+    output ranges, the transfer function (linear, or the switch's), the error (one segment over the input range, a
+    tolerance in % of span) and the test settings."""
+    sub = {1: pb_double(1, i["division"]), 7: pb_double(2, i["division"]) + b"".join(
+               pb_bytes(1, pb_double(1, c) + pb_double(2, c - i["deadband"]) + pb_double(3, c + i["deadband"])) for c in i["contacts"]),
+           2: pb_varint(1, DECIMALS),
+           4: pb_double(1, i["setpoint"]) + pb_varint(2, DECIMALS) + pb_varint(3, 1) + pb_varint(4, 0)
+              + pb_double(5, i["deadband"] / 2) + pb_double(6, i["deadband"] * 2)}.get(i["category"], b"")
+    kind = pb_bytes(101, b"") if i["tag"] is None else pb_bytes(100, pb_bytes(i["tag"], sub) + pb_varint(1, 0))
+    if i["category"] == 4:
+        xfer = pb_bytes(101, b"") + pb_varint(1, 16)
+    else:
+        xfer = pb_bytes(100, range_message(1, i["input"]) + range_message(2, i["output"])) + pb_varint(1, 0)
+    tolerance = pb_bytes(10, pb_double(1, i["accuracy"]) + pb_varint(2, 2)) + unit_message(1, PERCENT)
+    segment = (pb_varint(1, 0) + pb_bytes(2, pb_double(1, i["input"][0]) + pb_double(3, i["input"][1]) + unit_message(5, i["input"][2]))
+               + pb_bytes(3, tolerance))
+    return (kind + pb_guid(1, i["id"]) + pb_string(2, i["name"]) + pb_string(3, i["sn"]) + pb_string(4, "")
+            + pb_string(5, "Plant") + pb_string(6, i["location"]) + pb_string(7, i["model"]) + pb_varint(9, i["category"])
+            + range_message(10, i["input"]) + range_message(11, i["output"]) + pb_bytes(12, xfer)
+            + pb_bytes(13, pb_varint(1, 0) + pb_varint(2, 0) + pb_bytes(3, segment)) + pb_datetime(14, i["created"])
+            + pb_datetime(15, i["created"]) + pb_bytes(16, test_info(i)) + pb_varint(17, i["results"]) + pb_guid(18, i["group"]))
+
+
+def nominal(i, x):
+    """The output the transfer function gives for input x (linear)."""
+    (il, iu, _), (ol, ou, _) = i["input"], i["output"]
+    return ol + (x - il) * (ou - ol) / (iu - il)
+
+
+def tolerance(i, rng):
+    return i["accuracy"] * (rng[1] - rng[0]) / 100
+
+
+def process_points(i, r):
+    """Up over the set points then down, each repeat: the input is the set value the controller reached, the output the
+    instrument's reading, off the nominal by the result's drift (a zero shift, a span error and the hysteresis of the
+    way down); with tapping, the second reading is the one after the tap."""
+    tol, f = tolerance(i, i["output"]), r["drift"]
+    span_in = i["input"][1] - i["input"][0]
+    path = [(k, 0) for k in range(len(i["points"]))] + [(k, 1) for k in reversed(range(len(i["points"])))]
+    found = []
+    for repeat in range(i["repeats"]):
+        for k, down in path:
+            x = i["points"][k]
+            frac = (x - i["input"][0]) / span_in
+            out = round(nominal(i, x) + f * tol * (0.5 * frac - 0.2 + (0.4 if down else 0.0)), DECIMALS)
+            tapped = round(out - f * tol * 0.3, DECIMALS) if i["tap"] else out
+            found.append((x, out, tapped, repeat, down, k))
+    return found
+
+
+def contact_points(i, r, setpoint, repeats):
+    """One contact's switching: each repeat it closes on the way up near the set point (off by the drift) and opens
+    again a dead band lower on the way down."""
+    tol, f = tolerance(i, i["input"]), r["drift"]
+    points = []
+    for repeat in range(repeats):
+        trip = round(setpoint + f * tol * (0.6 + 0.1 * repeat), DECIMALS)
+        reset = round(trip - i["deadband"] * (1 + 0.02 * repeat), DECIMALS)
+        points += [(1, trip, repeat, 0), (0, reset, repeat, 1)]
+    return points
+
+
+def result_passed(i, r):
+    if i["category"] == 4:
+        return all(abs(v - i["setpoint"]) <= tolerance(i, i["input"])
+                   for status, v, _, _ in contact_points(i, r, i["setpoint"], i["repeats"]) if status == 1)
+    return all(abs(out - nominal(i, x)) <= tolerance(i, i["output"]) and abs(tapped - nominal(i, x)) <= tolerance(i, i["output"])
+               for x, out, tapped, _, _, _ in process_points(i, r))
+
+
+def standard(model, sn, module, rng, accuracy):
+    return (pb_string(1, model) + pb_string(2, sn) + pb_string(3, "V1.02") + pb_string(4, module) + pb_string(5, sn + "-M")
+            + pb_string(6, rng) + pb_string(7, accuracy) + pb_string(8, "V1.00"))
+
+
+def result_message(r, i, device):
+    """DITResultInfo: the header, the conditions, the test settings, the standards (this calibrator's pressure module, its
+    electrical module for a current or voltage side) and the result data: the process points, and for a switch or a
+    contact gauge one contact point list a contact."""
+    pressure = standard(device.model, device.serial, "Internal pressure module", "(-100~%g)kPa" % (device.range_pa / 1e3), "0.02%FS")
+    electric = standard(device.model, device.serial, "Electrical module", "(0~24)mA, (0~30)V", "0.01%RD")
+    sides = [pressure if rng[2] == KPA else electric for rng in (i["input"], i["output"])]
+    data = b""
+    if i["category"] != 4:
+        points = b""
+        for x, out, tapped, repeat, down, k in process_points(i, r):
+            values = (pb_varint(1, 1) + pb_double(2, x) + pb_varint(3, DECIMALS) + doubles(4, [x]) + doubles(5, [DECIMALS])
+                      + pb_double(6, out) + pb_varint(7, DECIMALS) + doubles(8, [out]) + doubles(9, [DECIMALS])
+                      + pb_double(10, tapped) + pb_varint(11, DECIMALS) + doubles(12, [tapped]) + doubles(13, [DECIMALS]))
+            points += pb_bytes(1, point_message(x, pb_bytes(601, values) + pb_varint(1, repeat) + pb_varint(2, down) + pb_varint(3, k)))
+        data += pb_bytes(1, points)
+    setpoints = [i["setpoint"]] if i["category"] == 4 else list(i["contacts"])
+    for n, setpoint in enumerate(setpoints):
+        points = b"".join(pb_bytes(1, point_message(setpoint, pb_bytes(602, pb_varint(1, status) + pb_double(2, value) + pb_varint(3, DECIMALS))
+                                                    + pb_varint(1, repeat) + pb_varint(2, down) + pb_varint(3, n)))
+                          for status, value, repeat, down in contact_points(i, r, setpoint, i["repeats"]))
+        data += pb_bytes(2, points)
+    return (result_header_fields(r) + pb_double(7, r["temperature"]) + pb_varint(8, 1001) + pb_double(9, r["humidity"])
+            + pb_bytes(10, test_info(i)) + pb_bytes(11, sides[0]) + pb_bytes(12, sides[1]) + pb_bytes(13, data))
+
+
+def guid(text):
+    """A Guid as the device reads it, in any of .NET's formats ("D", "N", braces); "" if none."""
+    try:
+        return str(uuid.UUID(text.strip().strip("{}()")))
+    except ValueError:
+        return ""
 
 
 def b64_list(messages):
-    """A root List<T> is repeated field 1."""
-    return base64.b64encode(b"".join(pb_bytes(1, m) for m in messages)).decode("ascii")
+    """A root List<T> is repeated field 1; an empty list is the empty string "" (an empty line is no reply)."""
+    return base64.b64encode(b"".join(pb_bytes(1, m) for m in messages)).decode("ascii") or '""'
+
 
 
 def tiny_png(shade):
@@ -119,16 +270,28 @@ class Instrument(scpi.Instrument):
         self.folders = [{"id": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-folder-%d" % n)), "name": name, "level": 1,
                          "parent": root, "groups": 0, "tasks": 1, "created": now + timedelta(hours=n)}
                         for n, name in enumerate(("Line A", "Line B", "Workshop"))]
-        self.instruments = [{"id": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-instrument-%d" % n)), "name": "Gauge %d" % (n + 1),
-                             "sn": "PG%04d" % (n + 1), "model": "PG-100", "created": now, "results": 0,
-                             "group": self.folders[n]["id"]} for n in range(3)]
+        self.instruments = []
+        for n, (category, tag, name, model, rin, rout, accuracy, folder, opts) in enumerate(TASK_KINDS):
+            self.instruments.append({
+                "id": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-instrument-%d" % n)), "name": name, "model": model,
+                "sn": "%s-%04d" % (model, n + 1), "category": category, "tag": tag, "input": rin, "output": rout,
+                "accuracy": accuracy, "created": now, "results": 0, "location": "Bench %d" % (n % 3 + 1),
+                "group": root if folder is None else self.folders[folder]["id"], "tap": opts.get("tap", False),
+                "division": opts.get("division", 0.0), "setpoint": opts.get("setpoint", 0.0), "deadband": opts.get("deadband", 0.0),
+                "contacts": opts.get("contacts", ()), "repeats": opts.get("repeats", 1),
+                "points": [round(rin[0] + (rin[1] - rin[0]) * k / 4, DECIMALS) for k in range(5)]})
+        for f in self.folders:
+            f["tasks"] = len([i for i in self.instruments if i["group"] == f["id"]])
+        # each instrument: as found (drifted, out of tolerance), then as left (adjusted)
         self.results = []
-        for n in range(4):
-            inst = self.instruments[n % 3]
-            inst["results"] += 1
-            self.results.append({"id": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-result-%d" % n)), "instrument": inst["id"],
-                                 "passed": n != 2, "type": n % 2, "operator": ("Li", "Wang")[n % 2],
-                                 "time": now + timedelta(days=n), "temperature": 20.0 + n, "humidity": 45.0 + n})
+        for n, inst in enumerate(self.instruments):
+            for kind, drift in ((0, 1.6), (1, 0.4)):
+                inst["results"] += 1
+                r = {"id": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-result-%d-%d" % (n, kind))), "instrument": inst["id"],
+                     "type": kind, "operator": ("Li", "Wang")[kind], "drift": drift,
+                     "time": now + timedelta(days=n, hours=kind), "temperature": 20.0 + kind, "humidity": 45.0 + n}
+                r["passed"] = result_passed(inst, r)
+                self.results.append(r)
         self.breather = []
         for n in range(2):
             ins = [round(1.0 + 0.01 * k + 0.1 * n, 3) for k in range(5)]
@@ -412,7 +575,7 @@ class Instrument(scpi.Instrument):
             return str(len(self.folders))
         if h == "TASK:FOLDER:CATALOG" and query:
             offset, count = (int(args[0]), int(args[1])) if len(args) >= 2 else (0, len(self.folders))
-            parent = args[2].lower() if len(args) > 2 else "00000000-0000-0000-0000-000000000000"
+            parent = guid(args[2]) if len(args) > 2 else "00000000-0000-0000-0000-000000000000"
             folders = [f for f in self.folders if f["parent"] == parent]
             return b64_list(group_message(f) for f in folders[offset:offset + count])
         if h == "TASK:RESULT:COUNT" and query:
@@ -432,12 +595,13 @@ class Instrument(scpi.Instrument):
             index, count = int(args[1]), min(int(args[2]), 10)
             return b64_list(result_header_fields(r) for r in found[index:index + count])
         if h == "TASK:RESULT" and query:
-            found = [r for r in self.results if r["id"] == arg.lower()]
+            found = [r for r in self.results if r["id"] == guid(arg)]
             if not found:
                 return self.error(-224)
-            return base64.b64encode(result_message(found[0])).decode("ascii")
+            inst = next(i for i in self.instruments if i["id"] == found[0]["instrument"])
+            return base64.b64encode(result_message(found[0], inst, self)).decode("ascii")
         if h == "TASK:INSTRUMENT" and query:
-            found = [i for i in self.instruments if i["id"] == arg.lower()]
+            found = [i for i in self.instruments if i["id"] == guid(arg)]
             if not found:
                 return self.error(-224)
             return base64.b64encode(instrument_message(found[0])).decode("ascii")
@@ -446,14 +610,15 @@ class Instrument(scpi.Instrument):
                 return self.error(-224)
             if args[0].upper() == "RESULT":
                 before = len(self.results)
-                for r in [r for r in self.results if r["id"] == args[1].lower()]:
+                for r in [r for r in self.results if r["id"] == guid(args[1])]:
                     self.results.remove(r)
                     for inst in self.instruments:
                         if inst["id"] == r["instrument"]:
                             inst["results"] -= 1
                 return str(before - len(self.results))
             before = len(self.instruments)
-            self.instruments = [i for i in self.instruments if i["id"] != args[1].lower()]
+            self.instruments = [i for i in self.instruments if i["id"] != guid(args[1])]
+            self.results = [r for r in self.results if r["instrument"] != guid(args[1])]
             return str(before - len(self.instruments))
         # data manager (breather valve records)
         if h.startswith("DATAMANAGER:"):
@@ -470,8 +635,8 @@ class Instrument(scpi.Instrument):
                 records = [{k: v for k, v in b.items() if not k.startswith("_")} for b in self.breather[start:start + count]]
                 return json.dumps(records[0] if count == 1 else records)
             # DEL <type>,<guid>; LENGth? / DATa? <type>,<content>,<guid>[,<start>,<length>]
-            guid = args[1] if what == "DEL" and len(args) > 1 else args[2] if len(args) > 2 else ""
-            record = next((b for b in self.breather if b["Guid"] == guid.lower()), None)
+            key = args[1] if what == "DEL" and len(args) > 1 else args[2] if len(args) > 2 else ""
+            record = next((b for b in self.breather if b["Guid"] == guid(key)), None)
             if record is None:
                 return self.error(-224)
             if what == "DEL" and not query:

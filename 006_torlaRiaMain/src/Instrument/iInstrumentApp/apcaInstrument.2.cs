@@ -252,7 +252,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
 		private void deleteToolStripMenuItem_Click(object sender, EventArgs e) {
 			Delete(false);
 		}
+		// The tree's Export writes the selected task's checked results as CSV files (ResultInfoForm),
+		// the one caller of ExportDataToCsvByFolder.
 		private void exportToolStripMenuItem_Click(object sender, EventArgs e) {
+			if (tvTasks.SelectedNode != null && tvTasks.SelectedNode.Tag is TaskInfoHeader)
+				ExportDataToCsvByFolder(tvTasks.SelectedNode.Tag as TaskInfoHeader);
 		}
 		// 添加树节点（根级）
 		/// <summary>

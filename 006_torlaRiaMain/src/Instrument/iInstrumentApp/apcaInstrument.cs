@@ -492,7 +492,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             bool showExpiratory = data.ValveType != 1;
             bool showInspiratory = data.ValveType != 0;
             // The columns are rebuilt on every selection because the set of columns depends on the
-            // ValveType of the chosen record.
+            // ValveType of the chosen record. The table is built on the UI thread, which owns the
+            // list's header and rows (Mono's X11 driver paints controls on their own thread only).
+            this.Invoke(new MethodInvoker(() =>
+            {
             this.lstBreatherValveData?.Clear();
             // This zero-width first column gives each row a blank first cell. The visible values
             // then start in the second column, which matches the leading "" in every row.
@@ -541,6 +544,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             AddResult(iResource.GetString("Error"), data.ErrorIn.ToString(), data.ErrorOut.ToString(), showInspiratory, showExpiratory);
             // The prefix is attached to each value shown, so a tolerance reads like "±0.5".
             AddResult(iResource.GetString("Tolerance"), data.ToleranceIn.ToString(), data.ToleranceOut.ToString(), showInspiratory, showExpiratory, "±");
+            }));
 
             // A failed thumbnail read or decode is only logged. The readings table above is still
             // shown and the controls are still re-enabled below.

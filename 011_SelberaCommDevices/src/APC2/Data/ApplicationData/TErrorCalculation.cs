@@ -566,7 +566,7 @@ namespace Selbera.Comm.Devices.APC2.Data.ApplicationData
                 foreach (DITResultProcessPoint resultPoint in resultList.ResultPoints)
                 {
                     TValue ht = GetTappedDisplacement(resultPoint);
-                    if (result.IsIllegalValue)
+                    if (result == null || result.IsIllegalValue)
                         result = ht;
                     else
                     {

@@ -52,6 +52,19 @@ namespace Selbera.Comm.Devices.APC2.Data.ApplicationData
         }
 
         /// <summary>
+        /// 乘以、除以一个数（如误差换算为量程的百分比）：结果保留本值的小数位数。
+        /// </summary>
+        public static TValue operator *(TValue value, double factor)
+        {
+            return new TValue(value.Value * factor, value.Decimals);
+        }
+
+        public static TValue operator /(TValue value, double divisor)
+        {
+            return new TValue(value.Value / divisor, value.Decimals);
+        }
+
+        /// <summary>
         /// 文本值（非数值），null文本得null。
         /// </summary>
         public static explicit operator TValue(string text)
