@@ -36,9 +36,12 @@ namespace torlaRia.Main.Instrument
             InitializeComponent();
             ConditionList = new Dictionary<int, string>();
             SearchTypes = new List<string>();
-            for (InstrumentCategory category = InstrumentCategory.PressureDialGauge; category <= InstrumentCategory.PressureTransducer; category++)
+            foreach (InstrumentCategory category in Enum.GetValues(typeof(InstrumentCategory)))
             {
-                cklbxType.Items.Add(iInstrumentApp._811A.TaskInfoHeader.CategoryName(category), true);
+                if (category > InstrumentCategory.Unkown && category <= InstrumentCategory.PressureTransducer)
+                {
+                    cklbxType.Items.Add(category.ToString(), true);
+                }
             }
             dtpStartUp.Value = DateTime.Today.AddMonths(-1);
             dtpEndUp.Value = DateTime.Today;

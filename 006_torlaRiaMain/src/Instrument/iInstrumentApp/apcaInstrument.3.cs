@@ -130,7 +130,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                             // Matches by substring: a search type is counted if it contains the
                             // category name anywhere in it, not only when it equals it.
                             int nTypeCount =
-                                refresh.SearchTypes.Where(t => t.Contains(_811A.TaskInfoHeader.CategoryName(instrumentRespond.Result.Category)))
+                                refresh.SearchTypes.Where(t => t.Contains(instrumentRespond.Result.Category.ToString()))
                                     .Count();
 
                             if (nTypeCount <= 0)//被刷新url里带参数没有此类精度类型，过滤筛选

@@ -57,11 +57,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 					// template variant is used. Otherwise the plain category template is used.
 					if (PressureDialGaugetsetting.TapEnable)
 					{
-						PressureDialGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}-Tapping.xls", Application.StartupPath, StrPressureDialGaugeCulture, instrument.GetType().Name, TaskInfoHeader.CategoryName(taskInfoHeader.Instrument.Category));
+						PressureDialGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}-Tapping.xls", Application.StartupPath, StrPressureDialGaugeCulture, instrument.GetType().Name, taskInfoHeader.Instrument.Category);
 					}
 					else
 					{
-						PressureDialGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrPressureDialGaugeCulture, instrument.GetType().Name, TaskInfoHeader.CategoryName(taskInfoHeader.Instrument.Category));
+						PressureDialGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrPressureDialGaugeCulture, instrument.GetType().Name, taskInfoHeader.Instrument.Category);
 					}
 
 
@@ -75,30 +75,30 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 					// The digital gauge, transmitter, switch, I/P, valve opening meter, I/I and
 					// transducer categories each have a single template per culture, with no
 					// suffix variants.
-					string PressureDigitalGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrPressureDigitalGaugeCulture, instrument.GetType().Name, TaskInfoHeader.CategoryName(taskInfoHeader.Instrument.Category));
+					string PressureDigitalGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrPressureDigitalGaugeCulture, instrument.GetType().Name, taskInfoHeader.Instrument.Category);
 					workbook = ExportPressureDigitalGauge(taskInfoHeader, ResultInfo, workbook, PressureDigitalGaugeTempFile);
 
 					break;
 				case Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory.PressureTransmitter:
 					string StrPressureTransmitterCulture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
-					string PressureTransmitterTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrPressureTransmitterCulture, instrument.GetType().Name, TaskInfoHeader.CategoryName(taskInfoHeader.Instrument.Category));
+					string PressureTransmitterTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrPressureTransmitterCulture, instrument.GetType().Name, taskInfoHeader.Instrument.Category);
 					workbook = ExportPressureTransmitter(taskInfoHeader, ResultInfo, workbook, PressureTransmitterTempFile);
 					break;
 				case Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory.PressureSwitch:
 					string StrPressureSwitchCulture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
-					string PressureSwitchTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrPressureSwitchCulture, instrument.GetType().Name, TaskInfoHeader.CategoryName(taskInfoHeader.Instrument.Category));
+					string PressureSwitchTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrPressureSwitchCulture, instrument.GetType().Name, taskInfoHeader.Instrument.Category);
 					workbook = ExportPressureSwitch(taskInfoHeader, ResultInfo, workbook, PressureSwitchTempFile);
 					break;
 				case Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory.IPConverter:
 					string StrIPConverterCulture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
 
-					string IPConverterTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrIPConverterCulture, instrument.GetType().Name, TaskInfoHeader.CategoryName(taskInfoHeader.Instrument.Category));
+					string IPConverterTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrIPConverterCulture, instrument.GetType().Name, taskInfoHeader.Instrument.Category);
 
 					workbook = ExportIPConverter(taskInfoHeader, ResultInfo, workbook, IPConverterTempFile);
 					break;
 				case Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory.ValveOpeningMeter:
 					string StrValveOpeningMeterCulture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
-					string ValveOpeningMeterTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrValveOpeningMeterCulture, instrument.GetType().Name, TaskInfoHeader.CategoryName(taskInfoHeader.Instrument.Category));
+					string ValveOpeningMeterTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrValveOpeningMeterCulture, instrument.GetType().Name, taskInfoHeader.Instrument.Category);
 					workbook = ExportValveOpeningMeter(taskInfoHeader, ResultInfo, workbook, ValveOpeningMeterTempFile);
 					break;
 				case Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory.ElectricContactPressureGauge:
@@ -114,22 +114,22 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 					{
 						if (ContactEnable)
 						{
-							ElectricContactPressureGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}-Tapping-Contact.xls", Application.StartupPath, StrElectricContactPressureGaugeCulture, instrument.GetType().Name, TaskInfoHeader.CategoryName(taskInfoHeader.Instrument.Category));
+							ElectricContactPressureGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}-Tapping-Contact.xls", Application.StartupPath, StrElectricContactPressureGaugeCulture, instrument.GetType().Name, taskInfoHeader.Instrument.Category);
 						}
 						else
 						{
-							ElectricContactPressureGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}-Tapping.xls", Application.StartupPath, StrElectricContactPressureGaugeCulture, instrument.GetType().Name, TaskInfoHeader.CategoryName(taskInfoHeader.Instrument.Category));
+							ElectricContactPressureGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}-Tapping.xls", Application.StartupPath, StrElectricContactPressureGaugeCulture, instrument.GetType().Name, taskInfoHeader.Instrument.Category);
 						}
 					}
 					else
 					{
 						if (ContactEnable)
 						{
-							ElectricContactPressureGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}-Contact.xls", Application.StartupPath, StrElectricContactPressureGaugeCulture, instrument.GetType().Name, TaskInfoHeader.CategoryName(taskInfoHeader.Instrument.Category));
+							ElectricContactPressureGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}-Contact.xls", Application.StartupPath, StrElectricContactPressureGaugeCulture, instrument.GetType().Name, taskInfoHeader.Instrument.Category);
 						}
 						else
 						{
-							ElectricContactPressureGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrElectricContactPressureGaugeCulture, instrument.GetType().Name, TaskInfoHeader.CategoryName(taskInfoHeader.Instrument.Category));
+							ElectricContactPressureGaugeTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrElectricContactPressureGaugeCulture, instrument.GetType().Name, taskInfoHeader.Instrument.Category);
 						}
 					}
 
@@ -141,12 +141,12 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 					break;
 				case Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory.IIConverter:
 					string StrIIConverterCulture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
-					string IIConverterTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrIIConverterCulture, instrument.GetType().Name, TaskInfoHeader.CategoryName(taskInfoHeader.Instrument.Category));
+					string IIConverterTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrIIConverterCulture, instrument.GetType().Name, taskInfoHeader.Instrument.Category);
 					workbook = ExportIIConverter(taskInfoHeader, ResultInfo, workbook, IIConverterTempFile);
 					break;
 				case Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory.PressureTransducer:
 					string StrPressureTransducerCulture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
-					string PressureTransducerTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrPressureTransducerCulture, instrument.GetType().Name, TaskInfoHeader.CategoryName(taskInfoHeader.Instrument.Category));
+					string PressureTransducerTempFile = string.Format("{0}\\{1}\\Templates\\{2}\\{3}.xls", Application.StartupPath, StrPressureTransducerCulture, instrument.GetType().Name, taskInfoHeader.Instrument.Category);
 					workbook = ExportPressureTransducer(taskInfoHeader, ResultInfo, workbook, PressureTransducerTempFile);
 					break;
 				// Fuse, ATCU and any unknown category write nothing, and the workbook is returned

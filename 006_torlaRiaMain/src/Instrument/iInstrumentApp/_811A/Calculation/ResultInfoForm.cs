@@ -41,7 +41,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
             // Temperature and its unit share one cell, and humidity is suffixed with %RH. The six
             // cells line up with the header row above.
             sb.AppendFormat("{0},{1},{2},{3},{4}{5},{6}%RH\r\n", 
-                this.Instrument.SN, TaskInfoHeader.CategoryName(this.Instrument.Category), this.ResultInfo.Operator, this.ResultInfo.ExecuteDateTime,
+                this.Instrument.SN, this.Instrument.Category, this.ResultInfo.Operator, this.ResultInfo.ExecuteDateTime,
                 this.ResultInfo.Temperature,Unit.Parse(this.ResultInfo.TempUnitID).ToString(), this.ResultInfo.Humidity);
             if (this.ResultInfo.InputStandards!=null && this.ResultInfo.InputStandards.Length>0)
             {
