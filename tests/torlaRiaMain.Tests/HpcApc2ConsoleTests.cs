@@ -439,6 +439,8 @@ namespace torlaRiaMain.Tests
             // way down) is the maximum; the tapped readings' largest error is at 50 kPa on the way down.
             Assert.Equal(0.0, TErrorCalculation.GetMaxTappingDisplacement(gauge, points).Value, 6);
             Assert.Equal("0.80%", TErrorCalculation.CalculateMaxTappedError(gauge, points).RealErrorText);
+            // The tapped readings' hysteresis, down minus up, the largest at 50 kPa (0.7), in % of span.
+            Assert.Equal("0.70%", TErrorCalculation.CalcMaxTappedHysteresis(gauge, points).RealErrorText);
         }
 
         /// <summary>A switch's figures from its contact points: the average and spread of the switching values, the

@@ -651,7 +651,8 @@ namespace Selbera.Comm.Devices.APC2.Data.ApplicationData
                     double deviation = GetErrorDeviation(maxErrorResult.ToleranceLower, maxErrorResult.ToleranceUpper, maxHys);
                     // The hysteresis value is stored as both the absolute and the relative error,
                     // without any percentage scaling.
-                    result = new ErrorResult(maxErrorResult.SegmentError, maxErrorResult.ToleranceLower, maxErrorResult.ToleranceUpper, maxErrorResult.IdealValue, maxError, maxErrorResult.AbsoluteErrorUnit, maxError, maxErrorResult.RealErrorUnit, deviation);
+                    // As CalcMaxHysteresis: the real error is the hysteresis in % of the output span.
+                    result = new ErrorResult(maxErrorResult.SegmentError, maxErrorResult.ToleranceLower, maxErrorResult.ToleranceUpper, maxErrorResult.IdealValue, maxError, maxErrorResult.AbsoluteErrorUnit, maxError * 100 / device.OutputRange.Span, maxErrorResult.RealErrorUnit, deviation);
                 }
             }
             return result;
