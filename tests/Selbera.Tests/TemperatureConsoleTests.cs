@@ -41,7 +41,7 @@ namespace Selbera.Tests
             string[] lines = Encoding.UTF8.GetString(Convert.FromBase64String(data((string)info["DataFilePath"], 0, size).Result.SensorBase64))
                 .Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.StartsWith("Time(s)\tSetPoint(C)\tTemperature(C)", lines[0]);
-            double[] last = lines.Last().Split('\t').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            double[] last = lines.Last().Split(new[] { '\t' }, StringSplitOptions.RemoveEmptyEntries).Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
             Assert.Equal(60, last[1], 3);
             Assert.InRange(last[2], 59.0, 60.0);
             Assert.InRange(double.Parse(lines[1].Split('\t')[2], System.Globalization.CultureInfo.InvariantCulture), 22.9, 23.1);

@@ -15,7 +15,7 @@ import struct
 import scpi
 import wire
 from lag import Lag
-from records import DataLogger, Store, condition_args
+from records import DataLogger, Store, condition_args, seeded_results
 from wire import crc_ccitt, guid_text, pb_bytes, pb_fields, pb_list, pb_varint, read_varint
 
 TCP_TERMINATOR = b"\n"
@@ -62,6 +62,8 @@ class Instrument(scpi.Instrument):
         self.tasks = Store(1)
         self.results = Store(2)
         self.logger = DataLogger()
+        for record in seeded_results(int(options.get("results", "0")), self.model, self.serial, (self.min_c, self.max_c), self.block.tau, self.ambient_c, self.now()):
+            self.results.add(record)
         self.app_version = options.get("app_version", "1.0.0.18")
         self.files = {}
 

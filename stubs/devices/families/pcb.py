@@ -18,7 +18,7 @@ from datetime import datetime
 import scpi
 import wire
 from lag import Lag
-from records import DataLogger, Store, condition_args
+from records import DataLogger, Store, condition_args, seeded_results
 from scpi import keyword
 from wire import pb_bytes, pb_double, pb_string, pb_varint
 
@@ -63,6 +63,8 @@ class Instrument(scpi.Instrument):
         self.tasks = Store(1)
         self.results = Store(2)
         self.logger = DataLogger()
+        for record in seeded_results(int(options.get("results", "0")), self.model, self.serial, RANGE_C, TAU, float(options.get("ambient_c", "23.0")), self.now()):
+            self.results.add(record)
         self.app_version = options.get("app_version", "1.0.0.18")
         self.cal_due = None
         self.board_valves = {}

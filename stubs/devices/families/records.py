@@ -5,6 +5,10 @@
   filters them by the JSON condition the library sends (DIResultSearchCandition), reading the result header fields
   from the protobuf: 2 Id, 3 IsPassed, 4 ResultType, 5 Operator, 6 ExecuteDateTime, 10 TaskName, 11 DUTName,
   12 Category, 13 DUTSN (the same numbers in the ATC's and the PCB family's DIResult).
+- Seeded results (option results=<n> of the families): n executed calibrations run against the block's first-order
+  lag, alternately a bimetallic thermometer (process points up and down, read after a dwell of six time constants)
+  and a temperature switch (its contact's action values on slow ramps); their pass/fail follows from the DUT's
+  tolerance; the standard is the instrument itself (model, serial, range).
 - DataLogger: the controller records its control curve each time a set-point is given ("CONTrolcurve" records:
   JSON of Guid, Name, StartTime, Operator, Note, DataFilePath, DataImagePath); the data file (tab-separated time,
   set-point, temperature) and the curve's image (PNG) are computed from the first-order lag of that run.
@@ -18,7 +22,7 @@ import zlib
 from datetime import datetime, timedelta
 
 import wire
-from wire import guid_text, pb_fields
+from wire import guid_text, pb_bytes, pb_datetime, pb_double, pb_fields, pb_guid, pb_single, pb_string, pb_varint
 
 EPOCH = datetime(1970, 1, 1)
 # protobuf-net bcl.DateTime scales: days, hours, minutes, seconds, milliseconds, ticks (MINMAX 15).
@@ -128,6 +132,141 @@ class Store:
         return [r for _, r in (found[:latest] if latest > 0 else found)]
 
 
+# ---- results to start with (option results=<n>) -------------------------------------------------------------
+# Numbers of Selbera.Comm.Devices.PCB.Task.Types (the ATC's DIResult and DITask use the same).
+BIMETALLIC, SWITCH = 8, 5
+UP, DOWN = 0, 1
+OPEN, CLOSED = 0, 1
+RELATIVETOSPAN, ABSOLUTE = 0, 2
+DWELL_TAUS = 6          # a process point is read after six time constants of the block
+SWITCH_TAU = 4.0        # the switch's bulb lags the block by this time constant (s)
+SLEW = 0.05             # the contact test's ramp, degC/s
+SAMPLE = 0.5            # the reference is read every SAMPLE seconds
+
+
+def pb_bool(field, value):
+    return pb_varint(field, 1 if value else 0)
+
+
+def celsius_unit():
+    """DIUnit of degC (Selbera.Domain's unit id 1001; DIUnitType.Temperature)."""
+    return (pb_varint(1, 1001) + pb_string(2, "\u00b0C") + pb_string(3, "C") + pb_string(4, "\u00b0C") + pb_varint(5, 2)
+            + pb_varint(7, 1001) + pb_double(8, 1.0))
+
+
+def temperature_range(low, high, decimals):
+    """DIRange (IOType.Temperature) in degC."""
+    return (pb_varint(1, 20) + pb_double(2, 10.0 ** -decimals) + pb_varint(3, 4) + pb_varint(4, decimals) + pb_double(5, low)
+            + pb_double(6, high) + pb_bytes(7, celsius_unit()))
+
+
+def process_point(set_c, reference, indication, direction):
+    """DIPoint > DIResultPoint (500) > DIProcessResultPoint (601), the subtype's field first as protobuf-net wants it:
+    one reading, two decimals."""
+    process = (pb_varint(1, 1) + pb_double(2, reference) + pb_varint(3, 2) + pb_double(4, indication) + pb_varint(5, 2)
+               + pb_double(10, reference) + pb_varint(11, 2) + pb_double(12, indication) + pb_varint(13, 2))
+    return (pb_bytes(500, pb_bytes(601, process) + pb_varint(2, direction)) + pb_double(1, set_c) + pb_varint(2, 1)
+            + pb_guid(3, str(uuid.uuid4())) + pb_bool(4, True))
+
+
+def contact_point(set_c, repeat, state, value):
+    """DIPoint > DIResultPoint (500) > DIContactResultPoint (602), two decimals."""
+    return (pb_bytes(500, pb_bytes(602, pb_varint(1, state) + pb_double(2, value) + pb_varint(3, 2))
+                       + pb_varint(1, repeat) + pb_varint(2, UP if state == CLOSED else DOWN))
+            + pb_double(1, set_c) + pb_varint(2, 1) + pb_guid(3, str(uuid.uuid4())) + pb_bool(4, True))
+
+
+def run_process(points, gain, hysteresis, tau, ambient_c):
+    """The block steps through the points up, then down; the reference reads it after DWELL_TAUS time constants;
+    the thermometer shows the reference with its gain error, and on the way down with its hysteresis.
+    Returns [(set, reference, indication, direction)]."""
+    out, block = [], ambient_c
+    for direction, series in ((UP, points), (DOWN, points[::-1])):
+        for set_c in series:
+            block = set_c + (block - set_c) * math.exp(-DWELL_TAUS)
+            shown = block * (1 + gain) + (hysteresis if direction == DOWN else 0.0)
+            out.append((set_c, round(block, 2), round(shown, 2), direction))
+    return out
+
+
+def run_contact(set_c, trip_up, trip_down, tau, repeats):
+    """Slow ramps through the switch's set-point: the block follows the ramp with its lag (tau), the switch's bulb
+    follows the block (SWITCH_TAU); the reference reading of the sample at which the contact closes (rising past
+    trip_up) and opens (falling past trip_down) is its action value. Each repeat starts half a sample later.
+    Returns [(repeat, state, action value)]."""
+    out = []
+    for repeat in range(repeats):
+        ramp_from = set_c - 5.0 - SLEW * SAMPLE * repeat / 2
+        block = bulb = ramp_from
+        t = 0.0
+        for state, step, trip in ((CLOSED, SLEW, trip_up), (OPEN, -SLEW, trip_down)):
+            target = block
+            while True:
+                t += SAMPLE
+                target += step * SAMPLE
+                block = target + (block - target) * math.exp(-SAMPLE / tau)
+                bulb = block + (bulb - block) * math.exp(-SAMPLE / SWITCH_TAU)
+                if (bulb >= trip) if state == CLOSED else (bulb <= trip):
+                    out.append((repeat, state, round(block, 2)))
+                    break
+    return out
+
+
+def seeded_results(count, model, serial, range_c, tau, ambient_c, now):
+    """count results (protobuf DIResult), one an hour, the last an hour before now: even ones a bimetallic
+    thermometer (0..100 degC, accuracy 1 % of span; its gain error grows with the index, so later ones fail), odd
+    ones a temperature switch (set-point 80 degC, set-point tolerance 1 degC, dead band 0.5..2.5 degC; its trip
+    points drift with the index)."""
+    standard = (pb_string(1, model) + pb_string(2, serial) + pb_string(3, "(%g~%g)\u00b0C" % range_c)
+                + pb_string(4, (now - timedelta(days=30)).strftime("%Y-%m-%d")) + pb_string(5, (now + timedelta(days=335)).strftime("%Y-%m-%d")))
+    results = []
+    for i in range(count):
+        executed = now - timedelta(hours=count - i)
+        k = i // 2 + 1
+        if i % 2 == 0:
+            category, name, low, high, accuracy = BIMETALLIC, "TI-%d" % (i + 1), 0.0, 100.0, 1.0
+            rows = run_process([20.0, 50.0, 80.0], 0.004 * k, 0.3, tau, ambient_c)
+            worst = max(abs(shown - ref) for _, ref, shown, _ in rows) / (high - low) * 100
+            passed = worst <= accuracy
+            kind = (pb_varint(1, 0) + pb_double(2, float("nan")) + pb_double(3, float("nan")) + pb_double(4, 1.0))
+            errors = pb_varint(2, 0) + pb_bytes(5, pb_double(1, accuracy) + pb_varint(8, 2)) + pb_varint(6, RELATIVETOSPAN)
+            data = pb_bytes(1, b"".join(pb_bytes(1, process_point(*r)) for r in rows))
+            settings = pb_bytes(1, pb_varint(1, 0) + pb_varint(2, 1) + pb_varint(4, 1)) + pb_bool(4, True)
+        else:
+            category, name, low, high, accuracy = SWITCH, "TS-%d" % (i + 1), 0.0, 150.0, None
+            set_c, tolerance, band = 80.0, 1.0, (0.5, 2.5)
+            trip_up = set_c + 0.1 + 0.8 * (k - 1)
+            trip_down = trip_up - 0.8
+            actions = run_contact(set_c, trip_up, trip_down, tau, 3)
+            closed = [v for _, s, v in actions if s == CLOSED]
+            opened = [v for _, s, v in actions if s == OPEN]
+            passed = (max(abs(v - set_c) for _, _, v in actions) <= tolerance
+                      and all(band[0] <= c - o <= band[1] for c, o in zip(closed, opened)))
+            kind = (pb_varint(1, 0) + pb_double(2, set_c) + pb_double(3, band[1]) + pb_double(4, band[0])
+                    + pb_double(5, set_c - 10) + pb_double(6, set_c + 10) + pb_varint(7, 0) + pb_double(8, tolerance))
+            errors = pb_varint(2, 0) + pb_bytes(5, pb_double(4, tolerance) + pb_double(5, band[0]) + pb_double(6, band[1])) + pb_varint(6, ABSOLUTE)
+            data = pb_bytes(2, b"".join(pb_bytes(1, contact_point(set_c, *a)) for a in actions))
+            settings = (pb_bytes(2, pb_single(1, SLEW * 60) + pb_single(2, set_c - 10) + pb_single(3, set_c + 10))
+                        + pb_bool(5, True))
+        result_id, task_id, dut_id = str(uuid.uuid4()), str(uuid.uuid4()), str(uuid.uuid4())
+        sn = "%s-%04d" % (name.split("-")[0], i + 1)
+        dut = (pb_bytes(102 if category == BIMETALLIC else 108, kind) + pb_guid(1, dut_id) + pb_string(2, name) + pb_string(3, sn) + pb_string(4, "Lab") + pb_string(5, "Telveria")
+               + pb_varint(7, category) + pb_bytes(8, temperature_range(low, high, 1)) + pb_bytes(9, temperature_range(low, high, 1))
+               + (pb_string(11, "%g" % accuracy) if accuracy is not None else b"") + pb_bytes(12, errors)
+               + pb_datetime(13, executed - timedelta(days=1)) + pb_datetime(14, executed - timedelta(days=1))
+               + pb_bool(15, True) + pb_varint(16, 0) + pb_double(17, 1.0))
+        test_info = (settings + pb_string(11, "Operator") + pb_datetime(12, executed) + pb_single(13, ambient_c)
+                     + pb_varint(14, 1001))
+        task = (pb_guid(1, task_id) + pb_string(4, "Task %d" % (i + 1)) + pb_datetime(6, executed - timedelta(days=1))
+                + pb_datetime(7, executed - timedelta(days=1)) + pb_bool(8, True) + pb_string(9, name) + pb_string(10, sn)
+                + pb_string(11, dut_id) + pb_varint(12, category) + pb_bytes(20, test_info))
+        results.append(pb_varint(1, 1) + pb_guid(2, result_id) + pb_bool(3, passed) + pb_string(5, "Operator")
+                       + pb_datetime(6, executed) + pb_guid(7, task_id) + pb_guid(8, dut_id) + pb_guid(9, str(uuid.uuid4()))
+                       + pb_string(10, "Task %d" % (i + 1)) + pb_string(11, name) + pb_varint(12, category) + pb_string(13, sn)
+                       + pb_bytes(20, task) + pb_bytes(30, data) + pb_bytes(40, standard) + pb_bytes(50, dut))
+    return results
+
+
 # ---- the data logger ----------------------------------------------------------------------------------
 APP = "CONTROLCURVE"
 SAMPLES = 50
@@ -157,8 +296,8 @@ class Curve:
         return out
 
     def data_file(self, now):
-        lines = ["Time(s)\tSetPoint(%s)\tTemperature(%s)" % (self.unit_name, self.unit_name)]
-        lines += ["%.3f\t%.4f\t%.4f" % p for p in self.points(now)]
+        lines = ["Time(s)\tSetPoint(%s)\tTemperature(%s)\t" % (self.unit_name, self.unit_name)]
+        lines += ["%.3f\t%.4f\t%.4f\t" % p for p in self.points(now)]
         return ("\r\n".join(lines) + "\r\n").encode("utf-8")
 
     def image(self, now):

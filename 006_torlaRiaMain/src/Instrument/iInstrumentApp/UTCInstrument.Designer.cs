@@ -288,6 +288,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             this.btnTaskRefresh.Size = new System.Drawing.Size(80, 60);
             this.btnTaskRefresh.Text = "Refresh";
             this.btnTaskRefresh.UseVisualStyleBackColor = true;
+            this.btnTaskRefresh.Click += new System.EventHandler(this.btnTaskRefresh_Click);
             // 
             // btnTaskDelete
             // 
@@ -302,6 +303,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             this.btnTaskDelete.Size = new System.Drawing.Size(80, 60);
             this.btnTaskDelete.Text = "Delete";
             this.btnTaskDelete.UseVisualStyleBackColor = true;
+            this.btnTaskDelete.Click += new System.EventHandler(this.btnTaskDelete_Click);
             // 
             // btnTaskDeleteAll
             // 
@@ -316,6 +318,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             this.btnTaskDeleteAll.Size = new System.Drawing.Size(80, 60);
             this.btnTaskDeleteAll.Text = "Delete all";
             this.btnTaskDeleteAll.UseVisualStyleBackColor = true;
+            this.btnTaskDeleteAll.Click += new System.EventHandler(this.btnTaskDeleteALL_Click);
             // 
             // btnTaskExport
             // 
@@ -330,6 +333,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             this.btnTaskExport.Size = new System.Drawing.Size(80, 60);
             this.btnTaskExport.Text = "Export";
             this.btnTaskExport.UseVisualStyleBackColor = true;
+            this.btnTaskExport.Click += new System.EventHandler(this.btnTaskExport_Click);
             // 
             // panel2
             // 
@@ -345,6 +349,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             this.splitContainer1.Panel1.Controls.Add(this.groupBox4);
             this.splitContainer1.Panel2.Controls.Add(this.gBoxTaskData1);
             this.splitContainer1.Panel2.Controls.Add(this.grpDevice);
+            this.splitContainer1.Size = new System.Drawing.Size(1100, 600);
             this.splitContainer1.SplitterDistance = 260;
             // 
             // groupBox4
@@ -913,6 +918,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             this.btnDataLoggerRefresh.Size = new System.Drawing.Size(80, 60);
             this.btnDataLoggerRefresh.Text = "Refresh";
             this.btnDataLoggerRefresh.UseVisualStyleBackColor = true;
+            this.btnDataLoggerRefresh.Click += new System.EventHandler(this.btnDataLoggerRefresh_Click);
             // 
             // btnDataLoggerDelete
             // 
@@ -927,6 +933,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             this.btnDataLoggerDelete.Size = new System.Drawing.Size(80, 60);
             this.btnDataLoggerDelete.Text = "Delete";
             this.btnDataLoggerDelete.UseVisualStyleBackColor = true;
+            this.btnDataLoggerDelete.Click += new System.EventHandler(this.btnDataLoggerDelete_Click);
             // 
             // btnDataLoggerDeleteALL
             // 
@@ -941,6 +948,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             this.btnDataLoggerDeleteALL.Size = new System.Drawing.Size(80, 60);
             this.btnDataLoggerDeleteALL.Text = "Delete all";
             this.btnDataLoggerDeleteALL.UseVisualStyleBackColor = true;
+            this.btnDataLoggerDeleteALL.Click += new System.EventHandler(this.btnDataLoggerDeleteALL_Click);
             // 
             // btnDataLoggerExport
             // 
@@ -955,6 +963,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             this.btnDataLoggerExport.Size = new System.Drawing.Size(80, 60);
             this.btnDataLoggerExport.Text = "Export";
             this.btnDataLoggerExport.UseVisualStyleBackColor = true;
+            this.btnDataLoggerExport.Click += new System.EventHandler(this.btnDataLoggerExport_Click);
             // 
             // splitContainer2
             // 
@@ -963,6 +972,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             this.splitContainer2.Panel1.Controls.Add(this.groupBox5);
             this.splitContainer2.Panel2.Controls.Add(this.tabControl1);
             this.splitContainer2.Panel2.Controls.Add(this.groupBox7);
+            this.splitContainer2.Size = new System.Drawing.Size(1100, 600);
             this.splitContainer2.SplitterDistance = 420;
             // 
             // groupBox5
