@@ -58,9 +58,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // The rounding digits come from the first point of the whole list, not from this
                 // group, so every row shares one precision.
                 l.SubItems.Add(GetValidValue(Math.Round(dataGrp.ElementAt(0).SetValue, contactSWData[0].ActionValueDecimals), contactSWData[0].ActionValueDecimals));
-                var swc = dataGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Closed);
+                var swc = dataGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Open);
                 l.SubItems.Add(swc == null ? "----" : GetValidValue(swc.ActionValue, swc.ActionValueDecimals));
-                var swd = dataGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Open);
+                var swd = dataGrp.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Closed);
                 l.SubItems.Add(swd == null ? "----" : GetValidValue(swd.ActionValue, swd.ActionValueDecimals));
                 // Differential gap is disconnect minus close for the same cycle. For example,
                 // disconnect 10.50 and close 10.20 give 0.30. It is shown as "----" unless both
@@ -143,9 +143,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 {
                     // A missing connect or disconnect point becomes NaN. NaN then carries through
                     // the gap and midpoint values, and GetValidValue shows it as "----".
-                    double ct = rc.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Closed)?.ActionValue ?? double.NaN;
-                    double dt = rc.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Open)?.ActionValue ?? double.NaN;
-                    double sp = rc.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Closed)?.SetValue ?? double.NaN;
+                    double ct = rc.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Open)?.ActionValue ?? double.NaN;
+                    double dt = rc.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Closed)?.ActionValue ?? double.NaN;
+                    double sp = rc.FirstOrDefault(t => t.SWState == Selbera.Comm.Devices.PCB.Task.Types.SwitchStatus.Open)?.SetValue ?? double.NaN;
                     repeatCCDiv.Add(Math.Round(dt - ct, dataGrp.ElementAt(0).ActionValueDecimals));
                     // The set point error for one cycle is the midpoint of the close and
                     // disconnect values minus the set point. For example, (10.2 + 10.5) / 2 - 10 =
