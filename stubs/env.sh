@@ -13,7 +13,7 @@ export SELBERA_USB_DEVICES="${SELBERA_USB_DEVICES:-$STUBS/devices/usb-devices.tx
 # The driver state the pnputil stand-in records and the USB stand-in reads.
 export SELBERA_USB_DRIVERS="${SELBERA_USB_DRIVERS:-${TMPDIR:-/tmp}/selbera-usb-drivers.txt}"
 # The Windows API stand-ins stubs/build.sh builds: kernel32 and user32 for DllImport, System.Management before Mono's GAC.
-[ -f "$STUBS/kernel32/libkernel32.so" ] && [ -f "$STUBS/user32/libuser32.so" ] && [ -f "$STUBS/ptyserial/libptyserial.so" ] && [ -f "$STUBS/namedmutex/libmono-profiler-namedmutex.so" ] && [ -f "$STUBS/System.Management/bin/System.Management.dll" ] || bash "$STUBS/build.sh"
+[ -f "$STUBS/kernel32/libkernel32.so" ] && [ -f "$STUBS/user32/libuser32.so" ] && [ -f "$STUBS/ptyserial/libptyserial.so" ] && [ -f "$STUBS/gdipath/libgdipath.so" ] && [ -f "$STUBS/namedmutex/libmono-profiler-namedmutex.so" ] && [ -f "$STUBS/System.Management/bin/System.Management.dll" ] || bash "$STUBS/build.sh"
 export LD_LIBRARY_PATH="$STUBS/kernel32:$STUBS/user32${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 # A named Mutex seen by every process of the user, as Windows has it (Mono keeps it in its process): see stubs/namedmutex.
 export LD_LIBRARY_PATH="$STUBS/namedmutex:$LD_LIBRARY_PATH"
@@ -23,5 +23,7 @@ export MONO_PATH="$STUBS/System.Management/bin${MONO_PATH:+:$MONO_PATH}"
 export SELBERA_BLE_DEVICES="${SELBERA_BLE_DEVICES:-$STUBS/devices/ble-devices.txt}"
 # Mono's SerialPort sets DTR/RTS on open, which a pty (the simulator's serial side) refuses: see stubs/ptyserial.
 export LD_PRELOAD="$STUBS/ptyserial/libptyserial.so${LD_PRELOAD:+:$LD_PRELOAD}"
+# System.Drawing hands its backslash paths to libgdiplus, which MONO_IOMAP does not reach: see stubs/gdipath.
+export LD_PRELOAD="$STUBS/gdipath/libgdipath.so:$LD_PRELOAD"
 # The wireless receivers the Selbera.HID stand-in lists (one simulator endpoint "127.0.0.1:<port>" a line).
 export SELBERA_HID_DEVICES="${SELBERA_HID_DEVICES:-$STUBS/devices/hid-devices.txt}"

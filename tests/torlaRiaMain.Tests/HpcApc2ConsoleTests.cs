@@ -47,6 +47,8 @@ namespace torlaRiaMain.Tests
         public CardConsole(string family)
         {
             Directory.CreateDirectory(_dir);
+            // Mono's save dialog opens on the Desktop and stops on a message box where the Desktop folder is missing.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_dir, "config"));
             torlaRia.Main.Instrument.iProfile.SetValue("Langs", "Culture", "en-US", GlobalParameters.ProfileFilePath);
             Simulator = new InstrumentSimulator(family);

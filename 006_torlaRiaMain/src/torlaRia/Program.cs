@@ -105,6 +105,7 @@ namespace torlaRia
                 // Cross-thread checks on controls are turned off for the whole process.
                 Control.CheckForIllegalCrossThreadCalls = false;
                 Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+                Application.ThreadException += Application_ThreadException;
                 AppDomain currentDomain = AppDomain.CurrentDomain;
                 currentDomain.UnhandledException += new UnhandledExceptionEventHandler(unhandledException);
                 try
