@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using NPOI.SS.UserModel;
 using Selbera.Comm.Devices.DPCEX;
 using Selbera.Tests;
 using torlaRia.Main;
@@ -181,6 +182,61 @@ namespace torlaRiaMain.Tests
             Assert.Equal(5, data.Items.Count);
             Assert.Equal("-0.097", data.Items[1].SubItems[3].Text);
             DeleteOneThenAll(DataManagerType.QuickTestRecord, ((QuickTestFileInfo)list.Items[0].Tag).ID);
+        }
+
+        [Fact]
+        public void TheConsoleExportsItsFilesAndTasksIntoTheProgramsTemplates()
+        {
+            ProgramFolder.Run(typeof(DpcexConsoleTests), nameof(ExportsInTheProgramFolder));
+        }
+
+        /// <summary>Each export as its Export button calls it, from the file shown (the console writes the table it shows).</summary>
+        private static void ExportsInTheProgramFolder()
+        {
+            using (DpcexConsoleTests t = new DpcexConsoleTests())
+            {
+                Func<string, string> file = name => Path.Combine(t._dir, name);
+                Func<string, string, int, int, string> cell = (name, sheet, row, column) =>
+                {
+                    using (FileStream stream = File.OpenRead(file(name)))
+                        return WorkbookFactory.Create(stream).GetSheet(sheet).GetRow(row).GetCell(column).ToString();
+                };
+
+                t.Refresh("tabLeakTest", t._console.RefreshLeakData, "lstLeakList");
+                t.Shown("lstLeakList", "lstLeakData", false);
+                t.Call("ExportLeakData", file("leak.xls"), t.Find<ListView>("lstLeakList").Items[0].Tag);
+                Assert.Equal("500.000kPa", cell("leak.xls", "BaseInfo", 13, 3));
+                Assert.Equal("499.980", cell("leak.xls", "Certificate", 15, 1));
+
+                t.Refresh("tabPSVTest", t._console.RefreshPSVInfo, "lstPSVList");
+                t.Shown("lstPSVList", "lstPSVData");
+                t.Call("ExportPSVData", file("psv.xls"), t.Find<ListView>("lstPSVList").Items[0].Tag);
+                Assert.Equal("20.000", cell("psv.xls", "Certificate", 13, 1));
+
+                t.Refresh("tabAirTightness", t._console.RefreshATTInfo, "lstATTList");
+                t.Shown("lstATTList", "lstATTData");
+                t.Call("ExportATTData", file("att.xls"), t.Find<ListView>("lstATTList").Items[0].Tag);
+                Assert.Equal("1.594", cell("att.xls", "Certificate", 11, 2));
+
+                t.Refresh("tabQuick", t._console.RefreshQuickTestInfo, "lstQTTestList");
+                ListView points = t.Shown("lstQTTestList", "lstQTTestDataList");
+                t.Call("ExportQuickTestData", file("quick.xls"), t.Find<ListView>("lstQTTestList").Items[0].Tag, points.Tag);
+                Assert.Equal("-0.097", cell("quick.xls", "Certificate", 18, 3));
+
+                t.Refresh("tabSnapShot", () => t.Call("RefreshWorkSnap"), "lstSnapList");
+                Pump(() => t.Find<PictureBox>("picBoxSnap").Image != null);
+                SnapShotFileInfo snapshot = (SnapShotFileInfo)t.Find<ListView>("lstSnapList").Items[0].Tag;
+                t.Call("ExportSnapData", file("snapshot.xls"), snapshot);
+                Assert.Equal(snapshot.Name, cell("snapshot.xls", "BaseInfo", 2, 3));
+
+                t._console.TaskQueryCommon = new TaskQueryCommon(InstrumentCategorys.dicDPCExInstruments);
+                ((ToolStrip)t.Find<Control>("tabInstrument")).Items["tabTask"].PerformClick();
+                new Thread(() => t.Call("DoWorkTask", (object)null)).Start();
+                t.Shown("lstTaskList", "lstTaskFoundData", false);
+                t.Call("ExportTaskData", file("task.xls"), t.Find<ListView>("lstTaskFoundData").Tag);
+                // The as-found figures, frozen in their sheet before the as-left ones take BaseInfo's cells.
+                Assert.Equal(new[] { "0.100 %", "0.038 %" }, new[] { cell("task.xls", "AsFound", 7, 5), cell("task.xls", "AsFound", 8, 5) });
+            }
         }
 
         [Fact]
