@@ -289,7 +289,6 @@ namespace Selbera.Domain.Collector { }
 namespace torlaRia.Main.View { }
 namespace iProfiles { }
 namespace Selbera.Comm.Core.Common { }
-namespace Selbera.Comm.Devices.ATCU { }
 namespace Selbera.Domain.Config { }
 namespace Selbera.Domain.Configuration { }
 namespace Selbera.Domain.DataModel { }
@@ -312,7 +311,6 @@ namespace torlaRia.Main.Driver { }
 namespace torlaRia.Main.Dialog { }
 namespace torlaRia.Main.Instrument.Users { }
 namespace torlaRia.Main.LogicalAlgorithm.Common { }
-namespace Selbera.Comm.Devices.Common { }
 namespace Selbera.Comm.Devices.Exceptions { }
 namespace Xml.Schema.Linq { }
 namespace torlaRia.Main.HelperClasses { }
@@ -320,9 +318,7 @@ namespace Selbera.Comm.Common.HelperProvider { }
 namespace Selbera.Report { }
 namespace Selbera.Comm.Device.Driver { }
 namespace Selbera.Comm.Device.MultiData { }
-namespace Selbera.Comm.Devices.ATCU { }
 namespace Selbera.Config { }
-namespace Selbera.Comm.Devices.DPSEX { }
 namespace Selbera.Comm.Devices.DT4100 { }
 namespace Selbera.Comm.Devices.DT4300 { }
 namespace Selbera.Comm.Devices.DT6 { }
@@ -340,14 +336,12 @@ namespace Selbera.Comm.Buses { }
 namespace Selbera.Comm.USBCdc { }
 namespace Selbera.Comm.Devices.DPC_EX { }
 namespace Selbera.Comm.Common.Communications { }
-namespace MeterERP { }
 namespace torlaRia.Main.Devices { }
 namespace torlaRia.Main.Messaging { }
 namespace Selbera.Comm.CmdHandler { }
 namespace Selbera.Comm.Common.DPI { }
 namespace Selbera.Comm.Device { }
 namespace Selbera.Comm.Devices.Consts { }
-namespace Selbera.Comm.Devices.DPSEX { }
 namespace Selbera.Comm.Devices.PGC2.APC2WithPGC2 { }
 namespace Selbera.Comm.Devices.PGC2.HPCWithPGC2 { }
 namespace Selbera.Comm.Devices.PGC2.NewCommand { }
@@ -360,7 +354,6 @@ namespace SystemEx.Globalization { }
 namespace SystemEx.ICEZip { }
 namespace torlaRia.Main.Advance { }
 namespace torlaRia.Main.Comm.iCommDevice { }
-namespace torlaRia.Main.Common { }
 namespace torlaRia.Main.Common.Btn { }
 namespace torlaRia.Main.Common.Tip { }
 namespace torlaRia.Main.Dal { }
@@ -375,7 +368,6 @@ namespace torlaRia.Main.Instrument.iInstrumentCommon { }
 namespace torlaRia.Main.Instrument.iInstrumentCommon.Message { }
 namespace torlaRia.Main.Instrument.iInstruments.PGC2 { }
 namespace torlaRia.Main.Instrument.iInstrumentSubject { }
-namespace torlaRia.Main.Language { }
 namespace torlaRia.Main.License { }
 namespace torlaRia.Main.MessageManager { }
 namespace torlaRia.Main.Safety { }
@@ -396,11 +388,6 @@ namespace torlaRia.UILib.UserControl.Sheet { }
 namespace torlaRia.UILib.UserControl.Sheet.Data { }
 namespace torlaRia.UILib.UserControl.Window { }
 namespace Aspose.Cells.Charts { }
-namespace Aspose.Cells.Rendering { }
-namespace Selbera.Comm.Resource { }
-namespace Selbera.Domain.Collector { }
-namespace torlaRia.Main.View { }
-namespace Common { }
 namespace Common.Utility { }
 namespace Selbera.Comm.Request { }
 namespace Selbera.Comm.ATCInfo { }
@@ -415,7 +402,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._211 { }
 namespace torlaRia.Main.Instrument.iInstrumentApp._711 { }
 namespace torlaRia.Main.Instrument.iInstrumentApp._111B { }
 namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Report { }
-namespace torlaRia.Main.Data { }
 namespace torlaRia.Main.Log { }
 namespace torlaRia.Basis { }
 namespace torlaRia.Tool { }
@@ -426,7 +412,6 @@ namespace torlaRia.Domain { }
 namespace torlaRia.Utility { }
 namespace SystemEx.Collections.Generic { }
 namespace Selbera.Util { }
-namespace Selbera.Comm.Utilities { }
 namespace Selbera.Comm.Common.Drivers { }
 namespace Selbera.Comm.Common.Modules.Commands { }
 namespace Selbera.Comm.Common.Report { }
@@ -441,18 +426,11 @@ namespace Selbera.Comm.Devices.APC2CTRL.TypeDefine { }
 namespace Selbera.Comm.Devices.ATCU.Task.Serialization.SearchCandition { }
 namespace Selbera.Comm.Devices.ATCU.Task.Serialization.DIInstruments { }
 namespace ATCU.Documenting.Serialization.DITasks { }
-namespace torlaRia.Tools { }
 namespace torlaRia.Main.MyUserControl { }
 namespace torlaRia.Main.MyButtonFrm { }
 namespace torlaRia.Main.Base.ViewObject { }
 namespace torlaRia.Main.SupportParameter { }
 namespace torlaRia.Drawing { }
-namespace Aspose.Cells.Charts { }
-namespace Aspose.Cells.Rendering { }
-namespace Selbera.Comm.Resource { }
-namespace Selbera.Domain.Collector { }
-namespace torlaRia.Main.View { }
-namespace Selbera.Comm.Devices.Consts { }
 namespace Selbera.Comm.Devices.GenericCommand.SCPIBase.Type { }
 namespace Selbera.Comm.Devices.DPG2.Extended { }
 namespace Selbera.Comm.Devices.DPG2.LogInfo { }
@@ -466,11 +444,7 @@ namespace Selbera.Domain.Features.BaseInfo { }
 namespace SystemEx.Selbera.Comm { }
 namespace torlaRia.Main.Localize { }
 namespace torlaRia.Main.Editors { }
-namespace torlaRia.Main.Device { }
 namespace torlaRia.Main.Com { }
-namespace Selbera.Comm.Devices.DPSEX { }
-namespace Selbera.Comm.Devices.CDP { }
-namespace Selbera.Comm.Devices.ATCU { }
 namespace torlaRia.Main.Resource.Languages { }
 namespace torlaRia.Main.UIEx { }
 namespace Selbera.Comm.Communication { }
