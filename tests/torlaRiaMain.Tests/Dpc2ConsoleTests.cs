@@ -22,114 +22,42 @@ using Xunit;
 namespace torlaRiaMain.Tests
 {
     /// <summary>
-    /// The DPC2 console as a click on the scan's card opens it: the simulator (family dpc2 or ddt) as the USB
-    /// instrument of $SELBERA_USB_DEVICES (PID 0x00E2 a DPC2Device, 0x011A a DDTDevice), the iDPC2 the scan builds
-    /// on it and its DPC2Instrument, shown; the profile (culture en-US) in a folder of its own.
-    /// </summary>
-    internal sealed class Dpc2Console : IDisposable
-    {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "dpc2-console-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-        private readonly string _configBefore = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-        private readonly string _usbBefore = Environment.GetEnvironmentVariable("SELBERA_USB_DEVICES");
-        public readonly InstrumentSimulator Simulator;
-        public readonly iDPC2 Instrument;
-        public readonly DPC2Instrument Window;
-
-        public Dpc2Console(string family = "dpc2", params string[] options)
-        {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_dir, "config"));
-            torlaRia.Main.Instrument.iProfile.SetValue("Langs", "Culture", "en-US", GlobalParameters.ProfileFilePath);
-            Simulator = new InstrumentSimulator(family, options);
-            ushort pid = (ushort)(family == "ddt" ? 0x11A : 0xE2);
-            string usb = Path.Combine(_dir, "usb.txt");
-            System.IO.File.WriteAllText(usb, string.Format("2e19 {0:x4} 1-9 127.0.0.1:{1} {2}\n", pid, Simulator.Port, family));
-            Environment.SetEnvironmentVariable("SELBERA_USB_DEVICES", usb);
-            // As iInstrumentBox.ScanUSBInstrumentV2 builds, updates and names the instrument of a card.
-            Instrument = family == "ddt" ? new iDPC2(0x2E19, pid, new DDTDevice(0x2E19, pid, "1-9")) : new iDPC2(0x2E19, pid, new DPC2Device(0x2E19, pid, "1-9"));
-            Assert.True(Instrument.Update());
-            Instrument.CustomName = Instrument.SerialNumber;
-            Window = new DPC2Instrument(Instrument);
-            Window.Show();
-        }
-
-        public string File(string name)
-        {
-            return Path.Combine(_dir, name);
-        }
-
-        public T Find<T>(string name) where T : Control
-        {
-            return (T)Window.Controls.Find(name, true).Single();
-        }
-
-        public object Call(string method, params object[] args)
-        {
-            return typeof(DPC2Instrument).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Window, args);
-        }
-
-        public void Click(string tab)
-        {
-            ((ToolStrip)Find<Control>("tabInstrument")).Items[tab].PerformClick();
-        }
-
-        public IEnumerable<string> Tabs()
-        {
-            return ((ToolStrip)Find<Control>("tabInstrument")).Items.Cast<ToolStripItem>().Select(t => t.Name);
-        }
-
-        /// <summary>A tab opened by a click, its Refresh, then its list once it holds count files.</summary>
-        public ListView Refresh(string tab, string refresh, string list, int count)
-        {
-            Click(tab);
-            Call(refresh);
-            Pump(() => Find<ListView>(list).Items.Count == count);
-            return Find<ListView>(list);
-        }
-
-        /// <summary>The row selected alone, as a click selects it, then the data list once it shows rows.</summary>
-        public ListView Show(string list, int row, string data)
-        {
-            Find<ListView>(list).SelectedItems.Clear();
-            Find<ListView>(list).Items[row].Selected = true;
-            Pump(() => Find<ListView>(data).Items.Count > 0);
-            return Find<ListView>(data);
-        }
-
-        public static string[] Texts(ListViewItem item)
-        {
-            return item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
-        }
-
-        /// <summary>Runs the window's messages (the console's workers show their results through Invoke) until done.</summary>
-        public static void Pump(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 15000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done());
-        }
-
-        public void Dispose()
-        {
-            Window.Close();
-            Window.Dispose();
-            Simulator.Dispose();
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _configBefore);
-            Environment.SetEnvironmentVariable("SELBERA_USB_DEVICES", _usbBefore);
-            Directory.Delete(_dir, true);
-        }
-    }
-
-    /// <summary>
     /// The jobs of 006's DPC2 console (data logger, leak test, snapshot, PSV test, task) against the simulator, and
     /// the rules iDPC2 and the console apply to them.
     /// </summary>
     public class Dpc2ConsoleTests : IDisposable
     {
-        private readonly Dpc2Console _dpc2 = new Dpc2Console();
+        private readonly CardConsole<DPC2Instrument> _dpc2 = new CardConsole<DPC2Instrument>("dpc2");
+
+        private iDPC2 Instrument => (iDPC2)_dpc2.Instrument;
+
+        private static void ClickTab(CardConsole<DPC2Instrument> console, string tab)
+        {
+            ((ToolStrip)console.Find<Control>("tabInstrument")).Items[tab].PerformClick();
+        }
+
+        private static IEnumerable<string> Tabs(CardConsole<DPC2Instrument> console)
+        {
+            return ((ToolStrip)console.Find<Control>("tabInstrument")).Items.Cast<ToolStripItem>().Select(t => t.Name);
+        }
+
+        /// <summary>A tab opened by a click, its Refresh, then its list once it holds count files.</summary>
+        private static ListView Refresh(CardConsole<DPC2Instrument> console, string tab, string refresh, string list, int count)
+        {
+            ClickTab(console, tab);
+            console.Call(refresh);
+            WindowHelpers.Pump(() => console.Find<ListView>(list).Items.Count == count, 15000);
+            return console.Find<ListView>(list);
+        }
+
+        /// <summary>The row selected alone, as a click selects it, then the data list once it shows rows.</summary>
+        private static ListView Show(CardConsole<DPC2Instrument> console, string list, int row, string data)
+        {
+            console.Find<ListView>(list).SelectedItems.Clear();
+            console.Find<ListView>(list).Items[row].Selected = true;
+            WindowHelpers.Pump(() => console.Find<ListView>(data).Items.Count > 0, 15000);
+            return console.Find<ListView>(data);
+        }
 
         public void Dispose()
         {
@@ -139,59 +67,59 @@ namespace torlaRiaMain.Tests
         [Fact]
         public void DataLoggerFilesAreListedAUtf16FileShownWithItsChannelsAndDeleted()
         {
-            ListView list = _dpc2.Refresh("tabDataLogger", "RefreshLogger", "lstLoggingList", 2);
-            Assert.Equal(new[] { "2", "Logger 2", "Li", "2026-12-02 09:30:00", "1s", "00:00:09", "10", "10" }, Dpc2Console.Texts(list.Items[1]));
+            ListView list = Refresh(_dpc2, "tabDataLogger", "RefreshLogger", "lstLoggingList", 2);
+            Assert.Equal(new[] { "2", "Logger 2", "Li", "2026-12-02 09:30:00", "1s", "00:00:09", "10", "10" }, WindowHelpers.Texts(list.Items[1]));
 
             // Logger 2 is UTF-16 with tabs and decimal commas (DecimalSymbolIndex 44).
-            ListView data = _dpc2.Show("lstLoggingList", 1, "lstLoggingData");
+            ListView data = Show(_dpc2, "lstLoggingList", 1, "lstLoggingData");
             Assert.Equal(new[] { "Index", "Time", "P1(0-1000)kPa", "E1(4-20)mA" }, data.Columns.Cast<ColumnHeader>().Select(c => c.Text));
-            Assert.Equal(new[] { "2", "2026-12-02T09:30:01", "212.5", "5.6" }, Dpc2Console.Texts(data.Items[1]));
+            Assert.Equal(new[] { "2", "2026-12-02T09:30:01", "212.5", "5.6" }, WindowHelpers.Texts(data.Items[1]));
 
             DataLoggerFileInfo logger = (DataLoggerFileInfo)list.Items[0].Tag;
-            Assert.True(_dpc2.Instrument.DeleteFileByGuid(logger.JsonLoggerInfo.Guid, DataManagerType.DataLoggerDataManager));
-            Assert.Equal(1, _dpc2.Instrument.GetFileCount(DataManagerType.DataLogger));
-            Assert.True(_dpc2.Instrument.DeleteAllFiles(DataManagerType.DataLoggerDataManager));
-            Assert.Equal(0, _dpc2.Instrument.GetFileCount(DataManagerType.DataLogger));
+            Assert.True(Instrument.DeleteFileByGuid(logger.JsonLoggerInfo.Guid, DataManagerType.DataLoggerDataManager));
+            Assert.Equal(1, Instrument.GetFileCount(DataManagerType.DataLogger));
+            Assert.True(Instrument.DeleteAllFiles(DataManagerType.DataLoggerDataManager));
+            Assert.Equal(0, Instrument.GetFileCount(DataManagerType.DataLogger));
         }
 
         [Fact]
         public void LeakTestsAreListedOneShownWithItsSamplesAndDeleted()
         {
-            ListView list = _dpc2.Refresh("tabLeakTest", "RefreshWorkLeak", "lstLeakList", 2);
-            ListView data = _dpc2.Show("lstLeakList", 1, "lstLeakData");
+            ListView list = Refresh(_dpc2, "tabLeakTest", "RefreshWorkLeak", "lstLeakList", 2);
+            ListView data = Show(_dpc2, "lstLeakList", 1, "lstLeakData");
             Assert.Equal(7, data.Items.Count);
             Assert.Equal("498.5", data.Items[1].SubItems[2].Text);
 
-            Assert.True(_dpc2.Instrument.DeleteFileByGuid(((LeakTestFileInfo)list.Items[0].Tag).Guid, DataManagerType.LeakageTestDataManager));
-            Assert.Equal(1, _dpc2.Instrument.GetFileCount(DataManagerType.LEAKTEST));
-            Assert.True(_dpc2.Instrument.DeleteAllFiles(DataManagerType.LeakageTestDataManager));
-            Assert.Equal(0, _dpc2.Instrument.GetFileCount(DataManagerType.LEAKTEST));
+            Assert.True(Instrument.DeleteFileByGuid(((LeakTestFileInfo)list.Items[0].Tag).Guid, DataManagerType.LeakageTestDataManager));
+            Assert.Equal(1, Instrument.GetFileCount(DataManagerType.LEAKTEST));
+            Assert.True(Instrument.DeleteAllFiles(DataManagerType.LeakageTestDataManager));
+            Assert.Equal(0, Instrument.GetFileCount(DataManagerType.LEAKTEST));
         }
 
         [Fact]
         public void SnapshotsAreListedOneShownAsItsPictureAndDeleted()
         {
-            ListView list = _dpc2.Refresh("tabSnapShot", "RefreshSnapshot", "lstSnapList", 2);
+            ListView list = Refresh(_dpc2, "tabSnapShot", "RefreshSnapshot", "lstSnapList", 2);
             list.Items[0].Selected = true;
-            Dpc2Console.Pump(() => _dpc2.Find<PictureBox>("picBoxSnap").Image != null);
+            WindowHelpers.Pump(() => _dpc2.Find<PictureBox>("picBoxSnap").Image != null, 15000);
             Assert.Equal(1, _dpc2.Find<PictureBox>("picBoxSnap").Image.Width);
 
-            Assert.True(_dpc2.Instrument.DeleteFileByGuid(((SnapShotFileInfo)list.Items[0].Tag).Guid, DataManagerType.SnapShotDataManager));
-            Assert.True(_dpc2.Instrument.DeleteAllFiles(DataManagerType.SnapShotDataManager));
-            Assert.Equal(0, _dpc2.Instrument.GetFileCount(DataManagerType.SnapshotData));
+            Assert.True(Instrument.DeleteFileByGuid(((SnapShotFileInfo)list.Items[0].Tag).Guid, DataManagerType.SnapShotDataManager));
+            Assert.True(Instrument.DeleteAllFiles(DataManagerType.SnapShotDataManager));
+            Assert.Equal(0, Instrument.GetFileCount(DataManagerType.SnapshotData));
         }
 
         [Fact]
         public void PsvTestsAreListedShownWithTheirSamplesAndDeleted()
         {
-            ListView list = _dpc2.Refresh("tabPSVTest", "RefreshPSVTestList", "lstPSVTestList", 1);
-            ListView data = _dpc2.Show("lstPSVTestList", 0, "lstPSVTestData");
+            ListView list = Refresh(_dpc2, "tabPSVTest", "RefreshPSVTestList", "lstPSVTestList", 1);
+            ListView data = Show(_dpc2, "lstPSVTestList", 0, "lstPSVTestData");
             Assert.Equal(20, data.Items.Count);
             Assert.Equal("20", data.Items[1].SubItems[2].Text);
 
-            Assert.True(_dpc2.Instrument.DeleteFileByGuid(((PSVTestFileInfo)list.Items[0].Tag).Guid, DataManagerType.PSVTestData));
-            Assert.Equal(0, _dpc2.Instrument.GetFileCount(DataManagerType.PSVTestData));
-            Assert.True(_dpc2.Instrument.DeleteAllFiles(DataManagerType.PSVTestData));
+            Assert.True(Instrument.DeleteFileByGuid(((PSVTestFileInfo)list.Items[0].Tag).Guid, DataManagerType.PSVTestData));
+            Assert.Equal(0, Instrument.GetFileCount(DataManagerType.PSVTestData));
+            Assert.True(Instrument.DeleteAllFiles(DataManagerType.PSVTestData));
         }
 
         /// <summary>The task tab: the folder tree, a folder's tasks through the filter, a task's results, one
@@ -203,32 +131,32 @@ namespace torlaRiaMain.Tests
             _dpc2.Window.TaskQueryCommon.ConditionList[0] = "1";
             // The window opens on the data logger page with the task tab selected (the designer checks it before it
             // names its page), so the task page shows once another tab was clicked.
-            _dpc2.Click("tabDataLogger");
-            _dpc2.Click("tabTask");
+            ClickTab(_dpc2, "tabDataLogger");
+            ClickTab(_dpc2, "tabTask");
             _dpc2.Call("RefreshTaskDirectory");
             TreeView tree = _dpc2.Find<TreeView>("tvTaskFolders");
-            Dpc2Console.Pump(() => tree.Nodes.Count == 1 && tree.Enabled);
+            WindowHelpers.Pump(() => tree.Nodes.Count == 1 && tree.Enabled, 15000);
             TreeNode lineA = tree.Nodes[0].Nodes[0];
             Assert.Equal(new[] { "Line A", "Line B" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal("Line A bench", lineA.Nodes[0].Text);
 
             tree.SelectedNode = lineA;
-            Dpc2Console.Pump(() => _dpc2.Find<ListView>("lstTaskList").Items.Count == 1);
-            ListView results = _dpc2.Show("lstTaskList", 0, "lstTaskResultHeader");
+            WindowHelpers.Pump(() => _dpc2.Find<ListView>("lstTaskList").Items.Count == 1, 15000);
+            ListView results = Show(_dpc2, "lstTaskList", 0, "lstTaskResultHeader");
             Assert.Equal(2, results.Items.Count);
             // The first result is shown as it is listed: Gauge 1 (0..1000 kPa) reads 1.0 kPa low at 0 kPa going up,
             // -0.10 % of span; the second, when selected, 0.2 kPa low at 500 kPa going up.
             ListView points = _dpc2.Find<ListView>("lstTaskDataResult");
-            Dpc2Console.Pump(() => points.Items.Count == 6);
-            Assert.Equal(new[] { "0.000", "0.000", "-1.000", "-0.10" }, Dpc2Console.Texts(points.Items[0]));
-            _dpc2.Show("lstTaskResultHeader", 1, "lstTaskDataResult");
-            Assert.Equal(new[] { "500.000", "500.000", "499.800", "-0.02" }, Dpc2Console.Texts(points.Items[1]));
+            WindowHelpers.Pump(() => points.Items.Count == 6, 15000);
+            Assert.Equal(new[] { "0.000", "0.000", "-1.000", "-0.10" }, WindowHelpers.Texts(points.Items[0]));
+            Show(_dpc2, "lstTaskResultHeader", 1, "lstTaskDataResult");
+            Assert.Equal(new[] { "500.000", "500.000", "499.800", "-0.02" }, WindowHelpers.Texts(points.Items[1]));
 
             DITTaskHeader task = (DITTaskHeader)_dpc2.Find<ListView>("lstTaskList").Items[0].Tag;
-            Assert.True(_dpc2.Instrument.DeleteTask(task.ID.ToString()));
-            Assert.Equal(2, _dpc2.Instrument.GetAllTaskCount());
-            Assert.True(_dpc2.Instrument.DeleteTaskAll());
-            Assert.Equal(0, _dpc2.Instrument.GetAllTaskCount());
+            Assert.True(Instrument.DeleteTask(task.ID.ToString()));
+            Assert.Equal(2, Instrument.GetAllTaskCount());
+            Assert.True(Instrument.DeleteTaskAll());
+            Assert.Equal(0, Instrument.GetAllTaskCount());
         }
 
         /// <summary>The exports (in the program's folder, where the templates are): leak test, PSV test, snapshot and
@@ -242,29 +170,29 @@ namespace torlaRiaMain.Tests
 
         private static void ExportsInTheProgramFolder()
         {
-            using (Dpc2Console dpc2 = new Dpc2Console())
+            using (CardConsole<DPC2Instrument> dpc2 = new CardConsole<DPC2Instrument>("dpc2"))
             {
-                iDPC2 instrument = dpc2.Instrument;
+                iDPC2 instrument = (iDPC2)dpc2.Instrument;
                 LeakTestFileInfo leak = instrument.GetLeakTestInfos(0, 2)[0];
                 dpc2.Call("ExportLeakData", dpc2.File("leak.xls"), leak, instrument.GetLeakTestStruct(leak));
-                IWorkbook book = Workbook(dpc2.File("leak.xls"));
+                IWorkbook book = WindowHelpers.Workbook(dpc2.File("leak.xls"));
                 Assert.Equal("Leak 1", book.GetSheet("BaseInfo").GetRow(2).GetCell(3).StringCellValue);
                 Assert.Equal("499.25", book.GetSheet("Certificate").GetRow(15).GetCell(2).StringCellValue);
 
                 PSVTestFileInfo psv = instrument.GetPSVTestInfos(0, 1)[0];
                 dpc2.Call("ExportPSVTestData", dpc2.File("psv.xls"), psv, instrument.GetPSVTestStruct(psv));
-                Assert.Equal("300.0000kPa", Workbook(dpc2.File("psv.xls")).GetSheet("BaseInfo").GetRow(13).GetCell(3).StringCellValue);
+                Assert.Equal("300.0000kPa", WindowHelpers.Workbook(dpc2.File("psv.xls")).GetSheet("BaseInfo").GetRow(13).GetCell(3).StringCellValue);
 
-                ListView snapshots = dpc2.Refresh("tabSnapShot", "RefreshSnapshot", "lstSnapList", 2);
+                ListView snapshots = Refresh(dpc2, "tabSnapShot", "RefreshSnapshot", "lstSnapList", 2);
                 snapshots.Items[1].Selected = true;
-                Dpc2Console.Pump(() => dpc2.Find<PictureBox>("picBoxSnap").Image != null);
+                WindowHelpers.Pump(() => dpc2.Find<PictureBox>("picBoxSnap").Image != null, 15000);
                 dpc2.Call("ExportSnapData", dpc2.File("snapshot.xls"), (SnapShotFileInfo)snapshots.Items[1].Tag);
-                Assert.Equal("Snapshot 2", Workbook(dpc2.File("snapshot.xls")).GetSheet("BaseInfo").GetRow(2).GetCell(3).StringCellValue);
+                Assert.Equal("Snapshot 2", WindowHelpers.Workbook(dpc2.File("snapshot.xls")).GetSheet("BaseInfo").GetRow(2).GetCell(3).StringCellValue);
 
                 // Gauge 1's first result: the figures iDPC2.GetTaskCalculate takes from TErrorCalculation.
                 DITTaskHeader gauge = instrument.GetAllTaskHeader(0, 3)[0];
                 dpc2.Call("ExportTaskData", dpc2.File("task.xls"), gauge, instrument.GetTaskResultHeader(gauge.ID.ToString(), 0, 1));
-                ISheet certificate = Workbook(dpc2.File("task.xls")).GetSheet("Certificate1");
+                ISheet certificate = WindowHelpers.Workbook(dpc2.File("task.xls")).GetSheet("Certificate1");
                 Assert.Equal(new[] { "-0.1000 %", "0.2000 %", "0.1000 %", "-0.0800 %" }, Enumerable.Range(11, 4).Select(r => certificate.GetRow(r).GetCell(4).StringCellValue));
 
                 DataLoggerFileInfo logger = instrument.GetDataLoggerInfos(0, 1)[0];
@@ -273,22 +201,17 @@ namespace torlaRiaMain.Tests
             }
         }
 
-        private static IWorkbook Workbook(string path)
-        {
-            using (FileStream stream = File.OpenRead(path))
-                return WorkbookFactory.Create(stream);
-        }
 
         [Fact]
         public void TheConsoleOffersTheTabsItsModelHas()
         {
-            Assert.Equal(new[] { "tabTask", "tabDataLogger", "tabLeakTest", "tabPSVTest", "tabSnapShot" }, _dpc2.Tabs());
-            using (Dpc2Console ddt = new Dpc2Console("ddt"))
-                Assert.Equal(new[] { "tabDataLogger", "tabSnapShot" }, ddt.Tabs());
-            using (Dpc2Console e = new Dpc2Console("dpc2", "model_id=1"))
-                Assert.Equal(new[] { "tabDataLogger", "tabSnapShot" }, e.Tabs());
-            using (Dpc2Console fc = new Dpc2Console("dpc2", "model_id=2"))
-                Assert.Equal(new[] { "tabDataLogger", "tabLeakTest", "tabPSVTest", "tabSnapShot" }, fc.Tabs());
+            Assert.Equal(new[] { "tabTask", "tabDataLogger", "tabLeakTest", "tabPSVTest", "tabSnapShot" }, Tabs(_dpc2));
+            using (CardConsole<DPC2Instrument> ddt = new CardConsole<DPC2Instrument>("ddt"))
+                Assert.Equal(new[] { "tabDataLogger", "tabSnapShot" }, Tabs(ddt));
+            using (CardConsole<DPC2Instrument> e = new CardConsole<DPC2Instrument>("dpc2", "model_id=1"))
+                Assert.Equal(new[] { "tabDataLogger", "tabSnapShot" }, Tabs(e));
+            using (CardConsole<DPC2Instrument> fc = new CardConsole<DPC2Instrument>("dpc2", "model_id=2"))
+                Assert.Equal(new[] { "tabDataLogger", "tabLeakTest", "tabPSVTest", "tabSnapShot" }, Tabs(fc));
         }
 
         /// <summary>Over 100000 records the data list is virtual and the pager turns its pages: row i of page p is
@@ -296,7 +219,7 @@ namespace torlaRiaMain.Tests
         [Fact]
         public void ThePagerTurnsTheVirtualLoggerListByAHundredThousandRecords()
         {
-            _dpc2.Click("tabDataLogger");
+            ClickTab(_dpc2, "tabDataLogger");
             DataLoggerStruct records = new DataLoggerStruct { DataLoggerFileData = new List<DataLoggerFileData>() };
             for (int i = 0; i < 100005; i++)
                 records.DataLoggerFileData.Add(new DataLoggerFileData { ChannelTime = "t" + i, ChnnelDatas = new List<double> { i } });
@@ -312,8 +235,8 @@ namespace torlaRiaMain.Tests
             next.PerformClick();
             next.PerformClick();
             Assert.Equal(2, pager.Page);
-            Assert.Equal(new[] { "100001", "t100000", "100000.000" }, Dpc2Console.Texts(data.Items[0]));
-            Assert.Equal(new[] { "", "", "", "" }, Dpc2Console.Texts(data.Items[5]).Take(4));
+            Assert.Equal(new[] { "100001", "t100000", "100000.000" }, WindowHelpers.Texts(data.Items[0]));
+            Assert.Equal(new[] { "", "", "", "" }, WindowHelpers.Texts(data.Items[5]).Take(4));
             ((Button)pager.Controls["btnPre"]).PerformClick();
             Assert.Equal(1, pager.Page);
             Assert.Equal("1", data.Items[0].Text);
@@ -323,7 +246,7 @@ namespace torlaRiaMain.Tests
         [Fact]
         public void TheTaskFilterKeepsTheCheckedTypesAndTheNewestTasks()
         {
-            List<DITTaskHeader> tasks = _dpc2.Instrument.GetAllTaskHeader(0, 3);
+            List<DITTaskHeader> tasks = Instrument.GetAllTaskHeader(0, 3);
             TaskQueryCommon filter = new TaskQueryCommon(InstrumentCategorys.dicDPC2Instruments);
             _dpc2.Window.TaskQueryCommon = filter;
             Func<string, object> control = name => typeof(TaskQueryCommon).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(filter);
@@ -366,31 +289,31 @@ namespace torlaRiaMain.Tests
             foreach (double[] reading in new[] { new[] { 1.0, 497 }, new[] { 1.0, 499 }, new[] { 0.0, 510 }, new[] { 0.0, 514 } })
                 readings.ResultPoints.Add(new DITResultContactPoint { SwStatus = (DISwitchStatus)(int)reading[0], ActionValue = reading[1], ActionValueDecimal = 2 });
 
-            TaskCalculate low = _dpc2.Instrument.GetTaskCalculate(pressureSwitch, 500, SwitchSetActionType.Low, readings);
+            TaskCalculate low = Instrument.GetTaskCalculate(pressureSwitch, 500, SwitchSetActionType.Low, readings);
             Assert.Equal(1.2, low.SetpointError, 6);
             Assert.Equal(0.4, low.RepeatError, 6);
             Assert.Equal(14, low.Deadband, 6);
             Assert.Equal(4, low.DeadbandError, 6);
-            TaskCalculate high = _dpc2.Instrument.GetTaskCalculate(pressureSwitch, 500, SwitchSetActionType.High, readings);
+            TaskCalculate high = Instrument.GetTaskCalculate(pressureSwitch, 500, SwitchSetActionType.High, readings);
             Assert.Equal(-0.2, high.SetpointError, 6);
             Assert.Equal(0.2, high.RepeatError, 6);
 
             DITResultProcessPointList counted = new DITResultProcessPointList { ResultPoints = new List<DITResultProcessPoint>() };
             counted.ResultPoints.Add(new DITResultProcessPoint { InputValue = 50, OutputValue = 510 });
             counted.ResultPoints.Add(new DITResultProcessPoint { InputValue = 100, OutputValue = 985 });
-            Assert.Equal(-15, _dpc2.Instrument.CalculateMaxError_VolumeTotalizers(10, 1000, counted).SetpointError, 6);
+            Assert.Equal(-15, Instrument.CalculateMaxError_VolumeTotalizers(10, 1000, counted).SetpointError, 6);
         }
 
         [Fact]
         public void AFileGoneFromTheDeviceReadsAsEmptyDataAndCannotBeDeletedAgain()
         {
-            _dpc2.Instrument.DeviceInstance.Policy.RequestTimeOut = 300;
-            LeakTestFileInfo leak = _dpc2.Instrument.GetLeakTestInfos(0, 1)[0];
-            Assert.True(_dpc2.Instrument.DeleteAllFiles(DataManagerType.LeakageTestDataManager));
+            Instrument.DeviceInstance.Policy.RequestTimeOut = 300;
+            LeakTestFileInfo leak = Instrument.GetLeakTestInfos(0, 1)[0];
+            Assert.True(Instrument.DeleteAllFiles(DataManagerType.LeakageTestDataManager));
 
             Assert.Empty(_dpc2.Window.DivideObtainData<LeakTestStruct>(leak, 1024).LeakTestDatas);
-            Assert.Null(_dpc2.Instrument.GetLeakTestStruct(leak).LeakTestDatas);
-            Assert.False(_dpc2.Instrument.DeleteFileByGuid(leak.Guid, DataManagerType.LeakageTestDataManager));
+            Assert.Null(Instrument.GetLeakTestStruct(leak).LeakTestDatas);
+            Assert.False(Instrument.DeleteFileByGuid(leak.Guid, DataManagerType.LeakageTestDataManager));
         }
     }
 }

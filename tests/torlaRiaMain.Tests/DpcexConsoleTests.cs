@@ -59,29 +59,12 @@ namespace torlaRiaMain.Tests
             return (T)_console.Controls.Find(name, true).Single();
         }
 
-        private object Call(string method, params object[] args)
-        {
-            return typeof(DPCEXInstrument).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_console, args);
-        }
-
-        /// <summary>Runs the window's messages (the console's workers show their results through Invoke) until done.</summary>
-        private static void Pump(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 15000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done());
-        }
-
         /// <summary>A tab opened by a click, its list's Refresh, then its files listed.</summary>
         private ListView Refresh(string tab, Action refresh, string list)
         {
             ((ToolStrip)Find<Control>("tabInstrument")).Items[tab].PerformClick();
             refresh();
-            Pump(() => Find<ListView>(list).Items.Count == 2);
+            WindowHelpers.Pump(() => Find<ListView>(list).Items.Count == 2, 15000);
             return Find<ListView>(list);
         }
 
@@ -90,7 +73,7 @@ namespace torlaRiaMain.Tests
         {
             if (select)
                 Find<ListView>(list).Items[0].Selected = true;
-            Pump(() => Find<ListView>(data).Items.Count > 0);
+            WindowHelpers.Pump(() => Find<ListView>(data).Items.Count > 0, 15000);
             return Find<ListView>(data);
         }
 
@@ -129,8 +112,8 @@ namespace torlaRiaMain.Tests
         [Fact]
         public void SnapshotsAreListedTheFirstShownAsAPictureAndDeleted()
         {
-            Refresh("tabSnapShot", () => Call("RefreshWorkSnap"), "lstSnapList");
-            Pump(() => Find<PictureBox>("picBoxSnap").Image != null);
+            Refresh("tabSnapShot", () => WindowHelpers.Call(_console, "RefreshWorkSnap"), "lstSnapList");
+            WindowHelpers.Pump(() => Find<PictureBox>("picBoxSnap").Image != null, 15000);
             Assert.Equal(160, Find<PictureBox>("picBoxSnap").Image.Width);
             DeleteOneThenAll(DataManagerType.Snapshot, ((SnapShotFileInfo)Find<ListView>("lstSnapList").Items[0].Tag).Name);
         }
@@ -142,7 +125,7 @@ namespace torlaRiaMain.Tests
             _console.TaskQueryCommon = new TaskQueryCommon(InstrumentCategorys.dicDPCExInstruments);
             _console.TaskQueryCommon.ConditionList[0] = "3";
             ((ToolStrip)Find<Control>("tabInstrument")).Items["tabTask"].PerformClick();
-            new Thread(() => Call("DoWorkTask", (object)null)).Start();
+            new Thread(() => WindowHelpers.Call(_console, "DoWorkTask", (object)null)).Start();
             ListView found = Shown("lstTaskList", "lstTaskFoundData", false);
             TTask task = (TTask)Find<ListView>("lstTaskList").Items.Cast<ListViewItem>().Single().Tag;
             Assert.Equal("PT-101", task.Name);
@@ -204,36 +187,36 @@ namespace torlaRiaMain.Tests
 
                 t.Refresh("tabLeakTest", t._console.RefreshLeakData, "lstLeakList");
                 t.Shown("lstLeakList", "lstLeakData", false);
-                t.Call("ExportLeakData", file("leak.xls"), t.Find<ListView>("lstLeakList").Items[0].Tag);
+                WindowHelpers.Call(t._console, "ExportLeakData", file("leak.xls"), t.Find<ListView>("lstLeakList").Items[0].Tag);
                 Assert.Equal("500.000kPa", cell("leak.xls", "BaseInfo", 13, 3));
                 Assert.Equal("499.980", cell("leak.xls", "Certificate", 15, 1));
 
                 t.Refresh("tabPSVTest", t._console.RefreshPSVInfo, "lstPSVList");
                 t.Shown("lstPSVList", "lstPSVData");
-                t.Call("ExportPSVData", file("psv.xls"), t.Find<ListView>("lstPSVList").Items[0].Tag);
+                WindowHelpers.Call(t._console, "ExportPSVData", file("psv.xls"), t.Find<ListView>("lstPSVList").Items[0].Tag);
                 Assert.Equal("20.000", cell("psv.xls", "Certificate", 13, 1));
 
                 t.Refresh("tabAirTightness", t._console.RefreshATTInfo, "lstATTList");
                 t.Shown("lstATTList", "lstATTData");
-                t.Call("ExportATTData", file("att.xls"), t.Find<ListView>("lstATTList").Items[0].Tag);
+                WindowHelpers.Call(t._console, "ExportATTData", file("att.xls"), t.Find<ListView>("lstATTList").Items[0].Tag);
                 Assert.Equal("1.594", cell("att.xls", "Certificate", 11, 2));
 
                 t.Refresh("tabQuick", t._console.RefreshQuickTestInfo, "lstQTTestList");
                 ListView points = t.Shown("lstQTTestList", "lstQTTestDataList");
-                t.Call("ExportQuickTestData", file("quick.xls"), t.Find<ListView>("lstQTTestList").Items[0].Tag, points.Tag);
+                WindowHelpers.Call(t._console, "ExportQuickTestData", file("quick.xls"), t.Find<ListView>("lstQTTestList").Items[0].Tag, points.Tag);
                 Assert.Equal("-0.097", cell("quick.xls", "Certificate", 18, 3));
 
-                t.Refresh("tabSnapShot", () => t.Call("RefreshWorkSnap"), "lstSnapList");
-                Pump(() => t.Find<PictureBox>("picBoxSnap").Image != null);
+                t.Refresh("tabSnapShot", () => WindowHelpers.Call(t._console, "RefreshWorkSnap"), "lstSnapList");
+                WindowHelpers.Pump(() => t.Find<PictureBox>("picBoxSnap").Image != null, 15000);
                 SnapShotFileInfo snapshot = (SnapShotFileInfo)t.Find<ListView>("lstSnapList").Items[0].Tag;
-                t.Call("ExportSnapData", file("snapshot.xls"), snapshot);
+                WindowHelpers.Call(t._console, "ExportSnapData", file("snapshot.xls"), snapshot);
                 Assert.Equal(snapshot.Name, cell("snapshot.xls", "BaseInfo", 2, 3));
 
                 t._console.TaskQueryCommon = new TaskQueryCommon(InstrumentCategorys.dicDPCExInstruments);
                 ((ToolStrip)t.Find<Control>("tabInstrument")).Items["tabTask"].PerformClick();
-                new Thread(() => t.Call("DoWorkTask", (object)null)).Start();
+                new Thread(() => WindowHelpers.Call(t._console, "DoWorkTask", (object)null)).Start();
                 t.Shown("lstTaskList", "lstTaskFoundData", false);
-                t.Call("ExportTaskData", file("task.xls"), t.Find<ListView>("lstTaskFoundData").Tag);
+                WindowHelpers.Call(t._console, "ExportTaskData", file("task.xls"), t.Find<ListView>("lstTaskFoundData").Tag);
                 // The as-found figures, frozen in their sheet before the as-left ones take BaseInfo's cells.
                 Assert.Equal(new[] { "0.100 %", "0.038 %" }, new[] { cell("task.xls", "AsFound", 7, 5), cell("task.xls", "AsFound", 8, 5) });
             }
@@ -245,7 +228,7 @@ namespace torlaRiaMain.Tests
             List<TTask> tasks = _instrument.GetTaskCatalogList(InstrumentCategory.DPCEX, 0, 3);
             _console.TaskQueryCommon = new TaskQueryCommon(InstrumentCategorys.dicDPCExInstruments);
             Dictionary<int, string> conditions = _console.TaskQueryCommon.ConditionList;
-            Func<IEnumerable<string>> query = () => ((List<TTask>)Call("GetQueryTaskHeader", tasks)).Select(t => t.Name);
+            Func<IEnumerable<string>> query = () => ((List<TTask>)WindowHelpers.Call(_console, "GetQueryTaskHeader", tasks)).Select(t => t.Name);
 
             Assert.Equal(new[] { "PT-101", "PS-201", "FT-301" }, query());
             conditions[1] = "2026/05/04 00:00:00,2026/05/05 23:59:59";

@@ -193,11 +193,11 @@ namespace torlaRiaMain.Tests
                 using (iDPG3Instrument console = new iDPG3Instrument(gauge))
                 {
                     Assert.NotEqual(IntPtr.Zero, console.Handle);
-                    Call(console, "RefreshLogInfo");
-                    Assert.Equal(files + 1, Field<ListView>(console, "lstLoggerInfo").Items.Count);
-                    Assert.True((bool)Call(console, "RefreshLogData", file));
-                    Assert.Equal(file.DataCounts, Field<List<ReplaceListViewItem>>(console, "listviewItems").Count);
-                    List<PressureData> points = (List<PressureData>)Call(console, "GetPointList");
+                    WindowHelpers.Call(console, "RefreshLogInfo");
+                    Assert.Equal(files + 1, WindowHelpers.Field<ListView>(console, "lstLoggerInfo").Items.Count);
+                    Assert.True((bool)WindowHelpers.Call(console, "RefreshLogData", file));
+                    Assert.Equal(file.DataCounts, WindowHelpers.Field<List<ReplaceListViewItem>>(console, "listviewItems").Count);
+                    List<PressureData> points = (List<PressureData>)WindowHelpers.Call(console, "GetPointList");
                     Assert.Equal(file.DataCounts, points.Count);
                     Assert.All(points, p => Assert.Equal(300.0, p.Pressure, 3));
                     Assert.All(points, p => Assert.InRange(p.Temperature, 22f, 24f));
@@ -210,16 +210,6 @@ namespace torlaRiaMain.Tests
                 Assert.Equal(0, gauge.GetFileCount());
                 gauge.DeviceInstance.Close();
             }
-        }
-
-        private static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
         }
 
         /// <summary>The data logger export's statistics over the rows: "-----" cells are no values, the deviation is the population's.</summary>

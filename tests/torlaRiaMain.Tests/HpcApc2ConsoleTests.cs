@@ -30,145 +30,6 @@ using Xunit;
 namespace torlaRiaMain.Tests
 {
     /// <summary>
-    /// A console as a click on the scan's card opens it: the simulator, the wrapper the scan builds on it (APC2 as the
-    /// USB instrument 0x02F9 of $SELBERA_USB_DEVICES, HPC and LANTAFEN on the network), updated and named, and its
-    /// window, shown; the profile (culture en-US) in a folder of its own. Dialogs the console opens are answered by
-    /// Answer, from a timer that runs in their modal loop.
-    /// </summary>
-    internal sealed class CardConsole<TWindow> : IDisposable where TWindow : Form
-    {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "hpcapc2-console-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-        private readonly string _configBefore = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-        private readonly string _usbBefore = Environment.GetEnvironmentVariable("SELBERA_USB_DEVICES");
-        public readonly InstrumentSimulator Simulator;
-        public readonly iInstrument Instrument;
-        public readonly TWindow Window;
-
-        public CardConsole(string family)
-        {
-            Directory.CreateDirectory(_dir);
-            // Mono's save dialog opens on the Desktop and stops on a message box where the Desktop folder is missing.
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_dir, "config"));
-            torlaRia.Main.Instrument.iProfile.SetValue("Langs", "Culture", "en-US", GlobalParameters.ProfileFilePath);
-            Simulator = new InstrumentSimulator(family);
-            NetworkCommunicationSeting network = new NetworkCommunicationSeting() { IP = "127.0.0.1", Port = Simulator.Port.ToString(), Enabled = true };
-            if (family == "apc2")
-            {
-                System.IO.File.WriteAllText(File("usb.txt"), string.Format("2e19 02f9 1-7 127.0.0.1:{0} APC2\n", Simulator.Port));
-                Environment.SetEnvironmentVariable("SELBERA_USB_DEVICES", File("usb.txt"));
-                Instrument = new iAPCA(0x2E19, 0x2F9, new APC2Device(0x2E19, 0x2F9, "1-7"));
-            }
-            else if (family == "hpc")
-                Instrument = new iHPC(network);
-            else
-                Instrument = new iLANTAFEN(network);
-            Assert.True(Instrument.Update());
-            Instrument.CustomName = Instrument.SerialNumber;
-            Window = (TWindow)Activator.CreateInstance(Instrument.InstrumentType, Instrument);
-            Window.Show();
-        }
-
-        public string File(string name)
-        {
-            return Path.Combine(_dir, name);
-        }
-
-        public T Find<T>(string name) where T : Control
-        {
-            return (T)Window.Controls.Find(name, true).Single();
-        }
-
-        public object Field(string name)
-        {
-            return typeof(TWindow).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Window);
-        }
-
-        public object Call(string method, params object[] args)
-        {
-            return typeof(TWindow).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                .Single(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(Window, args);
-        }
-
-        /// <summary>A ribbon tab clicked: its page shows.</summary>
-        public void Tab(string tab)
-        {
-            ((ToolStripItem)Field(tab)).PerformClick();
-            Application.DoEvents();
-        }
-
-        /// <summary>A button's click handler, as a click runs it.</summary>
-        public void Click(string handler)
-        {
-            Call(handler, Window, EventArgs.Empty);
-        }
-
-        /// <summary>
-        /// Answers the dialogs the next action opens, in order: each is filled in by its set (if any), then the
-        /// button with that text is pressed, as a person does.
-        /// </summary>
-        public static void Answer(Action action, params object[] buttonsAndSets)
-        {
-            Queue<object> answers = new Queue<object>(buttonsAndSets);
-            HashSet<Form> answered = new HashSet<Form>();
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && !answered.Contains(f));
-                    if (dialog == null || answers.Count == 0)
-                        return;
-                    answered.Add(dialog);
-                    string button = (string)answers.Dequeue();
-                    if (answers.Count > 0 && answers.Peek() is Action<Form>)
-                        ((Action<Form>)answers.Dequeue())(dialog);
-                    All(dialog).OfType<Button>().First(b => b.Text == button).PerformClick();
-                };
-                timer.Start();
-                action();
-            }
-            Assert.Empty(answers);
-        }
-
-        public static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control grandchild in All(child))
-                    yield return grandchild;
-            }
-        }
-
-        /// <summary>Runs the window's messages (the consoles' workers show their results through Invoke) until done.</summary>
-        public static void Pump(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 20000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done());
-        }
-
-        public static string[] Texts(ListViewItem item)
-        {
-            return item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
-        }
-
-        public void Dispose()
-        {
-            Window.Close();
-            Window.Dispose();
-            Simulator.Dispose();
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _configBefore);
-            Environment.SetEnvironmentVariable("SELBERA_USB_DEVICES", _usbBefore);
-            Directory.Delete(_dir, true);
-        }
-    }
-
-    /// <summary>
     /// The 811A (APC2) console's jobs through iAPCA and apcaInstrument against the simulator (task folders and
     /// results through the refresh filter, a result's view, delete, delete all, the exports from the category's
     /// template, the breather-valve tab, the result CSV), the HPC console's (tasks, results, data logger) and the
@@ -181,20 +42,20 @@ namespace torlaRiaMain.Tests
         {
             return dialog =>
             {
-                CheckedListBox types = CardConsole<apcaInstrument>.All(dialog).OfType<CheckedListBox>().Single();
+                CheckedListBox types = WindowHelpers.All(dialog).OfType<CheckedListBox>().Single();
                 for (int i = 0; i < types.Items.Count; i++)
                     types.SetItemChecked(i, categories == null || categories.Contains((string)types.Items[i]));
-                CardConsole<apcaInstrument>.All(dialog).OfType<CheckBox>().Single(c => c.Name == "cbLatest").Checked = latest > 0;
+                WindowHelpers.All(dialog).OfType<CheckBox>().Single(c => c.Name == "cbLatest").Checked = latest > 0;
                 if (latest > 0)
-                    CardConsole<apcaInstrument>.All(dialog).OfType<NumericUpDown>().Single().Value = latest;
+                    WindowHelpers.All(dialog).OfType<NumericUpDown>().Single().Value = latest;
             };
         }
 
         private static TreeView Refresh(CardConsole<apcaInstrument> apc2, string[] categories, int latest)
         {
             TreeView tree = apc2.Find<TreeView>("tvTasks");
-            CardConsole<apcaInstrument>.Answer(() => apc2.Click("btnTaskRefresh_Click"), "OK", Filter(categories, latest));
-            CardConsole<apcaInstrument>.Pump(() => tree.Visible && tree.Nodes.Count == 1);
+            WindowHelpers.Answer(() => apc2.Click("btnTaskRefresh_Click"), "OK", Filter(categories, latest));
+            WindowHelpers.Pump(() => tree.Visible && tree.Nodes.Count == 1);
             return tree;
         }
 
@@ -255,8 +116,8 @@ namespace torlaRiaMain.Tests
                 // As found, drifted: off by 1.6 x 0.032 mA x (0.5 x the fraction of span - 0.2, + 0.4 on the way down).
                 ListViewItem[] rows = data.Items.Cast<ListViewItem>().ToArray();
                 Assert.Equal(10, rows.Length);
-                Assert.Equal(new[] { "01", "0", "0", "3.99", "-0.01", "-0.06" }, CardConsole<apcaInstrument>.Texts(rows[0]));
-                Assert.Equal(new[] { "06", "1000", "1000", "20.036", "0.036", "0.23" }, CardConsole<apcaInstrument>.Texts(rows[5]));
+                Assert.Equal(new[] { "01", "0", "0", "3.99", "-0.01", "-0.06" }, WindowHelpers.Texts(rows[0]));
+                Assert.Equal(new[] { "06", "1000", "1000", "20.036", "0.036", "0.23" }, WindowHelpers.Texts(rows[5]));
                 Assert.Equal("0.23%", apc2.Find<Label>("lblData14").Text);
                 Assert.Equal("0.13%", apc2.Find<Label>("lblData15").Text);
 
@@ -266,11 +127,11 @@ namespace torlaRiaMain.Tests
 
                 // Delete: the checked result of the selected task, confirmed; Delete all: every result of the tree.
                 tree.SelectedNode = Node(tree.Nodes, "Pressure switch");
-                CardConsole<apcaInstrument>.Answer(() => apc2.Call("Delete", false), "Yes", "OK");
+                WindowHelpers.Answer(() => apc2.Call("Delete", false), "Yes", "OK");
                 APC2Device device = ((iAPCA)apc2.Instrument).DeviceInstance;
                 Assert.Equal(19, device.GetAllTaskResultCount().Result);
                 Assert.Single(((TaskInfoHeader)tree.SelectedNode.Tag).ResultInfos);
-                CardConsole<apcaInstrument>.Answer(() => apc2.Call("Delete", true), "Yes", "OK");
+                WindowHelpers.Answer(() => apc2.Call("Delete", true), "Yes", "OK");
                 Assert.Equal(0, device.GetAllTaskResultCount().Result);
             }
         }
@@ -293,7 +154,7 @@ namespace torlaRiaMain.Tests
                 // Export all with Excel chosen: a folder a tree folder, a file a result.
                 typeof(apcaInstrument).GetField("suffixName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(apc2.Window, ".xls");
                 apc2.Call("RecursiveExportByTreeNode", tree.Nodes[0], folder);
-                Func<string, IWorkbook> book = name => Workbook(Directory.GetFiles(folder, name + "_AsFound_*.xls", SearchOption.AllDirectories).Single());
+                Func<string, IWorkbook> book = name => WindowHelpers.Workbook(Directory.GetFiles(folder, name + "_AsFound_*.xls", SearchOption.AllDirectories).Single());
                 Dictionary<string, string> templates = new Dictionary<string, string>()
                 {
                     { "Dial gauge", "PressureDialGauge" }, { "Dial gauge (tapping)", "PressureDialGauge-Tapping" },
@@ -317,9 +178,9 @@ namespace torlaRiaMain.Tests
                 // Export of the selected task's checked result, saved where the dialog is told.
                 tree.SelectedNode = Node(tree.Nodes, "Digital gauge");
                 typeof(apcaInstrument).GetField("isOpen", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(apc2.Window, false);
-                CardConsole<apcaInstrument>.Answer(() => apc2.Call("ExportDataBySelectResult", tree.SelectedNode.Tag), "Save",
-                    (Action<Form>)(dialog => CardConsole<apcaInstrument>.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = apc2.File("digital.xls")));
-                Assert.Equal("PressureDigitalGauge", Workbook(apc2.File("digital.xls")).GetSheet("AsResultReport").GetRow(0).GetCell(0).StringCellValue);
+                WindowHelpers.Answer(() => apc2.Call("ExportDataBySelectResult", tree.SelectedNode.Tag), "Save",
+                    (Action<Form>)(dialog => WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = apc2.File("digital.xls")));
+                Assert.Equal("PressureDigitalGauge", WindowHelpers.Workbook(apc2.File("digital.xls")).GetSheet("AsResultReport").GetRow(0).GetCell(0).StringCellValue);
             }
         }
 
@@ -339,29 +200,29 @@ namespace torlaRiaMain.Tests
                 ListView data = apc2.Find<ListView>("lstBreatherValveData");
                 apc2.Tab("tabBreatherValve");
                 apc2.Click("btnBreatherRefresh_Click");
-                CardConsole<apcaInstrument>.Pump(() => records.Items.Count == 2);
-                CardConsole<apcaInstrument>.Pump(() => data.Items.Count == 9);
-                CardConsole<apcaInstrument>.Pump(() => records.Enabled);
-                Assert.Equal(new[] { "1", "BV-2", "Valve 2", "BV0002", "Li", "", "2026-12-02 09:30:00" }, CardConsole<apcaInstrument>.Texts(records.Items[0]));
-                Assert.Equal(new[] { "", "1", "-1.1", "1.1" }, CardConsole<apcaInstrument>.Texts(data.Items[0]));
-                Assert.Equal(new[] { "", "Ave value", "-1.12", "1.12" }, CardConsole<apcaInstrument>.Texts(data.Items[5]));
+                WindowHelpers.Pump(() => records.Items.Count == 2);
+                WindowHelpers.Pump(() => data.Items.Count == 9);
+                WindowHelpers.Pump(() => records.Enabled);
+                Assert.Equal(new[] { "1", "BV-2", "Valve 2", "BV0002", "Li", "", "2026-12-02 09:30:00" }, WindowHelpers.Texts(records.Items[0]));
+                Assert.Equal(new[] { "", "1", "-1.1", "1.1" }, WindowHelpers.Texts(data.Items[0]));
+                Assert.Equal(new[] { "", "Ave value", "-1.12", "1.12" }, WindowHelpers.Texts(data.Items[5]));
 
                 string folder = apc2.File("breather");
                 Directory.CreateDirectory(folder);
                 torlaRia.Main.Instrument.iProfile.SetValue("Globalization", "DefaultDirectory", folder, GlobalParameters.ProfileFilePath);
-                CardConsole<apcaInstrument>.Answer(() => apc2.Click("btnBreatherExportAll_Click"), "OK", "OK");
+                WindowHelpers.Answer(() => apc2.Click("btnBreatherExportAll_Click"), "OK", "OK");
                 string[] files = Directory.GetFiles(folder, "Valve 1_*.xls");
-                ISheet baseInfo = Workbook(files.Single()).GetSheet("BaseInfo");
+                ISheet baseInfo = WindowHelpers.Workbook(files.Single()).GetSheet("BaseInfo");
                 Assert.Equal("Valve 1", baseInfo.GetRow(13).GetCell(1).StringCellValue);
                 Assert.Equal(new[] { 1.0, 1.01, 1.02, 1.03, 1.04 }, Enumerable.Range(1, 5).Select(c => baseInfo.GetRow(1).GetCell(c).NumericCellValue));
                 Assert.Equal(2, Directory.GetFiles(folder, "*.xls").Length);
 
                 APC2Device device = ((iAPCA)apc2.Instrument).DeviceInstance;
                 records.Items[0].Selected = true;
-                CardConsole<apcaInstrument>.Answer(() => apc2.Click("btnBreatherDelete_Click"), "Yes", "OK");
+                WindowHelpers.Answer(() => apc2.Click("btnBreatherDelete_Click"), "Yes", "OK");
                 Assert.Equal(1, device.GetDataCount(Selbera.Comm.Devices.APC2.Data.DataType.BreatherValveData).Result);
                 Assert.Equal(new[] { "Valve 1" }, records.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
-                CardConsole<apcaInstrument>.Answer(() => apc2.Click("btnBreatherDeleteAll_Click"), "Yes", "OK");
+                WindowHelpers.Answer(() => apc2.Click("btnBreatherDeleteAll_Click"), "Yes", "OK");
                 Assert.Equal(0, device.GetDataCount(Selbera.Comm.Devices.APC2.Data.DataType.BreatherValveData).Result);
             }
         }
@@ -381,11 +242,6 @@ namespace torlaRiaMain.Tests
             }
         }
 
-        private static IWorkbook Workbook(string path)
-        {
-            using (FileStream stream = System.IO.File.OpenRead(path))
-                return WorkbookFactory.Create(stream);
-        }
 
         /// <summary>A dial gauge 0-100 kPa, 1 % of span, read up and down over 0, 50, 100 once.</summary>
         private static DIPressureDialGauge DialGauge()
@@ -485,7 +341,7 @@ namespace torlaRiaMain.Tests
             using (CardConsole<hpcInstrument> hpc = new CardConsole<hpcInstrument>("hpc"))
             {
                 ListView tasks = hpc.Find<ListView>("lstTasks");
-                CardConsole<hpcInstrument>.Answer(() => hpc.Click("btnTaskRefresh_Click"), "OK");
+                WindowHelpers.Answer(() => hpc.Click("btnTaskRefresh_Click"), "OK");
                 Assert.Equal(new[] { "Switch PS-3", "Transmitter TT-2", "Gauge PT-1" }, tasks.Items.Cast<ListViewItem>().Select(i => i.Text));
                 tasks.Items[2].Selected = true;
                 ListView results = hpc.Find<ListView>("lstResults");
@@ -493,15 +349,15 @@ namespace torlaRiaMain.Tests
                 Assert.Equal("Gauge PT-1  SN: UUT001  Repeats: 2", hpc.Find<Label>("lblTaskInfo").Text);
                 results.Items[0].Selected = true;
                 ListView cycles = hpc.Find<ListView>("lstResultData");
-                Assert.Equal(new[] { "1", "0", "0.5", "1000", "999.5" }, CardConsole<hpcInstrument>.Texts(cycles.Items[0]));
+                Assert.Equal(new[] { "1", "0", "0.5", "1000", "999.5" }, WindowHelpers.Texts(cycles.Items[0]));
 
-                CardConsole<hpcInstrument>.Answer(() => hpc.Click("btnResultDelete_Click"), "Yes");
+                WindowHelpers.Answer(() => hpc.Click("btnResultDelete_Click"), "Yes");
                 Assert.Single(results.Items.Cast<ListViewItem>());
                 tasks.SelectedItems.Clear();
                 tasks.Items[1].Selected = true;
-                CardConsole<hpcInstrument>.Answer(() => hpc.Click("btnTaskDelete_Click"), "Yes");
+                WindowHelpers.Answer(() => hpc.Click("btnTaskDelete_Click"), "Yes");
                 Assert.Equal(new[] { "Switch PS-3", "Gauge PT-1" }, tasks.Items.Cast<ListViewItem>().Select(i => i.Text));
-                CardConsole<hpcInstrument>.Answer(() => hpc.Click("btnTaskDeleteAll_Click"), "Yes");
+                WindowHelpers.Answer(() => hpc.Click("btnTaskDeleteAll_Click"), "Yes");
                 Assert.Empty(tasks.Items);
 
                 ListView loggers = hpc.Find<ListView>("lstLoggers");
@@ -510,10 +366,10 @@ namespace torlaRiaMain.Tests
                 Assert.Equal(new[] { "Log 1", "Log 2" }, loggers.Items.Cast<ListViewItem>().Select(i => i.Text));
                 loggers.Items[0].Selected = true;
                 Assert.Equal("Interval: 500 ms\nMax: 105  Min: 95  Ave value: 100.1491", hpc.Find<Label>("lblLoggerInfo").Text.Replace("\r", ""));
-                Assert.Equal(new[] { "2", "0.5", "100.499" }, CardConsole<hpcInstrument>.Texts(hpc.Find<ListView>("lstLoggerData").Items[1]));
-                CardConsole<hpcInstrument>.Answer(() => hpc.Click("btnLoggerDelete_Click"), "Yes", "OK");
+                Assert.Equal(new[] { "2", "0.5", "100.499" }, WindowHelpers.Texts(hpc.Find<ListView>("lstLoggerData").Items[1]));
+                WindowHelpers.Answer(() => hpc.Click("btnLoggerDelete_Click"), "Yes", "OK");
                 Assert.Equal(new[] { "Log 2" }, loggers.Items.Cast<ListViewItem>().Select(i => i.Text));
-                CardConsole<hpcInstrument>.Answer(() => hpc.Click("btnLoggerDeleteAll_Click"), "Yes");
+                WindowHelpers.Answer(() => hpc.Click("btnLoggerDeleteAll_Click"), "Yes");
                 Assert.Empty(loggers.Items);
             }
         }
@@ -542,8 +398,8 @@ namespace torlaRiaMain.Tests
                 FileResultItem item = (FileResultItem)daq.Items[0].Tag;
 
                 daq.Items[0].Selected = true;
-                CardConsole<lantafenInstrument>.Answer(() => lantafen.Click("btnSave_Click"), "Save",
-                    (Action<Form>)(dialog => CardConsole<lantafenInstrument>.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = lantafen.File("daq.csv")),
+                WindowHelpers.Answer(() => lantafen.Click("btnSave_Click"), "Save",
+                    (Action<Form>)(dialog => WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = lantafen.File("daq.csv")),
                     "OK");
                 string[] lines = System.IO.File.ReadAllLines(lantafen.File("daq.csv"));
                 Assert.Equal(item.Length, new FileInfo(lantafen.File("daq.csv")).Length);
@@ -551,7 +407,7 @@ namespace torlaRiaMain.Tests
                 Assert.Equal(21, lines.Length);
 
                 daq.Items[0].Selected = true;
-                CardConsole<lantafenInstrument>.Answer(() => lantafen.Click("btnDelete_Click"), "Yes", "OK");
+                WindowHelpers.Answer(() => lantafen.Click("btnDelete_Click"), "Yes", "OK");
                 Assert.Empty(daq.Items);
                 Assert.Equal(0, scanner.GetDAQFilesCount().Result);
             }

@@ -167,8 +167,8 @@ namespace torlaRiaMain.Tests
             // The file dialog gets the chosen file, then the result message is confirmed.
             OnForm("Open", dialog =>
             {
-                AllControls(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Environment.GetEnvironmentVariable("INTEG_SOURCE");
-                AllControls(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Environment.GetEnvironmentVariable("INTEG_SOURCE");
+                WindowHelpers.All(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
                 OnForm("Export all information", Close);
             });
             Invoke(window, "importToolStripMenuItem_Click");
@@ -188,7 +188,7 @@ namespace torlaRiaMain.Tests
             Directory.CreateDirectory(logs);
             File.WriteAllText(logs + "\\Error_2026-01-01.log", "a logged error");
             // FormEntry is not closed: its closing ends the process.
-            OnForm("Save As", dialog => AllControls(dialog).OfType<Button>().First(b => b.Text == "Save").PerformClick());
+            OnForm("Save As", dialog => WindowHelpers.All(dialog).OfType<Button>().First(b => b.Text == "Save").PerformClick());
             Invoke(new FormEntry(), "menuErrorlog_Click");
             string zip = Directory.GetFiles(reports, "Telveria_Land_ErrorLog_" + DateTime.Now.ToString("yyyyMMdd") + "*").Single();
             string extracted = Path.Combine(_dir, "extracted");
@@ -243,11 +243,6 @@ namespace torlaRiaMain.Tests
         private static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
-        }
-
-        private static IEnumerable<Control> AllControls(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
         }
 
         private static List<Form> OpenForms()

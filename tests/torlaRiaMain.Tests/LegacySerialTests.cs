@@ -59,16 +59,6 @@ namespace torlaRiaMain.Tests
             return instrument;
         }
 
-        private static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
         private static List<string> Column(ISheet sheet, int column)
         {
             List<string> cells = new List<string>();
@@ -346,17 +336,17 @@ namespace torlaRiaMain.Tests
             using (apcInstrument console = new apcInstrument(apc))
             {
                 console.Show();
-                Call(console, "LoadTaskData");
-                ListView tasks = Field<ListView>(console, "lstTask");
+                WindowHelpers.Call(console, "LoadTaskData");
+                ListView tasks = WindowHelpers.Field<ListView>(console, "lstTask");
                 Assert.Equal(new[] { "Digital", "Transmitters" }, tasks.Groups.Cast<ListViewGroup>().Select(g => g.Header));
                 Assert.Equal(2, tasks.Groups[0].Items.Count);
 
                 tasks.Groups[0].Items[0].Selected = true;
                 Application.DoEvents();
-                Assert.Equal(10, Field<ListView>(console, "lstTaskDataAsFound").Items.Count);
+                Assert.Equal(10, WindowHelpers.Field<ListView>(console, "lstTaskDataAsFound").Items.Count);
 
                 string file = Path.Combine(dir, "PG-101.xls");
-                Call(console, "ExportDigitalBarometerReport", file, (Selbera.Comm.Data.APC.BPTask)tasks.Groups[0].Items[0].Tag, false);
+                WindowHelpers.Call(console, "ExportDigitalBarometerReport", file, (Selbera.Comm.Data.APC.BPTask)tasks.Groups[0].Items[0].Tag, false);
                 using (FileStream stream = File.OpenRead(file))
                 {
                     IWorkbook book = WorkbookFactory.Create(stream);

@@ -48,16 +48,6 @@ namespace torlaRiaMain.Tests
             _simulator.Dispose();
         }
 
-        internal static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
-        }
-
-        internal static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
         private static ISheet Sheet(string path, string name)
         {
             using (FileStream stream = File.OpenRead(path))
@@ -68,17 +58,17 @@ namespace torlaRiaMain.Tests
         [Fact]
         public void LeakTestRefreshListsItsResultAndViewReadsItsSamples()
         {
-            Assert.True((bool)Call(_console, "WorkLeakExport"));
-            ListViewItem row = Field<ListView>(_console, "lstLeakInfo").Items.Cast<ListViewItem>().Single();
+            Assert.True((bool)WindowHelpers.Call(_console, "WorkLeakExport"));
+            ListViewItem row = WindowHelpers.Field<ListView>(_console, "lstLeakInfo").Items.Cast<ListViewItem>().Single();
             LeakTestFileInfo info = (LeakTestFileInfo)row.Tag;
             Assert.Equal("LEAK-001", row.SubItems[1].Text);
             Assert.Equal((int.Parse(info.ActualCount) * int.Parse(info.WaitTimeSeconds)) + " s", row.SubItems[4].Text);
             Assert.Equal("500.0000kPa", row.SubItems[7].Text);
             Assert.Equal(double.Parse(info.EndP, CultureInfo.InvariantCulture).ToString("F4") + "kPa", row.SubItems[10].Text);
 
-            Call(_console, "RefreshLeakData", info);
-            Assert.Equal(int.Parse(info.ActualCount), Field<ListView>(_console, "lstLeakData").Items.Count);
-            Assert.NotNull(Field<PictureBox>(_console, "picBoxLeak").Image);
+            WindowHelpers.Call(_console, "RefreshLeakData", info);
+            Assert.Equal(int.Parse(info.ActualCount), WindowHelpers.Field<ListView>(_console, "lstLeakData").Items.Count);
+            Assert.NotNull(WindowHelpers.Field<PictureBox>(_console, "picBoxLeak").Image);
         }
 
         /// <summary>Export writes the viewed leak test into the LeakDataLogger template: record, chart and samples.</summary>
@@ -93,13 +83,13 @@ namespace torlaRiaMain.Tests
             using (Pgc2ConsoleTests test = new Pgc2ConsoleTests())
             {
                 iPGC2Instrument console = test._console;
-                Call(console, "WorkLeakExport");
-                ListViewItem row = Field<ListView>(console, "lstLeakInfo").Items[0];
-                Call(console, "RefreshLeakData", row.Tag);
+                WindowHelpers.Call(console, "WorkLeakExport");
+                ListViewItem row = WindowHelpers.Field<ListView>(console, "lstLeakInfo").Items[0];
+                WindowHelpers.Call(console, "RefreshLeakData", row.Tag);
                 string path = Path.Combine(Path.GetTempPath(), "pgc2-leak-" + Guid.NewGuid().ToString("N") + ".xls");
                 try
                 {
-                    Call(console, "ExportLeakData", path, row);
+                    WindowHelpers.Call(console, "ExportLeakData", path, row);
                     LeakTestFileInfo info = (LeakTestFileInfo)row.Tag;
                     Assert.Equal(info.Guid, Sheet(path, "BaseInfo").GetRow(1).GetCell(3).StringCellValue);
                     Assert.Equal("500.0000kPa", Sheet(path, "BaseInfo").GetRow(13).GetCell(3).StringCellValue);
@@ -122,11 +112,11 @@ namespace torlaRiaMain.Tests
         public void QuickTestViewFillsTheTableFromTheWorker()
         {
             QuickTestFileInfo pressureSwitch = _pgc2.GetQuickTestInfos(0, 2)[1];
-            Thread worker = new Thread(() => Call(_console, "RefreshQuickTestData", pressureSwitch));
+            Thread worker = new Thread(() => WindowHelpers.Call(_console, "RefreshQuickTestData", pressureSwitch));
             worker.Start();
             while (!worker.Join(20))
                 Application.DoEvents();
-            ListView table = Field<ListView>(_console, "lstQuickTestData");
+            ListView table = WindowHelpers.Field<ListView>(_console, "lstQuickTestData");
             Assert.Equal(4 + 3, table.Items.Count);
             Assert.Equal("PS-201", table.Items[0].SubItems[1].Text);
             Assert.Equal("0.467kPa", table.Items[2].SubItems[2].Text);
@@ -161,13 +151,13 @@ namespace torlaRiaMain.Tests
             using (Pgc2ConsoleTests test = new Pgc2ConsoleTests())
             {
                 iPGC2Instrument console = test._console;
-                Assert.True((bool)Call(console, "DoworkPSVExport"));
-                PSVTestFileInfo info = (PSVTestFileInfo)Field<ListView>(console, "lstPSVInfo").Items[0].Tag;
+                Assert.True((bool)WindowHelpers.Call(console, "DoworkPSVExport"));
+                PSVTestFileInfo info = (PSVTestFileInfo)WindowHelpers.Field<ListView>(console, "lstPSVInfo").Items[0].Tag;
                 string folder = Path.Combine(Path.GetTempPath(), "pgc2-psv-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(folder);
                 try
                 {
-                    Call(console, "ExportAllPSVTest", false, folder);
+                    WindowHelpers.Call(console, "ExportAllPSVTest", false, folder);
                     string file = Directory.GetFiles(folder).Single();
                     Assert.Contains("PSV-001", file);
                     Assert.Equal("350.000kPa", Sheet(file, "BaseInfo").GetRow(22).GetCell(3).StringCellValue);
@@ -213,7 +203,7 @@ namespace torlaRiaMain.Tests
 
         public void Dispose()
         {
-            Pgc2ConsoleTests.Field<System.Timers.Timer>(_console, "timer1").Stop();
+            WindowHelpers.Field<System.Timers.Timer>(_console, "timer1").Stop();
             _console.Dispose();
             _dps.Dispose();
             _simulator.Dispose();
@@ -221,19 +211,19 @@ namespace torlaRiaMain.Tests
 
         private double Reading()
         {
-            return double.Parse(Pgc2ConsoleTests.Field<Label>(_console, "lblPressure").Text, CultureInfo.InvariantCulture);
+            return double.Parse(WindowHelpers.Field<Label>(_console, "lblPressure").Text, CultureInfo.InvariantCulture);
         }
 
         /// <summary>Refresh all shows the live reading with its unit, the temperature and the module's ranges.</summary>
         [Fact]
         public void RefreshShowsReadingTemperatureAndRanges()
         {
-            Pgc2ConsoleTests.Call(_console, "RefreshUI", new object[] { null });
-            Pgc2ConsoleTests.Field<System.Timers.Timer>(_console, "timer1").Stop();
+            WindowHelpers.Call(_console, "RefreshUI", new object[] { null });
+            WindowHelpers.Field<System.Timers.Timer>(_console, "timer1").Stop();
             Assert.InRange(Reading(), 0.06, 0.18);
-            Assert.Equal("kPa", Pgc2ConsoleTests.Field<Label>(_console, "lblPressureUnit").Text);
-            Assert.InRange(double.Parse(Pgc2ConsoleTests.Field<Label>(_console, "lblTemperature").Text, CultureInfo.InvariantCulture), 22.1, 22.9);
-            ComboBox ranges = Pgc2ConsoleTests.Field<ComboBox>(_console, "cbRangeList");
+            Assert.Equal("kPa", WindowHelpers.Field<Label>(_console, "lblPressureUnit").Text);
+            Assert.InRange(double.Parse(WindowHelpers.Field<Label>(_console, "lblTemperature").Text, CultureInfo.InvariantCulture), 22.1, 22.9);
+            ComboBox ranges = WindowHelpers.Field<ComboBox>(_console, "cbRangeList");
             Assert.Equal(new object[] { "(-100 ~ 500)kPa", "(-100 ~ 1000)kPa" }, ranges.Items.Cast<object>());
             Assert.Equal("(-100 ~ 500)kPa", ranges.SelectedItem);
         }
@@ -242,13 +232,13 @@ namespace torlaRiaMain.Tests
         [Fact]
         public void UnitSettingZeroAndCancel()
         {
-            Pgc2ConsoleTests.Call(_console, "RefreshUI", new object[] { null });
-            Pgc2ConsoleTests.Field<ComboBox>(_console, "cbxPressureUnit").Text = "bar";
-            Pgc2ConsoleTests.Call(_console, "SaveConfigs", new object[] { null });
-            Pgc2ConsoleTests.Field<System.Timers.Timer>(_console, "timer1").Stop();
-            Assert.Equal("bar", Pgc2ConsoleTests.Field<Label>(_console, "lblPressureUnit").Text);
+            WindowHelpers.Call(_console, "RefreshUI", new object[] { null });
+            WindowHelpers.Field<ComboBox>(_console, "cbxPressureUnit").Text = "bar";
+            WindowHelpers.Call(_console, "SaveConfigs", new object[] { null });
+            WindowHelpers.Field<System.Timers.Timer>(_console, "timer1").Stop();
+            Assert.Equal("bar", WindowHelpers.Field<Label>(_console, "lblPressureUnit").Text);
             Assert.InRange(Reading(), 0.0006, 0.0018);
-            Assert.Equal("(-1 ~ 5)bar", Pgc2ConsoleTests.Field<ComboBox>(_console, "cbRangeList").SelectedItem);
+            Assert.Equal("(-1 ~ 5)bar", WindowHelpers.Field<ComboBox>(_console, "cbRangeList").SelectedItem);
 
             Assert.True(_dps.SetZeroFunction());
             Assert.InRange(_dps.GetPressureStruct().Value, -0.0002, 0.0002);
@@ -263,7 +253,7 @@ namespace torlaRiaMain.Tests
             _console.IsOnline = true;
             _simulator.Dispose();
             Assert.ThrowsAny<Exception>(() => _dps.GetPressureStruct());
-            Pgc2ConsoleTests.Call(_console, "Timer1_Elapsed", null, null);
+            WindowHelpers.Call(_console, "Timer1_Elapsed", null, null);
             Assert.False(_console.IsOnline);
             Assert.False(_dps.IsExist());
         }

@@ -80,33 +80,7 @@ namespace torlaRiaMain.Tests
 
         private T Field<T>(string name)
         {
-            return (T)_console.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(_console);
-        }
-
-        /// <summary>
-        /// Until done: runs the window's messages (the results' worker shows them through Invoke), or only waits (the
-        /// data logger's worker sets the controls itself, which Mono's windowing does not take from two threads at once).
-        /// </summary>
-        private static void Pump(Func<bool> done, bool messages = true)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 20000)
-            {
-                if (messages)
-                    Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done());
-        }
-
-        private static IEnumerable<Control> All(Control control)
-        {
-            foreach (Control child in control.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in All(child))
-                    yield return grandChild;
-            }
+            return WindowHelpers.Field<T>(_console, name);
         }
 
         /// <summary>
@@ -126,10 +100,10 @@ namespace torlaRiaMain.Tests
                             continue;
                         if (form is PCBTaskRefreshConfig dialog)
                             filter?.Invoke(dialog);
-                        ComboBox fileName = All(form).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                        ComboBox fileName = WindowHelpers.All(form).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
                         if (fileName != null)
                             fileName.Text = saveAs;
-                        All(form).OfType<Button>().Where(b => new[] { "OK", "Save", "Yes" }.Contains(b.Text)).OrderByDescending(b => b.Text == "Yes").First().PerformClick();
+                        WindowHelpers.All(form).OfType<Button>().Where(b => new[] { "OK", "Save", "Yes" }.Contains(b.Text)).OrderByDescending(b => b.Text == "Yes").First().PerformClick();
                     }
                 };
                 timer.Start();
@@ -141,7 +115,7 @@ namespace torlaRiaMain.Tests
         private TreeView Refresh(Action<PCBTaskRefreshConfig> filter = null)
         {
             Answering(() => Find<Button>("btnTaskRefresh").PerformClick(), filter ?? (dialog => { }));
-            Pump(() => Find<Control>("tabPanelTask").Enabled);
+            WindowHelpers.Pump(() => Find<Control>("tabPanelTask").Enabled);
             return Find<TreeView>("tvTasks");
         }
 
@@ -197,12 +171,6 @@ namespace torlaRiaMain.Tests
         private static double Number(string text)
         {
             return double.Parse(new string(text.TakeWhile(c => char.IsDigit(c) || c == '.' || c == '-').ToArray()), CultureInfo.InvariantCulture);
-        }
-
-        private static IWorkbook Workbook(string path)
-        {
-            using (FileStream stream = File.OpenRead(path))
-                return WorkbookFactory.Create(stream);
         }
 
         private static string[] Row(ISheet sheet, int row)
@@ -323,7 +291,7 @@ namespace torlaRiaMain.Tests
             string xls = Path.Combine(_dir, "TI-3.xls");
             Answering(() => Find<Button>("btnTaskExport").PerformClick(), saveAs: xls);
 
-            ISheet report = Workbook(xls).GetSheet("Report");
+            ISheet report = WindowHelpers.Workbook(xls).GetSheet("Report");
             Assert.Equal(new[] { "Type", "Bimetallic thermometer", "Name", Find<Label>("lblReferNameR").Text }, Row(report, 1));
             Assert.Equal(new[] { "Name", "TI-3" }, Row(report, 2).Take(2));
             List<ListViewItem> points = shown.Where(r => r.Group?.Tag?.ToString().StartsWith("ProcessCycle") == true).ToList();
@@ -394,7 +362,7 @@ namespace torlaRiaMain.Tests
             Assert.Equal(new[] { "Curve 1", "Curve 2" }, curves.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
 
             curves.Items[0].Selected = true;
-            Pump(() => Find<PictureBox>("pictureBox1").Image != null && curves.Enabled, false);
+            WindowHelpers.Pump(() => Find<PictureBox>("pictureBox1").Image != null && curves.Enabled, messages: false);
             ListView samples = Find<ListView>("lstDataLoggerResult");
             Assert.Equal(new[] { "NO.", "Time(s)", "SetPoint(C)", "Temperature(C)" }, samples.Columns.Cast<ColumnHeader>().Take(4).Select(c => c.Text));
             Assert.Equal(51, samples.Items.Count);
@@ -402,7 +370,7 @@ namespace torlaRiaMain.Tests
 
             string xls = Path.Combine(_dir, "curve.xls");
             Answering(() => Find<Button>("btnDataLoggerExport").PerformClick(), saveAs: xls);
-            IWorkbook book = Workbook(xls);
+            IWorkbook book = WindowHelpers.Workbook(xls);
             ISheet detail = book.GetSheet("Detail");
             Assert.Equal(new[] { "--", "Curve 1" }, Row(detail, 2).Take(2));
             Assert.Equal(new[] { "NO.", "Time(s)", "SetPoint(C)", "Temperature(C)" }, Row(detail, 3));

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using NPOI.SS.UserModel;
+using Xunit;
+
+namespace torlaRiaMain.Tests
+{
+    /// <summary>
+    /// What the console tests do to a window as a person would, and read back from it: its messages run until a
+    /// result shows, its dialogs answered, its controls and list rows read, a handler or field reached by name, an
+    /// exported workbook opened.
+    /// </summary>
+    internal static class WindowHelpers
+    {
+        /// <summary>
+        /// Until done: runs the window's messages (the consoles' workers show their results through Invoke), or only
+        /// waits where messages is false (a worker that sets the controls itself, which Mono's windowing does not take
+        /// from two threads at once).
+        /// </summary>
+        public static void Pump(Func<bool> done, int milliseconds = 20000, bool messages = true)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < milliseconds)
+            {
+                if (messages)
+                    Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// Answers the dialogs the next action opens, in order: each is filled in by its set (if any), then the
+        /// button with that text is pressed, as a person does.
+        /// </summary>
+        public static void Answer(Action action, params object[] buttonsAndSets)
+        {
+            Queue<object> answers = new Queue<object>(buttonsAndSets);
+            HashSet<Form> answered = new HashSet<Form>();
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && !answered.Contains(f));
+                    if (dialog == null || answers.Count == 0)
+                        return;
+                    answered.Add(dialog);
+                    string button = (string)answers.Dequeue();
+                    if (answers.Count > 0 && answers.Peek() is Action<Form>)
+                        ((Action<Form>)answers.Dequeue())(dialog);
+                    All(dialog).OfType<Button>().First(b => b.Text == button).PerformClick();
+                };
+                timer.Start();
+                action();
+            }
+            Assert.Empty(answers);
+        }
+
+        public static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandchild in All(child))
+                    yield return grandchild;
+            }
+        }
+
+        public static string[] Texts(ListViewItem item)
+        {
+            return item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
+        }
+
+        /// <summary>The method of target's class by its name and number of parameters, public or not, called.</summary>
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .Single(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        public static IWorkbook Workbook(string path)
+        {
+            using (FileStream stream = File.OpenRead(path))
+                return WorkbookFactory.Create(stream);
+        }
+    }
+}
