@@ -80,6 +80,37 @@ namespace torlaRia.Main.Instrument
         {
             return value.ToString(CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// A "value:unit" read as PressureValue and PressureUnit; empty when the reply lacks them.
+        /// </summary>
+        private PressureStruct ReadValue(string command)
+        {
+            string[] f = Read(command);
+            PressureStruct ps = new PressureStruct();
+            if (f != null && f.Length >= 2)
+            {
+                ps.PressureValue = ToFloat(f[0]);
+                ps.PressureUnit = f[1];
+            }
+            return ps;
+        }
+
+        /// <summary>
+        /// A "lower:upper:unit" read as PressureLower, PressureUpper and PressureUnit; empty when the reply lacks them.
+        /// </summary>
+        private PressureStruct ReadLimits(string command)
+        {
+            string[] f = Read(command);
+            PressureStruct ps = new PressureStruct();
+            if (f != null && f.Length >= 3)
+            {
+                ps.PressureLower = ToFloat(f[0]);
+                ps.PressureUpper = ToFloat(f[1]);
+                ps.PressureUnit = f[2];
+            }
+            return ps;
+        }
         #endregion
 
         public override bool Update()
@@ -105,27 +136,12 @@ namespace torlaRia.Main.Instrument
         /// </summary>
         public PressureStruct GetPressureData()
         {
-            string[] f = Read("OPRES");
-            PressureStruct ps = new PressureStruct();
-            if (f != null && f.Length >= 2)
-            {
-                ps.PressureValue = ToFloat(f[0]);
-                ps.PressureUnit = f[1];
-            }
-            return ps;
+            return ReadValue("OPRES");
         }
 
         public PressureStruct GetPeakData()
         {
-            string[] f = Read("OPEAK");
-            PressureStruct ps = new PressureStruct();
-            if (f != null && f.Length >= 3)
-            {
-                ps.PressureLower = ToFloat(f[0]);
-                ps.PressureUpper = ToFloat(f[1]);
-                ps.PressureUnit = f[2];
-            }
-            return ps;
+            return ReadLimits("OPEAK");
         }
 
         public bool ResetPeakData()
@@ -151,14 +167,7 @@ namespace torlaRia.Main.Instrument
 
         public PressureStruct GetTareData()
         {
-            string[] f = Read("OTARE");
-            PressureStruct ps = new PressureStruct();
-            if (f != null && f.Length >= 2)
-            {
-                ps.PressureValue = ToFloat(f[0]);
-                ps.PressureUnit = f[1];
-            }
-            return ps;
+            return ReadValue("OTARE");
         }
 
         public bool SetTareData(PressureStruct tare)
@@ -168,15 +177,7 @@ namespace torlaRia.Main.Instrument
 
         public PressureStruct GetAlarmData()
         {
-            string[] f = Read("OALARM");
-            PressureStruct ps = new PressureStruct();
-            if (f != null && f.Length >= 3)
-            {
-                ps.PressureLower = ToFloat(f[0]);
-                ps.PressureUpper = ToFloat(f[1]);
-                ps.PressureUnit = f[2];
-            }
-            return ps;
+            return ReadLimits("OALARM");
         }
 
         public bool SetAlarmData(PressureStruct alarm)
