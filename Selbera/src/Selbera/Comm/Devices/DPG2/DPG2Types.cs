@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using Selbera.Comm.Data.Common;
-using Selbera.Domain;
 using Selbera.Domain.Mechanics;
 using Selbera.Domain.Thermology;
 
@@ -202,29 +200,5 @@ namespace Selbera.Comm.Devices.DPG2
     {
         public DataloggerFileInfo DataLoggerFileInfo;
         public DataloggerFileData DataLoggerFileData;
-    }
-
-    /// <summary>
-    /// The gauges' pressure unit table: a unit index of the serial instruments (torlaRia's PRESUnit) is a
-    /// position in Items.
-    /// </summary>
-    public static class UnitCollection
-    {
-        public static readonly Unit[] Items = new Unit[]
-        {
-            PressureUnit.Pa, PressureUnit.kPa, PressureUnit.MPa, PressureUnit.psi, PressureUnit.bar, PressureUnit.mbar,
-            PressureUnit.inHg, PressureUnit.mmHg, PressureUnit.inH2O, PressureUnit.mmH2O, PressureUnit.kg_cm2
-        };
-
-        /// <summary>The index of the unit named (name, symbol or alias), -1 when the table has none.</summary>
-        public static int GetUnitIndex(string unit)
-        {
-            return Array.IndexOf(Items, Unit.Parse(unit));
-        }
-
-        public static double Convert(double value, int sourceIndex, int destIndex)
-        {
-            return UnitConverter.Transfer(value, Items[sourceIndex], Items[destIndex]);
-        }
     }
 }
