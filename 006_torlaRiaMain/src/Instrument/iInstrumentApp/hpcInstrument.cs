@@ -57,14 +57,26 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             lblTaskInfo.Text = string.Empty;
             if (conditions == null)
                 return;
-            this.Cursor = Cursors.WaitCursor;
             toolStripStatusLabel1.Text = iResource.GetString("Refreshing");
-            try
+            Read(() =>
             {
                 foreach (DIInstrumentBriefInfo brief in hpc.GetQueryInstrument(conditions))
                 {
                     lstTasks.Items.Add(new ListViewItem(new string[] { brief.Name, brief.Category.ToString() }) { Tag = brief });
                 }
+            });
+            toolStripStatusLabel1.Text = iResource.GetString("Ready");
+        }
+
+        /// <summary>
+        /// 经 hpc 读取：读取期间显示等待光标，异常只记入日志，读完（成功与否）都关闭设备
+        /// </summary>
+        private void Read(Action read)
+        {
+            this.Cursor = Cursors.WaitCursor;
+            try
+            {
+                read();
             }
             catch (Exception ex)
             {
@@ -73,7 +85,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             finally
             {
                 hpc.Close();
-                toolStripStatusLabel1.Text = iResource.GetString("Ready");
                 this.Cursor = Cursors.Arrow;
             }
         }
@@ -89,8 +100,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             if (lstTasks.SelectedItems.Count == 0)
                 return;
             DIInstrumentBriefInfo brief = (DIInstrumentBriefInfo)lstTasks.SelectedItems[0].Tag;
-            this.Cursor = Cursors.WaitCursor;
-            try
+            Read(() =>
             {
                 DIInstrument instrument = hpc.GetTaskInstrument(brief.InstrumentID);
                 lblTaskInfo.Text = instrument == null ? string.Empty :
@@ -101,16 +111,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         header.ExecuteDateTime.ToString("yyyy-MM-dd HH:mm:ss"), header.IsPassed.ToString() }) { Tag = header });
                 }
                 ShowTypeControl(brief.Category);
-            }
-            catch (Exception ex)
-            {
-                LogWrapper.Exception(ex);
-            }
-            finally
-            {
-                hpc.Close();
-                this.Cursor = Cursors.Arrow;
-            }
+            });
         }
 
         /// <summary>
@@ -149,8 +150,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             if (lstResults.SelectedItems.Count == 0)
                 return;
             DITestResultInfoHeader header = (DITestResultInfoHeader)lstResults.SelectedItems[0].Tag;
-            this.Cursor = Cursors.WaitCursor;
-            try
+            Read(() =>
             {
                 DITestResultInfo result = hpc.GetInstrumentResult(header.Id);
                 if (result != null && result.ProcessDatas != null)
@@ -166,16 +166,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         }
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                LogWrapper.Exception(ex);
-            }
-            finally
-            {
-                hpc.Close();
-                this.Cursor = Cursors.Arrow;
-            }
+            });
         }
 
         private static string Value(float[] values, int index)
@@ -262,8 +253,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             lstLoggers.Items.Clear();
             lstLoggerData.Items.Clear();
             lblLoggerInfo.Text = string.Empty;
-            this.Cursor = Cursors.WaitCursor;
-            try
+            Read(() =>
             {
                 int count = hpc.GetDataLoggerCount();
                 if (count > 0)
@@ -274,16 +264,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                             brief.StartTime.ToString("yyyy-MM-dd HH:mm:ss"), brief.EndTime.ToString("yyyy-MM-dd HH:mm:ss") }) { Tag = brief });
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                LogWrapper.Exception(ex);
-            }
-            finally
-            {
-                hpc.Close();
-                this.Cursor = Cursors.Arrow;
-            }
+            });
         }
 
         /// <summary>
@@ -295,8 +276,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             if (lstLoggers.SelectedItems.Count == 0)
                 return;
             LoggerSqliteBriefInfo brief = (LoggerSqliteBriefInfo)lstLoggers.SelectedItems[0].Tag;
-            this.Cursor = Cursors.WaitCursor;
-            try
+            Read(() =>
             {
                 LoggerInfo info = hpc.GetDataLoggerInfo(brief.Guid);
                 StatisticsDataToSave statistics = hpc.GetStatisticsData(brief.Guid);
@@ -308,16 +288,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lstLoggerData.Items.Add(new ListViewItem(new string[] { (i + 1).ToString(), (i * info.Interval / 1000.0).ToString(CultureInfo.CurrentCulture),
                         values[i].ToString(CultureInfo.CurrentCulture) }));
                 }
-            }
-            catch (Exception ex)
-            {
-                LogWrapper.Exception(ex);
-            }
-            finally
-            {
-                hpc.Close();
-                this.Cursor = Cursors.Arrow;
-            }
+            });
         }
 
         private void btnLoggerDelete_Click(object sender, EventArgs e)
