@@ -6,7 +6,6 @@ using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
 using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
 using Selbera.Comm.Devices.ATCU;
 using Selbera.Comm.Devices.PCB.Task.Serialization;
-using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
 using Selbera.Comm.Devices.PCB.Task.Types;
 using Selbera.Domain.Common.Utilities;
 using Selbera.Util.Schema;

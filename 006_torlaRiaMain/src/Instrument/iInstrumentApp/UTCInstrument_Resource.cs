@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Selbera.Comm.Devices.PCB.Task.Types;
 using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
 using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
-using Selbera.Comm.Devices.PCB.Task.Serialization.DIResults;
 
 namespace torlaRia.Main.Instrument.iInstrumentApp
 {

@@ -30,7 +30,6 @@ using BasicElement.Common.Event;
 using ContactExecution.Entity.Event;
 using Selbera.Comm.Devices.PCB.Task.Types;
 using Selbera.Comm.Devices.ATCU.Task;
-using Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments;
 using ContactExecution.UI.UIServices.Views;
 using Selbera.Comm.Devices.DPC2;
 using Selbera.Comm.Devices.ATCU.Task.Services.DeviceVerify;
