@@ -85,39 +85,12 @@ namespace torlaRia.Main.Instrument
         /// </summary>
         public string SendCommand(string command, string flag, int retryCount, int interval = 100)
         {
-            lock (sync)
-            {
-                StringBuilder reply = new StringBuilder();
-                try
-                {
-                    Open();
-                    port.DiscardInBuffer();
-                    port.Write(command + "\0");
-                    int empty = 0;
-                    while (empty < retryCount)
-                    {
-                        Thread.Sleep(interval);
-                        string part = port.ReadExisting();
-                        if (part.Length == 0)
-                        {
-                            empty++;
-                            continue;
-                        }
-                        empty = 0;
-                        reply.Append(part);
-                        if (reply.ToString().Contains(flag))
-                            break;
-                    }
-                }
-                catch (Exception ex)
-                {
-                    LogWrapper.Exception(ex);
-                }
-                string text = reply.ToString();
-                if (!string.IsNullOrEmpty(DiscardString))
-                    text = text.Replace(DiscardString, string.Empty);
-                return text;
-            }
+            List<byte> reply = Exchange(Latin1.GetBytes(command + "\0"), retryCount, interval,
+                data => Latin1.GetString(data.ToArray()).Contains(flag));
+            string text = Latin1.GetString(reply.ToArray());
+            if (!string.IsNullOrEmpty(DiscardString))
+                text = text.Replace(DiscardString, string.Empty);
+            return text;
         }
 
         /// <summary>
@@ -136,7 +109,7 @@ namespace torlaRia.Main.Instrument
         /// </summary>
         public byte[] SendTelegram(string command, int retryCount)
         {
-            return Exchange(Latin1.GetBytes(command + "\0"), retryCount);
+            return ExchangeTelegram(Latin1.GetBytes(command + "\0"), retryCount);
         }
 
         /// <summary>
@@ -145,17 +118,44 @@ namespace torlaRia.Main.Instrument
         /// </summary>
         public CDatagram SendTelegram(CTelegram telegram, int retryCount)
         {
-            byte[] frame = Exchange(telegram.ToBytes(), retryCount);
+            byte[] frame = ExchangeTelegram(telegram.ToBytes(), retryCount);
             if (frame == null)
                 throw new TimeoutException("No telegram from " + PortName);
             return CDatagram.Parse(frame);
         }
 
         /// <summary>
-        /// Writes the request and reads one telegram: the start mark, a 10-byte header whose bytes
-        /// 7-8 give the payload length (big-endian), the payload and the end mark.
+        /// Writes the request and reads one telegram; null when no whole telegram came.
         /// </summary>
-        private byte[] Exchange(byte[] request, int retryCount, int interval = 100)
+        private byte[] ExchangeTelegram(byte[] request, int retryCount)
+        {
+            List<byte> data = Exchange(request, retryCount, 100, reply => TelegramLength(reply) >= 0);
+            int total = TelegramLength(data);
+            return total < 0 ? null : data.GetRange(0, total).ToArray();
+        }
+
+        /// <summary>
+        /// The length of the telegram data begins with once it is whole, else -1: the start mark, a 10-byte
+        /// header whose bytes 7-8 give the payload length (big-endian), the payload and the end mark. Bytes before
+        /// the start mark (e.g. an echo) are dropped from data.
+        /// </summary>
+        private static int TelegramLength(List<byte> data)
+        {
+            int start = CTelegram.IndexOfStart(data);
+            if (start > 0)
+                data.RemoveRange(0, start);
+            if (start < 0 || data.Count < CTelegram.HeaderLength)
+                return -1;
+            int total = CTelegram.HeaderLength + ((data[7] << 8) | data[8]) + 4;
+            return data.Count >= total ? total : -1;
+        }
+
+        /// <summary>
+        /// Writes the request and reads until done holds for what came. Reading stops after retryCount
+        /// reads in a row that bring nothing, each after interval milliseconds. Returns what was read,
+        /// also when the port failed.
+        /// </summary>
+        private List<byte> Exchange(byte[] request, int retryCount, int interval, Func<List<byte>, bool> done)
         {
             lock (sync)
             {
@@ -180,23 +180,15 @@ namespace torlaRia.Main.Instrument
                         int read = port.Read(buffer, 0, count);
                         for (int i = 0; i < read; i++)
                             data.Add(buffer[i]);
-                        // Bytes before the start mark (e.g. an echo) are dropped.
-                        int start = CTelegram.IndexOfStart(data);
-                        if (start > 0)
-                            data.RemoveRange(0, start);
-                        if (start >= 0 && data.Count >= CTelegram.HeaderLength)
-                        {
-                            int total = CTelegram.HeaderLength + ((data[7] << 8) | data[8]) + 4;
-                            if (data.Count >= total)
-                                return data.GetRange(0, total).ToArray();
-                        }
+                        if (done(data))
+                            break;
                     }
                 }
                 catch (Exception ex)
                 {
                     LogWrapper.Exception(ex);
                 }
-                return null;
+                return data;
             }
         }
 
