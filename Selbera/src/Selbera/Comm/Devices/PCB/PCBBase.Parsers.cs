@@ -209,13 +209,10 @@ namespace Selbera.Comm.Devices
             {
                 Sensor sensor;
                 ok = Parsers.TryParseSensor(returnValue, out sensor);
-                string[] record = returnValue[0].Trim().Split(COMMA);
-                if (!ok && record.Length == 2)
-                {
-                    // A data record (GetApplicationDatas): "<base64>,<CRC-16>".
-                    sensor = new Sensor() { SensorBase64 = record[0], SensorCRC16 = record[1] };
-                    ok = true;
-                }
+                string record = returnValue[0].Trim();
+                // A data record (GetApplicationDatas): "<base64>,<CRC-16>", read as the certificate's.
+                if (!ok && record.Split(COMMA).Length == 2)
+                    ok = Parsers.TryParseSensorCertificate(new[] { record }, out sensor);
                 value = sensor;
             }
             else if (type == typeof(ExternalSensorState))
