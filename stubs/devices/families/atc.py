@@ -15,8 +15,8 @@ import struct
 import scpi
 import wire
 from lag import Lag
-from records import DataLogger, Store, condition_args, seeded_results
-from wire import crc_ccitt, guid_text, pb_bytes, pb_fields, pb_list, pb_varint, read_varint
+from records import UNIT_NAMES, Records
+from wire import crc_ccitt, pb_bytes, pb_fields, pb_list, pb_varint, read_varint
 
 TCP_TERMINATOR = b"\n"
 SERIAL_TERMINATOR = b"\n"
@@ -24,7 +24,6 @@ SERIAL_TERMINATOR = b"\n"
 # Temperature unit ids (as Selbera.Domain's TemperatureUnit numbers them): to degC and back.
 TO_C = {1000: lambda v: v - 273.15, 1001: lambda v: v, 1002: lambda v: (v - 32.0) / 1.8}
 FROM_C = {1000: lambda c: c + 273.15, 1001: lambda c: c, 1002: lambda c: c * 1.8 + 32.0}
-UNIT_NAMES = {1000: "K", 1001: "C", 1002: "F"}
 SPAN = {1000: 1.0, 1001: 1.0, 1002: 1.8}  # size of one degree of the unit in degC-steps, for differences
 # Thermocouple types the channels accept, with their ranges in degC.
 TC_RANGES = {"S": (-50, 1768), "R": (-50, 1768), "B": (250, 1820), "K": (-200, 1372), "N": (-200, 1300),
@@ -41,7 +40,7 @@ def first(fields, number, default=None):
     return fields.get(number, [default])[0]
 
 
-class Instrument(scpi.Instrument):
+class Instrument(scpi.Instrument, Records):
     def __init__(self, options):
         scpi.Instrument.__init__(self, dict(options))
         self.serial = options.get("serial", "ATC2026120001")
@@ -59,12 +58,7 @@ class Instrument(scpi.Instrument):
         self.channels = {}
         self.power24 = 0
         self.sensors = []
-        self.tasks = Store(1)
-        self.results = Store(2)
-        self.logger = DataLogger()
-        for record in seeded_results(int(options.get("results", "0")), self.model, self.serial, (self.min_c, self.max_c), self.block.tau, self.ambient_c, self.now()):
-            self.results.add(record)
-        self.app_version = options.get("app_version", "1.0.0.18")
+        self.init_records(options, (self.min_c, self.max_c), self.block.tau, self.ambient_c)
         self.files = {}
 
     # ---- physics -------------------------------------------------------------------------
@@ -154,19 +148,13 @@ class Instrument(scpi.Instrument):
             return self.catalog(self.tasks.records(), arg)
         if match("TASK", "RESult", "CATalog") and query:
             return self.catalog(self.results.records(), arg)
-        if match("TASK", "RESult", "SEARch", "COUNt") and query:
-            return self.search(arg, counting=True)
-        if match("TASK", "RESult", "SEARch", "CATalog") and query:
-            return self.search(arg, counting=False)
         if match("TASK", "TEST", "INFo") and query:
             return self.record(self.tasks, arg)
         if match("TASK", "RESult", "INFo") and query:
             return self.record(self.results, arg)
         if match("TASK", "DELete") and not query:
             return self.delete(arg)
-        if match("SYSTem", "VERSion") and query and arg.strip('"').upper().startswith("APPL"):
-            return "APPLication:V" + self.app_version
-        reply = self.logger.commands(self, match, query, arg, self.now())
+        reply = self.record_commands(match, query, arg)
         if reply is not False:
             return reply
         if match("MMEMory", "FILE") and not query:
@@ -313,15 +301,7 @@ class Instrument(scpi.Instrument):
             return self.error(-224)
         return wire.record(pb_list(records[start:start + count]))
 
-    def search(self, arg, counting):
-        """TASK:RESult:SEARch:COUNt? "<json>" / :CATalog? "<json>",<start>,<count>: the results the condition keeps."""
-        try:
-            condition, numbers = condition_args(arg)
-        except ValueError:
-            return self.error(-224)
-        found = self.results.search(condition)
-        if counting:
-            return str(len(found))
+    def found_catalog(self, found, numbers):
         if len(numbers) != 2:
             return self.error(-109)
         return wire.record(pb_list(found[numbers[0]:numbers[0] + numbers[1]]))

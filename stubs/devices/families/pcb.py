@@ -18,7 +18,7 @@ from datetime import datetime
 import scpi
 import wire
 from lag import Lag
-from records import DataLogger, Store, condition_args, seeded_results
+from records import UNIT_NAMES, Records
 from scpi import keyword
 from wire import pb_bytes, pb_double, pb_string, pb_varint
 
@@ -34,7 +34,6 @@ TEMPERATURE_UNITS = {
     1002: (lambda c: c * 9.0 / 5.0 + 32.0, lambda f: (f - 32.0) * 5.0 / 9.0),
 }
 RANGE_C = (-40.0, 660.0)
-UNIT_NAMES = {1000: "K", 1001: "C", 1002: "F"}
 MA_ID, V_ID = 1211, 1240
 # Controller states (Selbera.Domain.Thermology.ControllingTemperatureState).
 STOP, HEATING, COOLING, STABLE = 0, 1, 2, 3
@@ -44,7 +43,7 @@ def fmt(value):
     return repr(float(value))
 
 
-class Instrument(scpi.Instrument):
+class Instrument(scpi.Instrument, Records):
     MODEL = "PCB-660"
     FAMILY = "PCB"
     FIRMWARE_PARTS = ("CONT", "ELEC", "HARD")
@@ -60,12 +59,7 @@ class Instrument(scpi.Instrument):
         self.lag = Lag(float(options.get("ambient_c", "23.0")), TAU)  # the block temperature
         self.manual = [0.0] * 6
         self.cooling_mode = 0
-        self.tasks = Store(1)
-        self.results = Store(2)
-        self.logger = DataLogger()
-        for record in seeded_results(int(options.get("results", "0")), self.model, self.serial, RANGE_C, TAU, float(options.get("ambient_c", "23.0")), self.now()):
-            self.results.add(record)
-        self.app_version = options.get("app_version", "1.0.0.18")
+        self.init_records(options, RANGE_C, TAU, float(options.get("ambient_c", "23.0")))
         self.cal_due = None
         self.board_valves = {}
         self.board_fans = {}
@@ -167,10 +161,6 @@ class Instrument(scpi.Instrument):
             return self.catalog(self.results.records(), arg)
         if match("TASK", "RESult", "COUNt") and query:
             return str(len(self.results.items))
-        if match("TASK", "RESult", "SEARch", "COUNt") and query:
-            return self.search(arg, counting=True)
-        if match("TASK", "RESult", "SEARch", "CATalog") and query:
-            return self.search(arg, counting=False)
         if match("TASK", "RESult", "INFo") and query:
             record = self.results.find(arg)
             return self.error(-224) if record is None else '"%s"' % base64.b64encode(record).decode("ascii")
@@ -180,9 +170,7 @@ class Instrument(scpi.Instrument):
             if records is None or not records.delete(which):
                 return self.error(-224)
             return None
-        if match("SYSTem", "VERSion") and query and arg.strip('"').upper().startswith("APPL"):
-            return "APPLication:V" + self.app_version
-        reply = self.logger.commands(self, match, query, arg, self.now())
+        reply = self.record_commands(match, query, arg)
         if reply is not False:
             return reply
         if match("DIAGnostic", "CalDueDate"):
@@ -267,15 +255,7 @@ class Instrument(scpi.Instrument):
         start, count = fields
         return '"%s"' % base64.b64encode(wire.pb_list(records[start:start + count])).decode("ascii")
 
-    def search(self, arg, counting):
-        """TASK:RESult:SEARch:COUNt? "<json>" / :CATalog? "<json>",<start>,<count>: the results the condition keeps."""
-        try:
-            condition, numbers = condition_args(arg)
-        except ValueError:
-            return self.error(-224)
-        found = self.results.search(condition)
-        if counting:
-            return str(len(found))
+    def found_catalog(self, found, numbers):
         return self.catalog(found, ",".join(str(n) for n in numbers))
 
     def board_reply(self, instruction, payload):

@@ -12,6 +12,8 @@
 - DataLogger: the controller records its control curve each time a set-point is given ("CONTrolcurve" records:
   JSON of Guid, Name, StartTime, Operator, Note, DataFilePath, DataImagePath); the data file (tab-separated time,
   set-point, temperature) and the curve's image (PNG) are computed from the first-order lag of that run.
+- Records: what atc and pcb hold and answer alike on top of these: the stores, the seeded results, the data logger,
+  the application version (SYSTem:VERSion? "APPLication") and the results' search.
 Replies: README.md beside simulator.py ("PCB, RTC, UTC", "ATC").
 """
 import json
@@ -91,6 +93,10 @@ def result_matches(h, c):
             and (c.get("ResultType") is None or h["type"] == c["ResultType"])
             and (c.get("IsPassed") is None or h["passed"] == c["IsPassed"])
             and (start is None or h["executed"] > start) and (end is None or h["executed"] <= end))
+
+
+# The unit names of the data logger's files (Selbera.Domain's TemperatureUnit ids).
+UNIT_NAMES = {1000: "K", 1001: "C", 1002: "F"}
 
 
 class Store:
@@ -326,7 +332,7 @@ class DataLogger:
         return None
 
     def commands(self, instrument, match, query, arg, now):
-        """APPLication:DATas:... ; None when the header is not the data logger's (the caller goes on)."""
+        """APPLication:DATas:... ; False when the header is not the data logger's (the caller goes on)."""
         if match("APPLication", "DATas", "COUNt") and query:
             return str(len(self.curves)) if arg.strip().upper() == APP else instrument.error(-224)
         if match("APPLication", "DATas", "DATa") and query:
@@ -355,6 +361,39 @@ class DataLogger:
                 return instrument.error(-109)
             return wire.record(data[numbers[0]:numbers[0] + numbers[1]])
         return False
+
+
+class Records:
+    """Mixin of the SCPI temperature families (atc.py, pcb.py): the stored tasks and results (the seeded ones first),
+    the data logger and the application version, set up by init_records; record_commands answers the commands they
+    share (False for another header); the family gives found_catalog(records, numbers), the reply to
+    TASK:RESult:SEARch:CATalog?."""
+
+    def init_records(self, options, range_c, tau, ambient_c):
+        self.tasks = Store(1)
+        self.results = Store(2)
+        self.logger = DataLogger()
+        for record in seeded_results(int(options.get("results", "0")), self.model, self.serial, range_c, tau, ambient_c, self.now()):
+            self.results.add(record)
+        self.app_version = options.get("app_version", "1.0.0.18")
+
+    def record_commands(self, match, query, arg):
+        if match("TASK", "RESult", "SEARch", "COUNt") and query:
+            return self.search(arg, counting=True)
+        if match("TASK", "RESult", "SEARch", "CATalog") and query:
+            return self.search(arg, counting=False)
+        if match("SYSTem", "VERSion") and query and arg.strip('"').upper().startswith("APPL"):
+            return "APPLication:V" + self.app_version
+        return self.logger.commands(self, match, query, arg, self.now())
+
+    def search(self, arg, counting):
+        """TASK:RESult:SEARch:COUNt? "<json>" / :CATalog? "<json>",<start>,<count>: the results the condition keeps."""
+        try:
+            condition, numbers = condition_args(arg)
+        except ValueError:
+            return self.error(-224)
+        found = self.results.search(condition)
+        return str(len(found)) if counting else self.found_catalog(found, numbers)
 
 
 def png_plot(values, reference, width=320, height=200):
