@@ -13,10 +13,10 @@ import json
 import uuid
 from datetime import datetime, timedelta
 
-import apc2
 import scpi
 import wire
-from apc2 import b64_list, group_message, result_header_fields, tiny_png
+from apc2 import (KPA, PERCENT, b64_list, group_message, pb_string, point_message, range_message, result_header_fields,
+                  tiny_png, unit_message)
 from scpi import split_args
 from wire import pb_bytes, pb_datetime, pb_double, pb_guid, pb_varint
 
@@ -96,35 +96,25 @@ def psv_file(n):
 
 
 # ---- task store (protobuf-net messages of Selbera.Comm.Devices.APC2.Task.Serialization) -------------------
-def pb_str(field, text):
-    return apc2.pb_string(field, text)
-
-
-def unit_message(field, unit_id, name):
-    return pb_bytes(field, pb_varint(1, unit_id) + pb_str(2, name))
-
-
-def range_message(field, lrv, urv):
-    """DITRange in kPa (unit id 1133), 3 decimals."""
-    return pb_bytes(field, pb_double(2, lrv) + pb_double(3, urv) + unit_message(4, 1133, "kPa") + pb_varint(6, 3))
-
-
 def instrument_message(t):
     """DIInstrument -> 100 DIPressureInstrument -> 200 DIPressureDialGauge (scale division), with its ranges, the
     linear transfer function (DIXferFunction -> 100 DIStandardXferFunction) and one span error segment (DITError:
-    DISegmentError with DITolerance -> 10 DISpanErrorTolerance, accuracy in % of span) and its test settings."""
-    xfer = pb_bytes(100, range_message(1, 0.0, t["urv"]) + range_message(2, 0.0, t["urv"])) + pb_varint(1, 0)
-    tolerance = pb_bytes(10, pb_double(1, t["accuracy"])) + unit_message(1, 0, "%")
+    DISegmentError with DITolerance -> 10 DISpanErrorTolerance, accuracy in % of span) and its test settings; the
+    ranges are 0..urv kPa."""
+    span = (0.0, t["urv"], KPA)
+    xfer = pb_bytes(100, range_message(1, span) + range_message(2, span)) + pb_varint(1, 0)
+    tolerance = pb_bytes(10, pb_double(1, t["accuracy"])) + unit_message(1, PERCENT)
     segment = pb_varint(1, 0) + pb_bytes(2, pb_double(1, 0.0) + pb_double(3, t["urv"])) + pb_bytes(3, tolerance)
     return (pb_bytes(100, pb_bytes(200, pb_double(1, t["urv"] / 100))) + task_header_fields(t, 9)
-            + range_message(10, 0.0, t["urv"]) + range_message(11, 0.0, t["urv"]) + pb_bytes(12, xfer)
+            + range_message(10, span) + range_message(11, span) + pb_bytes(12, xfer)
             + pb_bytes(13, pb_bytes(3, segment)) + pb_datetime(14, t["created"]) + pb_datetime(15, t["updated"])
             + pb_bytes(16, test_info(t)) + pb_varint(17, t["results"]) + pb_guid(18, t["group"]))
 
 
 def task_header_fields(t, category_field):
-    return (pb_guid(1, t["id"]) + pb_str(2, t["name"]) + pb_str(3, t["sn"]) + pb_str(4, t["note"]) + pb_str(5, t["owner"])
-            + pb_str(6, t["location"]) + pb_str(7, t["model"]) + pb_varint(category_field, t["category"]))
+    return (pb_guid(1, t["id"]) + pb_string(2, t["name"]) + pb_string(3, t["sn"]) + pb_string(4, t["note"])
+            + pb_string(5, t["owner"]) + pb_string(6, t["location"]) + pb_string(7, t["model"])
+            + pb_varint(category_field, t["category"]))
 
 
 def task_header_message(t):
@@ -141,8 +131,7 @@ def process_point(r, i, set_value, direction, index):
               + pb_double(6, reading) + pb_varint(7, 3) + pb_double(8, reading) + pb_varint(9, 3)
               + pb_double(10, reading) + pb_varint(11, 3) + pb_double(12, reading) + pb_varint(13, 3))
     # protobuf-net reads a subtype's field before its base's fields: it decides the type to create
-    result_point = pb_bytes(601, values) + pb_varint(1, 0) + pb_varint(2, direction) + pb_varint(3, index)
-    return pb_bytes(500, result_point) + pb_double(1, set_value) + pb_varint(2, 3)
+    return point_message(set_value, pb_bytes(601, values) + pb_varint(1, 0) + pb_varint(2, direction) + pb_varint(3, index))
 
 
 def set_points(t):
