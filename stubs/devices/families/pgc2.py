@@ -16,21 +16,15 @@ import time
 import uuid
 from datetime import datetime, timedelta
 
+import legacy
 import scpi
 from wire import record
 
 TCP_TERMINATOR = b"\n"
 SERIAL_TERMINATOR = b"\n"
-
-
-def split_serial(buffer):
-    """On the serial port SCPI lines end in "\n", but 006's port scan first sends the ConST probe "255:R:OVER\0":
-    a request ends at the first "\n" or "\0", and its reply ends the same way."""
-    ends = [i for i in (buffer.find(b"\n"), buffer.find(b"\0")) if i >= 0]
-    if not ends:
-        return None
-    i = min(ends)
-    return buffer[:i], buffer[i:i + 1], buffer[i + 1:]
+# On the serial port SCPI lines end in "\n", but 006's port scan first sends the ConST probe "255:R:OVER\0": a request
+# ends at the first "\n" or "\0", and its reply ends the same way (the legacy families' framing).
+split_serial = legacy.split_serial
 
 KPA, CELSIUS = 1133, 1001
 DATA_PARTS, IMAGE_PARTS = (2, 6), (4, 5)  # FileType: Data, DataLogger_File / Image, PressureImageBMP
