@@ -11,17 +11,10 @@ it); the display unit and resolution; the range; identity. Replies: README.md be
 import math
 import time
 
+from apc import KPA, UNITS  # the pressure unit ids with their names and size in kPa
+
 SERIAL_TERMINATOR = b"\0"
 TCP_TERMINATOR = b"\n"
-
-# Pressure unit ids (Selbera.Domain's PressureUnit holders) with their names and size in kPa.
-UNITS = {
-    1130: ("Pa", 1e-3), 1132: ("MPa", 1e3), 1133: ("kPa", 1.0), 1136: ("hPa", 0.1), 1137: ("bar", 100.0),
-    1138: ("mbar", 0.1), 1141: ("psi", 6.894757293168361), 1145: ("kg/cm2", 98.0665),
-    1146: ("inH2O", 0.24908891), 1149: ("mmH2O", 0.00980665), 1155: ("inHg", 3.386389),
-    1157: ("mmHg", 0.133322387415),
-}
-KPA = 1133
 
 
 def fmt(value):
