@@ -23,7 +23,7 @@ import scpi
 import wire
 from lag import Lag
 from scpi import fmt, split_args
-from wire import pb_bytes, pb_datetime, pb_double, pb_guid, pb_varint, varint
+from wire import pb_bytes, pb_datetime, pb_double, pb_guid, pb_varint
 
 TCP_TERMINATOR = b"\n"
 SERIAL_TERMINATOR = b"\n"

@@ -3,7 +3,6 @@ family dpca). Stand-in for the instrument, not a device: tasks and snapshots are
 record is computed from them. Formats: README.md beside simulator.py, section "Legacy serial".
 """
 import legacy
-from legacy import DeviceError
 
 split_serial = legacy.split_serial
 
