@@ -332,6 +332,7 @@ namespace torlaRiaMain.Tests
             Find<TreeView>("tvTasks").SelectedNode = Node("TI-1");
             Answering(() => Find<Button>("btnTaskDeleteAll").PerformClick());
             Assert.Equal(0, ResultCount());
+            Assert.Empty(Find<TreeView>("tvTasks").Nodes);
         }
 
         /// <summary>

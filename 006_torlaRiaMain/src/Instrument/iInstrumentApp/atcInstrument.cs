@@ -813,8 +813,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
                     if (result)
                     {
-                        // A selected root clears the whole tree, not just that category.
-                        if (tvTasks.SelectedNode.Parent == null)
+                        // A selected root or Delete all clears the whole tree, not just that category.
+                        if ((tvTasks.SelectedNode.Parent == null) || IsDeleteAll)
                         {
                             tvTasks.Nodes.Clear();
                         }

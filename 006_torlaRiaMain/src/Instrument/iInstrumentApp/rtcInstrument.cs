@@ -833,11 +833,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // call leaves the displayed results as they were.
                     if (flag)
                     {
-                        // If a group is selected, every node is removed from the tree, even when
+                        // On Delete all or with a group selected, every node is removed, even when
                         // only that group's results were covered by the delete. If a result is
                         // selected, only that node is removed. The group's "(n)" count is not
                         // recalculated.
-                        if (tvTasks.SelectedNode.Parent == null)
+                        if ((tvTasks.SelectedNode.Parent == null) || IsDeleteAll)
                         {
                             tvTasks.Nodes.Clear();
                         }
