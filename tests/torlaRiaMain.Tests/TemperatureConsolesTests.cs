@@ -276,7 +276,7 @@ namespace torlaRiaMain.Tests
         /// <summary>
         /// Export of the selected result into the family's Common.xls (the Report sheet: its device and reference
         /// header, the process rows from row 19), then as PDF, which Aspose refuses without a licence (no file), and
-        /// Export all: one workbook a result into the folder.
+        /// Export all: one workbook a result into the folder, each with its own result's header only.
         /// </summary>
         [Theory]
         [InlineData("atc")]
@@ -311,6 +311,9 @@ namespace torlaRiaMain.Tests
             string[] files = Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f).ToArray();
             Assert.Equal(new[] { "TI-0001", "TI-0003", "TI-0005", "TS-0002", "TS-0004", "TS-0006" }, files.Select(f => f.Substring(0, 7)));
             Assert.All(files, f => Assert.EndsWith(".xls", f));
+            // The switches go first: TI-3's workbook holds the header its own export holds, none of a switch's rows.
+            ISheet all = WindowHelpers.Workbook(Path.Combine(folder, files.Single(f => f.StartsWith("TI-0003")))).GetSheet("Report");
+            Assert.Equal(Enumerable.Range(1, 14).Select(r => Row(report, r)), Enumerable.Range(1, 14).Select(r => Row(all, r)));
         }
 
         [Theory]

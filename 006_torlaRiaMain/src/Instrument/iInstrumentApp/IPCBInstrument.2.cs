@@ -534,6 +534,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
                 else
                 {
+                    InitializeHeader();
                     // RefreshTaskData acts only on level-1 nodes with a Tag. Other leaves export
                     // whatever the list and labels already hold.
                     RefreshTaskData(tn);

@@ -536,6 +536,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
                 else
                 {
+                    InitializeHeader();
                     // Each leaf is loaded into lstTaskData and the labels first, because both
                     // export methods read from the form controls and not from the task itself.
                     RefreshTaskData(node);

@@ -502,6 +502,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
                 else
                 {
+                    InitializeHeader();
                     // RefreshTaskData only loads level-1 nodes that have a Tag. A leaf at another
                     // level exports whatever the view still holds from before.
                     RefreshTaskData(node);

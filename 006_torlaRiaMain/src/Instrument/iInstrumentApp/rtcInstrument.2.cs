@@ -517,6 +517,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
                 else
                 {
+                    InitializeHeader();
                     RefreshTaskData(subNode);
                     string cultureCode = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
                     string tempFileName = String.Format("{0}\\{1}\\Templates\\{2}\\Common.xls", Application.StartupPath, cultureCode, instrument.GetType().Name);
