@@ -355,6 +355,7 @@ namespace torlaRiaMain.Tests
                 Assert.Single(results.Items.Cast<ListViewItem>());
                 tasks.SelectedItems.Clear();
                 tasks.Items[1].Selected = true;
+                Assert.IsType<torlaRia.Main.Instrument.iInstrumentApp.Controls.IHPC.ucTransmitter>(hpc.Find<Panel>("pnlTypeControl").Controls.Cast<Control>().Single());
                 WindowHelpers.Answer(() => hpc.Click("btnTaskDelete_Click"), "Yes");
                 Assert.Equal(new[] { "Switch PS-3", "Gauge PT-1" }, tasks.Items.Cast<ListViewItem>().Select(i => i.Text));
                 WindowHelpers.Answer(() => hpc.Click("btnTaskDeleteAll_Click"), "Yes");

@@ -123,10 +123,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             switch (category)
             {
                 case InstrumentCategory.PressureSwitch:
-                    control = new ucSwitch();
+                    control = new Controls.IHPC.ucSwitch();
                     break;
                 case InstrumentCategory.PressureTransmitter:
-                    control = new ucTransmitter();
+                    control = new Controls.IHPC.ucTransmitter();
                     break;
                 case InstrumentCategory.IPConverter:
                 case InstrumentCategory.ValveOpening:
