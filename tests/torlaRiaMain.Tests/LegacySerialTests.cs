@@ -326,7 +326,7 @@ namespace torlaRiaMain.Tests
             ProgramFolder.Run(typeof(LegacySerialTests), nameof(ApcBpTasksBody));
         }
 
-        /// <summary>In 006's folder: the console lists the 009 tasks by type, shows one and exports it from bpAPC\Digital.xls.</summary>
+        /// <summary>In 006's folder: the console lists the 009 tasks by type, shows one and exports it from bpAPC\Digital.xls, then all of them.</summary>
         private static void ApcBpTasksBody()
         {
             string dir = ProfileFolder(Path.Combine(Path.GetTempPath(), "legacy-apc-" + Guid.NewGuid().ToString("N").Substring(0, 8)));
@@ -354,6 +354,12 @@ namespace torlaRiaMain.Tests
                     Assert.Equal(new[] { "0", "250", "500", "750", "1000" }, Column(book.GetSheet("AsFoundData1"), 0));
                     Assert.Equal("1001", book.GetSheet("AsFoundData1").GetRow(5).GetCell(3).StringCellValue);
                 }
+
+                // Export All (Excel) into the folder the dialog opens in: a file a task, named after its type and name.
+                string folder = Directory.CreateDirectory(Path.Combine(dir, "all")).FullName;
+                iProfile.SetValue("Globalization", "DefaultDirectory", folder, GlobalParameters.ProfileFilePath);
+                WindowHelpers.Answer(() => WindowHelpers.Call(console, "excelToolStripMenuItem_Click", null, EventArgs.Empty), "OK", "OK");
+                Assert.Equal(new[] { "Digital_PG-101.xls", "Digital_PG-102.xls", "Transmitter_PT-7.xls" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f));
             }
             Directory.Delete(dir, true);
         }

@@ -544,7 +544,8 @@ namespace torlaRia.Main.Instrument
                     // pumps other window messages while the loop runs.
                     System.Windows.Forms.Application.DoEvents(); //让ListView及时显示
                     BPTask t = (BPTask)this.lstTask.SelectedItems[0].Tag;
-                    string file = string.Format("{0}_{1}", t.BPTaskingType.ToString(), t.TaskName);
+                    // The type by its first name in BPTaskType (ToString may give one of the aliases the consoles use).
+                    string file = string.Format("{0}_{1}", typeof(BPTaskType).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static)[(int)t.BPTaskingType].Name, t.TaskName);
 
                     // Characters that are not allowed in file names are replaced, so task names
                     // such as "a/b" still make a valid path.
