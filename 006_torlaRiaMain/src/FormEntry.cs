@@ -35,12 +35,6 @@ namespace torlaRia.Main {
             if (string.IsNullOrEmpty(iProfile.GetValue("Instrument", "USBPID", GlobalParameters.ProfileFilePath))) {
                 iProfile.SetValue("Instrument", "USBPID", "02F8", GlobalParameters.ProfileFilePath);
             }
-            bool enabledSerialPort = true;
-            // A missing or unparsable EnabledSerialport value counts as true.
-            if (bool.TryParse(iProfile.GetValue("Instrument", "EnabledSerialport", GlobalParameters.ProfileFilePath), out enabledSerialPort)) {
-            } else {
-                enabledSerialPort = true;
-            }
             lblVersion.Text = iResource.GetString("Version") + ":" + GlobalParameters.SoftVersion;
             // Any SoftwareAppType other than exactly "ADT" gives the second menu name.
             aPC2ToolStripMenuItem.Text = GlobalParameters.SoftwareAppType.Equals("ADT") ? "Telveria761A" : "ConST811A";
@@ -325,6 +319,13 @@ namespace torlaRia.Main {
                     stopbit = StopBits.One;
                 }
                 instrumentBox.StopBit = stopbit;
+                bool enabledSerialPort = true;
+                // A missing or unparsable EnabledSerialport value counts as true.
+                if (bool.TryParse(iProfile.GetValue("Instrument", "EnabledSerialport", GlobalParameters.ProfileFilePath), out enabledSerialPort)) {
+                } else {
+                    enabledSerialPort = true;
+                }
+                instrumentBox.EnabledSerialPort = enabledSerialPort;
                 LogWrapper.Info("Detect and display the uninstalled driver device......");
                 // Devices without drivers are reported before the scan starts.
                 USBDriverInstaller.DetectAndShowUninstallDriverDevices(TelveriaSoftwareName.ADTLand, Thread.CurrentThread.CurrentUICulture);

@@ -127,6 +127,40 @@ namespace torlaRiaMain.Tests
         }
 
         [Fact]
+        public void Scan_leaves_the_serial_ports_alone_when_the_serial_port_is_not_enabled()
+        {
+            string pty = "/dev/ttyUSB119";
+            try
+            {
+                using (InstrumentSimulator serial = InstrumentSimulator.OnPty(pty, "dpc"))
+                using (InstrumentSimulator network = new InstrumentSimulator("pcb"))
+                {
+                    _env["INTEG_PTY"] = pty;
+                    _env["INTEG_NETWORK_PORT"] = network.Port.ToString();
+                    Run(nameof(ScanWithSerialPortDisabled));
+                }
+            }
+            finally
+            {
+                File.Delete(pty);
+            }
+        }
+
+        private static void ScanWithSerialPortDisabled()
+        {
+            // Communication settings: every other serial port blacklisted, the network instrument, "Enabled serial port" unticked.
+            string pty = Environment.GetEnvironmentVariable("INTEG_PTY");
+            torlaRia.Main.Base.PortHelper.Write(SerialPort.GetPortNames().Where(p => p != pty).Select(p => new torlaRia.Main.Base.PortBlacklistSeting { ID = p, Name = p, Enabled = true }).ToList());
+            torlaRia.Main.Base.NetworkHelper.Write(new List<torlaRia.Main.Base.NetworkCommunicationSeting> { new torlaRia.Main.Base.NetworkCommunicationSeting { IP = "127.0.0.1", Port = Environment.GetEnvironmentVariable("INTEG_NETWORK_PORT"), Enabled = true } });
+            iProfile.SetValue("Instrument", "EnabledSerialport", "False", GlobalParameters.ProfileFilePath);
+
+            FormEntry window = new FormEntry();
+            typeof(FormEntry).GetMethod("ScanInstrument", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, null);
+            iInstrumentBox box = (iInstrumentBox)typeof(FormEntry).GetField("instrumentBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+            Assert.Equal(new[] { "iPCB" }, box.Controls.OfType<iInstrumentItem>().Select(c => c.Instrument.GetType().Name).ToArray());
+        }
+
+        [Fact]
         public void Report_settings_store_the_folder_the_excel_password_and_numbers_as_text()
         {
             string folder = Path.Combine(_dir, "reports");

@@ -61,6 +61,13 @@ namespace torlaRia.Main.Instrument
             get { return stopBits; }
             set { stopBits = value; }
         }
+        private bool enabledSerialPort = true;
+
+        public bool EnabledSerialPort
+        {
+            get { return enabledSerialPort; }
+            set { enabledSerialPort = value; }
+        }
 
         private List<torlaRia.Main.Base.BluetoothHelper.BluetoothCommunicationSetting> autoDeviceList = new List<torlaRia.Main.Base.BluetoothHelper.BluetoothCommunicationSetting>();
 
@@ -261,7 +268,7 @@ namespace torlaRia.Main.Instrument
             LogWrapper.Info("Start scanning ports......");
             
             List<string> ports = SerialPort.GetPortNames().ToList().Distinct().ToList();
-            if (null != ports && 0 != ports.Count)
+            if (enabledSerialPort && null != ports && 0 != ports.Count)
             {
                 LogWrapper.Info("Scan Series Port :" + string.Join(",", ports));
                 List<string> tmpList = new List<string>();
