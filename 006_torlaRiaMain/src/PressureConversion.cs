@@ -42,11 +42,11 @@ namespace torlaRia.Main
             new PressureUnit("Pa","PA","Pa", new decimal(1000),"kPa",true),
             new PressureUnit("kPa","KPA","kPa", new decimal(1),"kPa",true),
             new PressureUnit("MPa","MPA","MPa", new decimal(0.001),"kPa",true),
-            new PressureUnit("psi","PSI","psi", new decimal(0.01450377),"kPa",true),
+            new PressureUnit("psi","PSI","psi", new decimal(0.1450377),"kPa",true),
             new PressureUnit("bar","BAR","bar", new decimal(0.01),"kPa",true),
             new PressureUnit("mbar","MBAR","mbar", new decimal(10),"kPa",true),
             new PressureUnit("inHg","INHG","inHg 0℃", new decimal(0.2953),"kPa",true),
-            new PressureUnit("mmHg","HG","mmHg 0℃", new decimal(0.750062),"kPa",true),
+            new PressureUnit("mmHg","HG","mmHg 0℃", new decimal(7.50062),"kPa",true),
             new PressureUnit("inH2O","INH2O","inH20 4℃", new decimal(4.01463),"kPa",true),
             new PressureUnit("mmH2O","H2O","mmH2O 4℃", new decimal(101.97448),"kPa",true),
             new PressureUnit("kgf/cm2","KGF","kgf/cm2", new decimal(0.010197),"kPa",true)
@@ -76,7 +76,7 @@ namespace torlaRia.Main
             if (gValue == string.Empty || gCurrentUnit == string.Empty || gTargetUnit == string.Empty)
                 return tReturnValue;
 
-            // Worked example: "100" psi to kPa is 100 / 0.01450377 * 1, about 6894.76.
+            // Worked example: "100" psi to kPa is 100 / 0.1450377 * 1, about 689.476.
             try
             {
                 decimal dValue = DataConverter.ToDecimal(gValue.Trim());

@@ -116,6 +116,29 @@ namespace torlaRiaMain.Tests
             }
         }
 
+        /// <summary>The console's unit switch shows the gauge's alarm (-100…2000 kPa) in the unit picked: 1 kPa = 0.1450377 psi = 7.50062 mmHg.</summary>
+        [Fact]
+        public void TheConsoleShowsTheAlarmInTheUnitPicked()
+        {
+            string link;
+            using (Gauge("dpg2", out link))
+            {
+                iDPG2 gauge = Open(l => new iDPG2(l, 9600, Parity.None, 8, StopBits.Two), link);
+                using (DPG2InstrumentConsole console = new DPG2InstrumentConsole(gauge))
+                {
+                    console.Show();
+                    ComboBox unit = WindowHelpers.Field<ComboBox>(console, "cbxPressureUnit");
+                    WindowHelpers.Pump(() => unit.Items.Count > 0);
+                    Func<decimal[]> alarm = () => new[] { WindowHelpers.Field<NumericUpDown>(console, "nudAlarmLower").Value, WindowHelpers.Field<NumericUpDown>(console, "nudAlarmUpper").Value };
+                    unit.Text = "psi";
+                    Assert.Equal(new[] { -14.50m, 290.08m }, alarm());
+                    unit.Text = "mmHg";
+                    Assert.Equal(new[] { -750m, 15001m }, alarm());
+                    console.Close();
+                }
+            }
+        }
+
         /// <summary>The DPG3 settings of its console; an absolute gauge refuses the zero, and the console reports it.</summary>
         [Fact]
         public void TheDpg3SettingsAndARefusedZero()
