@@ -307,6 +307,34 @@ namespace torlaRiaMain.Tests
         }
 
         [Fact]
+        public void DpgDataLoggingExportedIntoItsTemplate()
+        {
+            ProgramFolder.Run(typeof(LegacySerialTests), nameof(DpgExportBody));
+        }
+
+        /// <summary>In 006's folder: the data-logging console reads the gauge's records and exports them from iDPG\DataLogging.xls.</summary>
+        private static void DpgExportBody()
+        {
+            string dir = ProfileFolder(Path.Combine(Path.GetTempPath(), "legacy-dpg-" + Guid.NewGuid().ToString("N").Substring(0, 8)));
+            iProfile.SetValue("Globalization", "DefaultDirectory", dir, GlobalParameters.ProfileFilePath);
+            InstrumentSimulator simulator;
+            using (iDPG dpg = Connect<iDPG>(dir, "dpg", out simulator))
+            using (simulator)
+            using (dpgInstrument console = new dpgInstrument(dpg))
+            {
+                console.Show();
+                WindowHelpers.Call(console, "btnUpload_Click", null, EventArgs.Empty);
+                string file = Path.Combine(dir, "dpg.xls");
+                WindowHelpers.Answer(() => WindowHelpers.Call(console, "btnExport_Click", null, EventArgs.Empty), "Save",
+                    (Action<Form>)(dialog => WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file));
+                ISheet sheet = WindowHelpers.Workbook(file).GetSheet("Certificate");
+                Assert.Equal("DPG2026110001", sheet.GetRow(5).GetCell(2).StringCellValue);
+                Assert.Equal(new[] { "1", "2", "3", "4", "5", "6" }, Enumerable.Range(12, 6).Select(r => sheet.GetRow(r).GetCell(0).StringCellValue));
+            }
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void ApcSnapshotsRefreshDeleteAndDeleteAll()
         {
             InstrumentSimulator simulator;
