@@ -312,10 +312,12 @@ namespace torlaRiaMain.Tests
             ProgramFolder.Run(typeof(LegacySerialTests), nameof(DpgExportBody));
         }
 
-        /// <summary>In 006's folder: the data-logging console reads the gauge's records and exports them from iDPG\DataLogging.xls.</summary>
+        /// <summary>In 006's folder, the language switched to zh-CHS: the data-logging console reads the gauge's records
+        /// and exports them from that culture's iDPG\DataLogging.xls.</summary>
         private static void DpgExportBody()
         {
             string dir = ProfileFolder(Path.Combine(Path.GetTempPath(), "legacy-dpg-" + Guid.NewGuid().ToString("N").Substring(0, 8)));
+            iProfile.SetValue("Langs", "Culture", "zh-CHS", GlobalParameters.ProfileFilePath);
             iProfile.SetValue("Globalization", "DefaultDirectory", dir, GlobalParameters.ProfileFilePath);
             InstrumentSimulator simulator;
             using (iDPG dpg = Connect<iDPG>(dir, "dpg", out simulator))
