@@ -178,6 +178,23 @@ namespace torlaRiaMain.Tests
             }
         }
 
+        /// <summary>The console's task Refresh shows the first task: input and output (a 4-20 mA app) with their ranges, the
+        /// tolerance in % of span.</summary>
+        [Fact]
+        public void DpcConsoleShowsATaskWithItsOutputRangeAndTolerance()
+        {
+            InstrumentSimulator simulator;
+            using (iDPC dpc = Connect<iDPC>(_dir, "dpc", out simulator))
+            using (simulator)
+            using (DPCInstrument console = new DPCInstrument(dpc))
+            {
+                console.Show();
+                WindowHelpers.Call(console, "btnTaskRefresh_Click", console, EventArgs.Empty);
+                Assert.Equal(new[] { "Pressure, (0 to 1000)kPa", "Current, (4 to 20)mA", "0.25%" },
+                    new[] { "lblTaskInput", "lblTaskOutput", "lblTolerance" }.Select(n => console.Controls.Find(n, true).Single().Text));
+            }
+        }
+
         [Fact]
         public void DpcSnapshotsRefreshDeleteAndDeleteAll()
         {

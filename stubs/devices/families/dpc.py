@@ -6,9 +6,9 @@ import legacy
 
 split_serial = legacy.split_serial
 
-# AppType in the high byte of an app number (006 InstrumentEnums: E 0, PM 3), the app in the low byte.
+# AppType in the high byte of an app number (006 InstrumentEnums: E 0, PM 3), the app in bits 16-23 (Task.2.cs).
 APP_PRESSURE = 3 << 24
-APP_MA = 4  # E, AppMEANumber.mA
+APP_MA = 4 << 16  # E, AppMEANumber.mA
 
 
 def make_task(ident, name, points, error, calibrated, date):
