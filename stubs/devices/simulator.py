@@ -48,7 +48,7 @@ def serve_stream(read, write, instrument, split):
         chunk = read()
         if not chunk:
             return
-        buffer += chunk
+        buffer = (buffer + chunk).replace(b"@BGLib\r\n", b"")  # the BLE link's greeting (002 writes it once connected)
         while True:
             found = split(buffer)
             if found is None:

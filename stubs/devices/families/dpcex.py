@@ -196,8 +196,6 @@ class Instrument(scpi.Instrument):
 
     # ---- protocol ----------------------------------------------------------------------------
     def answer(self, line):
-        # The BLE link's greeting "@BGLib\r\n" (002 writes it once connected) comes before the first command.
-        line = line.split("@BGLib\r\n")[-1]
         if line == "255:R:OVER":
             return "255:F:OVER:%s" % self.version
         return self.dispatch(line)
