@@ -82,6 +82,26 @@ namespace torlaRiaMain.Tests
             Assert.Equal(0, Instrument.GetFileCount(DataManagerType.DataLogger));
         }
 
+        /// <summary>Over Bluetooth (the BLED112 dongle, whose link greets the instrument first and carries 20 bytes a
+        /// notification): the card's texts, the data logger's files, and a file deleted (the delete asks the error queue).</summary>
+        [Fact]
+        public void ADpc2OverBluetoothShowsItsIdentityListsItsLoggerFilesAndDeletesOne()
+        {
+            // In the program's folder, where the scan finds its Bluetooth library.
+            ProgramFolder.Run(typeof(Dpc2ConsoleTests), nameof(OverBluetooth));
+        }
+
+        private static void OverBluetooth()
+        {
+            using (CardConsole<DPC2Instrument> ble = new CardConsole<DPC2Instrument>("dpc2", true))
+            {
+                Assert.Equal(new[] { "ConST326", "DPC2026120001", "DPC2 V1.2.0.0" }, new[] { ble.Instrument.Model, ble.Instrument.SerialNumber, ble.Instrument.Version.Text });
+                ListView list = Refresh(ble, "tabDataLogger", "RefreshLogger", "lstLoggingList", 2);
+                Assert.Equal("Logger 2", WindowHelpers.Texts(list.Items[1])[1]);
+                Assert.True(((iDPC2)ble.Instrument).DeleteFileByGuid(((DataLoggerFileInfo)list.Items[0].Tag).JsonLoggerInfo.Guid, DataManagerType.DataLoggerDataManager));
+            }
+        }
+
         [Fact]
         public void LeakTestsAreListedOneShownWithItsSamplesAndDeleted()
         {

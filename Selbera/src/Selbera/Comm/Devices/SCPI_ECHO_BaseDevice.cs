@@ -135,22 +135,24 @@ namespace Selbera.Comm.Devices
             iResult result = CommInstance.Execute(text, policy);
             if (!IsSupportECHO || !result.IsCorrect)
                 return result;
-            // The echo comes first; a query's reply may come in the same chunk or after it.
+            // The echo comes first; a query's reply may come in the same chunk, start in it (002's Bluetooth client
+            // ends a read once an end of line has come, and a notification carries 20 bytes) or come after it.
             List<string> lines = SplitLines(result.GetResultString(), policy);
+            string eof = policy.Eof == null || policy.Eof.Length == 0 ? "\n" : new string(policy.Eof);
             if (lines.Count > 0 && lines[0].Trim() == command.Trim())
             {
                 if (!query)
                     return result;
                 lines.RemoveAt(0);
-                if (lines.Count == 0)
+                if (lines.Count == 0 || !TextEncoding.GetString(result.Data).EndsWith(eof))
                 {
                     iResult rest = CommInstance.ExecuteScalar(policy);
-                    if (!rest.IsCorrect)
+                    if (rest.IsCorrect)
+                        return new iResult(CommInstance, text, policy, TextEncoding.GetBytes(string.Join(eof, lines) + TextEncoding.GetString(rest.Data)));
+                    if (lines.Count == 0)
                         return new iResult(CommInstance, text, policy);
-                    return new iResult(CommInstance, text, policy, rest.Data);
                 }
             }
-            string eof = policy.Eof == null || policy.Eof.Length == 0 ? "\n" : new string(policy.Eof);
             return new iResult(CommInstance, text, policy, TextEncoding.GetBytes(string.Join(eof, lines) + eof));
         }
 
