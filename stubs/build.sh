@@ -5,6 +5,7 @@
 # - ptyserial/libptyserial.so (LD_PRELOAD), the modem lines of the simulator's serial ptys for Mono's SerialPort;
 # - gdipath/libgdipath.so (LD_PRELOAD), '\' read as '/' in the paths System.Drawing hands to libgdiplus;
 # - namedmutex/libmono-profiler-namedmutex.so, the Mono profiler module that makes named mutexes seen across processes;
+# - shellexec/libmono-profiler-shellexec.so, the Mono profiler module that stands in for the shell's part of Process.Start;
 # - System.Management/bin/System.Management.dll, the WMI stand-in that MONO_PATH puts before Mono's GAC.
 set -euo pipefail
 STUBS="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
@@ -15,6 +16,7 @@ ln -sf libuser32.so "$STUBS/user32/libUser32.so"
 gcc -O2 -Wall -shared -fPIC -o "$STUBS/ptyserial/libptyserial.so" "$STUBS/ptyserial/ptyserial.c" -ldl
 gcc -O2 -Wall -shared -fPIC -o "$STUBS/gdipath/libgdipath.so" "$STUBS/gdipath/gdipath.c" -ldl
 gcc -O2 -Wall -shared -fPIC -I/usr/include/mono-2.0 -o "$STUBS/namedmutex/libmono-profiler-namedmutex.so" "$STUBS/namedmutex/namedmutex.c"
+gcc -O2 -Wall -shared -fPIC -I/usr/include/mono-2.0 -o "$STUBS/shellexec/libmono-profiler-shellexec.so" "$STUBS/shellexec/shellexec.c"
 
 dotnet build "$STUBS/System.Management/System.Management.csproj" -nologo -v q
 

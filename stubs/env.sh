@@ -13,11 +13,14 @@ export SELBERA_USB_DEVICES="${SELBERA_USB_DEVICES:-$STUBS/devices/usb-devices.tx
 # The driver state the pnputil stand-in records and the USB stand-in reads.
 export SELBERA_USB_DRIVERS="${SELBERA_USB_DRIVERS:-${TMPDIR:-/tmp}/selbera-usb-drivers.txt}"
 # The Windows API stand-ins stubs/build.sh builds: kernel32 and user32 for DllImport, System.Management before Mono's GAC.
-[ -f "$STUBS/kernel32/libkernel32.so" ] && [ -f "$STUBS/user32/libuser32.so" ] && [ -f "$STUBS/ptyserial/libptyserial.so" ] && [ -f "$STUBS/gdipath/libgdipath.so" ] && [ -f "$STUBS/namedmutex/libmono-profiler-namedmutex.so" ] && [ -f "$STUBS/System.Management/bin/System.Management.dll" ] || bash "$STUBS/build.sh"
+[ -f "$STUBS/kernel32/libkernel32.so" ] && [ -f "$STUBS/user32/libuser32.so" ] && [ -f "$STUBS/ptyserial/libptyserial.so" ] && [ -f "$STUBS/gdipath/libgdipath.so" ] && [ -f "$STUBS/namedmutex/libmono-profiler-namedmutex.so" ] && [ -f "$STUBS/shellexec/libmono-profiler-shellexec.so" ] && [ -f "$STUBS/System.Management/bin/System.Management.dll" ] || bash "$STUBS/build.sh"
 export LD_LIBRARY_PATH="$STUBS/kernel32:$STUBS/user32${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 # A named Mutex seen by every process of the user, as Windows has it (Mono keeps it in its process): see stubs/namedmutex.
 export LD_LIBRARY_PATH="$STUBS/namedmutex:$LD_LIBRARY_PATH"
 export MONO_ENV_OPTIONS="--profile=namedmutex${MONO_ENV_OPTIONS:+ $MONO_ENV_OPTIONS}"
+# Process.Start of a document, a folder or a '\' path does what the Windows shell does: see stubs/shellexec.
+export LD_LIBRARY_PATH="$STUBS/shellexec:$LD_LIBRARY_PATH"
+export MONO_ENV_OPTIONS="--profile=shellexec $MONO_ENV_OPTIONS"
 export MONO_PATH="$STUBS/System.Management/bin${MONO_PATH:+:$MONO_PATH}"
 # The BLE peripherals the BGLib dongle stand-in sees ("<mac> <name> <endpoint> [options]").
 export SELBERA_BLE_DEVICES="${SELBERA_BLE_DEVICES:-$STUBS/devices/ble-devices.txt}"
