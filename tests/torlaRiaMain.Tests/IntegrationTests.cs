@@ -153,6 +153,26 @@ namespace torlaRiaMain.Tests
         }
 
         [Fact]
+        public void Report_settings_open_shows_the_folder_through_the_shell()
+        {
+            _env["INTEG_FOLDER"] = Path.Combine(_dir, "reports");
+            Run(nameof(OpenReportFolder));
+            Assert.Equal("ShellExecute " + _env["INTEG_FOLDER"], File.ReadAllText(_env["STUB_LOG"]).Trim());
+        }
+
+        private static void OpenReportFolder()
+        {
+            using (FormCertifiicate settings = new FormCertifiicate())
+            {
+                settings.Show();
+                Find<TextBox>(settings, "txtDefaultDir").Text = Environment.GetEnvironmentVariable("INTEG_FOLDER");
+                // A failed open shows the program's "directory invalid" message: closed, so that the assertion tells.
+                OnForm("Message info", Close);
+                Find<Button>(settings, "btnManageDir").PerformClick();
+            }
+        }
+
+        [Fact]
         public void Breather_valve_template_is_imported_under_its_fixed_name_and_deleted()
         {
             _env["INTEG_SOURCE"] = Write("valve.xls", "breather valve template");
