@@ -39,6 +39,9 @@ namespace torlaRiaMain.Tests
             try
             {
                 Type.GetType(args[0], true).GetMethod(args[1], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
+                // A console's worker thread may still wait on its closed window (Invoke); the run ends here, as the
+                // program's Exit ends its own process.
+                Environment.Exit(0);
                 return 0;
             }
             catch (TargetInvocationException e)
