@@ -170,6 +170,9 @@ namespace torlaRiaMain.Tests
                     Assert.Equal(template.Key.Replace('□', '/'), exported.GetSheet("UUT").GetRow(1).GetCell(1).StringCellValue);
                 }
                 Assert.Equal(20, Directory.GetFiles(folder, "*.xls", SearchOption.AllDirectories).Length);
+                // The dial gauges' own accuracy on their UUT sheets, not that of the I/I converter exported before them.
+                Assert.Equal("Accuracy", book("Dial gauge").GetSheet("UUT").GetRow(5).GetCell(0).StringCellValue);
+                Assert.Equal(new[] { "1.6%", "2.5%" }, new[] { "Dial gauge", "Dial gauge (tapping)" }.Select(g => book(g).GetSheet("UUT").GetRow(5).GetCell(1).StringCellValue));
                 Assert.NotNull(book("Contact gauge").GetSheet("ElectricContact"));
                 // The switch's cycles: its set point, then each cycle's opened and closed points.
                 ISheet cycles = book("Pressure switch").GetSheet("AsResultData");
@@ -239,6 +242,33 @@ namespace torlaRiaMain.Tests
                 Assert.Equal("±1.60%FS,1.79%,1.02%,0.51%,1.28%", lines[7]);
                 Assert.Equal("1600,1600,1628.672,1.79", lines[14]);
                 Assert.Equal("1,424.576,384.576,1224.576,1184.576", lines[21]);
+            }
+        }
+
+        /// <summary>The tree's Export writes each picked result of the selected task as CSV into the folder chosen, under
+        /// the instrument's name with a character a file name cannot hold replaced.</summary>
+        [Fact]
+        public void TheTreesExportWritesThePickedResultsAsCsv()
+        {
+            using (CardConsole<apcaInstrument> apc2 = new CardConsole<apcaInstrument>("apc2"))
+            {
+                TreeView tree = Refresh(apc2, null, 0);
+                tree.SelectedNode = Node(tree.Nodes, "I/I converter");
+                CheckedListBox results = apc2.Find<CheckedListBox>("clbTaskResults");
+                results.SetItemChecked(0, false);
+                results.SetItemChecked(1, true);
+                // Mono's folder dialog browses from the Desktop: the folder is picked in its tree there.
+                string folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "apc2-csv-" + Guid.NewGuid().ToString("N"))).FullName;
+                WindowHelpers.Answer(() => apc2.Click("exportToolStripMenuItem_Click"), "OK", (Action<Form>)(dialog =>
+                {
+                    TreeView folders = WindowHelpers.All(dialog).OfType<TreeView>().Single();
+                    folders.GetType().GetProperty("SelectedPath").SetValue(folders, folder);
+                }));
+                string csv = Directory.GetFiles(folder).Single();
+                string[] lines = System.IO.File.ReadAllLines(csv);
+                Directory.Delete(folder, true);
+                Assert.StartsWith("I□I converter_AsLeft_", Path.GetFileName(csv));
+                Assert.StartsWith("II-420-0009,IIConverter,Wang,", lines[1]);
             }
         }
 

@@ -690,7 +690,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                  range.URV.ToString(), InputingUnit);
 
             lblName9.Text = iResource.GetString("TheAccuracyOf");
-            this.Tolerance = lblData9.Text = string.Format("{0}{1}",
+            this.Tolerance = InputModuleAccuracy = lblData9.Text = string.Format("{0}{1}",
                 instrument.TError.Errors[0].Tolerace.GetTolerange().Value,
                 instrument.TError.Errors[0].Tolerace.ToleranceUnit.Name);
 

@@ -684,11 +684,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             dialog.ShowNewFolderButton = true;
             if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                // The loop index runs over the count of selected items, not their positions, so
-                // results 0..n-1 are exported whatever was picked.
-                for (int i = 0; i < selectIndex.Count; i++)
+                foreach (int i in selectIndex)
                 {
                     string fileName = string.Format("{0}_{1}_{2}", taskInfoHeader.Instrument.Name, taskInfoHeader.ResultInfos[i].ResutlType, taskInfoHeader.ResultInfos[i].ExecuteDateTime.ToString("yyyyMMddHHmmss"));
+                    fileName = ExportDataHelper.ReplaceInvalidFileChars(fileName, "□");
                     string savePath = dialog.SelectedPath + string.Format("\\{0}.csv", fileName);
                     // A CSV already in the cache folder is copied over the target; otherwise the
                     // file is written from the result.
