@@ -835,9 +835,7 @@ namespace Selbera.Comm.Devices
         {
             channel = null;
             var data = returnValue[0].Split(',');
-            // Only four fields are checked here, yet field 4 is read below, so a four-field reply
-            // throws IndexOutOfRangeException.
-            if (data.Length >= 4)
+            if (data.Length >= 5)
             {
                 Unit unit = Unit.unknown;
                 RTDChannelInfo tmp = new RTDChannelInfo();
@@ -857,9 +855,7 @@ namespace Selbera.Comm.Devices
                 tmp.SensorName = data[4];
                 List<string> wireType = new List<string>() { "two", "three", "four" };
 
-                // The wire name is read from field 3, the same field parsed above as the upper
-                // range value.
-                int type = wireType.IndexOf(data[3].ToLower());
+                int type = data.Length > 5 ? wireType.IndexOf(data[5].ToLower()) : -1;
                 if (type >= 0)
                     tmp.WireType = type + 2;//Two=2
                 return true;

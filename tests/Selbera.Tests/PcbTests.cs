@@ -86,6 +86,14 @@ namespace Selbera.Tests
         }
 
         [Fact]
+        public void ReadsTheRtdChannelsWiring()
+        {
+            iResponse<RTDChannelInfo> info = _pcb.GetChannelInformation(2);
+            Assert.True(info.IsCorrect);
+            Assert.Equal(4, info.Result.WireType);
+        }
+
+        [Fact]
         public void SetsTheControllerFanSpeed()
         {
             Assert.True(_pcb.SetControllerFanSpeed(FanSpeed.HalfSpeed).IsCorrect);

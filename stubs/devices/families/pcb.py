@@ -130,6 +130,8 @@ class Instrument(scpi.Instrument, Records):
         if match("MEASure", "SCALar", "CH") and query:
             ma = self.transmitter_ma()
             return "%d,%s,%d,%s" % (MA_ID, fmt(round(ma, 6)), V_ID, fmt(round(ma * 0.25, 6)))
+        if match("SENSe", "ELECtricity", "CHINfo#") and query:
+            return "RTD,1281,0.0,400.0,PT100,FOUR"
         if match("SENSe", "CONTrol", "STATus", "MANual"):
             values = [self.number(v) for v in arg.split(",")]
             if not values or None in values or any(v < 0 for v in values):
