@@ -25,9 +25,8 @@ namespace Selbera.IO.BLECommon
         {
             get
             {
-                // Derived from Interval, not SupervisionTimeout, using 10 ms per unit: an Interval
-                // of 24 gives 240.
-                return Interval * 10;
+                // Each supervision timeout unit is 10 ms, so a SupervisionTimeout of 24 gives 240 ms.
+                return SupervisionTimeout * 10;
             }
         }
     }
