@@ -587,11 +587,10 @@ namespace Selbera.Comm.Devices
         }
         public bool RTCCheck(DateTime time)
         {
-            // The time parameter is not used; the device clock is compared with the host's
-            // DateTime.Now, within a tolerance under 5 seconds. If the read fails, t.Result is
-            // used anyway.
+            // The device clock is compared with time, within a tolerance under 5 seconds. If the
+            // read fails, t.Result is used anyway.
             var t = GetSystemDateTime();
-            if (Math.Abs((t.Result - DateTime.Now).TotalSeconds) < 5)
+            if (Math.Abs((t.Result - time).TotalSeconds) < 5)
             {
                 return true;
             }

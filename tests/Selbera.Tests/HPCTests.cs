@@ -92,6 +92,7 @@ namespace Selbera.Tests
             iResponse<DateTime> read = _hpc.GetSystemDateTime();
             Assert.True(read.IsCorrect);
             Assert.InRange((read.Result - when).TotalSeconds, 0, 3);
+            Assert.True(_hpc.RTCCheck(when));
         }
 
         [Fact]
