@@ -603,9 +603,8 @@ namespace Selbera.Comm.Devices
         /// <param name="switchState"></param>
         public iResponse SetWifiDhcp(OpenCloseState switchState)
         {
-            // Unlike the other WLAN commands, this one has no WLAN node and sends the raw enum
-            // integer.
-            string cmd = string.Format("SYSTem:DHCP {0}", (int)switchState);
+            // The state is sent as its raw enum integer.
+            string cmd = string.Format("SYSTem:WLAN:DHCP {0}", (int)switchState);
             return OnExecuteCheckError(cmd);
         }
 
@@ -615,8 +614,6 @@ namespace Selbera.Comm.Devices
         /// <returns> mOpen or mDisOpen </returns>
         public iResponse<OpenCloseState> GetWifiDhcp()
         {
-            // This reads SYSTem:WLAN:DHCP?, a different path from the SYSTem:DHCP command the
-            // setter writes.
             const string cmd = "SYSTem:WLAN:DHCP?";
             return InnerGetOpenCloseState(cmd);
         }

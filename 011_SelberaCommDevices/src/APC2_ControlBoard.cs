@@ -490,9 +490,7 @@ namespace Selbera.Comm.Devices
                         result.T_BMP280 = DataConverter.ToSingle(returnvalue, 60, false);
                         result.T_MCU = DataConverter.ToSingle(returnvalue, 64, false);
                         result.T_AD = DataConverter.ToSingle(returnvalue, 68, false);
-                        // Temperature sets endindex to 68 even though four floats end at offset
-                        // 72. Its tail therefore overlaps the last float, T_AD.
-                        endindex = 68;
+                        endindex = 72;
                     }
                     else if (result.DataModel == ControlDataModel.Current)
                     {

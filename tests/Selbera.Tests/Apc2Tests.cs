@@ -221,6 +221,13 @@ namespace Selbera.Tests
         }
 
         [Fact]
+        public void SwitchesTheWifiDhcp()
+        {
+            Assert.True(_apc2.SetWifiDhcp(OpenCloseState.Open).IsCorrect);
+            Assert.Equal(OpenCloseState.Open, _apc2.GetWifiDhcp().Result);
+        }
+
+        [Fact]
         public void ControlBoardReadsControlDataOverCppi()
         {
             APC2_ControlBoard board = new APC2_ControlBoard(IPAddress.Loopback, _boardPort);
@@ -238,6 +245,9 @@ namespace Selbera.Tests
                 Assert.Equal(150f, data.Result.TargetPressure);
                 Assert.InRange(data.Result.RealPressure, 149f, 151f);
                 Assert.Equal(101.325f, data.Result.AtmosPressure);
+                // After the four temperatures comes the same mode data as after the plain block.
+                iResponse<ControlData> temperatures = board.GetControlData(new ControlData() { DataModel = ControlDataModel.Temperature });
+                Assert.Equal(data.Result.ExtralData.Length, temperatures.Result.ExtralData.Length);
                 // The same controller as the SCPI side: it reports the board's target.
                 Assert.Equal(150.0, _apc2.GetPressureControllerData_AllData().Result.TargetPressure.Value);
             }

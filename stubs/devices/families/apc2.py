@@ -258,6 +258,7 @@ class Instrument(scpi.Instrument):
         self.powered_at = time.monotonic()
         self.checks = {}
         self.date_format, self.date_separator, self.time_24h, self.utc = 3, 1, 1, 8
+        self.wlan_dhcp = 0
         self.tasks_init()
         port = int(options.get("board_port", "0"))
         if port:
@@ -570,6 +571,13 @@ class Instrument(scpi.Instrument):
                 return self.error(-222)
             self.time_24h, self.utc = fmt24, utc
             return None
+        if h == "SYSTEM:WLAN:DHCP":
+            if query:
+                return str(self.wlan_dhcp)
+            if arg not in ("0", "1"):
+                return self.error(-224)
+            self.wlan_dhcp = int(arg)
+            return None
         # tasks
         if h == "TASK:FOLDER:COUNT" and query:
             return str(len(self.folders))
@@ -683,6 +691,8 @@ class Instrument(scpi.Instrument):
                      + bytes([1 if self.mode == "CONTROL" else 0, 0]) + bytes([0, 0]) + f(0.0) + bytes(6))
             if data[0] == 2:  # power rails
                 block += f(24.0) + f(12.0) + f(7.0) + f(7.0) + f(7.0) + f(3.3) + f(-3.3)
+            elif data[0] == 3:  # temperatures (C): pump, BMP280, MCU, AD
+                block += f(35.0) + f(30.0) + f(40.0) + f(45.0)
             # the mode's extra data: integral and two controller terms (CONTROL), vent flag (VENT)
             block += f(0.5) + f(1.0) + f(2.0) if self.mode == "CONTROL" else bytes([1]) + bytes(11)
             return block

@@ -39,10 +39,6 @@ namespace Selbera.Comm.Devices.APC2.Task.Serialization.Instruments
         {
         }
 
-        /// <summary>
-        /// The base receives input in both range positions. The output argument is accepted but
-        /// never forwarded.
-        /// </summary>
         public DIPressureContactGauge(
             Guid id,
             string name,
@@ -66,7 +62,7 @@ namespace Selbera.Comm.Devices.APC2.Task.Serialization.Instruments
             DIPressureType pType,
             DIElectricContactPoint[] contactPoints,
             double scaleDivision)
-            : base(id, name, sn, note, owner, location, model, creationFlag, category, input, input, xferFunction, error, testInfo, groupID, resultCount, searchKey, createTime, updateTime, pType)
+            : base(id, name, sn, note, owner, location, model, creationFlag, category, input, output, xferFunction, error, testInfo, groupID, resultCount, searchKey, createTime, updateTime, pType)
         {
             this.ScaleDivision = scaleDivision;
             this.ContactPoints = contactPoints;
