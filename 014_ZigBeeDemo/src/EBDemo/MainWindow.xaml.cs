@@ -85,10 +85,9 @@ namespace EBDemo
             "ReadIntevalSecond", typeof(int), typeof(MainWindow), new PropertyMetadata(1, ReadIntevalSecondChanged));
         /// <summary>
         /// This is a plain-field copy of ReadIntevalSecond for the polling thread, kept in step by
-        /// the change callback. It starts at 0 and only takes a value once the property changes
-        /// from its default of 1.
+        /// the change callback. It starts at the property's default of 1.
         /// </summary>
-        private int _readIntevalSecond;
+        private int _readIntevalSecond = 1;
         private static void ReadIntevalSecondChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             MainWindow owner = (MainWindow)d;

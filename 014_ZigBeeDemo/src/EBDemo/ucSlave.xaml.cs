@@ -139,16 +139,16 @@ namespace EBDemo
             typeof(ucSlave),
             new PropertyMetadata(double.NaN, new PropertyChangedCallback(TemperaturePropertyChanged)));
         /// <summary>
-        /// These are static, so every gauge shares them. The last temperature received from any
-        /// gauge, and the unit picked on any gauge, affect all instances and every export.
+        /// The last temperature this gauge reported and the unit picked on its tile, used by its
+        /// exports.
         /// </summary>
-        private static double currentTemperature = double.NaN;
-        private static string currentTemperatureUnit = "℃";
+        private double currentTemperature = double.NaN;
+        private string currentTemperatureUnit = "℃";
         private static void TemperaturePropertyChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             ucSlave me = (ucSlave)sender;
             var val = (double)e.NewValue;
-            currentTemperature = val;
+            me.currentTemperature = val;
             // NaN is the placeholder for "no reading yet".
             if (double.IsNaN(val)) me.tbTemperature.Text = "--.-";
             else
