@@ -290,6 +290,8 @@ namespace torlaRiaMain.Tests
             List<ListViewItem> shown = View("TI-3");
             string xls = Path.Combine(_dir, "TI-3.xls");
             Answering(() => Find<Button>("btnTaskExport").PerformClick(), saveAs: xls);
+            // The report folder is the folder chosen, not the file (the next dialog starts there).
+            Assert.Equal(_dir, torlaRia.Main.Instrument.iProfile.GetValue("Globalization", "DefaultDirectory", GlobalParameters.ProfileFilePath));
 
             ISheet report = WindowHelpers.Workbook(xls).GetSheet("Report");
             Assert.Equal(new[] { "Type", "Bimetallic thermometer", "Name", Find<Label>("lblReferNameR").Text }, Row(report, 1));
@@ -374,6 +376,7 @@ namespace torlaRiaMain.Tests
 
             string xls = Path.Combine(_dir, "curve.xls");
             Answering(() => Find<Button>("btnDataLoggerExport").PerformClick(), saveAs: xls);
+            Assert.Equal(_dir, torlaRia.Main.Instrument.iProfile.GetValue("Globalization", "DefaultDirectory", GlobalParameters.ProfileFilePath));
             IWorkbook book = WindowHelpers.Workbook(xls);
             ISheet detail = book.GetSheet("Detail");
             Assert.Equal(new[] { "--", "Curve 1" }, Row(detail, 2).Take(2));

@@ -47,10 +47,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 string path = saveFileDialog.FileName;
-                // The full file name, not its folder, is stored as the default directory. On the
-                // next run Directory.Exists is false for that value, so the initial directory is
-                // not set.
-                iProfile.SetValue("Globalization", "DefaultDirectory", saveFileDialog.FileName, GlobalParameters.ProfileFilePath);
+                iProfile.SetValue("Globalization", "DefaultDirectory", Path.GetDirectoryName(saveFileDialog.FileName), GlobalParameters.ProfileFilePath);
                 try
                 {
                     // PDF output needs the Office components. The check runs before any work, and

@@ -335,7 +335,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         {
             string expFile = sfd.FileName;
             //记录默认路径
-            iProfile.SetValue("Globalization", "DefaultDirectory", sfd.FileName, GlobalParameters.ProfileFilePath);
+            iProfile.SetValue("Globalization", "DefaultDirectory", Path.GetDirectoryName(sfd.FileName), GlobalParameters.ProfileFilePath);
 
             try
             {

@@ -53,9 +53,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             if (sfd.ShowDialog() == DialogResult.OK)
             {
                 string filePath = sfd.FileName;
-                // The full file name is stored, not its folder. On the next run Directory.Exists
-                // fails for that path and the dialog falls back to its own default.
-                iProfile.SetValue("Globalization", "DefaultDirectory", sfd.FileName, GlobalParameters.ProfileFilePath);
+                iProfile.SetValue("Globalization", "DefaultDirectory", Path.GetDirectoryName(sfd.FileName), GlobalParameters.ProfileFilePath);
                 try
                 {
                     // The extension comparison is case-sensitive, so ".PDF" is treated as a
