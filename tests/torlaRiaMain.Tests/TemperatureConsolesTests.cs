@@ -56,9 +56,9 @@ namespace torlaRiaMain.Tests
         }
 
         /// <summary>As iInstrumentBox lists a network instrument (Network.Json at the simulator) and its card opens the console.</summary>
-        private void Open(string family)
+        private void Open(string family, string options = "results=6")
         {
-            _simulator = new InstrumentSimulator(family, "results=6");
+            _simulator = new InstrumentSimulator(family, options);
             NetworkCommunicationSeting setting = new NetworkCommunicationSeting { IP = "127.0.0.1", Port = _simulator.Port.ToString(), Enabled = true };
             _instrument = family switch
             {
@@ -316,6 +316,16 @@ namespace torlaRiaMain.Tests
             // The switches go first: TI-3's workbook holds the header its own export holds, none of a switch's rows.
             ISheet all = WindowHelpers.Workbook(Path.Combine(folder, files.Single(f => f.StartsWith("TI-0003")))).GetSheet("Report");
             Assert.Equal(Enumerable.Range(1, 14).Select(r => Row(report, r)), Enumerable.Range(1, 14).Select(r => Row(all, r)));
+        }
+
+        /// <summary>The PCB's double-contact switch (option double_switch=1: TD-1, normally open, then normally closed): the switch type of each contact.</summary>
+        [Fact]
+        public void PcbDoubleContactSwitchShowsEachContactsSwitchType()
+        {
+            Open("pcb", "double_switch=1");
+            Refresh();
+            View("TD-1");
+            Assert.Equal("Normal open,Normal close", Find<Label>("lblTemp4R").Text);
         }
 
         [Theory]

@@ -13,14 +13,16 @@ Replies: README.md beside simulator.py ("PCB, RTC, UTC").
 import base64
 import struct
 import time
-from datetime import datetime
+import uuid
+from datetime import datetime, timedelta
 
+import records
 import scpi
 import wire
 from lag import Lag
 from records import UNIT_NAMES, Records
 from scpi import keyword
-from wire import pb_bytes, pb_double, pb_string, pb_varint
+from wire import pb_bytes, pb_datetime, pb_double, pb_guid, pb_string, pb_varint
 
 TCP_TERMINATOR = b"\n"
 SERIAL_TERMINATOR = b"\n"
@@ -43,6 +45,25 @@ def fmt(value):
     return repr(float(value))
 
 
+def double_contact_switch(tau, now):
+    """Option double_switch=1: one executed double-contact switch TD-1 (DIIstrumentDoubleContactSwitch, tag 112,
+    category 13), an hour ago: its first contact normally open at 80 C, its second normally closed at 100 C (each
+    tolerance 1 C, dead band 0.5..2.5 C, fields 1-8 and 9-16), their action values on the seeded switches' ramps."""
+    kind, contacts = b"", b""
+    for first, switch_type, set_c in ((0, 0, 80.0), (8, 1, 100.0)):
+        kind += (pb_varint(first + 1, switch_type) + pb_double(first + 2, set_c) + pb_double(first + 3, 2.5) + pb_double(first + 4, 0.5)
+                 + pb_double(first + 5, set_c - 10) + pb_double(first + 6, set_c + 10) + pb_varint(first + 7, 0) + pb_double(first + 8, 1.0))
+        actions = records.run_contact(set_c, set_c + 0.1, set_c - 0.7, tau, 3)
+        contacts += pb_bytes(2, b"".join(pb_bytes(1, records.contact_point(set_c, *a)) for a in actions))
+    span = records.temperature_range(0.0, 150.0, 1)
+    dut_id = str(uuid.uuid4())
+    dut = (pb_bytes(112, kind) + pb_guid(1, dut_id) + pb_string(2, "TD-1") + pb_string(3, "TD-0001") + pb_string(4, "Lab")
+           + pb_string(5, "Telveria") + pb_varint(7, 13) + pb_bytes(8, span) + pb_bytes(9, span))
+    return (pb_varint(1, 1) + pb_guid(2, str(uuid.uuid4())) + pb_varint(3, 1) + pb_string(5, "Operator")
+            + pb_datetime(6, now - timedelta(hours=1)) + pb_guid(8, dut_id) + pb_string(11, "TD-1") + pb_varint(12, 13)
+            + pb_string(13, "TD-0001") + pb_bytes(30, contacts) + pb_bytes(50, dut))
+
+
 class Instrument(scpi.Instrument, Records):
     MODEL = "PCB-660"
     FAMILY = "PCB"
@@ -60,6 +81,8 @@ class Instrument(scpi.Instrument, Records):
         self.manual = [0.0] * 6
         self.cooling_mode = 0
         self.init_records(options, RANGE_C, TAU, float(options.get("ambient_c", "23.0")))
+        if options.get("double_switch") == "1":
+            self.results.add(double_contact_switch(TAU, self.now()))
         self.cal_due = None
         self.board_valves = {}
         self.board_fans = {}

@@ -429,10 +429,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     lblTemp3.Text = iResource.GetString(StringEnum.SetPointRange);
                     lblTemp3R.Text = string.Format("({0}～{1}),({2}～{3}){4}", ldcs.SetpointLower, ldcs.SetpointUpper, ldcs.SecondSetpointLower, ldcs.SecondSetpointUpper, result.DUTInstrument.OutputInfo.Unit.Name);
                     lblTemp4.Text = iResource.GetString(StringEnum.SwitchType);
-                    // Both halves read the same SwitchType. The second contact therefore always
-                    // shows the same open/close text as the first.
                     lblTemp4R.Text = (ldcs.SwitchType == SwitchType.NO ? iResource.GetString(StringEnum.NormalOpen) : iResource.GetString(StringEnum.NormalClose)) +
-                                     "," + (ldcs.SwitchType == SwitchType.NO ? iResource.GetString(StringEnum.NormalOpen) : iResource.GetString(StringEnum.NormalClose));
+                                     "," + (ldcs.SecondSwitchType == SwitchType.NO ? iResource.GetString(StringEnum.NormalOpen) : iResource.GetString(StringEnum.NormalClose));
                     lblTemp5.Text = iResource.GetString(StringEnum.SetPointError);
                     lblTemp5R.Text = string.Format("{0},{1}{2}", ldcs.SetpointError, ldcs.SecondSetpointError, result.DUTInstrument.OutputInfo.Unit.Name);
                     lblTemp6.Text = iResource.GetString(StringEnum.SwitchChannelType);
