@@ -154,6 +154,8 @@ namespace torlaRiaMain.Tests
                 // Export all with Excel chosen: a folder a tree folder, a file a result.
                 typeof(apcaInstrument).GetField("suffixName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(apc2.Window, ".xls");
                 apc2.Call("RecursiveExportByTreeNode", tree.Nodes[0], folder);
+                Func<string> defaultDirectory = () => torlaRia.Main.Instrument.iProfile.GetValue("Globalization", "DefaultDirectory", GlobalParameters.ProfileFilePath);
+                Assert.True(Directory.Exists(defaultDirectory()));
                 Func<string, IWorkbook> book = name => WindowHelpers.Workbook(Directory.GetFiles(folder, name + "_AsFound_*.xls", SearchOption.AllDirectories).Single());
                 Dictionary<string, string> templates = new Dictionary<string, string>()
                 {
@@ -184,6 +186,15 @@ namespace torlaRiaMain.Tests
                 WindowHelpers.Answer(() => apc2.Call("ExportDataBySelectResult", tree.SelectedNode.Tag), "Save",
                     (Action<Form>)(dialog => WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = apc2.File("digital.xls")));
                 Assert.Equal("PressureDigitalGauge", WindowHelpers.Workbook(apc2.File("digital.xls")).GetSheet("AsResultReport").GetRow(0).GetCell(0).StringCellValue);
+                Assert.Equal(Path.GetDirectoryName(apc2.File("digital.xls")), defaultDirectory());
+                // Both results checked: one report (refused by the Aspose.Cells replacement without a licence); its folder is kept.
+                string both = Directory.CreateDirectory(apc2.File("both")).FullName;
+                CheckedListBox results = apc2.Find<CheckedListBox>("clbTaskResults");
+                results.SetItemChecked(0, true);
+                results.SetItemChecked(1, true);
+                WindowHelpers.Answer(() => apc2.Call("ExportDataExportDataBySelectResult", tree.SelectedNode.Tag), "Save",
+                    (Action<Form>)(dialog => WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.Combine(both, "report.xlsx")));
+                Assert.Equal(both, defaultDirectory());
             }
         }
 
@@ -269,6 +280,7 @@ namespace torlaRiaMain.Tests
                 Directory.Delete(folder, true);
                 Assert.StartsWith("I□I converter_AsLeft_", Path.GetFileName(csv));
                 Assert.StartsWith("II-420-0009,IIConverter,Wang,", lines[1]);
+                Assert.Equal(folder, torlaRia.Main.Instrument.iProfile.GetValue("Globalization", "DefaultDirectory", GlobalParameters.ProfileFilePath));
             }
         }
 

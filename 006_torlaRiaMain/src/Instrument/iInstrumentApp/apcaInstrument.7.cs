@@ -424,9 +424,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 saveName = ExportDataHelper.ReplaceInvalidFileChars(saveName, "□");
                 saveName = ExportDataHelper.ChangeConflictFileName(saveName, saveDir);
                 path = System.IO.Path.GetDirectoryName(path) + "\\" + saveName;
-                // The stored default directory is the full file path; Directory.Exists fails on it
-                // next time, so the dialog starts in its default folder.
-                iProfile.SetValue("Globalization", "DefaultDirectory", path, GlobalParameters.ProfileFilePath);
+                iProfile.SetValue("Globalization", "DefaultDirectory", saveDir, GlobalParameters.ProfileFilePath);
                 try
                 {
                     if (!System.IO.Directory.Exists(GlobalParameters.ExportTempFolderDir)) System.IO.Directory.CreateDirectory(GlobalParameters.ExportTempFolderDir); ;
@@ -584,7 +582,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             _fileName = ExportDataHelper.ChangeConflictFileName(_fileName, selectedPath);
             string fullpath = string.Format("{0}\\{1}", selectedPath, _fileName);
 
-            iProfile.SetValue("Globalization", "DefaultDirectory", fullpath, GlobalParameters.ProfileFilePath);
+            iProfile.SetValue("Globalization", "DefaultDirectory", selectedPath, GlobalParameters.ProfileFilePath);
             try
             {
                 // PDF output first checks the Office components; if missing, the result is skipped
@@ -628,7 +626,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 saveName = ExportDataHelper.ReplaceInvalidFileChars(saveName, "□");
                 saveName = ExportDataHelper.ChangeConflictFileName(saveName, saveDir);
                 path = System.IO.Path.GetDirectoryName(path) + "\\" + saveName;
-                iProfile.SetValue("Globalization", "DefaultDirectory", path, GlobalParameters.ProfileFilePath);
+                iProfile.SetValue("Globalization", "DefaultDirectory", saveDir, GlobalParameters.ProfileFilePath);
                 try
                 {
                     if (Path.GetExtension(path).ToLower().Equals(".pdf"))
@@ -692,7 +690,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // A CSV already in the cache folder is copied over the target; otherwise the
                     // file is written from the result.
                     string cachePath = CACHE_FILE_PATH + string.Format("\\{0}.csv", fileName);
-                    iProfile.SetValue("Globalization", "DefaultDirectory", cachePath, GlobalParameters.ProfileFilePath);
+                    iProfile.SetValue("Globalization", "DefaultDirectory", dialog.SelectedPath, GlobalParameters.ProfileFilePath);
                     try
                     {
                         if (System.IO.File.Exists(cachePath))
