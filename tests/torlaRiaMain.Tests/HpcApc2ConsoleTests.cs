@@ -124,6 +124,10 @@ namespace torlaRiaMain.Tests
                 // The tapping dial gauge's view (its tapped displacement over every point).
                 tree.SelectedNode = Node(tree.Nodes, "Dial gauge (tapping)");
                 Assert.Equal(10, data.Items.Count);
+                // The digital gauge's as-left result ran one way: no hysteresis, the zero error in slot 15.
+                tree.SelectedNode = Node(tree.Nodes, "Digital gauge");
+                apc2.Find<CheckedListBox>("clbTaskResults").SelectedIndex = 1;
+                Assert.Equal("-0.02%", apc2.Find<Label>("lblData15").Text);
 
                 // Delete: the checked result of the selected task, confirmed; Delete all: every result of the tree.
                 tree.SelectedNode = Node(tree.Nodes, "Pressure switch");

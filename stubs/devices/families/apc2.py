@@ -40,13 +40,13 @@ BOARD_MODE = {"MEASURE": 0, "CONTROL": 1, "VENT": 2, "EXHAUST": 2}
 SOURCE_RANGE = {1: (0.0, 24.0, MA), 2: (0.0, 10.0, V), 3: (0.0, 30.0, V)}
 # The task store: units (id, name) and the instruments, one of each category of InstrumentCategory:
 # (category, ProtoInclude tag of its DIPressureInstrument subtype (None: DIIIConverter), name, model, input range,
-# output range, accuracy in % of span, folder (None: the root), options)
+# output range, accuracy in % of span, folder (None: the root), options; oneway: its as-left result ran up only)
 KPA, MA_UNIT, V_UNIT, PERCENT = (1133, "kPa"), (MA, "mA"), (V, "V"), (0, "%")
 DECIMALS = 3
 TASK_KINDS = [
     (1, 200, "Dial gauge", "YB-150", (0.0, 1600.0, KPA), (0.0, 1600.0, KPA), 1.6, 0, {"division": 20.0}),
     (1, 200, "Dial gauge (tapping)", "YB-100", (0.0, 1000.0, KPA), (0.0, 1000.0, KPA), 2.5, 0, {"division": 20.0, "tap": True}),
-    (2, 202, "Digital gauge", "DG-20", (0.0, 2000.0, KPA), (0.0, 2000.0, KPA), 0.25, 0, {}),
+    (2, 202, "Digital gauge", "DG-20", (0.0, 2000.0, KPA), (0.0, 2000.0, KPA), 0.25, 0, {"oneway": True}),
     (3, 201, "Transmitter", "PT-3051", (0.0, 1000.0, KPA), (4.0, 20.0, MA_UNIT), 0.2, 1, {}),
     (4, 203, "Pressure switch", "PS-10", (0.0, 1000.0, KPA), (0.0, 1000.0, KPA), 1.0, 2, {"setpoint": 500.0, "deadband": 30.0, "repeats": 3}),
     (5, 204, "I/P converter", "IP-200", (4.0, 20.0, MA_UNIT), (20.0, 100.0, KPA), 0.5, 1, {}),
@@ -93,13 +93,13 @@ def doubles(field, values):
     return b"".join(pb_double(field, v) if isinstance(v, float) else pb_varint(field, v) for v in values)
 
 
-def test_info(i):
+def test_info(i, oneway=False):
     """DITTestInfo: the process settings (the category's subtype, repeats, stroke, set points), the contact settings."""
     kind = {1: pb_bytes(600, pb_varint(2, 1 if i["tap"] else 0)), 7: pb_bytes(600, pb_varint(2, 1 if i["tap"] else 0)),
             3: pb_bytes(601, pb_varint(1, 0) + pb_double(2, 24.0)),
             5: pb_bytes(602, pb_varint(1, 2) + pb_double(2, 24.0)), 8: pb_bytes(602, pb_varint(1, 2) + pb_double(2, 24.0)),
             9: pb_bytes(602, pb_varint(1, 2) + pb_double(2, 10.0))}.get(i["category"], b"")
-    setting = (kind + pb_varint(1, i["repeats"]) + pb_varint(2, 0) + pb_varint(3, 1) + pb_varint(4, 5)
+    setting = (kind + pb_varint(1, i["repeats"]) + pb_varint(2, 1 if oneway else 0) + pb_varint(3, 1) + pb_varint(4, 5)
                + b"".join(pb_bytes(6, pb_double(1, v) + pb_varint(2, DECIMALS)) for v in i["points"]))
     contacts = b"".join(pb_bytes(4, pb_double(1, 1.0) + pb_double(2, c - i["deadband"]) + pb_double(3, c + i["deadband"]))
                         for c in i["contacts"])
@@ -146,7 +146,7 @@ def process_points(i, r):
     way down); with tapping, the second reading is the one after the tap."""
     tol, f = tolerance(i, i["output"]), r["drift"]
     span_in = i["input"][1] - i["input"][0]
-    path = [(k, 0) for k in range(len(i["points"]))] + [(k, 1) for k in reversed(range(len(i["points"])))]
+    path = [(k, 0) for k in range(len(i["points"]))] + ([] if r["oneway"] else [(k, 1) for k in reversed(range(len(i["points"])))])
     found = []
     for repeat in range(i["repeats"]):
         for k, down in path:
@@ -206,7 +206,7 @@ def result_message(r, i, device):
                           for status, value, repeat, down in contact_points(i, r, setpoint, i["repeats"]))
         data += pb_bytes(2, points)
     return (result_header_fields(r) + pb_double(7, r["temperature"]) + pb_varint(8, 1001) + pb_double(9, r["humidity"])
-            + pb_bytes(10, test_info(i)) + pb_bytes(11, sides[0]) + pb_bytes(12, sides[1]) + pb_bytes(13, data))
+            + pb_bytes(10, test_info(i, r["oneway"])) + pb_bytes(11, sides[0]) + pb_bytes(12, sides[1]) + pb_bytes(13, data))
 
 
 def guid(text):
@@ -277,7 +277,7 @@ class Instrument(scpi.Instrument):
                 "id": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-instrument-%d" % n)), "name": name, "model": model,
                 "sn": "%s-%04d" % (model, n + 1), "category": category, "tag": tag, "input": rin, "output": rout,
                 "accuracy": accuracy, "created": now, "results": 0, "location": "Bench %d" % (n % 3 + 1),
-                "group": root if folder is None else self.folders[folder]["id"], "tap": opts.get("tap", False),
+                "group": root if folder is None else self.folders[folder]["id"], "tap": opts.get("tap", False), "oneway": opts.get("oneway", False),
                 "division": opts.get("division", 0.0), "setpoint": opts.get("setpoint", 0.0), "deadband": opts.get("deadband", 0.0),
                 "contacts": opts.get("contacts", ()), "repeats": opts.get("repeats", 1),
                 "points": [round(rin[0] + (rin[1] - rin[0]) * k / 4, DECIMALS) for k in range(5)]})
@@ -289,7 +289,7 @@ class Instrument(scpi.Instrument):
             for kind, drift in ((0, 1.6), (1, 0.4)):
                 inst["results"] += 1
                 r = {"id": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-result-%d-%d" % (n, kind))), "instrument": inst["id"],
-                     "type": kind, "operator": ("Li", "Wang")[kind], "drift": drift,
+                     "type": kind, "operator": ("Li", "Wang")[kind], "drift": drift, "oneway": kind == 1 and inst["oneway"],
                      "time": now + timedelta(days=n, hours=kind), "temperature": 20.0 + kind, "humidity": 45.0 + n}
                 r["passed"] = result_passed(inst, r)
                 self.results.append(r)

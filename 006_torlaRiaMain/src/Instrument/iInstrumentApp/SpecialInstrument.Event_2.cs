@@ -368,9 +368,9 @@ public partial class apcaInstrument
             this.lblName16.Text = iResource.GetString("SpanError");
             lblData16.Text = this.SpanError = strMaxArry[4];
 
-            // This resets slot 15 to empty and also clears MaxHysteresis, so anything reading the
-            // fields sees no hysteresis value in Force mode.
-            lblData15.Text = this.MaxHysteresis = string.Empty;
+            // Only MaxHysteresis is cleared, so anything reading the fields sees no hysteresis
+            // value in Force mode.
+            this.MaxHysteresis = string.Empty;
         }
         else
         {
