@@ -180,6 +180,7 @@ namespace torlaRiaMain.Tests
                 Assert.Equal("Accuracy", book("Dial gauge").GetSheet("UUT").GetRow(5).GetCell(0).StringCellValue);
                 Assert.Equal(new[] { "1.6%", "2.5%" }, new[] { "Dial gauge", "Dial gauge (tapping)" }.Select(g => book(g).GetSheet("UUT").GetRow(5).GetCell(1).StringCellValue));
                 Assert.NotNull(book("Contact gauge").GetSheet("ElectricContact"));
+                Assert.Equal("Hysteresis (kPa)", book("Dial gauge").GetSheet("AsReport").GetRow(3).GetCell(0).StringCellValue);
                 // The switch's cycles: its set point, then each cycle's opened and closed points.
                 ISheet cycles = book("Pressure switch").GetSheet("AsResultData");
                 Assert.Equal(new[] { "500", "01", "479.6", "509.6" }, Enumerable.Range(0, 4).Select(c => cycles.GetRow(1).GetCell(c).ToString()));

@@ -778,9 +778,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 			// differs, for example "Tolerance (kPa)" and "Max (kPa)".
 			dtAReport.Rows.Add(new object[] { string.Format(LanguageKeyFormatRatail, torlaRia.Main.Resource.iResource.GetString(LanguageKeyTolerance), InputingUnit), Tolerance, MaxError });//Tolerance                         
 			dtAReport.Rows.Add(new object[] { string.Format(LanguageKeyFormatRatail, torlaRia.Main.Resource.iResource.GetString(LanguageKeyMax), InputingUnit), Tolerance, MaxError });
-			// The hysteresis row always shows the unit "mA", whatever the input unit is. It puts
-			// MaxHysteresis in both the tolerance and result columns.
-			dtAReport.Rows.Add(new object[] { string.Format(LanguageKeyFormatRatail, torlaRia.Main.Resource.iResource.GetString(LanguageKeyHysteresis), "mA"), MaxHysteresis, MaxHysteresis });
+			// The hysteresis row puts MaxHysteresis in both the tolerance and result columns.
+			dtAReport.Rows.Add(new object[] { string.Format(LanguageKeyFormatRatail, torlaRia.Main.Resource.iResource.GetString(LanguageKeyHysteresis), InputingUnit), MaxHysteresis, MaxHysteresis });
 			workbook = torlaRia.Excel.ADOExcelCreater.DataTableToExcel(workbook, tempFileName, "AsReport", dtAReport);
 			return workbook;
 		}
