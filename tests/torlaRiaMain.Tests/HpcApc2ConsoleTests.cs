@@ -131,6 +131,7 @@ namespace torlaRiaMain.Tests
 
                 // Delete: the checked result of the selected task, confirmed; Delete all: every result of the tree.
                 tree.SelectedNode = Node(tree.Nodes, "Pressure switch");
+                Assert.Equal(new[] { "Plant", "Bench 2", "" }, new[] { 13, 14, 15 }.Select(n => apc2.Find<Label>("lblData" + n).Text));
                 WindowHelpers.Answer(() => apc2.Call("Delete", false), "Yes", "OK");
                 APC2Device device = ((iAPCA)apc2.Instrument).DeviceInstance;
                 Assert.Equal(19, device.GetAllTaskResultCount().Result);

@@ -222,15 +222,13 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             lblData12.Text = strSwitchType = GetSwitchType(type.SwitchCategory);
             
             lblName13.Text = iResource.GetString("Owner");
-            // Owner, location and note use the same data labels (21 to 23) as the other instrument
-            // types, paired here with name labels 13 to 15.
-            lblData21.Text = OwnerName = type.Owner;
+            lblData13.Text = OwnerName = type.Owner;
 
             lblName14.Text = iResource.GetString("Location");
-            lblData22.Text = LocationName = type.Location;
+            lblData14.Text = LocationName = type.Location;
 
             lblName15.Text = iResource.GetString("Note");
-            lblData23.Text = NoteName = type.Note;
+            lblData15.Text = NoteName = type.Note;
 
             // Switches use their own error summary, header and data builders instead of the
             // typical general ones shared by the gauge, I/P converter and valve meter.
