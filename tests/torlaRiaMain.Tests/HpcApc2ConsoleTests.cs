@@ -259,6 +259,7 @@ namespace torlaRiaMain.Tests
                 Assert.Equal("±1.60%FS,1.79%,1.02%,0.51%,1.28%", lines[7]);
                 Assert.Equal("1600,1600,1628.672,1.79", lines[14]);
                 Assert.Equal("1,424.576,384.576,1224.576,1184.576", lines[21]);
+                Assert.Equal("2,,,,", lines[22]);
             }
         }
 

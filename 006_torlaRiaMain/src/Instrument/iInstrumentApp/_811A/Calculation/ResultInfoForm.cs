@@ -372,8 +372,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
                 //设定点
                 for (int i = 0; i < pointCount; i++)
                 {
-                    DITResultContactPoint actionPoint = pointList.ResultPoints.Where(t => t.SwStatus == DISwitchStatus.Action).FirstOrDefault();
-                    DITResultContactPoint resetPoint = pointList.ResultPoints.Where(t => t.SwStatus == DISwitchStatus.Reset).FirstOrDefault();
+                    DITResultContactPoint actionPoint = pointList.ResultPoints.Where(t => t.RepeatIndex == i && t.SwStatus == DISwitchStatus.Action).FirstOrDefault();
+                    DITResultContactPoint resetPoint = pointList.ResultPoints.Where(t => t.RepeatIndex == i && t.SwStatus == DISwitchStatus.Reset).FirstOrDefault();
                     sbr_circles[i].AppendFormat(",{0},{1}", actionPoint != null ? actionPoint.ActionValue.ToString() : string.Empty, resetPoint != null ? resetPoint.ActionValue.ToString() : string.Empty);
                 }
                 //点偏差
