@@ -236,6 +236,14 @@ namespace torlaRiaMain.Tests
                 Assert.Equal("Valve 1", baseInfo.GetRow(13).GetCell(1).StringCellValue);
                 Assert.Equal(new[] { 1.0, 1.01, 1.02, 1.03, 1.04 }, Enumerable.Range(1, 5).Select(c => baseInfo.GetRow(1).GetCell(c).NumericCellValue));
                 Assert.Equal(2, Directory.GetFiles(folder, "*.xls").Length);
+                // Export: the selected record's workbook, as Export all wrote it.
+                WindowHelpers.Pump(() => data.Tag == records.Items[0].Tag && records.Enabled);
+                records.Items[1].Selected = true;
+                WindowHelpers.Pump(() => data.Tag == records.Items[1].Tag && records.Enabled);
+                WindowHelpers.Answer(() => apc2.Find<Button>("btnBreatherExport").PerformClick(), "Save",
+                    (Action<Form>)(dialog => WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = apc2.File("valve.xls")));
+                Func<ISheet, string[]> cells = sheet => Enumerable.Range(0, 19).SelectMany(r => Enumerable.Range(0, 6).Select(c => sheet.GetRow(r)?.GetCell(c)?.ToString())).ToArray();
+                Assert.Equal(cells(baseInfo), cells(WindowHelpers.Workbook(apc2.File("valve.xls")).GetSheet("BaseInfo")));
 
                 APC2Device device = ((iAPCA)apc2.Instrument).DeviceInstance;
                 records.Items[0].Selected = true;

@@ -30,6 +30,28 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
 	public partial class apcaInstrument : Form {
 		#region BREAtherValveInfo
 
+		private void btnBreatherExport_Click(object sender, EventArgs e) {
+			try {
+				lstBreatherValveInfo.Enabled = false;
+				lstBreatherValveData.Enabled = false;
+				SaveFileDialog sfd = new SaveFileDialog();
+				sfd.Filter = "*.xls|*.xls|*.pdf|*.pdf";
+				string defaultPath = iProfile.GetValue("Globalization", "DefaultDirectory", GlobalParameters.ProfileFilePath);
+				if (Directory.Exists(defaultPath)) {
+					sfd.InitialDirectory = defaultPath;
+				}
+				// Selecting the record brought lstBreatherValveData to it, which ExportBreather reads.
+				if (lstBreatherValveInfo.SelectedItems.Count > 0 && sfd.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
+					ExportBreather(sfd.FileName, lstBreatherValveInfo.SelectedItems[0]);
+				}
+			} catch (Exception ex) {
+				LogWrapper.Exception(ex);
+			} finally {
+				lstBreatherValveInfo.Enabled = true;
+				lstBreatherValveData.Enabled = true;
+			}
+		}
+
 		private void btnBreatherExportAll_Click(object sender, EventArgs e) {
 			try {
 				lstBreatherValveInfo.Enabled = false;

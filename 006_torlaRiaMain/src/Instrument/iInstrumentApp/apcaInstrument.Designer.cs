@@ -434,6 +434,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             this.btnBreatherExport.Text = "Export";
             this.btnBreatherExport.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
             this.btnBreatherExport.UseVisualStyleBackColor = true;
+            this.btnBreatherExport.Click += new System.EventHandler(this.btnBreatherExport_Click);
             // 
             // btnBreatherExportAll
             // 
