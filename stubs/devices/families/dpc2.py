@@ -100,13 +100,13 @@ def instrument_message(t):
     """DIInstrument -> 100 DIPressureInstrument -> 200 DIPressureDialGauge (scale division), with its ranges, the
     linear transfer function (DIXferFunction -> 100 DIStandardXferFunction) and one span error segment (DITError:
     DISegmentError with DITolerance -> 10 DISpanErrorTolerance, accuracy in % of span) and its test settings; the
-    ranges are 0..urv kPa."""
-    span = (0.0, t["urv"], KPA)
+    ranges are 0..urv kPa, or a task gives its own subtype message ("kind"), input unit and output range."""
+    span = (0.0, t["urv"], t.get("unit", KPA))
     xfer = pb_bytes(100, range_message(1, span) + range_message(2, span)) + pb_varint(1, 0)
     tolerance = pb_bytes(10, pb_double(1, t["accuracy"])) + unit_message(1, PERCENT)
     segment = pb_varint(1, 0) + pb_bytes(2, pb_double(1, 0.0) + pb_double(3, t["urv"])) + pb_bytes(3, tolerance)
-    return (pb_bytes(100, pb_bytes(200, pb_double(1, t["urv"] / 100))) + task_header_fields(t, 9)
-            + range_message(10, span) + range_message(11, span) + pb_bytes(12, xfer)
+    return (t.get("kind", pb_bytes(100, pb_bytes(200, pb_double(1, t["urv"] / 100)))) + task_header_fields(t, 9)
+            + range_message(10, span) + range_message(11, t.get("output", span)) + pb_bytes(12, xfer)
             + pb_bytes(13, pb_bytes(3, segment)) + pb_datetime(14, t["created"]) + pb_datetime(15, t["updated"])
             + pb_bytes(16, test_info(t)) + pb_varint(17, t["results"]) + pb_guid(18, t["group"]))
 
@@ -140,18 +140,18 @@ def set_points(t):
 
 def test_info(t):
     """DITTestInfo: DITProcessTestSettings -> 600 dial gauge settings; 1 repeat up and down over the set points."""
-    setting = (pb_bytes(600, pb_varint(2, 0)) + pb_varint(1, 1) + pb_varint(2, 0) + pb_varint(3, 1)
+    setting = (pb_bytes(600, pb_varint(2, 0)) + pb_varint(1, t.get("repeats", 1)) + pb_varint(2, 0) + pb_varint(3, 1)
                + b"".join(pb_bytes(6, pb_double(1, s) + pb_varint(2, 3)) for s in set_points(t)))
     return pb_varint(1, 1) + pb_bytes(3, setting)
 
 
 def result_message(r, t):
-    """DITResultInfo with the task's test settings and its process points (DITResultData)."""
+    """DITResultInfo with the task's test settings and its process points (DITResultData), or the data it was given."""
     sets = set_points(t)
     path = [(s, 0, k) for k, s in enumerate(sets)] + [(s, 1, k) for k, s in reversed(list(enumerate(sets)))]
-    points = b"".join(pb_bytes(1, process_point(r, i, s, d, k)) for i, (s, d, k) in enumerate(path))
+    data = r["data"] or pb_bytes(1, b"".join(pb_bytes(1, process_point(r, i, s, d, k)) for i, (s, d, k) in enumerate(path)))
     return (result_header_fields(r) + pb_double(7, r["temperature"]) + pb_varint(8, 1001) + pb_double(9, r["humidity"])
-            + pb_bytes(10, test_info(t)) + pb_bytes(13, pb_bytes(1, points)))
+            + pb_bytes(10, test_info(t)) + pb_bytes(13, data))
 
 
 def b64(message):
@@ -170,6 +170,7 @@ class Instrument(scpi.Instrument):
         self.model_id = int(options.get("model_id", "0"))
         self.version = options.get("version", "DPC2 V1.02")
         samples = int(options.get("logger_samples", "10"))
+        self.more_tasks = options.get("more_tasks", "0") == "1"
         makers = {DATALOGGER: lambda: [logger_file(0, False, samples), logger_file(1, True)], LEAK: lambda: [leak_file(0), leak_file(1)],
                   SNAPSHOT: lambda: [snapshot_file(0), snapshot_file(1)], PSV: lambda: [psv_file(0)]}
         self.files = {kind: makers[kind]() for kind in self.KINDS}
@@ -189,14 +190,34 @@ class Instrument(scpi.Instrument):
         for n, t in enumerate((0, 0, 1)):
             inst = self.instruments[t]
             self.add_result(inst["id"], n, [0.4 * (n + 1) * k - 1.0 for k in range(6)])
+        if self.more_tasks:
+            self.add_more_tasks()
 
-    def add_result(self, instrument, n, errors):
+    def add_more_tasks(self):
+        """In Line B: a limit switch (DILimitSwitch, category 13: set point 500 kPa, action High, dead band 5..10 kPa)
+        tripping at 502, 503, 504 and resetting at 494, 495, 496 kPa; a volume totalizer (DIFlowIntegrator, category
+        32: K 10 pulse/L) counting 501, 998, 201 pulses for 50, 100, 20 L. 3 repeats, one result each."""
+        base = dict(self.instruments[2], results=0, repeats=3, urv=1000.0)
+        limit = dict(base, id=uid("dpc2-task-limit"), name="Limit 1", sn="LS0001", model="LS-10", category=13,
+                     kind=pb_bytes(102, pb_double(1, 500.0) + pb_varint(2, 1) + pb_double(3, 5.0) + pb_double(4, 10.0)))
+        totalizer = dict(base, id=uid("dpc2-task-totalizer"), name="Totalizer 1", sn="FT0001", model="FT-10", category=32,
+                         urv=100.0, unit=(0, "L"), output=(0.0, 1000.0, (0, "pulse")), kind=pb_bytes(103, pb_double(1, 10.0) + pb_double(2, 1000.0)))
+        self.instruments += [limit, totalizer]
+        contacts = b"".join(pb_bytes(1, point_message(500.0, pb_bytes(602, pb_varint(1, status) + pb_double(2, value + k) + pb_varint(3, 3))
+                                                      + pb_varint(1, k))) for k in range(3) for status, value in ((1, 502.0), (0, 494.0)))
+        self.add_result(limit["id"], 3, [], pb_bytes(2, contacts))
+        counts = b"".join(pb_bytes(1, point_message(x, pb_bytes(601, pb_varint(1, 1) + pb_double(2, x) + pb_varint(3, 3) + pb_double(6, y)
+                                                                + pb_varint(7, 0)) + pb_varint(1, k)))
+                          for k, (x, y) in enumerate(((50.0, 501.0), (100.0, 998.0), (20.0, 201.0))))
+        self.add_result(totalizer["id"], 4, [], pb_bytes(1, counts))
+
+    def add_result(self, instrument, n, errors, data=b""):
         for inst in self.instruments:
             if inst["id"] == instrument:
                 inst["results"] += 1
         self.results.append({"id": uid("dpc2-result-%d-%s" % (n, instrument)), "instrument": instrument, "passed": True,
                              "type": n % 2, "operator": ("Li", "Wang")[n % 2], "time": START + timedelta(days=2, hours=n),
-                             "temperature": 21.0, "humidity": 45.0, "errors": errors})
+                             "temperature": 21.0, "humidity": 45.0, "errors": errors, "data": data})
 
     # ---- folders: the counts a DITGroup carries follow the store -------------------------------------
     def group(self, g):

@@ -10,12 +10,14 @@ using ProtoBuf;
 namespace Selbera.Comm.Devices.APC2.Task.Serialization.Instruments
 {
     /// <summary>
-    /// Root of the stored instrument hierarchy. Tags 100 and 101 identify the two direct subtypes
+    /// Root of the stored instrument hierarchy. Tags 100 to 103 identify the direct subtypes
     /// in saved data and must not be renumbered or reused.
     /// </summary>
     [ProtoContract]
     [ProtoInclude(100, typeof(DIPressureInstrument))]
     [ProtoInclude(101, typeof(DIIIConverter))]
+    [ProtoInclude(102, typeof(DPC2.DILimitSwitch))]
+    [ProtoInclude(103, typeof(DPC2.DIFlowIntegrator))]
     public abstract class DIInstrument
     {
         /// <summary>

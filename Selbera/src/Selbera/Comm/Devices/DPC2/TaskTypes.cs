@@ -1,5 +1,7 @@
 // The DPC2 task types that the APC2 task schema (011, Selbera.Comm.Devices.APC2.Task) does not hold, and the
-// device model code; written from their callers (006 iDPC2, DPC2Instrument).
+// device model code; written from their callers (006 iDPC2, DPC2Instrument). The limit switch and the
+// totalizer are DIInstrument subtypes 102 and 103 on the wire (stubs/devices/README.md, DPC2).
+using ProtoBuf;
 using Selbera.Comm.Devices.APC2.Task.Serialization.Instruments;
 using Selbera.Comm.Devices.APC2.Task.Types;
 using Category = Selbera.Comm.Devices.APC2.Task.Types.InstrumentCategory;
@@ -69,18 +71,26 @@ namespace Selbera.Comm.Devices.DPC2
         public double DeadbandMax { get; set; }
     }
 
+    [ProtoContract]
     public class DILimitSwitch : DIInstrument
     {
+        [ProtoMember(1)]
         public double SetPoint { get; set; }
+        [ProtoMember(2)]
         public SwitchSetActionType SetActionType { get; set; }
+        [ProtoMember(3)]
         public double DeadbandMin { get; set; }
+        [ProtoMember(4)]
         public double DeadbandMax { get; set; }
     }
 
     /// <summary>A volume totalizer: output = KParam x input.</summary>
+    [ProtoContract]
     public class DIFlowIntegrator : DIInstrument
     {
+        [ProtoMember(1)]
         public double KParam { get; set; }
+        [ProtoMember(2)]
         public double TotalFlow { get; set; }
     }
 }
