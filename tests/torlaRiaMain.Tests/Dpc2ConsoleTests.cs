@@ -80,6 +80,10 @@ namespace torlaRiaMain.Tests
             Assert.Equal(1, Instrument.GetFileCount(DataManagerType.DataLogger));
             Assert.True(Instrument.DeleteAllFiles(DataManagerType.DataLoggerDataManager));
             Assert.Equal(0, Instrument.GetFileCount(DataManagerType.DataLogger));
+
+            // A run of 90000 s keeps its day: 25 hours.
+            using (CardConsole<DPC2Instrument> day = new CardConsole<DPC2Instrument>("dpc2", "logger_samples=90001"))
+                Assert.Equal("25:00:00", WindowHelpers.Texts(Refresh(day, "tabDataLogger", "RefreshLogger", "lstLoggingList", 2).Items[0])[5]);
         }
 
         /// <summary>Over Bluetooth (the BLED112 dongle, whose link greets the instrument first and carries 20 bytes a
@@ -190,7 +194,7 @@ namespace torlaRiaMain.Tests
 
         private static void ExportsInTheProgramFolder()
         {
-            using (CardConsole<DPC2Instrument> dpc2 = new CardConsole<DPC2Instrument>("dpc2"))
+            using (CardConsole<DPC2Instrument> dpc2 = new CardConsole<DPC2Instrument>("dpc2", "more_tasks=1"))
             {
                 iDPC2 instrument = (iDPC2)dpc2.Instrument;
                 LeakTestFileInfo leak = instrument.GetLeakTestInfos(0, 2)[0];
@@ -214,6 +218,15 @@ namespace torlaRiaMain.Tests
                 dpc2.Call("ExportTaskData", dpc2.File("task.xls"), gauge, instrument.GetTaskResultHeader(gauge.ID.ToString(), 0, 1));
                 ISheet certificate = WindowHelpers.Workbook(dpc2.File("task.xls")).GetSheet("Certificate1");
                 Assert.Equal(new[] { "-0.1000 %", "0.2000 %", "0.1000 %", "-0.0800 %" }, Enumerable.Range(11, 4).Select(r => certificate.GetRow(r).GetCell(4).StringCellValue));
+
+                // The limit switch (trips 502-504 kPa, resets 494-496): the dead band and the repeatability under their
+                // captions; the totalizer (K 10): the second repeat's error from its own input, 998 - 10 x 100.
+                List<DITTaskHeader> tasks = instrument.GetAllTaskHeader(0, 5);
+                dpc2.Call("ExportTaskData", dpc2.File("limit.xls"), tasks[3], instrument.GetTaskResultHeader(tasks[3].ID.ToString(), 0, 1));
+                certificate = WindowHelpers.Workbook(dpc2.File("limit.xls")).GetSheet("Certificate1");
+                Assert.Equal(new[] { "Deadband", "8.0000", "Repeatability", "0.2000 %" }, Enumerable.Range(12, 2).SelectMany(r => new[] { certificate.GetRow(r).GetCell(3).StringCellValue, certificate.GetRow(r).GetCell(4).StringCellValue }));
+                dpc2.Call("ExportTaskData", dpc2.File("totalizer.xls"), tasks[4], instrument.GetTaskResultHeader(tasks[4].ID.ToString(), 0, 1));
+                Assert.Equal("-2.0000", WindowHelpers.Workbook(dpc2.File("totalizer.xls")).GetSheet("CalData").GetRow(41).GetCell(3).StringCellValue);
 
                 DataLoggerFileInfo logger = instrument.GetDataLoggerInfos(0, 1)[0];
                 dpc2.Call("ExportDataLogger", dpc2.File("logger.xlsx"), logger, instrument.GetDataLoggerStruct(logger));

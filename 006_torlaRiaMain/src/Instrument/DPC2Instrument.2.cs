@@ -290,9 +290,8 @@ namespace torlaRia.Main.Instrument
                         try
                         {
                             // TotalSeconds is a string from the device. If it does not parse,
-                            // "---" is kept. The hh\:mm\:ss format drops whole days, so a run of
-                            // 25 hours shows as 01:00:00.
-                            testTimeSeconds = TimeSpan.FromSeconds(double.Parse(fileInfo.JsonLoggerInfo.TotalSeconds)).ToString(@"hh\:mm\:ss");
+                            // "---" is kept.
+                            testTimeSeconds = SecondToHMS(double.Parse(fileInfo.JsonLoggerInfo.TotalSeconds));
                         }
                         catch
                         { }
@@ -539,7 +538,7 @@ namespace torlaRia.Main.Instrument
                 string testTimeSeconds = "---";
                 try
                 {
-                    testTimeSeconds = TimeSpan.FromSeconds(double.Parse(fileInfo.JsonLoggerInfo.TotalSeconds)).ToString(@"hh\:mm\:ss");
+                    testTimeSeconds = SecondToHMS(double.Parse(fileInfo.JsonLoggerInfo.TotalSeconds));
                 }
                 catch
                 {

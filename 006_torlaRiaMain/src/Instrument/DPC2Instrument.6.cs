@@ -378,11 +378,8 @@ namespace torlaRia.Main.Instrument
                             Instrument, (Instrument as DILimitSwitch).SetPoint, (Instrument as DILimitSwitch).SetActionType, RestultInfo.ResultData.ContactPointLists.FirstOrDefault());
 
                         tValues.Add(new NPOIValue(0 * 2 + 1 + 6, startRow + 4, calculateResult.SetpointError.ToString("F4") + " %"));
-                        // For limit switches the order of the figures differs from the captions:
-                        // repeatability sits under the Deadband caption and deadband under
-                        // Repeatability.
-                        tValues.Add(new NPOIValue(0 * 2 + 1 + 7, startRow + 4, calculateResult.RepeatError.ToString("F4") + " %"));
-                        tValues.Add(new NPOIValue(0 * 2 + 1 + 8, startRow + 4, calculateResult.Deadband.ToString("F4") + " %"));
+                        tValues.Add(new NPOIValue(0 * 2 + 1 + 7, startRow + 4, calculateResult.Deadband.ToString("F4")));
+                        tValues.Add(new NPOIValue(0 * 2 + 1 + 8, startRow + 4, calculateResult.RepeatError.ToString("F4") + " %"));
                         tValues.Add(new NPOIValue(0 * 2 + 1 + 9, startRow + 4, calculateResult.DeadbandError.ToString("F4") + " %"));
                         #endregion
 
@@ -434,9 +431,7 @@ namespace torlaRia.Main.Instrument
 
                         for (int r = 0; r < repeats; r++)
                         {
-                            // Every repeat's error is computed against the input of the first
-                            // point, ResultPoints[0], paired with that repeat's output.
-                            TaskCalculate temp = InstrumentInstance.CalculateError_VolumeTotalizers((Instrument as DIFlowIntegrator).KParam, (Instrument as DIFlowIntegrator).TotalFlow, RestultInfo.ResultData.ProcessPointList.ResultPoints[0].InputValue, RestultInfo.ResultData.ProcessPointList.ResultPoints[r].OutputValue);
+                            TaskCalculate temp = InstrumentInstance.CalculateError_VolumeTotalizers((Instrument as DIFlowIntegrator).KParam, (Instrument as DIFlowIntegrator).TotalFlow, RestultInfo.ResultData.ProcessPointList.ResultPoints[r].InputValue, RestultInfo.ResultData.ProcessPointList.ResultPoints[r].OutputValue);
                             TValue outputValue = new TValue(processResult.ResultPoints[r].OutputValue, processResult.ResultPoints[r].OutputValueDecimals);
                             // The input is shown with SetValueDecimals, not an input-specific
                             // decimal count.
