@@ -165,7 +165,7 @@ namespace torlaRiaMain.Tests
                 Assert.Equal("DPC2026110001", dpc.SerialNumber);
                 int count;
                 Task task;
-                Assert.True(dpc.GetTaskCount(out count) && count == 2);
+                Assert.True(dpc.GetTaskCount(out count) && count == 4);
                 Assert.True(dpc.GetTask(0, out task));
                 Assert.Equal("PT-101", task.UUT_Identify);
                 Assert.True(task.AsFoundCalibrated);
@@ -179,7 +179,7 @@ namespace torlaRiaMain.Tests
         }
 
         /// <summary>The console's task Refresh shows the first task: input and output (a 4-20 mA app) with their ranges, the
-        /// tolerance in % of span.</summary>
+        /// tolerance in % of span; the switch's dead bands picked by magnitude, the totalizer's max error 0 (no error).</summary>
         [Fact]
         public void DpcConsoleShowsATaskWithItsOutputRangeAndTolerance()
         {
@@ -192,6 +192,15 @@ namespace torlaRiaMain.Tests
                 WindowHelpers.Call(console, "btnTaskRefresh_Click", console, EventArgs.Empty);
                 Assert.Equal(new[] { "Pressure, (0 to 1000)kPa", "Current, (4 to 20)mA", "0.25%" },
                     new[] { "lblTaskInput", "lblTaskOutput", "lblTolerance" }.Select(n => console.Controls.Find(n, true).Single().Text));
+
+                ListView tasks = (ListView)console.Controls.Find("lstTask", true).Single();
+                tasks.Items[0].Selected = false;
+                tasks.Items[2].Selected = true;
+                Assert.Equal(new[] { "-3.00kPa", "1.00kPa", "-3.00kPa", "1.00kPa" }, new[] { "lblAsFoundSpanError", "lblAsFoundZeroError",
+                    "lblAsLeftSpanError", "lblAsLeftZeroError" }.Select(n => console.Controls.Find(n, true).Single().Text));
+                tasks.Items[2].Selected = false;
+                tasks.Items[3].Selected = true;
+                Assert.Equal(new[] { "0.000L", "0.000L" }, new[] { "lblAsFoundMaxError", "lblAsLeftMaxError" }.Select(n => console.Controls.Find(n, true).Single().Text));
             }
         }
 

@@ -384,9 +384,7 @@ namespace torlaRia.Main.Instrument
                     double[] errors = AsFoundErrors;
                     for (int i = 0; i < errors.Length; i++)
                     {
-                        // The strict > here means that errors which are all exactly 0 never set
-                        // the flag, so the result is NaN rather than 0.
-                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) > Math.Abs(meanError))
+                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(meanError))
                         {
                             meanError = errors[i];
                             flag = true;
@@ -737,7 +735,7 @@ namespace torlaRia.Main.Instrument
                     double[] errors = AsLeftErrors;
                     for (int i = 0; i < errors.Length; i++)
                     {
-                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) > Math.Abs(meanError))
+                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(meanError))
                         {
                             meanError = errors[i];
                             flag = true;
@@ -1046,7 +1044,7 @@ namespace torlaRia.Main.Instrument
                         if (AsFoundFlag[0, i] && AsFoundFlag[1, i])
                         {
                             double band = AsFoundData[1, i] - AsFoundData[0, i];
-                            if (Math.Abs(band) < minDeadband)
+                            if (Math.Abs(band) < Math.Abs(minDeadband))
                             {
                                 minDeadband = band;
                                 flag = true;
@@ -1094,7 +1092,7 @@ namespace torlaRia.Main.Instrument
                         if (AsFoundFlag[0, i] && AsFoundFlag[1, i])
                         {
                             double band = AsFoundData[1, i] - AsFoundData[0, i];
-                            if (Math.Abs(band) >= maxDeadband)
+                            if (Math.Abs(band) >= Math.Abs(maxDeadband))
                             {
                                 maxDeadband = band;
                                 flag = true;
@@ -1138,7 +1136,7 @@ namespace torlaRia.Main.Instrument
                         if (AsLeftFlag[0, i] && AsLeftFlag[1, i])
                         {
                             double band = AsLeftData[1, i] - AsLeftData[0, i];
-                            if (Math.Abs(band) < minDeadband)
+                            if (Math.Abs(band) < Math.Abs(minDeadband))
                             {
                                 minDeadband = band;
                                 flag = true;
@@ -1175,8 +1173,9 @@ namespace torlaRia.Main.Instrument
             {
                 if (Category == AsCalCategory.SWITCH)
                 {
-                    // Starts at double.MinValue with a strict >. The as-found version starts at 0
-                    // with >=, so on ties the as-left result keeps the earlier reading.
+                    // The first deadband is taken, a later one only with a strictly larger
+                    // magnitude. The as-found version starts at 0 with >=, so on ties the as-left
+                    // result keeps the earlier reading.
                     double maxDeadband = double.MinValue;
                     bool flag = false;
                     for (int i = 0; i < 3; i++)
@@ -1184,7 +1183,7 @@ namespace torlaRia.Main.Instrument
                         if (AsLeftFlag[0, i] && AsLeftFlag[1, i])
                         {
                             double band = AsLeftData[1, i] - AsLeftData[0, i];
-                            if (Math.Abs(band) > maxDeadband)
+                            if (!flag || Math.Abs(band) > Math.Abs(maxDeadband))
                             {
                                 maxDeadband = band;
                                 flag = true;

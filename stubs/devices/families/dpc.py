@@ -16,6 +16,20 @@ def make_task(ident, name, points, error, calibrated, date):
     return {"ident": ident, "name": name, "points": points, "error": error, "calibrated": calibrated, "date": date}
 
 
+# A task of another kind: the fields of the transmitter record (0 = field 3 of the reply) replaced by over, and the
+# readings (as-found up, down, as-left up, down) given. A pressure switch set at 500 kPa (ST output; closed and open
+# pressures of three trips: dead bands -3, 1 and 2 kPa) and a 100 L totalizer whose three counts hit the total.
+SWITCH = {7: str(0x43), 8: "3", 16: "Switch", 17: "0", 24: "5", 26: "1", 27: "500"}
+TOTALIZER = {7: str(0x22), 8: "4", 9: "Pulse", 10: "0", 16: "Volume", 17: str(5 << 24), 18: "0", 19: "100", 22: "L",
+             24: "0.5", 26: "3", 27: "100,100,100", 32: "100", 33: "0.1"}
+
+
+def make_other(ident, name, over, rows, date):
+    task = make_task(ident, name, [], 0.0, True, date)
+    task.update(over=over, rows=rows)
+    return task
+
+
 def make_snapshot(name, time, pressure):
     return {"name": name, "time": time, "dc24v": "ON", "measure": "mA", "mvalue": "%.3f" % (4 + 16 * pressure / 1000.0),
             "munit": "mA", "source": "Pressure", "svalue": "%.2f" % pressure, "sunit": "kPa"}
@@ -28,6 +42,9 @@ class Instrument(legacy.Instrument):
         self.serial = options.get("serial", "DPC2026110001")
         self.tasks = [make_task("PT-101", "Feed pump", [0, 250, 500, 750, 1000], 0.02, True, "2026/11/02"),
                       make_task("PT-102", "Boiler", [0, 500, 1000], 0.0, False, "2026/11/03")]
+        if type(self) is Instrument:  # dpca's memory images hold transmitters only
+            self.tasks += [make_other("PS-103", "Header", SWITCH, ["500,502,501", "497,503,503"] * 2, "2026/11/04"),
+                           make_other("FQ-104", "Fuel", TOTALIZER, ["100,100,100", ""] * 2, "2026/11/05")]
         self.snapshots = [make_snapshot("SNAP1", "2026/11/02 09:30:00", 250.0),
                           make_snapshot("SNAP2", "2026/11/02 10:15:30", 1000.5)]
         # An over-range source shows the overflow marker instead of a value.
@@ -96,4 +113,7 @@ class Instrument(legacy.Instrument):
                   "1", "0", "0", "0", "0", "1", "0",
                   "11" if cal else "00", task["date"] if cal else "", task["date"] if cal else "",
                   found_up, found_down, left_up, left_down]
+        for i, value in task.get("over", {}).items():
+            fields[i] = value
+        fields[-4:] = task.get("rows", fields[-4:])
         return ":".join(fields)
