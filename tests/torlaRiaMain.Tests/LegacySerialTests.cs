@@ -465,6 +465,25 @@ namespace torlaRiaMain.Tests
             }
         }
 
+        /// <summary>The gauge's and the digital gauge's controls show the max hysteresis of their two-way runs.</summary>
+        [Fact]
+        public void Apc2GaugeAndIndicatorShowTheirMaxHysteresis()
+        {
+            InstrumentSimulator simulator;
+            using (iAPC2 apc2 = Connect<iAPC2>(_dir, "apc2_legacy", out simulator))
+            using (simulator)
+            using (ucGuage gauge = new ucGuage())
+            using (ucIndicator indicator = new ucIndicator())
+            {
+                Task2 task;
+                Assert.True(apc2.GetTask(1, 0, out task));
+                gauge.LoadTask(task);
+                Assert.True(apc2.GetTask(2, 0, out task));
+                indicator.LoadTask(task);
+                Assert.Equal(new[] { "2.00", "1.20" }, new Control[] { gauge, indicator }.Select(c => c.Controls.Find("lblMaxHysteresisError", true).Single().Text));
+            }
+        }
+
         [Fact]
         public void Apc2TaskShownAndExportedByItsControl()
         {
@@ -492,6 +511,9 @@ namespace torlaRiaMain.Tests
                     // Set points in the pressure applied, ideal outputs in the transmitter's mA.
                     Assert.Equal(new[] { "0.00", "500.00", "1000.00" }, Column(asFound, 0).Take(3));
                     Assert.Equal(12, double.Parse(asFound.GetRow(2).GetCell(3).StringCellValue), 3);
+                    // The two-way runs' max hysteresis, as found and as left.
+                    ISheet report = book.GetSheet("AsReport");
+                    Assert.Equal(new[] { "0.032", "0.003" }, new[] { report.GetRow(2).GetCell(2).StringCellValue, report.GetRow(2).GetCell(3).StringCellValue });
                 }
             }
             Directory.Delete(dir, true);

@@ -427,9 +427,8 @@ namespace torlaRia.Main.Instrument
             this.lblMaxTapping.Text = maxTappingAsLeft;
 
             // This block reads the last element of maxHysteresiss, which is filled only in two-way
-            // mode. If the condition holds while the list is empty, the indexing throws. Otherwise
-            // the label keeps the field's earlier value.
-            if (task.AsLeftProcessMode == TaskProcessMode.Oneway
+            // mode. Otherwise the label keeps the field's earlier value.
+            if (task.AsLeftProcessMode == TaskProcessMode.Twoway
                 && ((task.AsLeftDirection == TaskProcessDirection.Down && task.AsLeftCalPointCount < task.CalibrationPointNum - 1)
                 || task.AsLeftCycles > 0))
             {
@@ -759,9 +758,8 @@ namespace torlaRia.Main.Instrument
             this.lblMaxTapping.Text = maxTappingAsFound;
 
             // This block reads the last element of maxHysteresiss, which is filled only in two-way
-            // mode. If the condition holds while the list is empty, the indexing throws. Otherwise
-            // the label keeps the field's earlier value.
-            if (task.AsFoundProcessMode == TaskProcessMode.Oneway
+            // mode. Otherwise the label keeps the field's earlier value.
+            if (task.AsFoundProcessMode == TaskProcessMode.Twoway
                 && ((task.AsFoundDirection == TaskProcessDirection.Down && task.AsFoundCalPointCount < task.CalibrationPointNum - 1)
                 || task.AsFoundCycles > 0))
             {

@@ -394,7 +394,7 @@ namespace torlaRia.Main.Instrument
 
             }
 
-            if (task.AsLeftProcessMode == TaskProcessMode.Oneway)
+            if (task.AsLeftProcessMode == TaskProcessMode.Twoway)
             {
                 if ((task.AsLeftDirection == TaskProcessDirection.Down && task.AsLeftCalPointCount < task.CalibrationPointNum - 1)
                     || task.AsLeftCycles > 0)
@@ -640,7 +640,7 @@ namespace torlaRia.Main.Instrument
 
             }
 
-            if (task.AsFoundProcessMode == TaskProcessMode.Oneway)
+            if (task.AsFoundProcessMode == TaskProcessMode.Twoway)
             {
                 if ((task.AsFoundDirection == TaskProcessDirection.Down && task.AsFoundCalPointCount < task.CalibrationPointNum - 1)
                     || task.AsFoundCycles > 0)

@@ -361,10 +361,9 @@ namespace torlaRia.Main.Instrument
                 indicatorError.Sort(CompareTo);
                 maxIndicatorError.Add(indicatorError[indicatorError.Count - 1]);
             }
-            // Note that this test checks for Oneway. In that mode maxHysteresisError was never
-            // filled, so when the condition is true the indexing below throws. Otherwise the label
-            // keeps whatever the field held before.
-            if (task.AsLeftProcessMode == TaskProcessMode.Oneway && ((task.AsLeftDirection == TaskProcessDirection.Down && task.AsLeftCalPointCount < task.CalibrationPointNum - 1) || task.AsLeftCycles > 0))
+            // maxHysteresisError is filled only in two-way mode. Otherwise the label keeps whatever
+            // the field held before.
+            if (task.AsLeftProcessMode == TaskProcessMode.Twoway && ((task.AsLeftDirection == TaskProcessDirection.Down && task.AsLeftCalPointCount < task.CalibrationPointNum - 1) || task.AsLeftCycles > 0))
             {
                 maxHysteresisError.Sort();
                 asLeftmaxHysteresisError = maxHysteresisError[maxHysteresisError.Count - 1].ToString(string.Format("F{0}", k));
@@ -563,9 +562,8 @@ namespace torlaRia.Main.Instrument
                 indicatorError.Sort(CompareTo);
                 maxIndicatorError.Add(indicatorError[indicatorError.Count - 1]);
             }
-            // This uses the same Oneway test as the as-left method. With an empty
-            // maxHysteresisError, the indexing throws whenever the condition holds.
-            if (task.AsFoundProcessMode == TaskProcessMode.Oneway && ((task.AsFoundDirection == TaskProcessDirection.Down && task.AsFoundCalPointCount < task.CalibrationPointNum - 1) || task.AsFoundCycles > 0))
+            // This uses the same Twoway test as the as-left method.
+            if (task.AsFoundProcessMode == TaskProcessMode.Twoway && ((task.AsFoundDirection == TaskProcessDirection.Down && task.AsFoundCalPointCount < task.CalibrationPointNum - 1) || task.AsFoundCycles > 0))
             {
                 maxHysteresisError.Sort();
                 asFoundmaxHysteresisError = maxHysteresisError[maxHysteresisError.Count - 1].ToString(string.Format("F{0}", k));

@@ -20,10 +20,10 @@ def text(value, length):
 
 
 def make_task(name, low, high, unit, points, cycles, out=(None, None, None), error=0.001, status="asfoundasleft",
-              transfer=0, tapped=False, switch=None):
-    """A task; as-found readings err by error (share of the span), as-left by a tenth of it."""
+              transfer=0, tapped=False, switch=None, digits=3):
+    """A task; as-found readings err by error (share of the span), as-left by a tenth; digits of its readings."""
     return {"name": name, "low": low, "high": high, "unit": unit, "points": points, "cycles": cycles, "out": out,
-            "error": error, "status": status, "transfer": transfer, "tapped": tapped, "switch": switch}
+            "error": error, "status": status, "transfer": transfer, "tapped": tapped, "switch": switch, "digits": digits}
 
 
 class Instrument(legacy.Instrument):
@@ -34,7 +34,7 @@ class Instrument(legacy.Instrument):
         self.date = datetime(2026, 11, 2, 9, 30, 0)
         self.tasks = {1: [make_task("PG-201", 0, 1000, "kPa", [0, 250, 500, 750, 1000], 2, tapped=True)],
                       2: [make_task("DG-1", 0, 600, "kPa", [0, 300, 600], 1)],
-                      3: [make_task("PT-301", 0, 1000, "kPa", [0, 500, 1000], 1, out=(4, 20, "mA"))],
+                      3: [make_task("PT-301", 0, 1000, "kPa", [0, 500, 1000], 1, out=(4, 20, "mA"), digits=5)],
                       4: [make_task("PS-1", 0, 1000, "kPa", [500], 2, switch=(500, 480))],
                       5: [make_task("IP-1", 4, 20, "mA", [4, 12, 20], 1, out=(20, 100, "kPa"), status="asfound")]}
         self.snapshots = [("SNAP1", 500.0, "kPa", 12.0, "mA"), ("SNAP2", 250.5, "kPa", 8.008, "mA")]
@@ -126,7 +126,7 @@ class Instrument(legacy.Instrument):
         span = (high - low) if out_low is None else (out_high - out_low)
         cycles = t["cycles"] if done else 0
         d = self.date if done else None
-        head = bytes([1, 1, cycles, 0, 2, 3, 3, 0]) + (struct.pack("<HBBBBBx", d.year, d.month, d.day, d.hour, d.minute, d.second)
+        head = bytes([1, 1, cycles, 0, 2, t["digits"], 3, 0]) + (struct.pack("<HBBBBBx", d.year, d.month, d.day, d.hour, d.minute, d.second)
                                                       if d else bytes(8)) + struct.pack("<ff", 23.5 if done else 0, 45 if done else 0)
         readings = []
         for c in range(MAX_CYCLES):
