@@ -195,6 +195,33 @@ namespace torlaRiaMain.Tests
             }
         }
 
+        /// <summary>Cancel in the calibration consoles of DPG2, DPG3 and the legacy DPG, after Start and the Z and F points, keeps the factory calibration.</summary>
+        [Fact]
+        public void TheCalibrationConsolesCancelDiscardsThePoints()
+        {
+            string link2, link3, link;
+            using (Gauge("dpg2", out link2))
+            using (Gauge("dpg3", out link3))
+            using (Gauge("dpg", out link))
+            {
+                iDPG2 dpg2 = Open(l => new iDPG2(l, 9600, Parity.None, 8, StopBits.Two), link2);
+                iDPG3 dpg3 = Open(l => new iDPG3(l, 9600, Parity.None, 8, StopBits.Two), link3);
+                iDPG dpg = Open(l => new iDPG(l, 9600, Parity.None, 8, StopBits.Two), link);
+                foreach (Form console in new Form[] { new DPG2CalibrationSettings(dpg2), new DPG3CalibrationSettings(dpg3), new CalibrationSettings(dpg) })
+                    using (console)
+                        foreach (string button in new[] { "btnStart", "btnRecordZ", "btnRecordF", "btnCancelCalibration" })
+                            WindowHelpers.Call(console, button + "_Click", console, EventArgs.Empty);
+                Assert.False(dpg2.GetCalDataState());
+                Assert.False(dpg3.GetCalDataState());
+                Assert.False(dpg.GetCalDataState());
+                dpg2.DeviceInstance.Close();
+                dpg3.DeviceInstance.Close();
+                dpg2.Close();
+                dpg3.Close();
+                dpg.Close();
+            }
+        }
+
         /// <summary>
         /// Logging through iDPG3, then the data logger console reads the file all through (by memory address) and
         /// builds the chart's points from its rows; delete all wants the gauge's password.

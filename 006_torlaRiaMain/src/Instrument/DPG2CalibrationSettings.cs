@@ -109,8 +109,7 @@ namespace torlaRia.Main.Instrument
         private void btnCancelCalibration_Click(object sender, EventArgs e)
         {
             timerRefresh.Enabled = false;
-            // Passes true like Save; the result is ignored and no message is shown.
-            dpg.CalibrationEnd(true);
+            dpg.CalibrationEnd(false);
             btnStart.Enabled = btnResetCalibration.Enabled = true;
             gbCalibratioin.Enabled = false;
         }

@@ -90,7 +90,7 @@ namespace torlaRia.Main.Instrument
         private void btnCancelCalibration_Click(object sender, EventArgs e)
         {
             timerRefresh.Enabled = false;
-            dpg.CalibrationEnd(true);
+            dpg.CalibrationEnd(false);
             btnStart.Enabled = btnResetCalibration.Enabled = true;
             gbCalibratioin.Enabled = false;
 

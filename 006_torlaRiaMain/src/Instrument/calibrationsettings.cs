@@ -87,8 +87,7 @@ namespace torlaRia.Main.Instrument
         private void btnCancelCalibration_Click(object sender, EventArgs e)
         {
             this.timerRefresh.Enabled = false;
-            // Cancel ends the calibration with the same argument as save but shows no result.
-            dpg.CalibrationEnd(true);
+            dpg.CalibrationEnd(false);
 
             btnStart.Enabled = btnResetCalibration.Enabled = true;
             gbCalibratioin.Enabled = false;
