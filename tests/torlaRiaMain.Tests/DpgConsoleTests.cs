@@ -262,6 +262,30 @@ namespace torlaRiaMain.Tests
             }
         }
 
+        /// <summary>The DPG2 logger console's Export offers the file named after the session's start on the 24-hour clock.</summary>
+        [Fact]
+        public void TheDpg2LoggingExportIsNamedAfterTheSessionStart()
+        {
+            string link;
+            using (Gauge("dpg2", out link))
+            {
+                iDPG2 gauge = Open(l => new iDPG2(l, 9600, Parity.None, 8, StopBits.Two), link);
+                Assert.True(gauge.ClearDatalogger("123456"));
+                Assert.True(gauge.SetRTCDate("2027-03-04 14:05:09") & gauge.SetRTCTime("2027-03-04 14:05:09"));
+                Assert.True(gauge.SetLogging(OpenCloseState.Open) & gauge.SetLogging(OpenCloseState.Close));
+                using (iDPG2Instrument console = new iDPG2Instrument(gauge))
+                {
+                    console.Show();
+                    WindowHelpers.Pump(() => WindowHelpers.Field<ListView>(console, "lstLoggerInfo").SelectedItems.Count == 1);
+                    string name = null;
+                    WindowHelpers.Answer(() => WindowHelpers.Call(console, "btnExport_Click", console, EventArgs.Empty), "Cancel",
+                        (Action<Form>)(dialog => name = WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text));
+                    Assert.Contains("_20270304140", name);
+                    console.Close();
+                }
+            }
+        }
+
         /// <summary>The data logger export's statistics over the rows: "-----" cells are no values, the deviation is the population's.</summary>
         [Fact]
         public void TheExportStatisticsOverTheRows()

@@ -137,9 +137,8 @@ namespace torlaRia.Main.Instrument
                     object tagObj = lstLoggerInfo.SelectedItems[0].Tag;
                     DataloggerFileInfo fileInfo = (DataloggerFileInfo)tagObj;
                     // The device time uses '-' separators, which are swapped for ':' so
-                    // Convert.ToDateTime can parse it. "hh" is the 12-hour clock, so a 14:05:09
-                    // start gives 020509 in the name.
-                    saveDlg.FileName = string.Format("{0}_{1}", customName, Convert.ToDateTime(fileInfo.LoggerDate + " " + fileInfo.LoggerTime.Replace('-', ':')).ToString("yyyyMMddhhmmss"));
+                    // Convert.ToDateTime can parse it.
+                    saveDlg.FileName = string.Format("{0}_{1}", customName, Convert.ToDateTime(fileInfo.LoggerDate + " " + fileInfo.LoggerTime.Replace('-', ':')).ToString("yyyyMMddHHmmss"));
 
                     if (saveDlg.ShowDialog() == DialogResult.OK)
                     {
