@@ -283,6 +283,20 @@ namespace torlaRiaMain.Tests
             Assert.Equal(-1.5, _instrument.CalculateMaxError_VolumeTotalizers(10, 1000, counted).DisplayError, 3);
         }
 
+        /// <summary>The firmware gate stops only firmware older than 0.33.21: a DPC-EX reporting 0.40.10 opens (a warning, were it shown, is closed).</summary>
+        [Fact]
+        public void FirmwareNewerThanTheGateOpens()
+        {
+            string link = Path.Combine(_dir, "ttyDPCEX040");
+            using (InstrumentSimulator.OnPty(link, "dpcex", "version=V0.40.10"))
+            using (iDPCEX instrument = new iDPCEX(link, 9600, Parity.None, 8, StopBits.One))
+            using (System.Windows.Forms.Timer warning = new System.Windows.Forms.Timer { Interval = 50, Enabled = true })
+            {
+                warning.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+                Assert.True(instrument.Update());
+            }
+        }
+
         [Fact]
         public void AFileGoneFromTheDeviceReadsAsEmptyData()
         {

@@ -183,11 +183,9 @@ namespace torlaRia.Main.Instrument
                 SerialNumber = this.DeviceInstance.GetSN();
                 iVersion version = this.DeviceInstance.GetDeviceIDN().Result.Item2;
                 Version.Text = version.ToString();
-                // Firmware gate: the warning shows and the method returns false only when the
-                // major version is below 1 and either the minor version is below 33 or the build
-                // is below 21. For example, 0.32.25 and 0.40.10 are both stopped, 0.33.21 passes,
-                // and any 1.x passes whatever its minor and build numbers are.
-                if ((version.MinorVersion.CompareTo(33) < 0 || version.BuildNumber.CompareTo(21) < 0) &&
+                // Firmware gate: the warning shows and the method returns false only for firmware
+                // older than 0.33.21 (0.32.25 is stopped; 0.33.21, 0.40.10 and any 1.x pass).
+                if ((version.MinorVersion.CompareTo(33) < 0 || (version.MinorVersion == 33 && version.BuildNumber.CompareTo(21) < 0)) &&
                     version.MajorVersion.CompareTo(1) < 0)
                 {
                     // The warning text uses the culture saved in the profile's Langs/Culture entry
