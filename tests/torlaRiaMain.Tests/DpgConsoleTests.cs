@@ -279,7 +279,7 @@ namespace torlaRiaMain.Tests
                     WindowHelpers.Pump(() => WindowHelpers.Field<ListView>(console, "lstLoggerInfo").SelectedItems.Count == 1);
                     string name = null;
                     WindowHelpers.Answer(() => WindowHelpers.Call(console, "btnExport_Click", console, EventArgs.Empty), "Cancel",
-                        (Action<Form>)(dialog => name = WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text));
+                        (Action<Form>)(dialog => name = WindowHelpers.FileName(dialog).Text));
                     Assert.Contains("_20270304140", name);
                     console.Close();
                 }

@@ -190,7 +190,7 @@ namespace torlaRiaMain.Tests
                 tree.SelectedNode = Node(tree.Nodes, "Digital gauge");
                 typeof(apcaInstrument).GetField("isOpen", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(apc2.Window, false);
                 WindowHelpers.Answer(() => apc2.Call("ExportDataBySelectResult", tree.SelectedNode.Tag), "Save",
-                    (Action<Form>)(dialog => WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = apc2.File("digital.xls")));
+                    (Action<Form>)(dialog => WindowHelpers.FileName(dialog).Text = apc2.File("digital.xls")));
                 Assert.Equal("PressureDigitalGauge", WindowHelpers.Workbook(apc2.File("digital.xls")).GetSheet("AsResultReport").GetRow(0).GetCell(0).StringCellValue);
                 Assert.Equal(Path.GetDirectoryName(apc2.File("digital.xls")), defaultDirectory());
                 // Both results checked: one report (refused by the Aspose.Cells replacement without a licence); its folder is kept.
@@ -199,7 +199,7 @@ namespace torlaRiaMain.Tests
                 results.SetItemChecked(0, true);
                 results.SetItemChecked(1, true);
                 WindowHelpers.Answer(() => apc2.Call("ExportDataExportDataBySelectResult", tree.SelectedNode.Tag), "Save",
-                    (Action<Form>)(dialog => WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.Combine(both, "report.xlsx")));
+                    (Action<Form>)(dialog => WindowHelpers.FileName(dialog).Text = Path.Combine(both, "report.xlsx")));
                 Assert.Equal(both, defaultDirectory());
             }
         }
@@ -241,7 +241,7 @@ namespace torlaRiaMain.Tests
                 records.Items[1].Selected = true;
                 WindowHelpers.Pump(() => data.Tag == records.Items[1].Tag && records.Enabled);
                 WindowHelpers.Answer(() => apc2.Find<Button>("btnBreatherExport").PerformClick(), "Save",
-                    (Action<Form>)(dialog => WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = apc2.File("valve.xls")));
+                    (Action<Form>)(dialog => WindowHelpers.FileName(dialog).Text = apc2.File("valve.xls")));
                 Func<ISheet, string[]> cells = sheet => Enumerable.Range(0, 19).SelectMany(r => Enumerable.Range(0, 6).Select(c => sheet.GetRow(r)?.GetCell(c)?.ToString())).ToArray();
                 Assert.Equal(cells(baseInfo), cells(WindowHelpers.Workbook(apc2.File("valve.xls")).GetSheet("BaseInfo")));
 
@@ -457,7 +457,7 @@ namespace torlaRiaMain.Tests
 
                 daq.Items[0].Selected = true;
                 WindowHelpers.Answer(() => lantafen.Click("btnSave_Click"), "Save",
-                    (Action<Form>)(dialog => WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = lantafen.File("daq.csv")),
+                    (Action<Form>)(dialog => WindowHelpers.FileName(dialog).Text = lantafen.File("daq.csv")),
                     "OK");
                 string[] lines = System.IO.File.ReadAllLines(lantafen.File("daq.csv"));
                 Assert.Equal(item.Length, new FileInfo(lantafen.File("daq.csv")).Length);

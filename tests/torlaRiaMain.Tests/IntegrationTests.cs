@@ -221,7 +221,7 @@ namespace torlaRiaMain.Tests
             // The file dialog gets the chosen file, then the result message is confirmed.
             OnForm("Open", dialog =>
             {
-                WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Environment.GetEnvironmentVariable("INTEG_SOURCE");
+                WindowHelpers.FileName(dialog).Text = Environment.GetEnvironmentVariable("INTEG_SOURCE");
                 WindowHelpers.All(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
                 OnForm("Export all information", Close);
             });

@@ -354,7 +354,7 @@ namespace torlaRiaMain.Tests
                 WindowHelpers.Call(console, "btnUpload_Click", null, EventArgs.Empty);
                 string file = Path.Combine(dir, "dpg.xls");
                 WindowHelpers.Answer(() => WindowHelpers.Call(console, "btnExport_Click", null, EventArgs.Empty), "Save",
-                    (Action<Form>)(dialog => WindowHelpers.All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file));
+                    (Action<Form>)(dialog => WindowHelpers.FileName(dialog).Text = file));
                 ISheet sheet = WindowHelpers.Workbook(file).GetSheet("Certificate");
                 Assert.Equal("DPG2026110001", sheet.GetRow(5).GetCell(2).StringCellValue);
                 Assert.Equal(new[] { "1", "2", "3", "4", "5", "6" }, Enumerable.Range(12, 6).Select(r => sheet.GetRow(r).GetCell(0).StringCellValue));

@@ -72,6 +72,12 @@ namespace torlaRiaMain.Tests
             }
         }
 
+        /// <summary>A file dialog's file name box (Mono's dialogs type the name into an editable combo box).</summary>
+        public static ComboBox FileName(Form dialog)
+        {
+            return All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+        }
+
         public static string[] Texts(ListViewItem item)
         {
             return item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();

@@ -16,11 +16,10 @@ import time
 import uuid
 from datetime import datetime, timedelta
 
-import records
 import scpi
 import wire
 from lag import Lag
-from records import UNIT_NAMES, Records
+from records import UNIT_NAMES, Records, contact_point, run_contact, temperature_range
 from scpi import keyword
 from wire import pb_bytes, pb_datetime, pb_double, pb_guid, pb_string, pb_varint
 
@@ -53,9 +52,9 @@ def double_contact_switch(tau, now):
     for first, switch_type, set_c in ((0, 0, 80.0), (8, 1, 100.0)):
         kind += (pb_varint(first + 1, switch_type) + pb_double(first + 2, set_c) + pb_double(first + 3, 2.5) + pb_double(first + 4, 0.5)
                  + pb_double(first + 5, set_c - 10) + pb_double(first + 6, set_c + 10) + pb_varint(first + 7, 0) + pb_double(first + 8, 1.0))
-        actions = records.run_contact(set_c, set_c + 0.1, set_c - 0.7, tau, 3)
-        contacts += pb_bytes(2, b"".join(pb_bytes(1, records.contact_point(set_c, *a)) for a in actions))
-    span = records.temperature_range(0.0, 150.0, 1)
+        actions = run_contact(set_c, set_c + 0.1, set_c - 0.7, tau, 3)
+        contacts += pb_bytes(2, b"".join(pb_bytes(1, contact_point(set_c, *a)) for a in actions))
+    span = temperature_range(0.0, 150.0, 1)
     dut_id = str(uuid.uuid4())
     dut = (pb_bytes(112, kind) + pb_guid(1, dut_id) + pb_string(2, "TD-1") + pb_string(3, "TD-0001") + pb_string(4, "Lab")
            + pb_string(5, "Telveria") + pb_varint(7, 13) + pb_bytes(8, span) + pb_bytes(9, span))
