@@ -30,3 +30,6 @@ export LD_PRELOAD="$STUBS/ptyserial/libptyserial.so${LD_PRELOAD:+:$LD_PRELOAD}"
 export LD_PRELOAD="$STUBS/gdipath/libgdipath.so:$LD_PRELOAD"
 # The wireless receivers the Selbera.HID stand-in lists (one simulator endpoint "127.0.0.1:<port>" a line).
 export SELBERA_HID_DEVICES="${SELBERA_HID_DEVICES:-$STUBS/devices/hid-devices.txt}"
+# A native crash ends the process at once: Mono's crash report forks gdb, which hangs for ever where the crash
+# happened inside malloc (libgdiplus freeing a font on the finalizer thread).
+export MONO_DEBUG="no-gdb-backtrace${MONO_DEBUG:+,$MONO_DEBUG}"

@@ -92,7 +92,7 @@ namespace torlaRiaMain.Tests
 
         public T Find<T>(string name) where T : Control
         {
-            return (T)Window.Controls.Find(name, true).Single();
+            return WindowHelpers.Find<T>(Window, name);
         }
 
         public object Field(string name)

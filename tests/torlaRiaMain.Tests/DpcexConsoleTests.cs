@@ -56,7 +56,7 @@ namespace torlaRiaMain.Tests
 
         private T Find<T>(string name) where T : Control
         {
-            return (T)_console.Controls.Find(name, true).Single();
+            return WindowHelpers.Find<T>(_console, name);
         }
 
         /// <summary>A tab opened by a click, its list's Refresh, then its files listed.</summary>

@@ -227,15 +227,14 @@ namespace torlaRiaMain.Tests
                 Assert.Equal(new[] { "", "1", "-1.1", "1.1" }, WindowHelpers.Texts(data.Items[0]));
                 Assert.Equal(new[] { "", "Ave value", "-1.12", "1.12" }, WindowHelpers.Texts(data.Items[5]));
 
-                string folder = apc2.File("breather");
-                Directory.CreateDirectory(folder);
-                torlaRia.Main.Instrument.iProfile.SetValue("Globalization", "DefaultDirectory", folder, GlobalParameters.ProfileFilePath);
-                WindowHelpers.Answer(() => apc2.Click("btnBreatherExportAll_Click"), "OK", "OK");
+                string folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "breather-" + Guid.NewGuid().ToString("N"))).FullName;
+                WindowHelpers.Answer(() => apc2.Click("btnBreatherExportAll_Click"), "OK", WindowHelpers.PickFolder(folder), "OK");
                 string[] files = Directory.GetFiles(folder, "Valve 1_*.xls");
                 ISheet baseInfo = WindowHelpers.Workbook(files.Single()).GetSheet("BaseInfo");
                 Assert.Equal("Valve 1", baseInfo.GetRow(13).GetCell(1).StringCellValue);
                 Assert.Equal(new[] { 1.0, 1.01, 1.02, 1.03, 1.04 }, Enumerable.Range(1, 5).Select(c => baseInfo.GetRow(1).GetCell(c).NumericCellValue));
                 Assert.Equal(2, Directory.GetFiles(folder, "*.xls").Length);
+                Directory.Delete(folder, true);
                 // Export: the selected record's workbook, as Export all wrote it.
                 WindowHelpers.Pump(() => data.Tag == records.Items[0].Tag && records.Enabled);
                 records.Items[1].Selected = true;
@@ -283,13 +282,8 @@ namespace torlaRiaMain.Tests
                 CheckedListBox results = apc2.Find<CheckedListBox>("clbTaskResults");
                 results.SetItemChecked(0, false);
                 results.SetItemChecked(1, true);
-                // Mono's folder dialog browses from the Desktop: the folder is picked in its tree there.
                 string folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "apc2-csv-" + Guid.NewGuid().ToString("N"))).FullName;
-                WindowHelpers.Answer(() => apc2.Click("exportToolStripMenuItem_Click"), "OK", (Action<Form>)(dialog =>
-                {
-                    TreeView folders = WindowHelpers.All(dialog).OfType<TreeView>().Single();
-                    folders.GetType().GetProperty("SelectedPath").SetValue(folders, folder);
-                }));
+                WindowHelpers.Answer(() => apc2.Click("exportToolStripMenuItem_Click"), "OK", WindowHelpers.PickFolder(folder));
                 string csv = Directory.GetFiles(folder).Single();
                 string[] lines = System.IO.File.ReadAllLines(csv);
                 Directory.Delete(folder, true);

@@ -296,7 +296,7 @@ namespace torlaRiaMain.Tests
 
         private static T Find<T>(Control parent, string name) where T : Control
         {
-            return (T)parent.Controls.Find(name, true).Single();
+            return WindowHelpers.Find<T>(parent, name);
         }
 
         private static List<Form> OpenForms()

@@ -411,11 +411,11 @@ namespace torlaRiaMain.Tests
                     Assert.Equal("1001", book.GetSheet("AsFoundData1").GetRow(5).GetCell(3).StringCellValue);
                 }
 
-                // Export All (Excel) into the folder the dialog opens in: a file a task, named after its type and name.
-                string folder = Directory.CreateDirectory(Path.Combine(dir, "all")).FullName;
-                iProfile.SetValue("Globalization", "DefaultDirectory", folder, GlobalParameters.ProfileFilePath);
-                WindowHelpers.Answer(() => WindowHelpers.Call(console, "excelToolStripMenuItem_Click", null, EventArgs.Empty), "OK", "OK");
+                // Export All (Excel) into the folder picked: a file a task, named after its type and name.
+                string folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "apc-all-" + Guid.NewGuid().ToString("N"))).FullName;
+                WindowHelpers.Answer(() => WindowHelpers.Call(console, "excelToolStripMenuItem_Click", null, EventArgs.Empty), "OK", WindowHelpers.PickFolder(folder), "OK");
                 Assert.Equal(new[] { "Digital_PG-101.xls", "Digital_PG-102.xls", "Transmitter_PT-7.xls" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f));
+                Directory.Delete(folder, true);
             }
             Directory.Delete(dir, true);
         }

@@ -27,9 +27,12 @@ namespace torlaRiaMain.Tests
             };
             using (Process process = Process.Start(start))
             {
-                string error = process.StandardError.ReadToEnd();
+                // A child still running after five minutes waits on something that will not come: it is ended, and fails.
+                System.Threading.Tasks.Task<string> error = process.StandardError.ReadToEndAsync();
+                if (!process.WaitForExit(300000))
+                    process.Kill();
                 process.WaitForExit();
-                Assert.True(process.ExitCode == 0, error);
+                Assert.True(process.ExitCode == 0, error.Result);
             }
         }
 
@@ -39,14 +42,15 @@ namespace torlaRiaMain.Tests
             try
             {
                 Type.GetType(args[0], true).GetMethod(args[1], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
-                // A console's worker thread may still wait on its closed window (Invoke); the run ends here, as the
-                // program's Exit ends its own process.
+                // A console's worker thread may still wait on its closed window (Invoke); the run ends here, passed or
+                // failed, as the program's Exit ends its own process.
                 Environment.Exit(0);
                 return 0;
             }
             catch (TargetInvocationException e)
             {
                 Console.Error.WriteLine(e.InnerException);
+                Environment.Exit(1);
                 return 1;
             }
         }

@@ -75,7 +75,7 @@ namespace torlaRiaMain.Tests
 
         private T Find<T>(string name) where T : Control
         {
-            return (T)_console.Controls.Find(name, true).Single();
+            return WindowHelpers.Find<T>(_console, name);
         }
 
         private T Field<T>(string name)

@@ -43,22 +43,32 @@ namespace torlaRiaMain.Tests
         {
             Queue<object> answers = new Queue<object>(buttonsAndSets);
             HashSet<Form> answered = new HashSet<Form>();
+            List<string> unanswered = new List<string>();
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
                 {
                     Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && !answered.Contains(f));
-                    if (dialog == null || answers.Count == 0)
+                    if (dialog == null)
                         return;
                     answered.Add(dialog);
-                    string button = (string)answers.Dequeue();
+                    string button = answers.Count > 0 ? (string)answers.Dequeue() : null;
                     if (answers.Count > 0 && answers.Peek() is Action<Form>)
                         ((Action<Form>)answers.Dequeue())(dialog);
-                    All(dialog).OfType<Button>().First(b => b.Text == button).PerformClick();
+                    Button press = All(dialog).OfType<Button>().FirstOrDefault(b => b.Text == button);
+                    if (press != null)
+                        press.PerformClick();
+                    else
+                    {
+                        // A dialog with no answer for it would wait for ever: it is closed, and the test fails with its text.
+                        unanswered.Add(string.Join(" | ", new[] { dialog.Text }.Concat(All(dialog).Select(c => c.Text)).Where(t => t != "")));
+                        dialog.Close();
+                    }
                 };
                 timer.Start();
                 action();
             }
+            Assert.Empty(unanswered);
             Assert.Empty(answers);
         }
 
@@ -72,10 +82,34 @@ namespace torlaRiaMain.Tests
             }
         }
 
+        /// <summary>
+        /// The control of window by its name: the window's field of that name, else a search of its controls (which
+        /// misses a control while a console's worker moves it between its panels).
+        /// </summary>
+        public static T Find<T>(Control window, string name) where T : Control
+        {
+            FieldInfo field = window.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            return field != null && field.GetValue(window) is T control ? control : (T)window.Controls.Find(name, true).Single();
+        }
+
         /// <summary>A file dialog's file name box (Mono's dialogs type the name into an editable combo box).</summary>
         public static ComboBox FileName(Form dialog)
         {
             return All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+        }
+
+        /// <summary>
+        /// The answer's set that picks folder in a folder dialog's tree, as a person clicks it. Mono's dialog browses from
+        /// the Desktop, so folder lies there; the folder a console's code preset outside it is dropped once the tree takes
+        /// the focus and selects its root.
+        /// </summary>
+        public static Action<Form> PickFolder(string folder)
+        {
+            return dialog =>
+            {
+                TreeView folders = All(dialog).OfType<TreeView>().Single();
+                folders.GetType().GetProperty("SelectedPath").SetValue(folders, folder);
+            };
         }
 
         public static string[] Texts(ListViewItem item)
