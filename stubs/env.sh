@@ -13,7 +13,7 @@ export SELBERA_USB_DEVICES="${SELBERA_USB_DEVICES:-$STUBS/devices/usb-devices.tx
 # The driver state the pnputil stand-in records and the USB stand-in reads.
 export SELBERA_USB_DRIVERS="${SELBERA_USB_DRIVERS:-${TMPDIR:-/tmp}/selbera-usb-drivers.txt}"
 # The Windows API stand-ins stubs/build.sh builds: kernel32 and user32 for DllImport, System.Management before Mono's GAC.
-[ -f "$STUBS/kernel32/libkernel32.so" ] && [ -f "$STUBS/user32/libuser32.so" ] && [ -f "$STUBS/ptyserial/libptyserial.so" ] && [ -f "$STUBS/gdipath/libgdipath.so" ] && [ -f "$STUBS/namedmutex/libmono-profiler-namedmutex.so" ] && [ -f "$STUBS/shellexec/libmono-profiler-shellexec.so" ] && [ -f "$STUBS/System.Management/bin/System.Management.dll" ] || bash "$STUBS/build.sh"
+[ -f "$STUBS/kernel32/libkernel32.so" ] && [ -f "$STUBS/user32/libuser32.so" ] && [ -f "$STUBS/ptyserial/libptyserial.so" ] && [ -f "$STUBS/gdipath/libgdipath.so" ] && [ -f "$STUBS/gdipath/mono-config" ] && [ -f "$STUBS/namedmutex/libmono-profiler-namedmutex.so" ] && [ -f "$STUBS/shellexec/libmono-profiler-shellexec.so" ] && [ -f "$STUBS/System.Management/bin/System.Management.dll" ] || bash "$STUBS/build.sh"
 export LD_LIBRARY_PATH="$STUBS/kernel32:$STUBS/user32${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 # A named Mutex seen by every process of the user, as Windows has it (Mono keeps it in its process): see stubs/namedmutex.
 export LD_LIBRARY_PATH="$STUBS/namedmutex:$LD_LIBRARY_PATH"
@@ -28,8 +28,10 @@ export SELBERA_BLE_DEVICES="${SELBERA_BLE_DEVICES:-$STUBS/devices/ble-devices.tx
 export LD_PRELOAD="$STUBS/ptyserial/libptyserial.so${LD_PRELOAD:+:$LD_PRELOAD}"
 # System.Drawing hands its backslash paths to libgdiplus, which MONO_IOMAP does not reach: see stubs/gdipath.
 export LD_PRELOAD="$STUBS/gdipath/libgdipath.so:$LD_PRELOAD"
+# ... and a font the GC collects is not freed on the finalizer thread, where libgdiplus now and then frees it twice.
+export MONO_CONFIG="$STUBS/gdipath/mono-config"
 # The wireless receivers the Selbera.HID stand-in lists (one simulator endpoint "127.0.0.1:<port>" a line).
 export SELBERA_HID_DEVICES="${SELBERA_HID_DEVICES:-$STUBS/devices/hid-devices.txt}"
 # A native crash ends the process at once: Mono's crash report forks gdb, which hangs for ever where the crash
-# happened inside malloc (libgdiplus freeing a font on the finalizer thread).
+# happened inside malloc.
 export MONO_DEBUG="no-gdb-backtrace${MONO_DEBUG:+,$MONO_DEBUG}"
