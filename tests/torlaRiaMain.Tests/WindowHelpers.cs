@@ -21,17 +21,21 @@ namespace torlaRiaMain.Tests
         /// <summary>
         /// Until done: runs the window's messages (the consoles' workers show their results through Invoke), or only
         /// waits where messages is false (a worker that sets the controls itself, which Mono's windowing does not take
-        /// from two threads at once).
+        /// from two threads at once). A message box a worker shows meanwhile (its read failed) is closed by Answer, and
+        /// fails the test with its text.
         /// </summary>
         public static void Pump(Func<bool> done, int milliseconds = 20000, bool messages = true)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < milliseconds)
+            Answer(() =>
             {
-                if (messages)
-                    Application.DoEvents();
-                Thread.Sleep(10);
-            }
+                while (!done() && watch.ElapsedMilliseconds < milliseconds)
+                {
+                    if (messages)
+                        Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+            });
             Assert.True(done());
         }
 
