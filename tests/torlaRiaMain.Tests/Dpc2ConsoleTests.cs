@@ -220,13 +220,20 @@ namespace torlaRiaMain.Tests
                 Assert.Equal(new[] { "-0.1000 %", "0.2000 %", "0.1000 %", "-0.0800 %" }, Enumerable.Range(11, 4).Select(r => certificate.GetRow(r).GetCell(4).StringCellValue));
 
                 // The limit switch (trips 502-504 kPa, resets 494-496): the dead band and the repeatability under their
-                // captions; the totalizer (K 10): the second repeat's error from its own input, 998 - 10 x 100.
+                // captions, the switch headings, and a row a cycle with that cycle's trip and reset; the totalizer
+                // (K 10): the cycle headings, and the second repeat's error from its own input, 998 - 10 x 100.
                 List<DITTaskHeader> tasks = instrument.GetAllTaskHeader(0, 5);
                 dpc2.Call("ExportTaskData", dpc2.File("limit.xls"), tasks[3], instrument.GetTaskResultHeader(tasks[3].ID.ToString(), 0, 1));
-                certificate = WindowHelpers.Workbook(dpc2.File("limit.xls")).GetSheet("Certificate1");
+                book = WindowHelpers.Workbook(dpc2.File("limit.xls"));
+                certificate = book.GetSheet("Certificate1");
                 Assert.Equal(new[] { "Deadband", "8.0000", "Repeatability", "0.2000 %" }, Enumerable.Range(12, 2).SelectMany(r => new[] { certificate.GetRow(r).GetCell(3).StringCellValue, certificate.GetRow(r).GetCell(4).StringCellValue }));
+                ISheet calData = book.GetSheet("CalData");
+                Assert.Equal(new[] { "Index", "Set point(kPa)", "Action point(kPa)", "Reset point(kPa)" }, Enumerable.Range(0, 4).Select(c => calData.GetRow(0).GetCell(c).StringCellValue));
+                Assert.Equal(new[] { "502.000/494.000", "503.000/495.000", "504.000/496.000" }, new[] { 1, 41, 81 }.Select(r => calData.GetRow(r).GetCell(2).StringCellValue + "/" + calData.GetRow(r).GetCell(3).StringCellValue));
                 dpc2.Call("ExportTaskData", dpc2.File("totalizer.xls"), tasks[4], instrument.GetTaskResultHeader(tasks[4].ID.ToString(), 0, 1));
-                Assert.Equal("-2.0000", WindowHelpers.Workbook(dpc2.File("totalizer.xls")).GetSheet("CalData").GetRow(41).GetCell(3).StringCellValue);
+                calData = WindowHelpers.Workbook(dpc2.File("totalizer.xls")).GetSheet("CalData");
+                Assert.Equal(new[] { "GI cycle", "Input(L)", "Output(pulse)", "Error(pulse)" }, Enumerable.Range(0, 4).Select(c => calData.GetRow(0).GetCell(c).StringCellValue));
+                Assert.Equal("-2.0000", calData.GetRow(41).GetCell(3).StringCellValue);
 
                 DataLoggerFileInfo logger = instrument.GetDataLoggerInfos(0, 1)[0];
                 dpc2.Call("ExportDataLogger", dpc2.File("logger.xlsx"), logger, instrument.GetDataLoggerStruct(logger));

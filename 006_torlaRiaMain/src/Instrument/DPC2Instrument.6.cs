@@ -387,17 +387,17 @@ namespace torlaRia.Main.Instrument
 
                         DITResultContactPointList[] pointList = RestultInfo.ResultData.ContactPointLists;
                         ushort repeats = RestultInfo.TestInfo.ProcessSetting.Repeats;
-                        // Readings are taken as overlapping pairs r and r + 1, so ResultPoints
-                        // needs at least repeats + 1 entries.
+                        // Readings are taken in pairs, r * 2 and r * 2 + 1, so ResultPoints
+                        // needs at least repeats * 2 entries.
                         for (int r = 0; r < repeats; r++)
                         {
-                            TValue input = new TValue(pointList[0].ResultPoints[r].ActionValue, pointList[0].ResultPoints[r].ActionValueDecimal);
-                            TValue output = new TValue(pointList[0].ResultPoints[r + 1].ActionValue, pointList[0].ResultPoints[r + 1].ActionValueDecimal);
+                            TValue input = new TValue(pointList[0].ResultPoints[r * 2].ActionValue, pointList[0].ResultPoints[r * 2].ActionValueDecimal);
+                            TValue output = new TValue(pointList[0].ResultPoints[r * 2 + 1].ActionValue, pointList[0].ResultPoints[r * 2 + 1].ActionValueDecimal);
 
                             dValues.Add(new NPOIValue(dataStartRow + 1 + r * 40, 0, string.Format("{0:00}", 1)));
-                            dValues.Add(new NPOIValue(dataStartRow + 1 + r * 40, 1, pointList[0].ResultPoints[r].SetValue.ToString("F4")));
-                            dValues.Add(new NPOIValue(dataStartRow + 1 + r * 40, 2, pointList[0].ResultPoints[r].ActionValue.ToString(string.Format("F{0}", pointList[0].ResultPoints[r].ActionValueDecimal))));
-                            dValues.Add(new NPOIValue(dataStartRow + 1 + r * 40, 3, pointList[0].ResultPoints[r + 1].ActionValue.ToString(string.Format("F{0}", pointList[0].ResultPoints[r + 1].ActionValueDecimal))));
+                            dValues.Add(new NPOIValue(dataStartRow + 1 + r * 40, 1, pointList[0].ResultPoints[r * 2].SetValue.ToString("F4")));
+                            dValues.Add(new NPOIValue(dataStartRow + 1 + r * 40, 2, pointList[0].ResultPoints[r * 2].ActionValue.ToString(string.Format("F{0}", pointList[0].ResultPoints[r * 2].ActionValueDecimal))));
+                            dValues.Add(new NPOIValue(dataStartRow + 1 + r * 40, 3, pointList[0].ResultPoints[r * 2 + 1].ActionValue.ToString(string.Format("F{0}", pointList[0].ResultPoints[r * 2 + 1].ActionValueDecimal))));
 
                         }
                         #endregion

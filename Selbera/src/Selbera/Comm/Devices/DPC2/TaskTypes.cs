@@ -20,19 +20,20 @@ namespace Selbera.Comm.Devices.DPC2
     /// The DPC2 console's names for the categories of its tasks (the codes of 006's
     /// InstrumentCategorys.dicDPC2Instruments) as values of the APC2 task schema's category, kept
     /// out of that enum so that each APC2 category keeps its one name (the APC2 console picks its
-    /// templates by it).
+    /// templates by it). The switch-heading names hold the categories whose rows the console writes
+    /// as switch rows (pressure, limit and temperature switches), GI202 the volume totalizer's.
     /// </summary>
     public static class DPC2InstrumentCategory
     {
         public const Category DialGauge = Category.PressureDialGauge;
         public const Category DialGauges = Category.PressureDialGauge;
         public const Category Pressure = Category.PressureDialGauge;
-        public const Category PressureSensor = (Category)6;
-        public const Category ElectricMeter = (Category)10;
-        public const Category GI202 = (Category)11;
+        public const Category PressureSensor = (Category)4;
+        public const Category ElectricMeter = (Category)13;
+        public const Category GI202 = (Category)32;
         public const Category ProcessCalibrator = (Category)12;
-        public const Category TemperatureSensor = (Category)20;
-        public const Category FlowMeter = (Category)30;
+        public const Category TemperatureSensor = (Category)22;
+        public const Category FlowMeter = (Category)23;
     }
 
     /// <summary>The figures of one task result that the console shows and exports.</summary>
