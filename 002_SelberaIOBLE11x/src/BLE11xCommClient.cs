@@ -420,6 +420,7 @@ namespace Selbera.IO.BLE11x
             // Settings must be a BLEDCommSettings for the dongle's serial port and also a
             // BLECommSettings for the address and UUIDs; otherwise the casts give null and this
             // throws.
+            if (_hostProxy != null) Close();
             _hostProxy = new BLE11xDevice((Settings as BLEDCommSettings).SerialPort, 256_000, Parity.None, 8, StopBits.One);
             _hostProxy.CharacteristicValueChanged += OnDataRecved;
             _hostProxy.Central.ConnectionLost += OnConnectLost;
@@ -469,9 +470,9 @@ namespace Selbera.IO.BLE11x
                     Close();
                     if (index < 3)
                     {
-                        // Close has just set the proxy to null, so ConnectAsync here relies on
-                        // Client, which is null at this point.
-                        DeviceHandle = DeviceHandle = AsyncToSyncHelper.AsyncToSync<MAC, MacType, Peripheral>(ConnectAsync, originMac, default(MacType), 3000);
+                        // Close has just set the proxy to null, so CreatDeviceHandle builds a
+                        // fresh one before connecting.
+                        CreatDeviceHandle(originMac);
                     }
                     else break;
                 }
@@ -579,6 +580,7 @@ namespace Selbera.IO.BLE11x
                 if (serviceUuids)
                 {
                     byte[] UUID = scanedSlaveStations[i].Advertisement[(byte)7];
+                    if (UUID == null || UUID.Length != 16) continue;
                     // The 128-bit UUID is advertised little-endian, so it is reversed in place
                     // before being read as a GUID; this also changes the array held in the
                     // advertisement.
