@@ -58,10 +58,11 @@ namespace Selbera.IO.BLE11x
 
         private void OnDataRecved(object sender, GattCharacteristicValueEventArgs e)
         {
-            // BeginInvoke runs the subscribers on a thread-pool thread, so the adapter's event
+            // Task.Run runs the subscribers on a thread-pool thread, so the adapter's event
             // thread does not wait for client handlers. Each client receives every value from
             // every peripheral and has to filter for its own.
-            CharacteristicValueChanged?.BeginInvoke(e.Peripheral, e.Characteristic, e.Value, null, null);
+            var handler = CharacteristicValueChanged;
+            if (handler != null) Task.Run(() => handler(e.Peripheral, e.Characteristic, e.Value));
         }
 
         private void OnSlaveDiscoverd(object sender, DiscoveryEventArgs e)
@@ -178,9 +179,15 @@ namespace Selbera.IO.BLE11x
                             commClient.SetCommSettings(settings);
                             CharacteristicValueChanged += commClient.OnDataRecved;
                             _connectedStations.Add(commClient);
-                            // The result of opening the characteristic is ignored, so a client can
-                            // be returned even when the service or characteristic was not found.
-                            await SetCurrentCharacteristicAsync(commClient, characteristicUuid, serviceUuid, writeCharacteristicUuid);
+                            // If the service or characteristic is not found, the connection is
+                            // closed and no client is returned.
+                            if (!await SetCurrentCharacteristicAsync(commClient, characteristicUuid, serviceUuid, writeCharacteristicUuid))
+                            {
+                                CharacteristicValueChanged -= commClient.OnDataRecved;
+                                _connectedStations.Remove(commClient);
+                                await _central.DisconnectAsync(handle);
+                                return null;
+                            }
                         }
                         return commClient;
                     }
