@@ -130,7 +130,7 @@ I24VStateChangable
 
         /// <summary>
         /// Reads atmospheric pressure as a plain number. On failure it returns -1 and false.
-        /// Double.TryParse uses the current culture.
+        /// Double.TryParse uses the invariant culture.
         /// </summary>
         public bool ReadAtm(out double output)
         {
@@ -143,7 +143,7 @@ I24VStateChangable
                   string valuesArry = returnValue[0];
                   if (valuesArry.Length > 0)
                   {
-                      if (Double.TryParse(valuesArry, out value))
+                      if (Double.TryParse(valuesArry, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value))
                       {
                           result = value;
                           return true;
