@@ -1026,8 +1026,8 @@ namespace Selbera.Comm.Devices
         }
 
         /// <summary>
-        /// Builds ",index,format" pairs for each entry. Enum values join as their names, not as
-        /// numbers. An empty list sends an empty format.
+        /// Builds ",index,format" pairs for each entry. Enum values join as their numeric codes.
+        /// An empty list sends an empty format.
         /// </summary>
         public bool TryModifyK5_DispFormat(ushort f16_index, List<DIPSDispData> listDIPSDispData)
         {
@@ -1035,7 +1035,7 @@ namespace Selbera.Comm.Devices
 
             foreach (var item in listDIPSDispData)
             {
-                format += "," + item.DispIndex + "," + item.DispFormat;
+                format += "," + (byte)item.DispIndex + "," + (byte)item.DispFormat;
             }
 
             if (TrySCPIWrite(CommandSet.ModifyK5_DispFormat(f16_index, format),30,3))
@@ -1219,7 +1219,7 @@ namespace Selbera.Comm.Devices
 
             foreach (var item in listDIPSDispData)
             {
-                format += "," + item.DispIndex + "," + item.DispFormat;
+                format += "," + (byte)item.DispIndex + "," + (byte)item.DispFormat;
             }
 
             if (TrySCPIWrite(CommandSet.ModifyK5_DispFormatCompatibility(f16_index, format), 100, 3))
