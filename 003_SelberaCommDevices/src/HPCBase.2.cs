@@ -770,7 +770,9 @@ namespace Selbera.Comm.Devices
         {
             // The rate is converted to the unit the IPM currently reports, because the SLEW value
             // carries no unit of its own. The converted number is what gets sent.
-            Unit unit = GetPressureUnit_IPM().Result;
+            iResponse<Unit> unitResponse = GetPressureUnit_IPM();
+            if (!unitResponse.IsCorrect) return new iResponse(unitResponse.Content, unitResponse.ErrorCode);
+            Unit unit = unitResponse.Result;
             Pressure rateIPM = rate.ToUnit(unit);
             string message = "SOURce:PRESsure:SLEW " + DataConverter.DoubleToICString(rateIPM.Value);
             return OnExecuteCheckError(message);
