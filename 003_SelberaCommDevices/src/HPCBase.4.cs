@@ -122,10 +122,9 @@ namespace Selbera.Comm.Devices
                         if (!s) x = ((ushort)(Single)Convert.ToDouble(x) * 4096).ToString();
                         ValueAndUnit vau;
                         string[] strvalue = x.Split(',');
-                        // Unlike the ECHO path, a Percent reply is not given a default unit here.
-                        // A one-field Percent reply leaves strvalue[1] out of range, which fails
-                        // in Unit.Parse below.
-                        if (item != Selbera.Comm.Data.HPC.HartProcessItem.Percent && strvalue.Length == 1)  //百分比与毫安
+                        // As in the ECHO path, a bare number with no unit gets "%" appended as its
+                        // unit.
+                        if (strvalue.Length == 1)  //百分比与毫安
                             strvalue = (x + "," + "%").Split(',');
 
                         double value;
@@ -182,9 +181,8 @@ namespace Selbera.Comm.Devices
             // The raw HART frame is carried through the text command as a quoted Base64 string.
             string encoding = Convert.ToBase64String(cmd);
             iResponse<string> res = this.OnExecute("DIAGnostic:HART:FORWard" + " " + "\"" + encoding + "\"");
-            // Only null is checked here, not IsCorrect. A failed response that is not null still
-            // reaches Result.Split.
-            if (res != null)
+            // Only a correct, non-null response reaches Result.Split.
+            if (res != null && res.IsCorrect)
             {
                 // A forwarded reply has the form 1,"<base64>". Splitting on the quote gives "1,"
                 // as the status and the payload as the second part.
@@ -353,10 +351,9 @@ namespace Selbera.Comm.Devices
         public iResponse SetAutoStepInfo(AutoStepInfo info)
         {
             // The nine fields are written as one quoted, comma-separated string, in the same order
-            // that GetAutoStepInfo parses them back. The enum fields pass through string.Format,
-            // so they are written as their names, not as their numbers.
+            // that GetAutoStepInfo parses them back. The enum fields are written as their numbers.
             string cmdstr = "SYSTem:CONTrol:ATUOstep " + string.Format("\"{0},{1},{2},{3},{4},{5},{6},{7},{8}\""
-                , info.Low, info.Up, info.Unit, info.StepMode, info.StepPoint, info.StepValue, info.StepRunType,info.StopTime,info.LoopSum);
+                , info.Low, info.Up, (int)info.Unit, (int)info.StepMode, info.StepPoint, info.StepValue, (int)info.StepRunType,info.StopTime,info.LoopSum);
             return OnExecuteCheckError(new string[] { cmdstr });
         }
         #endregion
