@@ -253,6 +253,7 @@ namespace Selbera.Comm.Devices
             {
                 iResult result = Execute(cmd);
                 resultList.Add(result);
+                error = new iErrorCode();
                 // Nulls and line breaks are stripped before splitting on ';', so the first field
                 // can be parsed as a number.
                 values = result.GetResultString().Replace("\0", "").Replace("\r", "").Replace("\n", "").Split(';');
@@ -508,9 +509,9 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public iResponse SetRangeLimitsValue(DeviceModel model, double low, double up)
         {
-            // Numbers are formatted with the current culture, so on a culture with a comma decimal
-            // separator the value would collide with the argument separators.
-            string[] cmds = { string.Format("DIAGnostic:CONTroller:MODule:LIMits {0}, {1},{2}", EnumDescription.GetEnumDescription(model), low, up) };
+            // Numbers are formatted with the invariant culture, so a decimal separator never
+            // collides with the argument separators.
+            string[] cmds = { string.Format(CultureInfo.InvariantCulture, "DIAGnostic:CONTroller:MODule:LIMits {0}, {1},{2}", EnumDescription.GetEnumDescription(model), low, up) };
             return OnExecute(cmds);
         }
 
