@@ -82,6 +82,7 @@ namespace Selbera.Comm.Devices
                 (string[] returnValue, out string result) =>
                 {
                     string[] datas = returnValue[0].Split(',');
+                    if (datas.Length >= 3) { result = datas[2].Replace("'", "").Trim(); return true; }
                     if (datas.Length >= 1) { result = datas[0].Replace("'", "").Trim(); return true; }
                     result = string.Empty; return false;
                 };
