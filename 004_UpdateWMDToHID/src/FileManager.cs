@@ -66,7 +66,7 @@ namespace UpdateWMDToHID
 
                 int len = Math.Min(bf1.Length, bf2.Length);
 
-                return FileManager.ArrayCompare(bf1, bf2, len);
+                return bf1.Length == bf2.Length && FileManager.ArrayCompare(bf1, bf2, len);
             }
             catch (Exception ex)
             {
@@ -88,6 +88,7 @@ namespace UpdateWMDToHID
                 FileStream fs1 = new FileStream(filePath1, FileMode.Open, FileAccess.Read, FileShare.Read);
                 FileStream fs2 = new FileStream(filePath2, FileMode.Open, FileAccess.Read, FileShare.Read);
 
+                bool sameLength = fs1.Length == fs2.Length;
                 long length = Math.Min(fs1.Length, fs2.Length);
 
                 byte[] bf1 = new byte[length];
@@ -106,7 +107,7 @@ namespace UpdateWMDToHID
                 // taken as equal content.
                 System.CRC.CRCEntity crcEntity = new System.CRC.CRCEntity(System.CRC.CRCCoding.CRC16CCITT);
 
-                return crcEntity.SumA(bf1) == crcEntity.SumA(bf2);
+                return sameLength && crcEntity.SumA(bf1) == crcEntity.SumA(bf2);
             }
             catch (Exception ex)
             {
