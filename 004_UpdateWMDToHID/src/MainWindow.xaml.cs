@@ -381,6 +381,8 @@ namespace UpdateWMDToHID
             stopAllThread = true;
             while (ScanHIDThread.IsAlive)
             {
+                // Let queued Dispatcher calls from the HID thread run so it can finish its pass.
+                this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Background, new Action(() => { }));
                 System.Threading.Thread.Sleep(100);
             }
             TestHID frm = new TestHID();
