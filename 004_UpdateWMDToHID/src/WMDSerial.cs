@@ -46,9 +46,9 @@ namespace UpdateWMDToHID
 
         public void SetPortName(string portName)
         {
+            // An open port is closed first, because its name cannot change while it is open.
+            if (WMDSerialPort.IsOpen) WMDSerialPort.Close();
             WMDSerialPort.PortName = portName;
-            // Opening a port that is already open throws, so this is meant to be called once per
-            // port.
             WMDSerialPort.Open();
         }
 
