@@ -213,6 +213,17 @@ namespace Selbera.Comm.Devices
         }
 
         /// <summary>
+        /// 解析double数据，并累计解析结果
+        /// </summary>
+        private double ParseToDoubleAll(string icStr, ref bool allParsed)
+        {
+            bool ok;
+            double result = ParseToDouble(icStr, out ok);
+            allParsed = allParsed && ok;
+            return result;
+        }
+
+        /// <summary>
         /// 获取UTC通道的所有测量值
         /// </summary>
         /// <returns></returns>
@@ -1214,38 +1225,37 @@ namespace Selbera.Comm.Devices
             if (items.Length >= 30)
             {
                 bool isParse = true;
-                result.EXTElectricSignalValue = ParseToDouble(items[0], out isParse);
-                result.EXTElectricSignalOriginalValue = ParseToDouble(items[1], out isParse);
-                result.EXTCoolJunctionElectricSignalValue = ParseToDouble(items[2], out isParse);
-                result.EXTCoolJunctionElectricSignalOriginalValue = ParseToDouble(items[3], out isParse);
-                result.Ch1ElectricSignalValue = ParseToDouble(items[4], out isParse);
-                result.Ch1ElectricSignalOriginalValue = ParseToDouble(items[5], out isParse);
-                result.Ch1CoolJunctionElectricSignalValue = ParseToDouble(items[6], out isParse);
-                result.Ch1CoolJunctionElectricSignalOriginalValue = ParseToDouble(items[7], out isParse);
-                result.Ch2ElectricSignalValue = ParseToDouble(items[8], out isParse);
-                result.Ch2ElectricSignalOriginalValue = ParseToDouble(items[9], out isParse);
-                result.Ch2CoolJunctionElectricSignalValue = ParseToDouble(items[10], out isParse);
-                result.Ch2CoolJunctionElectricSignalOriginalValue = ParseToDouble(items[11], out isParse);
-                result.Ch3ElectricSignalValue = ParseToDouble(items[12], out isParse);
-                result.Ch3ElectricSignalOriginalValue = ParseToDouble(items[13], out isParse);
-                result.Ch3CoolJunctionElectricSignalValue = ParseToDouble(items[14], out isParse);
-                result.Ch3CoolJunctionElectricSignalOriginalValue = ParseToDouble(items[15], out isParse);
-                result.Ch4ElectricSignalValue = ParseToDouble(items[16], out isParse);
-                result.Ch4ElectricSignalOriginalValue = ParseToDouble(items[17], out isParse);
-                result.Ch4CoolJunctionElectricSignalValue = ParseToDouble(items[18], out isParse);
-                result.Ch4CoolJunctionElectricSignalOriginalValue = ParseToDouble(items[19], out isParse);
+                result.EXTElectricSignalValue = ParseToDoubleAll(items[0], ref isParse);
+                result.EXTElectricSignalOriginalValue = ParseToDoubleAll(items[1], ref isParse);
+                result.EXTCoolJunctionElectricSignalValue = ParseToDoubleAll(items[2], ref isParse);
+                result.EXTCoolJunctionElectricSignalOriginalValue = ParseToDoubleAll(items[3], ref isParse);
+                result.Ch1ElectricSignalValue = ParseToDoubleAll(items[4], ref isParse);
+                result.Ch1ElectricSignalOriginalValue = ParseToDoubleAll(items[5], ref isParse);
+                result.Ch1CoolJunctionElectricSignalValue = ParseToDoubleAll(items[6], ref isParse);
+                result.Ch1CoolJunctionElectricSignalOriginalValue = ParseToDoubleAll(items[7], ref isParse);
+                result.Ch2ElectricSignalValue = ParseToDoubleAll(items[8], ref isParse);
+                result.Ch2ElectricSignalOriginalValue = ParseToDoubleAll(items[9], ref isParse);
+                result.Ch2CoolJunctionElectricSignalValue = ParseToDoubleAll(items[10], ref isParse);
+                result.Ch2CoolJunctionElectricSignalOriginalValue = ParseToDoubleAll(items[11], ref isParse);
+                result.Ch3ElectricSignalValue = ParseToDoubleAll(items[12], ref isParse);
+                result.Ch3ElectricSignalOriginalValue = ParseToDoubleAll(items[13], ref isParse);
+                result.Ch3CoolJunctionElectricSignalValue = ParseToDoubleAll(items[14], ref isParse);
+                result.Ch3CoolJunctionElectricSignalOriginalValue = ParseToDoubleAll(items[15], ref isParse);
+                result.Ch4ElectricSignalValue = ParseToDoubleAll(items[16], ref isParse);
+                result.Ch4ElectricSignalOriginalValue = ParseToDoubleAll(items[17], ref isParse);
+                result.Ch4CoolJunctionElectricSignalValue = ParseToDoubleAll(items[18], ref isParse);
+                result.Ch4CoolJunctionElectricSignalOriginalValue = ParseToDoubleAll(items[19], ref isParse);
                 result.Exception = new ElectricException(items[20]);
-                result.Total24V = ParseToDouble(items[21], out isParse);
-                result.TemPAD = ParseToDouble(items[22], out isParse);
-                result.Ch2_24V = ParseToDouble(items[23], out isParse);
-                result.Ch3_24V = ParseToDouble(items[24], out isParse);
-                result.Positive205V = ParseToDouble(items[25], out isParse);
-                result.Negative205V = ParseToDouble(items[26], out isParse);
-                result.Positive5V = ParseToDouble(items[27], out isParse);
-                result.Negative5V = ParseToDouble(items[28], out isParse);
-                result.Total508V = ParseToDouble(items[29], out isParse);
-                // isParse holds only the outcome of the last field (index 29), so a bad field
-                // earlier still returns true with double.MinValue stored in its property.
+                result.Total24V = ParseToDoubleAll(items[21], ref isParse);
+                result.TemPAD = ParseToDoubleAll(items[22], ref isParse);
+                result.Ch2_24V = ParseToDoubleAll(items[23], ref isParse);
+                result.Ch3_24V = ParseToDoubleAll(items[24], ref isParse);
+                result.Positive205V = ParseToDoubleAll(items[25], ref isParse);
+                result.Negative205V = ParseToDoubleAll(items[26], ref isParse);
+                result.Positive5V = ParseToDoubleAll(items[27], ref isParse);
+                result.Negative5V = ParseToDoubleAll(items[28], ref isParse);
+                result.Total508V = ParseToDoubleAll(items[29], ref isParse);
+                // isParse is true only if every numeric field parsed.
                 return isParse;
             }
             else
@@ -1276,35 +1286,34 @@ namespace Selbera.Comm.Devices
             {
                 bool isParse = true;
                 result.State = items[0];
-                result.Ch2FinalValue = ParseToDouble(items[1], out isParse);
-                result.Ch2OriginalValue = ParseToDouble(items[2], out isParse);
-                result.Ch3FinalValue = ParseToDouble(items[3], out isParse);
-                result.Ch3OriginalValue = ParseToDouble(items[4], out isParse);
-                result.Ch4FinalValue = ParseToDouble(items[5], out isParse);
-                result.Ch4OriginalValue = ParseToDouble(items[6], out isParse);
-                result.Ch5FinalValue = ParseToDouble(items[7], out isParse);
-                result.Ch5OriginalValue = ParseToDouble(items[8], out isParse);
-                result.ChACoolEndFinalValue = ParseToDouble(items[9], out isParse);
-                result.ChACoolEndOriginalValue = ParseToDouble(items[10], out isParse);
-                result.ChBCoolEndFinalValue = ParseToDouble(items[11], out isParse);
-                result.ChBCoolEndOriginalValue = ParseToDouble(items[12], out isParse);
-                result.Ch1FinalValue = ParseToDouble(items[13], out isParse);
-                result.Ch1OriginalValue = ParseToDouble(items[14], out isParse);
-                result.Ch1CoolEndFinalValue = ParseToDouble(items[15], out isParse);
-                result.Ch1CoolEndOriginalValue = ParseToDouble(items[16], out isParse);
-                result.Ch1SampleTimestampValue = ParseToDouble(items[17], out isParse);
+                result.Ch2FinalValue = ParseToDoubleAll(items[1], ref isParse);
+                result.Ch2OriginalValue = ParseToDoubleAll(items[2], ref isParse);
+                result.Ch3FinalValue = ParseToDoubleAll(items[3], ref isParse);
+                result.Ch3OriginalValue = ParseToDoubleAll(items[4], ref isParse);
+                result.Ch4FinalValue = ParseToDoubleAll(items[5], ref isParse);
+                result.Ch4OriginalValue = ParseToDoubleAll(items[6], ref isParse);
+                result.Ch5FinalValue = ParseToDoubleAll(items[7], ref isParse);
+                result.Ch5OriginalValue = ParseToDoubleAll(items[8], ref isParse);
+                result.ChACoolEndFinalValue = ParseToDoubleAll(items[9], ref isParse);
+                result.ChACoolEndOriginalValue = ParseToDoubleAll(items[10], ref isParse);
+                result.ChBCoolEndFinalValue = ParseToDoubleAll(items[11], ref isParse);
+                result.ChBCoolEndOriginalValue = ParseToDoubleAll(items[12], ref isParse);
+                result.Ch1FinalValue = ParseToDoubleAll(items[13], ref isParse);
+                result.Ch1OriginalValue = ParseToDoubleAll(items[14], ref isParse);
+                result.Ch1CoolEndFinalValue = ParseToDoubleAll(items[15], ref isParse);
+                result.Ch1CoolEndOriginalValue = ParseToDoubleAll(items[16], ref isParse);
+                result.Ch1SampleTimestampValue = ParseToDoubleAll(items[17], ref isParse);
                 result.Exception = new ElectricException(items[18]);
-                result.PlankTemP = ParseToDouble(items[19], out isParse);
-                result.Total24V = ParseToDouble(items[20], out isParse);
-                result.Ch2_24V = ParseToDouble(items[21], out isParse);
-                result.Ch3_24V = ParseToDouble(items[22], out isParse);
-                result.Positive205V = ParseToDouble(items[23], out isParse);
-                result.Negative205V = ParseToDouble(items[24], out isParse);
-                result.Positive5V = ParseToDouble(items[25], out isParse);
-                result.Negative5V = ParseToDouble(items[26], out isParse);
-                result.Total508V = ParseToDouble(items[27], out isParse);
-                // Only the parse result of index 27 decides the return value; fields before it
-                // that fail to parse are left at double.MinValue without failing the call.
+                result.PlankTemP = ParseToDoubleAll(items[19], ref isParse);
+                result.Total24V = ParseToDoubleAll(items[20], ref isParse);
+                result.Ch2_24V = ParseToDoubleAll(items[21], ref isParse);
+                result.Ch3_24V = ParseToDoubleAll(items[22], ref isParse);
+                result.Positive205V = ParseToDoubleAll(items[23], ref isParse);
+                result.Negative205V = ParseToDoubleAll(items[24], ref isParse);
+                result.Positive5V = ParseToDoubleAll(items[25], ref isParse);
+                result.Negative5V = ParseToDoubleAll(items[26], ref isParse);
+                result.Total508V = ParseToDoubleAll(items[27], ref isParse);
+                // The call succeeds only if every numeric field parsed.
                 return isParse;
             }
             else
