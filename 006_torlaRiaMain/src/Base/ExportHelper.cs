@@ -43,7 +43,6 @@ namespace torlaRia.Main.Base
                 using (FileStream file = new FileStream(fileName, FileMode.Open, FileAccess.Read,FileShare.Delete))
                 {
                     hssfworkbook = new HSSFWorkbook(file);
-                    System.IO.File.Delete(fileName);
                 }
 
                 ISheet sheet = hssfworkbook.GetSheet(sheetName);
@@ -59,7 +58,7 @@ namespace torlaRia.Main.Base
                 int pictureIndex = 0;
                 try
                 {
-                    pictureIndex = hssfworkbook.AddPicture(bytes, NPOI.SS.UserModel.PictureType.JPEG);
+                    pictureIndex = hssfworkbook.AddPicture(bytes, NPOI.SS.UserModel.PictureType.DIB);
                 }
                 catch (Exception e)
                 {
@@ -69,13 +68,14 @@ namespace torlaRia.Main.Base
                     if (e.Message.Contains("FIPS") && e.StackTrace.Contains("MD5CryptoServiceProvider"))
                     {
                         GlobalParameters.FixFIPS();
-                        pictureIndex = hssfworkbook.AddPicture(bytes, NPOI.SS.UserModel.PictureType.JPEG);
+                        pictureIndex = hssfworkbook.AddPicture(bytes, NPOI.SS.UserModel.PictureType.DIB);
                     }
                 }
                 HSSFPicture picture = (HSSFPicture)drawing.CreatePicture(anchor, pictureIndex);
                 picture.Resize();
 
                 //当报告报表中含有图表时
+                System.IO.File.Delete(fileName);
                 using (FileStream fileStream = new FileStream(fileName, FileMode.Create))
                 {
                     // The workbook must be on disk before the page-layout helper below opens
