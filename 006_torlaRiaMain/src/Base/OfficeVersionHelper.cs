@@ -248,6 +248,7 @@ namespace torlaRia.Main.Base
                             // "...\EXCEL.EXE /automation". Splitting on '/' keeps only the part
                             // before the first switch.
                             string[] s1 = wordPath.Split('/');
+                            s1[0] = s1[0].Trim().Trim('"');
                             // The FileInfo constructor never returns null, so the else branch
                             // cannot run. A path FileInfo rejects throws, and the catch below then
                             // sets the version to Unknown.
