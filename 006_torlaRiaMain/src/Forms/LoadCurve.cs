@@ -93,9 +93,12 @@ namespace torlaRia.Main.Forms
 
                 // Pads the Y range by 10% above and below: for values from 100 to 200, the view
                 // runs from 90 with height 120, up to 210.
-                visible.Y = min - 0.1*delta;
-                visible.Height = 1.2*delta;
-                chart.plotter.Visible = visible;
+                if (delta > 0)
+                {
+                    visible.Y = min - 0.1*delta;
+                    visible.Height = 1.2*delta;
+                    chart.plotter.Visible = visible;
+                }
             }
             catch (Exception ex)
             {
