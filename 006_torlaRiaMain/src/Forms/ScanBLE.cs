@@ -282,6 +282,12 @@ namespace torlaRia.Main.Forms
            
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            isScanBLE = false;
+            base.OnFormClosed(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
