@@ -142,8 +142,8 @@ namespace torlaRia.Main.Instrument
                     if (errorFSList.Count > 0)
                     {
                         float MaxErrorFSValue = errorFSList[errorFSList.Keys.Max()];
-                        // For digital gauges, this value is replaced later by the overall maximum
-                        // error, which is assigned for every category after the loop.
+                        // For digital gauges, this value is kept as the full-scale zone maximum
+                        // error.
                         MaxErrorFS = MaxErrorFSValue.ToString("f" + Math.Max(taskResult.ProcessDatas[0].InputDecimals, taskResult.ProcessDatas[0].OutputDecimals).ToString());
                     }
 
@@ -382,9 +382,9 @@ namespace torlaRia.Main.Instrument
                     OutputDownTheory[repeat * taskResult.CalPoints.Length + i] = outputDownTheory_str;
                 }
             }
-            // This assignment replaces any value set in the digital gauge branch, so MaxErrorFS
-            // always holds the signed error of greatest magnitude across all points.
-            MaxErrorFS = errorData.Count > 0 ? errorData[errorData.Keys.Max()].ToString("f" + inputDecimals.ToString()) : string.Empty;
+            // For categories other than digital gauges, MaxErrorFS holds the signed error of
+            // greatest magnitude across all points.
+            MaxErrorFS = taskInstrument.Category == InstrumentCategory.DigitalGauge ? (MaxErrorFS ?? string.Empty) : (errorData.Count > 0 ? errorData[errorData.Keys.Max()].ToString("f" + inputDecimals.ToString()) : string.Empty);
             MaxHysterisis = hysterData.Count > 0 ? hysterData.Values.Max().ToString("f" + inputDecimals.ToString()) : string.Empty;
 
             if (taskInstrument.Category == InstrumentCategory.DigitalGauge)
