@@ -36,18 +36,22 @@ namespace torlaRia.Main.Instrument
             {
                 List<ListViewItem> lstLeaks = new List<ListViewItem>();
                 int leakCount = this.InstrumentInstance.GetFileCount(DataManagerType.LeakTradeFile);
-                // With no records the method returns early and the list is never cleared or
-                // rebuilt. Rows from an earlier load stay on screen, and SetControlState is not
-                // called.
+                // With no records the method returns early after clearing the list and disabling
+                // the export controls on the UI thread.
                 if (leakCount < 1)
                 {
-                    this.loadLeakInfo.Visible = false;
-                    this.loadLeakInfo.Active = false;
-                    this.lstLeakList.Enabled = true;
-                    this.lstLeakList.Visible = true;
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.lstLeakList.Items.Clear();
+                        this.SetControlState(LandDataType.LeakTest, false);
+                        this.loadLeakInfo.Visible = false;
+                        this.loadLeakInfo.Active = false;
+                        this.lstLeakList.Enabled = true;
+                        this.lstLeakList.Visible = true;
 
-                    this.tabLeakTest.Visible = true;
-                    this.tabLeakTest.Enabled = true;
+                        this.tabLeakTest.Visible = true;
+                        this.tabLeakTest.Enabled = true;
+                    }));
                     
                     return;
                 }
@@ -177,8 +181,8 @@ namespace torlaRia.Main.Instrument
                     lstLeakData.Visible = false;
                     loadLeakData.Visible = true;
                     loadLeakData.Active = true;
-                    // Controls stay disabled while the fetch runs. They are re-enabled only on
-                    // success in RefreshLeakData, so an exception there leaves them disabled.
+                    // Controls stay disabled while the fetch runs. They are re-enabled in
+                    // RefreshLeakData when the fetch ends, whether it succeeds or fails.
                     SetControlState(LandDataType.LeakTest, false);
 
                     lstLeakData.Clear();
@@ -208,11 +212,15 @@ namespace torlaRia.Main.Instrument
                 LeakTestFileInfo fileInfo = (LeakTestFileInfo)param;
                 // The result is stored in a field so it survives after this thread ends.
                 // lstLeakData.Tag also points to it for later use.
-                this.fileData = DivideObtainData<LeakTestStruct>(fileInfo, PackageCount,0);
+                LeakTestStruct data = DivideObtainData<LeakTestStruct>(fileInfo, PackageCount,0);
                 this.Invoke(new MethodInvoker(() =>
                 {
-                    // Columns are added without clearing first. The selection handler's Clear()
-                    // has already removed them, so this runs only after that reset.
+                    if (lstLeakList.SelectedItems.Count > 0 && lstLeakList.SelectedItems[0].Tag != param)
+                        return;
+                    this.fileData = data;
+                    // The list is cleared first, so this fetch replaces any columns and rows
+                    // left by an earlier one.
+                    lstLeakData.Clear();
                     lstLeakData.Columns.Add(Resource.iResource.GetString("Index"), 50, HorizontalAlignment.Center);
                     foreach (string channel in fileData.LeakTestHeader.LeakHeaders)
                     {
@@ -239,6 +247,18 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                // The form may be closed by now, so a failed Invoke is ignored.
+                try
+                {
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        lstLeakData.Visible = true;
+                        loadLeakData.Visible = false;
+                        loadLeakData.Active = false;
+                        SetControlState(LandDataType.LeakTest, true);
+                    }));
+                }
+                catch { }
             }
         }
 
@@ -302,17 +322,17 @@ namespace torlaRia.Main.Instrument
 
             int certificateReceiveRow = 13;
             List<NPOIValue> firstDataList = new List<NPOIValue>();
-            ListView.ColumnHeaderCollection headers = lstLeakData.Columns;
+            List<string> headers = new List<string>();
             List<ListViewItem> leakData = new List<ListViewItem>();
-            // When the leak detail list has never been shown, its columns are built here from the
-            // record's channel headers in the same order RefreshLeakData uses. The header row and
-            // the per-row cell count below both depend on this column count.
+            // The columns are built here from the exported record's channel headers in the same
+            // order RefreshLeakData uses. The header row and the per-row cell count below both
+            // depend on this column count.
             if (headers == null || headers.Count == 0)
             {
-                headers.Add(Resource.iResource.GetString("Index"), 50, HorizontalAlignment.Center);
+                headers.Add(Resource.iResource.GetString("Index"));
                 foreach (string channel in fileData.LeakTestHeader.LeakHeaders)
                 {
-                    headers.Add(channel ?? "", 200, HorizontalAlignment.Center);
+                    headers.Add(channel ?? "");
                 }
             }
             for (int i = 0; i < fileData.LeakTestDatas.Count; i++)
@@ -328,7 +348,7 @@ namespace torlaRia.Main.Instrument
             // column then row.
             for (int i = 0; i < headers.Count; i++)
             {
-                firstDataList.Add(new NPOIValue(certificateReceiveRow, i, headers[i].Text));
+                firstDataList.Add(new NPOIValue(certificateReceiveRow, i, headers[i]));
             }
             npoiExcel.SetDataByLocation(firstDataList, "Certificate");
 
@@ -490,10 +510,13 @@ namespace torlaRia.Main.Instrument
 
             try
             {
-                // These controls are touched from the worker thread, outside Invoke.
-                this.lstSnapList.Items.Clear();
-                this.picBoxSnap.Image = null;
-                this.picBoxSnap.Tag = null;
+                // These controls are reset on the UI thread through Invoke.
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    this.lstSnapList.Items.Clear();
+                    this.picBoxSnap.Image = null;
+                    this.picBoxSnap.Tag = null;
+                }));
                 List<ListViewItem> lstSnaps = new List<ListViewItem>();
                 int count = this.InstrumentInstance.GetFileCount(DataManagerType.SnapShotFile);
                 List<SnapShotFileInfo> fileInfos = new List<SnapShotFileInfo>();
