@@ -43,16 +43,20 @@ namespace torlaRia.Main.Instrument
             {
                 try
                 {
-                    for (int i = 0; i < lstSnapList.Items.Count; i++)
+                    for (int i = 0; i < (int)this.Invoke(new Func<int>(() => lstSnapList.Items.Count)); i++)
                     {
                         // Selecting the item is what triggers loading of that snapshot. The wait
                         // below relies on lstSnapList being disabled during that load and enabled
                         // again when it finishes.
-                        lstSnapList.Items[i].Selected = true;
-                        SnapShotFileInfo snapShotFileInfo = (SnapShotFileInfo)lstSnapList.Items[i].Tag;
+                        SnapShotFileInfo snapShotFileInfo = null;
+                        this.Invoke(new MethodInvoker(() =>
+                        {
+                            lstSnapList.Items[i].Selected = true;
+                            snapShotFileInfo = (SnapShotFileInfo)lstSnapList.Items[i].Tag;
+                        }));
                         // This polls every 100 ms and has no timeout, so if the list never becomes
                         // enabled again the export stops here.
-                        while (!lstSnapList.Enabled)
+                        while (!(bool)this.Invoke(new Func<bool>(() => lstSnapList.Enabled)))
                         {
                             Thread.Sleep(100);
                         }
@@ -259,9 +263,10 @@ namespace torlaRia.Main.Instrument
                     lstTaskList.Columns.Add(iResource.GetString("Owner"), 150, HorizontalAlignment.Center);
                     lstTaskList.Columns.Add(iResource.GetString("Location"), 150, HorizontalAlignment.Center);
                     lstTaskList.Columns.Add(iResource.GetString("Note"), 150, HorizontalAlignment.Center);
-                    // The selected node's Tag is read when the new thread starts, so a quick
-                    // reselection can load a different folder than the one that was clicked.
-                    new Thread(() => { RefreshTaskHeader(tvTaskFolders.SelectedNode.Tag); }).Start();
+                    // The selected node's Tag is read here on the UI thread, before the new
+                    // thread starts, so the folder that was clicked is the one loaded.
+                    object selectedFolderTag = tvTaskFolders.SelectedNode.Tag;
+                    new Thread(() => { RefreshTaskHeader(selectedFolderTag); }).Start();
                 }
             }
             catch (Exception ex)
@@ -304,6 +309,19 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                // The form may be closed by now, so a failed Invoke is ignored.
+                try
+                {
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        loadTaskInfo.Visible = false;
+                        loadTaskInfo.Active = false;
+                        lstTaskList.Enabled = true;
+                        lstTaskList.Visible = true;
+                        tvTaskFolders.Enabled = true;
+                    }));
+                }
+                catch { }
             }
         }
 
@@ -333,8 +351,9 @@ namespace torlaRia.Main.Instrument
                     lstTaskResultHeader.Columns.Add(iResource.GetString("Message_Successful"), 100, HorizontalAlignment.Center);
                     lstTaskResultHeader.Columns.Add(iResource.GetString("Operator"), 100, HorizontalAlignment.Center);
                     lstTaskResultHeader.Columns.Add(iResource.GetString("ExecuteTime"), 200, HorizontalAlignment.Center);
-                    // SelectedItems[0] is safe to read here because of the count check above.
-                    new Thread(() => { RefreshTaskResultHeader(lstTaskList.SelectedItems[0].Tag); }).Start();
+                    // SelectedItems[0] is read here on the UI thread, where the count check above makes it safe.
+                    object selectedTaskTag = lstTaskList.SelectedItems[0].Tag;
+                    new Thread(() => { RefreshTaskResultHeader(selectedTaskTag); }).Start();
                 }
             }
             catch (Exception ex)
