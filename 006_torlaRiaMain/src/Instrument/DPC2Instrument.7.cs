@@ -360,7 +360,7 @@ namespace torlaRia.Main.Instrument
                     var fileLength = InstrumentInstance.DeviceInstance.GetFileDataLength(DataManagerType.SnapshotData, FileType.Secondary, dataFileInfo.Guid).Result;
                     if (fileLength < 1)
                     {
-                        return (T)(object)fileLength;
+                        return (T)(object)apc;
                     }
 
                     var recordData = ReadData(ref readDataLength, ref readDataStart, ref tryCount, dataFileInfo.Guid, DataManagerType.SnapshotData, FileType.Secondary);
@@ -436,7 +436,7 @@ namespace torlaRia.Main.Instrument
                     var fileLength = InstrumentInstance.DeviceInstance.GetFileDataLength(DataManagerType.PSVTestData, FileType.Primary, dataFileInfo.Guid).Result;
                     if (fileLength < 1)
                     {
-                        return (T)(object)fileLength;
+                        return (T)(object)psvTestStruct;
                     }
                     var recordData = ReadData(ref readDataLength, ref readDataStart, ref tryCount, dataFileInfo.Guid, DataManagerType.PSVTestData, FileType.Primary);
                     var arr = recordData.ToArray();
@@ -480,7 +480,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
-                return (T)new object();
+                return default(T);
             }
             finally
             {
