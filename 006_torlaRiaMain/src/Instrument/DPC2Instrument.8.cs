@@ -331,12 +331,15 @@ namespace torlaRia.Main.Instrument
 
                 if (psvTestCount < 1)
                 {
-                    loadPSVTestInfo.Visible = false;
-                    loadPSVTestInfo.Active = false;
-                    lstPSVTestList.Enabled = true;
-                    lstPSVTestList.Visible = true;
-                    this.tabPSVTest.Visible = true;
-                    this.tabPSVTest.Enabled = true;
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        loadPSVTestInfo.Visible = false;
+                        loadPSVTestInfo.Active = false;
+                        lstPSVTestList.Enabled = true;
+                        lstPSVTestList.Visible = true;
+                        this.tabPSVTest.Visible = true;
+                        this.tabPSVTest.Enabled = true;
+                    }));
                     return;
                 }
                 this.Invoke(new MethodInvoker(() =>
@@ -405,6 +408,12 @@ namespace torlaRia.Main.Instrument
             {
                 this.Invoke(new MethodInvoker(() =>
                     {
+                        loadPSVTestInfo.Visible = false;
+                        loadPSVTestInfo.Active = false;
+                        lstPSVTestList.Enabled = true;
+                        lstPSVTestList.Visible = true;
+                        this.tabPSVTest.Visible = true;
+                        this.tabPSVTest.Enabled = true;
                         MessageBox.Show(iResource.GetString("MSGObtaingCalibratorFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }));
                 LogWrapper.Exception(ex);
@@ -586,6 +595,18 @@ namespace torlaRia.Main.Instrument
             }
             catch (Exception ex)
             {
+                // The form may be closed by now, so a failed Invoke is ignored.
+                try
+                {
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.lstPSVTestData.Visible = true;
+                        this.loadPSVTestData.Visible = false;
+                        this.loadPSVTestData.Active = false;
+                        SetControlState(torlaRia.Main.Base.LandDataType.PSVTest, true);
+                    }));
+                }
+                catch { }
                 LogWrapper.Exception(ex);
             }
         }
@@ -670,11 +691,11 @@ namespace torlaRia.Main.Instrument
             // 15. The template is expected to keep these rows free.
             int startRowIndex = 14;
             //Clibration data point.
-            ListView.ColumnHeaderCollection clibrationCols = lstPSVTestData.Columns;
+            ListView.ColumnHeaderCollection clibrationCols = new ListView().Columns;
             List<ListViewItem> clibrationItems = new List<ListViewItem>();
-            // When the data list has no columns yet, the header is rebuilt from the record itself,
-            // so a record exported without being opened still gets headers. The columns are added
-            // to lstPSVTestData's own collection.
+            // The header is rebuilt from the record itself, so each export gets the header of its
+            // own record, whether or not it is open. The columns are added to a separate list's
+            // collection.
             if (clibrationCols == null || clibrationCols.Count == 0)
             {
                 clibrationCols.Add(iResource.GetString("Index"), 50, HorizontalAlignment.Center);
