@@ -490,9 +490,9 @@ namespace torlaRia.Main.Instrument
                 // which stops a second selection from starting another load. Only the catch
                 // enables it again here, so RefreshSnapData is expected to enable it when it
                 // finishes.
-                lstSnapList.Enabled = false;
                 if (lstSnapList.SelectedIndices.Count > 0)
                 {
+                    lstSnapList.Enabled = false;
                     // The old picture is cleared and the loading circle shown before the thread
                     // starts, so the old image is never on screen next to the newly selected row.
                     picBoxSnap.Image = null;
@@ -592,17 +592,20 @@ namespace torlaRia.Main.Instrument
                 if (result == DialogResult.Yes)
                 {
                     lstTaskList.Enabled = false;
-                    // SelectedNode is null when no folder is selected, and dereferencing it throws
-                    // before the delete runs. The exception is then caught and logged, so nothing
-                    // is deleted.
-                    DITGroup selectedGroup = tvTaskFolders.SelectedNode.Tag as DITGroup;
+                    // SelectedNode is null when no folder is selected; the group is then null,
+                    // which does not stop the delete. With no folder there is nothing to reload,
+                    // so only the task list is enabled again.
+                    DITGroup selectedGroup = tvTaskFolders.SelectedNode == null ? null : tvTaskFolders.SelectedNode.Tag as DITGroup;
                     // DeleteTaskAll takes no folder, so every task is removed, not just those in
                     // the selected folder.
                     bool result1 = InstrumentInstance.DeleteTaskAll();
 
                     if (result1)
                     {
-                        RefreshTaskInfo();
+                        if (selectedGroup != null)
+                            RefreshTaskInfo();
+                        else
+                            lstTaskList.Enabled = true;
                         SetControlState(LandDataType.Task, false);
                     }
                     else
