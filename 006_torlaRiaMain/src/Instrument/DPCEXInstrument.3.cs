@@ -46,14 +46,16 @@ namespace torlaRia.Main.Instrument
             {
                 List<ListViewItem> lstLeaks = new List<ListViewItem>();
                 int leakCount = InstrumentInstance.GetFileCount(DataManagerType.LeakLog);
-                // With no records the loader is hidden and the list re-enabled without clearing
-                // it.
+                // With no records the loader is hidden and the list re-enabled on the UI thread.
                 if (leakCount < 1)
                 {
-                    loadLeakInfo.Visible = false;
-                    loadLeakInfo.Active = false;
-                    lstLeakList.Visible = true;
-                    lstLeakList.Enabled = true;
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        loadLeakInfo.Visible = false;
+                        loadLeakInfo.Active = false;
+                        lstLeakList.Visible = true;
+                        lstLeakList.Enabled = true;
+                    }));
                     return;
                 }
                 // The device read for file info is done inside the UI invoke, so the form stays
@@ -207,7 +209,21 @@ namespace torlaRia.Main.Instrument
                     this.loadLeakData.Active = false;
                 }));
             }
-            catch (Exception ex) { LogWrapper.Exception(ex); }
+            catch (Exception ex)
+            {
+                LogWrapper.Exception(ex);
+                // A closed form has no handle, and Invoke on it would throw on this thread.
+                if (!this.IsDisposed && this.IsHandleCreated)
+                {
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        this.lstLeakData.Items.Clear();
+                        this.lstLeakData.Visible = true;
+                        this.loadLeakData.Visible = false;
+                        this.loadLeakData.Active = false;
+                    }));
+                }
+            }
         }
 
         private void ExportLeakData(string fileName, LeakTestFileInfo fileInfo)
@@ -570,11 +586,11 @@ namespace torlaRia.Main.Instrument
                 this.loadSnapImage.Visible = true;
                 this.picBoxSnap.Visible = false;
                 SetControlState(LandDataType.Snapshot, false);
+                // The selected item's tag is taken on the UI thread at the moment of the click.
+                object snapTag = e.Item.Tag;
                 new Thread(() =>
                 {
-                    // SelectedItems is read on the worker thread when it runs, not at the moment
-                    // of the click.
-                    RefreshSnapData(lstSnapList.SelectedItems[0].Tag);
+                    RefreshSnapData(snapTag);
                 }).Start();
             }
             catch (Exception ex)
