@@ -34,9 +34,12 @@ namespace torlaRia.Main.Instrument
         {
             try
             {
-                lstSnapList.Items.Clear();
-                picBoxSnap.Image = null;
-                picBoxSnap.Tag = null;
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    lstSnapList.Items.Clear();
+                    picBoxSnap.Image = null;
+                    picBoxSnap.Tag = null;
+                }));
                 List<ListViewItem> lstSnaps = new List<ListViewItem>();
 
                 //SnapShot list.
@@ -45,11 +48,14 @@ namespace torlaRia.Main.Instrument
                 // here, because the Invoke block that normally does this is skipped.
                 if (fileCount < 1)
                 {
-                    loadSnapInfo.Visible = false;
-                    loadSnapInfo.Active = false;
-                    lstSnapList.Enabled = true;
-                    lstSnapList.Visible = true;
-                    tabSnapShot.Enabled = true;
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        loadSnapInfo.Visible = false;
+                        loadSnapInfo.Active = false;
+                        lstSnapList.Enabled = true;
+                        lstSnapList.Visible = true;
+                        tabSnapShot.Enabled = true;
+                    }));
                     return;
                 }
                 // All snapshot headers are read in one request, from index 0 for fileCount
@@ -96,6 +102,11 @@ namespace torlaRia.Main.Instrument
             {
                 this.Invoke(new MethodInvoker(() =>
                         {
+                            loadSnapInfo.Visible = false;
+                            loadSnapInfo.Active = false;
+                            lstSnapList.Enabled = true;
+                            lstSnapList.Visible = true;
+                            tabSnapShot.Enabled = true;
                             MessageBox.Show(iResource.GetString("MSGObtaingCalibratorFailed"),
                                 string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }));
@@ -267,8 +278,11 @@ namespace torlaRia.Main.Instrument
                 // Always runs, so the progress bar is hidden and the status text reset even after
                 // a failure.
                 IsContinueReading = false;
-                tspMsg.Visible = false;
-                tssLab.Text = iResource.GetString("Ready");
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    tspMsg.Visible = false;
+                    tssLab.Text = iResource.GetString("Ready");
+                }));
             }
         }
 
@@ -393,9 +407,12 @@ namespace torlaRia.Main.Instrument
                 {
                     lstSnapList.Items[i].Selected = true;
                     var fileInfo = (SnapShotFileInfo)lstSnapList.Items[i].Tag;
+                    picBoxSnap.Tag = null;
                     // Called directly, not in the background, so picBoxSnap holds this snapshot
                     // before ExportSnapData reads it.
                     this.RefreshSnapData(fileInfo);
+                    if (picBoxSnap.Tag == null)
+                        continue;
                     // DateTime.Now puts characters such as ':' and '/' into the name, so invalid
                     // file characters are replaced next.
                     string fileName = string.Format("{0}_{1}_{2}", InstrumentInstance.CustomName, fileInfo.Name, DateTime.Now);
