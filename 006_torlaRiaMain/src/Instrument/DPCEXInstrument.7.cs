@@ -295,11 +295,18 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 // Invoke is needed because the message box has to be owned by the UI thread; if
-                // the form is already closed, this Invoke throws on the worker thread.
-                this.Invoke(new MethodInvoker(() =>
+                // the form is already closed, the Invoke failure is logged and the thread ends.
+                try
                 {
-                    MessageBox.Show(iResource.GetString("MSGObtaingCalibratorFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                }));
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        MessageBox.Show(iResource.GetString("MSGObtaingCalibratorFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }));
+                }
+                catch (Exception invokeExc)
+                {
+                    LogWrapper.Exception(invokeExc);
+                }
                 LogWrapper.Exception(ex);
             }
         }
@@ -745,10 +752,17 @@ namespace torlaRia.Main.Instrument
             }
             catch (Exception ex)
             {
-                this.Invoke(new MethodInvoker(() =>
+                try
                 {
-                    MessageBox.Show(iResource.GetString("MSGObtaingCalibratorFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                }));
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        MessageBox.Show(iResource.GetString("MSGObtaingCalibratorFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }));
+                }
+                catch (Exception invokeExc)
+                {
+                    LogWrapper.Exception(invokeExc);
+                }
                 LogWrapper.Exception(ex);
             }
         }
