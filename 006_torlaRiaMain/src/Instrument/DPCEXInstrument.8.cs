@@ -554,6 +554,20 @@ namespace torlaRia.Main.Instrument
             }
             catch (Exception ex)
             {
+                // A closed form has no handle, and Invoke on it would throw on this thread.
+                if (!this.IsDisposed && this.IsHandleCreated)
+                {
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        // Nothing was loaded, so there is nothing to export; delete stays available.
+                        btnExportQTTest.Enabled = false;
+                        lstQTTestDataList.Visible = true;
+                        loadingCircleQuickTestData.Visible = false;
+                        loadingCircleQuickTestData.Active = false;
+                        MessageBox.Show(iResource.GetString("MSGObtaingCalibratorFailed"),
+                            string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }));
+                }
                 LogWrapper.Exception(ex);
             }
         }
@@ -679,7 +693,7 @@ namespace torlaRia.Main.Instrument
                 {
                     certList.Add(new Selbera.NPOI.Excel.NPOIValue(certRowIndex, j, qtDt[j]));
                 }
-                List<string[]> record = GetQuickTestDatas(quickTestData);
+                List<string[]> record = quickTestData.DataLists != null ? GetQuickTestDatas(quickTestData) : new List<string[]>();
                 for (int i = 0; i < record.Count; i++)
                 {
                     for (int j = 0; j < record[i].Length; j++)
@@ -688,13 +702,13 @@ namespace torlaRia.Main.Instrument
                     }
                 }
                 //错误值
-                List<double> xs = quickTestData.DataLists.Select(s => s.Input).ToList();
-                List<double> ys = quickTestData.DataLists.Select(s => s.Output).ToList();
+                List<double> xs = quickTestData.DataLists != null ? quickTestData.DataLists.Select(s => s.Input).ToList() : new List<double>();
+                List<double> ys = quickTestData.DataLists != null ? quickTestData.DataLists.Select(s => s.Output).ToList() : new List<double>();
 
                 int resultRowIndex = 14;
                 // Switch tests report repeatability, set-point error and deadband; other tests
                 // fill only the display error, and the remaining cells are "/".
-                if (quickTestData.Setting.OutputType == TestOutputType.PressureSwitch)
+                if (quickTestData.DataLists != null && quickTestData.Setting.OutputType == TestOutputType.PressureSwitch)
                 {
                     SwtichErrorResult result = InstrumentInstance.CalculateQuickTestSwitchError(xs, ys, quickTestData.Setting);
                     // A null result leaves the result cells as they are in the template.
@@ -706,7 +720,7 @@ namespace torlaRia.Main.Instrument
                         certList.Add(new Selbera.NPOI.Excel.NPOIValue(resultRowIndex + 1, 3, result.Deadband.ToString("f3")));
                     }
                 }
-                else
+                else if (quickTestData.DataLists != null)
                 {
                     ErrorResult result = InstrumentInstance.CalculateQuickTestMaxError(xs, ys, quickTestData.Setting);
                     if (result != null)
