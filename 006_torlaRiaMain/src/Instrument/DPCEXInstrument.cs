@@ -620,10 +620,14 @@ namespace torlaRia.Main.Instrument
             }
             catch (Exception ex)
             {
-                // When reading fails the user sees a warning, but the spinner and the disabled
-                // panel are left as they were.
+                // When reading fails the loading state is undone and the user sees a warning.
                 this.Invoke(new MethodInvoker(() =>
                 {
+                    loadLoggerInfo.Visible = false;
+                    loadLoggerInfo.Active = false;
+                    tabLogging.Enabled = true;
+                    lstLoggingList.Enabled = true;
+                    lstLoggingList.Visible = true;
                     MessageBox.Show(torlaRia.Main.Resource.iResource.GetString("MSGObtaingCalibratorFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }));
                 LogWrapper.Exception(ex);
