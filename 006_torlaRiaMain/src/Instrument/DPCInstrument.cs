@@ -708,6 +708,7 @@ namespace torlaRia.Main.Instrument
                                                                                   t.UpdateDate.ToString("yyyy-MM-dd"),
                                                                                   isCalibrated ? "√":""});
                             lvItem.Tag = t; //存标签
+                            lvItem.Name = i.ToString();
                             lstTask.Items.Add(lvItem);
                             break;
                         }
@@ -751,10 +752,11 @@ namespace torlaRia.Main.Instrument
             {
                 iDPC dpc = instrument as iDPC;
                 int index = lstTask.SelectedIndices[0];
+                int deviceIndex = int.Parse(lstTask.Items[index].Name);
 
                 // The device is changed first. The list is updated only if the device confirms the
                 // delete, so the list never loses an item that the device still holds.
-                if (dpc.DeleteTask(index))
+                if (dpc.DeleteTask(deviceIndex))
                 {
                     lstTask.Items.RemoveAt(index);
                     // This lets the removal repaint before the new selection triggers LoadTask.
@@ -777,6 +779,11 @@ namespace torlaRia.Main.Instrument
                         {
                             // The displayed numbers are rewritten so they stay consecutive from 1.
                             lstTask.Items[i].SubItems[1].Text = string.Format("{0}", i + 1);
+                            int n = int.Parse(lstTask.Items[i].Name);
+                            if (n > deviceIndex)
+                            {
+                                lstTask.Items[i].Name = (n - 1).ToString();
+                            }
                         }
                     }
                     else
