@@ -908,6 +908,8 @@ namespace torlaRia.Main.Instrument
                                     hasvalue ? "√" : "",
                                 });
                             lvi.Tag = task;
+                            // Name keeps the device index, since rows skipped by Ignore shift list positions.
+                            lvi.Name = string.Format("{0}", i);
                             lstTask.Items.Add(lvi);
                             Application.DoEvents();
                             break;
@@ -959,10 +961,11 @@ namespace torlaRia.Main.Instrument
             if (lstTask.SelectedItems.Count > 0)
             {
                 iDPCA device = instrument as iDPCA;
-                // The list index is used as the device's task index. This holds only while the
-                // list mirrors the device order with no rows skipped during refresh.
+                // The item Name holds the device's task index, which can differ from the list
+                // index when rows were skipped during refresh.
                 int idx = lstTask.SelectedIndices[0];
-                if (device.DeleteTask(idx))
+                int taskIdx = int.Parse(lstTask.Items[idx].Name);
+                if (device.DeleteTask(taskIdx))
                 {
                     lstTask.Items.RemoveAt(idx);
                     Application.DoEvents();
@@ -979,10 +982,13 @@ namespace torlaRia.Main.Instrument
                             lstTask.Items[0].Selected = true;
                         }
 
-                        // Renumber the visible index column after removal so it stays 1..n.
+                        // Renumber the visible index column after removal so it stays 1..n, and
+                        // shift the stored device indices that followed the deleted task.
                         for (int i = 0; i < lstTask.Items.Count; i++)
                         {
                             lstTask.Items[i].SubItems[1].Text = string.Format("{0}", i + 1);
+                            int n = int.Parse(lstTask.Items[i].Name);
+                            if (n > taskIdx) lstTask.Items[i].Name = string.Format("{0}", n - 1);
                         }
                     }
                     else
@@ -1249,7 +1255,7 @@ namespace torlaRia.Main.Instrument
                     // The UUT id is used as the file name, with characters that are invalid in a
                     // path replaced by an underscore.
                     string newFileName = ReplaceInvalidFileChars(fileName, "_");
-                    // Conflicts are checked only against .xls files, even when exporting PDF.
+                    // Conflicts are checked against both .xls and .pdf files.
                     newFileName = ChangeConflictFileName(newFileName, selPath);
                     string fileSaveName = string.Format(@"{0}\{1}.xls", selPath, newFileName);
                     if (IsExportAsPDF)
@@ -1281,13 +1287,13 @@ namespace torlaRia.Main.Instrument
             string s_newFileName = string.Empty;
             string pathFileName = string.Format(@"{0}\{1}.xls", path, newFileName);
             FileInfo fi = new FileInfo(pathFileName);
-            if (fi.Exists)
+            if (fi.Exists || File.Exists(string.Format(@"{0}\{1}.pdf", path, newFileName)))
             {
                 int indexL = newFileName.IndexOf(@"(");
                 int indexR = newFileName.IndexOf(@")");
                 int result = -1;
                 // A name that contains "(n)" is bumped to "(n+1)". Any other name gets " (1)"
-                // appended. The method recurses until no .xls with that name exists, so "A"
+                // appended. The method recurses until no .xls or .pdf with that name exists, so "A"
                 // becomes "A (1)" and then "A (2)".
                 if (indexL != -1 && indexR != -1 && indexR > indexL && int.TryParse(newFileName.Substring(indexL + 1, indexR - indexL - 1), out result))
                 {
