@@ -170,7 +170,7 @@ namespace torlaRia.Main.Instrument
         {
             // Closing is refused while a refresh or save thread is still running, because that
             // thread still calls Invoke on this form.
-            if (thrRefresh != null && thrRefresh.ThreadState == ThreadState.Running)
+            if (thrRefresh != null && thrRefresh.IsAlive)
             {
                 e.Cancel = true;
             }
@@ -219,7 +219,7 @@ namespace torlaRia.Main.Instrument
             // A negative converted tare is shown as 0.
             nudTARE.Value = (tareC > 0)? tareC: 0;
             // These unit labels tell SaveConfigs which unit the alarm and tare values are in. They
-            // must always follow the combo box.
+            // must always match the values shown in the boxes.
             labAlarmLowerUnit.Text=labAlarmUpperUnit.Text= labTareUnit.Text = cbxPressureUnit.Text;
             #endregion
         }
@@ -581,6 +581,7 @@ namespace torlaRia.Main.Instrument
                                 nudTARE.Value = nudTARE.Minimum;
                             else
                                 nudTARE.Value = LMTTARE;
+                            labTareUnit.Text = tareData.TarePressure.Unit.Symbol;
                         }
                         catch (Exception ex)
                         {
@@ -592,6 +593,7 @@ namespace torlaRia.Main.Instrument
                         // and the catch at the bottom skips everything after it.
                         nudAlarmLower.Value = (decimal)alarmData.AlarmRange.LowerValue;
                         nudAlarmUpper.Value = (decimal)alarmData.AlarmRange.UpperValue;
+                        labAlarmLowerUnit.Text = labAlarmUpperUnit.Text = alarmData.AlarmRange.Unit.Symbol;
                         rdbBackOn.Checked = (bState == OpenCloseState.Opened ? true : false);
                         rdbBackOFF.Checked = !rdbBackOn.Checked;
                         nudBackPercent.Value = backInfo.BrightnessPercent;
@@ -620,22 +622,44 @@ namespace torlaRia.Main.Instrument
         {
             try
             {
+                string unitText = null, alarmUnitText = null, tareUnitText = null;
+                decimal customUnit = 0, rateCounts = 0, rateTime = 0, backPercent = 0, backTime = 0, alarmLower = 0, alarmUpper = 0, tareValue = 0;
+                bool digit4 = false, syncTime = false, rateN = false, backOn = false, alarmOn = false, tareOn = false;
+                DateTime dtDevValue = DateTime.Now;
                 this.Invoke(new MethodInvoker(() =>
                 {
                     tsslPrompt.Text = iResource.GetString("Message_SavingSettings");
+                    unitText = cbxPressureUnit.Text;
+                    customUnit = nudCustomUnit.Value;
+                    digit4 = rbtnDigit4.Checked;
+                    syncTime = chkSyncSystemTime.Checked;
+                    dtDevValue = dtDateTime.Value;
+                    rateN = rdbRateN.Checked;
+                    rateCounts = nudRateCounts.Value;
+                    rateTime = nudRateTime.Value;
+                    backOn = rdbBackOn.Checked;
+                    backPercent = nudBackPercent.Value;
+                    backTime = nudBackTime.Value;
+                    alarmOn = rdbAlarmOn.Checked;
+                    alarmLower = nudAlarmLower.Value;
+                    alarmUpper = nudAlarmUpper.Value;
+                    alarmUnitText = labAlarmLowerUnit.Text;
+                    tareOn = rdbTareON.Checked;
+                    tareValue = nudTARE.Value;
+                    tareUnitText = labTareUnit.Text;
                 }));
                 lock (lockobj)
                 {
                     bool isok = false;
                     // The unit is set first. The alarm and tare values later in this method are
                     // sent with the unit shown in their labels.
-                    isok = instrument.SetCurrentUnit(cbxPressureUnit.Text);
-                    isok = instrument.SetCustomUnit((double)nudCustomUnit.Value);
+                    isok = instrument.SetCurrentUnit(unitText);
+                    isok = instrument.SetCustomUnit((double)customUnit);
                     isok = instrument.SavePressureUnits(true);
                    
                     // Both 6 and 5 digits are sent as 5. Only the 4-digit choice sends 4.
-                    isok = instrument.SetDisplayDigit(rbtnDigit4.Checked? 4:5);
-                    if (chkSyncSystemTime.Checked)
+                    isok = instrument.SetDisplayDigit(digit4? 4:5);
+                    if (syncTime)
                     {
                         // Date and time are sent as one "yyyy-MM-dd HH:mm:ss" string to both the
                         // date and time setters. For example, 2:05:09 pm on 3 March 2024 becomes
@@ -646,22 +670,22 @@ namespace torlaRia.Main.Instrument
                     }
                     else
                     {
-                        string dtDev = dtDateTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                        string dtDev = dtDevValue.ToString("yyyy-MM-dd HH:mm:ss");
                         isok = instrument.SetRTCDate(dtDev);
                         isok = instrument.SetRTCTime(dtDev);
                     }
                     PressureRate pRate = new PressureRate();
-                    pRate.RateMode = rdbRateN.Checked ? RateMode.Normal : RateMode.Limited;
-                    pRate.RateCounts = (int)nudRateCounts.Value;
-                    pRate.RateSeconds = (int)nudRateTime.Value;
+                    pRate.RateMode = rateN ? RateMode.Normal : RateMode.Limited;
+                    pRate.RateCounts = (int)rateCounts;
+                    pRate.RateSeconds = (int)rateTime;
                     isok = instrument.SetPressureRate(pRate);
-                    if (rdbBackOn.Checked)
+                    if (backOn)
                     {
                         isok = instrument.SetBackLight(true);
 
                         BackLightStruct blStruct = new BackLightStruct();
-                        blStruct.BrightnessPercent = (int)nudBackPercent.Value;
-                        blStruct.BackLightTime = (int)nudBackTime.Value;
+                        blStruct.BrightnessPercent = (int)backPercent;
+                        blStruct.BackLightTime = (int)backTime;
                         isok = instrument.SetBackLightingInfo(blStruct);//不管背光灯设置是否成功，都需设置背光等参数，
 
                     }
@@ -670,15 +694,15 @@ namespace torlaRia.Main.Instrument
                         isok = instrument.SetBackLight(false);
 
                     }
-                    if (rdbAlarmOn.Checked)
+                    if (alarmOn)
                     {
                             // The alarm range is sent in the unit shown on the lower-limit label.
                             // The upper label always carries the same unit.
                             PressureAlarm alarm = new PressureAlarm();
                             alarm.AlarmRange = new PressureRange();
-                            alarm.AlarmRange.LowerValue = (double)nudAlarmLower.Value;
-                            alarm.AlarmRange.UpperValue = (double)nudAlarmUpper.Value;
-                            alarm.AlarmRange.Unit = Unit.Parse(labAlarmLowerUnit.Text);
+                            alarm.AlarmRange.LowerValue = (double)alarmLower;
+                            alarm.AlarmRange.UpperValue = (double)alarmUpper;
+                            alarm.AlarmRange.Unit = Unit.Parse(alarmUnitText);
 
                             alarm.AlarmState = OpenCloseState.Opened;
                             isok = instrument.SetAlarmData(alarm);
@@ -690,12 +714,12 @@ namespace torlaRia.Main.Instrument
                         alarm.AlarmState = OpenCloseState.Closed;
                         isok = instrument.SetAlarmData(alarm);
                     }
-                    if (rdbTareON.Checked)
+                    if (tareOn)
                     {
                             PressureTare tare = new PressureTare();
                             tare.TarePressure = new Pressure();
-                            tare.TarePressure.Value = (double)nudTARE.Value;
-                            tare.TarePressure.Unit = Unit.Parse(labTareUnit.Text);
+                            tare.TarePressure.Value = (double)tareValue;
+                            tare.TarePressure.Unit = Unit.Parse(tareUnitText);
 
                             tare.TareState = OpenCloseState.Opened;
                             isok = instrument.SetTareData(tare);
