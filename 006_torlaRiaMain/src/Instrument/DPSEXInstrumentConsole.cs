@@ -168,7 +168,7 @@ namespace torlaRia.Main.Instrument {
         /// after it finishes goes through.
         /// </summary>
         private void dpgInstrumentConsole_FormClosing(object sender, FormClosingEventArgs e) {
-            if (thrRefresh != null && thrRefresh.ThreadState == System.Threading.ThreadState.Running) {
+            if (thrRefresh != null && thrRefresh.IsAlive) {
                 e.Cancel = true;
                 return;
             }
@@ -421,7 +421,7 @@ namespace torlaRia.Main.Instrument {
 
         /// <summary>
         /// Runs on a worker thread; all control access goes through Invoke. Polling is stopped
-        /// while settings are read, and only a successful pass restarts the timer at the end.
+        /// while settings are read, and the timer is restarted at the end, also after a failed read.
         /// </summary>
         private void RefreshUI(object param) {
             try {
@@ -483,6 +483,17 @@ namespace torlaRia.Main.Instrument {
             } catch (Exception ex) {
                 IsOnline = false;
                 LogWrapper.Exception(ex);
+                try {
+                    this.Invoke(new MethodInvoker(() => {
+                        pnlInfo.Enabled = true;
+                        tabLogging.Enabled = true;
+                        this.Cursor = Cursors.Arrow;
+                        tsslPrompt.Text = iResource.GetString("Ready");
+                        timer1.Start();
+                    }));
+                } catch (Exception ex2) {
+                    LogWrapper.Exception(ex2);
+                }
             }
         }
 
