@@ -16,14 +16,14 @@ namespace torlaRia.Main.Instrument
         #region 写Ini文件
         public static void SetValue(string Section, string Key, string Value, string filepath)
         {
-            // This checks for a directory named like the file path, so for a normal file path it
-            // always creates the parent directory. The read-only branch only runs when filepath is
-            // itself a directory.
-            if (!System.IO.Directory.Exists(filepath))
+            // Creates the parent directory when it is missing; an existing read-only file has its
+            // read-only flag cleared before writing.
+            string dir = System.IO.Path.GetDirectoryName(filepath);
+            if (!string.IsNullOrEmpty(dir) && !System.IO.Directory.Exists(dir))
             {
-                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(filepath));
+                System.IO.Directory.CreateDirectory(dir);
             }
-            else
+            else if (System.IO.File.Exists(filepath))
             {
                 System.IO.FileInfo fileInfo = new System.IO.FileInfo(filepath);
                 if (fileInfo.IsReadOnly)
