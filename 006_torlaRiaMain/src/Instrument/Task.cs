@@ -113,19 +113,19 @@ namespace torlaRia.Main.Instrument
 
                 return ret.ToString();
             }
-            // A shorter value does not clear the old trailing bytes, so a leftover tail can show
-            // after a non-zero byte; values are cut off at 13 characters.
+            // A shorter value sets the remaining trailing bytes to 0; values are cut off at 13
+            // characters.
             set
             {
                 char[] chars = value.ToCharArray();
                 fixed (byte* rudeBytes = this.UUT_Id)
                 {
-                    for (int k = 0; k < chars.Length; k++)
+                    for (int k = 0; k < 13; k++)
                     {
                         if (k >= 13)
                             break;
 
-                        rudeBytes[k] = (byte)chars[k];
+                        rudeBytes[k] = k < chars.Length ? (byte)chars[k] : (byte)0;
                     }
                 }
             }
