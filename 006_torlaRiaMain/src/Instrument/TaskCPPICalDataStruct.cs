@@ -333,10 +333,10 @@ namespace torlaRia.Main.Instrument
             // the value lists built by OneWayDataList.
             for (int i = 0; i < UpProcessInputPointList.Count; i++)
             {
-                // At or below inputRangeValue * fsPercent, the limit is the full-scale accuracy.
+                // At or below inputRangeValue * fsPercent / 100, the limit is the full-scale accuracy.
                 // Above it, the reading accuracy is scaled by input / range. For example, with
                 // rdAccuracy 0.1 at 80 of 100, the limit is 0.08.
-                if (UpProcessInputPointList[i] <= inputRangeValue * fsPercent)
+                if (UpProcessInputPointList[i] <= inputRangeValue * fsPercent / 100f)
                 {
                     list.Add(fsAccuracy);
                 }
@@ -357,7 +357,7 @@ namespace torlaRia.Main.Instrument
                 {
                     // This picks the limit using the rising input at the same index as the falling
                     // slot.
-                    if (UpProcessInputPointList[i] <= inputRangeValue * fsPercent)
+                    if (UpProcessInputPointList[i] <= inputRangeValue * fsPercent / 100f)
                     {
                         list.Add(fsAccuracy);
                     }
