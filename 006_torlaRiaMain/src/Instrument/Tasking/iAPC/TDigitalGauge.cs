@@ -403,13 +403,13 @@ namespace torlaRia.Main.Instrument.Tasking.iAPC
                         string[] downData = strs[19 + i * 2].Split(new char[] { ',' });
                         for (int j = 0; j < tdg.CalPoints; j++)
                         {
-                            // Readings use the current culture, unlike the header fields, and an
+                            // Readings use the same culture as the header fields, and an
                             // unparseable entry becomes NaN instead of failing the record.
-                            if (!double.TryParse(upData[j], out tdg.aUpData[i, j]))
+                            if (!double.TryParse(upData[j], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out tdg.aUpData[i, j]))
                             {
                                 tdg.aUpData[i, j] = double.NaN;
                             }
-                            if (!double.TryParse(downData[j], out tdg.aDownData[i, j]))
+                            if (!double.TryParse(downData[j], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out tdg.aDownData[i, j]))
                             {
                                 tdg.aDownData[i, j] = double.NaN;
                             }
