@@ -444,20 +444,20 @@ namespace torlaRia.Main.Instrument.Tasking.iAPC
                         String[] downTapStr = strs[23+i*4].Split(',');
                         for (int j = 0; j < task.CalPoints; j++)
                         {
-                            // Readings use TryParse with the current culture, not ci. A blank or
+                            // Readings use TryParse with ci. A blank or
                             // unreadable reading becomes NaN instead of failing the whole record.
-                            if (!double.TryParse(upStr[j], out task.aUpData[i, j]))
+                            if (!double.TryParse(upStr[j], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out task.aUpData[i, j]))
                             {
                                 task.aUpData[i, j] = double.NaN;
                             }
 
-                            if (!double.TryParse(downStr[j], out task.aDownData[i, j]))
+                            if (!double.TryParse(downStr[j], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out task.aDownData[i, j]))
                             {
                                 task.aDownData[i, j] = double.NaN;
                             }
                             if (task.TappingEnabled)
                             {
-                                if (!double.TryParse(upTapStr[j], out task.aUpTapping[i, j]))
+                                if (!double.TryParse(upTapStr[j], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out task.aUpTapping[i, j]))
                                 {
                                     task.aUpTapping[i, j] = double.NaN;
                                 }
@@ -467,7 +467,7 @@ namespace torlaRia.Main.Instrument.Tasking.iAPC
                                     // dropped.
                                     task.aUpTapping[i, j] = Math.Abs(task.aUpTapping[i, j]);
                                 }
-                                if (!double.TryParse(downTapStr[j], out task.aDownTapping[i, j]))
+                                if (!double.TryParse(downTapStr[j], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out task.aDownTapping[i, j]))
                                 {
                                     task.aDownTapping[i, j] = double.NaN;
                                 }
