@@ -319,14 +319,14 @@ namespace torlaRia.Main.Instrument.Tasking.iAPC
                     {
                         String upStr = strs[17 + i*4];
                         String downStr = strs[19 + i*4];
-                        // The current culture is used here, not ci; an unreadable reading becomes
+                        // ci is used here as well; an unreadable reading becomes
                         // NaN.
-                        if (!double.TryParse(upStr, out task.aUpData[i]))
+                        if (!double.TryParse(upStr, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out task.aUpData[i]))
                         {
                             task.aUpData[i]= double.NaN;
                         }
 
-                        if (!double.TryParse(downStr, out task.aDownData[i]))
+                        if (!double.TryParse(downStr, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out task.aDownData[i]))
                         {
                             task.aDownData[i] = double.NaN;
                         }
