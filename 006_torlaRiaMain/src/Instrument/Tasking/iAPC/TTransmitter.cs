@@ -471,13 +471,13 @@ namespace torlaRia.Main.Instrument.Tasking.iAPC
                         string[] downData = strs[24 + i * 2].Split(new char[] { ',' });
                         for (int j = 0; j < ttt.CalPoints; j++)
                         {
-                            // Readings are parsed with the current culture, and a bad entry
+                            // Readings are parsed with the same fixed culture, and a bad entry
                             // becomes NaN instead of failing the record.
-                            if(!double.TryParse(upData[j], out ttt.aUpData[i, j]))
+                            if(!double.TryParse(upData[j], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out ttt.aUpData[i, j]))
                             {
                                 ttt.aUpData[i,j] = double.NaN;
                             }
-                            if(!double.TryParse(downData[j], out ttt.aDownData[i, j]))
+                            if(!double.TryParse(downData[j], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out ttt.aDownData[i, j]))
                             {
                                 ttt.aDownData[i, j] = double.NaN;
                             }
