@@ -76,10 +76,10 @@ namespace torlaRia.Main.Instrument
                             double errDown, ei;
                             if (isSuBiao)
                             {
-                                // The descending error reuses tempUp rather than tempDown for the
-                                // temperature correction, so both strokes share the ascending
+                                // The descending error uses tempDown for the temperature
+                                // correction, so each stroke is corrected with its own
                                 // temperature reading.
-                                errDown = Math.Round(-tempUp * t.TempCoefficient - (readDown - down), digital);
+                                errDown = Math.Round(-tempDown * t.TempCoefficient - (readDown - down), digital);
                                 // In two-way mode the reported error is whichever stroke has the
                                 // larger magnitude, keeping its sign; on a tie the ascending error
                                 // wins. Example: errUp = -0.3 and errDown = 0.2 gives -0.3.
@@ -144,9 +144,9 @@ namespace torlaRia.Main.Instrument
                             double errDown, ei;
                             if (isSuBiao2)
                             {
-                                // As in the as-found pass, the descending correction uses tempUp,
-                                // so both strokes are corrected with the ascending temperature.
-                                errDown = Math.Round(-tempUp * t.TempCoefficient - (readDown - down), digital);
+                                // As in the as-found pass, the descending correction uses tempDown,
+                                // so each stroke is corrected with its own temperature.
+                                errDown = Math.Round(-tempDown * t.TempCoefficient - (readDown - down), digital);
                                 ei = Math.Abs(errUp) >= Math.Abs(errDown) ? errUp : errDown;
                             }
                             else ei = errUp;
