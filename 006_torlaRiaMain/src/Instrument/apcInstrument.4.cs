@@ -604,10 +604,10 @@ namespace torlaRia.Main.Instrument
         private static string ChangeConflictFileName(string newFileName, string path)
         {
             string newName = string.Empty;
-            // Only the .xls name is checked for a clash.
+            // Both the .xls and the .pdf names are checked for a clash.
             string fileName = string.Format("{0}\\{1}.xls", path, newFileName);
             FileInfo fileInfo = new FileInfo(fileName);
-            if (fileInfo.Exists)
+            if (fileInfo.Exists || File.Exists(string.Format("{0}\\{1}.pdf", path, newFileName)))
             {
                 // Only the first "(" and the first ")" are looked at. The text between them must
                 // parse as an int for the number to be increased.
