@@ -226,9 +226,9 @@ namespace torlaRia.Main.Instrument
                                 double result;
                                 if (isTwow)
                                 {
-                                    // The down-stroke error uses the same temperature term as the
-                                    // up stroke.
-                                    dis_down = Math.Round(-temp_up * t.TempCoefficient - (ind_down - std_down), re1);
+                                    // The down-stroke error uses the down-stroke temperature
+                                    // term.
+                                    dis_down = Math.Round(-temp_down * t.TempCoefficient - (ind_down - std_down), re1);
                                     // The reported error is the stroke with the larger magnitude,
                                     // and its sign is kept. A tie goes to up.
                                     result = Math.Abs(dis_up) >= Math.Abs(dis_down) ? dis_up : dis_down;
@@ -708,7 +708,7 @@ namespace torlaRia.Main.Instrument
                             lstTaskDataAsFound.Items.Add(lvi_curr);
                         }
                         //最大设定点误差
-                        setDiff = setDiff / t.Cycles - t.STSetpoint;
+                        setDiff = setDiff / t.AsFoundCycles - t.STSetpoint;
                         // Example: samples 10.1 and 10.3 with set point 10 give 10.2 - 10 = 0.20.
                         lblData11.Text = Math.Round(setDiff, re5).ToString(string.Format("F{0}", re5));
                         //最大重复性误差
@@ -717,7 +717,7 @@ namespace torlaRia.Main.Instrument
                         // empty list, when AsFoundCycles is zero, throws here.
                         lblData12.Text = Math.Round(setList[setList.Count - 1] - setList[0], re5).ToString(string.Format("F{0}", re5));
                         //最大死区值
-                        deadBand = deadBand / t.Cycles;
+                        deadBand = deadBand / t.AsFoundCycles;
                         lblData13.Text = Math.Round(deadBand, re5).ToString(string.Format("F{0}", re5));
                         //最大死区误差
                         double maxDeadBandError = 0;
