@@ -233,7 +233,7 @@ namespace torlaRia.Main.Instrument
                                 double ind;
                                 if (IsTwoWayAsLeft)
                                 {
-                                    tmp2 = Math.Round(-TindicatorUp * t.TempCoefficient - (indicatorDown - standardDown), resolutionBit);
+                                    tmp2 = Math.Round(-TindicatorDown * t.TempCoefficient - (indicatorDown - standardDown), resolutionBit);
                                     // The error with the larger magnitude is kept, sign included.
                                     // On equal magnitudes the up-stroke value wins.
                                     ind = Math.Abs(tmp1) >= Math.Abs(tmp2) ? tmp1 : tmp2;
@@ -332,7 +332,7 @@ namespace torlaRia.Main.Instrument
                                 double ind;
                                 if (IsTwoWayAsLeft)
                                 {
-                                    tmp2 = Math.Round(-TindicatorUp * t.TempCoefficient - (indicatorDown - standardDown), resolutionBit);
+                                    tmp2 = Math.Round(-TindicatorDown * t.TempCoefficient - (indicatorDown - standardDown), resolutionBit);
                                     // The error with the larger magnitude is kept, sign included.
                                     // On a tie the up-stroke value wins.
                                     ind = Math.Abs(tmp1) >= Math.Abs(tmp2) ? tmp1 : tmp2;
@@ -676,14 +676,14 @@ namespace torlaRia.Main.Instrument
                         // The set point error is the mean trip value minus STSetpoint. For
                         // example, trips of 10.1 and 10.3 over 2 cycles with a set point of 10
                         // give 10.2 - 10 = 0.2.
-                        error = error / t.Cycles - t.STSetpoint;
+                        error = error / t.AsLeftCycles - t.STSetpoint;
                         lblData11.Text = Math.Round(error, resolutionBit).ToString(string.Format("F{0}", resolutionBit));
                         AsLeftMaxRepetability.Sort(CompareTo);
                         // Repeatability is the spread between the last and first elements after
                         // sorting. For example, 10.3 - 10.1 = 0.20.
                         lblData12.Text = Math.Round((AsLeftMaxRepetability[AsLeftMaxRepetability.Count - 1] - AsLeftMaxRepetability[0]), resolutionBit).ToString(string.Format("F{0}", resolutionBit));
                         // For example, deadbands of 0.5 and 0.7 over 2 cycles average to 0.60.
-                        AsLeftMaxDeadbandError = AsLeftMaxDeadbandError / t.Cycles;
+                        AsLeftMaxDeadbandError = AsLeftMaxDeadbandError / t.AsLeftCycles;
                         lblData13.Text = Math.Round(AsLeftMaxDeadbandError, resolutionBit).ToString(string.Format("F{0}", resolutionBit));
                         // The mean deadband is checked against the InputingLow..InputingHigh
                         // window. Above the window, the excess is reported as positive. Below the
