@@ -366,6 +366,8 @@ namespace torlaRia.Main.Instrument
             // second command can be issued until the list is rebuilt.
             this.tabSnapshot.Enabled = this.tabPanelTask.Enabled = false;
             this.Cursor = Cursors.WaitCursor;
+            try
+            {
 
             UnLoadTask();
 
@@ -431,8 +433,12 @@ namespace torlaRia.Main.Instrument
                 lstTask.Items[0].Selected = true;
             }
 
+            }
+            finally
+            {
             this.tabSnapshot.Enabled = this.tabPanelTask.Enabled = true;
             this.Cursor = Cursors.Default;
+            }
         }
 
         private void btnTaskDelete_Click(object sender, EventArgs e)
