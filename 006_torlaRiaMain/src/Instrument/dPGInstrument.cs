@@ -461,9 +461,14 @@ namespace torlaRia.Main.Instrument {
             finally {
                 // The cursor is reset even when reading the state throws. The exception is only
                 // logged.
-                this.Invoke(new MethodInvoker(() => {
-                    this.Cursor = Cursors.Arrow;
-                }));
+                try {
+                    this.Invoke(new MethodInvoker(() => {
+                        this.Cursor = Cursors.Arrow;
+                    }));
+                }
+                catch (Exception ex) {
+                    LogWrapper.Exception(ex);
+                }
             }
         }
         #endregion
