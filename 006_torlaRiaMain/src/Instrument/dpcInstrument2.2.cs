@@ -243,6 +243,7 @@ namespace torlaRia.Main.Instrument
                             bool isCalibrated = tsk.TaskCalInfo.IsCalibratedAsFound || tsk.TaskCalInfo.IsCalibratedAsLeft;
                             ListViewItem item = new ListViewItem(new string[] { "", string.Format("{0}", iIndex++), tsk.TaskCalInfo.UUTID, tsk.TaskCalInfo.UpdateDateTime.ToString("yyyy-MM-dd"), isCalibrated ? "√" : "" });
                             item.Tag = tsk;
+                            item.Name = i.ToString();
 
                             lstTask.Items.Add(item);
                             // DoEvents paints each row as it arrives during a slow device read. It
@@ -288,12 +289,15 @@ namespace torlaRia.Main.Instrument
             {
                 iDPC2 face = instrument as iDPC2;
                 int index = lstTask.SelectedIndices[0];
-                // The list index is used as the device task index. This relies on the list order
-                // matching the device order, which holds only while every task loaded. After an
-                // Ignore on refresh, later indices are shifted.
-                if (face.DeleteTask(index))
+                // Each row keeps its device task index in Name, because an Ignore on refresh can
+                // leave the list shorter than the device. Later rows move down by one after a delete.
+                int deviceIndex = int.Parse(lstTask.Items[index].Name);
+                if (face.DeleteTask(deviceIndex))
                 {
                     lstTask.Items.RemoveAt(index);
+                    foreach (ListViewItem it in lstTask.Items)
+                        if (int.Parse(it.Name) > deviceIndex)
+                            it.Name = (int.Parse(it.Name) - 1).ToString();
                     Application.DoEvents();
 
                     if (lstTask.Items.Count > 0)
