@@ -279,7 +279,7 @@ namespace torlaRia.Main.Instrument
         {
             // Refuses to close while a refresh or save thread is still running, so its Invoke
             // calls never reach a disposed form.
-            if (thrRefresh != null && thrRefresh.ThreadState == ThreadState.Running)
+            if (thrRefresh != null && thrRefresh.IsAlive)
             {
                 e.Cancel = true;
             }
@@ -762,9 +762,10 @@ namespace torlaRia.Main.Instrument
                                                            );
 
                                     // The index is cast straight to MimicPanelMode, so the item
-                                    // order "%", "Swing", "Alarm" must follow the enum. No
-                                    // selection sends -1.
-                                    instrument.SetMimicPanel((MimicPanelMode)this.cboMimicPanelMode.SelectedIndex);
+                                    // order "%", "Swing", "Alarm" must follow the enum. With no
+                                    // selection the mode is not sent.
+                                    if (this.cboMimicPanelMode.SelectedIndex >= 0)
+                                        instrument.SetMimicPanel((MimicPanelMode)this.cboMimicPanelMode.SelectedIndex);
 
                                     instrument.SetSingleCalData((float)this.nudUserspanFactor.Value);
                                 }
