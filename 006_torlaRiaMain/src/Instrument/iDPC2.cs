@@ -1283,11 +1283,12 @@ namespace torlaRia.Main.Instrument
         Tuple<ErrorResult, ErrorResult> spanErrors = this.CalculateZeroSpanError( device, resultList );
         if( spanErrors != null )
         {
-          // CalculateZeroSpanError returns a tuple of two nulls on failure, not null, so these
-          // dereferences can throw. The catch then returns struc with MaxError and MaxHysteresis
-          // already filled and the zero and span errors left at their defaults.
-          struc.ZeroError = (double)spanErrors.Item1.RealError;
-          struc.FullError = (double)spanErrors.Item2.RealError;
+          // CalculateZeroSpanError returns a tuple of two nulls on failure, not null, and either
+          // item can be null, so each one is checked before use.
+          if( spanErrors.Item1 != null )
+            struc.ZeroError = (double)spanErrors.Item1.RealError;
+          if( spanErrors.Item2 != null )
+            struc.FullError = (double)spanErrors.Item2.RealError;
         }
         return struc;
       } catch( Exception eee )
