@@ -292,6 +292,7 @@ namespace torlaRia.Main.Instrument
                 if (!response.IsCorrect)
                 {
                     LogWrapper.Exception(new Exception(response.GetContent(true, true)));
+                    return string.Empty;
                 }
                 Unit unit = response.Result;
                 return unit.Symbol;
@@ -496,15 +497,18 @@ namespace torlaRia.Main.Instrument
         /// <returns></returns>
         public bool SetSingleCalData(float factor)
         {
-            // The single-point factor is written only after zeroing succeeds. This call takes no
-            // lock itself; SetZeroFunction locks only around the zeroing.
-            if (!SetZeroFunction())
+            // The single-point factor is written only after zeroing succeeds. The whole sequence
+            // runs under the lock.
+            lock (locker)
             {
-                return false;
-            }
+                if (!SetZeroFunction())
+                {
+                    return false;
+                }
 
-            var response = DeviceInstance.SetSingleCalData(factor);
-            return response.IsCorrect;
+                var response = DeviceInstance.SetSingleCalData(factor);
+                return response.IsCorrect;
+            }
         }
 
         /// <summary>
@@ -582,6 +586,7 @@ namespace torlaRia.Main.Instrument
                 if (!response.IsCorrect)
                 {
                     LogWrapper.Exception(new Exception(response.GetContent(true, true)));
+                    return string.Empty;
                 }
                 Unit unit = response.Result;
                 return unit.Symbol;
@@ -690,8 +695,8 @@ namespace torlaRia.Main.Instrument
                     else
                         return false;
                 });
-                // The custom unit is written only when it is requested and not yet present. Every
-                // other path, including a failed write, returns true.
+                // The custom unit is written only when it is requested and not yet present. A
+                // failed write returns false; every other path returns true.
                 if (units.Count == 0 & isCustom)
                 {
                     List<string> lstIDS = new List<string>();
@@ -713,6 +718,7 @@ namespace torlaRia.Main.Instrument
                     else
                     {
                         LogWrapper.Exception(new Exception(response.GetContent(true, true)));
+                        return false;
                     }
                 }
                 return true;
