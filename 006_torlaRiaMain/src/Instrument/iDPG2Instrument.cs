@@ -189,7 +189,7 @@ namespace torlaRia.Main.Instrument
                                                         labLoadingText.SendToBack();
                                                         loadLoggerInfo.SendToBack();
 
-                                                        if (MessageBox.Show(iResource.GetString("Export_AskCheck"), iResource.GetString("ExportData"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+                                                        if (File.Exists(saveDlg.FileName) && MessageBox.Show(iResource.GetString("Export_AskCheck"), iResource.GetString("ExportData"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                                                         {
                                                             System.Diagnostics.Process.Start(saveDlg.FileName);
                                                         }
@@ -213,7 +213,7 @@ namespace torlaRia.Main.Instrument
                                                 {
                                                     loadLoggerInfo.SendToBack();
                                                     labLoadingText.SendToBack();
-                                                    if (MessageBox.Show(iResource.GetString("Export_AskCheck"), iResource.GetString("ExportData"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+                                                    if (File.Exists(saveDlg.FileName) && MessageBox.Show(iResource.GetString("Export_AskCheck"), iResource.GetString("ExportData"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                                                     {
                                                         System.Diagnostics.Process.Start(saveDlg.FileName);
                                                     }
