@@ -143,10 +143,10 @@ namespace torlaRia.Main.Instrument
             }
             try
             {
-                tabDataLogger.Enabled = false;
-                tabLogging.Enabled = false;
                 if (this.lstLoggerInfo != null && this.lstLoggerInfo.SelectedItems != null && this.lstLoggerInfo.SelectedItems.Count > 0)
                 {
+                    tabDataLogger.Enabled = false;
+                    tabLogging.Enabled = false;
                     SaveFileDialog saveDlg = new SaveFileDialog();
                     string saveFolder = iProfile.GetValue("Globalization", "DefaultDirectory", GlobalParameters.ProfileFilePath);
                     if (Directory.Exists(saveFolder))
@@ -199,12 +199,24 @@ namespace torlaRia.Main.Instrument
                                         // before the report is finished.
                                         new Thread(() =>
                                         {
-                                            ExportDataLogger(saveDlg.FileName, fileInfo);
+                                            string exportError = null;
+                                            try
+                                            {
+                                                ExportDataLogger(saveDlg.FileName, fileInfo);
+                                            }
+                                            catch (Exception exportEx)
+                                            {
+                                                exportError = exportEx.Message;
+                                            }
                                             this.Invoke((MethodInvoker)(() =>
                                                 {
                                                     loadLoggerInfo.SendToBack();
                                                     labLoadingText.SendToBack();
-                                                    if (MessageBox.Show(iResource.GetString("Export_AskCheck"), iResource.GetString("ExportData"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+                                                    if (exportError != null)
+                                                    {
+                                                        MessageBox.Show(exportError, iResource.GetString("Message_Info"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                                    }
+                                                    else if (MessageBox.Show(iResource.GetString("Export_AskCheck"), iResource.GetString("ExportData"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                                                     {
                                                         System.Diagnostics.Process.Start(saveDlg.FileName);
                                                     }
@@ -926,7 +938,7 @@ namespace torlaRia.Main.Instrument
             {
                 string cu = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
                 string template = $@"{Application.StartupPath}\{cu}\Templates\iDPG3\DataLogging.xlsx";
-                List<ReplaceListViewItem> cacheItems = listviewItems;
+                List<ReplaceListViewItem> cacheItems = new List<ReplaceListViewItem>(listviewItems);
                 // Every row of a recording has the same content type, so the first row decides
                 // which columns exist. Column 3 is atmosphere and column 4 is temperature. This
                 // line needs at least one row; btnExport_Click only exports when listviewItems is
@@ -1110,6 +1122,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                throw;
             }
         }
 
@@ -1392,7 +1405,7 @@ namespace torlaRia.Main.Instrument
                 // RefreshLogData restarts its time arithmetic at that row. Because tempIndex is
                 // passed by ref, the caller reads temperature and atmosphere after the skipped
                 // mark bytes.
-                startTimeMark.Add(fileData.PressureDatas.Count(), new DateTime(new DateTime(2020, 01, 01).Ticks + BitConverter.ToInt32(bytePressure, 0) * 10000000L));
+                startTimeMark[fileData.PressureDatas.Count()] = new DateTime(new DateTime(2020, 01, 01).Ticks + BitConverter.ToInt32(bytePressure, 0) * 10000000L);
                 // 获取后边四位,确保实际数据处于有效位置
                 tempIndex = tempIndex + 4;
                 bytePressure = new byte[] { byteDatas[tempIndex], byteDatas[tempIndex + 1], byteDatas[tempIndex + 2], byteDatas[tempIndex + 3] };
