@@ -56,9 +56,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 string inputUnit = result.DUTInstrument.InputInfo.Unit.Name;
                 string outputUnit = result.DUTInstrument.OutputInfo.Unit.Name;
                 // The second point list of a digital gauge with analog output enabled shows the
-                // analog output unit. This cast throws if the second list belongs to an instrument
-                // that is not a DIInstrumentDigitGauge.
-                if (i == 1 && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && (result.DUTInstrument as Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentDigitGauge).AnalogOutputInfo != null)
+                // analog output unit. An instrument that is not a DIInstrumentDigitGauge keeps
+                // the output unit.
+                if (i == 1 && result.DUTInstrument is DIInstrumentDigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && (result.DUTInstrument as Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentDigitGauge).AnalogOutputInfo != null)
                 {
                     outputUnit = (result.DUTInstrument as Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentDigitGauge).AnalogOutputInfo.Unit.Name;
                 }
