@@ -104,12 +104,12 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
 
             // The peak is searched again over the unfiltered list so its position matches
-            // SetPointLsit, ReferValueLsit and ValueLsit; if ErrorLsit is empty, First throws here
-            // even though the filtered branch above yields NaN.
-            var index1 = ErrorLsit.IndexOf(ErrorLsit.OrderByDescending(t => Math.Abs(t)).First());
-            var setPoint = SetPointLsit[index1];
-            var referValue = ReferValueLsit[index1];
-            var value = ValueLsit[index1];
+            // SetPointLsit, ReferValueLsit and ValueLsit; if ErrorLsit is empty, the values are NaN
+            // and no allowed error is shown.
+            var index1 = ErrorLsit.Count == 0 ? -1 : ErrorLsit.IndexOf(ErrorLsit.OrderByDescending(t => Math.Abs(t)).First());
+            var setPoint = index1 < 0 ? double.NaN : SetPointLsit[index1];
+            var referValue = index1 < 0 ? double.NaN : ReferValueLsit[index1];
+            var value = index1 < 0 ? double.NaN : ValueLsit[index1];
             if (!double.IsNaN(setPoint) && !double.IsInfinity(setPoint) && !double.IsNaN(referValue) && !double.IsInfinity(referValue))
             {
                 // index selects the allowed-error rule, and the same value sets where the row is
