@@ -258,7 +258,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
                 /// 这个信号中要减掉最小信号值
                 double value = (OutputValue - (result.DUTInstrument as DIInstrumentDigitGauge).AnalogOutputInfo.Lrv) * urv2Lrv / urv3Lrv;
-                return (value - oriValue / urv2Lrv * 100);
+                return ((value - (oriValue - LRV)) / urv2Lrv * 100);
             }
             if (urv2Lrv == urv3Lrv)
             {
