@@ -191,28 +191,34 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         /// <param name="sender"></param>
         private void DataloggerLoading(object sender)
         {               
-            btnDataLoggerDelete.Enabled = true;
-            btnDataLoggerExport.Enabled = true;
             iPCB atc = instrument as iPCB;
-            TemControlDataLoggingInfo theInfo = lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo; //根据选择的项拿TAG中的信息
-            lblreName.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Name;
-            lblreStartTime.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).StartTime.ToString();
-            lblreOperator.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Operator;
-            lblreNotes.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Note;
+            TemControlDataLoggingInfo theInfo = null;
+            InvokeIfOpen((MethodInvoker)delegate
+            {
+                btnDataLoggerDelete.Enabled = true;
+                btnDataLoggerExport.Enabled = true;
+                theInfo = lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo; //根据选择的项拿TAG中的信息
+                lblreName.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Name;
+                lblreStartTime.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).StartTime.ToString();
+                lblreOperator.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Operator;
+                lblreNotes.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Note;
+            });
+            if (theInfo == null)
+                return;
 
             // The folder is named from the Guid with every non-alphanumeric character removed, so
             // braces and hyphens never reach the path. For example, "{1a-2b}" becomes "1a2b".
-            string tempfolder = T01DataLoggingCore.TemporaryDir + "\\" + GetNumberAlpha((lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Guid);//以guid为目录名
+            string tempfolder = T01DataLoggingCore.TemporaryDir + "\\" + GetNumberAlpha(theInfo.Guid);//以guid为目录名
             // The start time down to ten-thousandths of a second keeps file names distinct for
             // records that share a name.
             string tempfilepath = tempfolder + "\\" + theInfo.Name + "_" + theInfo.StartTime.ToString("yyyyMMddHHmmssffff") + ".csv";
             string tempimagepath = tempfolder + "\\" + theInfo.Name + "_" + theInfo.StartTime.ToString("yyyyMMddHHmmssffff") + ".png";
             // An existing folder counts as a cache hit, and its files are read without asking the
-            // device again. A folder whose files are missing is still treated as present.
-            if (Directory.Exists(tempfolder))//文件已经从数据库读出就直接拿来用
+            // device again. A folder whose files are missing is fetched again.
+            if (Directory.Exists(tempfolder) && File.Exists(tempfilepath) && File.Exists(tempimagepath))//文件已经从数据库读出就直接拿来用
             {
                
-                GiveValue(tempfilepath, tempimagepath);
+                InvokeIfOpen((MethodInvoker)delegate { GiveValue(tempfilepath, tempimagepath); });
             }
             else
             {
@@ -227,25 +233,46 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // first failure. The display is filled only when both succeed.
                 if (T01DataLoggingCore.FindAndSaveImage(atc.DeviceInstance,theInfo,tempimagepath) && T01DataLoggingCore.FindAndSaveData(atc.DeviceInstance,theInfo, tempfilepath))
                 {
-                    GiveValue(tempfilepath, tempimagepath);
+                    InvokeIfOpen((MethodInvoker)delegate { GiveValue(tempfilepath, tempimagepath); });
                 }
                 else 
                 {
-                    btnDataLoggerDelete.Enabled = false;
-                    btnDataLoggerExport.Enabled = false;
+                    InvokeIfOpen((MethodInvoker)delegate
+                    {
+                        btnDataLoggerDelete.Enabled = false;
+                        btnDataLoggerExport.Enabled = false;
+                    });
                 }
 
             }
 
-            loadingCircle2.Active = false;
-            loadingCircle2.Visible = false;
-            loadingCircle3.Active = false;
-            loadingCircle3.Visible = false;
-            this.Cursor = Cursors.Default;
-            tabPanelDataLogger.Enabled = true;
-            lstDataLoggerHeader.Enabled = true;
-            toolStripStatusLabel1.Text = iResource.GetString("Ready");
+            InvokeIfOpen((MethodInvoker)delegate
+            {
+                loadingCircle2.Active = false;
+                loadingCircle2.Visible = false;
+                loadingCircle3.Active = false;
+                loadingCircle3.Visible = false;
+                this.Cursor = Cursors.Default;
+                tabPanelDataLogger.Enabled = true;
+                lstDataLoggerHeader.Enabled = true;
+                toolStripStatusLabel1.Text = iResource.GetString("Ready");
+            });
             atc.Close();
+        }
+
+        /// <summary>
+        /// Runs method on the UI thread. Once the console is closed (its handle is gone) nothing is
+        /// run, so a recording still loading when the window closes ends quietly.
+        /// </summary>
+        private void InvokeIfOpen(Delegate method)
+        {
+            try
+            {
+                this.Invoke(method);
+            }
+            catch (InvalidOperationException) when (!this.IsHandleCreated)
+            {
+            }
         }
 
         private void atcInstrument_FormClosed(object sender, FormClosedEventArgs e)
@@ -283,7 +310,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     {
                         // PDF output needs the Office components; without them the export stops
                         // here.
-                        if (!OfficeHelper.CheckOfficeComponents(true, true)) { return; }
+                        if (!OfficeHelper.CheckOfficeComponents(true, true)) { tvTasks.Enabled = true; tabPanelTask.Enabled = true; return; }
                     }
                     string culture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
 
@@ -574,10 +601,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             foreach (ListViewItem item in lv.Items)
             {
                 List<string> s = new List<string>();
-                // The loop runs one past the last sub-item. That out-of-range read is caught and
-                // adds an empty cell. Empty texts are skipped, so later values in that row shift
+                // The loop runs up to the first row's sub-item count. An out-of-range read is caught
+                // and adds an empty cell. Empty texts are skipped, so later values in that row shift
                 // left.
-                for (int i = columnIndex; i < colCount + 1; i++)
+                for (int i = columnIndex; i < colCount; i++)
                 {
                     try
                     {
