@@ -49,6 +49,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             int demicalInput = 2;
             for (int pointListIndex = 0; pointListIndex < result.ResultData.ProcessResultPointLists.Count; pointListIndex++)
             {
+                repeatData.Clear();
                 string unitInput = result.DUTInstrument.InputInfo.Unit.Name;
                 string unitOutput = result.DUTInstrument.OutputInfo.Unit.Name;
                 // The second point list carries the digital gauge's analog output, so its
@@ -422,10 +423,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // setValueData, inputData and outputData are appended in step with the rows in
                 // both row loops. This index therefore picks the set point, input and output of
                 // the row with the largest absolute error, and these feed the tolerance.
-                int tempErrorIndex = inputParse.IndexOf(inputParse.OrderByDescending(t => Math.Abs(t)).First());
-                double setpoint = setValueData[tempErrorIndex];
-                double inputPara = inputData[tempErrorIndex];
-                double outputPara = outputData[tempErrorIndex];
+                int tempErrorIndex = inputParse.Count > 0 ? inputParse.IndexOf(inputParse.OrderByDescending(t => Math.Abs(t)).First()) : -1;
+                double setpoint = tempErrorIndex >= 0 ? setValueData[tempErrorIndex] : double.NaN;
+                double inputPara = tempErrorIndex >= 0 ? inputData[tempErrorIndex] : double.NaN;
+                double outputPara = tempErrorIndex >= 0 ? outputData[tempErrorIndex] : double.NaN;
                 // Tolerance is computed only when the set point and input at the largest error are
                 // finite; otherwise "----" is shown.
                 if (!double.IsNaN(setpoint) && !double.IsInfinity(setpoint) &&
