@@ -59,6 +59,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     {
                         if (!OfficeHelper.CheckOfficeComponents(true, true))
                         {
+                            tvTasks.Enabled = true;
+                            tabPanelTask.Enabled = true;
                             return;
                         }
                     }
@@ -277,7 +279,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     workbook = ADOExcelCreater.DataTableToExcel(workbook, tempFileName, ATCExcelPara.sheetNameProcessResult, dtSingal, ATCExcelPara.ProcessResultSheetCyRowIndex, ATCExcelPara.dicCycleInt[curvalue] + 5);
                 }
                 // This branch does not set the process flag, so a task that has only totals ends
-                // with all sheets hidden.
+                // with only the Info sheet shown.
                 if (group.Key.ToString().Contains("ProcessTotal"))
                 {
                     System.Data.DataTable dtSingal = new System.Data.DataTable();
@@ -365,8 +367,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             #endregion
 
             #region 根据测试结果的不同隐藏不同的Sheet
-            // Every sheet is hidden first and then at most one is shown. If neither flag is set,
-            // every sheet stays hidden, including the Info sheet.
+            // Every sheet is hidden first and then one is shown. If neither flag is set, the
+            // Info sheet is shown.
             for (int i = 0; i < workbook.NumberOfSheets; i++)
             {
                 workbook.SetSheetHidden(i, SheetState.Hidden);
@@ -396,6 +398,15 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             else if (b && !d)
             {
                 int index = workbook.GetSheetIndex(ATCExcelPara.SheetNmaeOnlyProcessResult);
+                if (index >= 0)
+                {
+                    workbook.SetSheetHidden(index, SheetState.Visible);
+                    workbook.SetActiveSheet(index);
+                }
+            }
+            else
+            {
+                int index = workbook.GetSheetIndex(ATCExcelPara.SheetNameInfo);
                 if (index >= 0)
                 {
                     workbook.SetSheetHidden(index, SheetState.Visible);
