@@ -333,6 +333,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
 
                 // Repeatability needs at least two cycles. With one cycle the column shows "----".
+                PositionCheckError.Clear();
                 bool IsRepeatCycle = ListCycleProcessBar.Count() > 1;
                 if (IsRepeatCycle)
                 {
@@ -405,11 +406,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // validErrorValues. It picks the row whose set value, input and output go to the
                 // tolerance column. HysLineErr is filled in step with RealInputValue,
                 // TempRealOutputValue and RealOutputValue only on the non-PGC2-second-channel
-                // path. First() throws if HysLineErr is empty.
-                int index = HysLineErr.IndexOf(HysLineErr.OrderByDescending(t => Math.Abs(t)).First());
-                double maxErrorSetvalue = RealInputValue[index];
-                double maxErrorInputValue = TempRealOutputValue[index];  //变送器输出
-                double maxErrorOutValue = RealOutputValue[index];
+                // path. An empty HysLineErr gives no row, and the tolerance column shows "----".
+                int index = HysLineErr.Count > 0 ? HysLineErr.IndexOf(HysLineErr.OrderByDescending(t => Math.Abs(t)).First()) : -1;
+                double maxErrorSetvalue = index >= 0 ? RealInputValue[index] : double.NaN;
+                double maxErrorInputValue = index >= 0 ? TempRealOutputValue[index] : double.NaN;  //变送器输出
+                double maxErrorOutValue = index >= 0 ? RealOutputValue[index] : double.NaN;
                 // The tolerance is computed only when the chosen row's set value and input are
                 // finite numbers.
                 if (!double.IsNaN(maxErrorSetvalue) && !double.IsInfinity(maxErrorSetvalue) && !double.IsNaN(maxErrorInputValue) && !double.IsInfinity(maxErrorInputValue))
