@@ -91,11 +91,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 try
                 {
-                    // Nonlinear branch. The sign of (original - lrv) is taken by dividing it by
-                    // its own absolute value, so original == lrv gives 0/0 = NaN. Floating-point
-                    // division never throws, so the catch does not turn that NaN into its own
-                    // result; the NaN flows out of the return.
-                    double zone = (outlrv + Math.Sqrt(Math.Abs(original - lrv) / (urv - lrv) * (outurv - outlrv)) * (original - lrv) / Math.Abs(original - lrv) - original) / tempUrv;
+                    // Nonlinear branch. The sign of (original - lrv) is taken with Math.Sign, so
+                    // original == lrv gives a sign of 0 and a zero square-root term.
+                    double zone = (outlrv + Math.Sqrt(Math.Abs(original - lrv) / (urv - lrv) * (outurv - outlrv)) * Math.Sign(original - lrv) - original) / tempUrv;
                     // Squares (zone - outlrv), scales it back into the input span, and restores
                     // the sign through (zone - outlrv) / |zone - outlrv|. That sign factor is NaN
                     // when zone equals outlrv.
@@ -134,7 +132,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // Maps the analog reading back onto the input span. Example: analog 4..20, input
                 // span 100, OutputValue 12: (12-4)*100/16 = 50.
                 double thermometeroutputvalue = (OutputValue - ((result.DUTInstrument as DIInstrumentDigitGauge).AnalogOutputInfo.Lrv)) *elecUrv/ tempUrv ;
-                return thermometeroutputvalue -  ( ( oriValue) /( elecUrv) * 100);
+                return (thermometeroutputvalue - (oriValue - lrv)) / elecUrv * 100;
             }
             else if (elecUrv == tempUrv)
             {
@@ -150,10 +148,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     {
                         if (tempUrv != 0)
                         {
-                            // Returns the ideal output expected for oriValue, not an error;
-                            // OutputValue is not used on this path.
+                            // Removes the ideal output expected for oriValue from the reading and
+                            // keeps the rest as percent of output span.
                             double thermometerOutput = outlrv + (original - lrv) * (outurv - outlrv) / (urv - lrv);
-                            return outlrv + (original - lrv) * (outurv - outlrv) / (urv - lrv);
+                            return (OutputValue - thermometerOutput) / tempUrv * 100;
                         }
                         else
                         {
@@ -189,9 +187,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 try
                 {
-                    double zone = (outlrv + Math.Sqrt(Math.Abs(original - lrv) / (urv - lrv) * (outurv - outlrv)) * (original - lrv) / Math.Abs(original - lrv) - original) / tempUrv;
+                    double zone = (outlrv + Math.Sqrt(Math.Abs(original - lrv) / (urv - lrv) * (outurv - outlrv)) * Math.Sign(original - lrv) - original) / tempUrv;
                     return (lrv + ((zone - outlrv) * (zone - outlrv)) / ((outurv - outlrv))
-                        * (urv - lrv) * (zone - outlrv) / Math.Abs(zone - outlrv)) ;
+                        * (urv - lrv) * Math.Sign(zone - outlrv)) ;
                        
                 }
                 catch
