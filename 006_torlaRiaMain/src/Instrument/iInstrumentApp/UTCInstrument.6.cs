@@ -161,25 +161,32 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         }
         private void DataloggerLoading(object sender)
         {
-            btnDataLoggerDelete.Enabled = true;
-            btnDataLoggerExport.Enabled = true;
             iUTC dev = this.instrument as iUTC;
-            TemControlDataLoggingInfo logginginfo = this.lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo;
-            lblreName.Text = (this.lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Name;
-            lblreStartTime.Text = (this.lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).StartTime.ToString();
-            lblreOperator.Text = (this.lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Operator;
-            lblreNotes.Text = (this.lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Note;
+            TemControlDataLoggingInfo logginginfo = null;
+            string strTempDir = null;
+            InvokeIfOpen((MethodInvoker)delegate
+            {
+                btnDataLoggerDelete.Enabled = true;
+                btnDataLoggerExport.Enabled = true;
+                logginginfo = this.lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo;
+                lblreName.Text = (this.lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Name;
+                lblreStartTime.Text = (this.lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).StartTime.ToString();
+                lblreOperator.Text = (this.lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Operator;
+                lblreNotes.Text = (this.lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Note;
 
-            // The temporary directory name keeps only the ASCII letters and digits of the log
-            // Guid, so braces and hyphens never reach the path.
-            string strTempDir = T01DataLoggingCore.TemporaryDir + "\\" + GetNumberAlpha((this.lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Guid);
+                // The temporary directory name keeps only the ASCII letters and digits of the log
+                // Guid, so braces and hyphens never reach the path.
+                strTempDir = T01DataLoggingCore.TemporaryDir + "\\" + GetNumberAlpha((this.lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Guid);
+            });
+            if (logginginfo == null)
+                return;
             string strcsvFilePath = strTempDir + "\\" + logginginfo.Name + "_" + logginginfo.StartTime.ToString("yyyyMMddHHmmssffff") + ".csv";
             string strImageFilePath = strTempDir + "\\" + logginginfo.Name + "_" + logginginfo.StartTime.ToString("yyyyMMddHHmmssffff") + ".png";
-            // An existing directory is taken as a download that already happened, and the cached
-            // CSV and PNG are shown without asking the device again.
-            if (System.IO.Directory.Exists(strTempDir))
+            // An existing directory holding both files is taken as a download that already
+            // happened, and the cached CSV and PNG are shown without asking the device again.
+            if (System.IO.Directory.Exists(strTempDir) && System.IO.File.Exists(strcsvFilePath) && System.IO.File.Exists(strImageFilePath))
             {
-                GiveValue(strcsvFilePath, strImageFilePath);
+                InvokeIfOpen((MethodInvoker)delegate { GiveValue(strcsvFilePath, strImageFilePath); });
             }
             else
             {
@@ -193,26 +200,47 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // download skips the data download.
                 if (T01DataLoggingCore.FindAndSaveImage((Selbera.Comm.Devices.ATCUBase)dev.DeviceInstance,logginginfo, strImageFilePath) && T01DataLoggingCore.FindAndSaveData((Selbera.Comm.Devices.ATCUBase)dev.DeviceInstance,logginginfo, strcsvFilePath))
                 {
-                    GiveValue(strcsvFilePath, strImageFilePath);
+                    InvokeIfOpen((MethodInvoker)delegate { GiveValue(strcsvFilePath, strImageFilePath); });
                 }
                 else
                 {
                     // When the download fails, Delete and Export stay disabled, even though they
                     // were enabled at the start of this method.
-                    btnDataLoggerDelete.Enabled = false;
-                    btnDataLoggerExport.Enabled = false;
+                    InvokeIfOpen((MethodInvoker)delegate
+                    {
+                        btnDataLoggerDelete.Enabled = false;
+                        btnDataLoggerExport.Enabled = false;
+                    });
                 }
             }
             
-            loadingCircle2.Active = false;
-            loadingCircle2.Visible = false;
-            loadingCircle3.Active = false;
-            loadingCircle3.Visible = false;
-            this.Cursor = Cursors.Default;
-            this.tabPanelDataLogger.Enabled = true;
-            lstDataLoggerHeader.Enabled = true;
-            toolStripStatusLabel1.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
+            InvokeIfOpen((MethodInvoker)delegate
+            {
+                loadingCircle2.Active = false;
+                loadingCircle2.Visible = false;
+                loadingCircle3.Active = false;
+                loadingCircle3.Visible = false;
+                this.Cursor = Cursors.Default;
+                this.tabPanelDataLogger.Enabled = true;
+                lstDataLoggerHeader.Enabled = true;
+                toolStripStatusLabel1.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
+            });
             dev.Close();
+        }
+
+        /// <summary>
+        /// Runs method on the UI thread. Once the console is closed (its handle is gone) nothing is
+        /// run, so a recording still loading when the window closes ends quietly.
+        /// </summary>
+        private void InvokeIfOpen(Delegate method)
+        {
+            try
+            {
+                this.Invoke(method);
+            }
+            catch (InvalidOperationException) when (!this.IsHandleCreated)
+            {
+            }
         }
         private void GiveValue(string dataFilePath, string imageFilePath)
         {
@@ -367,9 +395,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // Office check.
                     if (Path.GetExtension(oppath).Equals(".pdf"))
                     {
-                        // Returning here skips the lines that re-enable tvTasks and tabPanelTask
-                        // at the end of the method.
-                        if (!torlaRia.Main.Base.OfficeHelper.CheckOfficeComponents(true, true)) return;
+                        // tvTasks and tabPanelTask are re-enabled before returning here.
+                        if (!torlaRia.Main.Base.OfficeHelper.CheckOfficeComponents(true, true)) { this.tvTasks.Enabled = true; this.tabPanelTask.Enabled = true; return; }
                     }
 
                     string lang = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
@@ -440,17 +467,21 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 List<string> s = new List<string>();
 
-                // The loop runs one step past the last subitem. That extra index throws, and the
-                // catch adds an empty string for it.
-                for (int i = columnIndex; i < lvColumnLength + 1; i++)
+                // The loop covers each column. A missing subitem throws, and the catch adds an
+                // empty string for it.
+                for (int i = columnIndex; i < lvColumnLength; i++)
                 {
                     try
                     {
-                        // Empty cells are dropped rather than added as blanks, which shifts the
-                        // later values left within the row.
+                        // Empty cells are added as blanks, so the later values keep their
+                        // columns within the row.
                         if (!string.IsNullOrEmpty(lvi.SubItems[i].Text))
                         {
                             s.Add(lvi.SubItems[i].Text);
+                        }
+                        else
+                        {
+                            s.Add("");
                         }
                     }
                     catch (Exception ex)
