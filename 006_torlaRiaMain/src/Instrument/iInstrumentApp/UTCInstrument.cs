@@ -451,7 +451,14 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             List<DIResult> lresults = new List<DIResult>();
             // Returns the results matching the conditions chosen in the refresh dialog. An empty
             // list leads to the "not found" status, and no nodes are added.
-            lresults = it.GetQueryResults(atcuRefresh.ResultConditions);
+            try
+            {
+                lresults = it.GetQueryResults(atcuRefresh.ResultConditions);
+            }
+            catch (Exception ex)
+            {
+                LogWrapper.Exception(ex);
+            }
             if (lresults.Count > 0)
             {
                 foreach (DIResult res in lresults)
@@ -770,6 +777,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
         private void RefreshTasks(object sender)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<object>(RefreshTasks), sender);
+                return;
+            }
             if (tvTasks.SelectedNode.Nodes.Count > 0)
             {
                 tvTasks.AfterSelect -= new TreeViewEventHandler(tvTasks_AfterSelect);
