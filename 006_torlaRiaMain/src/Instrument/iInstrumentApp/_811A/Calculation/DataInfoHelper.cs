@@ -185,8 +185,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
             }
             else if (TaskInstrument is DIPressureTransmitter)
             {
-                lstTaskDataResult.Columns.Add(string.Format("{0}  ({1})", iResource.GetString("AbsoluteError"), InputUnitText), 150, HorizontalAlignment.Center);
                 lstTaskDataResult.Columns.Add(string.Format("{0}  ({1})", iResource.GetString("Output"), OutputUnitText), 150, HorizontalAlignment.Center);
+                lstTaskDataResult.Columns.Add(string.Format("{0}  ({1})", iResource.GetString("AbsoluteError"), InputUnitText), 150, HorizontalAlignment.Center);
 
             }
             else
@@ -311,7 +311,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
                 // worth of points remains from its start. For example, 10 points, 4 per cycle:
                 // cycle 0 gives 10/4 = 2, cycle 1 gives 6/4 = 1, so both are full, and cycle 2
                 // gives 2/4 = 0 and falls to the modulo branch.
-                int resultPointCount = (resultPointList.ResultPoints.Count - (repeatIndex) * (taskPointCount)) / (taskPointCount) > 0 ? taskPointCount : ((repeats + 1) - (repeatIndex) * (taskPointCount)) % (taskPointCount);
+                int resultPointCount = (resultPointList.ResultPoints.Count - (repeatIndex) * (taskPointCount)) / (taskPointCount) > 0 ? taskPointCount : (resultPointList.ResultPoints.Count - (repeatIndex) * (taskPointCount)) % (taskPointCount);
                 lstTaskDataResult.Groups.Add(string.Format("Cycle{0}", repeatIndex + 1), string.Format("{0} {1}", iResource.GetString("GICycle"), repeatIndex + 1));
                 if (resultPointCount < 1 || resultPointCount > taskPointCount)
                 {
@@ -319,11 +319,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
                 }
                 string[] item = null;
                 int pointCount = 0;
-                // The upper bound leaves out the points of the cycles after this one, (repeats -
-                // repeatIndex - 1) * taskPointCount. With repeats = 2, 4 points per cycle and 12
-                // points, cycle 0 reads indexes 0 to 7 and cycle 1 reads 4 to 11, so the bound is
-                // not simply the end of this cycle.
-                for (int pointIndex = repeatIndex * taskPointCount; pointIndex < (resultPointList.ResultPoints.Count - (repeats - repeatIndex - 1) * taskPointCount); pointIndex++)
+                // The upper bound is the end of this cycle's rows, so each cycle reads only its
+                // own points. With 4 points per cycle and 10 points, cycle 0 reads indexes 0 to 3,
+                // cycle 1 reads 4 to 7 and cycle 2 reads 8 and 9.
+                for (int pointIndex = repeatIndex * taskPointCount; pointIndex < repeatIndex * taskPointCount + resultPointCount; pointIndex++)
                 {
                     DITResultProcessPoint point = resultPointList.ResultPoints[pointIndex];
                     ErrorResult error = TErrorCalculation.GetErrorResult(point, TaskInstrument);
@@ -402,7 +401,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
             {
                 // Same per-cycle row-count rule as in GetTypicalGeneralData. Here layerIndex only
                 // reaches repeats - 1.
-                int resultPointCount = (resultPointList.ResultPoints.Count - (layerIndex) * (taskPointCount)) / (taskPointCount) > 0 ? taskPointCount : ((repeats + 1) - (layerIndex) * (taskPointCount)) % (taskPointCount);
+                int resultPointCount = (resultPointList.ResultPoints.Count - (layerIndex) * (taskPointCount)) / (taskPointCount) > 0 ? taskPointCount : (resultPointList.ResultPoints.Count - (layerIndex) * (taskPointCount)) % (taskPointCount);
                 lstTaskDataResult.Groups.Add(string.Format("Cycle{0}", layerIndex + 1), string.Format("{0} {1}", iResource.GetString("GICycle"), layerIndex + 1));
                 if (resultPointCount < 1 || resultPointCount > taskPointCount)
                 {
@@ -410,7 +409,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
                 }
                 string[] item = null;
                 int pointCount = 0;
-                for (int pointIndex = layerIndex * taskPointCount; pointIndex < (resultPointList.ResultPoints.Count - (repeats - layerIndex - 1) * taskPointCount); pointIndex++)
+                for (int pointIndex = layerIndex * taskPointCount; pointIndex < layerIndex * taskPointCount + resultPointCount; pointIndex++)
                 {
                     DITResultProcessPoint point = resultPointList.ResultPoints[pointIndex];
                     ErrorResult error = TErrorCalculation.GetErrorResult(point, TaskInstrument);
@@ -513,9 +512,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
                 TValue setPoint = GetSetpointValue(ContactPointList[contactIndex]);
                 maxOpenSetPointDiviation = GetMaxSetPointDiviation(ContactPointList[contactIndex], setPoint, DISwitchStatus.OffState);
                 maxCloseSetPointDiviation = GetMaxSetPointDiviation(ContactPointList[contactIndex], setPoint, DISwitchStatus.OnState);
-                // closeError and openError are declared outside the contact loop. When a deviation
-                // is null, the value from the previous contact list stays and is written again for
-                // this one.
+                // closeError and openError are declared outside the contact loop and are reset for
+                // each contact list, so a null deviation gives an empty error for this one.
+                closeError = null;
+                openError = null;
                 if (maxCloseSetPointDiviation != null)
                 {
                     closeError = TErrorCalculation.CalculateSetPointDiviationError(TaskInstrument, setPoint, maxCloseSetPointDiviation);
@@ -535,17 +535,17 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
                     arrAbsoluteError[contactIndex] = differentialGap.AbsoluteError.ToString();
                 }
             }
-            // Each row reads columns 0 and 1, so ContactPointLists must contain at least two
-            // lists. With one list, the index 1 access throws.
+            // Each row reads columns 0 and 1. A column with no contact list shows an empty
+            // string.
             for (int index = 0; index < repeats; index++)
             {
                 item = new string[] {
                    string.Empty,
                    string.Format("{0}",index+1),
-                   arrClosedResultPoint[index, 0],
-                   arrOpenResultPoint[index, 0],
-                   arrClosedResultPoint[index, 1],
-                   arrOpenResultPoint[index, 1]
+                   GetCell(arrClosedResultPoint, index, 0),
+                   GetCell(arrOpenResultPoint, index, 0),
+                   GetCell(arrClosedResultPoint, index, 1),
+                   GetCell(arrOpenResultPoint, index, 1)
                      };
                 ListViewItem lvi = new ListViewItem(item, lstTaskDataContact.Groups[DEFAULT_STRING]);
                 lstTaskDataContact.Items.Add(lvi);
@@ -553,10 +553,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
             p_item = new string[] {
                    string.Empty,
                    string.Format("{0}({1})", iResource.GetString("SetPointDeviation"), InputUnitText),
-                   arrCloseError[0],
-                   arrOpenError[0],
-                   arrCloseError[1],
-                   arrOpenError[1]
+                   GetCell(arrCloseError, 0),
+                   GetCell(arrOpenError, 0),
+                   GetCell(arrCloseError, 1),
+                   GetCell(arrOpenError, 1)
                      };
             ListViewItem p_lvi = new ListViewItem(p_item, lstTaskDataContact.Groups[DEFAULT_STRING]);
             lstTaskDataContact.Items.Add(p_lvi);
@@ -569,10 +569,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
                 p_item = new string[] {
                    string.Empty,
                    string.Format("{0}({1})",iResource.GetString("DifferentialGap"),InputUnitText),
-                   arrAbsoluteError[0],
-                   arrAbsoluteError[0],
-                   arrAbsoluteError[1],
-                   arrAbsoluteError[1]
+                   GetCell(arrAbsoluteError, 0),
+                   GetCell(arrAbsoluteError, 0),
+                   GetCell(arrAbsoluteError, 1),
+                   GetCell(arrAbsoluteError, 1)
                      };
                 ListViewItem pp_lvi = new ListViewItem(p_item, lstTaskDataContact.Groups[DEFAULT_STRING]);
                 lstTaskDataContact.Items.Add(pp_lvi);
@@ -600,7 +600,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
             {
                 // Same per-cycle row-count rule as the other process views, applied with the full
                 // point count taken once above.
-                int tempResultPointCount = (resultPointCount - (repeatIndex) * (taskPointCount)) / (taskPointCount) > 0 ? taskPointCount : ((repeats + 1) - (repeatIndex) * (taskPointCount)) % (taskPointCount);
+                int tempResultPointCount = (resultPointCount - (repeatIndex) * (taskPointCount)) / (taskPointCount) > 0 ? taskPointCount : (resultPointCount - (repeatIndex) * (taskPointCount)) % (taskPointCount);
                 lstTaskDataResult.Groups.Add(string.Format("Cycle{0}", repeatIndex + 1), string.Format("{0} {1}", iResource.GetString("GICycle"), repeatIndex + 1));
                 if (tempResultPointCount < 1 || tempResultPointCount > taskPointCount)
                 {
@@ -608,7 +608,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
                 }
                 string[] item = null;
                 int pointCount = 0;
-                for (int pointIndex = repeatIndex * taskPointCount; pointIndex < (resultPointCount - (repeats - repeatIndex - 1) * taskPointCount); pointIndex++)
+                for (int pointIndex = repeatIndex * taskPointCount; pointIndex < repeatIndex * taskPointCount + tempResultPointCount; pointIndex++)
                 {
                     DITResultProcessPoint point = resultPointList.ResultPoints[pointIndex];
                     ErrorResult error = TErrorCalculation.GetErrorResult(point, TaskInstrument);
@@ -716,6 +716,14 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
 
             }
             return null;
+        }
+        private static string GetCell(string[,] values, int row, int column)
+        {
+            return column < values.GetLength(1) ? values[row, column] : string.Empty;
+        }
+        private static string GetCell(string[] values, int column)
+        {
+            return column < values.Length ? values[column] : string.Empty;
         }
         /// <summary>
         /// 根据压力量程 获得表压 绝压 等
