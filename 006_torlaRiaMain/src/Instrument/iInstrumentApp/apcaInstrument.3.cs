@@ -123,9 +123,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         List<_811A.TaskInfoHeader> tasks = new List<_811A.TaskInfoHeader>();
                         foreach (DITRsultInfoHeader header in spResults)
                         {
-                            // The category is read from the instrument result here before
-                            // IsCorrect is checked below.
+                            // The category is read from the instrument result here once the
+                            // instrument request has succeeded.
                             iResponse<DIInstrument> instrumentRespond = this.apc.DeviceInstance.GetTaskInstrument(header.InstrumentID.ToString());
+                            if (!instrumentRespond.IsCorrect || instrumentRespond.Result == null)
+                                continue;
 
                             // Matches by substring: a search type is counted if it contains the
                             // category name anywhere in it, not only when it equals it.
@@ -208,7 +210,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             catch (Exception e)
             {
                 LogWrapper.Exception(e);
-              
+                // Closing the window aborts this thread; the form is going away then.
+                if (e is System.Threading.ThreadAbortException)
+                    return;
+                RefreshEnd(this);
+                MessageBox.Show(e.Message, iResource.GetString("Message_Info"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -443,11 +449,12 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         {
             this.clbTaskResults.Items.Clear();
             this.clbTaskResults.Items.AddRange(taskInfoHeader.ResultInfos.ToArray());
-            // Checks the first row, which requires the selected header to hold at least one
-            // result.
-            this.clbTaskResults.SetItemChecked(0, true);
+            // Checks the first row when the selected header holds at least one result.
+            if (this.clbTaskResults.Items.Count > 0)
+                this.clbTaskResults.SetItemChecked(0, true);
             this.lstTaskDataResult.Clear();
-            LoadTaskResultBySelectedItem(taskInfoHeader.ResultInfos.FirstOrDefault());  
+            if (taskInfoHeader.ResultInfos.Count > 0)
+                LoadTaskResultBySelectedItem(taskInfoHeader.ResultInfos.FirstOrDefault());  
 
             // The cache folder is created the first time a node is selected.
             if (!Directory.Exists(CACHE_FILE_PATH))
