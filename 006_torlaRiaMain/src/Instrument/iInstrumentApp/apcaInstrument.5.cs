@@ -125,13 +125,14 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             if (nResultContactPointListCount >= 2)
                 openedSetPoint = (resultContactPointLists[1].ResultPoints[0] as Selbera.Comm.Devices.APC2.Task.Serialization.Base.DITPoint).SetValue.ToString();
 
-            // A single contact gets one set point column. Any other count gets two columns each
-            // for the closed and the opened set point.
+            // A single contact gets a closed and an opened column under its set point. Any other
+            // count gets two columns each for the closed and the opened set point.
             if (nResultContactPointListCount == 1)
             {
                 this.lstTaskDataContact.Clear();
                 this.lstTaskDataContact.Columns.Add(string.Empty, 30, HorizontalAlignment.Center);
                 this.lstTaskDataContact.Columns.Add(String.Format("{0}({1})", iResource.GetString("SetPoint"), InputingUnit), 120, HorizontalAlignment.Center);
+                this.lstTaskDataContact.Columns.Add(String.Format("{0}{1}", closedSetPoint, InputingUnit), 100, HorizontalAlignment.Center);
                 this.lstTaskDataContact.Columns.Add(String.Format("{0}{1}", closedSetPoint, InputingUnit), 100, HorizontalAlignment.Center);
 
                 // The group is added to the result list, while the description row below looks it
@@ -411,11 +412,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         Selbera.Comm.Devices.APC2.Task.Serialization.Base.DITResultProcessPoint ResultProcessPoint = ResultProcessPointList.ResultPoints[nIndexCount];
                         Selbera.Comm.Devices.APC2.Data.ApplicationData.TValue tappedChanges = Selbera.Comm.Devices.APC2.Data.ApplicationData.TErrorCalculation.GetTappedDisplacement(ResultProcessPoint);
                         Selbera.Comm.Devices.APC2.Data.ApplicationData.ErrorResult errorResult = Selbera.Comm.Devices.APC2.Data.ApplicationData.TErrorCalculation.GetErrorResult(ResultProcessPoint, taskInfoHeader.Instrument);
-                        // Only single-reading points build a new row here. The row is added after
-                        // either branch with whatever items currently holds.
+                        // Every point builds its own row from the stored values. The row is added
+                        // after either branch.
                         if (ResultProcessPoint.ReadingCount > 1 && ResultProcessPoint.InputProcessValue != null && ResultProcessPoint.OutputProcessValue != null)
                         {
-
+                            items = new string[] { string.Format("{0:00}", nIndex + 1), (ResultProcessPoint as Selbera.Comm.Devices.APC2.Task.Serialization.Base.DITPoint).SetValue.ToString(), ResultProcessPoint.InputValue.ToString(), ResultProcessPoint.OutputValue.ToString(), errorResult.RealErrorTextWithoutUnit };
                         }
                         else
                         {
