@@ -162,8 +162,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
 				maxOpenSetPointDiviation = GetMaxSetPointDiviation(resultContactPoints[index], setpoint, DISwitchStatus.Opened);
 				maxCloseSetPointDiviation = GetMaxSetPointDiviation(resultContactPoints[index], setpoint, DISwitchStatus.Closed);
-				// maxCloseError and maxOpenError are declared outside the loop and never reset. A
-				// contact with no deviation keeps showing the previous contact's error.
+				// maxCloseError and maxOpenError are declared outside the loop and reset for each
+				// contact, so a contact with no deviation shows an empty error.
+				maxCloseError = null;
+				maxOpenError = null;
 				if (maxCloseSetPointDiviation != (string)null)
 				{
 					maxCloseError = TErrorCalculation.CalculateSetPointDiviationError(taskInfoHeader.Instrument, setpoint, maxCloseSetPointDiviation);
@@ -262,7 +264,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 					// last cycle runs to the end of the list. For example, 23 points in Inter5
 					// mode give cycles = 4 and ranges 0-4, 5-9, 10-14 and 15-22, so the last cycle
 					// also takes the 3 leftover points.
-					for (int index = cycleIndex * setpoint; index < processPointList.ResultPoints.Count - (cycles - cycleIndex - 1) * setpoint; index++)
+					for (int index = cycleIndex * setpoint; index < (cycleIndex == cycles - 1 ? processPointList.ResultPoints.Count : (cycleIndex + 1) * setpoint); index++)
 					{
 						DITResultProcessPoint ndt = processPointList.ResultPoints[index] as DITResultProcessPoint;
  
@@ -368,7 +370,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 				{
 					/* Generate a list of the total number of cycles */
                      
-					for (int index = cycleIndex * points; index < processPointList.ResultPoints.Count - (cycles - cycles1 ) * points; index++)
+					for (int index = cycleIndex * points; index < (cycles1 == cycles ? processPointList.ResultPoints.Count : cycles1 * points); index++)
 					{
 						DITResultProcessPoint ndt = processPointList.ResultPoints[index] as DITResultProcessPoint;
 						ErrorResult errorResult = TErrorCalculation.GetErrorResult(ndt, taskInfoHeader.Instrument);
