@@ -432,13 +432,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
             finally
             {
-                // The finally block runs on the calling thread. It hides the loading indicator
-                // even when the read threw.
-                this.loadBreatherValveInfo.Visible = false;
-                this.loadBreatherValveInfo.Active = false;
-                ((ToolStripItem)this.tabBreatherValve).Enabled = true;
-                this.lstBreatherValveInfo.Visible = true;
-                this.Cursor = Cursors.Arrow;
+                // The finally block updates the controls on the UI thread. It hides the loading
+                // indicator even when the read threw.
+                Invoke(new MethodInvoker(() =>
+                {
+                    this.loadBreatherValveInfo.Visible = false;
+                    this.loadBreatherValveInfo.Active = false;
+                    ((ToolStripItem)this.tabBreatherValve).Enabled = true;
+                    this.lstBreatherValveInfo.Visible = true;
+                    this.Cursor = Cursors.Arrow;
+                }));
             }
         }
 
