@@ -30,6 +30,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         /// </summary>
         public ATCTaskRefreshConfig refresh { get; set; }
 
+        /// <summary>
+        /// 最近一次加载任务数据是否出错
+        /// </summary>
+        private bool taskLoadFailed;
+
         //任务导出
         private void btnTaskExport_Click(object sender, EventArgs e)
         {
@@ -51,11 +56,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 try
                 {
                     // PDF output needs the Office components. The check runs before any work, and
-                    // returning here skips the catch block but still reaches the re-enable lines
-                    // below.
+                    // returning here skips the catch block, so the tree and task panel are
+                    // re-enabled before returning.
                     if (Path.GetExtension(path).Equals(".pdf"))
                     {
-                        if (!OfficeHelper.CheckOfficeComponents(true, true)) return;
+                        if (!OfficeHelper.CheckOfficeComponents(true, true))
+                        {
+                            tvTasks.Enabled = true;
+                            tabPanelTask.Enabled = true;
+                            return;
+                        }
                     }
 
                     string culture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
@@ -503,6 +513,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // RefreshTaskData only loads level-1 nodes that have a Tag. A leaf at another
                     // level exports whatever the view still holds from before.
                     RefreshTaskData(node);
+                    if (taskLoadFailed)
+                    {
+                        continue;
+                    }
                     string culture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
                     string tempFileName = string.Format("{0}\\{1}\\Templates\\{2}\\Common.xls", Application.StartupPath, culture, instrument.GetType().Name);
                     NPOI.SS.UserModel.IWorkbook workbook = null;
@@ -628,6 +642,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         private void RefreshTaskData(TreeNode node)
         {
             var deviceInst = instrument as iATC;
+            taskLoadFailed = false;
             // Nothing loads unless refresh is set. Only level-1 nodes with a Tag are fetched, and
             // the Tag text is the result id passed to GetResult.
             if (refresh != null)
@@ -675,6 +690,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         }
                         catch (Exception ex)
                         {
+                            taskLoadFailed = true;
                             LogWrapper.Exception(ex);
                         }
                     }
