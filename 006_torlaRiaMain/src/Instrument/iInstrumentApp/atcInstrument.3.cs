@@ -108,6 +108,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
             demicalOutPut = 2;
             int demicalInput = 2;
             for (int processIndex = 0; processIndex < result.ResultData.ProcessResultPointLists.Count; processIndex++) {
+                repetitionStdAllowedErrors.Clear();
                 string inputUnitName = result.DUTInstrument.InputInfo.Unit.Name;
                 string outputUnitName = result.DUTInstrument.OutputInfo.Unit.Name;
                 if (processIndex == 1) {
@@ -407,8 +408,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                     }
                 }
                 #endregion
-                // These lists are declared outside the channel loop. Entries from earlier channels
-                // are still present when a later channel is summarised.
+                // These lists are declared outside the channel loop. Only the repeatability list
+                // is emptied for each channel; the others keep earlier channels' entries.
                 if (repetitionErrors.Count > 0) {
                     avgAllowedErrors.Add(repetitionErrors.Average());
                 }
@@ -452,10 +453,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                 // resultSetPointCollection, repetitionInputErrors and resultInputPointCollection,
                 // so those three lists must keep receiving one entry per displayed row, in the
                 // same order as hysteresInputErrors.
-                int maxCounter = hysteresInputErrors.IndexOf(hysteresInputErrors.OrderByDescending(t => Math.Abs(t)).First());
-                double resultsetpt = resultSetPointCollection[maxCounter];
-                double resultInput = repetitionInputErrors[maxCounter];
-                double resultInputOutValue = resultInputPointCollection[maxCounter];
+                int maxCounter = hysteresInputErrors.Count == 0 ? -1 : hysteresInputErrors.IndexOf(hysteresInputErrors.OrderByDescending(t => Math.Abs(t)).First());
+                double resultsetpt = maxCounter < 0 ? double.NaN : resultSetPointCollection[maxCounter];
+                double resultInput = maxCounter < 0 ? double.NaN : repetitionInputErrors[maxCounter];
+                double resultInputOutValue = maxCounter < 0 ? double.NaN : resultInputPointCollection[maxCounter];
                 // The allowed error is computed only when both the set point and the input at the
                 // worst row are finite numbers; otherwise "----" is shown.
                 if (!double.IsNaN(resultsetpt) && !double.IsInfinity(resultsetpt) && !double.IsNaN(resultInput) && !double.IsInfinity(resultInput)) {
