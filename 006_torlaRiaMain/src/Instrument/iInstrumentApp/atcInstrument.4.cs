@@ -168,7 +168,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 outputLrv = ((DIInstrumentDigitGauge)result.DUTInstrument).AnalogOutputInfo.Lrv;
                 // The analog output is mapped back onto the input span. Example: 4–20 analog
                 // output, 0–100 input, OutputValue 12 gives (12 - 4)*100/16 = 50.
-                double tempValue = (OutputValue - ((DIInstrumentDigitGauge)result.DUTInstrument).AnalogOutputInfo.Lrv) * inputScale / outputScale;
+                double tempValue = inputLrv + (OutputValue - ((DIInstrumentDigitGauge)result.DUTInstrument).AnalogOutputInfo.Lrv) * inputScale / outputScale;
 
                 // This is the relative error as a percent of input span, not of output span as in
                 // TempToElecValue.
@@ -188,12 +188,12 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     {
                         if (outputScale != 0)
                         {
-                            // The linear mapping of the reading onto the output range is returned
-                            // as a value, not as an error percentage, unlike the matching branch
-                            // in TempToElecValue.
+                            // The reading is mapped linearly onto the output range, and the
+                            // deviation of the measured output from it is returned as a percent
+                            // of output span, as in the matching branch in TempToElecValue.
                             double tempValue = outputLrv + (value - inputLrv) / (inputUrv - inputLrv) * (outputUrv - outputLrv);
 
-                            return (outputLrv + (value - inputLrv) / (inputUrv - inputLrv) * (outputUrv - outputLrv));
+                            return (OutputValue - tempValue) / outputScale * 100;
                         }
                         else
                         {
