@@ -142,32 +142,38 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
     }
     private void DataloggerLoading(object sender)
     {
-        // Both buttons are turned on up front and turned off again below if loading fails.
-        btnDataLoggerDelete.Enabled = true;
-        btnDataLoggerExport.Enabled = true;
-
         iATC iatc = instrument as iATC;
-        TemControlDataLoggingInfo info = lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo;
-        lblreName.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Name;
-        lblreStartTime.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).StartTime.ToString();
-        lblreOperator.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Operator;
-        lblreNotes.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Note;
+        TemControlDataLoggingInfo info = null;
+        InvokeIfOpen(new Action(() =>
+        {
+            // Both buttons are turned on up front and turned off again below if loading fails.
+            btnDataLoggerDelete.Enabled = true;
+            btnDataLoggerExport.Enabled = true;
+
+            info = lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo;
+            lblreName.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Name;
+            lblreStartTime.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).StartTime.ToString();
+            lblreOperator.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Operator;
+            lblreNotes.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Note;
+        }));
+        if (info == null)
+            return;
 
         // The cache folder is named after the recording's Guid with every character that is not an
         // ASCII letter or digit removed, so "1a-2b" becomes "1a2b".
         string tmpDir = T01DataLoggingCore.TemporaryDir + "\\" + GetNumberAlpha(
-            (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Guid);
+            info.Guid);
 
         // The start time is kept down to ten-thousandths of a second, so two recordings with the
         // same name map to different .csv/.png pairs.
         string _dataFilePath = tmpDir + "\\" + info.Name + "_" + info.StartTime.ToString("yyyyMMddHHmmssffff") + ".csv";
         string _imageFilePath = tmpDir + "\\" + info.Name + "_" + info.StartTime.ToString("yyyyMMddHHmmssffff") + ".png";
 
-        // If the folder already exists, the files in it are reused and nothing is read from the
+        // If both files already exist, they are reused and nothing is read from the
         // device again.
-        if (Directory.Exists(tmpDir))
+        if (File.Exists(_dataFilePath) && File.Exists(_imageFilePath))
         {
-            GiveValue(_dataFilePath, _imageFilePath);
+            InvokeIfOpen(new Action(() => GiveValue(_dataFilePath, _imageFilePath)));
         }
         else
         {
@@ -180,29 +186,50 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             if (T01DataLoggingCore.FindAndSaveImage(iatc.DeviceInstance, info, _imageFilePath)
                 && T01DataLoggingCore.FindAndSaveData(iatc.DeviceInstance, info, _dataFilePath))
             {
-                GiveValue(_dataFilePath, _imageFilePath);
+                InvokeIfOpen(new Action(() => GiveValue(_dataFilePath, _imageFilePath)));
             }
             else
             {
                 // If either fetch fails, export and delete stay off, since there is nothing loaded
                 // to export.
-                btnDataLoggerDelete.Enabled = false;
-                btnDataLoggerExport.Enabled = false;
+                InvokeIfOpen(new Action(() =>
+                {
+                    btnDataLoggerDelete.Enabled = false;
+                    btnDataLoggerExport.Enabled = false;
+                }));
             }
         }
 
-        loadingCircle2.Active = false;
-        loadingCircle2.Visible = false;
-        loadingCircle3.Active = false;
-        loadingCircle3.Visible = false;
-        this.Cursor = Cursors.Default;
-        tabPanelDataLogger.Enabled = true;
-        lstDataLoggerHeader.Enabled = true;
-        this.toolStripStatusLabel1.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
+        InvokeIfOpen(new Action(() =>
+        {
+            loadingCircle2.Active = false;
+            loadingCircle2.Visible = false;
+            loadingCircle3.Active = false;
+            loadingCircle3.Visible = false;
+            this.Cursor = Cursors.Default;
+            tabPanelDataLogger.Enabled = true;
+            lstDataLoggerHeader.Enabled = true;
+            this.toolStripStatusLabel1.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
+        }));
 
         iatc.Close();
         return;
 
+    }
+
+    /// <summary>
+    /// Runs method on the UI thread. Once the console is closed (its handle is gone) nothing is
+    /// run, so a recording still loading when the window closes ends quietly.
+    /// </summary>
+    private void InvokeIfOpen(Delegate method)
+    {
+        try
+        {
+            this.Invoke(method);
+        }
+        catch (InvalidOperationException) when (!this.IsHandleCreated)
+        {
+        }
     }
 
     void GiveValue(string dataFilePath,
@@ -218,7 +245,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         for (int i = 0; i < headerColumns.Count; i++)
         {
      
-            lstDataLoggerResult.Columns.Add(headerColumns[i], loggerHeaderWidthList[i],HorizontalAlignment.Left);
+            lstDataLoggerResult.Columns.Add(headerColumns[i], i < loggerHeaderWidthList.Count ? loggerHeaderWidthList[i] : 100,HorizontalAlignment.Left);
         }
         // Row 0 is the header and is skipped. With a start index of 2, file row 1 is shown with
         // "--", row 2 is numbered 1, row 3 is numbered 2, and so on.
@@ -343,7 +370,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 if (Path.GetExtension(expFile).Equals(".pdf"))
                 {
                     if (!OfficeHelper.CheckOfficeComponents(true, true))
+                    {
+                        this.tvTasks.Enabled = true;
+                        this.tabPanelTask.Enabled = true;
                         return;
+                    }
                 }
                 string culture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
                 // The template is chosen per language and per instrument type. For example,
@@ -386,8 +417,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 MessageBox.Show(torlaRia.Main.Resource.iResource.GetString("ExportFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
-        // The task controls are turned back on after every path except the Office-check return
-        // above.
+        // The task controls are turned back on after every path; the Office-check return
+        // above does the same.
         this.tvTasks.Enabled = true;
         this.tabPanelTask.Enabled = true;
     }
@@ -400,17 +431,13 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         foreach (ListViewItem item in lv.Items)
         {
             List<string> _list = new List<string>();
-            // The loop runs one index past the last subitem. That read throws, and the catch adds
-            // an empty placeholder. Subitems with empty text are skipped, so later values move one
-            // cell to the left.
-            for (int j = columnIndex; j < col + 1; j++)
+            // One value is added per column. A missing subitem throws, and the catch adds
+            // an empty placeholder. Subitems with empty text are kept in their cell.
+            for (int j = columnIndex; j < col; j++)
             {
                 try
                 {
-                    if (!string.IsNullOrEmpty(item.SubItems[j].Text))
-                    {
-                        _list.Add(item.SubItems[j].Text);
-                    }
+                    _list.Add(item.SubItems[j].Text);
                 }
                 catch (Exception ex)
                 {
