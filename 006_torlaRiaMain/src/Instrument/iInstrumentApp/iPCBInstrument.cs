@@ -737,10 +737,15 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         }
 
         /// <summary>
-        /// This runs on a separate thread and touches tvTasks directly, without Invoke.
+        /// This runs on a separate thread and touches tvTasks through Invoke.
         /// </summary>
         private void RefreshTasks(object sender)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<object>(RefreshTasks), sender);
+                return;
+            }
             if (tvTasks.SelectedNode.Nodes.Count > 0)
             {
                 tvTasks.AfterSelect -= new TreeViewEventHandler(tvTasks_AfterSelect);
