@@ -792,12 +792,19 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
             finally
             {
-                tabLogging.Enabled = true;
-                lstLoggerInfo.Visible = true;
-                loadLoggerInfo.Visible = false;
-                loadLoggerInfo.Active = false;
-                tabLogging.Enabled = true;
-                this.Cursor = Cursors.Arrow;
+                // Invoke on a form closed meanwhile would throw, so it is skipped then.
+                if (!this.IsDisposed && this.IsHandleCreated)
+                {
+                    this.Invoke((MethodInvoker)(() =>
+                    {
+                        tabLogging.Enabled = true;
+                        lstLoggerInfo.Visible = true;
+                        loadLoggerInfo.Visible = false;
+                        loadLoggerInfo.Active = false;
+                        tabLogging.Enabled = true;
+                        this.Cursor = Cursors.Arrow;
+                    }));
+                }
             }
 
             return flag;
