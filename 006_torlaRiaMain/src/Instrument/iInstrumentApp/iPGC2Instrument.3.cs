@@ -86,8 +86,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     this.tspMsg.Visible = true;
                 }));
 
-                picBoxLogging.Image = null;
-                label_ImageError.Visible = false;
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    picBoxLogging.Image = null;
+                    label_ImageError.Visible = false;
+                }));
                 DataLoggerFileInfo loggerInfo = (DataLoggerFileInfo)param;
                 // Only the first DefaultReadSize records, starting at offset 0, are read for
                 // display. The list and any export built from it hold no more than that.
@@ -313,7 +316,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     double ii = Math.Ceiling(records.Count * 1.0 / SHEETNUMBER);
                     for (int i = 1; i < ii; i++)
                     {
-                        excel.CopySheet("Certificate0", string.Format("Certificate{0}", i));
+                        excel.CopySheet("Certificate", string.Format("Certificate{0}", i));
                     }
                 }
 
@@ -498,13 +501,20 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             finally
             {
                 InstrumentInstance.Close();
-                loadLeakInfo.Visible = false;
-                loadLeakInfo.Active = false;
+                // Invoke on a form closed meanwhile would throw, so it is skipped then.
+                if (!this.IsDisposed && this.IsHandleCreated)
+                {
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        loadLeakInfo.Visible = false;
+                        loadLeakInfo.Active = false;
 
-                this.tabLeakTest.Enabled = this.tabLeakTest.Enabled = true;
-                lstLeakInfo.Visible = true;
-                this.tabLeakTest.Enabled = true;
-                this.Cursor = Cursors.Arrow;
+                        this.tabLeakTest.Enabled = this.tabLeakTest.Enabled = true;
+                        lstLeakInfo.Visible = true;
+                        this.tabLeakTest.Enabled = true;
+                        this.Cursor = Cursors.Arrow;
+                    }));
+                }
             }
 
             return boolState;
@@ -512,7 +522,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         private bool AddLeaksItem(List<ListViewItem> lstLeaks, int index)
         {
             // Each call fetches exactly one record at the given index.
-            var file = InstrumentInstance.GetLeakTestInfos(index, 1).FirstOrDefault();
+            var file = InstrumentInstance.GetLeakTestInfos(index, 1)?.FirstOrDefault();
+            if (file == null) return false;
             Unit unit = Unit.Parse(DataConverter.ICStringToInt32(file.UnitID));
             Unit tunit = Unit.Parse(DataConverter.ICStringToInt32(file.TUnitId));
             ListViewItem leakItem = null;
@@ -666,13 +677,20 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // a closed connection.
                 InstrumentInstance.Close();
 
-                loadQuickTeskInfo.Visible = false;
-                loadQuickTeskInfo.Active = false;
+                // Invoke on a form closed meanwhile would throw, so it is skipped then.
+                if (!this.IsDisposed && this.IsHandleCreated)
+                {
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        loadQuickTeskInfo.Visible = false;
+                        loadQuickTeskInfo.Active = false;
 
-                this.tabTask.Enabled = this.tabTask.Enabled = true;
-                lstQuickTestInfo.Visible = true;
-                this.tabTask.Enabled = true;
-                this.Cursor = Cursors.Arrow;
+                        this.tabTask.Enabled = this.tabTask.Enabled = true;
+                        lstQuickTestInfo.Visible = true;
+                        this.tabTask.Enabled = true;
+                        this.Cursor = Cursors.Arrow;
+                    }));
+                }
             }
 
             return boolState;
