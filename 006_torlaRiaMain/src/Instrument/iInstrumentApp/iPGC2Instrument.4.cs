@@ -123,12 +123,19 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // This closes the device connection even when the read failed, and then restores
                 // the tab, the list and the cursor.
                 InstrumentInstance.Close();
-                loadPSVInfo.Visible = false;
-                loadPSVInfo.Active = false;
+                // Invoke on a form closed meanwhile would throw, so it is skipped then.
+                if (!this.IsDisposed && this.IsHandleCreated)
+                {
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        loadPSVInfo.Visible = false;
+                        loadPSVInfo.Active = false;
 
-                tabPSV.Enabled = true;
-                lstPSVInfo.Visible = true;
-                this.Cursor = Cursors.Arrow;
+                        tabPSV.Enabled = true;
+                        lstPSVInfo.Visible = true;
+                        this.Cursor = Cursors.Arrow;
+                    }));
+                }
             }
 
             return result;
@@ -178,6 +185,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
                     int index = 0;
                     int size = DefaultReadSize;
+                    int imageTryCount = 0;
 
                     // The total BMP size reported by the device. The loop below reads it in chunks
                     // of at most DefaultReadSize.
@@ -190,11 +198,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         size = index + size > imageLength ? imageLength - index : size;
                         byte[] buffer = InstrumentInstance.DeviceInstance.GetDataManagerImageBuffers(DataManagerType.LeakTest, leakTestFileInfo.Guid, index, size);
                         // An empty or null buffer does not advance the index, so the same offset
-                        // is requested again on the next pass.
+                        // is requested again; the fourth such reply ends the loop, and the
+                        // incomplete image is then handled by the image catch below.
                         if (buffer != null && buffer.Length > 0)
                         {
                             recordImage.AddRange(buffer);
                             index += buffer.Length;
+                        }
+                        else if (++imageTryCount > 3)
+                        {
+                            break;
                         }
 
                         this.Invoke(new MethodInvoker(()=> 
@@ -229,8 +242,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 for (int i = 0; i < leakTestStruct.LeakTestData.PressureValue.Count; i++)
                 {
                     // The unit is the text after the first ')' in PressureRange. If there is no
-                    // ')', the index throws, the outer catch logs it, and the view is left in its
-                    // loading state.
+                    // ')', the index throws, and the outer catch logs it and restores the view.
                     string pressure = string.Format("{0} {1}", new object[] { leakTestStruct.LeakTestData.PressureValue[i], leakTestStruct.LeakTestHeader.PressureRange.Split(')')[1] });
                     // The temperature unit is the second space-separated token of the Temperature
                     // header.
@@ -274,6 +286,28 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                // Invoke on a form closed meanwhile would throw, so it is skipped then.
+                if (!this.IsDisposed && this.IsHandleCreated)
+                {
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        // Export stays off: the data list still holds the previous test.
+                        btnRefreshLeak.Enabled = true;
+                        btnDeleteLeak.Enabled = true;
+                        btnDeleteAllLeak.Enabled = true;
+                        btnExportAllLeak.Enabled = true;
+                        lstLeakInfo.Enabled = true;
+                        lstLeakData.Visible = true;
+                        lstLeakData.Enabled = true;
+                        loadLeakData.Visible = false;
+                        loadLeakData.Active = false;
+                        loadLeakPicture.Visible = false;
+                        loadLeakPicture.Active = false;
+                        this.Cursor = Cursors.Arrow;
+                        tssLab.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
+                        tspMsg.Visible = false;
+                    }));
+                }
             }
         }
 
@@ -372,6 +406,25 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                // Invoke on a form closed meanwhile would throw, so it is skipped then.
+                if (!this.IsDisposed && this.IsHandleCreated)
+                {
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        // Export stays off: the data list still holds the previous test.
+                        btnRefreshTask.Enabled = true;
+                        btnDeleteTask.Enabled = true;
+                        btnDeleteAllTask.Enabled = true;
+                        btnExportAllTask.Enabled = true;
+                        lstQuickTestInfo.Enabled = true;
+                        lstQuickTestData.Visible = true;
+                        lstQuickTestData.Enabled = true;
+                        loadQuickTeskData.Visible = false;
+                        loadQuickTeskData.Active = false;
+                        this.Cursor = Cursors.Arrow;
+                        tssLab.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
+                    }));
+                }
             }
         }
 
@@ -414,6 +467,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         List<byte> recordImage = new List<byte>();
                         int index = 0;
                         int size = DefaultReadSize;
+                        int imageTryCount = 0;
                         int imageLength = InstrumentInstance.DeviceInstance.GetFileDataLength(DataManagerType.PSVTest, FileType.PressureImageBMP, fileInfo.Guid).Result;
                         do
                         {
@@ -426,6 +480,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                             {
                                 recordImage.AddRange(buffer);
                                 index += buffer.Length;
+                            }
+                            else if (++imageTryCount > 3)
+                            {
+                                break;
                             }
 
                             this.Invoke(new MethodInvoker(() =>
@@ -478,22 +536,29 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 // This always runs, so the buttons, list and status text are restored even after a
                 // failed read.
-                btnRefreshPSV.Enabled = true;
-                btnDeletePSV.Enabled = true;
-                btnDeleteAllPSV.Enabled = true;
-                btnExportPSV.Enabled = true;
-                btnExportAllPSV.Enabled = true;
-                lstPSVInfo.Enabled = true;
-                lstPSVData.Refresh();
-                lstPSVData.Visible = true;
-                lstPSVData.Enabled = true;
-                loadPSVData.Visible = false;
-                loadPSVData.Active = false;
-                loadPSVPicture.Visible = false;
-                loadPSVPicture.Active = false;
-                this.Cursor = Cursors.Arrow;
-                tssLab.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
-                tspMsg.Visible = false;
+                // Invoke on a form closed meanwhile would throw, so it is skipped then.
+                if (!this.IsDisposed && this.IsHandleCreated)
+                {
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        btnRefreshPSV.Enabled = true;
+                        btnDeletePSV.Enabled = true;
+                        btnDeleteAllPSV.Enabled = true;
+                        btnExportPSV.Enabled = true;
+                        btnExportAllPSV.Enabled = true;
+                        lstPSVInfo.Enabled = true;
+                        lstPSVData.Refresh();
+                        lstPSVData.Visible = true;
+                        lstPSVData.Enabled = true;
+                        loadPSVData.Visible = false;
+                        loadPSVData.Active = false;
+                        loadPSVPicture.Visible = false;
+                        loadPSVPicture.Active = false;
+                        this.Cursor = Cursors.Arrow;
+                        tssLab.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
+                        tspMsg.Visible = false;
+                    }));
+                }
             }
 
         }
