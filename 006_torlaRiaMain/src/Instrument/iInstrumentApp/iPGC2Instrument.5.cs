@@ -206,6 +206,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         {
                             List<byte> recordImage = new List<byte>();
                             int imageStart = 0;
+                            int imageTryCount = 0;
                             readDataLength = DefaultReadSize;
                             do
                             {
@@ -219,6 +220,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                 {
                                     recordImage.AddRange(buffers);
                                     imageStart += buffers.Length;
+                                }
+                                else if (++imageTryCount > 3)
+                                {
+                                    break;
                                 }
                                 this.Invoke(new MethodInvoker(() => { tssLab.Text = string.Format(iResource.GetString("ConpletedDataExportPictures"), DataConverter.Round45((recordImage.Count * 1.0 / imageLength) * 100, 2) + "%"); tssLab.Owner.Refresh(); tspMsg.Value = Convert.ToInt32((recordImage.Count * 1.0 / imageLength) * 100); }));
                             }
