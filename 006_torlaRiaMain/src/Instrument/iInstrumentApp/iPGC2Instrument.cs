@@ -46,6 +46,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
         private bool IsExportingAll = false;
 
+        private bool ExportAllFailed = false;
+
         private Thread RefreshLoggerDatathread;
 
         public string AtmosphereUnit { get; set; }
@@ -594,6 +596,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             // While this flag is set, the selection-changed handler starts no per-item reload
             // thread. Each export loop selects items itself and loads their data synchronously.
             IsExportingAll = true;
+            ExportAllFailed = false;
 
             FolderBrowserDialog fDialog = new FolderBrowserDialog();
             fDialog.ShowNewFolderButton = true;
@@ -623,8 +626,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         ExportAllPSVTest(IsExportAsPDF, fDialog.SelectedPath);
                         break;
                 }
-                MessageBox.Show(iResource.GetString("ExportAll_Successfully"),
-                    iResource.GetString("ExportAll_Information"), MessageBoxButtons.OK);
+                if (!ExportAllFailed)
+                    MessageBox.Show(iResource.GetString("ExportAll_Successfully"),
+                        iResource.GetString("ExportAll_Information"), MessageBoxButtons.OK);
                 tssLab.Text = iResource.GetString("ExportAll_End");
 
                 // The path is built from the system directory plus ".\..\explorer.exe", and the
@@ -643,12 +647,14 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
         private void ExportAllLogger(bool IsExportAsPDF, string folderPath)
         {
-            // One try wraps the whole loop, so the first failing item stops the rest.
-            // ExportAllCommon still reports success afterwards.
+            // Each item has its own try, so a failing item is reported and the rest continue.
+            // ExportAllCommon reports success only when no item failed.
             try
             {
                 for (int i = 0; i < this.lstLoggerInfo.Items.Count; i++)
                 {
+                    try
+                    {
                     // Selecting the item keeps the list in step with the export. The reload thread
                     // is suppressed by IsExportingAll, so RefreshLoggerData is called directly
                     // below.
@@ -681,6 +687,13 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // writes the current item's data and not the previous one's.
                     RefreshLoggerData(tag);
                     ExportDataLogger(filePath, lstLoggerInfo.Items[i]);
+                    }
+                    catch (Exception ex)
+                    {
+                        ExportAllFailed = true;
+                        LogWrapper.Exception(ex);
+                        MessageBox.Show(ex.Message, iResource.GetString("Message_Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
                 }
             }
             catch (Exception ex)
@@ -696,6 +709,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 for (int i = 0; i < this.lstLeakInfo.Items.Count; i++)
                 {
+                    try
+                    {
                     // Same pattern as the logger export: select, build a unique file name, load
                     // the data, then export.
                     lstLeakInfo.Items[i].Selected = true;
@@ -720,6 +735,13 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // The data must be loaded before ExportLeakData reads it for this item.
                     RefreshLeakData(tag);
                     ExportLeakData(fileName, lstLeakInfo.Items[i]);
+                    }
+                    catch (Exception ex)
+                    {
+                        ExportAllFailed = true;
+                        LogWrapper.Exception(ex);
+                        MessageBox.Show(ex.Message, iResource.GetString("Message_Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
                 }
             }
             catch (Exception ex)
