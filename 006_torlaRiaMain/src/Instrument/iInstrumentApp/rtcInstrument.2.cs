@@ -25,6 +25,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
     public partial class rtcInstrument : Form
     {
         /// <summary>
+        /// 最近一次加载任务数据是否出错
+        /// </summary>
+        private bool taskLoadFailed;
+
+        /// <summary>
         /// Exports the task currently shown in lstTaskData to .xls or .pdf. The format follows the
         /// extension chosen in the dialog. The tree and task panel are disabled for the duration
         /// and re-enabled on every exit path.
@@ -517,6 +522,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 {
                     InitializeHeader();
                     RefreshTaskData(subNode);
+                    if (taskLoadFailed)
+                    {
+                        continue;
+                    }
                     string cultureCode = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
                     string tempFileName = String.Format("{0}\\{1}\\Templates\\{2}\\Common.xls", Application.StartupPath, cultureCode, instrument.GetType().Name);
 
@@ -618,6 +627,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         private void RefreshTaskData(TreeNode node)
         {
             iRTC dr = instrument as iRTC;
+            taskLoadFailed = false;
             if (refresh != null)
             {
                 // Only level-1 nodes with a Tag are tasks. The Tag text is the key passed to
@@ -667,6 +677,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     }
                     catch (Exception ex)
                     {
+                        taskLoadFailed = true;
                         LogWrapper.Exception(ex);
                     }
                 }
