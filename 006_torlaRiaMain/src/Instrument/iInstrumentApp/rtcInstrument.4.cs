@@ -110,21 +110,17 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             else
             {
                 // Floating-point division by zero gives NaN or Infinity rather than throwing, so
-                // this catch does not cover those cases. At oriValue equal to the input lower
-                // value, the sign factor is 0/0 and the result is NaN.
+                // this catch does not cover those cases.
                 try
                 {
-                    // The sign factor (x - Lrv)/|x - Lrv| keeps the square-root term on the same
-                    // side of the lower range value as the input.
+                    // The expected output is the lower output value plus the square root of the
+                    // input fraction times the output span. Math.Sign keeps it on the input's side
+                    // of the lower range value and gives 0 there.
                     double orivalueconvert =
-                        (OutputMinRange +
-                         Math.Sqrt(Math.Abs(orivalue - InputMinRange)/(InputMaxRange - InputMinRange)*
-                                   (OutputMaxRange - OutputMinRange))*
-                         (orivalue - InputMinRange)/Math.Abs(orivalue - InputMinRange) - orivalue)/OutputTotalRange;
-                    return InputMinRange +
-                           (orivalueconvert - OutputMinRange)*(orivalueconvert - OutputMinRange)/
-                           (OutputMaxRange - OutputMinRange)*(InputMaxRange - InputMinRange)*
-                           (orivalueconvert - OutputMinRange)/Math.Abs(orivalueconvert - OutputMinRange);
+                        OutputMinRange +
+                        Math.Sqrt(Math.Abs(orivalue - InputMinRange)/(InputMaxRange - InputMinRange))*
+                        (OutputMaxRange - OutputMinRange)*Math.Sign(orivalue - InputMinRange);
+                    return (OutputValue - orivalueconvert)/OutputTotalRange*100;
                 }
                 catch
                 {
@@ -163,9 +159,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                      (result.DUTInstrument as DIInstrumentDigitGauge).AnalogOutputInfo.Lrv)*
                                      InputTotalRange/
                                      OutputTotalRange;
-                // Division binds before subtraction here, so only oriValue is divided by the input
-                // span and scaled by 100.
-                return actualvalue - oriValue/InputTotalRange*100;
+                // The difference from the set point is returned as a percentage of the input span.
+                return (actualvalue - (oriValue - InputMinRange))/InputTotalRange*100;
             }
             // Equal spans return the raw difference. This check runs only after the analog-output
             // case above has been handled.
@@ -189,11 +184,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                             double actualvalue = OutputMinRange + (oriValue - InputMinRange)/
                                                  (InputMaxRange - InputMinRange)*
                                                  (OutputMaxRange - OutputMinRange);
-                            // This branch returns the expected output for oriValue, not a
-                            // deviation. For input 0..100, output 4..20 and oriValue 25, it
-                            // returns 8.
-                            return OutputMinRange + (oriValue - InputMinRange)/
-                                   (InputMaxRange - InputMinRange)*(OutputMaxRange - OutputMinRange);
+                            // The reading minus the expected output for oriValue is returned as a
+                            // percentage of the output span.
+                            return (OutputValue - actualvalue)/OutputTotalRange*100;
                         }
                         else
                         {
