@@ -156,26 +156,32 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         }
         private void DataloggerLoading(Object sender)
         {
-            this.btnDataLoggerDelete.Enabled = true;
-            this.btnDataLoggerExport.Enabled = true;
             iRTC xRTC = instrument as iRTC;
-            TemControlDataLoggingInfo ti = lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo;
-            lblreName.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Name;
-            lblreStartTime.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).StartTime.ToString();
-            lblreOperator.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Operator;
-            lblreNotes.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Note;
+            TemControlDataLoggingInfo ti = null;
+            InvokeIfOpen((MethodInvoker)delegate
+            {
+                this.btnDataLoggerDelete.Enabled = true;
+                this.btnDataLoggerExport.Enabled = true;
+                ti = lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo;
+                lblreName.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Name;
+                lblreStartTime.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).StartTime.ToString();
+                lblreOperator.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Operator;
+                lblreNotes.Text = (lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Note;
+            });
+            if (ti == null)
+                return;
             // The record's folder name keeps only ASCII letters and digits of the Guid, so "ab-12"
-            // becomes "ab12". An existing folder is taken as already downloaded, and its files are
-            // read without asking the device.
-            string SaveFilePath = string.Format("{0}\\{1}", T01DataLoggingCore.TemporaryDir, GetNumberAlpha((lstDataLoggerHeader.SelectedItems[0].Tag as TemControlDataLoggingInfo).Guid));
+            // becomes "ab12". When both files already exist they are taken as already downloaded,
+            // and are read without asking the device.
+            string SaveFilePath = string.Format("{0}\\{1}", T01DataLoggingCore.TemporaryDir, GetNumberAlpha(ti.Guid));
 
             // The stamp "yyyyMMddHHmmssffff" is 18 digits, down to ten-thousandths of a second.
             // The .csv and .png built here share one base name and differ only in extension.
             string DataFilePath = SaveFilePath + "\\" + ti.Name + "_" + ti.StartTime.ToString("yyyyMMddHHmmssffff") + ".csv";
             string ImageFilePath = SaveFilePath + "\\" + ti.Name + "_" + ti.StartTime.ToString("yyyyMMddHHmmssffff") + ".png"; 
-            if (Directory.Exists(SaveFilePath))
+            if (File.Exists(DataFilePath) && File.Exists(ImageFilePath))
             {
-                GiveValue(DataFilePath, ImageFilePath);
+                InvokeIfOpen((MethodInvoker)delegate { GiveValue(DataFilePath, ImageFilePath); });
             }
             else
             {
@@ -183,27 +189,48 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     Directory.CreateDirectory(SaveFilePath);
                 // The image is fetched before the data. Because && short-circuits, the data is not
                 // fetched when the image fetch fails. The folder created above stays in place
-                // either way, so the next selection of this record takes the cached branch.
+                // either way; the next selection takes the cached branch only when both files exist.
                 if (T01DataLoggingCore.FindAndSaveImage(xRTC.DeviceInstance, ti, ImageFilePath) && T01DataLoggingCore.FindAndSaveData(xRTC.DeviceInstance, ti, DataFilePath))
                 {
-                    GiveValue(DataFilePath, ImageFilePath);
+                    InvokeIfOpen((MethodInvoker)delegate { GiveValue(DataFilePath, ImageFilePath); });
                 }
                 else
                 {
-                    this.btnDataLoggerDelete.Enabled = false;
-                    this.btnDataLoggerExport.Enabled = false;
+                    InvokeIfOpen((MethodInvoker)delegate
+                    {
+                        this.btnDataLoggerDelete.Enabled = false;
+                        this.btnDataLoggerExport.Enabled = false;
+                    });
 
                 }
             }
-            loadingCircle2.Active = false;
-            loadingCircle2.Visible = false;
-            loadingCircle3.Active = false;
-            loadingCircle3.Visible = false;
-            this.Cursor = Cursors.Default;
-            this.tabPanelDataLogger.Enabled = true;
-            this.lstDataLoggerHeader.Enabled = true;
-            this.toolStripStatusLabel1.Text = iResource.GetString("Ready");//重製狀態
+            InvokeIfOpen((MethodInvoker)delegate
+            {
+                loadingCircle2.Active = false;
+                loadingCircle2.Visible = false;
+                loadingCircle3.Active = false;
+                loadingCircle3.Visible = false;
+                this.Cursor = Cursors.Default;
+                this.tabPanelDataLogger.Enabled = true;
+                this.lstDataLoggerHeader.Enabled = true;
+                this.toolStripStatusLabel1.Text = iResource.GetString("Ready");//重製狀態
+            });
             xRTC.Close();
+        }
+
+        /// <summary>
+        /// Runs method on the UI thread. Once the console is closed (its handle is gone) nothing is
+        /// run, so a recording still loading when the window closes ends quietly.
+        /// </summary>
+        private void InvokeIfOpen(Delegate method)
+        {
+            try
+            {
+                this.Invoke(method);
+            }
+            catch (InvalidOperationException) when (!this.IsHandleCreated)
+            {
+            }
         }
 
         private void atcInstrument_FormClosed(object sender, FormClosedEventArgs e)
@@ -501,15 +528,19 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             foreach (ListViewItem item in lv.Items)
             {
                 List<string> _sourceData = new List<string>();
-                // An empty cell text is not added, so the row gets fewer values than there are
+                // An empty cell text is added as an empty string, so later values keep their
                 // columns.
-                for (int _columnIndex = columnIndex; _columnIndex < maxColumnIndex + 1; _columnIndex++)
+                for (int _columnIndex = columnIndex; _columnIndex < maxColumnIndex; _columnIndex++)
                 {
                     try
                     {
                         if (string.IsNullOrEmpty(item.SubItems[_columnIndex].Text) == false)
                         {
                             _sourceData.Add(item.SubItems[_columnIndex].Text);
+                        }
+                        else
+                        {
+                            _sourceData.Add("");
                         }
                     }
                     catch (Exception ej)
