@@ -312,8 +312,13 @@ namespace torlaRia.Main.Instrument
                         result = AppendDAQFile(cmd, fileName, 2048, true);
                     }
 
-                    // The offset advances even when every retry failed, so a lost chunk is skipped
-                    // rather than repeated.
+                    // The offset advances only after the chunk was read; a chunk that fails every
+                    // retry ends the save as failed.
+                    if (!result.IsCorrect)
+                    {
+                        LogWrapper.Exception(new Exception(result.GetContent(true, true)));
+                        return false;
+                    }
                     startIndex += requestLength;
                 }
                 // Always true after the loop. For an exact multiple, e.g. 4096, the tail request
@@ -332,8 +337,10 @@ namespace torlaRia.Main.Instrument
                         response = result;//为了log日志中得到最后的失败原因
                         result = AppendDAQFile(cmd, fileName, 2048, false);
                     }
+                    response = result;
                 }
-                response = new iResponse(null, true, new iErrorCode());
+                if (response == null)
+                    response = new iResponse(null, true, new iErrorCode());
                 if (!response.IsCorrect)
                 {
                     LogWrapper.Exception(new Exception(response.GetContent(true, true)));
