@@ -49,6 +49,7 @@ namespace torlaRia.Main
 
             rtbMessage.Text = content;
             _Title = title;
+            this.Text = title;
 
             if (image == System.Windows.MessageBoxImage.Asterisk)
             {
@@ -179,9 +180,9 @@ namespace torlaRia.Main
                         if (this.IsDisposed)
                             return;
                         // An empty Invoke waits for the UI thread once per tick. A disposal right
-                        // after the IsDisposed check can still make it throw, and nothing in this
-                        // thread catches that.
-                        this.Invoke(new Action(() =>
+                        // after the IsDisposed check can still make it throw, and InvokeIfAlive
+                        // swallows that.
+                        InvokeIfAlive(new Action(() =>
                         {
                         }));
                         System.Threading.Thread.Sleep(1000);
@@ -191,7 +192,7 @@ namespace torlaRia.Main
                     if (this.IsDisposed)
                         return;
                     //倒数结束  默认按钮
-                    this.Invoke(new Action(() =>
+                    InvokeIfAlive(new Action(() =>
                     {
                         MbResult = defaultResult;
                         Close();
@@ -226,7 +227,7 @@ namespace torlaRia.Main
                     {
                         if (this.IsDisposed)
                             return;
-                        this.Invoke(new Action(() =>
+                        InvokeIfAlive(new Action(() =>
                         {
                         }));
                         System.Threading.Thread.Sleep(1000);
@@ -236,7 +237,7 @@ namespace torlaRia.Main
                     if (this.IsDisposed)
                         return;
                     //倒数结束  默认按钮
-                    this.Invoke(new Action(() =>
+                    InvokeIfAlive(new Action(() =>
                     {
                         MbResult = defaultResult;
                         Close();
@@ -252,6 +253,17 @@ namespace torlaRia.Main
                 LogWrapper.Exception(ex);
             }
 
+        }
+
+        private void InvokeIfAlive(Action action)
+        {
+            try
+            {
+                this.Invoke(action);
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         void btnOk_Click(object sender, EventArgs e)
