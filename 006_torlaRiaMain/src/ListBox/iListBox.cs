@@ -92,8 +92,8 @@ namespace torlaRia.Main.ListBox
             Control control = e.Control;
             control.Left = 0;
             // Called after the control is already in Controls, so Count - 1 is its own slot; the
-            // third item (Count 3) lands at Top = 2 * 30 = 60.
-            control.Top = (Controls.Count - 1) * itemHeight;
+            // third item (Count 3) lands at Top = 2 * 30 = 60 when the list is not scrolled.
+            control.Top = (Controls.Count - 1) * itemHeight + AutoScrollPosition.Y;
             control.Width = this.Width;
             control.Height = itemHeight;
             // Anchoring left and right makes each row follow the panel's width when it is resized.
