@@ -131,8 +131,8 @@ namespace torlaRia . Main . Instrument
                         try
                         {
                             // DPGV4 is refined by the fourth comma field of the *idn? reply; an
-                            // unmatched prefix leaves gaugeType as iInstrument yet still returns
-                            // true.
+                            // unmatched prefix leaves gaugeType as iInstrument and returns
+                            // false.
                             string [ ]
                             idn = SendCommand ( "*idn?" , "\0" , retryCount , 50 ) . Split ( ',' ) ;
                             if ( idn . Count ( ) > 3 )
@@ -152,7 +152,7 @@ namespace torlaRia . Main . Instrument
                             }
                             else
                                 gaugeType = typeof ( iDPG4 ) ;
-                            return true ;
+                            return gaugeType != typeof ( iInstrument ) ;
                         }
                         catch ( Exception ex )
                         {
