@@ -368,7 +368,7 @@ namespace torlaRia
                 int count = _workbook.Worksheets.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    if (!_workbook.Worksheets[i].IsVisible)
+                    if (!_workbook.Worksheets[i].IsVisible || _workbook.Worksheets[i].Cells.MaxDataRow < 0 || _workbook.Worksheets[i].Cells.MaxDataColumn < 0)
                         continue;
                     int maxRow = _workbook.Worksheets[i].Cells.MaxDataRow;
                     int maxCol = 0;
