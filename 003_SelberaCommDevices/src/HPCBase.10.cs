@@ -955,16 +955,16 @@ I24VStateChangable
                       string[] valuesArry = returnValue[0].Split(',');
                       List<double> vlaue = new List<double>();
                       // With a single field the else branch still reads indexes 1 and 2 and
-                      // throws. double.Parse uses the current culture, so a decimal comma locale
-                      // changes how "1.5" is read.
+                      // throws. double.Parse uses the invariant culture, so "1.5" is read the same in
+                      // every locale.
                       if (valuesArry.Length > 1)
                       {
                           string air3 = valuesArry[0];
                           string air4 = valuesArry[1];
                           string air5 = valuesArry[2];
-                          vlaue.Add(double.Parse(air3));
-                          vlaue.Add(double.Parse(air4));
-                          vlaue.Add(double.Parse(air5));
+                          vlaue.Add(double.Parse(air3, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(air4, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(air5, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return true;
                       }
@@ -973,9 +973,9 @@ I24VStateChangable
                           string air7 = valuesArry[0];
                           string air8 = valuesArry[1];
                           string air9 = valuesArry[2];
-                          vlaue.Add(double.Parse(air7));
-                          vlaue.Add(double.Parse(air8));
-                          vlaue.Add(double.Parse(air9));
+                          vlaue.Add(double.Parse(air7, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(air8, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(air9, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return false;
                       }
@@ -1074,8 +1074,8 @@ I24VStateChangable
                       {
                           string air3 = valuesArry[0];
                           string air4 = valuesArry[1];
-                          vlaue.Add(double.Parse(air3));
-                          vlaue.Add(double.Parse(air4));
+                          vlaue.Add(double.Parse(air3, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(air4, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return true;
                       }
@@ -1083,8 +1083,8 @@ I24VStateChangable
                       {
                           string air7 = valuesArry[0];
                           string air8 = valuesArry[1];
-                          vlaue.Add(double.Parse(air7));
-                          vlaue.Add(double.Parse(air8));
+                          vlaue.Add(double.Parse(air7, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(air8, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return false;
                       }
@@ -1116,8 +1116,8 @@ I24VStateChangable
                       {
                           string air3 = valuesArry[0];
                           string air4 = valuesArry[1];
-                          vlaue.Add(double.Parse(air3));
-                          vlaue.Add(double.Parse(air4));
+                          vlaue.Add(double.Parse(air3, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(air4, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return true;
                       }
@@ -1125,8 +1125,8 @@ I24VStateChangable
                       {
                           string air7 = valuesArry[0];
                           string air8 = valuesArry[1];
-                          vlaue.Add(double.Parse(air7));
-                          vlaue.Add(double.Parse(air8));
+                          vlaue.Add(double.Parse(air7, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(air8, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return false;
                       }
@@ -1157,8 +1157,8 @@ I24VStateChangable
                       {
                           string air3 = valuesArry[0];
                           string air4 = valuesArry[1];
-                          vlaue.Add(double.Parse(air3));
-                          vlaue.Add(double.Parse(air4));
+                          vlaue.Add(double.Parse(air3, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(air4, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return true;
                       }
@@ -1166,8 +1166,8 @@ I24VStateChangable
                       {
                           string air7 = valuesArry[0];
                           string air8 = valuesArry[1];
-                          vlaue.Add(double.Parse(air7));
-                          vlaue.Add(double.Parse(air8));
+                          vlaue.Add(double.Parse(air7, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(air8, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return false;
                       }
@@ -1199,8 +1199,8 @@ I24VStateChangable
                       {
                           string air3 = valuesArry[0];
                           string air4 = valuesArry[1];
-                          vlaue.Add(double.Parse(air3));
-                          vlaue.Add(double.Parse(air4));
+                          vlaue.Add(double.Parse(air3, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(air4, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return true;
                       }
@@ -1208,8 +1208,8 @@ I24VStateChangable
                       {
                           string air7 = valuesArry[0];
                           string air8 = valuesArry[1];
-                          vlaue.Add(double.Parse(air7));
-                          vlaue.Add(double.Parse(air8));
+                          vlaue.Add(double.Parse(air7, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(air8, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return false;
                       }
