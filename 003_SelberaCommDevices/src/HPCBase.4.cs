@@ -60,7 +60,7 @@ namespace Selbera.Comm.Devices
                 {
                     int temp;
                     bool s = int.TryParse(x, out temp);
-                    if (!s) x = ((ushort)(Single)Convert.ToDouble(x) * 4096).ToString();
+                    if (!s) x = ((ushort)(Single)Convert.ToDouble(x, System.Globalization.CultureInfo.InvariantCulture) * 4096).ToString();
                     ValueAndUnit vau;
                     string[] strvalue = x.Split(',');
                     // A bare number with no unit gets "%" appended as its unit. The reply "12" is
@@ -71,7 +71,7 @@ namespace Selbera.Comm.Devices
                     double value;
                     // If the first field does not parse, the result is Vc.None with Unit.None
                     // instead of an exception.
-                    var res = double.TryParse(strvalue[0], out value);
+                    var res = double.TryParse(strvalue[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value);
                     if (!res)
                         vau = new ValueAndUnit(Vc.None, Unit.None);
                     else
@@ -119,7 +119,7 @@ namespace Selbera.Comm.Devices
                     {
                         int temp;
                         bool s = int.TryParse(x, out temp);
-                        if (!s) x = ((ushort)(Single)Convert.ToDouble(x) * 4096).ToString();
+                        if (!s) x = ((ushort)(Single)Convert.ToDouble(x, System.Globalization.CultureInfo.InvariantCulture) * 4096).ToString();
                         ValueAndUnit vau;
                         string[] strvalue = x.Split(',');
                         // As in the ECHO path, a bare number with no unit gets "%" appended as its
@@ -128,7 +128,7 @@ namespace Selbera.Comm.Devices
                             strvalue = (x + "," + "%").Split(',');
 
                         double value;
-                        var res = double.TryParse(strvalue[0], out value);
+                        var res = double.TryParse(strvalue[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value);
                         if (!res)
                             vau = new ValueAndUnit(Vc.None, Unit.None);
                         else
@@ -299,7 +299,7 @@ namespace Selbera.Comm.Devices
                     string[] rsp = res.Result.Split(',');
 
                     Double value;
-                    if (Double.TryParse(rsp[0], out value))
+                    if (Double.TryParse(rsp[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value))
                     {
                         // This expects a "value,unit" reply. A reply with no comma throws on
                         // rsp[1].
@@ -329,12 +329,12 @@ namespace Selbera.Comm.Devices
                 // unit code, step mode, step points, step value, run type, stop time, loop count.
                 // A short reply throws.
                 string[] strvalue = x.Split(',');
-                info.Low = Convert.ToDouble(strvalue[0]);
-                info.Up = Convert.ToDouble(strvalue[1]);
+                info.Low = Convert.ToDouble(strvalue[0], System.Globalization.CultureInfo.InvariantCulture);
+                info.Up = Convert.ToDouble(strvalue[1], System.Globalization.CultureInfo.InvariantCulture);
                 info.Unit = (HPCPressureUnit)Convert.ToInt32(strvalue[2]);
                 info.StepMode = (PressurizeMode)Convert.ToInt32(strvalue[3]);
                 info.StepPoint = Convert.ToInt32(strvalue[4]);
-                info.StepValue = Convert.ToDouble(strvalue[5]);
+                info.StepValue = Convert.ToDouble(strvalue[5], System.Globalization.CultureInfo.InvariantCulture);
                 info.StepRunType = (PressurizeRunType)Convert.ToInt32(strvalue[6]);
                 info.StopTime = Convert.ToInt32(strvalue[7]);
                 info.LoopSum = Convert.ToInt32(strvalue[8]);
@@ -352,7 +352,7 @@ namespace Selbera.Comm.Devices
         {
             // The nine fields are written as one quoted, comma-separated string, in the same order
             // that GetAutoStepInfo parses them back. The enum fields are written as their numbers.
-            string cmdstr = "SYSTem:CONTrol:ATUOstep " + string.Format("\"{0},{1},{2},{3},{4},{5},{6},{7},{8}\""
+            string cmdstr = "SYSTem:CONTrol:ATUOstep " + string.Format(System.Globalization.CultureInfo.InvariantCulture, "\"{0},{1},{2},{3},{4},{5},{6},{7},{8}\""
                 , info.Low, info.Up, (int)info.Unit, (int)info.StepMode, info.StepPoint, info.StepValue, (int)info.StepRunType,info.StopTime,info.LoopSum);
             return OnExecuteCheckError(new string[] { cmdstr });
         }
@@ -375,7 +375,7 @@ namespace Selbera.Comm.Devices
             Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
-                double value = Convert.ToDouble(strvalue[0]);
+                double value = Convert.ToDouble(strvalue[0], System.Globalization.CultureInfo.InvariantCulture);
                 return value;
             };
             return OnExecute(func, new string[] { cmdstr });
@@ -391,7 +391,7 @@ namespace Selbera.Comm.Devices
             Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
-                double value = Convert.ToDouble(strvalue[1]);
+                double value = Convert.ToDouble(strvalue[1], System.Globalization.CultureInfo.InvariantCulture);
                 return value;
             };
             return OnExecute(func, new string[] { cmdstr });
@@ -408,7 +408,7 @@ namespace Selbera.Comm.Devices
             Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
-                double value = Convert.ToDouble(strvalue[2]);
+                double value = Convert.ToDouble(strvalue[2], System.Globalization.CultureInfo.InvariantCulture);
                 return value;
             };
             return OnExecute(func, new string[] { cmdstr });
@@ -426,7 +426,7 @@ namespace Selbera.Comm.Devices
             Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
-                double value = Convert.ToDouble(strvalue[3]);
+                double value = Convert.ToDouble(strvalue[3], System.Globalization.CultureInfo.InvariantCulture);
                 return value;
             };
             return OnExecute(func, new string[] { cmdstr });
@@ -443,7 +443,7 @@ namespace Selbera.Comm.Devices
             Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
-                double value = Convert.ToDouble(strvalue[4]);
+                double value = Convert.ToDouble(strvalue[4], System.Globalization.CultureInfo.InvariantCulture);
                 return value;
             };
             return OnExecute(func, new string[] { cmdstr });
@@ -462,7 +462,7 @@ namespace Selbera.Comm.Devices
             {
                 string[] strvalue = x.Split(',');
                 // Field 10 is scaled by 1000. A reply of 0.25 gives 250.
-                double value = Convert.ToDouble(strvalue[10]) * 1000;
+                double value = Convert.ToDouble(strvalue[10], System.Globalization.CultureInfo.InvariantCulture) * 1000;
                 return value;
             };
             return OnExecute(func, new string[] { cmdstr });
@@ -480,7 +480,7 @@ namespace Selbera.Comm.Devices
             {
                 string[] strvalue = x.Split(',');
                 // Field 11 is scaled by 100. A reply of 1013.25 gives 101325.
-                double value = Convert.ToDouble(strvalue[11]) * 100;
+                double value = Convert.ToDouble(strvalue[11], System.Globalization.CultureInfo.InvariantCulture) * 100;
                 return value;
             };
             return OnExecute(func, new string[] { cmdstr });
@@ -498,7 +498,7 @@ namespace Selbera.Comm.Devices
             {
                 string[] strvalue = x.Split(',');
                 // Field 12 is scaled by 100, the same as the raw reading.
-                double value = Convert.ToDouble(strvalue[12]) * 100;
+                double value = Convert.ToDouble(strvalue[12], System.Globalization.CultureInfo.InvariantCulture) * 100;
                 return value;
             };
             return OnExecute(func, new string[] { cmdstr });
@@ -515,7 +515,7 @@ namespace Selbera.Comm.Devices
             Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
-                double value = Convert.ToDouble(strvalue[13]);
+                double value = Convert.ToDouble(strvalue[13], System.Globalization.CultureInfo.InvariantCulture);
                 return value;
             };
             return OnExecute(func, new string[] { cmdstr });
@@ -533,7 +533,7 @@ namespace Selbera.Comm.Devices
             Func<string, double> func = (x) =>
             {
                 string[] strvalue = x.Split(',');
-                double value = Convert.ToDouble(strvalue[14]);
+                double value = Convert.ToDouble(strvalue[14], System.Globalization.CultureInfo.InvariantCulture);
                 return value;
             };
             return OnExecute(func, new string[] { cmdstr });
@@ -745,7 +745,7 @@ namespace Selbera.Comm.Devices
             string cmdstr = "DIAGnostic:BATTery:CAPacity?";
             Func<string, double> func = (x) =>
             {
-                double capacity = Convert.ToDouble(x);
+                double capacity = Convert.ToDouble(x, System.Globalization.CultureInfo.InvariantCulture);
                 return capacity;
             };
             return OnExecute(func, new string[] { cmdstr });
@@ -760,7 +760,7 @@ namespace Selbera.Comm.Devices
             string cmdstr = "DIAGnostic:BATTery:VOLTage?";
             Func<string, Voltage> func = (x) =>
             {
-                Voltage vol = new Voltage(Convert.ToDouble(x));
+                Voltage vol = new Voltage(Convert.ToDouble(x, System.Globalization.CultureInfo.InvariantCulture));
                 return vol;
             };
             return OnExecute(func, new string[] { cmdstr });
@@ -777,7 +777,7 @@ namespace Selbera.Comm.Devices
             string cmdstr = "DIAGnostic:BATTery:CAPacity?";
             Func<string, Current> func = (x) =>
             {
-                Current cur = new Current(Convert.ToDouble(x));
+                Current cur = new Current(Convert.ToDouble(x, System.Globalization.CultureInfo.InvariantCulture));
                 return cur;
             };
             return OnExecute(func, new string[] { cmdstr });
@@ -1059,7 +1059,7 @@ namespace Selbera.Comm.Devices
             {
                 string[] strvalue = x.Split(',');
                 // Field 10 of the mainboard reply is read as the battery voltage.
-                Voltage vol = new Voltage(Convert.ToDouble(strvalue[10]));
+                Voltage vol = new Voltage(Convert.ToDouble(strvalue[10], System.Globalization.CultureInfo.InvariantCulture));
                 return vol;
             };
             return OnExecute(func, new string[] { cmdstr });
