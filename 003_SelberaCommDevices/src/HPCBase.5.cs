@@ -61,7 +61,7 @@ namespace Selbera.Comm.Devices
                         // Field 1 is read as the 12 V analog supply; Analog12V is returned only
                         // strictly inside 11.4 to 12.6, which is 12 V plus or minus 5%. For
                         // example 12.0 gives Analog12V and 12.6 gives Positive8V.
-                        double analogInput12 = double.Parse(hpc[1]);
+                        double analogInput12 = double.Parse(hpc[1], System.Globalization.CultureInfo.InvariantCulture);
                         if (analogInput12 > 11.4 && analogInput12 < 12.6)
                         {
                             return Voltage.Analog12V;
@@ -91,7 +91,7 @@ namespace Selbera.Comm.Devices
                 // Field 3 is the positive 8 V rail, accepted from 7.6 to 8.4 inclusive, which is 8
                 // V plus or minus 5%. In this method Analog12V means the rail is in range and
                 // Positive8V means it is out of range or the reply is malformed.
-                double positive8V = double.Parse(hpc[3]);
+                double positive8V = double.Parse(hpc[3], System.Globalization.CultureInfo.InvariantCulture);
                 // The meaning of the two enum values is the reverse of GetPowerAdapterVoltage, so
                 // callers must read the result differently for each method.
                 if (positive8V < 7.6 || positive8V > 8.4 )
@@ -139,8 +139,8 @@ namespace Selbera.Comm.Devices
                                                                 return mac;
                                                             }
 
-                                                            mac.Add(double.Parse(hpc[0]));
-                                                            mac.Add(double.Parse(hpc[1]));
+                                                            mac.Add(double.Parse(hpc[0], System.Globalization.CultureInfo.InvariantCulture));
+                                                            mac.Add(double.Parse(hpc[1], System.Globalization.CultureInfo.InvariantCulture));
                                                             return mac;
                                                         });
             return OnExecute(analyse, command);
@@ -177,12 +177,12 @@ namespace Selbera.Comm.Devices
             var analyse = new Func<string, List<double>>(delegate(string text)
             {
                 // Every field is parsed with no length check; a field that is not a number throws,
-                // and double.Parse uses the current culture.
+                // and double.Parse uses the invariant culture.
                 string[] hpc = text.Split(',');
                 List<double> mac = new List<double>();               
                 foreach (var item in hpc)
                 {
-                    mac.Add(double.Parse(item));
+                    mac.Add(double.Parse(item, System.Globalization.CultureInfo.InvariantCulture));
                 }
                 return mac;
             });
@@ -201,7 +201,7 @@ namespace Selbera.Comm.Devices
                 List<double> mac = new List<double>();
                 foreach (var item in hpc)
                 {
-                    mac.Add(double.Parse(item));
+                    mac.Add(double.Parse(item, System.Globalization.CultureInfo.InvariantCulture));
                 }
                 return mac;
             });
@@ -220,7 +220,7 @@ namespace Selbera.Comm.Devices
                 List<double> mac = new List<double>();
                 foreach (var item in hpc)
                 {
-                    mac.Add(double.Parse(item));
+                    mac.Add(double.Parse(item, System.Globalization.CultureInfo.InvariantCulture));
                 }
                 return mac;
             });
