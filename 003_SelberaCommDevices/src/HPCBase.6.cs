@@ -952,9 +952,9 @@ namespace Selbera.Comm.Devices
         /// <returns>响应</returns>
         public iResponse PCalAtmos_Cal(double point1, double p1, double pint2, double p2, int yy, int mm, int dd)
         {
-            // The values are formatted with the current culture, so a locale that uses a comma
-            // decimal separator would add extra commas to the argument list.
-            string cmdstr = string.Format("CALibration:BARosensor:DATA 3721,{0},{1},{2},{3},{4},{5},{6}", point1, p1,
+            // The values are formatted with the invariant culture, so a locale that uses a comma
+            // decimal separator adds no extra commas to the argument list.
+            string cmdstr = string.Format(System.Globalization.CultureInfo.InvariantCulture, "CALibration:BARosensor:DATA 3721,{0},{1},{2},{3},{4},{5},{6}", point1, p1,
                 pint2, p2, yy, mm, dd);
 
             return OnExecuteCheckError(cmdstr);
@@ -996,7 +996,7 @@ namespace Selbera.Comm.Devices
         {
             // Uses 123456 as the first argument instead of 3721, separating user calibration from
             // the other barometric calibration commands; the same culture formatting applies.
-            string cmdstr = string.Format("CALibration:BARosensor:DATA 123456,{0},{1},{2},{3},{4},{5},{6}", point1, p1, pint2, p2, yy, mm, dd);
+            string cmdstr = string.Format(System.Globalization.CultureInfo.InvariantCulture, "CALibration:BARosensor:DATA 123456,{0},{1},{2},{3},{4},{5},{6}", point1, p1, pint2, p2, yy, mm, dd);
             return OnExecuteCheckError(cmdstr);
         }
 
