@@ -136,26 +136,26 @@ namespace Selbera.Comm.Devices
             bool f(string[] returnValue, out PressureControllerData_AllData result)
             {
                 string[] values = returnValue[0].Split(';');
-                for (int i = 0; i < values.Length; i++) { double.TryParse(values[i], out double v); }
+                for (int i = 0; i < values.Length; i++) { double.TryParse(values[i], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out double v); }
                 // Only the exact text "Lo" gives 0; any other text in field 21 gives 1.
                 var vacuum = values[21].Equals("Lo") ? 0.0 : 1.0;
                 // Field 22 maps "Low" to 0 and "Hi" to 1, passes a number through as it is, and
                 // gives NaN for any other text.
                 var atmos = values[22].Equals("Low") ? 0.0 : values[22].Equals("Hi") ? 1.0 :
-                    double.TryParse(values[22], out double tember) ? tember : double.NaN;
+                    double.TryParse(values[22], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out double tember) ? tember : double.NaN;
                 // Fields 11, 12 and 18 to 20 are not used. Fields 1 to 17 and 23 to 24 go through
                 // double.Parse, so text that is not a number throws instead of returning false.
                 result = new PressureControllerData_AllData(
                     values[0],
-                    new Pressure(double.Parse(values[1]), Selbera.Domain.Mechanics.PressureUnit.FromString(values[2])),
-                    new Pressure(double.Parse(values[3]), Selbera.Domain.Mechanics.PressureUnit.FromString(values[4])),
-                    new Pressure(double.Parse(values[5]), Selbera.Domain.Mechanics.PressureUnit.FromString(values[6])),
-                    new Pressure(double.Parse(values[7]), Selbera.Domain.Mechanics.PressureUnit.FromString(values[8])),
-                    new Pressure(double.Parse(values[9]), Selbera.Domain.Mechanics.PressureUnit.FromString(values[10])),
+                    new Pressure(double.Parse(values[1], System.Globalization.CultureInfo.InvariantCulture), Selbera.Domain.Mechanics.PressureUnit.FromString(values[2])),
+                    new Pressure(double.Parse(values[3], System.Globalization.CultureInfo.InvariantCulture), Selbera.Domain.Mechanics.PressureUnit.FromString(values[4])),
+                    new Pressure(double.Parse(values[5], System.Globalization.CultureInfo.InvariantCulture), Selbera.Domain.Mechanics.PressureUnit.FromString(values[6])),
+                    new Pressure(double.Parse(values[7], System.Globalization.CultureInfo.InvariantCulture), Selbera.Domain.Mechanics.PressureUnit.FromString(values[8])),
+                    new Pressure(double.Parse(values[9], System.Globalization.CultureInfo.InvariantCulture), Selbera.Domain.Mechanics.PressureUnit.FromString(values[10])),
                     values[13],
-                    new Pressure(double.Parse(values[14]), Selbera.Domain.Mechanics.PressureUnit.FromString(values[15])),
-                    new Pressure(double.Parse(values[16]), Selbera.Domain.Mechanics.PressureUnit.FromString(values[17])), vacuum,
-                    atmos, new Pressure(double.Parse(values[23]), Selbera.Domain.Mechanics.PressureUnit.FromString(values[24])),
+                    new Pressure(double.Parse(values[14], System.Globalization.CultureInfo.InvariantCulture), Selbera.Domain.Mechanics.PressureUnit.FromString(values[15])),
+                    new Pressure(double.Parse(values[16], System.Globalization.CultureInfo.InvariantCulture), Selbera.Domain.Mechanics.PressureUnit.FromString(values[17])), vacuum,
+                    atmos, new Pressure(double.Parse(values[23], System.Globalization.CultureInfo.InvariantCulture), Selbera.Domain.Mechanics.PressureUnit.FromString(values[24])),
                     values[25].Equals("0") ? false : true, PressureUnit.psi, 0.000001, 0, 20,0);
                 return true;
             };
