@@ -527,8 +527,8 @@ namespace Selbera.Comm.Devices
         {
             const string cmd0 = "DIAGnostic:HOST? MfrDate";
             // The reply is a number that DividBy1000 scales by 1/1000 before converting it to a
-            // DateTime. double.Parse uses the current culture.
-            return OnExecute(s => DataConverter.DividBy1000(double.Parse(s[0])).ToDateTime(), cmd0);
+            // DateTime. double.Parse uses the invariant culture.
+            return OnExecute(s => DataConverter.DividBy1000(double.Parse(s[0], System.Globalization.CultureInfo.InvariantCulture)).ToDateTime(), cmd0);
         }
 
         public iResponse<TimeInfo> GetSystemCalbrationTimeInfo()
