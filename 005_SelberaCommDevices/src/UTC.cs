@@ -287,8 +287,8 @@ namespace Selbera.Comm.Devices
         public iResponse SetTCEXTProfile(TCSensorTypeList sensorName, CJCType cjcType, double correctedValue)
         {
             // The sensor name is sent quoted, using its enum description rather than its
-            // identifier. correctedValue is formatted with the current culture.
-            string cmd = string.Format("SENSe:ELECtricity:TCCHannel:EXT \"{0}\",{1},{2}", sensorName.GetEnumDescription(), cjcType.ToString(), correctedValue);
+            // identifier. correctedValue is formatted with the invariant culture.
+            string cmd = string.Format(System.Globalization.CultureInfo.InvariantCulture, "SENSe:ELECtricity:TCCHannel:EXT \"{0}\",{1},{2}", sensorName.GetEnumDescription(), cjcType.ToString(), correctedValue);
             return this.OnExecuteCheckError(cmd);
         }
 
@@ -331,7 +331,7 @@ namespace Selbera.Comm.Devices
                 string[] arr = returnValue[0].Split(',');
                 if (arr.Length >= 7)
                 {
-                    result = Convert.ToDouble(arr[3]);
+                    result = Convert.ToDouble(arr[3], System.Globalization.CultureInfo.InvariantCulture);
                     return true;
                 }
                 else
@@ -427,9 +427,9 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public iResponse SetControllerManualControl(double lowerTem, double upperTem, double middleTem, double fanOutputValue, double fanOpenValue)
         {
-            // The doubles are formatted with the current culture. A culture that uses a decimal
-            // comma would break the comma-separated argument list.
-            string cmd = string.Format("SENSe:CONTrol:STATus:MANual {0},{1},{2},{3},{4}", lowerTem, upperTem, middleTem, fanOutputValue, fanOpenValue);
+            // The doubles are formatted with the invariant culture, so a decimal comma never
+            // breaks the comma-separated argument list.
+            string cmd = string.Format(System.Globalization.CultureInfo.InvariantCulture, "SENSe:CONTrol:STATus:MANual {0},{1},{2},{3},{4}", lowerTem, upperTem, middleTem, fanOutputValue, fanOpenValue);
             return this.OnExecuteCheckError(cmd);
         }
 
