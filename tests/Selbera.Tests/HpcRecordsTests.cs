@@ -42,6 +42,7 @@ namespace Selbera.Tests
             Assert.True(idn.IsCorrect);
             Assert.StartsWith("P27b,", idn.Result);
             Assert.Contains("HPC0042", idn.Result);
+            Assert.Equal("HPC0042", _hpc.GetP27SerialNumber().Result);
         }
 
         [Fact]
