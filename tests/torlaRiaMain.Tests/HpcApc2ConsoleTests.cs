@@ -462,6 +462,8 @@ namespace torlaRiaMain.Tests
                 WindowHelpers.Answer(() => lantafen.Click("btnDelete_Click"), "Yes", "OK");
                 Assert.Empty(daq.Items);
                 Assert.Equal(0, scanner.GetDAQFilesCount().Result);
+                // A record no longer on the scanner is not reported as saved.
+                Assert.False(((iLANTAFEN)lantafen.Instrument).SaveDAQFile(item, lantafen.File("gone.csv")));
             }
         }
     }
