@@ -127,6 +127,10 @@ namespace torlaRiaMain.Tests
             list.Items[0].Selected = true;
             WindowHelpers.Pump(() => _dpc2.Find<PictureBox>("picBoxSnap").Image != null, 15000);
             Assert.Equal(1, _dpc2.Find<PictureBox>("picBoxSnap").Image.Width);
+            // A cleared selection loads nothing, so the list stays usable.
+            WindowHelpers.Pump(() => list.Enabled, 15000);
+            list.SelectedItems.Clear();
+            Assert.True(list.Enabled);
 
             Assert.True(Instrument.DeleteFileByGuid(((SnapShotFileInfo)list.Items[0].Tag).Guid, DataManagerType.SnapShotDataManager));
             Assert.True(Instrument.DeleteAllFiles(DataManagerType.SnapShotDataManager));
@@ -181,6 +185,24 @@ namespace torlaRiaMain.Tests
             Assert.Equal(2, Instrument.GetAllTaskCount());
             Assert.True(Instrument.DeleteTaskAll());
             Assert.Equal(0, Instrument.GetAllTaskCount());
+        }
+
+        /// <summary>Delete all from the console with the folder tree reloaded and no folder selected.</summary>
+        [Fact]
+        public void AllTasksAreDeletedWithNoFolderSelected()
+        {
+            _dpc2.Window.TaskQueryCommon = new TaskQueryCommon(InstrumentCategorys.dicDPC2Instruments);
+            _dpc2.Window.TaskQueryCommon.ConditionList[0] = "1";
+            ClickTab(_dpc2, "tabDataLogger");
+            ClickTab(_dpc2, "tabTask");
+            _dpc2.Call("RefreshTaskDirectory");
+            TreeView tree = _dpc2.Find<TreeView>("tvTaskFolders");
+            WindowHelpers.Pump(() => tree.Nodes.Count == 1 && tree.Enabled, 15000);
+            Assert.Null(tree.SelectedNode);
+
+            WindowHelpers.Answer(() => _dpc2.Click("btnDeleteAllTask_Click"), "Yes");
+            Assert.Equal(0, Instrument.GetAllTaskCount());
+            Assert.True(_dpc2.Find<ListView>("lstTaskList").Enabled);
         }
 
         /// <summary>The exports (in the program's folder, where the templates are): leak test, PSV test, snapshot and
@@ -349,9 +371,12 @@ namespace torlaRiaMain.Tests
         {
             Instrument.DeviceInstance.Policy.RequestTimeOut = 300;
             LeakTestFileInfo leak = Instrument.GetLeakTestInfos(0, 1)[0];
+            SnapShotFileInfo snapshot = Instrument.GetSnapShotInfos(0, 1)[0];
             Assert.True(Instrument.DeleteAllFiles(DataManagerType.LeakageTestDataManager));
+            Assert.True(Instrument.DeleteAllFiles(DataManagerType.SnapShotDataManager));
 
             Assert.Empty(_dpc2.Window.DivideObtainData<LeakTestStruct>(leak, 1024).LeakTestDatas);
+            Assert.Null(_dpc2.Window.DivideObtainData<SnapShotStruct>(snapshot, 1024).SnapShotImage);
             Assert.Null(Instrument.GetLeakTestStruct(leak).LeakTestDatas);
             Assert.False(Instrument.DeleteFileByGuid(leak.Guid, DataManagerType.LeakageTestDataManager));
         }
