@@ -205,6 +205,11 @@ namespace torlaRiaMain.Tests
                 ListView points = t.Shown("lstQTTestList", "lstQTTestDataList");
                 WindowHelpers.Call(t._console, "ExportQuickTestData", file("quick.xls"), t.Find<ListView>("lstQTTestList").Items[0].Tag, points.Tag);
                 Assert.Equal("-0.097", cell("quick.xls", "Certificate", 18, 3));
+                // A quick test without readings (the view shows it with headers only) still gets its report.
+                QuickTestData noReadings = (QuickTestData)points.Tag;
+                noReadings.DataLists = null;
+                WindowHelpers.Call(t._console, "ExportQuickTestData", file("quick-empty.xls"), t.Find<ListView>("lstQTTestList").Items[0].Tag, noReadings);
+                Assert.Equal(t._instrument.SerialNumber, cell("quick-empty.xls", "BaseInfo", 2, 1));
 
                 t.Refresh("tabSnapShot", () => WindowHelpers.Call(t._console, "RefreshWorkSnap"), "lstSnapList");
                 WindowHelpers.Pump(() => t.Find<PictureBox>("picBoxSnap").Image != null, 15000);
