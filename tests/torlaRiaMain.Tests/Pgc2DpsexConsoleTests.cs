@@ -256,6 +256,13 @@ namespace torlaRiaMain.Tests
             WindowHelpers.Call(_console, "Timer1_Elapsed", null, null);
             Assert.False(_console.IsOnline);
             Assert.False(_dps.IsExist());
+
+            // Refresh all with the module gone leaves the console usable: panels enabled, cursor back.
+            WindowHelpers.Call(_console, "RefreshUI", new object[] { null });
+            WindowHelpers.Field<System.Timers.Timer>(_console, "timer1").Stop();
+            Assert.True(WindowHelpers.Field<Panel>(_console, "pnlInfo").Enabled);
+            Assert.True(WindowHelpers.Field<Control>(_console, "tabLogging").Enabled);
+            Assert.Equal(Cursors.Arrow, _console.Cursor);
         }
     }
 }
