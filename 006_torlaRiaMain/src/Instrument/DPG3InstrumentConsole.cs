@@ -235,7 +235,7 @@ namespace torlaRia.Main.Instrument
         {
             // Closing is refused while a refresh or save thread is still running, so that thread
             // never Invokes into a disposed form. The user has to close again once it finishes.
-            if (thrRefresh != null && thrRefresh.ThreadState == System.Threading.ThreadState.Running)
+            if (thrRefresh != null && thrRefresh.IsAlive)
             {
                 e.Cancel = true;
                 return;
@@ -581,8 +581,8 @@ namespace torlaRia.Main.Instrument
         /// <summary>
         /// This runs on a worker thread. The UI is disabled and the timer stopped first, then all
         /// device reads happen off the UI thread, then one Invoke fills every control and restarts
-        /// polling. If any read throws, the exception is only logged, and the panel stays disabled
-        /// with the wait cursor.
+        /// polling. If any read throws, the exception is logged, and the panel, the cursor and
+        /// polling are restored.
         /// </summary>
         private void RefreshUI(object param)
         {
@@ -649,8 +649,8 @@ namespace torlaRia.Main.Instrument
                     }
                     else
                     {
-                        // An empty unit list aborts the UI fill. The outer catch only logs it, so
-                        // the panel stays disabled.
+                        // An empty unit list aborts the UI fill. The outer catch logs it and
+                        // re-enables the panel.
                         throw new Exception();
                     }
                     #endregion
@@ -820,6 +820,21 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                try
+                {
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        pnlInfo.Enabled = true;
+                        tabLogging.Enabled = true;
+                        this.Cursor = Cursors.Arrow;
+                        tsslPrompt.Text = iResource.GetString("Ready");
+                        timer1.Start();
+                    }));
+                }
+                catch (Exception ex2)
+                {
+                    LogWrapper.Exception(ex2);
+                }
             }
         }
 
@@ -827,14 +842,14 @@ namespace torlaRia.Main.Instrument
         {
             try
             {
-                // These control writes run on the worker thread before any Invoke. All device
-                // writes then run inside one UI-thread Invoke under lockobj.
-                this.Cursor = Cursors.WaitCursor;
-                timer1.Stop();
-                pnlInfo.Enabled = false;
-                tabLogging.Enabled = false;
+                // The controls are changed on the UI thread. All device writes then run inside
+                // one UI-thread Invoke under lockobj.
                 this.Invoke(new MethodInvoker(() =>
                 {
+                    this.Cursor = Cursors.WaitCursor;
+                    timer1.Stop();
+                    pnlInfo.Enabled = false;
+                    tabLogging.Enabled = false;
                     tsslPrompt.Text = iResource.GetString("Message_SavingSettings");//正在保存配置...
                 }));
 
