@@ -498,9 +498,8 @@ namespace torlaRia.Main.Instrument
                 BackLightStruct backInfo = instrument.GetBackLightingInfo();
                 this.Invoke(new MethodInvoker(() =>
                     {
-                        // An empty unit list throws inside the Invoke. The outer catch logs it,
-                        // but the panels stay disabled, the cursor stays busy and the timer is not
-                        // restarted until a later refresh succeeds.
+                        // An empty unit list throws inside the Invoke. The outer catch logs it and
+                        // re-enables the panels, the cursor and the timer.
                         if (units.Count > 0)
                         {
                             cbxPressureUnit.Items.Clear();
@@ -604,7 +603,6 @@ namespace torlaRia.Main.Instrument
                         btnDataLogging.Enabled = true;
                         this.Cursor = Cursors.Arrow;
                         tsslPrompt.Text = iResource.GetString("Ready");
-                        // Live polling starts only after a complete successful read.
                         timer1.Start();
                     })
                     );
@@ -612,6 +610,21 @@ namespace torlaRia.Main.Instrument
             catch(Exception exe)
             {
                 LogWrapper.Exception(exe);
+                try
+                {
+                    this.Invoke(new MethodInvoker(() =>
+                    {
+                        pnlInfo.Enabled = true;
+                        tabLogging.Enabled = true;
+                        this.Cursor = Cursors.Arrow;
+                        tsslPrompt.Text = iResource.GetString("Ready");
+                        timer1.Start();
+                    }));
+                }
+                catch (Exception ex2)
+                {
+                    LogWrapper.Exception(ex2);
+                }
             }
         }
         /// <summary>
