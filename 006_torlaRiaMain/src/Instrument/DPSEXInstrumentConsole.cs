@@ -546,18 +546,25 @@ namespace torlaRia.Main.Instrument {
         /// </summary>
         private void SaveConfigs(object param) {
             try {
+                string unitText = null, temperUnitText = null;
+                bool digit7 = false, digit6 = false, digit5 = false;
                 this.Invoke(new MethodInvoker(() => {
                     tsslPrompt.Text = iResource.GetString("Message_SavingSettings");
+                    unitText = cbxPressureUnit.Text;
+                    digit7 = rbtnDigit7.Checked;
+                    digit6 = rbtnDigit6.Checked;
+                    digit5 = rbtnDigit5.Checked;
+                    temperUnitText = cbxTemperatureUnit.Text;
                 }));
                 lock (lockobj) {
-                    var flag = instrument.SetCurrentUnit(cbxPressureUnit.Text);
-                    if (rbtnDigit7.Checked)
+                    var flag = instrument.SetCurrentUnit(unitText);
+                    if (digit7)
                         Resolution = 7;
-                    if (rbtnDigit6.Checked)
+                    if (digit6)
                         Resolution = 6;
-                    if (rbtnDigit5.Checked)
+                    if (digit5)
                         Resolution = 5;
-                    TemperUnit = cbxTemperatureUnit.Text;
+                    TemperUnit = temperUnitText;
                     // Resolution and temperature unit persist only in the profile; the device
                     // receives just the pressure unit.
                     iProfile.SetValue("DPSEXSetting", "Resolution", Resolution.ToString(), GlobalParameters.ProfileFilePath);
