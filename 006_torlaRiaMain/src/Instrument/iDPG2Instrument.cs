@@ -120,10 +120,10 @@ namespace torlaRia.Main.Instrument
             }
             try
             {
-                tabDataLogger.Enabled = false;
-                tabLogging.Enabled = false;
                 if (lstLoggerInfo != null && lstLoggerInfo.SelectedItems != null && lstLoggerInfo.SelectedItems.Count > 0)
                 {
+                    tabDataLogger.Enabled = false;
+                    tabLogging.Enabled = false;
                     SaveFileDialog saveDlg = new SaveFileDialog();
                     string directoryPath = iProfile.GetValue("Globalization", "DefaultDirectory", GlobalParameters.ProfileFilePath);
                     if (Directory.Exists(directoryPath))
@@ -953,7 +953,7 @@ namespace torlaRia.Main.Instrument
                 // name, so each model and language needs its own DataLogging.xls.
                 string templateFileName = string.Format("{0}\\{1}\\Templates\\{2}\\DataLogging.xls",
                     System.Windows.Forms.Application.StartupPath, culture, InstrumentInstance.GetType().Name);
-                List<ReplaceListViewItem> logger = listviewItems;
+                List<ReplaceListViewItem> logger = new List<ReplaceListViewItem>(listviewItems);
                 AsposeHelper helper = new AsposeHelper(templateFileName);
                 List<CellValue> cellValues = new List<CellValue>();
                 string punit = PRESUnit.Items[InstrumentInstance.UnitIndex].Name;
