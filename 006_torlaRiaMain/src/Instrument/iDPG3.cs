@@ -324,8 +324,8 @@ namespace torlaRia.Main.Instrument
                 if (!return_result_3.IsCorrect)
                 {
                     LogWrapper.Exception(new Exception(return_result_3.GetContent()));
+                    return string.Empty;
                 }
-                // The unit's Symbol is read even after a failed call.
                 return return_result_3.Result.Symbol;
             }
         }
@@ -670,6 +670,7 @@ namespace torlaRia.Main.Instrument
                 if (!return_result_3.IsCorrect)
                 {
                     LogWrapper.Exception(new Exception(return_result_3.GetContent()));
+                    return string.Empty;
                 }
                 return return_result_3.Result.Symbol;
             }
@@ -772,7 +773,8 @@ namespace torlaRia.Main.Instrument
                     return false;
                 });
                 // The custom unit is added only when it is asked for and not yet in the device's
-                // list. In every other case the method reports success without writing anything.
+                // list. A failed write reports false; every other case reports success without
+                // writing anything.
                 if (custom_units.Count == 0 && isCustom)
                 {
                     List<string> lstIDS = new List<string>();
@@ -789,9 +791,8 @@ namespace torlaRia.Main.Instrument
                     {
                         return return_result_1.IsCorrect;
                     }
-                    // When the write fails, the error is logged and execution falls through to the
-                    // final return, which still reports true.
                     LogWrapper.Exception(new Exception(return_result_1.GetContent()));
+                    return false;
                 }
                 return true;
             }
