@@ -330,7 +330,7 @@ namespace torlaRia.Main.Instrument
                                 double result;
                                 if (isTwow)
                                 {
-                                    dis_down = Math.Round(-temp_up * t.TempCoefficient - (ind_down - std_down), re2);
+                                    dis_down = Math.Round(-temp_down * t.TempCoefficient - (ind_down - std_down), re2);
                                     // The stroke with the larger magnitude is reported, and its
                                     // sign is kept.
                                     result = Math.Abs(dis_up) >= Math.Abs(dis_down) ? dis_up : dis_down;
