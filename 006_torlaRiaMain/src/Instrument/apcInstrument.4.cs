@@ -349,16 +349,16 @@ namespace torlaRia.Main.Instrument
                         dataTableAsFound.Rows.Add(new object[] { tripPoint.ToString(string.Format("F{0}", sigDigits)), stdValueI.ToString(string.Format("F{0}", sigDigits)),stdValueII.ToString(string.Format("F{0}", sigDigits)) });
 
                     }
-                    // This is the mean trip value over t.Cycles minus the set point. Readings of
-                    // 10.1, 10.2 and 10.0 with a set point of 10 give a mean of 10.1 and an error
-                    // of 0.10.
-                    MaxEA = Math.Round(MaxEA / t.Cycles - t.STSetpoint, sigDigits);
+                    // This is the mean trip value over t.AsFoundCycles minus the set point. Readings
+                    // of 10.1, 10.2 and 10.0 with a set point of 10 give a mean of 10.1 and an
+                    // error of 0.10.
+                    MaxEA = Math.Round(MaxEA / t.AsFoundCycles - t.STSetpoint, sigDigits);
                     ValueListA.Sort(new Comparison<double>(CompareTo));
                     // This is the spread of the trip values between the lowest and the highest, so
                     // 10.0 to 10.2 gives 0.20. No cycles means an empty list, which throws into
                     // the catch.
                     MaxHyA = Math.Round(ValueListA[ValueListA.Count - 1] - ValueListA[0], sigDigits);
-                    BandEDA /= t.Cycles;
+                    BandEDA /= t.AsFoundCycles;
                     BandEDA = Math.Round(BandEDA, sigDigits);
                     // The mean deadband is checked against the band from InputingLow to
                     // InputingHigh. Inside the band the divergence is 0. Outside it, the
@@ -416,12 +416,12 @@ namespace torlaRia.Main.Instrument
 
                         dataTableAsLeft.Rows.Add(new object[] { tripPoint.ToString(string.Format("F{0}", sigDigits)), stdValueI.ToString(string.Format("F{0}", sigDigits)),stdValueII.ToString(string.Format("F{0}", sigDigits)) });
                     }
-                    // The as-left error is computed like the as-found one and is also divided by
-                    // t.Cycles.
-                    MaxELeft = Math.Round(MaxELeft / t.Cycles - t.STSetpoint, sigDigits);
+                    // The as-left error is computed like the as-found one, divided by
+                    // t.AsLeftCycles.
+                    MaxELeft = Math.Round(MaxELeft / t.AsLeftCycles - t.STSetpoint, sigDigits);
                     ValueList.Sort(new Comparison<double>(CompareTo));
                     MaxHyLeft = Math.Round(ValueList[ValueList.Count - 1] - ValueList[0], sigDigits);
-                    BandED /= t.Cycles;
+                    BandED /= t.AsLeftCycles;
                     BandED = Math.Round(BandED, sigDigits);
 
                     if (BandED > t.InputingLow && BandED < t.InputingHigh)
