@@ -413,14 +413,14 @@ namespace torlaRia.Main.Instrument.Tasking.iAPC
                         String[] downStr = strs[23 + i*2].Split(',');
                         for (int j = 0; j < task.CalPoints; j++)
                         {
-                            // Readings use the current culture, and unreadable ones become NaN so
+                            // Readings use ci as well, and unreadable ones become NaN so
                             // they are skipped in errors and maxima.
-                            if (!double.TryParse(upStr[j], out task.aUpData[i, j]))
+                            if (!double.TryParse(upStr[j], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out task.aUpData[i, j]))
                             {
                                 task.aUpData[i, j] = double.NaN;
                             }
 
-                            if (!double.TryParse(downStr[j], out task.aDownData[i, j]))
+                            if (!double.TryParse(downStr[j], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out task.aDownData[i, j]))
                             {
                                 task.aDownData[i, j] = double.NaN;
                             }
