@@ -192,7 +192,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // = 2 gives (30 - 20) / 10 = 1, so remain = 10. Otherwise the modulo fallback
                 // decides, and the check below skips the cycle unless it gives 1 to
                 // processPointCount.
-                int remain = ((ResultProcessPointList.ResultPoints.Count - (i * processPointCount)) / processPointCount) > 0 ? processPointCount : ((repeat + 1) - (i * processPointCount)) % processPointCount;
+                int remain = ((ResultProcessPointList.ResultPoints.Count - (i * processPointCount)) / processPointCount) > 0 ? processPointCount : (ResultProcessPointList.ResultPoints.Count - (i * processPointCount)) % processPointCount;
 
                 // The group key "Cycle{n}" must match the key used to look the group up for each
                 // row. A mismatch gives a null group and the row shows ungrouped.
@@ -202,10 +202,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 {
                     string[] items = null;
                     int nIndex = 0;
-                    // The end bound holds back one block for every later cycle. With 30 points,
-                    // repeat = 3 and 10 per cycle, i = 0 reads indices 0 to 9 and i = 1 reads 10
-                    // to 19. Changing it shifts every point into a different cycle group.
-                    for (int nIndexCount = (i * processPointCount); nIndexCount < ResultProcessPointList.ResultPoints.Count - ((repeat - i - 1) * processPointCount); nIndexCount++)
+                    // The end bound is the end of this cycle's remain points. With 10 per cycle,
+                    // i = 0 reads indices 0 to 9 and i = 1 reads 10 to 19; with 25 points, i = 2
+                    // reads 20 to 24.
+                    for (int nIndexCount = (i * processPointCount); nIndexCount < (i * processPointCount) + remain; nIndexCount++)
                     {
                         Selbera.Comm.Devices.APC2.Task.Serialization.Base.DITResultProcessPoint ResultProcessPoint = ResultProcessPointList.ResultPoints[nIndexCount];
                         Selbera.Comm.Devices.APC2.Data.ApplicationData.ErrorResult errorResult = Selbera.Comm.Devices.APC2.Data.ApplicationData.TErrorCalculation.GetErrorResult(ResultProcessPoint, taskInfoHeader.Instrument);
@@ -268,7 +268,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 // Same cycle split as the other data setters. A cycle that gives no row count in
                 // range keeps its group header but gets no rows.
-                int remain = ((ResultProcessPointList.ResultPoints.Count - (i * processPointCount)) / processPointCount) > 0 ? processPointCount : ((repeat + 1) - (i * processPointCount)) % processPointCount;
+                int remain = ((ResultProcessPointList.ResultPoints.Count - (i * processPointCount)) / processPointCount) > 0 ? processPointCount : (ResultProcessPointList.ResultPoints.Count - (i * processPointCount)) % processPointCount;
 
                 this.lstTaskDataResult.Groups.Add(String.Format("Cycle{0}", i + 1), String.Format("{0} {1}", iResource.GetString("GICycle"), i + 1));
 
@@ -277,7 +277,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     string[] items = null;
                     int nIndex = 0;
                     int nIndexSize = 0;
-                    for (int nIndexCount = (i * processPointCount); nIndexCount < ResultProcessPointList.ResultPoints.Count - ((repeat - i - 1) * processPointCount); nIndexCount++)
+                    for (int nIndexCount = (i * processPointCount); nIndexCount < (i * processPointCount) + remain; nIndexCount++)
                     {
                         Selbera.Comm.Devices.APC2.Task.Serialization.Base.DITResultProcessPoint ResultProcessPoint = ResultProcessPointList.ResultPoints[nIndexCount];
                         Selbera.Comm.Devices.APC2.Data.ApplicationData.ErrorResult errorResult = Selbera.Comm.Devices.APC2.Data.ApplicationData.TErrorCalculation.GetErrorResult(ResultProcessPoint, taskInfoHeader.Instrument);
@@ -339,7 +339,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
             for (int i = 0; i < repeat; i++)
             {
-                int remain = ((ResultProcessPointList.ResultPoints.Count - (i * processPointCount)) / processPointCount) > 0 ? processPointCount : ((repeat + 1) - (i * processPointCount)) % processPointCount;
+                int remain = ((ResultProcessPointList.ResultPoints.Count - (i * processPointCount)) / processPointCount) > 0 ? processPointCount : (ResultProcessPointList.ResultPoints.Count - (i * processPointCount)) % processPointCount;
 
                 this.lstTaskDataResult.Groups.Add(String.Format("Cycle{0}", i + 1), String.Format("{0} {1}", iResource.GetString("GICycle"), i + 1));
 
@@ -348,7 +348,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     string[] items = null;
                     int nIndex = 0;
                     int nIndexSize = 0;
-                    for (int nIndexCount = (i * processPointCount); nIndexCount < ResultProcessPointList.ResultPoints.Count - ((repeat - i - 1) * processPointCount); nIndexCount++)
+                    for (int nIndexCount = (i * processPointCount); nIndexCount < (i * processPointCount) + remain; nIndexCount++)
                     {
                         Selbera.Comm.Devices.APC2.Task.Serialization.Base.DITResultProcessPoint ResultProcessPoint = ResultProcessPointList.ResultPoints[nIndexCount];
                         Selbera.Comm.Devices.APC2.Data.ApplicationData.ErrorResult errorResult = Selbera.Comm.Devices.APC2.Data.ApplicationData.TErrorCalculation.GetErrorResult(ResultProcessPoint, taskInfoHeader.Instrument);
@@ -399,7 +399,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
             for (int i = 0; i < repeat; i++)
             {
-                int remain = ((ResultProcessPointList.ResultPoints.Count - (i * processPointCount)) / processPointCount) > 0 ? processPointCount : ((repeat + 1) - (i * processPointCount)) % processPointCount;
+                int remain = ((ResultProcessPointList.ResultPoints.Count - (i * processPointCount)) / processPointCount) > 0 ? processPointCount : (ResultProcessPointList.ResultPoints.Count - (i * processPointCount)) % processPointCount;
 
                 this.lstTaskDataResult.Groups.Add(String.Format("Cycle{0}", i + 1), String.Format("{0} {1}", iResource.GetString("GICycle"), i + 1));
 
@@ -407,7 +407,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 {
                     string[] items = null;
                     int nIndex = 0;
-                    for (int nIndexCount = (i * processPointCount); nIndexCount < ResultProcessPointList.ResultPoints.Count - ((repeat - i - 1) * processPointCount); nIndexCount++)
+                    for (int nIndexCount = (i * processPointCount); nIndexCount < (i * processPointCount) + remain; nIndexCount++)
                     {
                         Selbera.Comm.Devices.APC2.Task.Serialization.Base.DITResultProcessPoint ResultProcessPoint = ResultProcessPointList.ResultPoints[nIndexCount];
                         Selbera.Comm.Devices.APC2.Data.ApplicationData.TValue tappedChanges = Selbera.Comm.Devices.APC2.Data.ApplicationData.TErrorCalculation.GetTappedDisplacement(ResultProcessPoint);
@@ -451,16 +451,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 // nCount is read once, so the cycle split uses the point count from when this
                 // method started.
-                int remain = ((nCount - (i * processPointCount)) / processPointCount) > 0 ? processPointCount : ((repeat + 1) - (i * processPointCount)) % processPointCount;
+                int remain = ((nCount - (i * processPointCount)) / processPointCount) > 0 ? processPointCount : (nCount - (i * processPointCount)) % processPointCount;
 
                 this.lstTaskDataResult.Groups.Add(String.Format("Cycle{0}", i + 1), String.Format("{0} {1}", iResource.GetString("GICycle"), i + 1));
                 if (remain >= 1 && remain <= processPointCount)
                 {
                     string[] items = null;
                     int nIndex = 0;
-                    // The same reservation of one block per later cycle as in the other data
-                    // setters keeps each cycle to its own slice of points.
-                    for (int nIndexCount = (i * processPointCount); nIndexCount < nCount - ((repeat - i - 1) * processPointCount); nIndexCount++)
+                    // As in the other data setters, each cycle reads only its own slice of
+                    // points.
+                    for (int nIndexCount = (i * processPointCount); nIndexCount < (i * processPointCount) + remain; nIndexCount++)
                     {
                         Selbera.Comm.Devices.APC2.Task.Serialization.Base.DITResultProcessPoint ResultProcessPoint = ResultProcessPointList.ResultPoints[nIndexCount];
                         Selbera.Comm.Devices.APC2.Data.ApplicationData.ErrorResult errorResult = Selbera.Comm.Devices.APC2.Data.ApplicationData.TErrorCalculation.GetErrorResult(ResultProcessPoint, taskInfoHeader.Instrument);
