@@ -127,13 +127,13 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 			ErrorResult maxOpenError = null;
 			// Rows are cycles and columns are contacts. This layout matches the display loop,
 			// which reads [repeatIndex, contact].
-			arrClosedResultPoint = new string[cycles, resultContactPoints.Count];
-			arrOpenResultPoint = new string[cycles, resultContactPoints.Count];
+			arrClosedResultPoint = new string[cycles, Math.Max(2, resultContactPoints.Count)];
+			arrOpenResultPoint = new string[cycles, Math.Max(2, resultContactPoints.Count)];
  
 
-			arrCloseError = new string[resultContactPoints.Count];
-			arrOpenError = new string[resultContactPoints.Count];
-			arrAbsoluteError = new string[resultContactPoints.Count];
+			arrCloseError = new string[Math.Max(2, resultContactPoints.Count)];
+			arrOpenError = new string[Math.Max(2, resultContactPoints.Count)];
+			arrAbsoluteError = new string[Math.Max(2, resultContactPoints.Count)];
  
 
 			// 3. Enter required information
@@ -199,8 +199,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 				// 4.1. Circulation cycle
 				string[] subItems = new []{string.Empty, string.Format("{0}",repeatIndex + 1), arrClosedResultPoint[repeatIndex,0], arrOpenResultPoint[repeatIndex,0],
 										arrClosedResultPoint[repeatIndex,1],arrOpenResultPoint[repeatIndex,1] };
-				// Only the first two contact point lists (columns 0 and 1) are shown. Fewer than
-				// two lists makes arrClosedResultPoint[repeatIndex,1] throw.
+				// Only the first two contact point lists (columns 0 and 1) are shown. The arrays
+				// hold at least two columns, so a missing second list shows empty cells.
 				ListViewItem viewItem = new ListViewItem(subItems, lstTaskDataContact.Groups[DEFAULT_STRING]);
 				lstTaskDataContact.Items.Add(viewItem);
 			}
