@@ -386,6 +386,39 @@ namespace torlaRiaMain.Tests
             }
         }
 
+        /// <summary>A result of two repeats stopped in the second cycle (3 points a cycle, 4 taken): each cycle shows its
+        /// own points.</summary>
+        [Fact]
+        public void AStoppedResultShowsThePointsOfEachCycle()
+        {
+            DIPressureDialGauge gauge = DialGauge();
+            DITDialGaugeProcessTestSettings setting = new DITDialGaugeProcessTestSettings() { Repeats = 2, ProcessMode = DIStroke.Increase };
+            setting.TestPointList.AddRange(new[] { 0.0, 50.0, 100.0 }.Select(v => new DITPoint() { SetValue = v }));
+            Func<double, double, DITResultProcessPoint> point = (set, output) =>
+            {
+                DITResultProcessPoint p = Point(set, ProcessDirection.UP, 0, output, output);
+                p.InputProcessValue = new[] { set };
+                p.OutputProcessValue = new[] { output };
+                return p;
+            };
+            ResultInfo result = new ResultInfo()
+            {
+                Result = new DITResultInfo()
+                {
+                    TestInfo = new DITTestInfo() { ProcessSetting = setting },
+                    ResultData = new DITResultData() { ProcessPointList = new DITResultProcessPointList() { ResultPoints = new List<DITResultProcessPoint>() {
+                        point(0, 0.1), point(50, 50.2), point(100, 100.3), point(0, 0.4) } } },
+                },
+            };
+            using (apcaInstrument console = new apcaInstrument())
+            {
+                ListView data = WindowHelpers.Field<ListView>(console, "lstTaskDataResult");
+                WindowHelpers.Call(console, "SetTypicalGeneralData", new TaskInfoHeader() { Instrument = gauge }, result);
+                Assert.Equal(new[] { "Cycle1", "Cycle1", "Cycle1", "Cycle2" }, data.Items.Cast<ListViewItem>().Select(i => i.Group.Name));
+                Assert.Equal(new[] { "100.3", "0.4" }, data.Items.Cast<ListViewItem>().Skip(2).Select(i => i.SubItems[3].Text));
+            }
+        }
+
         [Fact]
         public void HpcTasksResultsAndLoggerRecordsAreShownAndDeleted()
         {
