@@ -602,15 +602,19 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 List<string> s = new List<string>();
                 // The loop runs up to the first row's sub-item count. An out-of-range read is caught
-                // and adds an empty cell. Empty texts are skipped, so later values in that row shift
-                // left.
+                // and adds an empty cell. Empty texts are added as empty cells, so later values in
+                // that row keep their columns.
                 for (int i = columnIndex; i < colCount; i++)
                 {
                     try
                     {
-                        if (!string.IsNullOrEmpty(item.SubItems[i].Text))  //过滤掉空的
+                        if (!string.IsNullOrEmpty(item.SubItems[i].Text))
                         {
                             s.Add(item.SubItems[i].Text);
+                        }
+                        else
+                        {
+                            s.Add("");
                         }
 
                     }
