@@ -378,7 +378,7 @@ namespace torlaRiaMain.Tests
             Assert.Equal(new[] { "Curve 1", "Curve 2" }, curves.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
 
             curves.Items[0].Selected = true;
-            WindowHelpers.Pump(() => Find<PictureBox>("pictureBox1").Image != null && curves.Enabled, messages: false);
+            WindowHelpers.Pump(() => Find<PictureBox>("pictureBox1").Image != null && curves.Enabled);
             ListView samples = Find<ListView>("lstDataLoggerResult");
             Assert.Equal(new[] { "NO.", "Time(s)", "SetPoint(C)", "Temperature(C)" }, samples.Columns.Cast<ColumnHeader>().Take(4).Select(c => c.Text));
             Assert.Equal(51, samples.Items.Count);
