@@ -377,6 +377,8 @@ namespace torlaRiaMain.Tests
             ListView curves = Find<ListView>("lstDataLoggerHeader");
             Assert.Equal(new[] { "Curve 1", "Curve 2" }, curves.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
 
+            // An earlier read of curve 1 that failed left its cache folder without the files: it is read again.
+            Directory.CreateDirectory(T01DataLoggingCore.TemporaryDir + "\\" + new string(((TemControlDataLoggingInfo)curves.Items[0].Tag).Guid.Where(char.IsLetterOrDigit).ToArray()));
             curves.Items[0].Selected = true;
             WindowHelpers.Pump(() => Find<PictureBox>("pictureBox1").Image != null && curves.Enabled);
             ListView samples = Find<ListView>("lstDataLoggerResult");
