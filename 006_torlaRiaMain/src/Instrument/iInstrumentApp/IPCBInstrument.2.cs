@@ -21,6 +21,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
     {
         #region Declare
         /// <summary>
+        /// 最近一次加载任务数据是否出错
+        /// </summary>
+        private bool taskLoadFailed;
+
+        /// <summary>
         /// Both task controls stay disabled while the dialog and export run, and every exit path
         /// has to re-enable them, including the early return when the PDF check fails.
         /// </summary>
@@ -538,6 +543,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // RefreshTaskData acts only on level-1 nodes with a Tag. Other leaves export
                     // whatever the list and labels already hold.
                     RefreshTaskData(tn);
+                    if (taskLoadFailed)
+                    {
+                        continue;
+                    }
                     string culture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
                     string tempFileName = string.Format("{0}\\{1}\\Templates\\{2}\\Common.xls", Application.StartupPath, culture, instrument.GetType().Name); ;
                     IWorkbook workbook = null;
@@ -656,6 +665,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         private void RefreshTaskData(TreeNode node)
         {
             iPCB gauge = instrument as iPCB;
+            taskLoadFailed = false;
             if (refresh != null && node.Level == 1 && node.Tag != null)
             {
 
@@ -705,6 +715,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
                 catch (Exception ex)
                 {
+                    taskLoadFailed = true;
                     LogWrapper.Exception(ex);
                 }
             }
