@@ -29,6 +29,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 {
     public partial class UTCInstrument : Form
     {
+        /// <summary>
+        /// 最近一次加载任务数据是否出错
+        /// </summary>
+        private bool taskLoadFailed;
+
         private void btnTaskExport_Click(object sender, EventArgs e)
         {
             // The tree and task panel stay disabled while the dialog and export run, so the list
@@ -551,6 +556,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // Each leaf is loaded into lstTaskData and the labels first, because both
                     // export methods read from the form controls and not from the task itself.
                     RefreshTaskData(node);
+                    if (taskLoadFailed)
+                    {
+                        continue;
+                    }
                     string currCult = iProfile.GetValue("Langs",
                                              "Culture", GlobalParameters.ProfileFilePath);
                     // The culture and template are read again for every task, so each task uses
@@ -663,6 +672,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         private void RefreshTaskData(TreeNode node)
         {
             iUTC lantafen = this.instrument as iUTC;
+            taskLoadFailed = false;
             // Only level-1 nodes with a Tag are loaded. Other nodes leave the list and labels as
             // they were.
             if (this.refresh != null && node.Level == 1 && node.Tag != null)
@@ -709,7 +719,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 catch (Exception ex)
                 {
                     // Load errors are only logged, so a failed task leaves whatever
-                    // ClearResultData and the header left in the list.
+                    // ClearResultData and the header left in the list; Export all skips it.
+                    taskLoadFailed = true;
                     LogWrapper.Exception(ex);
                 }
             }
