@@ -482,7 +482,14 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             ATCTaskRefreshConfig o = param as ATCTaskRefreshConfig;
             iATC atc = instrument as iATC;
             List<DIResult> resultNames = new List<DIResult>();
-            resultNames = atc.GetQueryResults(o.ResultConditions);
+            try
+            {
+                resultNames = atc.GetQueryResults(o.ResultConditions);
+            }
+            catch (Exception ex)
+            {
+                LogWrapper.Exception(ex);
+            }
             if (resultNames.Count > 0)
             {
                 foreach (var item in resultNames)
@@ -753,11 +760,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
 
         /// <summary>
-        /// This runs on a worker thread but reads and changes tree nodes, the cursor and the panel
-        /// directly, without Invoke.
+        /// This runs on a worker thread and reads and changes tree nodes, the cursor and the panel
+        /// through Invoke.
         /// </summary>
         private void RefreshTasks(object sender)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<object>(RefreshTasks), sender);
+                return;
+            }
             if (tvTasks.SelectedNode.Nodes.Count > 0)
             {
                 this.tvTasks.AfterSelect -= this.tvTasks_AfterSelect;
