@@ -492,7 +492,14 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             List<DIResult> results = new List<DIResult>();
             // The query result replaces the empty list created above, so the loop below depends on
             // the device returning a list rather than null.
-            results = mydevice.GetQueryResults(config.ResultConditions);
+            try
+            {
+                results = mydevice.GetQueryResults(config.ResultConditions);
+            }
+            catch (Exception ex)
+            {
+                LogWrapper.Exception(ex);
+            }
 
             if (results.Count > 0)
             {
@@ -764,7 +771,12 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         //RTC新封装
         private void RefreshTasks(object sender)
         {
-            // This runs on the "RefreshTask" thread and touches tvTasks directly, without Invoke.
+            // This runs on the "RefreshTask" thread and touches tvTasks through Invoke.
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<object>(RefreshTasks), sender);
+                return;
+            }
             if (tvTasks.SelectedNode.Nodes.Count > 0)
             {
                 tvTasks.AfterSelect -= new TreeViewEventHandler(tvTasks_AfterSelect);
