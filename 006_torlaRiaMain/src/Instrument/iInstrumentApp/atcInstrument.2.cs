@@ -341,7 +341,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 workbook.SetSheetHidden(i, NPOI.SS.UserModel.SheetState.Hidden);
             }
-            // If neither flag is set, every sheet stays hidden and no active sheet is chosen.
+            // If neither flag is set, the Info sheet is shown.
             if (ProcessResultExist && ContactResultExist)
             {
                 // The index is checked because a template without the named sheet returns a
@@ -366,6 +366,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             else if (ProcessResultExist && !ContactResultExist)
             {
                 int index = workbook.GetSheetIndex(ATCExcelPara.SheetNmaeOnlyProcessResult);
+
+                if (index >= 0)
+                {
+                    workbook.SetSheetHidden(index, NPOI.SS.UserModel.SheetState.Visible);
+                    workbook.SetActiveSheet(index);
+                }
+            }
+            else
+            {
+                int index = workbook.GetSheetIndex(ATCExcelPara.SheetNameInfo);
 
                 if (index >= 0)
                 {
