@@ -370,8 +370,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 workbook.SetSheetHidden(i, SheetState.Hidden);
             }
-            // If neither kind of data exists, every sheet stays hidden and the workbook is written
-            // that way.
+            // If neither kind of data exists, the info sheet is shown.
             if (processHasData & contactHasData)
             {
                 // A missing sheet name gives a negative index, and that case is skipped rather
@@ -395,6 +394,15 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             else if (processHasData && !contactHasData)
             {
                 int sheetIndex = workbook.GetSheetIndex(ATCExcelPara.SheetNmaeOnlyProcessResult);
+                if (sheetIndex>=0)
+                {
+                    workbook.SetSheetHidden(sheetIndex, SheetState.Visible);
+                    workbook.SetActiveSheet(sheetIndex);
+                }
+            }
+            else
+            {
+                int sheetIndex = workbook.GetSheetIndex(ATCExcelPara.SheetNameInfo);
                 if (sheetIndex>=0)
                 {
                     workbook.SetSheetHidden(sheetIndex, SheetState.Visible);
