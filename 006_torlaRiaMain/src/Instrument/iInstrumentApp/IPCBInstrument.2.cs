@@ -367,8 +367,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
             }
             // Every sheet is hidden first, and then the one matching the data found is shown and
-            // made active. When neither process nor contact data was found, all sheets stay
-            // hidden.
+            // made active. When neither process nor contact data was found, the info sheet is
+            // shown.
             for (int i = 0; i < workbook.NumberOfSheets; i++)
             {
                 workbook.SetSheetHidden(i, SheetState.Hidden);
@@ -400,6 +400,15 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 {
                     workbook.SetSheetHidden(indexOnlyProcessResult, SheetState.Visible);
                     workbook.SetActiveSheet(indexOnlyProcessResult);
+                }
+            }
+            else
+            {
+                int indexInfo = workbook.GetSheetIndex(ATCExcelPara.SheetNameInfo);
+                if (indexInfo >= 0)
+                {
+                    workbook.SetSheetHidden(indexInfo, SheetState.Visible);
+                    workbook.SetActiveSheet(indexInfo);
                 }
             }
             return workbook;
