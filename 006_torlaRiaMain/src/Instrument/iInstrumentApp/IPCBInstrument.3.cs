@@ -50,7 +50,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             int errorexcelLen = 2;
             // The accumulator lists are created once, outside this loop, so values from every
             // point list build up across iterations. Each summary row therefore covers all lists
-            // handled up to that point.
+            // handled up to that point, except for repeatability, which is emptied for each list.
             for (int i = 0; i < result.ResultData.ProcessResultPointLists.Count; i++)
             {
                 string inputUnit = result.DUTInstrument.InputInfo.Unit.Name;
@@ -243,6 +243,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
                 // Repeatability needs more than one cycle. With a single repeat index, repeatlist
                 // stays empty for this list.
+                repeatlist[0].Clear();
+                repeatlist[1].Clear();
                 bool bitemCountMoreThanOne = resultPointsWithoutRepeatIndex.Count() > 1;
                 if (bitemCountMoreThanOne)
                 {
