@@ -49,15 +49,14 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             int demicalInPut = 2;
             // One pass per output channel's point list. Index 1 is treated as the second output of
             // a PGC2 digital gauge (analog output or digital thermometer), which gets its own
-            // unit, tags and error lists. The cast to DIInstrumentDigitGauge assumes the
-            // instrument is that type whenever a second list exists.
+            // unit, tags and error lists. Another instrument keeps the output unit.
             for (int jjj = 0; jjj < result.ResultData.ProcessResultPointLists.Count; jjj++)
             {
                 ListViewGroup groupArray = new ListViewGroup();
                 #region group样式
                 string InputUnit = result.DUTInstrument.InputInfo.Unit.Name;
                 string OutputUnit = result.DUTInstrument.OutputInfo.Unit.Name;
-                if (jjj == 1 && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && (result.DUTInstrument as DIInstrumentDigitGauge).AnalogOutputInfo != null)
+                if (jjj == 1 && result.DUTInstrument is DIInstrumentDigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && (result.DUTInstrument as DIInstrumentDigitGauge).AnalogOutputInfo != null)
                 {
                     OutputUnit = (result.DUTInstrument as DIInstrumentDigitGauge).AnalogOutputInfo.Unit.Name;
                 }
