@@ -54,7 +54,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 string unitOutput = result.DUTInstrument.OutputInfo.Unit.Name;
                 // The second point list carries the digital gauge's analog output, so its
                 // indicator column uses the analog output unit when one is configured.
-                if (pointListIndex == 1 && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && (result.DUTInstrument as DIInstrumentDigitGauge).AnalogOutputInfo != null)
+                if (pointListIndex == 1 && result.DUTInstrument is DIInstrumentDigitGauge && (result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && (result.DUTInstrument as DIInstrumentDigitGauge).AnalogOutputInfo != null)
                 {
                     unitOutput = (result.DUTInstrument as DIInstrumentDigitGauge).AnalogOutputInfo.Unit.Name;
                 }
