@@ -112,9 +112,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                 string inputUnitName = result.DUTInstrument.InputInfo.Unit.Name;
                 string outputUnitName = result.DUTInstrument.OutputInfo.Unit.Name;
                 if (processIndex == 1) {
-                    // The second channel casts the DUT to DIInstrumentDigitGauge. The cast throws
-                    // when ResultData holds more than one list for any other instrument type.
-                    if (((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && ((DIInstrumentDigitGauge)result.DUTInstrument).AnalogOutputInfo != null) {
+                    // The second channel of a DIInstrumentDigitGauge shows the analog output unit;
+                    // any other instrument type keeps the output unit.
+                    if (result.DUTInstrument is DIInstrumentDigitGauge && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && ((DIInstrumentDigitGauge)result.DUTInstrument).AnalogOutputInfo != null) {
                         outputUnitName = ((DIInstrumentDigitGauge)result.DUTInstrument).AnalogOutputInfo.Unit.Name;
                     }
                 }
