@@ -120,16 +120,15 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 try
                 {
                     // Floating-point division does not throw, so this catch only guards against
-                    // exceptions from the property reads. A reading equal to inputLrv makes (value
-                    // - inputLrv)/Math.Abs(value - inputLrv) equal 0/0, which yields NaN rather
-                    // than reaching the catch.
+                    // exceptions from the property reads. The expected output is outputLrv plus
+                    // the square root of the input fraction times the output span; Math.Sign keeps
+                    // it on the reading's side of inputLrv and gives 0 at inputLrv.
                     double percent =
-                        (outputLrv + Math.Sqrt(Math.Abs(value - inputLrv) / (inputUrv - inputLrv) *(outputUrv - outputLrv)) * (value - inputLrv) / Math.Abs(value - inputLrv) - value) /  outputScale ;
+                        outputLrv + Math.Sqrt(Math.Abs(value - inputLrv) / (inputUrv - inputLrv)) * (outputUrv - outputLrv) * Math.Sign(value - inputLrv);
 
-                    // The factor (percent - outputLrv)/Math.Abs(percent - outputLrv) keeps the
-                    // sign of the offset after squaring, so values below the lower range value
-                    // stay negative.
-                    return inputLrv + (percent - outputLrv) * (percent - outputLrv) / (outputUrv - outputLrv) * (inputUrv - inputLrv) * (percent - outputLrv) / Math.Abs(percent - outputLrv);
+                    // The deviation of the measured output is a percent of output span, as in the
+                    // linear branch.
+                    return (OutputValue - percent) / outputScale * 100;
                 }
                 catch
                 {
