@@ -216,10 +216,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     {
                         ///2、	ΔT=|f(T0-H)•(V120-V0）/（V1-V0)|；输出值的换算值的反函数
 
-                        double dt = (OutputLRV + Math.Sqrt(Math.Abs(E100Value - LRV) / (URV - LRV) * (OutputURV - OutputLRV)) * (E100Value - LRV) / Math.Abs(E100Value - LRV) - E100Value) / urv3Lrv;
-                        // The last factor is only the sign of (dt - OutputLRV) and gives the
-                        // squared term back its direction.
-                        return LRV + (dt - OutputLRV) * (dt - OutputLRV) / (OutputURV - OutputLRV) * (URV - LRV) * (dt - OutputLRV) / Math.Abs(dt - OutputLRV);
+                        double dt = OutputLRV + Math.Sqrt(Math.Abs(E100Value - LRV) / (URV - LRV)) * (OutputURV - OutputLRV) * Math.Sign(E100Value - LRV);
+                        // The reading less the expected output, as percent of output span.
+                        return (OutputValue - dt) / urv3Lrv * 100;
 
                     }
                     catch
