@@ -91,14 +91,12 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 try
                 {
-                    // Nonlinear branch. The sign of (original - lrv) is taken with Math.Sign, so
-                    // original == lrv gives a sign of 0 and a zero square-root term.
-                    double zone = (outlrv + Math.Sqrt(Math.Abs(original - lrv) / (urv - lrv) * (outurv - outlrv)) * Math.Sign(original - lrv) - original) / tempUrv;
-                    // Squares (zone - outlrv), scales it back into the input span, and restores
-                    // the sign through (zone - outlrv) / |zone - outlrv|. That sign factor is NaN
-                    // when zone equals outlrv.
-                    return (lrv + ((zone - outlrv) * (zone - outlrv)) / ((outurv - outlrv))
-                        * (urv - lrv) * (zone - outlrv) / Math.Abs(zone - outlrv)) ;
+                    // Nonlinear branch. The expected output is outlrv plus the square root of the
+                    // input fraction times the output span. The sign of (original - lrv) is taken
+                    // with Math.Sign, so original == lrv gives a zero square-root term.
+                    double zone = outlrv + Math.Sqrt(Math.Abs(original - lrv) / (urv - lrv)) * (outurv - outlrv) * Math.Sign(original - lrv);
+                    // The reading less the expected output, as percent of output span.
+                    return (OutputValue - zone) / tempUrv * 100;
 
                 }
                 catch
