@@ -273,6 +273,68 @@ namespace torlaRiaMain.Tests
             }
         }
 
+        /// <summary>A result of the family's kind for an instrument, as the console's error conversions take it.</summary>
+        private static object ResultFor(string family, Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrument dut)
+        {
+            return family == "atc"
+                ? new ATC.Documenting.Serialization.DIResults.DIResult { DUTInstrument = dut }
+                : (object)new Selbera.Comm.Devices.PCB.Task.Serialization.DIResults.DIResult { DUTInstrument = dut };
+        }
+
+        private double Error(string method, double output, double setPoint, object result)
+        {
+            return (double)_console.GetType().GetMethod(method).Invoke(_console, new object[] { output, setPoint, result });
+        }
+
+        /// <summary>
+        /// A digital gauge's analog output (4..20 mA over -50..150) mapped back onto its input span: the error of the
+        /// second point list is the mapped reading less the set point, in percent of the input span.
+        /// </summary>
+        [Theory]
+        [InlineData("atc")]
+        [InlineData("pcb")]
+        [InlineData("rtc")]
+        [InlineData("utc")]
+        public void DigitalGaugeAnalogOutputErrorIsPercentOfTheInputSpan(string family)
+        {
+            Open(family);
+            object result = ResultFor(family, new Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentDigitGauge
+            {
+                Category = Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.DigitalThermometer,
+                InputInfo = new Selbera.Comm.Devices.PCB.Task.Serialization.DIRange { Lrv = -50, Urv = 150 },
+                OutputInfo = new Selbera.Comm.Devices.PCB.Task.Serialization.DIRange { Lrv = -50, Urv = 150 },
+                AnalogOutputInfo = new Selbera.Comm.Devices.PCB.Task.Serialization.DIRange { Lrv = 4, Urv = 20 },
+                IsOutEnable = true
+            });
+            Assert.Equal(0, Error("TempToElecValueWithDigitalThermometer", 12, 50, result), 6);
+            Assert.Equal(10, Error("TempToElecValueWithDigitalThermometer", 13.6, 50, result), 6);
+        }
+
+        /// <summary>
+        /// A square-root transmitter (0..100 in, 4..20 mA out): the error is the reading less the output the curve
+        /// expects (25 % of the input gives 4 + sqrt(0.25) * 16 = 12 mA), in percent of the output span, also at the
+        /// lower range value.
+        /// </summary>
+        [Theory]
+        [InlineData("atc")]
+        [InlineData("pcb")]
+        [InlineData("rtc")]
+        [InlineData("utc")]
+        public void SquareRootErrorIsTheReadingLessTheExpectedOutput(string family)
+        {
+            Open(family);
+            object result = ResultFor(family, new Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentDigitGauge
+            {
+                Category = Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.Transmitter,
+                InputInfo = new Selbera.Comm.Devices.PCB.Task.Serialization.DIRange { Lrv = 0, Urv = 100 },
+                OutputInfo = new Selbera.Comm.Devices.PCB.Task.Serialization.DIRange { Lrv = 4, Urv = 20 },
+                XferFunction = new Selbera.Comm.Devices.PCB.Task.Serialization.DITxFunctions.DIStandardXferFunction { FunType = Selbera.Comm.Devices.PCB.Task.Types.XferFunType.SquareRoot }
+            });
+            Assert.Equal(0, Error("TempToElecValue", 12, 25, result), 6);
+            Assert.Equal(10, Error("TempToElecValue", 13.6, 25, result), 6);
+            Assert.Equal(0, Error("TempToElecValue", 4, 0, result), 6);
+        }
+
         /// <summary>
         /// Export of the selected result into the family's Common.xls (the Report sheet: its device and reference
         /// header, the process rows from row 19), then as PDF, which Aspose refuses without a licence (no file), and
