@@ -149,12 +149,12 @@ namespace torlaRia.Main.Helper
         public static string ChangeConflictFileName(string newFileName,string path)
         {
             string result = string.Empty;
-            // Only an .xls file in path is tested. The returned name has no folder and no
-            // extension.
+            // An .xls or a .pdf file of that name in path is a conflict. The returned name has no
+            // folder and no extension.
             string fileName = string.Format("{0}\\{1}.xls", path,newFileName);
             FileInfo file = new FileInfo(fileName);
 
-            if (file.Exists)
+            if (file.Exists || File.Exists(string.Format("{0}\\{1}.pdf", path, newFileName)))
             {
                 int startPoint = newFileName.IndexOf("(");
                 int stopPoint = newFileName.IndexOf(")");
