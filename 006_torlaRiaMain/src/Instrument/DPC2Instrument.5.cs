@@ -173,10 +173,9 @@ namespace torlaRia.Main.Instrument
 					for (int i = 0; i <= repeat; i++)
 					{
 						// Counts results left from cycle i onward. When a full cycle's worth
-						// remains, show is testCount; otherwise it falls back to (repeat + 1 - i *
-						// testCount) % testCount, and a zero or negative result skips the rows for
-						// that cycle while its group header is still added.
-						int show = (resultDate.ResultPoints.Count - i * testCount) / testCount > 0 ? testCount : (repeat + 1 - i * testCount) % testCount;
+						// remains, show is testCount; otherwise it is the points left, and none
+						// skips the rows for that cycle while its group header is still added.
+						int show = (resultDate.ResultPoints.Count - i * testCount) / testCount > 0 ? testCount : (resultDate.ResultPoints.Count - i * testCount) % testCount;
 
 						lstTaskDataResult.Groups.Add(string.Format("GICycle{0}", i + 1), string.Format("{0} {1}", iResource.GetString("GICycle"), i + 1));
 
@@ -184,11 +183,8 @@ namespace torlaRia.Main.Instrument
 						{
 							String[] lvItemTemp = null;
 
-							// The upper bound Count - (repeat - i - 1) * testCount takes every
-							// point from cycle i up to the end less the cycles after it; for cycle
-							// i = repeat the subtracted term goes negative, which raises the bound
-							// past Count.
-							for (int j = i * testCount; j < resultDate.ResultPoints.Count - ((repeat - i - 1) * testCount); j++)
+							// The upper bound is the end of cycle i's show points.
+							for (int j = i * testCount; j < i * testCount + show; j++)
 							{
 								DITResultProcessPoint point = resultDate.ResultPoints[j];
 
@@ -231,7 +227,7 @@ namespace torlaRia.Main.Instrument
 					//循環次數
 					for (int i = 0; i <= repeat; i++)
 					{
-						int show = (resultDate.ResultPoints.Count - i * testCount) / testCount > 0 ? testCount : (repeat + 1 - i * testCount) % testCount;
+						int show = (resultDate.ResultPoints.Count - i * testCount) / testCount > 0 ? testCount : (resultDate.ResultPoints.Count - i * testCount) % testCount;
 
 						lstTaskDataResult.Groups.Add(string.Format("GICycle{0}", i + 1), string.Format("{0} {1}", iResource.GetString("GICycle"), i + 1));
 
@@ -240,7 +236,7 @@ namespace torlaRia.Main.Instrument
 							String[] lvItemTemp = null;
 							//實際結果 
 							int j = 0;
-							for (int k = i * testCount; k < resultDate.ResultPoints.Count - ((repeat - i - 1) * testCount); k++)
+							for (int k = i * testCount; k < i * testCount + show; k++)
 							{
 								DITResultProcessPoint point = resultDate.ResultPoints[k];
 

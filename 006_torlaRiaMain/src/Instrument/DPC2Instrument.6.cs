@@ -248,14 +248,13 @@ namespace torlaRia.Main.Instrument
                         }
 
                         // The loop runs repeats + 1 times. realCount is pointCount while at least
-                        // one full block of points remains from offset r * pointCount. Otherwise
-                        // the fallback expression decides, and out-of-range values skip that
-                        // repeat.
+                        // one full block of points remains from offset r * pointCount, otherwise
+                        // the points left; a repeat with none is skipped.
                         for (int r = 0; r <= repeats; r++)
                         {
                             // This division throws DivideByZeroException when the test point list
                             // is empty.
-                            int realCount = (processResult.ResultPoints.Count - r * pointCount) / pointCount > 0 ? pointCount : (repeats + 1 - r * pointCount) % pointCount;
+                            int realCount = (processResult.ResultPoints.Count - r * pointCount) / pointCount > 0 ? pointCount : (processResult.ResultPoints.Count - r * pointCount) % pointCount;
                             if (realCount < 1 || realCount > pointCount)
                             {
                                 continue;
@@ -264,7 +263,7 @@ namespace torlaRia.Main.Instrument
                             // Each repeat gets a 40-row block in CalData, so a repeat can show at
                             // most 40 points before it runs into the next block. i1 counts rows
                             // within the block and goes up only inside the loop body.
-                            for (int i1 = 0, j1 = r * pointCount; j1 < processResult.ResultPoints.Count - (repeats - r - 1) * pointCount; j1++)
+                            for (int i1 = 0, j1 = r * pointCount; j1 < r * pointCount + realCount; j1++)
                             {
                                 DITResultProcessPoint point = processResult.ResultPoints[j1];
                                 TValue inputValue = new TValue(point.InputProcessValue[0], point.InputValueDecimals);
@@ -484,13 +483,13 @@ namespace torlaRia.Main.Instrument
                         // change to one probably belongs in both.
                         for (int r = 0; r <= repeats; r++)
                         {
-                            int realCount = (processResult.ResultPoints.Count - r * pointCount) / pointCount > 0 ? pointCount : (repeats + 1 - r * pointCount) % pointCount;
+                            int realCount = (processResult.ResultPoints.Count - r * pointCount) / pointCount > 0 ? pointCount : (processResult.ResultPoints.Count - r * pointCount) % pointCount;
                             if (realCount < 1 || realCount > pointCount)
                             {
                                 continue;
                             }
 
-                            for (int i1 = 0, j1 = r * pointCount; j1 < processResult.ResultPoints.Count - (repeats - r - 1) * pointCount; j1++)
+                            for (int i1 = 0, j1 = r * pointCount; j1 < r * pointCount + realCount; j1++)
                             {
                                 DITResultProcessPoint point = processResult.ResultPoints[j1];
                                 TValue inputValue = new TValue(point.InputProcessValue[0], point.InputValueDecimals);
