@@ -193,7 +193,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         {               
             iPCB atc = instrument as iPCB;
             TemControlDataLoggingInfo theInfo = null;
-            InvokeIfOpen((MethodInvoker)delegate
+            this.InvokeIfOpen((MethodInvoker)delegate
             {
                 btnDataLoggerDelete.Enabled = true;
                 btnDataLoggerExport.Enabled = true;
@@ -218,7 +218,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             if (Directory.Exists(tempfolder) && File.Exists(tempfilepath) && File.Exists(tempimagepath))//文件已经从数据库读出就直接拿来用
             {
                
-                InvokeIfOpen((MethodInvoker)delegate { GiveValue(tempfilepath, tempimagepath); });
+                this.InvokeIfOpen((MethodInvoker)delegate { GiveValue(tempfilepath, tempimagepath); });
             }
             else
             {
@@ -233,11 +233,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // first failure. The display is filled only when both succeed.
                 if (T01DataLoggingCore.FindAndSaveImage(atc.DeviceInstance,theInfo,tempimagepath) && T01DataLoggingCore.FindAndSaveData(atc.DeviceInstance,theInfo, tempfilepath))
                 {
-                    InvokeIfOpen((MethodInvoker)delegate { GiveValue(tempfilepath, tempimagepath); });
+                    this.InvokeIfOpen((MethodInvoker)delegate { GiveValue(tempfilepath, tempimagepath); });
                 }
                 else 
                 {
-                    InvokeIfOpen((MethodInvoker)delegate
+                    this.InvokeIfOpen((MethodInvoker)delegate
                     {
                         btnDataLoggerDelete.Enabled = false;
                         btnDataLoggerExport.Enabled = false;
@@ -246,7 +246,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
             }
 
-            InvokeIfOpen((MethodInvoker)delegate
+            this.InvokeIfOpen((MethodInvoker)delegate
             {
                 loadingCircle2.Active = false;
                 loadingCircle2.Visible = false;
@@ -260,20 +260,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             atc.Close();
         }
 
-        /// <summary>
-        /// Runs method on the UI thread. Once the console is closed (its handle is gone) nothing is
-        /// run, so a recording still loading when the window closes ends quietly.
-        /// </summary>
-        private void InvokeIfOpen(Delegate method)
-        {
-            try
-            {
-                this.Invoke(method);
-            }
-            catch (InvalidOperationException) when (!this.IsHandleCreated)
-            {
-            }
-        }
 
         private void atcInstrument_FormClosed(object sender, FormClosedEventArgs e)
         {

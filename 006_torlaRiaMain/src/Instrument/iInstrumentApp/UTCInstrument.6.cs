@@ -164,7 +164,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             iUTC dev = this.instrument as iUTC;
             TemControlDataLoggingInfo logginginfo = null;
             string strTempDir = null;
-            InvokeIfOpen((MethodInvoker)delegate
+            this.InvokeIfOpen((MethodInvoker)delegate
             {
                 btnDataLoggerDelete.Enabled = true;
                 btnDataLoggerExport.Enabled = true;
@@ -186,7 +186,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             // happened, and the cached CSV and PNG are shown without asking the device again.
             if (System.IO.Directory.Exists(strTempDir) && System.IO.File.Exists(strcsvFilePath) && System.IO.File.Exists(strImageFilePath))
             {
-                InvokeIfOpen((MethodInvoker)delegate { GiveValue(strcsvFilePath, strImageFilePath); });
+                this.InvokeIfOpen((MethodInvoker)delegate { GiveValue(strcsvFilePath, strImageFilePath); });
             }
             else
             {
@@ -200,13 +200,13 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // download skips the data download.
                 if (T01DataLoggingCore.FindAndSaveImage((Selbera.Comm.Devices.ATCUBase)dev.DeviceInstance,logginginfo, strImageFilePath) && T01DataLoggingCore.FindAndSaveData((Selbera.Comm.Devices.ATCUBase)dev.DeviceInstance,logginginfo, strcsvFilePath))
                 {
-                    InvokeIfOpen((MethodInvoker)delegate { GiveValue(strcsvFilePath, strImageFilePath); });
+                    this.InvokeIfOpen((MethodInvoker)delegate { GiveValue(strcsvFilePath, strImageFilePath); });
                 }
                 else
                 {
                     // When the download fails, Delete and Export stay disabled, even though they
                     // were enabled at the start of this method.
-                    InvokeIfOpen((MethodInvoker)delegate
+                    this.InvokeIfOpen((MethodInvoker)delegate
                     {
                         btnDataLoggerDelete.Enabled = false;
                         btnDataLoggerExport.Enabled = false;
@@ -214,7 +214,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
             }
             
-            InvokeIfOpen((MethodInvoker)delegate
+            this.InvokeIfOpen((MethodInvoker)delegate
             {
                 loadingCircle2.Active = false;
                 loadingCircle2.Visible = false;
@@ -228,20 +228,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             dev.Close();
         }
 
-        /// <summary>
-        /// Runs method on the UI thread. Once the console is closed (its handle is gone) nothing is
-        /// run, so a recording still loading when the window closes ends quietly.
-        /// </summary>
-        private void InvokeIfOpen(Delegate method)
-        {
-            try
-            {
-                this.Invoke(method);
-            }
-            catch (InvalidOperationException) when (!this.IsHandleCreated)
-            {
-            }
-        }
         private void GiveValue(string dataFilePath, string imageFilePath)
         {
             

@@ -144,7 +144,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
     {
         iATC iatc = instrument as iATC;
         TemControlDataLoggingInfo info = null;
-        InvokeIfOpen(new Action(() =>
+        this.InvokeIfOpen(new Action(() =>
         {
             // Both buttons are turned on up front and turned off again below if loading fails.
             btnDataLoggerDelete.Enabled = true;
@@ -173,7 +173,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         // device again.
         if (File.Exists(_dataFilePath) && File.Exists(_imageFilePath))
         {
-            InvokeIfOpen(new Action(() => GiveValue(_dataFilePath, _imageFilePath)));
+            this.InvokeIfOpen(new Action(() => GiveValue(_dataFilePath, _imageFilePath)));
         }
         else
         {
@@ -186,13 +186,13 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             if (T01DataLoggingCore.FindAndSaveImage(iatc.DeviceInstance, info, _imageFilePath)
                 && T01DataLoggingCore.FindAndSaveData(iatc.DeviceInstance, info, _dataFilePath))
             {
-                InvokeIfOpen(new Action(() => GiveValue(_dataFilePath, _imageFilePath)));
+                this.InvokeIfOpen(new Action(() => GiveValue(_dataFilePath, _imageFilePath)));
             }
             else
             {
                 // If either fetch fails, export and delete stay off, since there is nothing loaded
                 // to export.
-                InvokeIfOpen(new Action(() =>
+                this.InvokeIfOpen(new Action(() =>
                 {
                     btnDataLoggerDelete.Enabled = false;
                     btnDataLoggerExport.Enabled = false;
@@ -200,7 +200,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
         }
 
-        InvokeIfOpen(new Action(() =>
+        this.InvokeIfOpen(new Action(() =>
         {
             loadingCircle2.Active = false;
             loadingCircle2.Visible = false;
@@ -217,20 +217,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
     }
 
-    /// <summary>
-    /// Runs method on the UI thread. Once the console is closed (its handle is gone) nothing is
-    /// run, so a recording still loading when the window closes ends quietly.
-    /// </summary>
-    private void InvokeIfOpen(Delegate method)
-    {
-        try
-        {
-            this.Invoke(method);
-        }
-        catch (InvalidOperationException) when (!this.IsHandleCreated)
-        {
-        }
-    }
 
     void GiveValue(string dataFilePath,
                     string imageFilePath)

@@ -158,7 +158,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         {
             iRTC xRTC = instrument as iRTC;
             TemControlDataLoggingInfo ti = null;
-            InvokeIfOpen((MethodInvoker)delegate
+            this.InvokeIfOpen((MethodInvoker)delegate
             {
                 this.btnDataLoggerDelete.Enabled = true;
                 this.btnDataLoggerExport.Enabled = true;
@@ -181,7 +181,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             string ImageFilePath = SaveFilePath + "\\" + ti.Name + "_" + ti.StartTime.ToString("yyyyMMddHHmmssffff") + ".png"; 
             if (File.Exists(DataFilePath) && File.Exists(ImageFilePath))
             {
-                InvokeIfOpen((MethodInvoker)delegate { GiveValue(DataFilePath, ImageFilePath); });
+                this.InvokeIfOpen((MethodInvoker)delegate { GiveValue(DataFilePath, ImageFilePath); });
             }
             else
             {
@@ -192,11 +192,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // either way; the next selection takes the cached branch only when both files exist.
                 if (T01DataLoggingCore.FindAndSaveImage(xRTC.DeviceInstance, ti, ImageFilePath) && T01DataLoggingCore.FindAndSaveData(xRTC.DeviceInstance, ti, DataFilePath))
                 {
-                    InvokeIfOpen((MethodInvoker)delegate { GiveValue(DataFilePath, ImageFilePath); });
+                    this.InvokeIfOpen((MethodInvoker)delegate { GiveValue(DataFilePath, ImageFilePath); });
                 }
                 else
                 {
-                    InvokeIfOpen((MethodInvoker)delegate
+                    this.InvokeIfOpen((MethodInvoker)delegate
                     {
                         this.btnDataLoggerDelete.Enabled = false;
                         this.btnDataLoggerExport.Enabled = false;
@@ -204,7 +204,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
                 }
             }
-            InvokeIfOpen((MethodInvoker)delegate
+            this.InvokeIfOpen((MethodInvoker)delegate
             {
                 loadingCircle2.Active = false;
                 loadingCircle2.Visible = false;
@@ -218,20 +218,6 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             xRTC.Close();
         }
 
-        /// <summary>
-        /// Runs method on the UI thread. Once the console is closed (its handle is gone) nothing is
-        /// run, so a recording still loading when the window closes ends quietly.
-        /// </summary>
-        private void InvokeIfOpen(Delegate method)
-        {
-            try
-            {
-                this.Invoke(method);
-            }
-            catch (InvalidOperationException) when (!this.IsHandleCreated)
-            {
-            }
-        }
 
         private void atcInstrument_FormClosed(object sender, FormClosedEventArgs e)
         {
