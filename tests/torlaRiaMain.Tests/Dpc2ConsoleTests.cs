@@ -150,10 +150,8 @@ namespace torlaRiaMain.Tests
             Assert.True(Instrument.DeleteAllFiles(DataManagerType.PSVTestData));
         }
 
-        /// <summary>The task tab: the folder tree, a folder's tasks through the filter, a task's results, one
-        /// result's points with their errors; then a task and all tasks are deleted.</summary>
-        [Fact]
-        public void TaskFoldersTasksAndAResultWithItsErrorsAreShownAndTasksDeleted()
+        /// <summary>The task page with its folder tree read through the query (the first condition set).</summary>
+        private TreeView LoadTaskFolders()
         {
             _dpc2.Window.TaskQueryCommon = new TaskQueryCommon(InstrumentCategorys.dicDPC2Instruments);
             _dpc2.Window.TaskQueryCommon.ConditionList[0] = "1";
@@ -164,6 +162,15 @@ namespace torlaRiaMain.Tests
             _dpc2.Call("RefreshTaskDirectory");
             TreeView tree = _dpc2.Find<TreeView>("tvTaskFolders");
             WindowHelpers.Pump(() => tree.Nodes.Count == 1 && tree.Enabled, 15000);
+            return tree;
+        }
+
+        /// <summary>The task tab: the folder tree, a folder's tasks through the filter, a task's results, one
+        /// result's points with their errors; then a task and all tasks are deleted.</summary>
+        [Fact]
+        public void TaskFoldersTasksAndAResultWithItsErrorsAreShownAndTasksDeleted()
+        {
+            TreeView tree = LoadTaskFolders();
             TreeNode lineA = tree.Nodes[0].Nodes[0];
             Assert.Equal(new[] { "Line A", "Line B" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal("Line A bench", lineA.Nodes[0].Text);
@@ -191,13 +198,7 @@ namespace torlaRiaMain.Tests
         [Fact]
         public void AllTasksAreDeletedWithNoFolderSelected()
         {
-            _dpc2.Window.TaskQueryCommon = new TaskQueryCommon(InstrumentCategorys.dicDPC2Instruments);
-            _dpc2.Window.TaskQueryCommon.ConditionList[0] = "1";
-            ClickTab(_dpc2, "tabDataLogger");
-            ClickTab(_dpc2, "tabTask");
-            _dpc2.Call("RefreshTaskDirectory");
-            TreeView tree = _dpc2.Find<TreeView>("tvTaskFolders");
-            WindowHelpers.Pump(() => tree.Nodes.Count == 1 && tree.Enabled, 15000);
+            TreeView tree = LoadTaskFolders();
             Assert.Null(tree.SelectedNode);
 
             WindowHelpers.Answer(() => _dpc2.Click("btnDeleteAllTask_Click"), "Yes");
