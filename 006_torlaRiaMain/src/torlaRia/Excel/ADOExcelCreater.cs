@@ -57,9 +57,8 @@ namespace torlaRia.Excel
 
                 IRow row = sheet_logData.CreateRow(index);
 
-                // Fields past the fifth reach no case and get no cell. The style line below would
-                // then fail with a null cell.
-                for (int i = 0; i < strArray.Length; i++)
+                // Fields past the fifth are not written, as there is no column for them.
+                for (int i = 0; i < strArray.Length && i < 5; i++)
                 {
                     switch (i)
                     {
@@ -83,8 +82,7 @@ namespace torlaRia.Excel
             // The instrument sheet is added before the write, so the file holds both "LogData" and
             // "UUTInfo".
             ExportExcel(hssfWorkbook, inst, customName);
-            // FileMode.Create truncates any existing file. This differs from WriteToExcel, which
-            // uses OpenOrCreate.
+            // FileMode.Create truncates any existing file. WriteToExcel does the same.
             FileStream file = new FileStream(fileName, FileMode.Create);
             hssfWorkbook.Write(file);
             file.Close();
@@ -197,9 +195,9 @@ namespace torlaRia.Excel
 
         public void WriteToExcel(string fileName, HSSFWorkbook hssfWorkbook)
         {
-            // OpenOrCreate does not truncate. If the new workbook is shorter than the existing
-            // file, the old trailing bytes remain after it.
-            FileStream file = new FileStream(fileName, FileMode.OpenOrCreate);
+            // Create truncates any existing file, so no old trailing bytes remain after the new
+            // workbook.
+            FileStream file = new FileStream(fileName, FileMode.Create);
             hssfWorkbook.Write(file);
             file.Close();
         }
@@ -221,7 +219,7 @@ namespace torlaRia.Excel
             // more than the number of fractional digits. For "12.345" with "." as separator that
             // is 7 - 2 = 5. With no separator, IndexOf gives -1 and digits becomes Length + 1.
             // Either way digits is at least the real fraction length, so rounding keeps every
-            // digit the text carried.
+            // digit the text carried, up to the 15 that Math.Round allows.
             int digits = value.Length - value.IndexOf(sep);
 
             double result = 0;
@@ -229,9 +227,9 @@ namespace torlaRia.Excel
             // does not parse gives 0.
             if (double.TryParse(value, out result))
             {
-                // Math.Round accepts at most 15 digits and throws above that. A long input string
-                // can reach that limit.
-                result = Math.Round(result, digits);
+                // Math.Round accepts at most 15 digits and throws above that, so digits is capped
+                // at 15.
+                result = Math.Round(result, Math.Min(digits, 15));
             }
             return result;
         }
