@@ -157,6 +157,7 @@ namespace torlaRia.helper
             if ((ass != null) && (_TypeObj != null))
             {
                 _ScanInstance = Activator.CreateInstance(_TypeObj, null);
+                _FindDeviceMethod = _TypeObj.GetMethod("FindStionList");
             }
         }
 
