@@ -41,13 +41,26 @@ namespace torlaRia.helper
             List<MyPoint> result = Dilute(inPoint,value ,maxPoint);
             int count = result.Count;
 
-           // Loosens nothing: it shrinks the tolerance by 1% of the peak while the result has 100
-           // points or fewer, or more than maxPoint. Only count changes in the loop, so result
-           // keeps the first pass.
-           while((count <= 100 || count > maxPoint) && value > peakValue / 100)
+           // Doubles the tolerance while the result has more than maxPoint points, then shrinks it
+           // by 1% of the peak while the result has 100 points or fewer, stepping back if that
+           // would exceed maxPoint.
+           while (count > maxPoint && count > 2)
+            {
+               value *= 2;
+                result = Dilute(inPoint, value, maxPoint);
+                count = result.Count;
+            }
+           while(count <= 100 && value > peakValue / 100)
             {
                value -= peakValue / 100;
-                count = Dilute(inPoint, value, maxPoint).Count;
+                result = Dilute(inPoint, value, maxPoint);
+                count = result.Count;
+                if (count > maxPoint)
+                {
+                    value += peakValue / 100;
+                    result = Dilute(inPoint, value, maxPoint);
+                    break;
+                }
             }
             // Keeps the last point for each x, removing duplicate endpoints added by adjacent
             // segments, then sorts by x.
@@ -88,8 +101,8 @@ namespace torlaRia.helper
             line n = new line();
             n = parameter(InPoints[n1], InPoints[n2 - 1]);
             double max = 0;
-            // A zero tolerance replaces the shared buffer with the input list itself.
-            if (d == 0) { outPoint = InPoints; return; }
+            // A zero tolerance replaces the shared buffer with a copy of the input list.
+            if (d == 0) { outPoint = new List<MyPoint>(InPoints); return; }
             for (int i = n1 + 1; i < n2 - 1; i++)
             {
                 double result = distance(InPoints[i], n);
@@ -110,14 +123,14 @@ namespace torlaRia.helper
             {
                 if (n1 + 1 == flag && !(n2 - 2 == flag))
                 {
-                    Douglas(InPoints, flag + 1, n2, d, maxPoint);
+                    Douglas(InPoints, flag, n2, d, maxPoint);
                     outPoint.Add(InPoints[n1]);
                     return;
                 }
                 if (n2 - 2 == flag && !(n1 + 1 == flag))
                 {
-                    // Recurses from index 0, not from n1.
-                    Douglas(InPoints, 0, flag + 1, d, maxPoint);
+                    // Recurses from n1 up to flag.
+                    Douglas(InPoints, n1, flag + 1, d, maxPoint);
                     outPoint.Add(InPoints[n2 - 1]);
                     return;
                 }
