@@ -223,8 +223,8 @@ namespace Selbera.Comm.Devices.ATC
         #region Set controller board temperature.
         public iResponse SetTemperature(Temperature temperature)
         {
-            // Only the four bytes of the Celsius value are used, written in reverse order into the
-            // frame; the other value is fixed, so this always sends a rate of the same encoded
+            // Only the four bytes of the Celsius value are used, written in the same order as the
+            // other senders; the other value is fixed, so this always sends a rate of the same encoded
             // bytes.
             byte[] data = DataConverter.GetBytes((float)temperature.ToUnit(TemperatureUnit.C).Value);
             return this.OnExecute(
@@ -232,7 +232,7 @@ namespace Selbera.Comm.Devices.ATC
                 new byte[]
                 {
                     0x01,
-                    data[3], data[2], data[1], data[0],
+                    data[0], data[1], data[2], data[3],
                     66, 72, 0, 0
                 });
         }
