@@ -442,12 +442,12 @@ namespace Selbera.Comm.Devices
             //Set-setpoints：校准时设置的温度校准点，逗号分割
             //若不传station1和station2，默认为0,n-1其中n表示有多少个校准点 
             StringBuilder setp= new StringBuilder();
-            // Each point is joined as its default ToString plus a trailing comma. The last comma
+            // Each point is joined as its invariant-culture string plus a trailing comma. The last comma
             // is cut on the next step, so {20, 50.5} becomes "20,50.5". Number formatting here
-            // follows the current culture, not DataConverter.
+            // uses the invariant culture, not DataConverter.
             foreach (double d in Point)
             {
-                setp.Append(d+",");
+                setp.Append(d.ToString(System.Globalization.CultureInfo.InvariantCulture)+",");
             }
             // This drops the trailing comma, which assumes Point is non-empty. With an empty list
             // the builder has length 0, so Remove(-1, 1) throws before any command is sent.
@@ -636,8 +636,8 @@ namespace Selbera.Comm.Devices
             string resultStr;
             ushort hash;
             byte[] result = TemperatureSensorInfo.SerializeTemperatureSensorInfo(sensorInfo, out resultStr, out hash);
-            // "UPDate" is followed directly by the type with no space, unlike the ADD command.
-            string cmd = string.Format("SENSor:SETSensorinfo:UPDate{0},\"{1}\"", type.ToString(), resultStr);
+            // "UPDate" is followed by a space and the type, as in the ADD command.
+            string cmd = string.Format("SENSor:SETSensorinfo:UPDate {0},\"{1}\"", type.ToString(), resultStr);
             return OnExecuteCheckError(cmd);
         }
         /// <summary>
@@ -816,10 +816,9 @@ namespace Selbera.Comm.Devices
         /// <param name="wireType">接线方式Enum</param>
         public iResponse SetRTDChannelProfile(ChannelEnum channel,RTDSensorTypeList sensorName, string sn, Wire wireType)
         {
-            // This passes sensorName.ToString(), the enum identifier, to the string overload. The
-            // enum overload of CreateSetRTDChannelProfileCommand uses the enum description
-            // instead.
-            string cmd = CreateSetRTDChannelProfileCommand(channel,sensorName.ToString(),sn,wireType);
+            // This passes sensorName to the enum overload of CreateSetRTDChannelProfileCommand,
+            // which uses the enum description.
+            string cmd = CreateSetRTDChannelProfileCommand(channel,sensorName,sn,wireType);
             return OnExecuteCheckError(cmd);
         }
 
@@ -858,8 +857,8 @@ namespace Selbera.Comm.Devices
         public iResponse SetRTDChannelProfile(int channel, string sensorName, int wireType, double r0)
         {
             // This T02 form sends r0 before wireType, the reverse of the parameter order, and
-            // applies no quoting. r0 uses current-culture formatting.
-            string cmd = string.Format("SENSe:ELECtricity:RTDChannel:LRTD#{0} {1},{2},{3}",channel,sensorName,r0, wireType);
+            // applies no quoting. r0 uses invariant-culture formatting.
+            string cmd = string.Format("SENSe:ELECtricity:RTDChannel:LRTD#{0} {1},{2},{3}",channel,sensorName,r0.ToString(System.Globalization.CultureInfo.InvariantCulture), wireType);
 
             return OnExecuteCheckError(cmd);
         }
