@@ -194,9 +194,9 @@ namespace Selbera.Comm.Devices
       /// <returns></returns>
       public iResponse SetKeyValuesRegistry(string path, string keyName, string keyValue, string type)
       {
-         // There is no space between the keyword and the first quote. The type goes last and is
+         // A space separates the keyword from the first quote. The type goes last and is
          // unquoted.
-         string commandtext = string.Format("SYSTem:REGistry:DATA\"{0}\",\"{1}\",\"{2}\",{3}", path, keyName, keyValue, type);
+         string commandtext = string.Format("SYSTem:REGistry:DATA \"{0}\",\"{1}\",\"{2}\",{3}", path, keyName, keyValue, type);
          return this.OnExecuteCheckError(commandtext);
       }
       /// <summary>
@@ -218,8 +218,8 @@ namespace Selbera.Comm.Devices
       /// <returns></returns>
       public iResponse DelKeyValuesRegistry(string path, string keyName)
       {
-         // Like the DATA command, the quoted path follows the keyword directly with no space.
-         string commandtext = string.Format("SYSTem:REGistry:DELete\"{0}\",\"{1}\"", path, keyName);
+         // Like the DATA command, the quoted path follows the keyword after a space.
+         string commandtext = string.Format("SYSTem:REGistry:DELete \"{0}\",\"{1}\"", path, keyName);
          return this.OnExecuteCheckError(commandtext);
       }
       /// <summary>
@@ -228,8 +228,8 @@ namespace Selbera.Comm.Devices
       /// <returns></returns>
       public iResponse<string> SaveRegistry()
       {
-         // The whole alternatives list is sent literally as one argument.
-         string commandtext = "SYSTem:REGistry:SAVE HKEY_LOCAL_MACHINE|HKEY_CLASSES_ROOT|HKEY_CURRENT_USER|HKEY_USERS|ALL";
+         // All registry roots are saved.
+         string commandtext = "SYSTem:REGistry:SAVE ALL";
          return this.InnerGetString(commandtext);
       }
       #endregion
@@ -336,8 +336,8 @@ namespace Selbera.Comm.Devices
       /// <returns></returns>
       public iResponse SetBrightness(string level)
       {
-         // The level is appended with no space, so it becomes part of the keyword text.
-         string commandtext = string.Format("DISPlay:BRIGhtness{0}", level);
+         // The level is sent as the argument after a space.
+         string commandtext = string.Format("DISPlay:BRIGhtness {0}", level);
          return this.OnExecuteCheckError(commandtext);
       }
       /// <summary>
@@ -1114,7 +1114,7 @@ namespace Selbera.Comm.Devices
       {
          // The three values are passed through as strings in the order target, diff, slew. No
          // range is enforced here.
-         string commandtext = string.Format("SENSe:CONTrol :STATus:SEMiAuto {0},{1},{2}", TargetTemperature, DiffTemperature, SlewRate);
+         string commandtext = string.Format("SENSe:CONTrol:STATus:SEMiAuto {0},{1},{2}", TargetTemperature, DiffTemperature, SlewRate);
          return this.OnExecuteCheckError(commandtext);
       }
       /// <summary>
@@ -1145,8 +1145,8 @@ namespace Selbera.Comm.Devices
          string strData = "0";
          // Only Open maps to 1. Any other state is sent as 0.
          if (switchState == OpenCloseState.Open) strData = "1";
-         // The state digit is appended directly to the keyword with no separator.
-         string commandtext = string.Format("SENSe:CONTrol:SEMiauto{0}", strData);
+         // The state digit is sent as the argument after a space.
+         string commandtext = string.Format("SENSe:CONTrol:SEMiauto {0}", strData);
          return this.OnExecuteCheckError(commandtext);
       }
       /// <summary>
