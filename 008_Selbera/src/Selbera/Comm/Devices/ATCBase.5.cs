@@ -109,7 +109,7 @@ namespace Selbera.Comm.Devices
         /// <param name="datas">数据</param>
         public iResponse SetFerroelectricData(string address, string dataLength, string datas)
         {
-            string cmd = string.Format("{0} {1},{2},{3}", "DIAGnostic:CONTroller: FRAM", address, dataLength, datas);
+            string cmd = string.Format("{0} {1},{2},{3}", "DIAGnostic:CONTroller:FRAM", address, dataLength, datas);
             return OnExecuteCheckError(new string[] { cmd });
         }
         #endregion
@@ -152,7 +152,7 @@ namespace Selbera.Comm.Devices
             { tmp = tmp.PadRight(16); }
 
             string cmd = string.Format("{0} \"{1}\"", "DIAGnostic:ELECtricity:IDN", tmp);
-            return InnerGetString(cmd);
+            return OnExecuteCheckError(new string[] { cmd });
         }
         /// <summary>
         /// 获取电气板Loader版本
