@@ -83,9 +83,11 @@ namespace Selbera.Comm.Devices
                     rtdChannel.MeausreUpperValue = v;
                     rtdChannel.Unit = unit;
                 }
-                // arr[4] is read while the guard only ensures 4 fields, so a reply with exactly
-                // four fields throws here.
-                rtdChannel.SensorName = arr[4];
+                // arr[4] is read only when the reply holds a fifth field.
+                if (arr.Length > 4)
+                {
+                    rtdChannel.SensorName = arr[4];
+                }
 
                 List<string> enumList = new List<string>() { "two", "three", "four" };
                 // Wire types are matched from arr[3] by name: "two" maps to 2, "three" to 3 and
@@ -125,22 +127,21 @@ namespace Selbera.Comm.Devices
         {
             options = null;
             string[] arr = returnValue[0].Split(',');
-            if (arr.Length >= 1)
+            if (arr.Length >= 3)
             {
                 Unit unit = TemperatureUnit.unknown;
                 options = new ControllingTemperatureSettings();
-                if (GetUnitByID(arr[0], out unit))
+                if (GetUnitByID(arr[1], out unit))
                 {
                     options.Unit = unit;
                     ControllingTemperatureMethod method;
-                    // All three settings are taken from arr[0]: the unit, the control method and
-                    // the air-valve flag, which is true only for "1". Both the unit lookup and the
-                    // enum parse read that same field.
+                    // The control method is taken from arr[0], the unit from arr[1] and the
+                    // air-valve flag from arr[2], which is true only for "1".
                     if (Enum.TryParse<ControllingTemperatureMethod>(arr[0], out method))
                     {
                         options.ControlMethod = method;
                     }
-                    options.AirValueState = arr[0].Equals("1");
+                    options.AirValueState = arr[2].Equals("1");
                     return true;
                 }
             }
@@ -458,7 +459,7 @@ namespace Selbera.Comm.Devices
             controlObj = validateReferSensorFact(controlObj);
             return commandWithResult("ReferenceSensor.SetK:"
                 + controlObj.ToString("F0") + ","
-                + value.ToString() + ","
+                + value.ToString("G", m_nfi) + ","
                 + unit.StringId);
         }
         /// <summary>
@@ -907,10 +908,9 @@ namespace Selbera.Comm.Devices
             }
             int LastItem = resparray.Count<string>() - 1;
             bool isTru = false;
-            // isTru can only be set when Get_ISSOC is false, and that case already returned above.
-            // isStart is therefore always false when this line is reached. int.Parse also throws
+            // isTru is set when the SOC flag is on and the last field is 1. int.Parse also throws
             // if the last field is not an integer.
-            if (int.Parse(resparray[LastItem]) == 1 && Get_ISSOC == false) { isTru = true; }// 默认开机是这个状态,(老机器默认是FLASE
+            if (int.Parse(resparray[LastItem]) == 1 && Get_ISSOC == true) { isTru = true; }// 默认开机是这个状态,(老机器默认是FLASE
             bool isStart = (Get_ISSOC == false) ? false : isTru;
             if (resparray.Length != 11)
             {
@@ -1968,9 +1968,8 @@ namespace Selbera.Comm.Devices
         /// <returns>OK or Not </returns>
         protected override bool setRangeSetting(TemperatureRange range)
         {
-            // The bounds are written with the current culture's default formatting, unlike the
-            // other setters, which use m_nfi.
-            return commandWithResult("Rangeset.Set:" + range.Min.Value + "," + range.Max.Value + "," + range.Unit.StringId);
+            // The bounds are written with m_nfi, like the other setters.
+            return commandWithResult("Rangeset.Set:" + range.Min.Value.ToString("G", m_nfi) + "," + range.Max.Value.ToString("G", m_nfi) + "," + range.Unit.StringId);
         }
         /// <summary>
         /// 获取控制数据
