@@ -288,9 +288,9 @@ namespace Selbera.Comm.Devices
                             data.OH = result;
                         if (iAnalyzer.ICStringToDouble(datas[12], out result))
                             data.OF = result;
-                        // Index 13 is never read. Index 14 fills both OM and RPM, so any change to
-                        // the field order has to account for these two lines.
-                        if (iAnalyzer.ICStringToDouble(datas[14], out result))
+                        // Index 13 fills OM and index 14 fills RPM, so any change to the field
+                        // order has to account for these two lines.
+                        if (iAnalyzer.ICStringToDouble(datas[13], out result))
                             data.OM = result;
                         if (iAnalyzer.ICStringToDouble(datas[14], out result))
                             data.RPM = result;
