@@ -26,9 +26,9 @@ namespace Selbera.Comm.Devices
         /// 
         public bool SetMachineLanguage(MachineLanguages machineLanuguage)
         {
-            // The enum name is sent as written, with an underscore such as zh_CN. The getter below
-            // matches the hyphenated form zh-CN.
-            string order = ":SYST:LANG " + machineLanuguage.ToString() + "\n";
+            // The enum name is sent with its underscore turned into a hyphen, such as zh-CN. The
+            // getter below matches the hyphenated form zh-CN.
+            string order = ":SYST:LANG " + machineLanuguage.ToString().Replace('_', '-') + "\n";
             return this.CommunicateOrder(order, 2000);
         }
 
@@ -199,9 +199,9 @@ namespace Selbera.Comm.Devices
         {
             // The value is converted to °C first, so the device always receives Celsius.
             double number = iAnalyzer.ConvertTemperatureValue(controllingTemperature, temperatureUnit, TemperatureUnit.C);
-            // The double is formatted with the current culture. Under a comma-decimal culture the
-            // command would then contain a comma.
-            string order = ":ITERmal:TEMPerature:CH2:TARGet " + number + "\n";
+            // The double is formatted with the invariant culture, so the command always uses a
+            // dot as the decimal separator.
+            string order = ":ITERmal:TEMPerature:CH2:TARGet " + number.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n";
             return this.CommunicateOrder(order, 2000);
         }
 
