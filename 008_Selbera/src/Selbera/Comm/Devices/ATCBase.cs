@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Selbera.Comm.Commander;
 
 using Selbera.Comm.Data.Common;
@@ -685,9 +686,9 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResponse SetSystemDateTime(DateTime dateTime)
         {
-            // The text inside the quotes follows DateTime.ToString() under the current thread
-            // culture.
-            string scpi = "SYSTem:RTC \"" + dateTime.ToString() + "\"";
+            // The text inside the quotes uses a fixed year-month-day 24-hour format, independent
+            // of the current thread culture.
+            string scpi = "SYSTem:RTC \"" + dateTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "\"";
 
             return OnExecuteCheckError(scpi);
         }
