@@ -435,8 +435,8 @@ namespace Selbera.Comm.Data.APC
 		}
 
         /// <summary>
-        /// Version-aware unit lookup for the input side. Input types 1 and 2 take their pressure
-        /// unit from the _outputUnit code. Types 4 and 5, like any unlisted type, give an empty
+        /// Version-aware unit lookup for the input side. Input type 1 is "V", and types 2 and 3 take
+        /// their pressure unit from the _inputUnit code. Types 4 and 5, like any unlisted type, give an empty
         /// string.
         /// </summary>
         public string GetInputingUnit(iVersion iv)
@@ -452,10 +452,12 @@ namespace Selbera.Comm.Data.APC
                         result = "mA";
                         break;
                     case 1:
+                        result = "V";
+                        break;
                     case 2:
-                        // The switch is on _outputUnit, not _inputUnit, so the result follows the
-                        // output unit code.
-                        switch (_outputUnit)
+                    case 3:
+                        // The switch is on _inputUnit, so the result follows the input unit code.
+                        switch (_inputUnit)
                         {
                             case 0:
                                 result = PressureUnit.Pa.ToString();
@@ -511,8 +513,11 @@ namespace Selbera.Comm.Data.APC
                         result = "mA";
                         break;
                     case 1:
+                        result = "V";
+                        break;
                     case 2:
-                        switch (_outputUnit)
+                    case 3:
+                        switch (_inputUnit)
                         {
                             case 0:
                                 result = PressureUnit.Pa.ToString();
