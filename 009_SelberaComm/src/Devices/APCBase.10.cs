@@ -52,10 +52,9 @@ namespace Selbera.Comm.Devices
             sendDatas[sendDatas.Length - 1] = (byte)crcValue;
             sendDatas[sendDatas.Length - 2] = (byte)(crcValue >> 8);
 
-            // Chunk count is taken from the raw struct size, not from the payload with its two CRC
-            // bytes. Example: a 90-byte struct gives (89/45)+1 = 2 chunks, but the payload is 92
-            // bytes, so the last 2 bytes are never sent.
-            int datacount = (datalength - 1) / 45 + 1;
+            // Chunk count is taken from the payload with its two CRC bytes. Example: a 90-byte
+            // struct gives a 92-byte payload, so (91/45)+1 = 3 chunks are sent.
+            int datacount = (sendDatas.Length - 1) / 45 + 1;
             for (int i = 0; i < datacount; i++)
             {
                 int offset = i * 45;
