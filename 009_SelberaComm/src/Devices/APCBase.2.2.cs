@@ -369,7 +369,7 @@ namespace Selbera.Comm.Devices
         public iResponse<Current> GetSourceValue_mA()
         {
             // 获取指令
-            string command = "SMAVALUE";
+            string command = "SMAVAL";
 
             // 获取指令返回结果
             List<iResult> results = new List<iResult>();
