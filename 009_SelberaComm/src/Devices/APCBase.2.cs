@@ -432,7 +432,7 @@ namespace Selbera.Comm.Devices
                     byte[] bufRead = nandResult.GetResultBytes();
                     // The page number is taken from bytes 10 to 13 of the raw read result, so
                     // these offsets must match the reply layout.
-                    byte[] pageBytesRead = new byte[] { bufRead[10], bufRead[11], bufRead[12], bufRead[13] };
+                    byte[] pageBytesRead = (bufRead != null && bufRead.Length >= 14) ? new byte[] { bufRead[10], bufRead[11], bufRead[12], bufRead[13] } : new byte[0];
                     bool isEqual = true;
                     if (pageBytes.Length > 0 && pageBytes.Length == pageBytesRead.Length)
                     {
@@ -449,6 +449,7 @@ namespace Selbera.Comm.Devices
                         }
                         if (isEqual) return new iResponse(results);
                     }
+                    else errorCode = iErrorCode.Fault3001;
                 }
                 else errorCode = iErrorCode.Fault3001;
 
