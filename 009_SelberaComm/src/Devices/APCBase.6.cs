@@ -938,9 +938,10 @@ namespace Selbera.Comm.Devices
                 System.Threading.Thread.Sleep(RetryTimeSpan);
             }
             while (true);
-            // After all attempts fail, the value is 0x0000 and no error code is attached. A caller
-            // sees only the value and the collected results.
-            return new iResponse<ushort>(iResultList, 0x0000);
+            // After all attempts fail, the value is 0x0000 and Fault3001 is attached, so a caller
+            // can tell the failure apart from a CRC of zero.
+            iErrorCode = iErrorCode.Fault3001;
+            return new iResponse<ushort>(iResultList, iErrorCode, 0x0000);
         }
 
 
