@@ -869,9 +869,9 @@ namespace Selbera.Comm.Devices
 
             while (true)
             {
-                // value.ToString() follows the current thread culture, so the decimal separator in
-                // the sent text depends on the machine's settings.
-                iResult res2 = Execute(ConST.RWMark.Modify, command, new string[] { value.ToString() });
+                // value is formatted with the invariant culture, so the decimal separator in the
+                // sent text does not depend on the machine's settings.
+                iResult res2 = Execute(ConST.RWMark.Modify, command, new string[] { value.ToString(System.Globalization.CultureInfo.InvariantCulture) });
                 results.Add(res2);
                 string content = string.Empty;
                 if (AnalyseResult(out content, out errorCode, res2, command, 4, 3))
