@@ -760,11 +760,10 @@ namespace Selbera.Comm.Devices
             detachWithCRC[detachWithCRC.Length - 1] = (byte)crcValue;
             detachWithCRC[detachWithCRC.Length - 2] = (byte)(crcValue >> 8);
 
-            // Lines are counted from linesize, not from the array with the CRC. For example,
-            // linesize 90 gives 2 lines of 45 bytes and the last two CRC bytes at offsets 90 and
-            // 91 are never sent; linesize 89 gives 2 lines, the second holding 44 data bytes plus
-            // 2 CRC bytes, truncated to 45.
-            int lineCount = (linesize - 1) / 45 + 1; // 计算分行数，每行最大45个字节。
+            // Lines are counted from the array with the CRC, so both CRC bytes are always sent.
+            // For example, linesize 90 gives 2 lines of 45 bytes and a third line holding the two
+            // CRC bytes; linesize 89 gives 3 lines, the last holding the low CRC byte.
+            int lineCount = (detachWithCRC.Length - 1) / 45 + 1; // 计算分行数，每行最大45个字节。
             for (int i = 0; i < lineCount; ++i)
             {
                 int posStart = i * 45;
