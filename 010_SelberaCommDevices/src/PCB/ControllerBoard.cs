@@ -361,13 +361,13 @@ namespace Selbera.Comm.Devices.PCB
             var temp = DataConverter.GetBytes((float)temperature.ToUnit(TemperatureUnit.C).Value, false);
 
             // This payload is nine bytes, the same shape SetAutoControl sends with command 600: a
-            // 0x01 mode byte, a four-byte temperature, then four more bytes in the rate slot. Two
-            // things differ. The temperature bytes go out in the reverse of the order
-            // DataConverter returned, unlike every other setter here. The rate slot is always
+            // 0x01 mode byte, a four-byte temperature, then four more bytes in the rate slot. One
+            // thing differs. The temperature bytes go out in the order
+            // DataConverter returned, like every other setter here. The rate slot is always
             // filled with fixed bytes instead of a caller value.
             return
                 this.OnExecute(
-                600, new byte[] { 0x01, temp[3], temp[2], temp[1], temp[0], 0x42, 0x48, 0x00, 0x00 }
+                600, new byte[] { 0x01, temp[0], temp[1], temp[2], temp[3], 0x42, 0x48, 0x00, 0x00 }
                 );
         }
         #endregion
