@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Globalization;
 using System.IO.Ports;
 using Selbera.Comm.Core;
 using Selbera.IO.USB;
@@ -352,8 +353,8 @@ namespace Selbera.Comm.Devices.PCB
         public iResponse SetTCEXTProfile(TCSensorTypeList sensorName, CJCType cjcType, double correctedValue)
         {
             // The sensor is sent as its enum description in quotes, and the correction value uses
-            // current-culture formatting.
-            string commText = string.Format("SENSe:ELECtricity:TCCHannel:EXT \"{0}\",{1},{2}", sensorName.GetEnumDescription(), cjcType.ToString(), correctedValue);
+            // invariant-culture formatting.
+            string commText = string.Format(CultureInfo.InvariantCulture, "SENSe:ELECtricity:TCCHannel:EXT \"{0}\",{1},{2}", sensorName.GetEnumDescription(), cjcType.ToString(), correctedValue);
             iResponse result = this.OnExecuteCheckError(commText);
             if (result.IsCorrect)
             {
@@ -501,9 +502,9 @@ namespace Selbera.Comm.Devices.PCB
         /// <returns></returns>
         public iResponse SetControllerManualControl(double extHeatingOutput, double intHeatingOutput, double propellerSpeed, double blowerSpeed, double fanSpeed, double compressorFrequency = 0)
         {
-            // Each double is formatted with the current culture by string.Format. A locale that
-            // uses a decimal comma would put extra commas into this comma-separated command.
-            string commText = string.Format("SENSe:CONTrol:STATus:MANual {0},{1},{2},{3},{4},{5}", extHeatingOutput, intHeatingOutput, propellerSpeed, blowerSpeed, fanSpeed, compressorFrequency);
+            // Each double is formatted with the invariant culture by string.Format, so the
+            // decimal separator is always a point.
+            string commText = string.Format(CultureInfo.InvariantCulture, "SENSe:CONTrol:STATus:MANual {0},{1},{2},{3},{4},{5}", extHeatingOutput, intHeatingOutput, propellerSpeed, blowerSpeed, fanSpeed, compressorFrequency);
             return this.OnExecuteCheckError(commText);
         }
 
@@ -1570,7 +1571,7 @@ namespace Selbera.Comm.Devices.PCB
                 string[] strArray = returnValue[0].Split(',');
                 if (strArray.Length >= 7)
                 {
-                    result = Convert.ToDouble(strArray[3]);
+                    result = Convert.ToDouble(strArray[4]);
                     return true;
                 }
                 else
@@ -1593,9 +1594,8 @@ namespace Selbera.Comm.Devices.PCB
         /// </returns>
         public iResponse SetSemiAutomaticControlState(string TargetTemperature, string DiffTemperature1, string DiffTemperature2, string SlewRate)
         {
-            // The four values are sent verbatim as the caller formatted them, and the command text
-            // contains a space after CONTrol.
-            string commText = string.Format("SENSe:CONTrol :STATus:SEMiAuto {0},{1},{2},{3}", TargetTemperature, DiffTemperature1, DiffTemperature2, SlewRate);
+            // The four values are sent verbatim as the caller formatted them.
+            string commText = string.Format("SENSe:CONTrol:STATus:SEMiAuto {0},{1},{2},{3}", TargetTemperature, DiffTemperature1, DiffTemperature2, SlewRate);
             return OnExecuteCheckError(commText);
         }
 
