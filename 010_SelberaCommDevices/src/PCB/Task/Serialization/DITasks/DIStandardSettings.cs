@@ -68,7 +68,7 @@ namespace Selbera.Comm.Devices.PCB.Task.Serialization.DITasks
         /// Defaults to 1 second, while the controller stability time defaults to 0.
         /// </summary>
         private ushort _DUTStabilityTimeSeconds = 1;
-        [ProtoMember(22)]
+        [ProtoMember(22, IsRequired = true)]
         public ushort DUTStabilityTimeSeconds
         {
             get { return _DUTStabilityTimeSeconds; }
