@@ -77,7 +77,7 @@ namespace Selbera.Comm.Devices.PCB.Task.Serialization.DITasks
         }
 
         private float _Temperature = 25.0f;
-        [ProtoMember(13)]
+        [ProtoMember(13, IsRequired = true)]
         public float Temperature
         {
             get { return _Temperature; }
