@@ -397,13 +397,14 @@ namespace Selbera.Comm.Devices
 
                 int iDecimal;
                 int ch12Decimal;
+                int extDecimal;
                 ExternalSensorState extChannelState;
                 ElectricityItemType[] itemTypes;
                 Unit tunit = TemperatureUnit.C;
                 if (
-                    ValidDecimalString(returnValue[0], out iDecimal)
-                    && ValidDecimalString(returnValue[1], out ch12Decimal)
-                    && ValidDecimalString(returnValue[2], out ch12Decimal)
+                    ValidDecimalString(returnValue[0], out ch12Decimal)
+                    && ValidDecimalString(returnValue[1], out iDecimal)
+                    && ValidDecimalString(returnValue[2], out extDecimal)
                     && ValidItemString(returnValue[3], channelCount, out itemTypes)
                     && ValidExtChannel(returnValue[4], out extChannelState)
                     && ValidUnitString(returnValue[5], out tunit)
@@ -420,7 +421,7 @@ namespace Selbera.Comm.Devices
                         result.CH4Item = itemTypes[3];
                     }
 
-                    result.EXTDecimal = ch12Decimal;
+                    result.EXTDecimal = extDecimal;
                     result.INIDecimal = iDecimal;
                     result.IsContactedEXT = extChannelState.Enable;
                     result.TUnit = tunit.Display;
