@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices.PCB.Data;
 using Selbera.Domain;
@@ -24,9 +25,8 @@ namespace Selbera.Comm.Devices
             {
                 result = ValueUnitData.Empty;
                 string[] a = returnValue[0].Split(',');
-                // Split always returns at least one element, so this test never rejects; a reply
-                // with no comma reaches a[1] with a single field.
-                if (a.Length > 0)
+                // A reply with no comma has a single field and is rejected here.
+                if (a.Length > 1)
                 {
                     bool parseSuccess = true;
                     double doubleTemp;
@@ -477,10 +477,10 @@ namespace Selbera.Comm.Devices
 
                 int d, m, y;
                 // The date fields come from positions -6, -5 and -4 counted from the end, in day,
-                // month, year order. They are joined with "/" and parsed with the current culture,
-                // so their meaning depends on the culture's date order.
+                // month, year order. They are joined with "/" in month, day, year order and parsed
+                // with the invariant culture, so the result does not depend on the machine culture.
                 if (int.TryParse(source[source.Length - 6], out d) && int.TryParse(source[source.Length - 5], out m) && int.TryParse(source[source.Length - 4], out y))
-                    result.Date = Convert.ToDateTime(Math.Abs(d).ToString() + "/" + Math.Abs(m).ToString() + "/" + Math.Abs(y).ToString());
+                    result.Date = Convert.ToDateTime(Math.Abs(m).ToString() + "/" + Math.Abs(d).ToString() + "/" + Math.Abs(y).ToString(), CultureInfo.InvariantCulture);
                 double doubleTemp;
                 if (iAnalyzer.ICStringToDouble(source[source.Length - 3], out doubleTemp))
                     result.Temp = doubleTemp;
