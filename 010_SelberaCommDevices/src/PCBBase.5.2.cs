@@ -273,10 +273,10 @@ namespace Selbera.Comm.Devices
 
                                 int d, m, y;
                                 // Unlike the parser, this does not apply Math.Abs to the date
-                                // parts, and it parses them with the current culture in
-                                // day/month/year order.
+                                // parts, and it builds the date from the day, month and year
+                                // fields directly.
                                 if (int.TryParse(source[source.Length - 6], out d) && int.TryParse(source[source.Length - 5], out m) && int.TryParse(source[source.Length - 4], out y))
-                                    result.Date = Convert.ToDateTime(d.ToString() + "/" + m.ToString() + "/" + y.ToString());
+                                    result.Date = new DateTime(y, m, d);
                                 if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(source[source.Length - 3], out doubleTemp))
                                     result.Temp = doubleTemp;
                                 if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(source[source.Length - 2], out doubleTemp))
