@@ -1018,7 +1018,7 @@ namespace Selbera.Comm.Devices
        
         public iResponse SetSemiAutomaticControlState(string TargetTemperature, string DiffTemperature, string SlewRate)
         {
-            string scpi = string.Format("SENSe:CONTrol :STATus:SEMiAuto {0},{1},{2}",
+            string scpi = string.Format("SENSe:CONTrol:STATus:SEMiAuto {0},{1},{2}",
                 TargetTemperature, DiffTemperature, SlewRate);
             return OnExecuteCheckError(scpi);
         }
@@ -1051,10 +1051,13 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public iResponse SetControllerManualControl(double lowerTem, double upperTem, double fanOutputValue, double fanOpenValue)
         {
-            // The doubles are formatted with the current culture. The set-range methods use
-            // DataConverter.DoubleToICString instead.
+            // The doubles are formatted with DataConverter.DoubleToICString, as in the set-range
+            // methods.
             string scpi = string.Format("SENSe:CONTrol:STATus:MANual {0},{1},{2},{3}",
-                                        lowerTem, upperTem, fanOutputValue, fanOpenValue);
+                                        DataConverter.DoubleToICString(lowerTem),
+                                        DataConverter.DoubleToICString(upperTem),
+                                        DataConverter.DoubleToICString(fanOutputValue),
+                                        DataConverter.DoubleToICString(fanOpenValue));
             return OnExecuteCheckError(scpi);
         }
 
