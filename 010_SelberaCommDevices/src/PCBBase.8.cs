@@ -86,18 +86,18 @@ namespace Selbera.Comm.Devices
             if (values.Length < 1) return false;
             Unit unit = TemperatureUnit.unknown;
             options = new ControllingTemperatureSettings();
-            // The unit, the control method and the air valve state are all read from the first
-            // field.
+            // The unit is read from the first field, the control method from the second and the
+            // air valve state from the third.
             if (!GetUnitByID(values[0], out unit)) return false;
             options.Unit = unit;
             ControllingTemperatureMethod method;
-            if (Enum.TryParse(values[0], out method))
+            if (values.Length > 1 && Enum.TryParse(values[1], out method))
             {
                 options.ControlMethod = method;
             }
 
-            // The state is true only when the first field is exactly "1".
-            options.AirValueState = values[0].Equals("1");
+            // The state is true only when the third field is exactly "1".
+            options.AirValueState = values.Length > 2 && values[2].Equals("1");
             return true;
         }
         private bool AnalyzerChannelData(string[] returnValue, out ChannelData result)
