@@ -942,7 +942,7 @@ namespace Selbera.Comm.Devices
 			}
 
 			/// <summary>
-			/// Copies field 15 as raw text when present. The return value is false on both paths.
+			/// Copies field 15 as raw text when present. The return value is true only when it is present.
 			/// </summary>
 			internal bool jo(string[] returnValue, out string Result)
 			{
@@ -955,6 +955,7 @@ namespace Selbera.Comm.Devices
 				if (flag)
 				{
 					Result = array[15].ToString();
+					return true;
 				}
 				return false;
 			}
