@@ -502,7 +502,7 @@ namespace Selbera.Comm.Devices
                 get
                 {
                     return new CommandDescriptor(
-                    commandString: "SETGET MODE " + Parameters[0],
+                    commandString: "PHEAT " + Parameters[0],
             outputConvert:
                     returnValue =>
                     {
@@ -769,7 +769,7 @@ namespace Selbera.Comm.Devices
                 get
                 {
                     return new CommandDescriptor(
-                        commandString: "SETGET EXTERNAL? " + Convert.ToInt32((bool)(Parameters[0])),
+                        commandString: "SETGET EXTERNAL " + Convert.ToInt32((bool)(Parameters[0])),
             outputConvert:
                         returnValue =>
                         {
@@ -952,7 +952,7 @@ namespace Selbera.Comm.Devices
                             }
                             return false;
                         },
-                        expectedParameterCount: 2);
+                        expectedParameterCount: 1);
                 }
             }
             /// <summary>
