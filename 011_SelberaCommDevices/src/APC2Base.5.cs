@@ -562,7 +562,7 @@ namespace Selbera.Comm.Devices
         /// <param name="rangeUp">范围上限</param>
         public iResponse SetSwitchMeasure( SwitchMode switchMode, double rangeDown, double rangeUp)
         {
-            // The state flag is converted to 1 or 0. The operating mode goes out in its default
+            // The state is converted to its number (1, 0 or 2). The operating mode goes out in its default
             // string form, and the two range limits follow as percentages of the setpoint.
             string scpi = string.Format("SWITch:MODE {0},{1},{2},{3}",
                 Convert.ToInt32(switchMode.State), switchMode.SwitchingOperationMode, DataConverter.DoubleToICString(rangeDown), DataConverter.DoubleToICString(rangeUp));

@@ -205,7 +205,7 @@ namespace Selbera.Comm.Devices.APC2.Data
     }
 
     /// <summary>
-    /// StopRateAttenuation follows Start at 1, so it takes 2 even though it is written after Stop.
+    /// StopRateAttenuation is set to 2 explicitly; written after Stop at 0 it would otherwise take 1, the same as Start.
     /// </summary>
     public enum SwitchState
     {
@@ -214,7 +214,7 @@ namespace Selbera.Comm.Devices.APC2.Data
         /// <summary>
         /// 开启排气,停止降速
         /// </summary>
-        StopRateAttenuation
+        StopRateAttenuation = 2
     }
 
     public enum SystemThemeModel
