@@ -2332,6 +2332,7 @@ namespace Selbera.Comm.Devices
                         if (iAnalyzer.ICStringToDouble(vec[0], out temp))
                         {
                             mark = new ValueAndUnit(temp, vec[1]);
+                            return true;
                         }
                     }
                 }
@@ -2355,6 +2356,7 @@ namespace Selbera.Comm.Devices
                         if (iAnalyzer.ICStringToDouble(vec[0], out temp))
                         {
                             mark = new ValueAndUnit(temp, vec[1]);
+                            return true;
                         }
                     }
                 }
@@ -2396,6 +2398,7 @@ namespace Selbera.Comm.Devices
                         if (DataConverter.ICStringToDouble(vec[0], out temp))
                         {
                             mark = new ValueAndUnit(temp, vec[1]);
+                            return true;
                         }
                     }
                 }
