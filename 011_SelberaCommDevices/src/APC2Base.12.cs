@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Selbera.Comm.Data;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices.APC2;
@@ -80,9 +81,9 @@ namespace Selbera.Comm.Devices
         {
             string strChoice = GetChoiceString(choice);
             // The format "{0:.000}" always gives three decimals and drops a leading zero, for
-            // example 0.5 becomes ".500" and 12.3456 becomes "12.346". It also follows the current
-            // culture's decimal separator.
-            string valString = string.Format("{0:.000}", val);
+            // example 0.5 becomes ".500" and 12.3456 becomes "12.346". It always uses a dot as the
+            // decimal separator.
+            string valString = string.Format(CultureInfo.InvariantCulture, "{0:.000}", val);
 
             string cmd = string.Format("SOUR{0} {1}\n", strChoice, valString);
             return Send(cmd);
@@ -167,7 +168,7 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public bool SetActualPressure(double val)
         {
-            string valString = string.Format("{0:.000}", val);
+            string valString = string.Format(CultureInfo.InvariantCulture, "{0:.000}", val);
 
             // Unlike the electrical commands, this command and the query below carry no trailing
             // newline.
