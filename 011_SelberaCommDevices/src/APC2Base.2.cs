@@ -963,13 +963,13 @@ namespace Selbera.Comm.Devices
                     MatchCollection mc = reg.Matches(value);
                     // The unit is taken as the text before the first comma once the first
                     // parenthesised group and all spaces are removed; for "bar (abs), 0, 20" that
-                    // gives "bar". If no group exists, Match returns an empty match and Replace
-                    // with an empty pattern would throw, which the catch turns into Fault2001.
+                    // gives "bar". If no group exists, nothing is removed and the unit is still
+                    // read from the text before the first comma.
                     Regex reg2 = new Regex(@"\(.*?\)");
                     string unit = null;
                     try
                     {
-                        unit = value.Replace(reg2.Match(value).ToString(), "").Replace(" ", "").Split(new char[] { ',' })[0];
+                        unit = reg2.Replace(value, "", 1).Replace(" ", "").Split(new char[] { ',' })[0];
                     }
                     catch (Exception)
                     {
