@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Selbera.Comm.Commander;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices.APC2.Data;
@@ -405,9 +406,9 @@ namespace Selbera.Comm.Devices
         /// <returns>默认值为 1，参数值可从0调节到 1，0 表示无声，其它使用百分比来调节声音的大小。 </returns>
         public iResponse SetSoundValue(double soundValue)
         {
-            // double.ToString uses the current culture, so on a comma-decimal locale 0.5 goes out
-            // as "0,5". That looks like a second argument to the parser.
-            string cmd = "SYSTem:VOLume " + soundValue.ToString();
+            // The value is formatted with the invariant culture, so the decimal separator is always
+            // a point and never looks like a second argument to the parser.
+            string cmd = "SYSTem:VOLume " + soundValue.ToString(CultureInfo.InvariantCulture);
             // This is sent through the string-query path rather than OnExecuteCheckError, so any
             // reply is read as a string.
             return InnerGetString(cmd);
@@ -1025,11 +1026,11 @@ namespace Selbera.Comm.Devices
         {
             string cmd = "";
             // Any FileWriteType other than APPend falls through to TRUNcate and overwrites the
-            // file. fileData is placed unquoted, so a comma in it splits the arguments.
+            // file. fileData is quoted, so a comma in it stays within one argument.
             if (type == FileWriteType.APPend)
-                cmd = string.Format("MMEMory:DATA  \"\\Hard Disk\\{0}\",{1},APPend", fileName, fileData);
+                cmd = string.Format("MMEMory:DATA  \"\\Hard Disk\\{0}\",\"{1}\",APPend", fileName, fileData);
             else
-                cmd = string.Format("MMEMory:DATA  \"\\Hard Disk\\{0}\",{1},TRUNcate", fileName, fileData);
+                cmd = string.Format("MMEMory:DATA  \"\\Hard Disk\\{0}\",\"{1}\",TRUNcate", fileName, fileData);
             return OnExecuteCheckError(cmd);
         }
         /// <summary>
@@ -1053,9 +1054,9 @@ namespace Selbera.Comm.Devices
             string cmd = "";
             // This has the same mapping as AddDatatoUSB, rooted at "\Storage_Card\".
             if (type == FileWriteType.APPend)
-                cmd = string.Format("MMEMory:DATA  \"\\Storage_Card\\{0}\",{1},APPend", fileName, fileData);
+                cmd = string.Format("MMEMory:DATA  \"\\Storage_Card\\{0}\",\"{1}\",APPend", fileName, fileData);
             else
-                cmd = string.Format("MMEMory:DATA  \"\\Storage_Card\\{0}\",{1},TRUNcate", fileName, fileData);
+                cmd = string.Format("MMEMory:DATA  \"\\Storage_Card\\{0}\",\"{1}\",TRUNcate", fileName, fileData);
             return OnExecuteCheckError(cmd);
         }
         /// <summary>
@@ -1149,7 +1150,7 @@ namespace Selbera.Comm.Devices
         public iResponse<bool> WriteDataToFile(string filename, string data, FileWriteType type)
         {
             // type is sent by its enum name, and the device's reply is parsed as a bool.
-            string cmd = string.Format("MMEMory:DATA \"{0}\",{1},{2}", filename, data, type.ToString());
+            string cmd = string.Format("MMEMory:DATA \"{0}\",\"{1}\",{2}", filename, data, type.ToString());
             return OnExecute(p => bool.Parse(p[0]), cmd);
         }
 
@@ -1306,11 +1307,15 @@ namespace Selbera.Comm.Devices
         public iResponse<string> GetDataInfo(DataType type, int start = 0, int count = 0)
         {
             string cmd = string.Format("DATamanager:INFo? {0}", type.ToString());
-            // Non-positive start or count values are omitted so the device uses its defaults. Note
-            // that count alone shifts into the start position when start is 0.
+            // Non-positive start or count values are omitted so the device uses its defaults. When
+            // only count is given, start is sent as 0, the first file.
             if (start > 0)
             {
                 cmd = cmd + "," + start.ToString();
+            }
+            else if (count > 0)
+            {
+                cmd = cmd + ",0";
             }
             if (count > 0)
             {
