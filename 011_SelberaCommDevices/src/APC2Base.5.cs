@@ -1054,7 +1054,7 @@ namespace Selbera.Comm.Devices
         public iResponse DelKeyValuesRegistry(string path, string keyName)
         {
             //生成SCPI
-            string scpi = string.Format("SYSTem:REGistry:DELete\"{0}\",\"{1}\"", path, keyName);
+            string scpi = string.Format("SYSTem:REGistry:DELete \"{0}\",\"{1}\"", path, keyName);
             //调用父类公有方法执行SCPI
             return OnExecuteCheckError(scpi);
         }
