@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using Selbera.Comm.Commander;
 using Selbera.Comm.Data.Common;
@@ -632,8 +633,8 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResponse SetElectricSourceTargetValue(double targetValue, bool isSourceOriginalValue)
         {
-            // DoubleToICString formats the value for the instrument, unlike the barometric and fan
-            // setters below, which use default formatting.
+            // DoubleToICString formats the value for the instrument, unlike the barometric setters
+            // below, which use invariant-culture formatting, and the fan setter, which uses default formatting.
             string cmd = string.Format("DIAGnostic:SOURce:TARGet {0},{1}", DataConverter.DoubleToICString(targetValue), isSourceOriginalValue ? 1 : 0);
             iResponse rpt = this.OnExecuteCheckError(cmd);
             if (!rpt.IsCorrect)
@@ -690,9 +691,9 @@ namespace Selbera.Comm.Devices
 
         public iResponse SetCalibrationBarosensorDualData(CalibrationMode calculateMethod, double point1, double value1, double point2, double value2, int year, int month, int day)
         {
-            // Doubles are formatted with the current culture here, so a locale with a decimal
-            // comma would add extra comma-separated fields.
-            string cmd = string.Format("CALibration:BARosensor:DUALdata {0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}",
+            // Doubles are formatted with the invariant culture here, so a period is always the
+            // decimal separator.
+            string cmd = string.Format(CultureInfo.InvariantCulture, "CALibration:BARosensor:DUALdata {0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}",
                 (int)calculateMethod, point1, value1, point2, value2, year, month, day);
             return this.OnExecuteCheckError(cmd);
         }
@@ -712,9 +713,9 @@ namespace Selbera.Comm.Devices
 
         public iResponse SetCalibrationBarosensorOffset(double offset, int year, int month, int day)
         {
-            // The offset uses default culture formatting, the same as
+            // The offset uses invariant culture formatting, the same as
             // SetCalibrationBarosensorDualData.
-            string cmd = string.Format("CALibration:BARosensor:OFFSet {0}, {1}, {2}, {3}", offset, year, month, day);
+            string cmd = string.Format(CultureInfo.InvariantCulture, "CALibration:BARosensor:OFFSet {0}, {1}, {2}, {3}", offset, year, month, day);
             return this.OnExecuteCheckError(cmd);
         }
 
