@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices.APC2;
 
@@ -82,7 +83,7 @@ namespace Selbera.Comm.Devices
                 {
                     if (returnValue[0].Length > 0)
                     {
-                        result = Convert.ToDouble(returnValue[0]);
+                        result = Convert.ToDouble(returnValue[0], CultureInfo.InvariantCulture);
                         return true;
                     }
                     else
@@ -100,9 +101,8 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public iResponse SetBumpRun(double value)
         {
-            // The value is formatted with the current culture; under a culture using a comma
-            // decimal mark, 1.5 is sent as "1,5".
-            var cmdString = string.Format("DIAGnostic:CONTroller:Liquid:PISTon:OUTPut {0}", value);
+            // The value is formatted with the invariant culture, so 1.5 is always sent as "1.5".
+            var cmdString = string.Format(CultureInfo.InvariantCulture, "DIAGnostic:CONTroller:Liquid:PISTon:OUTPut {0}", value);
             var response = OnExecuteCheckError(cmdString);
             return response;
         }
