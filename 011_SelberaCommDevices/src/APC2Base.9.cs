@@ -1092,10 +1092,10 @@ namespace Selbera.Comm.Devices
                     // The code is tried as current, voltage, resistance and then pressure unit;
                     // the first family that accepts it decides. If none does, result.Unit keeps
                     // its default.
-                    if (CurrentUnit.TryParse(Convert.ToInt32(array[2]), out unit)
+                    if (array.Length > 2 && (CurrentUnit.TryParse(Convert.ToInt32(array[2]), out unit)
                        || VoltageUnit.TryParse(Convert.ToInt32(array[2]), out unit)
                        || ResistanceUnit.TryParse(Convert.ToInt32(array[2]), out unit)
-                       || PressureUnit.TryParse(Convert.ToInt32(array[2]), out unit))
+                       || PressureUnit.TryParse(Convert.ToInt32(array[2]), out unit)))
                     {
                         result.Unit = unit;
                     }
