@@ -143,7 +143,8 @@ namespace Selbera.Comm.Devices
                                     else if (typeResp.Result.ToUpper().Contains("DPS-EX") || typeResp.Result.ToUpper().Contains("DS"))
                                         _HPM = new DPSEXBase(CommInstance);
 
-                                    _HPM.Address = 129;
+                                    if (_HPM != null)
+                                        _HPM.Address = 129;
                                 }
                                 else
                                 {
@@ -180,7 +181,8 @@ namespace Selbera.Comm.Devices
                                     else if (typeResp.Result.ToUpper().Contains("DPS-EX") || typeResp.Result.ToUpper().Contains("DS"))
                                         _LPM = new DPSEXBase(CommInstance);
 
-                                    _LPM.Address = 130;
+                                    if (_LPM != null)
+                                        _LPM.Address = 130;
                                 }
                                 else
                                 {
@@ -469,7 +471,8 @@ namespace Selbera.Comm.Devices
                                 else if (typeResp.Result.ToUpper().Contains("DPS-EX"))
                                     _EPM_A = new DPSEXBase(CommInstance);
 
-                                _EPM_A.Address = 131;
+                                if (_EPM_A != null)
+                                    _EPM_A.Address = 131;
                             }
                             else
                             {
@@ -505,7 +508,8 @@ namespace Selbera.Comm.Devices
                                 else if (typeResp.Result.ToUpper().Contains("DPS-EX"))
                                     _EPM_B = new DPSEXBase(CommInstance);
 
-                                _EPM_B.Address = 132;
+                                if (_EPM_B != null)
+                                    _EPM_B.Address = 132;
                             }
                             else
                             {
