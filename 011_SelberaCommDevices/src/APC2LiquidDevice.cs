@@ -210,7 +210,6 @@ namespace Selbera.Comm.Devices
                     if (mc.Count == 0)
                     {
                         error = iErrorCode.Fault2001;
-                        continue;
                     }
 
                     foreach (Match match in mc)
@@ -245,12 +244,10 @@ namespace Selbera.Comm.Devices
                         }
                     }
 
-                    if (!error.IsEmpty())
-                        continue;
-
-                    return new iResponse<List<PressureModuleInfo>>(results, list);
+                    if (error.IsEmpty())
+                        return new iResponse<List<PressureModuleInfo>>(results, list);
                 }
-                // Only a failed transfer or analysis reaches the retry counter. The total number
+                // A failed transfer, analysis or parse reaches the retry counter. The total number
                 // of commands sent is at most RetryCount + 1.
                 retryTimes++;
 
@@ -297,7 +294,6 @@ namespace Selbera.Comm.Devices
                     if (mc.Count == 0)
                     {
                         error = iErrorCode.Fault2001;
-                        continue;
                     }
 
                     foreach (Match match in mc)
@@ -370,10 +366,8 @@ namespace Selbera.Comm.Devices
                         }
                     }
 
-                    if (!error.IsEmpty())
-                        continue;
-
-                    return new iResponse<List<PressureModuleInfo>>(results, list);
+                    if (error.IsEmpty())
+                        return new iResponse<List<PressureModuleInfo>>(results, list);
                 }
                 retryTimes++;
 
@@ -420,7 +414,6 @@ namespace Selbera.Comm.Devices
                     if (mc.Count == 0)
                     {
                         error = iErrorCode.Fault2001;
-                        continue;
                     }
 
                     foreach (Match match in mc)
@@ -489,10 +482,8 @@ namespace Selbera.Comm.Devices
                         }
                     }
 
-                    if (!error.IsEmpty())
-                        continue;
-
-                    return new iResponse<List<PressureModuleInfo>>(results, list);
+                    if (error.IsEmpty())
+                        return new iResponse<List<PressureModuleInfo>>(results, list);
                 }
                 retryTimes++;
 
@@ -560,7 +551,9 @@ namespace Selbera.Comm.Devices
                     if (!m.Success)
                     {
                         error = iErrorCode.Fault2001;
-                        continue;
+                        if (this.NextRetry(ref retryTimes))
+                            continue;
+                        break;
                     }
 
 
@@ -587,7 +580,9 @@ namespace Selbera.Comm.Devices
                     catch (Exception)
                     {
                         error = iErrorCode.Fault3001;
-                        continue;
+                        if (this.NextRetry(ref retryTimes))
+                            continue;
+                        break;
                     }
 
                     // A parse failure here is recorded as Fault3001 before the loop continues, and
@@ -605,6 +600,18 @@ namespace Selbera.Comm.Devices
             }
 
             return new iResponse<PressureRange>(results, error);
+        }
+
+        /// <summary>
+        /// Counts one failed attempt and waits before the next; returns false once retries are used up.
+        /// </summary>
+        private bool NextRetry(ref int retryTimes)
+        {
+            retryTimes++;
+            if (retryTimes > this.RetryCount)
+                return false;
+            System.Threading.Thread.Sleep(this.RetryTimeSpan);
+            return true;
         }
 
         public override iResponse<PressureControllerData_AllData> GetPressureControllerData_AllData()
@@ -906,7 +913,6 @@ namespace Selbera.Comm.Devices
                         if (mc.Count == 0)
                         {
                             error = iErrorCode.Fault2001;
-                            continue;
                         }
                     }
 
@@ -964,9 +970,8 @@ namespace Selbera.Comm.Devices
                         break;
                     }
 
-                    if (!error.IsEmpty())
-                        continue;
-                    return new iResponse<PressureModuleInfo>(results, item);
+                    if (error.IsEmpty())
+                        return new iResponse<PressureModuleInfo>(results, item);
                 }
                 retryTimes++;
 
