@@ -67,7 +67,7 @@ namespace Selbera.Comm.Devices
         /// A P2 控制板
         /// </summary>
         /// <param name="serialPortName">串口名称</param>
-        public APC2_ControlBoard(String serialPortName) : base(serialPortName, new DefaultDeviceCommSettings(true, true, true, 11520, 8, StopBits.One, Parity.None))
+        public APC2_ControlBoard(String serialPortName) : base(serialPortName, new DefaultDeviceCommSettings(true, true, true, 115200, 8, StopBits.One, Parity.None))
         {
             ConstructDefaultInfo();
         }
@@ -95,7 +95,7 @@ namespace Selbera.Comm.Devices
         private void ConstructDefaultInfo()
         {
             // These settings of 115200 8N1 are registered as the device defaults. The
-            // single-argument serial constructor passes 11520 to the base class instead.
+            // single-argument serial constructor passes the same settings to the base class.
             base.SetDefaultDeviceCommSettings(new DefaultDeviceCommSettings(true, true, true, 115200, 8, StopBits.One, Parity.None));
             //编码
             base.Name = "P21-APC2_ControlBoard";
@@ -1145,14 +1145,24 @@ namespace Selbera.Comm.Devices
                         this.CommInstance.ClearAllBuffer();
 
                         // This timer fires about every millisecond, on thread-pool threads, and
-                        // writes the whole block each time. Writes therefore keep repeating until
-                        // the loop ends, so the board sees the text no matter when it starts
-                        // listening.
+                        // writes the whole block each time no earlier write is still running.
+                        // Writes therefore keep repeating until the loop ends, so the board sees
+                        // the text no matter when it starts listening.
+                        object writeSync = new object();
+                        bool writing = true;
                         Timer wt = new Timer();
                         wt.Interval = 1;
                         wt.Elapsed += (s, e) =>
                         {
-                            this.CommInstance.Write(Command);
+                            if (!Monitor.TryEnter(writeSync)) return;
+                            try
+                            {
+                                if (writing) this.CommInstance.Write(Command);
+                            }
+                            finally
+                            {
+                                Monitor.Exit(writeSync);
+                            }
                         };
                         wt.Start();
 
@@ -1168,7 +1178,7 @@ namespace Selbera.Comm.Devices
                                     this.CommInstance.Read(out value);
                                     if (value != null)
                                     {
-                                        result.AddRange(value);
+                                        lock (result) result.AddRange(value);
                                     }
                                 }
                             };
@@ -1178,7 +1188,8 @@ namespace Selbera.Comm.Devices
                         while (true)
                         {
                             System.Threading.Thread.Sleep(50);
-                            res = System.Text.Encoding.ASCII.GetString(result.ToArray()).Replace("\0", "");
+                            lock (result)
+                                res = System.Text.Encoding.ASCII.GetString(result.ToArray()).Replace("\0", "");
 
                             // A '!' anywhere in the collected text counts as the bootloader's
                             // acknowledgement.
@@ -1192,6 +1203,7 @@ namespace Selbera.Comm.Devices
                             }
                         }
                         sw.Stop();
+                        lock (writeSync) { writing = false; }
                         wt.Stop();
                         wt.Dispose();
                         t.Stop();
@@ -1249,7 +1261,7 @@ namespace Selbera.Comm.Devices
                                 this.CommInstance.Read(out value);
                                 if (value != null)
                                 {
-                                    buffer.AddRange(value);
+                                    lock (buffer) buffer.AddRange(value);
                                 }
                             }
                         };
@@ -1258,7 +1270,8 @@ namespace Selbera.Comm.Devices
                     while (true)
                     {
                         System.Threading.Thread.Sleep(50);
-                        result = System.Text.Encoding.ASCII.GetString(buffer.ToArray()).Replace("\0", "");
+                        lock (buffer)
+                            result = System.Text.Encoding.ASCII.GetString(buffer.ToArray()).Replace("\0", "");
 
                         // StartsWith is used rather than Contains, so any leading noise before the
                         // "V" makes the wait run until the 2 s limit.
@@ -1320,7 +1333,7 @@ namespace Selbera.Comm.Devices
                             this.CommInstance.Read(out value);
                             if (value != null)
                             {
-                                buffer.AddRange(value);
+                                lock (buffer) buffer.AddRange(value);
                             }
                         }
                     };
@@ -1329,7 +1342,8 @@ namespace Selbera.Comm.Devices
                     while (true)
                     {
                         System.Threading.Thread.Sleep(50);
-                        result = System.Text.Encoding.ASCII.GetString(buffer.ToArray()).Replace("\0", "");
+                        lock (buffer)
+                            result = System.Text.Encoding.ASCII.GetString(buffer.ToArray()).Replace("\0", "");
 
                         if (result.Contains("#"))
                         {
@@ -1484,7 +1498,7 @@ namespace Selbera.Comm.Devices
                             this.CommInstance.Read(out value);
                             if (value != null)
                             {
-                                buffer.AddRange(value);
+                                lock (buffer) buffer.AddRange(value);
                             }
                         }
                     };
@@ -1495,7 +1509,8 @@ namespace Selbera.Comm.Devices
                         System.Threading.Thread.Sleep(50);
                         // The whole buffer is reformatted into hex text on every pass, so the
                         // string grows with every byte received.
-                        result = string.Join(" ",buffer.Select(d=>d.ToString("X2")).ToArray());
+                        lock (buffer)
+                            result = string.Join(" ",buffer.Select(d=>d.ToString("X2")).ToArray());
 
                         // IndexOf greater than 0 means "AA 55" must appear after at least one
                         // earlier byte. A reply that begins with that pair does not end the wait.
