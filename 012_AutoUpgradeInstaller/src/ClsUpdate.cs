@@ -122,6 +122,10 @@ namespace AutoUpgradeInstaller
                     {
                         vWriter.WriteLine(String.Format("=={0}\t\tUpgrade fail.\n{1}\n", vFilename, ex.Message));
                     }
+                    catch (IOException ex)
+                    {
+                        vWriter.WriteLine(String.Format("=={0}\t\tUpgrade fail.\n{1}\n", vFilename, ex.Message));
+                    }
                 }
             }
             catch (Exception ex)
