@@ -177,9 +177,9 @@ namespace EBDemo
                 }
                 finally
                 {
-                    // The mutex is released once startup finishes or fails, whether or not the
-                    // wizard was shown.
-                    oMutex.ReleaseMutex();
+                    // The mutex is held until the application exits, whether or not the
+                    // wizard was shown, and is closed then, so a copy started after exit can run.
+                    Exit += delegate { oMutex.ReleaseMutex(); oMutex.Close(); };
                 }
             }
         }

@@ -26,9 +26,9 @@ namespace EBDemo
             if (result)
             {
                 //重启应用程序，以使用新的语言。
-                System.Windows.Forms.Application.Restart();
-                // Restart has already launched a new instance, and Shutdown then ends this WPF one
-                // so only the new process runs.
+                // The new instance is launched on Exit, after App's handler has closed the
+                // single-instance mutex, so it does not find this one still running.
+                Application.Current.Exit += delegate { System.Windows.Forms.Application.Restart(); };
                 Application.Current.Shutdown();
             }
         }
