@@ -55,6 +55,7 @@ namespace EBDemo
                 Capacity.Content = LogInfo[0];
                 State.Content = LogInfo[1] == "1" ? ZigBeeDemo.Properties.Resources.LOG_State_ON : ZigBeeDemo.Properties.Resources.LOG_State_OFF;
                 tgsLog.IsChecked = LogInfo[1] == "1";
+                if (!LogInfo[0].Trim().Equals("100.000%")) tgsLog.IsEnabled = true;
                 // The indeterminate bar is shown only while logging is on.
                 progressBar.Visibility = LogInfo[1] == "1" ? Visibility.Visible : Visibility.Hidden;
                 Interval.Content = LogInfo[2];
@@ -83,7 +84,7 @@ namespace EBDemo
 
         /// <summary>
         /// State is rendered from "1" or anything else. A full log overrides that text and disables
-        /// the switch, and nothing here enables it again.
+        /// the switch; otherwise the switch is enabled.
         /// </summary>
         private static void LogStatePropertyChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
@@ -96,6 +97,10 @@ namespace EBDemo
             {
                 uc.State.Content = ZigBeeDemo.Properties.Resources.LOG_State_FULL;
                 uc.tgsLog.IsEnabled = false;
+            }
+            else
+            {
+                uc.tgsLog.IsEnabled = true;
             }
         }
 
@@ -197,6 +202,7 @@ namespace EBDemo
             if (GlobalParameters.IsUploadThreadRunning) return;
             
             // The spinner's XAML minimum of 1 keeps the requested interval at one or more.
+            if (!nudIntervalSetting.Value.HasValue) return;
             double arg = (double)(nudIntervalSetting.Value.Value);
             if (Device.SetLogInterval(Module, arg))
             {
