@@ -59,8 +59,11 @@ namespace ZigBeeDemo.Animations
             storyboard.Children.Add(doubleAnimationX);
             Storyboard.SetTarget(doubleAnimationX, element);
             Storyboard.SetTargetProperty(doubleAnimationX, new PropertyPath("(UIElement.RenderTransform).Children[0].(ScaleTransform.ScaleX)"));
-            // The second SetTargetProperty replaces the first, so only ScaleY is animated.
-            Storyboard.SetTargetProperty(doubleAnimationX, new PropertyPath("(UIElement.RenderTransform).Children[0].(ScaleTransform.ScaleY)"));
+            // A second animation drives ScaleY so that both axes are animated.
+            DoubleAnimation doubleAnimationY = doubleAnimationX.Clone();
+            storyboard.Children.Add(doubleAnimationY);
+            Storyboard.SetTarget(doubleAnimationY, element);
+            Storyboard.SetTargetProperty(doubleAnimationY, new PropertyPath("(UIElement.RenderTransform).Children[0].(ScaleTransform.ScaleY)"));
             storyboard.Begin();
         }
     }
