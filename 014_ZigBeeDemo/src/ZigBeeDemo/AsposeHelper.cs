@@ -178,6 +178,8 @@ namespace ZigBeeDemo
 				{
 					if (!_workbook.Worksheets[indexWorksheet].IsVisible)
 						continue;
+					if (_workbook.Worksheets[indexWorksheet].Cells.MaxDataColumn < 0)
+						continue;
 					int maxRow = _workbook.Worksheets[indexWorksheet].Cells.MaxDataRow;
 					int maxCol = 0;
 					for (int rowIndex = 0; rowIndex <= measureWidthRows; rowIndex++)
