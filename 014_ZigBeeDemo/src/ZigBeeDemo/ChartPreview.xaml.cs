@@ -301,6 +301,7 @@ namespace ZigBeeDemo
             // saved in the profile, so resource strings shown from it use that language.
             Thread t = new Thread(AsynExportCertificate);
             t.CurrentUICulture = new System.Globalization.CultureInfo(languageSelect);
+            t.SetApartmentState(ApartmentState.STA);
             t.IsBackground = true;
             t.Start();
         }
@@ -337,10 +338,20 @@ namespace ZigBeeDemo
                     }
                     Excel excel = new Excel();
                     NPOI.HSSF.UserModel.HSSFWorkbook workbook = new NPOI.HSSF.UserModel.HSSFWorkbook();
+                    List<object> rows = null;
+                    this.Dispatcher.Invoke(new ThreadStart(delegate
+                    {
+                        rows = dgList.Items.Cast<object>().ToList();
+                    }));
                     if (Path.GetExtension(dlg.FileName).Equals(".csv"))
                     {
-                        for (int index = 0; index < dgList.Items.Count; index++)
+                        List<string> csvLines = new List<string>();
+                        for (int index = 0; index < rows.Count; index++)
                         {
+                            LineChartData row = rows[index] as LineChartData;
+                            if (row == null || !row.IsChecked)
+                                continue;
+
                             int digitCount = 2;
 
                             // Setting SelectedIndex on the UI thread raises
@@ -360,31 +371,28 @@ namespace ZigBeeDemo
                             List<PressureData> lineDatas = new List<PressureData>();
                             lineDatas.AddMany(lineChart.Points);
 
-
-                            if (index == dgList.Items.Count - 1)
-                            {
-                                // The culture's list separator is used, so the file splits into
-                                // columns in a locale whose separator is ";".
-                                string separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
-                                string timeFormatStr = iProfile.GetTimeFormatStr();
-                                IEnumerable<string> itemList = from item in lineChart.Points
-                                                               select item.DateTime.ToString(timeFormatStr) + separator +
-                                                                   DataConvert.RoundToString(item.Pressure, digitCount) + separator +
-                                                                   item.Unit + separator +
-                                                                   DataConvert.RoundToString(item.Temperature, 1) + separator +
-                                                                   item.Interval;
-                                string newtemperatureUnit = "℃";
-                                string text = string.Format("Datetime{0}Pressure{0}Unit{0}Temperature({1}){0}Interval(s)\r\n", separator, newtemperatureUnit);
-                                File.WriteAllText(dlg.FileName, text + string.Join("\r\n", itemList.ToArray()), Encoding.UTF8);
-                            }
+                            // The culture's list separator is used, so the file splits into
+                            // columns in a locale whose separator is ";".
+                            string separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+                            string timeFormatStr = iProfile.GetTimeFormatStr();
+                            IEnumerable<string> itemList = from item in lineChart.Points
+                                                           select item.DateTime.ToString(timeFormatStr) + separator +
+                                                               DataConvert.RoundToString(item.Pressure, digitCount) + separator +
+                                                               item.Unit + separator +
+                                                               DataConvert.RoundToString(item.Temperature, 1) + separator +
+                                                               item.Interval;
+                            csvLines.AddRange(itemList);
                         }
+                        string newtemperatureUnit = "℃";
+                        string text = string.Format("Datetime{0}Pressure{0}Unit{0}Temperature({1}){0}Interval(s)\r\n", CultureInfo.CurrentCulture.TextInfo.ListSeparator, newtemperatureUnit);
+                        File.WriteAllText(dlg.FileName, text + string.Join("\r\n", csvLines.ToArray()), Encoding.UTF8);
                     }
                     else
                     {
-                        // Only checked rows are exported. The CSV branch above walks every row.
-                        for (int index = 0; index < dgList.Items.Count; index++)
+                        // Only checked rows are exported, as in the CSV branch above.
+                        for (int index = 0; index < rows.Count; index++)
                         {
-                            LineChartData item = dgList.Items[index] as LineChartData;
+                            LineChartData item = rows[index] as LineChartData;
 
                             if (item == null || !item.IsChecked)
                                 continue;
