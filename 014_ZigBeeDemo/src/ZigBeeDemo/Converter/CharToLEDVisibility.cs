@@ -25,7 +25,7 @@ namespace ZigBeeDemo.Converter
             {
                 // Drops one leading pad zero so the value fits the digits shown, e.g. "-001.50"
                 // becomes "-0150".
-                if (content.Length == 7 && content[0] == '-' && content[1] == '0')
+                if (content.Length == 6 && content[0] == '-' && content[1] == '0')
                 {
                     content = content.Remove(1, 1);
                 }
