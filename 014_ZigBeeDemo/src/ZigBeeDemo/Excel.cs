@@ -211,12 +211,12 @@ namespace ZigBeeDemo
                 }
                 //snapshot
                 MemoryStream ms = new MemoryStream();
-                snapShot.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
+                snapShot.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
                 byte[] bytes = ms.ToArray();
                 int pictureId = 0;
                 try
                 {
-                    // The image bytes are saved as BMP but registered as JPEG.
+                    // The image bytes are saved and registered as JPEG.
                     pictureId = hssfWorkbook.AddPicture(bytes, NPOI.SS.UserModel.PictureType.JPEG);
                 }
                 catch (Exception ex)
@@ -379,13 +379,13 @@ namespace ZigBeeDemo
         {
             string numberDecimalSepartor = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             // Rounding places are the length from the current culture's decimal separator to the
-            // end of the string. Parsing also uses the current culture, and a failed parse gives
+            // end of the string, at most 15. Parsing also uses the current culture, and a failed parse gives
             // 0.
             int decimalLength = value.Length - value.IndexOf(numberDecimalSepartor);
             double res = 0.0;
             if (Double.TryParse(value, out res))
             {
-                res = Math.Round(res, decimalLength);
+                res = Math.Round(res, Math.Min(decimalLength, 15));
             }
             return res;
         }
