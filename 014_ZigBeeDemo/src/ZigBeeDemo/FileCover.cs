@@ -146,7 +146,8 @@ namespace ZigBeeDemo
 			}
 			catch (Exception ex)
 			{
-				sw.WriteLine(ex.Message + "\n");
+				if (sw != null)
+					sw.WriteLine(ex.Message + "\n");
 				// Restore original file
 				foreach (string copyFile in CopyFiles)
 					if (copyFile != null)
@@ -165,11 +166,14 @@ namespace ZigBeeDemo
 							File.Delete(tempFile);
 						}
 					}
-				sw.WriteLine("====================================\n");
-				sw.WriteLine("============Upgrade End===============\n");
-				sw.WriteLine("====================================\n\n\n");
-				sw.Flush();
-				sw.Close();
+				if (sw != null)
+				{
+					sw.WriteLine("====================================\n");
+					sw.WriteLine("============Upgrade End===============\n");
+					sw.WriteLine("====================================\n\n\n");
+					sw.Flush();
+					sw.Close();
+				}
 				sw = null;
 				return false;
 			}
