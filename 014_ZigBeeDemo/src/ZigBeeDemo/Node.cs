@@ -59,7 +59,7 @@ namespace ZigBeeDemo
         public Version VersionInfo
         {
             get { return _versionInfo; }
-            set { _versionInfo = value; OnPropertyChanged("Version"); }
+            set { _versionInfo = value; OnPropertyChanged("VersionInfo"); }
         }
 
         public string Code
