@@ -95,6 +95,7 @@ namespace ZigBeeDemo
                             formerParent.BeginPoints.Remove(line);
                         }
                     }
+                    relation.EndPoint = new LineInfo(line, parent.MAC);
                     #endregion
 
                     //更新线的坐标
