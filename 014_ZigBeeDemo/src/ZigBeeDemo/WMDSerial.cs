@@ -75,13 +75,14 @@ namespace ZigBeeDemo
         {
             get
             {
-                return _wmdSerialPort.IsOpen;
+                return _wmdSerialPort != null && _wmdSerialPort.IsOpen;
             }
             
         }
 
         public void SetPortName(string portName)
         {
+            if (WMDSerialPort.IsOpen) WMDSerialPort.Close();
             WMDSerialPort.PortName = portName;
             // Open throws if the port is missing or busy. Callers must handle that.
             WMDSerialPort.Open();
