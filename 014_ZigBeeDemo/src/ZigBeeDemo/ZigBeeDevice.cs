@@ -441,7 +441,7 @@ namespace ZigBeeDemo
         {
             isOpen = false;
 
-            if (_Device.IsOpen)
+            if (_Device != null && _Device.IsOpen)
                 _Device.Close();
 
             try
@@ -460,7 +460,7 @@ namespace ZigBeeDemo
             {
                 // If the rescan found no device, _Device still refers to the old handle and is
                 // closed again here.
-                if (!_isEnabled)
+                if (!_isEnabled && _Device != null)
                     _Device.Close();
             }
 
