@@ -89,10 +89,10 @@ namespace Selbera.Comm.Data.LANTAFEN
                 Match match = regex.Match(lantafenName);
                 // When the pattern does not match, these groups come back empty, TryParse fails
                 // and the indices stay 0, giving LANTAFENNumber 0.
-                string textExtractedByRegex = match.Result("$1");
-                string textExtractedByRegex2 = match.Result("$2");
-                string textExtractedByRegex3 = match.Result("$3");
-                string textExtractedByRegex4 = match.Result("$4");
+                string textExtractedByRegex = match.Groups[1].Value;
+                string textExtractedByRegex2 = match.Groups[2].Value;
+                string textExtractedByRegex3 = match.Groups[3].Value;
+                string textExtractedByRegex4 = match.Groups[4].Value;
 
                 byte boxIndex, chIndex;
                 if (Byte.TryParse(textExtractedByRegex, out boxIndex) && Byte.TryParse(textExtractedByRegex2, out chIndex))
