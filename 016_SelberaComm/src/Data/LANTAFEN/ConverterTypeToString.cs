@@ -31,7 +31,8 @@ namespace Selbera.Comm.Data.LANTAFEN
         /// </summary>
         public static Dictionary<ApplicationTypes, Type> DicAppTypeToDataType = new Dictionary<ApplicationTypes, Type>() {
             {ApplicationTypes.SpaceTemperatureFieldTest,typeof(PBDataSaveModel_ETF) },//Space Temperature Field Test
-             {ApplicationTypes.Transmitter,typeof(PBDataSaveModel_SW) },
+             {ApplicationTypes.Switch,typeof(PBDataSaveModel_SW) },//Switch
+             {ApplicationTypes.Transmitter,typeof(PBDataSaveModel_SE) },
             {ApplicationTypes.TemperatureField,typeof(PBDataSaveModel_TF) },//Temperature Field Test
             {ApplicationTypes.Sensor,typeof(PBDataSaveModel_SE) },//Sensor
        { ApplicationTypes.SPRT,typeof(PBDataSaveModel_SE) },//Sensor
