@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Selbera.Comm.Data.LANTAFEN
 {
@@ -56,7 +57,7 @@ namespace Selbera.Comm.Data.LANTAFEN
             ss.Add(SensorSN);
             ss.Add(Id);
             ss.Add(CjcType.ToString());
-            ss.Add(CJCFixedValue.ToString());
+            ss.Add(CJCFixedValue.ToString(CultureInfo.InvariantCulture));
             ss.Add(CjcChannelName);
             return string.Join(",", ss);
         }
