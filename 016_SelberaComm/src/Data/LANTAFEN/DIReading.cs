@@ -109,13 +109,14 @@ namespace Selbera.Comm.Data.LANTAFEN
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
             try
             {
-                // A failure here is ignored. Whatever bytes were written up to that point still go
-                // into the returned data, the Base64 string and the CRC.
+                // A failure here is passed on to the caller, so partly written bytes never go
+                // into the returned data, the Base64 string or the CRC.
                 ProtoBuf.Serializer.Serialize<List<DIClassName>>(ms, readingInfo);
             }
             catch (Exception)
             {
-
+                ms.Dispose();
+                throw;
             }
             // Serialize leaves the position at the end of the stream, so without this rewind Read
             // would copy nothing.
