@@ -234,8 +234,8 @@ namespace Selbera.Comm.Data.LANTAFEN
             {
                 // Unlike the general export, DataRef and DataTest are indexed directly here, so
                 // both lists must hold at least SetPointCount entries or this throws.
-                var dataRef = readingData.DataRef[spIndex].Data;
-                var dataTest = readingData.DataTest[spIndex].Data;
+                var dataRef = readingData.DataRef[spIndex].Data ?? new DataCellPB[0];
+                var dataTest = readingData.DataTest[spIndex].Data ?? new DataCellPB[0];
 
                 for (int i = 0; i < readingData.ReadingCount; i++)
                 {
@@ -537,6 +537,8 @@ namespace Selbera.Comm.Data.LANTAFEN
                         sb.Append(
                             Comm.Data.Common.iAnalyzer.Round(
                                 Domain.UnitConverter.Transfer(readingData.ErrorTemp[spIndex].IndicationError,
+                                    Domain.Thermology.TemperatureUnit.C, unit)
+                                - Domain.UnitConverter.Transfer(0.0,
                                     Domain.Thermology.TemperatureUnit.C, unit), 4));
                     }
                     sb.Append("\n");
