@@ -151,11 +151,11 @@ namespace Selbera.Comm.Data.LANTAFEN
 		public double HumidityAverage { get; set; }
 
 		/// <summary>
-		/// Defaults to true; protobuf-net may skip writing a default value, so the field
-		/// initializer must stay in place for a round trip to keep it.
+		/// Defaults to true; the member is always written, so a false value survives a round
+		/// trip despite the field initializer.
 		/// </summary>
 		private bool saveOriginalSingal = true ;
-		[ProtoMember( 26 )]
+		[ProtoMember( 26, IsRequired = true )]
 		public bool SaveOriginalSingal
 		{
 			get
