@@ -20,7 +20,7 @@ namespace Selbera.Comm.Data.LANTAFEN
 		/// </summary>
 		private double _pv = double.NaN;
 
-		[ProtoMember( 1 )]
+		[ProtoMember( 1, IsRequired = true )]
 		public double PV
 		{
 			get
@@ -36,7 +36,7 @@ namespace Selbera.Comm.Data.LANTAFEN
 
 		private double _sensorTrimmedValue = double.NaN;
 
-		[ProtoMember( 2 )]
+		[ProtoMember( 2, IsRequired = true )]
 		public double SensorTrimmedValue
 		{
 			get
