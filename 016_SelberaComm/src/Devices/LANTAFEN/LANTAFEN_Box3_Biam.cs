@@ -17,8 +17,8 @@ namespace Selbera.Comm.Devices.LANTAFEN
         public static readonly double Rn = 10000.0;
 
         /// <summary>
-        /// Cached after the first read; a box that did not answer still gives an empty dictionary
-        /// that is kept, so there is no retry.
+        /// Cached after the first read; an empty dictionary from a box that did not answer is
+        /// read again on the next access.
         /// </summary>
         private Dictionary<int, double> _AllChannelsCJC = null;
         /// <summary>
@@ -27,7 +27,7 @@ namespace Selbera.Comm.Devices.LANTAFEN
         public Dictionary<int, double> AllChannelsCJC
         {
             get {
-                if (_AllChannelsCJC == null)
+                if (_AllChannelsCJC == null || _AllChannelsCJC.Count == 0)
                 {
                     _AllChannelsCJC = GetAllChannelCJCCalValue();
                 }
