@@ -41,7 +41,7 @@ namespace Selbera.Comm.Devices.LANTAFEN
         }
 
         public LANTAFEN_ElectricBoard(string serialPortName)
-            : base(serialPortName, new DefaultDeviceCommSettings(true, true, true, 11520, 8, StopBits.One, Parity.None))
+            : base(serialPortName, new DefaultDeviceCommSettings(true, true, true, 115200, 8, StopBits.One, Parity.None))
         {
             ConstructDefaultInfo();
         }
@@ -63,7 +63,7 @@ namespace Selbera.Comm.Devices.LANTAFEN
         {
             // These defaults are applied to every constructor: device address 0x01, control 0x02,
             // a 500 ms request timeout, a 50 ms receive idle timeout and a 50 ms retry spacing.
-            base.SetDefaultDeviceCommSettings(new DefaultDeviceCommSettings(true, true, true, 11520, 8, StopBits.One, Parity.None));
+            base.SetDefaultDeviceCommSettings(new DefaultDeviceCommSettings(true, true, true, 115200, 8, StopBits.One, Parity.None));
             base.Name = "T02-LANTAFEN_ElectricBoard";
             base.Policy = new iPolicy();
             base.Policy.RequestTimeOut = 500;
