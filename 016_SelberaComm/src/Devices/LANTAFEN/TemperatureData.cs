@@ -113,11 +113,11 @@ namespace Selbera.Comm.Devices.LANTAFEN
                             data.ChannelNumber = BitConverter.ToUInt16(_channel, 0);
                             indlist += 2;
                         }
-                        // The flag byte must equal one exact value, so only one of the three
-                        // optional fields can be set per record.
-                        data.IsHaveColdEnd = (datalist[indlist] == 2);
-                        data.IsHaveSuper = (datalist[indlist] == 8);
-                        data.IsHaveSwitch = (datalist[indlist] == 64);
+                        // Each optional field has its own bit in the flag byte, so several can be
+                        // set per record.
+                        data.IsHaveColdEnd = (datalist[indlist] & 2) != 0;
+                        data.IsHaveSuper = (datalist[indlist] & 8) != 0;
+                        data.IsHaveSwitch = (datalist[indlist] & 64) != 0;
                         indlist += 1;
                         data.Range = datalist[indlist];
                         indlist += 1;
