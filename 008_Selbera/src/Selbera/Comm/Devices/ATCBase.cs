@@ -1020,9 +1020,8 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public iResponse SetForwardFormValue(Temperature t)
         {
-            // Value and unit are formatted with ToString(), so the text follows the current
-            // culture and the enum name.
-            string scpi = string.Format("DIAGnostic:FORWardform:VALue {0},{1}", t.Value.ToString(), t.Unit.ToString());
+            // The value is written with DoubleToICString, the unit as its enum name.
+            string scpi = string.Format("DIAGnostic:FORWardform:VALue {0},{1}", DataConverter.DoubleToICString(t.Value), t.Unit.ToString());
 
             return this.OnExecuteCheckError(scpi);
         }
@@ -1143,7 +1142,7 @@ namespace Selbera.Comm.Devices
             // Mode flag 1 marks an absolute slew value; the percent overload sends 0. The value is
             // rounded to 3 decimals, e.g. 0.12345 becomes 0.123.
             string scpi = string.Format("SOURce:TEMPerature:STATus:CONTrol {0},{1},{2},{3}",
-                                        DataConverter.DoubleToICString(t.Value, 7), GetUnitID(t.Unit), 1, Math.Round(slew2.Value, 3));
+                                        DataConverter.DoubleToICString(t.Value, 7), GetUnitID(t.Unit), 1, DataConverter.DoubleToICString(Math.Round(slew2.Value, 3)));
             string setUnit = string.Format("UNIT:TEMPerature {0}", GetUnitID(t.Unit));
 
             return OnExecuteCheckError(scpi, setUnit);
@@ -1158,7 +1157,7 @@ namespace Selbera.Comm.Devices
         {
             // Mode flag 0 marks a percentage, rounded to 2 decimals, e.g. 12.3456 becomes 12.35.
             string scpi = string.Format("SOURce:TEMPerature:STATus:CONTrol {0},{1},{2},{3}",
-                                        DataConverter.DoubleToICString(t.Value, 7), GetUnitID(t.Unit), 0, Math.Round(slewPercent, 2));
+                                        DataConverter.DoubleToICString(t.Value, 7), GetUnitID(t.Unit), 0, DataConverter.DoubleToICString(Math.Round(slewPercent, 2)));
             string setUnit = string.Format("UNIT:TEMPerature {0}", GetUnitID(t.Unit));
 
             return OnExecuteCheckError(scpi, setUnit);
@@ -1204,7 +1203,7 @@ namespace Selbera.Comm.Devices
                                         , settings.StabilityDurationTime
                                         , DataConverter.DoubleToICString(settings.ControlDeviation.Value, 7)
                                         , (int) settings.SlewrateType
-                                        , (settings.SlewrateType == SlewrateValueType.Percent
+                                        , DataConverter.DoubleToICString(settings.SlewrateType == SlewrateValueType.Percent
                                                ? settings.PercentOfSlewrate
                                                : settings.Slewrate.Value)
                                         , settings.EnabledSetPointLimit ? "1" : "0"
