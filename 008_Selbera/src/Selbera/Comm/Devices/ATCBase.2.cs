@@ -789,7 +789,7 @@ namespace Selbera.Comm.Devices
             string cmd = string.Format("SENSe:ELECtricity:TCCHannel{0} \"{1}\",{2},{3}", Convert.ToInt32(channel)
                                                                                                             , sensorName
                                                                                                             , cjcType.ToString()
-                                                                                                            , correctedValue);
+                                                                                                            , DataConverter.DoubleToICString(correctedValue));
            
             return cmd;
 
