@@ -1316,7 +1316,7 @@ namespace Selbera.Comm.Devices
             points = points.Substring(0, points.Length - 1);
             values = values.Substring(0, values.Length - 1);
 
-            var cmmd = string.Format("CALibration:CONTroller:DATA:FIELd {0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}", password, setData.StandardCalibrations.Count(), setData.CalibrationCount, points, values, setData.Date.Year, setData.Date.Month, setData.Date.Day, setData.Temp, setData.OptHeight, setData.Kh);
+            var cmmd = string.Format("CALibration:CONTroller:DATA:FIELd {0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}", password, setData.StandardCalibrations.Count(), setData.CalibrationCount, points, values, setData.Date.Year, setData.Date.Month, setData.Date.Day, DataConverter.DoubleToICString(setData.Temp), DataConverter.DoubleToICString(setData.OptHeight), DataConverter.DoubleToICString(setData.Kh));
 
             return OnExecuteCheckError(cmmd);
 
