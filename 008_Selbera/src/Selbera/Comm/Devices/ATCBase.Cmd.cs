@@ -184,7 +184,7 @@ namespace Selbera.Comm.Devices
             StringBuilder point = new StringBuilder();
             foreach (var item in data.StandardCalibrations)//标准点集合
             {
-                point.Append(item.point+",");
+                point.Append(iAnalyzer.DoubleToICString(item.point)+",");
             }
             // Removes the trailing comma, so the points 0, 50 and 100 become "0,50,100".
             // StandardCalibrations must hold at least one entry: if it is empty, Length is 0 and
@@ -193,7 +193,7 @@ namespace Selbera.Comm.Devices
             StringBuilder value = new StringBuilder();
             foreach (var item in data.StandardCalibrations)//实测值集合
             {
-                value.Append(item.value+",");
+                value.Append(iAnalyzer.DoubleToICString(item.value)+",");
             }
             value.Remove(value.Length - 1, 1);
             // Points and measured values go as two quoted comma lists, matched by position. The
