@@ -264,7 +264,7 @@ namespace Selbera.Comm.Devices
         {
             // As with the upper bath, the target is converted to °C before it is sent.
             double number = iAnalyzer.ConvertTemperatureValue(Downincontrolofthenumericalpointsettingsthershockresistanceofthetemperaturesetting, T68TemperatureUnit, TemperatureUnit.C);
-            string order = ":ITERmal:TEMPerature:CH1:TARGet " + number + "\n";
+            string order = ":ITERmal:TEMPerature:CH1:TARGet " + number.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n";
             return this.CommunicateOrder(order, 2000);
         }
 
@@ -469,21 +469,21 @@ namespace Selbera.Comm.Devices
             // "unit,2,p1,p2,v1,v2,yyyy,MM,dd".
             string order = ":START:CRCData " + calibrationData.CorrectionData.NowProjectUnit.Desc + "," + calibrationData.CorrectionData.CalibrationCount;
             foreach (var item in calibrationData.CorrectionData.StandardCalibrations)
-                order += "," + item.point;
+                order += "," + iAnalyzer.DoubleToICString(item.point);
             foreach (var item in calibrationData.CorrectionData.StandardCalibrations)
-                order += "," + item.value;
+                order += "," + iAnalyzer.DoubleToICString(item.value);
             // The axial section has a fixed order after its unit: height, ambient temperature and
             // count. After that come four arrays in the order point, control difference, kh and
             // kl.
-            order += "," + calibrationData.CorrectionData.Date.ToString("yyyy,MM,dd") + ";" + calibrationData.AxialCalibrationDataItem.NowProjectUnit.Desc + "," + calibrationData.AxialCalibrationDataItem.Height + "," + calibrationData.AxialCalibrationDataItem.AmbientTemperature + "," + calibrationData.AxialCalibrationDataItem.CalibrationCount;
+            order += "," + calibrationData.CorrectionData.Date.ToString("yyyy,MM,dd") + ";" + calibrationData.AxialCalibrationDataItem.NowProjectUnit.Desc + "," + iAnalyzer.DoubleToICString(calibrationData.AxialCalibrationDataItem.Height) + "," + iAnalyzer.DoubleToICString(calibrationData.AxialCalibrationDataItem.AmbientTemperature) + "," + calibrationData.AxialCalibrationDataItem.CalibrationCount;
             foreach (var item in calibrationData.AxialCalibrationDataItem.CorrectionDatas)
-                order += "," + item.CalibrationPoint;
+                order += "," + iAnalyzer.DoubleToICString(item.CalibrationPoint);
             foreach (var item in calibrationData.AxialCalibrationDataItem.CorrectionDatas)
-                order += "," + item.ControlTemperatureDifference;
+                order += "," + iAnalyzer.DoubleToICString(item.ControlTemperatureDifference);
             foreach (var item in calibrationData.AxialCalibrationDataItem.CorrectionDatas)
-                order += "," + item.kh;
+                order += "," + iAnalyzer.DoubleToICString(item.kh);
             foreach (var item in calibrationData.AxialCalibrationDataItem.CorrectionDatas)
-                order += "," + item.kl;
+                order += "," + iAnalyzer.DoubleToICString(item.kl);
             order += "," + calibrationData.AxialCalibrationDataItem.Date.ToString("yyyy,MM,dd") + "\n";
 
             // The command has no *OPC?, so success rests only on the exchange itself. A 5000 ms
