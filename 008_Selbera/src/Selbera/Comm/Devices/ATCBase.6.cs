@@ -214,7 +214,7 @@ namespace Selbera.Comm.Devices
         /// <returns>是否成功</returns>
         protected override bool setHWAttenuationCoefficient(double attenuation, double attenuationSlope)
         {
-            return commandWithResult(string.Format("HWAttenuationCoe.Set:{0},{1}", attenuation.ToString("F2"), attenuationSlope.ToString("F2")));
+            return commandWithResult(string.Format("HWAttenuationCoe.Set:{0},{1}", attenuation.ToString("F2", m_nfi), attenuationSlope.ToString("F2", m_nfi)));
             
         }
         /// <summary>
@@ -249,7 +249,7 @@ namespace Selbera.Comm.Devices
 
         protected override bool setNumericalControlThreshold(double threshold)
         {
-            return commandWithResult("NumericalControlThreshold.Set:" + threshold.ToString("F3"));
+            return commandWithResult("NumericalControlThreshold.Set:" + threshold.ToString("F3", m_nfi));
         }
 
         /// <summary>
@@ -963,7 +963,7 @@ namespace Selbera.Comm.Devices
                 return false;
             }
             return commandWithResult("MetrologySensor.Set:" + controlObj.ToString("F0")
-                + ",P" + ShapeItem + "," + value.ToString("f4") + "," + pUnit.StringId);
+                + ",P" + ShapeItem + "," + value.ToString("f4", m_nfi) + "," + pUnit.StringId);
         }
         protected override bool getSensorLocation(int controlObj, string ShapeItem, out double value, out int unit)
         {
@@ -1036,7 +1036,7 @@ namespace Selbera.Comm.Devices
             AttenuationSlope = 1.0;
             // The reply timeout grows with the measurement time: 1000 ms per second, so 10 s gives
             // 10000 ms.
-            bool res = commandWithResponse("HWAttenuationCoeMeasure.Read?:" + time.ToString(), out response, 1000 * (int)time);
+            bool res = commandWithResponse("HWAttenuationCoeMeasure.Read?:" + time.ToString("G", m_nfi), out response, 1000 * (int)time);
             if (!res || response == null || response.Length == 0 || !response[0].Contains(','))
             {
                 return false;
