@@ -341,7 +341,7 @@ class Instrument:
         if command == "SMAVAL" and not read:
             self.source_mA = self.number(arg(1)[0], 0.0, 24.0)
             return "OK"
-        if command == "SMAVALUE" and read:
+        if command == "SMAVAL" and read:
             return "%s:mA" % fmt(self.source_mA)
         if command == "O24POWER":
             if read:
