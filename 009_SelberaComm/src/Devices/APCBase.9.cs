@@ -646,9 +646,9 @@ namespace Selbera.Comm.Devices
                 Thread.Sleep(this.RetryTimeSpan);
             }
 
-            // When every attempt gives an invalid telegram, errorCode is still the freshly
-            // constructed value, because nothing in this loop assigns it.
-            return new iResponse<Task>(results, errorCode);
+            // When every attempt gives an invalid telegram, Fault3001 is returned, so a caller
+            // can tell the failure apart from a task that was read.
+            return new iResponse<Task>(results, iErrorCode.Fault3001);
         }
 
         /// <summary>
@@ -957,9 +957,8 @@ namespace Selbera.Comm.Devices
                 Thread.Sleep(this.RetryTimeSpan);
             }
 
-            // As in GetTask, errorCode is never set inside this loop, so a final failure carries
-            // the default error code.
-            return new iResponse<BPTask>(results, errorCode);
+            // As in GetTask, a final failure carries Fault3001.
+            return new iResponse<BPTask>(results, iErrorCode.Fault3001);
         }
         /// <summary>
         /// 删除脉动计数的任务文件。
