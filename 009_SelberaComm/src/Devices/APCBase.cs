@@ -491,7 +491,7 @@ namespace Selbera.Comm.Devices {
                 // The reply must hold at least 17 bytes before bytes 10 and 9 are read. The check
                 // code is those two bytes as hex, high byte first: bytes 10 = 0x3A and 9 = 0x1F
                 // give "3A1F".
-                if (result != null && result.Data.Length >= 17) {
+                if (result != null && result.Data != null && result.Data.Length >= 17) {
                     data = result.Data[10].ToString("X2") + result.Data[9].ToString("X2");
                     return new iResponse<string>(listOfResult, data);
                 }
