@@ -846,7 +846,7 @@ namespace Selbera.Comm.Devices
 
                 // The result is a status code, not the CRC. 2 means the device sent no bytes, 1
                 // means a mismatch or a malformed reply, and 0 means the CRC matches localCRC.
-                if (rb.Length == 0)
+                if (rb == null || rb.Length == 0)
                 {
                     //无返回数据
                     return new iResponse<int>(iResultList, 2);
