@@ -181,6 +181,32 @@ namespace Selbera.Tests
             // The source keeps its value.
             Assert.Equal(4.0, _apc.GetSourceValue_mA().Result.Value, 3);
         }
+
+        [Fact]
+        public void ASourceCalibrationPointIsSentWithAPointOnACommaCulture()
+        {
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                // The simulator does not calibrate (01), so the request itself shows what the device is sent.
+                iResponse response = _apc.ECal_Source_Record(4.5);
+                Assert.Contains("255:W:SCALVALUE:4.5", response.GetContent(withRequests: true));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void AFontLibraryCRCWithoutAReplyIsAnError()
+        {
+            // The instrument does not answer the binary 0xF3 request: every attempt times out.
+            iResponse<ushort> crc = _apc.getFontLibCRC(1, 70000);
+            Assert.False(crc.IsCorrect);
+            Assert.Equal(_apc.RetryCount + 1, crc.Content.Count);
+        }
     }
 
     public class ApcOlderFirmwareTests
@@ -250,6 +276,8 @@ namespace Selbera.Tests
 
                     Assert.True(apc.DeleteAllTasks().IsCorrect);
                     Assert.Equal(0, apc.GetBPTaskCount(BPTaskType.All).Result);
+                    // A task that is no longer there is a failed read, not an empty task.
+                    Assert.False(apc.GetBPTask(BPTaskType.Digital, 1).IsCorrect);
                 }
                 finally
                 {
