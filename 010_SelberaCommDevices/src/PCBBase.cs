@@ -394,9 +394,8 @@ namespace Selbera.Comm.Devices
             if (cjcType == CJCType.manufacturerMeasurement) cjcType = CJCType.manufacturerConfigure;
 
             // The sensor name is quoted and the CJC type goes by its enum name; correctedValue is
-            // formatted with the current culture, so a comma decimal separator would add an extra
-            // field.
-            string cmdstr = string.Format("SENSe:ELECtricity:TCCHannel{0} \"{1}\",{2},{3}", Convert.ToInt32(channel), sensorName, cjcType.ToString(), correctedValue);//CHANNEL,SENSOR,CJC
+            // formatted with the invariant culture, so the decimal separator is always a point.
+            string cmdstr = string.Format("SENSe:ELECtricity:TCCHannel{0} \"{1}\",{2},{3}", Convert.ToInt32(channel), sensorName, cjcType.ToString(), iAnalyzer.DoubleToICString(correctedValue));//CHANNEL,SENSOR,CJC
 
             return cmdstr;
         }

@@ -411,7 +411,7 @@ namespace Selbera.Comm.Devices.PCB
         public iResponse SetTCProfile(int channel, TCSensorTypeList sensorName, CJCType cjcType, double correctedValue)
         {
             // The channel number goes directly after TCCHannel, with no space.
-            string commText = string.Format("SENSe:ELECtricity:TCCHannel{0} \"{1}\",{2},{3}", channel, sensorName.GetEnumDescription(), cjcType, correctedValue);
+            string commText = string.Format(CultureInfo.InvariantCulture, "SENSe:ELECtricity:TCCHannel{0} \"{1}\",{2},{3}", channel, sensorName.GetEnumDescription(), cjcType, correctedValue);
             return this.OnExecuteCheckError(commText);
         }
 
