@@ -1105,7 +1105,7 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public iResponse SetFanPWM(double percent)
         {
-            string scpi = string.Format("DIAGnostic:CONTroller:PWM {0}", percent);
+            string scpi = string.Format("DIAGnostic:CONTroller:PWM {0}", DataConverter.DoubleToICString(percent));
             return OnExecute(scpi);
         }
 
