@@ -397,10 +397,12 @@ namespace Selbera.Comm.Devices
             return true;
         }
 
-        /// <summary>The heater power in percent.</summary>
+        /// <summary>The heater power in percent, field 4 of the control reply.</summary>
         private bool ParseHeatingPower(string[] returnValue, out double result)
         {
-            return iAnalyzer.ICStringToDouble(returnValue[0].Split(COMMA)[0].Trim(), out result);
+            string[] fields = returnValue[0].Split(COMMA);
+            result = 0;
+            return fields.Length > 4 && iAnalyzer.ICStringToDouble(fields[4].Trim(), out result);
         }
 
         #endregion
