@@ -100,6 +100,30 @@ namespace Selbera.Tests
             Assert.Equal(0.5, _pcb.GetControllerFanSpeed().Result);
             Assert.True(_pcb.SetControllerFanSpeed(FanSpeed.FullSpeed).IsCorrect);
             Assert.Equal(1.0, _pcb.GetControllerFanSpeed().Result);
+
+            // On a machine whose culture writes a decimal comma the half speed still goes out as 0.5.
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.True(_pcb.SetControllerFanSpeed(FanSpeed.HalfSpeed).IsCorrect);
+                Assert.Equal(0.5, _pcb.GetControllerFanSpeed().Result);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void ReadsTheHeatingPowerAndTheControllerAlarm()
+        {
+            // Far below the 600 C target the heater runs at full power.
+            Assert.True(_pcb.SetTargetTemperature(new Temperature(600, TemperatureUnit.C)).IsCorrect);
+            iResponse<double> power = _pcb.GetHeatingPower();
+            Assert.True(power.IsCorrect);
+            Assert.Equal(100, power.Result);
+            Assert.True(_pcb.GetControllerAlarm().IsCorrect);
         }
 
         [Fact]
@@ -118,7 +142,9 @@ namespace Selbera.Tests
         [Fact]
         public void AddsReadsAndDeletesTasks()
         {
-            DITask first = new DITask() { Id = Guid.NewGuid(), Name = "Thermometer A" };
+            // A task run at 0 C ambient with no dwell for the device under test keeps both zeros.
+            DITask first = new DITask() { Id = Guid.NewGuid(), Name = "Thermometer A",
+                TestInfo = new DITestInfo { Temperature = 0, StandardSettings = new DIStandardSettings { DUTStabilityTimeSeconds = 0 } } };
             DITask second = new DITask() { Id = Guid.NewGuid(), Name = "Thermometer B" };
             Assert.True(_pcb.AddTask(first).IsCorrect);
             Assert.True(_pcb.AddTask(second).IsCorrect);
@@ -127,6 +153,8 @@ namespace Selbera.Tests
             Assert.True(headers.IsCorrect);
             Assert.Equal(new[] { first.Id, second.Id }, headers.Result.ConvertAll(t => t.Id));
             Assert.Equal("Thermometer B", headers.Result[1].Name);
+            Assert.Equal(0, headers.Result[0].TestInfo.Temperature);
+            Assert.Equal(0, headers.Result[0].TestInfo.StandardSettings.DUTStabilityTimeSeconds);
             Assert.Single(_pcb.GetTaskHeaders(1, 10).Result);
 
             Assert.True(_pcb.DeleteAllTasks().IsCorrect);
