@@ -1031,7 +1031,7 @@ namespace Selbera.Comm.Devices
         public iResponse SetKeyValuesRegistry(string path, string keyName, string keyValue, string type)
         {
             //生成SCPI
-            string scpi = string.Format("SYSTem:REGistry:DATA\"{0}\",\"{1}\",\"{2}\",{3}", path, keyName, keyValue, type);
+            string scpi = string.Format("SYSTem:REGistry:DATA \"{0}\",\"{1}\",\"{2}\",{3}", path, keyName, keyValue, type);
             //调用父类公有方法执行SCPI
             return OnExecuteCheckError(scpi);
         }
