@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Selbera.Comm.Devices.APC2.Data;
@@ -898,7 +899,7 @@ namespace Selbera.Comm.Devices
         public iResponse SetPressureModelLimitSetting(ModelLimitSetting setting)
         {
             //DIAGnostic:CONTroller:MODUlelimit {1,2,3,4},{0,1},{1.33E2,1.33E2},{1.35E3}
-            string cmd = string.Format("DIAGnostic:CONTroller:MODUlelimit {0},{1},{2},{3}",
+            string cmd = string.Format(CultureInfo.InvariantCulture, "DIAGnostic:CONTroller:MODUlelimit {0},{1},{2},{3}",
                 (int)setting.DeviceModel, Convert.ToInt32(setting.Enable),
                 setting.LowerValue, setting.UpperValue);
 
@@ -916,7 +917,7 @@ namespace Selbera.Comm.Devices
         public iResponse SetPressureModelLimitSetting(DeviceModelEnum model, bool enable, double lowerValue, double upperValue)
         {
             //DIAGnostic:CONTroller:MODUlelimit {1,2,3,4},{0,1},{1.33E2,1.33E2},{1.35E3}
-            string cmd = string.Format("DIAGnostic:CONTroller:MODUlelimit {0},{1},{2},{3}",
+            string cmd = string.Format(CultureInfo.InvariantCulture, "DIAGnostic:CONTroller:MODUlelimit {0},{1},{2},{3}",
                 (int)model, Convert.ToInt32(enable),
                 lowerValue, upperValue);
 
@@ -994,7 +995,7 @@ namespace Selbera.Comm.Devices
         public iResponse TestPump(PumpTestItem item, int PressureTime, double Franchise)
         {
             //DIAGnostic:TEST:PUMP {0},{100},{1000}
-            string cmd = string.Format("DIAGnostic:TEST:PUMP {0},{1},{2}", ((int)item).ToString(), PressureTime, Franchise);
+            string cmd = string.Format(CultureInfo.InvariantCulture, "DIAGnostic:TEST:PUMP {0},{1},{2}", ((int)item).ToString(), PressureTime, Franchise);
 
             iPolicy p = new iPolicy(3000, 200, 3);
             return OnExecute(p, cmd);
@@ -1013,7 +1014,7 @@ namespace Selbera.Comm.Devices
         {
             //泵漏气测试-设置正负压
             //DIAGnostic:TEST:PUMP {0},{100},{1000},{200},{500}
-            string cmd = string.Format("DIAGnostic:TEST:PUMP {0},{1},{2},{3},{4}",
+            string cmd = string.Format(CultureInfo.InvariantCulture, "DIAGnostic:TEST:PUMP {0},{1},{2},{3},{4}",
                 ((int)item).ToString(), positivePressureTime, positiveFranchise, negativePressureTime, negativeFranchise);
 
             return OnExecuteCheckError(cmd);
