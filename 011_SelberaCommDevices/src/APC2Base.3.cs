@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Selbera.Comm.Devices.APC2;
 using Selbera.Comm.Commander;
@@ -724,9 +725,9 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public iResponse SetElectricMeasureStable(StableConfig config)
         {
-            // The time goes before the stability. Both are formatted with the default string
-            // conversion rather than DataConverter.
-            string command = string.Format("ELECtricity:MEASure:STABle:CONFigure  {0},{1}", config.StableTime, config.Stability);
+            // The time goes before the stability. Both are formatted with the invariant culture
+            // rather than DataConverter.
+            string command = string.Format(CultureInfo.InvariantCulture, "ELECtricity:MEASure:STABle:CONFigure  {0},{1}", config.StableTime, config.Stability);
             return OnExecuteCheckError(command);
         }
 
@@ -999,9 +1000,8 @@ namespace Selbera.Comm.Devices
         public iResponse SetElectricSourceRampConfig(ElectricSourceRampConfig config)
         {
             // There are eight fields in a fixed order: down, up, unit id, rise time, fall time,
-            // wait at 0, wait at 100, repeats. They are formatted with the default string
-            // conversion.
-            string command = string.Format("ELECtricity:SOURce:SLOPe {0},{1},{2},{3},{4},{5},{6},{7}", config.Down, config.Up, config.UnitID, config.RiseTime, config.FallTime, config.WaitAt0, config.WaitAt100, config.Repeats);
+            // wait at 0, wait at 100, repeats. They are formatted with the invariant culture.
+            string command = string.Format(CultureInfo.InvariantCulture, "ELECtricity:SOURce:SLOPe {0},{1},{2},{3},{4},{5},{6},{7}", config.Down, config.Up, config.UnitID, config.RiseTime, config.FallTime, config.WaitAt0, config.WaitAt100, config.Repeats);
             return OnExecuteCheckError(command);
         }
         #endregion
