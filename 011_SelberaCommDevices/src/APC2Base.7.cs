@@ -97,7 +97,7 @@ namespace Selbera.Comm.Devices
                     double db;
                     // A non-numeric first field leaves the result Empty; a reply without a comma
                     // would make ss[1] out of range.
-                    if (double.TryParse(ss[0], out db))
+                    if (DataConverter.ICStringToDouble(ss[0], out db))
                     {
                         ret = new PhysicalQuantity(db, Unit.Parse(ss[1]));
                     }
@@ -633,8 +633,8 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResponse SetElectricSourceTargetValue(double targetValue, bool isSourceOriginalValue)
         {
-            // DoubleToICString formats the value for the instrument, unlike the barometric setters
-            // below, which use invariant-culture formatting, and the fan setter, which uses default formatting.
+            // DoubleToICString formats the value for the instrument; the barometric and fan
+            // setters below pass the invariant culture to string.Format instead.
             string cmd = string.Format("DIAGnostic:SOURce:TARGet {0},{1}", DataConverter.DoubleToICString(targetValue), isSourceOriginalValue ? 1 : 0);
             iResponse rpt = this.OnExecuteCheckError(cmd);
             if (!rpt.IsCorrect)
@@ -768,8 +768,8 @@ namespace Selbera.Comm.Devices
 
         public iResponse SetDeviceFans(double value)
         {
-            // The fan value is formatted with the current culture.
-            string cmd = string.Format("DIAGnostic:FAN:STATe {0}", value);
+            // The fan value is formatted with the invariant culture.
+            string cmd = string.Format(CultureInfo.InvariantCulture, "DIAGnostic:FAN:STATe {0}", value);
             return this.OnExecuteCheckError(cmd);
         }
 
