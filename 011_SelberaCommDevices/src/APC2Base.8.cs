@@ -160,7 +160,7 @@ namespace Selbera.Comm.Devices
                     result = new List<double>();
                     foreach (var s in array)
                     {
-                        result.Add(Convert.ToDouble(s));
+                        result.Add(Convert.ToDouble(s, CultureInfo.InvariantCulture));
                     }
                     return true;
                 }, cmdString);
@@ -169,10 +169,9 @@ namespace Selbera.Comm.Devices
 
         public iResponse SetPreTestInfo(PreWho PW, double OpenOrClose)
         {
-            // OpenOrClose is a double and is formatted with the current culture, so a fractional
-            // value may be sent with a comma decimal separator, which would also split the
-            // argument list at the comma.
-            var cmdString = string.Format("DIAGnostic:LIQuid:COMPonent {0},{1}", (int)PW, OpenOrClose);
+            // OpenOrClose is a double and is formatted with the invariant culture, so a fractional
+            // value is always sent with a point.
+            var cmdString = string.Format(CultureInfo.InvariantCulture, "DIAGnostic:LIQuid:COMPonent {0},{1}", (int)PW, OpenOrClose);
             var response = OnExecuteCheckError(cmdString);
             return response;
         }
