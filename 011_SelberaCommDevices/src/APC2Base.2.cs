@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Selbera.Comm.Commander;
@@ -860,8 +861,8 @@ namespace Selbera.Comm.Devices
                             {
                                 RangeIndex = int.Parse(info[1]),
                                 PressureRange = new PressureRange(
-                                                double.Parse(info[2]),
-                                                double.Parse(info[3]),
+                                                double.Parse(info[2], CultureInfo.InvariantCulture),
+                                                double.Parse(info[3], CultureInfo.InvariantCulture),
                                             u
                                                     ),
                                 Position = (PressureModel)int.Parse(info[0])
