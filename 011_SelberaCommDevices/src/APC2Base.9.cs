@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Selbera.Comm;
@@ -118,7 +119,7 @@ namespace Selbera.Comm.Devices
                         sv.SecondActionValue = new SwitchActionValue()
                         {
                             SwitchStatus = sv.CurrentStatus,
-                            ActionPressure = new Pressure(Convert.ToDouble(actionarray[0]), PressureUnit.Parse(actionarray[1]))
+                            ActionPressure = new Pressure(Convert.ToDouble(actionarray[0], CultureInfo.InvariantCulture), PressureUnit.Parse(actionarray[1]))
                         };
                     }
                     else
@@ -129,12 +130,12 @@ namespace Selbera.Comm.Devices
                         sv.FitstActionValue = new SwitchActionValue()
                         {
                             SwitchStatus = sv.CurrentStatus == OpenCloseState.Open ? OpenCloseState.Close : OpenCloseState.Open,
-                            ActionPressure = new Pressure(Convert.ToDouble(actionarray[0]), PressureUnit.Parse(actionarray[1]))
+                            ActionPressure = new Pressure(Convert.ToDouble(actionarray[0], CultureInfo.InvariantCulture), PressureUnit.Parse(actionarray[1]))
                         };
                         sv.SecondActionValue = new SwitchActionValue()
                         {
                             SwitchStatus = sv.CurrentStatus,
-                            ActionPressure = new Pressure(Convert.ToDouble(actionarray[2]), PressureUnit.Parse(actionarray[3]))
+                            ActionPressure = new Pressure(Convert.ToDouble(actionarray[2], CultureInfo.InvariantCulture), PressureUnit.Parse(actionarray[3]))
                         };
                     }
                     result.SwitchValue = sv;
@@ -636,7 +637,7 @@ namespace Selbera.Comm.Devices
                 // Time is parsed as an integer and stability as a double. Either conversion throws
                 // to the caller on bad text.
                 config.StableTime = Convert.ToInt32(array[0]);
-                config.Stability = Convert.ToDouble(array[1]);
+                config.Stability = Convert.ToDouble(array[1], CultureInfo.InvariantCulture);
                 return true;
             }
             return false;
@@ -778,7 +779,7 @@ namespace Selbera.Comm.Devices
                 state.SecondActionValue = new SwitchActionValue()
                 {
                     SwitchStatus = state.CurrentStatus,
-                    ActionPressure = new Pressure(Convert.ToDouble(actionarray[0]), PressureUnit.Parse(actionarray[1]))
+                    ActionPressure = new Pressure(Convert.ToDouble(actionarray[0], CultureInfo.InvariantCulture), PressureUnit.Parse(actionarray[1]))
                 };
             }
             else
@@ -786,12 +787,12 @@ namespace Selbera.Comm.Devices
                 state.FitstActionValue = new SwitchActionValue()
                 {
                     SwitchStatus = state.CurrentStatus == OpenCloseState.Open ? OpenCloseState.Close : OpenCloseState.Open,
-                    ActionPressure = new Pressure(Convert.ToDouble(actionarray[0]), PressureUnit.Parse(actionarray[1]))
+                    ActionPressure = new Pressure(Convert.ToDouble(actionarray[0], CultureInfo.InvariantCulture), PressureUnit.Parse(actionarray[1]))
                 };
                 state.SecondActionValue = new SwitchActionValue()
                 {
                     SwitchStatus = state.CurrentStatus,
-                    ActionPressure = new Pressure(Convert.ToDouble(actionarray[2]), PressureUnit.Parse(actionarray[3]))
+                    ActionPressure = new Pressure(Convert.ToDouble(actionarray[2], CultureInfo.InvariantCulture), PressureUnit.Parse(actionarray[3]))
                 };
             }
             return true;
