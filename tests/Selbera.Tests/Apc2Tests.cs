@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Threading;
+using System.Threading.Tasks;
 using Selbera.Comm.Data.Common;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Devices.APC2.BREAther;
@@ -168,6 +170,8 @@ namespace Selbera.Tests
             Assert.Equal("Valve 2", record.Name);
             Assert.Equal("PV", record.type);
             Assert.Equal(5, record.InPointArray.values.Length);
+            // A count alone starts at the first record.
+            Assert.Contains("\"Valve 1\"", _apc2.GetDataInfo(DataType.BreatherValveData, count: 1).Result);
             Assert.True(_apc2.DelData(DataType.BreatherValveData, record.Guid).IsCorrect);
             Assert.Equal(1, _apc2.GetDataCount(DataType.BreatherValveData).Result);
         }
@@ -182,6 +186,44 @@ namespace Selbera.Tests
 
             Assert.True(_apc2.ResetCalibrationBarosensorOffset().IsCorrect);
             Assert.Equal(0.0, _apc2.GetCalibrationBarosensorOffset().Result.ListStands[0]);
+        }
+
+        [Fact]
+        public void NumbersGoOutWithAPointUnderACommaDecimalCulture()
+        {
+            // 006 runs a console's device calls in the user's UI culture.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.True(_apc2.SetCalibrationBarosensorOffset(0.25, 2026, 11, 30).IsCorrect);
+                Assert.Equal(0.25, _apc2.GetCalibrationBarosensorOffset().Result.ListStands[0]);
+                ElectricSourceRampConfig ramp = new ElectricSourceRampConfig() { Down = 4.5, Up = 19.5, UnitID = 1211, RiseTime = 20, FallTime = 15, WaitAt0 = 3, WaitAt100 = 4, Repeats = 2 };
+                Assert.True(_apc2.SetElectricSourceRampConfig(ramp).IsCorrect);
+                Assert.Equal(4.5, _apc2.GetElectricSourceRampConfig().Result.Down);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void LiquidDeviceGivesUpOnARangeReplyItCannotRead()
+        {
+            APC2LiquidDevice liquid = new APC2LiquidDevice(_simulator.Address, _simulator.Port);
+            try
+            {
+                // The module answers "kPa(gauge), -100, 200", not the liquid form "(lower ~ upper) unit".
+                Task<iResponse<PressureModuleInfo>> range = Task.Run(() => liquid.GetControlPressureModelRange(PressureModel.InterLowPressure));
+                Assert.True(range.Wait(10000), "still resending");
+                Assert.Equal(Selbera.Comm.Commander.iErrorCode.Fault2001, range.Result.ErrorCode);
+                Assert.Equal(4, range.Result.Content.Count);
+            }
+            finally
+            {
+                liquid.Close();
+            }
         }
 
         [Fact]
