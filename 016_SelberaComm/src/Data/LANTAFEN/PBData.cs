@@ -271,8 +271,8 @@ namespace Selbera.Comm.Data.LANTAFEN
                         // The root-two rows reuse ReadingCount, so one extra block of ReadingCount
                         // rows is written per enabled setpoint, each tagged "(√2mA)" after the
                         // setpoint value.
-                        var _dataRefRoot = readingData.DataRefRoot[spIndex].Data;
-                        var _dataTestRoot = readingData.DataTestRoot[spIndex].Data;
+                        var _dataRefRoot = readingData.DataRefRoot[spIndex].Data ?? new DataCellPB[0];
+                        var _dataTestRoot = readingData.DataTestRoot[spIndex].Data ?? new DataCellPB[0];
 
                         sb.Append(string.Format("{0}(√2mA)",
                                 Comm.Data.Common.iAnalyzer.Round(
