@@ -84,7 +84,7 @@ namespace Selbera.Comm.Data.LANTAFEN
 		/// Rounded to 3 decimals and shown in brackets after the trimmed value when the export
 		/// prints it.
 		/// </summary>
-		[ProtoMember( 4 )]
+		[ProtoMember( 4, IsRequired = true )]
 		public double CJC
 		{
 			get
