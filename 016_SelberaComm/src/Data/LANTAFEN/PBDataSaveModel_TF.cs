@@ -314,7 +314,7 @@ namespace Selbera.Comm.Data.LANTAFEN
     [ProtoContract]
     public class ReadingData
     {
-        [ProtoMember(1)]
+        [ProtoMember(1, IsRequired = true)]
         public double Ref1Value
         {
             get => _ref1Value;
@@ -323,7 +323,7 @@ namespace Selbera.Comm.Data.LANTAFEN
             private set => _ref1Value = value;
         }
 
-        [ProtoMember(2)]
+        [ProtoMember(2, IsRequired = true)]
         public double Ref2Value
         {
             get => _ref2Value;
