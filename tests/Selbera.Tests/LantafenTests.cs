@@ -207,6 +207,47 @@ namespace Selbera.Tests
             Assert.Equal(new DateTime(2026, 12, 2), zero.ClearZeroDateTime);
         }
 
+        /// <summary>A result record written as the library stores it (protobuf, Base64) and read back as GetApplicationPBData reads it.</summary>
+        private T RoundTrip<T>(T record)
+        {
+            string text;
+            _lantafen.ObjectToProtobufBase64String(record, out text);
+            return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(Convert.FromBase64String(text)));
+        }
+
+        [Fact]
+        public void SpaceTemperatureFieldResultKeepsZeroReadingsAndAnUnsavedSignal()
+        {
+            PBDataSaveModel_ETF record = new PBDataSaveModel_ETF() { SaveOriginalSingal = false };
+            record.Data.Add(0, new PBData_ETF());
+            record.Data[0].TemperatureTestData.Add("1", new ReadingData_ETF(0.0, 0.0, 0.0));
+
+            PBDataSaveModel_ETF loaded = RoundTrip(record);
+
+            Assert.False(loaded.SaveOriginalSingal);
+            ReadingData_ETF reading = loaded.Data[0].TemperatureTestData["1"];
+            Assert.Equal(new[] { 0.0, 0.0, 0.0 }, new[] { reading.PV, reading.SensorTrimmedValue, reading.CJC });
+        }
+
+        [Fact]
+        public void SensorTestExportsToleranceInKelvinAndEmptySetpointsAfterLoading()
+        {
+            Func<PBData> empty = () => new PBData() { Data = new DataCellPB[0] };
+            PBDataSaveModel_SE record = new PBDataSaveModel_SE()
+            {
+                SaveType = ApplicationTypes.RTD, SystemTEMPUnitName = "K", SetPointCount = 1, ReadingCount = 1,
+                SetPointsValue = new List<double>() { 0.01 }, IsRoot2TestEnable = new List<bool>() { true },
+                DataRef = new List<PBData>() { empty() }, DataTest = new List<PBData>() { empty() },
+                DataRefRoot = new List<PBData>() { empty() }, DataTestRoot = new List<PBData>() { empty() },
+                IsWithTolerance = true, ErrorTemp = new List<TestError>() { new TestError() { IndicationError = 0.05 } },
+            };
+            PBDataSaveModel_SE loaded = RoundTrip(record);
+
+            Assert.EndsWith("∆t(K)\n273.16\t0.05\n", loaded.GetCsvFromPB());
+            loaded.SaveType = ApplicationTypes.SPRT;
+            Assert.EndsWith("UUT(Ω)\t\n273.16\t\t\n273.16(√2mA)\t\t\n", loaded.GetCsvFromPB());
+        }
+
         [Fact]
         public void SystemSettingsDateTimeAndSerialNumber()
         {
