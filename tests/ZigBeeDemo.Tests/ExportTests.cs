@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -75,6 +77,27 @@ namespace ZigBeeDemo.Tests
                 Assert.Equal("Gauge 1", info.GetRow(1).GetCell(1).StringCellValue);
                 Assert.Equal("DPG1000B400K", info.GetRow(2).GetCell(1).StringCellValue);
                 Assert.Equal("V01.07", info.GetRow(4).GetCell(1).StringCellValue);
+            }
+        }
+
+        [Fact]
+        public void AChartSegmentExportsWithItsSnapshotAsAJpegPicture()
+        {
+            // The chart's batch export (ChartPreview) writes each segment with a snapshot of the chart.
+            List<PressureData> points = new List<PressureData>() { new PressureData(new DateTime(2024, 3, 9, 14, 30, 0), 101.3f, "kPa", 23.5f, 5, 23.5) };
+            HSSFWorkbook workbook = new HSSFWorkbook();
+            using (Bitmap snapShot = new Bitmap(40, 30))
+            {
+                new Excel().ExportExcel(workbook, "LogData0", points, snapShot, "℃", 2);
+            }
+            string file = Path.Combine(dir, "chart.xls");
+            ExcelToPDF.WriteToExcelOrPDF(workbook, file);
+
+            using (FileStream stream = File.OpenRead(file))
+            {
+                HSSFPictureData picture = (HSSFPictureData)new HSSFWorkbook(stream).GetAllPictures()[0];
+                Assert.Equal("jpeg", picture.SuggestFileExtension());
+                Assert.Equal(new byte[] { 0xFF, 0xD8 }, picture.Data.Take(2).ToArray());
             }
         }
     }
