@@ -45,8 +45,13 @@ namespace ZigBeeDemo.Tests
         {
             Node node = Join(11).OfType<Node>().First();
             node.IsNew = true;
+            List<string> changed = new List<string>();
+            node.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
 
             Assert.True(node.Update(device, UpdateType.Pressure));
+            // The first poll reads the version, and the tile bound to it is told so.
+            Assert.NotNull(node.VersionInfo);
+            Assert.Contains("VersionInfo", changed);
             Assert.True(node.Update(device, UpdateType.Other));
 
             Assert.Equal("DPG1000B400K", node.Code);
