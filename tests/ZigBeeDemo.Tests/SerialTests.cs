@@ -34,6 +34,9 @@ namespace ZigBeeDemo.Tests
             {
                 wmd.SetPortName(port);
                 Assert.True(wmd.FindCOM());
+                // The search may set a port again while the one it tried is still open.
+                wmd.SetPortName(port);
+                Assert.True(wmd.FindCOM());
                 Assert.Contains("WMD Serial V1.0", wmd.GetMasterVersion());
                 Assert.True(wmd.UpdateMaster());
             }
