@@ -61,6 +61,25 @@ namespace AutoUpgradeInstaller.Tests
         }
 
         [Fact]
+        public void Commit_copies_the_other_files_when_a_target_file_is_in_use()
+        {
+            string source = Path.Combine(root, "src"), target = Path.Combine(root, "app");
+            Directory.CreateDirectory(Path.Combine(source, "update", "Bin"));
+            Directory.CreateDirectory(Path.Combine(target, "Bin"));
+            File.WriteAllText(Path.Combine(source, "update", "Bin", "Land.dll"), "new");
+            File.WriteAllText(Path.Combine(source, "update", "Land.exe"), "new");
+            File.WriteAllText(Path.Combine(target, "Bin", "Land.dll"), "old");
+
+            using (new FileStream(Path.Combine(target, "Bin", "Land.dll"), FileMode.Open, FileAccess.Read, FileShare.None))
+                Commit("SOURCEDIR=" + source, "TARGETDIR=" + target);
+
+            Assert.Equal("new", File.ReadAllText(Path.Combine(target, "Land.exe")));
+            string report = File.ReadAllText(Path.Combine(target, "update", "Report.txt"));
+            Assert.Contains("Land.dll\t\tUpgrade fail.", report);
+            Assert.Contains("Land.exe\t\tUpgrade success.", report);
+        }
+
+        [Fact]
         public void Missing_source_folder_copies_nothing()
         {
             string target = Path.Combine(root, "app");
