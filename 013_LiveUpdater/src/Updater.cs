@@ -75,7 +75,7 @@ namespace LiveUpdater
 
                     string[] sArray = strbaset.Split(new char[2] { '&', '=' });
                     Dictionary<string, string> argdic = new Dictionary<string, string>();
-                    for (int i = 0; i < sArray.Length; i = i + 2)
+                    for (int i = 0; i + 1 < sArray.Length; i = i + 2)
                     {
                         argdic.Add(sArray[i], sArray[i + 1]);
                     }
