@@ -1208,9 +1208,9 @@ namespace Selbera.Comm.Devices
 
         public iResponse SetSystemDateTime(DateTime dateTime)
         {
-            // The whole DateTime goes in one quoted string. Its text follows the current culture,
+            // The whole DateTime goes in one quoted string, year-month-day 24-hour whatever the culture,
             // unlike SetSystemDate and SetSystemTime, which send numeric fields.
-            String cmd = "SYSTem:RTC \"" + dateTime.ToString() + "\"";
+            String cmd = "SYSTem:RTC \"" + dateTime.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "\"";
             return OnExecuteCheckError(cmd);
         }
 
