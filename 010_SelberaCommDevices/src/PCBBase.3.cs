@@ -417,9 +417,9 @@ namespace Selbera.Comm.Devices
         public iResponse SetKeyValuesRegistry(string path, string keyName, string keyValue,
                                               string type)
         {
-            // There is no space between DATA and the opening quote, and the type argument is sent
+            // A space separates DATA from the opening quote, and the type argument is sent
             // without quotes.
-            var cmdFrm = string.Format("SYSTem:REGistry:DATA\"{0}\",\"{1}\",\"{2}\",{3}",
+            var cmdFrm = string.Format("SYSTem:REGistry:DATA \"{0}\",\"{1}\",\"{2}\",{3}",
                                        path, keyName, keyValue, type);
             return this.OnExecuteCheckError(cmdFrm);
         }
@@ -433,8 +433,8 @@ namespace Selbera.Comm.Devices
 
         public iResponse DelKeyValuesRegistry(string path, string keyName)
         {
-            // There is no space between DELete and the opening quote.
-            var cmdFrm = string.Format("SYSTem:REGistry:DELete\"{0}\",\"{1}\"", path,
+            // A space separates DELete from the opening quote.
+            var cmdFrm = string.Format("SYSTem:REGistry:DELete \"{0}\",\"{1}\"", path,
                                        keyName);
             return this.OnExecuteCheckError(cmdFrm);
         }
