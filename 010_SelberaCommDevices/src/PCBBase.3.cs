@@ -441,10 +441,9 @@ namespace Selbera.Comm.Devices
 
         public iResponse<string> SaveRegistry()
         {
-            // Sends the whole literal list of hive names as one argument, and the reply is
-            // returned as a string.
+            // All registry roots are saved, and the reply is returned as a string.
             const string cmdFrm =
-                "SYSTem:REGistry:SAVE HKEY_LOCAL_MACHINE|HKEY_CLASSES_ROOT|HKEY_CURRENT_USER|HKEY_USERS|ALL";
+                "SYSTem:REGistry:SAVE ALL";
             return InnerGetString(cmdFrm);
         }
 
