@@ -1073,9 +1073,8 @@ namespace Selbera.Comm.Devices
             {
                 openStr = "1";
             }
-            // The state digit is appended directly to the header, with no space, giving SEMiauto0
-            // or SEMiauto1.
-            string scpi = string.Format("SENSe:CONTrol:SEMiauto{0}", openStr);
+            // The state digit is sent as the argument after a space, giving SEMiauto 0 or SEMiauto 1.
+            string scpi = string.Format("SENSe:CONTrol:SEMiauto {0}", openStr);
             return OnExecuteCheckError(scpi);
         }
 
