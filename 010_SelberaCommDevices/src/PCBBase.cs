@@ -413,10 +413,9 @@ namespace Selbera.Comm.Devices
 
         public iResponse SetRTDChannelProfile(ChannelEnum channel, RTDSensorTypeList sensorName, string sn, Wire wireType)
         {
-            // This overload sends sensorName.ToString(), while CreateSetRTDChannelProfileCommand
-            // with the enum uses the description text, so the two enum paths can send different
-            // names.
-            return OnExecuteCheckError(CreateSetRTDChannelProfileCommand(channel, sensorName.ToString(), sn, wireType));
+            // This overload passes sensorName to the enum overload of
+            // CreateSetRTDChannelProfileCommand, which uses the description text.
+            return OnExecuteCheckError(CreateSetRTDChannelProfileCommand(channel, sensorName, sn, wireType));
         }
         public iResponse SetRTDChannelProfile(ChannelEnum channel, string sensorName, string sn, Wire wireType)
         {
