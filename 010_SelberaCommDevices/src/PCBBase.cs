@@ -444,8 +444,8 @@ namespace Selbera.Comm.Devices
         public iResponse SetRTDChannelProfile(int channel, string sensorName, int wireType, double r0)
         {
             // This form uses the LRTD# path with the sensor name unquoted, and r0 comes before
-            // wireType, unlike the parameter order; r0 is formatted with the current culture.
-            string cmdstr = string.Format("SENSe:ELECtricity:RTDChannel:LRTD#{0} {1},{2},{3}", channel, sensorName, r0, wireType);
+            // wireType, unlike the parameter order; r0 is formatted with the invariant culture.
+            string cmdstr = string.Format("SENSe:ELECtricity:RTDChannel:LRTD#{0} {1},{2},{3}", channel, sensorName, iAnalyzer.DoubleToICString(r0), wireType);
             return OnExecuteCheckError(cmdstr);
         }
 
@@ -615,7 +615,7 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public iResponse SetCoolendChannelR0(ChannelEnum channel, TypeOfUse type, string password, double r0)
         {
-            // Unlike the other set commands, r0 goes through DoubleToICString, and the password is
+            // As in the other set commands, r0 goes through DoubleToICString, and the password is
             // sent as plain text inside the command.
             string cmdstr = string.Format("SENSe:ELECtricity:CJC:R0_{0} {1},{2},{3}", Convert.ToInt32(channel), type.ToString(), password, iAnalyzer.DoubleToICString(r0));
             return OnExecuteCheckError(cmdstr);
