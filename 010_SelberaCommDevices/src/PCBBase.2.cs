@@ -864,7 +864,7 @@ namespace Selbera.Comm.Devices
             vals = vals.Substring(0, vals.Length - 1);
             String cmd = String.Format("CALibration:CONTroller:DATA:FIELd {0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}",
                                                 password,
-                                                setData.StandardCalibrations,
+                                                setData.StandardCalibrations.Count,
                                                 setData.CalibrationCount,
                                                 ids,
                                                 vals,
