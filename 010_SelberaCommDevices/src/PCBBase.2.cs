@@ -38,7 +38,7 @@ namespace Selbera.Comm.Devices
             // decimals.
             String cmd = String.Format("SOURce:TEMPerature:STATus:CONTrol {0},{1},{2},{3}",
                                         DataConverter.DoubleToICString(t.Value, 7),
-                                        GetUnitID(t.Unit), 1, Math.Round(temp.Value, 3));
+                                        GetUnitID(t.Unit), 1, DataConverter.DoubleToICString(Math.Round(temp.Value, 3)));
             // The display temperature unit is set to match the target's unit in the same call,
             // after the target itself.
             String cmd1 = String.Format("UNIT:TEMPerature {0}", GetUnitID(t.Unit));
@@ -48,7 +48,7 @@ namespace Selbera.Comm.Devices
         {
             String cmd = String.Format("SOURce:TEMPerature:STATus:CONTrol {0},{1},{2},{3}",
                                         DataConverter.DoubleToICString(t.Value, 7),
-                                        GetUnitID(t.Unit), 0, Math.Round(slewPercent, 2));
+                                        GetUnitID(t.Unit), 0, DataConverter.DoubleToICString(Math.Round(slewPercent, 2)));
             String cmd1 = String.Format("UNIT:TEMPerature {0}", GetUnitID(t.Unit));
             return OnExecuteCheckError(cmd, cmd1);
  
@@ -200,8 +200,8 @@ namespace Selbera.Comm.Devices
                                                          settings.StabilityDurationTime,
                                                          DataConverter.DoubleToICString(settings.ControlDeviation.Value, 7),
                                                          (Int32)settings.SlewrateType,
-                                                         (settings.SlewrateType == SlewrateValueType.PERCENT) ?
-                                                            (settings.PercentOfSlewrate) : (settings.Slewrate.Value),
+                                                         DataConverter.DoubleToICString((settings.SlewrateType == SlewrateValueType.PERCENT) ?
+                                                            (settings.PercentOfSlewrate) : (settings.Slewrate.Value)),
                                                          (settings.EnabledSetPointLimit ? "1" : "0"),
                                                          (settings.EnabledSetPointLimit ? DataConverter.DoubleToICString(settings.SetPointRange.LowerValue, 7) : "0"),
                                                          (settings.EnabledSetPointLimit ? DataConverter.DoubleToICString(settings.SetPointRange.UpperValue, 7) : "0"),
@@ -695,7 +695,7 @@ namespace Selbera.Comm.Devices
             StringBuilder  ids = new StringBuilder();
             foreach( StandardCalibration ls in data.StandardCalibrations)
             {
-                ids.Append(ls.point.ToString()+",");
+                ids.Append(DataConverter.DoubleToICString(ls.point)+",");
             }
             // The trailing comma is dropped. With no calibration entries, Remove is called with -1
             // and throws.
@@ -704,7 +704,7 @@ namespace Selbera.Comm.Devices
             StringBuilder  values = new StringBuilder();
             foreach (StandardCalibration vs in data.StandardCalibrations)
             {
-                values.Append(vs.value.ToString() + ",");
+                values.Append(DataConverter.DoubleToICString(vs.value) + ",");
             }
             values.Remove(values.Length - 1,1);
             // The point IDs and the values each go inside one quoted field, so their inner commas
@@ -737,7 +737,7 @@ namespace Selbera.Comm.Devices
             cmd.Append(data.CalPointCount.ToString()+",\"");
             for (int i = 0; i < data.TRefList.Count; i++)
             {
-                cmd.Append(data.TRefList[i].ToString()+",");
+                cmd.Append(DataConverter.DoubleToICString(data.TRefList[i])+",");
             }
             // This strips the last comma. An empty list would instead remove the opening quote
             // just appended.
@@ -745,7 +745,7 @@ namespace Selbera.Comm.Devices
             cmd.Append("\",\"");
             for (int j = 0; j < data.TintList.Count; j++)
             {
-                cmd.Append(data.TintList[j].ToString()+",");
+                cmd.Append(DataConverter.DoubleToICString(data.TintList[j])+",");
             }
             cmd.Remove(cmd.Length - 1, 1);
             cmd.Append("\",");
@@ -768,13 +768,13 @@ namespace Selbera.Comm.Devices
             cmd.Append(data.CalPointCount.ToString()+",\"");
             for (int i = 0; i < data.TRefList.Count; i++)
             {
-                cmd.Append(data.TRefList[i].ToString()+",");
+                cmd.Append(DataConverter.DoubleToICString(data.TRefList[i])+",");
             }
             cmd.Remove(cmd.Length - 1, 1);
             cmd.Append("\",\"");
             for (int j = 0; j < data.TintList.Count; j++)
             {
-                cmd.Append(data.TintList[j].ToString()+",");
+                cmd.Append(DataConverter.DoubleToICString(data.TintList[j])+",");
             }
             cmd.Remove(cmd.Length - 1, 1);
             cmd.Append("\",");
@@ -871,9 +871,9 @@ namespace Selbera.Comm.Devices
                                                 setData.Date.Year,
                                                 setData.Date.Month,
                                                 setData.Date.Day,
-                                                setData.Temp,
-                                                setData.OptHeight,
-                                                setData.Kh
+                                                DataConverter.DoubleToICString(setData.Temp),
+                                                DataConverter.DoubleToICString(setData.OptHeight),
+                                                DataConverter.DoubleToICString(setData.Kh)
                                             );
             return OnExecuteCheckError(cmd);
         }
