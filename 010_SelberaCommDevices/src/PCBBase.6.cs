@@ -158,7 +158,7 @@ namespace Selbera.Comm.Devices
             }
 
             string cmd = string.Format("DIAGnostic:ELECtricity:IDN \"{0}\"", newsn);
-            return this.InnerGetString(cmd);
+            return this.OnExecuteCheckError(cmd);
         }
 
         public iResponse<string> GetElectricalTag()
