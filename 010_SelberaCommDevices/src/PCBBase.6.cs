@@ -654,7 +654,7 @@ namespace Selbera.Comm.Devices
             StringBuilder SBP = new StringBuilder();
             foreach (double pitem in Point)
             {
-                SBP.Append(pitem + ",");
+                SBP.Append(iAnalyzer.DoubleToICString(pitem) + ",");
             }
 
             // Drops the comma left after the last appended point.
