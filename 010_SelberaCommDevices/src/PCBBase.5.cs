@@ -1507,7 +1507,7 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public iResponse SetForwardFormValue(Temperature t)
         {
-            string scpi = string.Format("DIAGnostic:FORWardform:VALue {0},{1}", t.Value.ToString(), t.Unit.ToString());
+            string scpi = string.Format("DIAGnostic:FORWardform:VALue {0},{1}", DataConverter.DoubleToICString(t.Value), t.Unit.ToString());
             return OnExecuteCheckError(scpi);
         }
 
