@@ -76,7 +76,7 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public iResponse<string> WriteDataToFile(string filename, string data, string seat)
         {
-            string scpi = string.Format("MMEMory:DATA \"{0}\",{1},{2}", filename, data, seat);
+            string scpi = string.Format("MMEMory:DATA \"{0}\",\"{1}\",{2}", filename, data, seat);
             return InnerGetString(scpi);
         }
 
@@ -204,9 +204,9 @@ namespace Selbera.Comm.Devices
         {
             string scpi;
             if (type == FileWriteType.APPend)
-                scpi = string.Format("MMEMory:DATA  \"\\Hard Disk\\{0}\",{1},APPend", fileName, fileData);
+                scpi = string.Format("MMEMory:DATA  \"\\Hard Disk\\{0}\",\"{1}\",APPend", fileName, fileData);
             else
-                scpi = string.Format("MMEMory:DATA  \"\\Hard Disk\\{0}\",{1},TRUNcate", fileName, fileData);
+                scpi = string.Format("MMEMory:DATA  \"\\Hard Disk\\{0}\",\"{1}\",TRUNcate", fileName, fileData);
             return OnExecuteCheckError(scpi);
         }
 
@@ -234,9 +234,9 @@ namespace Selbera.Comm.Devices
         {
             string scpi;
             if (type == FileWriteType.APPend)
-                scpi = string.Format("MMEMory:DATA  \"\\Storage_Card\\{0}\",{1},APPend", fileName, fileData);
+                scpi = string.Format("MMEMory:DATA  \"\\Storage_Card\\{0}\",\"{1}\",APPend", fileName, fileData);
             else
-                scpi = string.Format("MMEMory:DATA  \"\\Storage_Card\\{0}\",{1},TRUNcate", fileName, fileData);
+                scpi = string.Format("MMEMory:DATA  \"\\Storage_Card\\{0}\",\"{1}\",TRUNcate", fileName, fileData);
             return OnExecuteCheckError(scpi);
         }
 
