@@ -184,6 +184,20 @@ namespace Selbera.Tests
             Assert.InRange(clock.Result, when, when.AddSeconds(3));
             Assert.Equal(when.TimeOfDay.Hours, _pcb.GetSystemTime().Result.Hour);
 
+            // On a day-month-year machine 6 May must not reach the instrument as 5 June.
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            try
+            {
+                DateTime may = new DateTime(2030, 5, 6, 7, 8, 9);
+                Assert.True(_pcb.SetSystemDateTime(may).IsCorrect);
+                Assert.InRange(_pcb.GetSystemDateTime().Result, may, may.AddSeconds(3));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+
             Assert.True(_pcb.SetSerialNumber("PCB0077").IsCorrect);
             Assert.Equal("PCB0077", _pcb.GetSerialNumber().Result);
         }
