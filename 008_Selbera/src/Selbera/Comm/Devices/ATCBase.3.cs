@@ -501,13 +501,13 @@ namespace Selbera.Comm.Devices
             // Any write type other than APPend truncates the file before writing.
             if (type == FileWriteType.APPend)
             {
-                // fileData is inserted raw after the quoted name. Commas or quotes in the data
-                // become part of the command text.
-                cmmd = string.Format("MMEMory:DATA  \"\\Hard Disk\\{0}\",{1},APPend", fileName, fileData);
+                // fileData is quoted after the quoted name, so a comma in it stays within one
+                // argument.
+                cmmd = string.Format("MMEMory:DATA  \"\\Hard Disk\\{0}\",\"{1}\",APPend", fileName, fileData);
             }
             else
             {
-                cmmd = string.Format("MMEMory:DATA  \"\\Hard Disk\\{0}\",{1},TRUNcate", fileName, fileData);
+                cmmd = string.Format("MMEMory:DATA  \"\\Hard Disk\\{0}\",\"{1}\",TRUNcate", fileName, fileData);
             }
 
             return OnExecuteCheckError(cmmd);
@@ -542,11 +542,11 @@ namespace Selbera.Comm.Devices
             // card.
             if (type == FileWriteType.APPend)
             {
-                cmmd = string.Format("MMEMory:DATA  \"\\Storage_Card\\{0}\",{1},APPend", fileName, fileData);
+                cmmd = string.Format("MMEMory:DATA  \"\\Storage_Card\\{0}\",\"{1}\",APPend", fileName, fileData);
             }
             else
             {
-                cmmd = string.Format("MMEMory:DATA  \"\\Storage_Card\\{0}\",{1},TRUNcate", fileName, fileData);
+                cmmd = string.Format("MMEMory:DATA  \"\\Storage_Card\\{0}\",\"{1}\",TRUNcate", fileName, fileData);
             }
 
             return OnExecuteCheckError(cmmd);
