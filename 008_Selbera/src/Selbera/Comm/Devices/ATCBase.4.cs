@@ -717,9 +717,9 @@ namespace Selbera.Comm.Devices
       /// <returns></returns>
       public iResponse<string> WriteDataToFile(string filename, string data, string seat)
       {
-         // Only the filename is quoted. Data and seat are sent bare, so they must not contain
-         // commas.
-         string commandtext = string.Format("MMEMory:DATA \"{0}\",{1},{2}", filename, data, seat);
+         // The filename and data are quoted, so a comma in the data stays within one argument;
+         // seat is sent bare.
+         string commandtext = string.Format("MMEMory:DATA \"{0}\",\"{1}\",{2}", filename, data, seat);
          return this.InnerGetString(commandtext);
       }
       /// <summary>
