@@ -979,7 +979,7 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResponse SetSystemDateTime(DateTime dateTime)
         {
-            return OnExecuteCheckError("SYSTem:RTC \"" + dateTime.ToString() + "\"");
+            return OnExecuteCheckError("SYSTem:RTC \"" + dateTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "\"");
         }
         /// <summary>
         /// 设置实时时钟后回读，检查与本机当前时间的偏差是否在20秒以内。
