@@ -1433,7 +1433,7 @@ namespace Selbera.Comm.Devices
         /// </remarks>
         public iResponse SetKeyValuesRegistry(string path, string keyName, string keyValue, string type)
         {
-            string cmd = string.Format("SYSTem:REGistry:DATA\"{0}\",\"{1}\",\"{2}\",{3}", path, keyName, keyValue, type);
+            string cmd = string.Format("SYSTem:REGistry:DATA \"{0}\",\"{1}\",\"{2}\",{3}", path, keyName, keyValue, type);
 
             return OnExecuteCheckError(cmd);
         }
@@ -1461,7 +1461,7 @@ namespace Selbera.Comm.Devices
         /// <returns>bool类型  true 成功 false 失败</returns>
         public iResponse DelKeyValuesRegistry(string path, string keyName)
         {
-            string cmd = string.Format("SYSTem:REGistry:DELete\"{0}\",\"{1}\"", path, keyName);
+            string cmd = string.Format("SYSTem:REGistry:DELete \"{0}\",\"{1}\"", path, keyName);
 
             return OnExecuteCheckError(cmd);
         }
