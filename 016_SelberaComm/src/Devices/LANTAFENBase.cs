@@ -1471,7 +1471,7 @@ namespace Selbera.Comm.Devices
         /// <returns>bool类型 true 成功 false 失败</returns>
         public iResponse<string> SaveRegistry()
         {
-            string cmd = "SYSTem:REGistry:SAVE HKEY_LOCAL_MACHINE|HKEY_CLASSES_ROOT|HKEY_CURRENT_USER|HKEY_USERS|ALL";
+            string cmd = "SYSTem:REGistry:SAVE ALL";
 
             return InnerGetString(cmd);
         }
