@@ -3290,7 +3290,7 @@ namespace Selbera.Comm.Devices
         /// </remarks>
         public iResponse<bool> WriteDataToFile(string filename, string data, FileWriteType type)
         {
-            string cmd = string.Format("MMEMory:DATA \"{0}\",{1},{2}", filename, data, type.ToString());
+            string cmd = string.Format("MMEMory:DATA \"{0}\",\"{1}\",{2}", filename, data, type.ToString());
 
             return OnExecute<bool>((string[] returnValue, out bool result) =>
             {
