@@ -2683,7 +2683,7 @@ namespace Selbera.Comm.Devices
             command.Append("CALibration:ELECtricity:DATA:CJC Manufactor,3721,");
             command.Append((isembeddedbox ? 1 : 0) + ",");
             command.Append(channel.ModeID + ",");
-            command.Append(offset + ",");
+            command.Append(DataConverter.DoubleToICString(offset) + ",");
             command.Append(date.Year + ",");
             command.Append(date.Month + ",");
             command.Append(date.Day);
@@ -2799,7 +2799,7 @@ namespace Selbera.Comm.Devices
             command.Append("CALibration:ELECtricity:ZErocal ");
             command.Append((int)function + ",");
             command.Append((int)range + ",");
-            command.Append(value + ",");
+            command.Append(DataConverter.DoubleToICString(value) + ",");
             command.Append(unitID + ",");
             command.Append(datetime.Year + ",");
             command.Append(datetime.Month + ",");
