@@ -2733,7 +2733,7 @@ namespace Selbera.Comm.Devices
                     result.IsEffective = false;
                 }
                 double offset = double.NaN;
-                double.TryParse(values[4], out offset);
+                DataConverter.ICStringToDouble(values[4], out offset);
                 result.OffSet = offset;
                 DateTime time;
                 if (!DateTime.TryParse(values[values.Length - 3] + "-" + values[values.Length - 2] + "-" + values[values.Length - 1], out time)) return false;
