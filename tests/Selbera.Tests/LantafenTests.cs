@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -205,6 +206,25 @@ namespace Selbera.Tests
             Assert.Equal(0.0012, zero.ClearZeroValue);
             Assert.Equal(VoltageUnit.V, zero.CurrentUnit);
             Assert.Equal(new DateTime(2026, 12, 2), zero.ClearZeroDateTime);
+        }
+
+        [Fact]
+        public void CalibrationValuesKeepTheirPointUnderADecimalCommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                // 0.25 must neither go out as the two fields 0 and 25 nor be read back as 25.
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                CalChannelMode channel = default(CalChannelMode).Parse(3, false);
+                Assert.True(_lantafen.SetCJCCalibrationData(channel, false, 0.25, new DateTime(2026, 12, 1)).IsCorrect);
+                Assert.Equal(0.25, _lantafen.GetCJCCalibrationData(channel, false).Result.OffSet);
+                Assert.True(_lantafen.SetClearZeroData(CalScanFunction.V, CalScanRange.V_1, 0.0012, "1240", new DateTime(2026, 12, 2)).IsCorrect);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         /// <summary>A result record written as the library stores it (protobuf, Base64) and read back as GetApplicationPBData reads it.</summary>
