@@ -1822,7 +1822,7 @@ namespace Selbera.Comm.Devices
                 string[] values = returnValue[0].Split(new char[] { ',' });
                 if (values.Length >= 3)
                 {
-                    result = Convert.ToDouble(values[0]);
+                    result = Convert.ToDouble(values[0], CultureInfo.InvariantCulture);
                     return true;
                 }
                 else
@@ -2551,7 +2551,7 @@ namespace Selbera.Comm.Devices
 
                 double originalvalue = double.NaN;
                 if (values.Length > 5)
-                    double.TryParse(values[5], out originalvalue);
+                    DataConverter.ICStringToDouble(values[5], out originalvalue);
                 result.OriginalValue = originalvalue;
                 return true;
             }, cmd);
@@ -2633,9 +2633,9 @@ namespace Selbera.Comm.Devices
                 for (int i = 0; i < count; i++)
                 {
                     double temp;
-                    if (!double.TryParse(values[2 + i], out temp)) return false;
+                    if (!DataConverter.ICStringToDouble(values[2 + i], out temp)) return false;
                     points.Add(temp);
-                    if (!double.TryParse(values[2 + count + i], out temp)) return false;
+                    if (!DataConverter.ICStringToDouble(values[2 + count + i], out temp)) return false;
                     values2.Add(temp);
                 }
                 result.RefValueList = points;
@@ -2780,7 +2780,7 @@ namespace Selbera.Comm.Devices
                 if (!int.TryParse(values[1], out unitID)) return false;
                 result.CurrentUnit = Unit.Parse(unitID);
                 double value;
-                if (!double.TryParse(values[0], out value)) return false;
+                if (!DataConverter.ICStringToDouble(values[0], out value)) return false;
                 result.ClearZeroValue = value;
 
                 DateTime time;
