@@ -220,6 +220,7 @@ namespace Selbera.Tests
                 Assert.True(_lantafen.SetCJCCalibrationData(channel, false, 0.25, new DateTime(2026, 12, 1)).IsCorrect);
                 Assert.Equal(0.25, _lantafen.GetCJCCalibrationData(channel, false).Result.OffSet);
                 Assert.True(_lantafen.SetClearZeroData(CalScanFunction.V, CalScanRange.V_1, 0.0012, "1240", new DateTime(2026, 12, 2)).IsCorrect);
+                Assert.Equal(0.0012, _lantafen.GetClearZeroData(CalScanFunction.V, CalScanRange.V_1).Result.ClearZeroValue);
             }
             finally
             {
