@@ -355,9 +355,7 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public iResponse SetSemiAutomaticControlState(string TargetTemperature, string DiffTemperature1, string DiffTemperature2, string SlewRate)
         {
-            // The command text contains a space before ":STATus", unlike the MANual command. It is
-            // sent exactly as written here.
-            string cmd = string.Format("SENSe:CONTrol :STATus:SEMiAuto {0},{1},{2},{3}", TargetTemperature, DiffTemperature1, DiffTemperature2, SlewRate);
+            string cmd = string.Format("SENSe:CONTrol:STATus:SEMiAuto {0},{1},{2},{3}", TargetTemperature, DiffTemperature1, DiffTemperature2, SlewRate);
             return this.OnExecuteCheckError(cmd);
         }
 
