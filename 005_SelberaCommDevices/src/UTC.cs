@@ -301,7 +301,7 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public iResponse SetTCProfile(int channel, TCSensorTypeList sensorName, CJCType cjcType, double correctedValue)
         {
-            string cmd = string.Format("SENSe:ELECtricity:TCCHannel{0} \"{1}\",{2},{3}", channel, sensorName.GetEnumDescription(), cjcType.ToString(), correctedValue);
+            string cmd = string.Format(System.Globalization.CultureInfo.InvariantCulture, "SENSe:ELECtricity:TCCHannel{0} \"{1}\",{2},{3}", channel, sensorName.GetEnumDescription(), cjcType.ToString(), correctedValue);
             return this.OnExecuteCheckError(cmd);
         }
 
