@@ -581,9 +581,9 @@ namespace Selbera.Comm.Devices
         }
         public iResponse SetSystemDateTime(DateTime dateTime)
         {
-            // DateTime.ToString() uses the current culture's format, so the string sent depends on
-            // the host's regional settings.
-            return OnExecuteCheckError("SYSTem:RTC \"" + dateTime.ToString()+"\"");
+            // The text uses a fixed year-month-day 24-hour format, independent of the host's
+            // regional settings.
+            return OnExecuteCheckError("SYSTem:RTC \"" + dateTime.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)+"\"");
         }
         public bool RTCCheck(DateTime time)
         {
