@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Threading;
 using Selbera.Comm.Commander;
 using Selbera.Comm.Data.Common;
@@ -93,6 +94,24 @@ namespace Selbera.Tests
             Assert.True(read.IsCorrect);
             Assert.InRange((read.Result - when).TotalSeconds, 0, 3);
             Assert.True(_hpc.RTCCheck(when));
+        }
+
+        [Fact]
+        public void SetsTheClockOnADayMonthYearMachine()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                // 6 May must not reach the instrument as 5 June.
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+                DateTime when = new DateTime(2030, 5, 6, 7, 8, 9);
+                Assert.True(_hpc.SetSystemDateTime(when).IsCorrect);
+                Assert.InRange((_hpc.GetSystemDateTime().Result - when).TotalSeconds, 0, 3);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
