@@ -33,14 +33,14 @@ namespace UpdateWMDToHID
         }
 
         /// <summary>
-        /// Reads the backing field directly, so it throws if the port was never created through
-        /// WMDSerialPort.
+        /// Reads the backing field directly, so it is false while the port was never created
+        /// through WMDSerialPort.
         /// </summary>
         public bool Online
         {
             get
             {
-                return _WmdSerialPort.IsOpen;
+                return _WmdSerialPort != null && _WmdSerialPort.IsOpen;
             }
         }
 
