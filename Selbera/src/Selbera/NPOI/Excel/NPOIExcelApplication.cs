@@ -490,8 +490,8 @@ namespace Selbera.NPOI.Excel
         {
             //写入图片
             MemoryStream ms = new MemoryStream();
-            // The bitmap is encoded as BMP but registered as JPEG.
-            snapShot.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
+            // The bitmap is encoded and registered as JPEG.
+            snapShot.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
             byte[] picData = ms.ToArray();
             int pictureIdx = workbook.AddPicture(picData, PictureType.JPEG);
             ISheet sheet = GetOrCreateSheet(sheetName);
