@@ -128,9 +128,8 @@ namespace torlaRia.Excel
             }
 
             MemoryStream ms = new MemoryStream();
-            // The bitmap is encoded as BMP but registered as JPEG. The picture type only labels
-            // the stored bytes.
-            snapShot.Save(ms, ImageFormat.Bmp);
+            // The bitmap is encoded and registered as JPEG.
+            snapShot.Save(ms, ImageFormat.Jpeg);
             byte[] bytes = ms.ToArray();
             int pictureIdx = 0;
             try
@@ -455,7 +454,7 @@ namespace torlaRia.Excel
         {
             using (MemoryStream ms = new MemoryStream())
             {
-                snapShot.Save(ms, ImageFormat.Png);
+                snapShot.Save(ms, ImageFormat.Jpeg);
                 byte[] bytes = ms.ToArray();
                 int pictureIdx = 0;
                 try
