@@ -457,6 +457,8 @@ namespace torlaRiaMain.Tests
             Assert.Equal(new[] { "NO.", "Time(s)", "SetPoint(C)", "Temperature(C)" }, Row(detail, 3));
             Assert.Equal(samples.Items[50].SubItems.Cast<ListViewItem.ListViewSubItem>().Take(4).Select(s => s.Text), Row(detail, 54));
             Assert.Single(book.GetAllPictures());
+            // The picture is registered as JPEG: its bytes are JPEG too.
+            Assert.Equal(new byte[] { 0xFF, 0xD8 }, ((IPictureData)book.GetAllPictures()[0]).Data.Take(2).ToArray());
 
             Answering(() => Find<Button>("btnDataLoggerDelete").PerformClick());
             Assert.Equal(new[] { "Curve 2" }, curves.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
