@@ -130,16 +130,20 @@ namespace AutoUpgradeInstaller
             }
             catch (Exception ex)
             {
-                vWriter.WriteLine(ex.Message + "\n");
+                if (vWriter != null)
+                    vWriter.WriteLine(ex.Message + "\n");
             }
             finally
             {
-                vWriter.WriteLine("====================================\n");
-                vWriter.WriteLine("============Upgrade End===============\n");
-                vWriter.WriteLine("====================================\n\n\n");
+                if (vWriter != null)
+                {
+                    vWriter.WriteLine("====================================\n");
+                    vWriter.WriteLine("============Upgrade End===============\n");
+                    vWriter.WriteLine("====================================\n\n\n");
 
-                vWriter.Flush();
-                vWriter.Close();
+                    vWriter.Flush();
+                    vWriter.Close();
+                }
                 vWriter = null;
             }
 
