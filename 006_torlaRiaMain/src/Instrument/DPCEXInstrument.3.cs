@@ -212,17 +212,13 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
-                // A closed form has no handle, and Invoke on it would throw on this thread.
-                if (!this.IsDisposed && this.IsHandleCreated)
+                this.InvokeIfOpen(new MethodInvoker(() =>
                 {
-                    this.Invoke(new MethodInvoker(() =>
-                    {
-                        this.lstLeakData.Items.Clear();
-                        this.lstLeakData.Visible = true;
-                        this.loadLeakData.Visible = false;
-                        this.loadLeakData.Active = false;
-                    }));
-                }
+                    this.lstLeakData.Items.Clear();
+                    this.lstLeakData.Visible = true;
+                    this.loadLeakData.Visible = false;
+                    this.loadLeakData.Active = false;
+                }));
             }
         }
 

@@ -554,20 +554,16 @@ namespace torlaRia.Main.Instrument
             }
             catch (Exception ex)
             {
-                // A closed form has no handle, and Invoke on it would throw on this thread.
-                if (!this.IsDisposed && this.IsHandleCreated)
+                this.InvokeIfOpen(new MethodInvoker(() =>
                 {
-                    this.Invoke(new MethodInvoker(() =>
-                    {
-                        // Nothing was loaded, so there is nothing to export; delete stays available.
-                        btnExportQTTest.Enabled = false;
-                        lstQTTestDataList.Visible = true;
-                        loadingCircleQuickTestData.Visible = false;
-                        loadingCircleQuickTestData.Active = false;
-                        MessageBox.Show(iResource.GetString("MSGObtaingCalibratorFailed"),
-                            string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    }));
-                }
+                    // Nothing was loaded, so there is nothing to export; delete stays available.
+                    btnExportQTTest.Enabled = false;
+                    lstQTTestDataList.Visible = true;
+                    loadingCircleQuickTestData.Visible = false;
+                    loadingCircleQuickTestData.Active = false;
+                    MessageBox.Show(iResource.GetString("MSGObtaingCalibratorFailed"),
+                        string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }));
                 LogWrapper.Exception(ex);
             }
         }

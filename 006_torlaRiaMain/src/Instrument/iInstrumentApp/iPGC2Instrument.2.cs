@@ -792,19 +792,15 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
             finally
             {
-                // Invoke on a form closed meanwhile would throw, so it is skipped then.
-                if (!this.IsDisposed && this.IsHandleCreated)
+                this.InvokeIfOpen((MethodInvoker)(() =>
                 {
-                    this.Invoke((MethodInvoker)(() =>
-                    {
-                        tabLogging.Enabled = true;
-                        lstLoggerInfo.Visible = true;
-                        loadLoggerInfo.Visible = false;
-                        loadLoggerInfo.Active = false;
-                        tabLogging.Enabled = true;
-                        this.Cursor = Cursors.Arrow;
-                    }));
-                }
+                    tabLogging.Enabled = true;
+                    lstLoggerInfo.Visible = true;
+                    loadLoggerInfo.Visible = false;
+                    loadLoggerInfo.Active = false;
+                    tabLogging.Enabled = true;
+                    this.Cursor = Cursors.Arrow;
+                }));
             }
 
             return flag;

@@ -501,20 +501,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             finally
             {
                 InstrumentInstance.Close();
-                // Invoke on a form closed meanwhile would throw, so it is skipped then.
-                if (!this.IsDisposed && this.IsHandleCreated)
+                this.InvokeIfOpen(new MethodInvoker(() =>
                 {
-                    this.Invoke(new MethodInvoker(() =>
-                    {
-                        loadLeakInfo.Visible = false;
-                        loadLeakInfo.Active = false;
+                    loadLeakInfo.Visible = false;
+                    loadLeakInfo.Active = false;
 
-                        this.tabLeakTest.Enabled = this.tabLeakTest.Enabled = true;
-                        lstLeakInfo.Visible = true;
-                        this.tabLeakTest.Enabled = true;
-                        this.Cursor = Cursors.Arrow;
-                    }));
-                }
+                    this.tabLeakTest.Enabled = this.tabLeakTest.Enabled = true;
+                    lstLeakInfo.Visible = true;
+                    this.tabLeakTest.Enabled = true;
+                    this.Cursor = Cursors.Arrow;
+                }));
             }
 
             return boolState;
@@ -677,20 +673,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // a closed connection.
                 InstrumentInstance.Close();
 
-                // Invoke on a form closed meanwhile would throw, so it is skipped then.
-                if (!this.IsDisposed && this.IsHandleCreated)
+                this.InvokeIfOpen(new MethodInvoker(() =>
                 {
-                    this.Invoke(new MethodInvoker(() =>
-                    {
-                        loadQuickTeskInfo.Visible = false;
-                        loadQuickTeskInfo.Active = false;
+                    loadQuickTeskInfo.Visible = false;
+                    loadQuickTeskInfo.Active = false;
 
-                        this.tabTask.Enabled = this.tabTask.Enabled = true;
-                        lstQuickTestInfo.Visible = true;
-                        this.tabTask.Enabled = true;
-                        this.Cursor = Cursors.Arrow;
-                    }));
-                }
+                    this.tabTask.Enabled = this.tabTask.Enabled = true;
+                    lstQuickTestInfo.Visible = true;
+                    this.tabTask.Enabled = true;
+                    this.Cursor = Cursors.Arrow;
+                }));
             }
 
             return boolState;

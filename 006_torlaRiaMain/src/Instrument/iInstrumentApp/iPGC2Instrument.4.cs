@@ -123,19 +123,15 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // This closes the device connection even when the read failed, and then restores
                 // the tab, the list and the cursor.
                 InstrumentInstance.Close();
-                // Invoke on a form closed meanwhile would throw, so it is skipped then.
-                if (!this.IsDisposed && this.IsHandleCreated)
+                this.InvokeIfOpen(new MethodInvoker(() =>
                 {
-                    this.Invoke(new MethodInvoker(() =>
-                    {
-                        loadPSVInfo.Visible = false;
-                        loadPSVInfo.Active = false;
+                    loadPSVInfo.Visible = false;
+                    loadPSVInfo.Active = false;
 
-                        tabPSV.Enabled = true;
-                        lstPSVInfo.Visible = true;
-                        this.Cursor = Cursors.Arrow;
-                    }));
-                }
+                    tabPSV.Enabled = true;
+                    lstPSVInfo.Visible = true;
+                    this.Cursor = Cursors.Arrow;
+                }));
             }
 
             return result;
@@ -286,28 +282,24 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
-                // Invoke on a form closed meanwhile would throw, so it is skipped then.
-                if (!this.IsDisposed && this.IsHandleCreated)
+                this.InvokeIfOpen(new MethodInvoker(() =>
                 {
-                    this.Invoke(new MethodInvoker(() =>
-                    {
-                        // Export stays off: the data list still holds the previous test.
-                        btnRefreshLeak.Enabled = true;
-                        btnDeleteLeak.Enabled = true;
-                        btnDeleteAllLeak.Enabled = true;
-                        btnExportAllLeak.Enabled = true;
-                        lstLeakInfo.Enabled = true;
-                        lstLeakData.Visible = true;
-                        lstLeakData.Enabled = true;
-                        loadLeakData.Visible = false;
-                        loadLeakData.Active = false;
-                        loadLeakPicture.Visible = false;
-                        loadLeakPicture.Active = false;
-                        this.Cursor = Cursors.Arrow;
-                        tssLab.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
-                        tspMsg.Visible = false;
-                    }));
-                }
+                    // Export stays off: the data list still holds the previous test.
+                    btnRefreshLeak.Enabled = true;
+                    btnDeleteLeak.Enabled = true;
+                    btnDeleteAllLeak.Enabled = true;
+                    btnExportAllLeak.Enabled = true;
+                    lstLeakInfo.Enabled = true;
+                    lstLeakData.Visible = true;
+                    lstLeakData.Enabled = true;
+                    loadLeakData.Visible = false;
+                    loadLeakData.Active = false;
+                    loadLeakPicture.Visible = false;
+                    loadLeakPicture.Active = false;
+                    this.Cursor = Cursors.Arrow;
+                    tssLab.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
+                    tspMsg.Visible = false;
+                }));
             }
         }
 
@@ -406,25 +398,21 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
-                // Invoke on a form closed meanwhile would throw, so it is skipped then.
-                if (!this.IsDisposed && this.IsHandleCreated)
+                this.InvokeIfOpen(new MethodInvoker(() =>
                 {
-                    this.Invoke(new MethodInvoker(() =>
-                    {
-                        // Export stays off: the data list still holds the previous test.
-                        btnRefreshTask.Enabled = true;
-                        btnDeleteTask.Enabled = true;
-                        btnDeleteAllTask.Enabled = true;
-                        btnExportAllTask.Enabled = true;
-                        lstQuickTestInfo.Enabled = true;
-                        lstQuickTestData.Visible = true;
-                        lstQuickTestData.Enabled = true;
-                        loadQuickTeskData.Visible = false;
-                        loadQuickTeskData.Active = false;
-                        this.Cursor = Cursors.Arrow;
-                        tssLab.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
-                    }));
-                }
+                    // Export stays off: the data list still holds the previous test.
+                    btnRefreshTask.Enabled = true;
+                    btnDeleteTask.Enabled = true;
+                    btnDeleteAllTask.Enabled = true;
+                    btnExportAllTask.Enabled = true;
+                    lstQuickTestInfo.Enabled = true;
+                    lstQuickTestData.Visible = true;
+                    lstQuickTestData.Enabled = true;
+                    loadQuickTeskData.Visible = false;
+                    loadQuickTeskData.Active = false;
+                    this.Cursor = Cursors.Arrow;
+                    tssLab.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
+                }));
             }
         }
 
@@ -536,29 +524,25 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 // This always runs, so the buttons, list and status text are restored even after a
                 // failed read.
-                // Invoke on a form closed meanwhile would throw, so it is skipped then.
-                if (!this.IsDisposed && this.IsHandleCreated)
+                this.InvokeIfOpen(new MethodInvoker(() =>
                 {
-                    this.Invoke(new MethodInvoker(() =>
-                    {
-                        btnRefreshPSV.Enabled = true;
-                        btnDeletePSV.Enabled = true;
-                        btnDeleteAllPSV.Enabled = true;
-                        btnExportPSV.Enabled = true;
-                        btnExportAllPSV.Enabled = true;
-                        lstPSVInfo.Enabled = true;
-                        lstPSVData.Refresh();
-                        lstPSVData.Visible = true;
-                        lstPSVData.Enabled = true;
-                        loadPSVData.Visible = false;
-                        loadPSVData.Active = false;
-                        loadPSVPicture.Visible = false;
-                        loadPSVPicture.Active = false;
-                        this.Cursor = Cursors.Arrow;
-                        tssLab.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
-                        tspMsg.Visible = false;
-                    }));
-                }
+                    btnRefreshPSV.Enabled = true;
+                    btnDeletePSV.Enabled = true;
+                    btnDeleteAllPSV.Enabled = true;
+                    btnExportPSV.Enabled = true;
+                    btnExportAllPSV.Enabled = true;
+                    lstPSVInfo.Enabled = true;
+                    lstPSVData.Refresh();
+                    lstPSVData.Visible = true;
+                    lstPSVData.Enabled = true;
+                    loadPSVData.Visible = false;
+                    loadPSVData.Active = false;
+                    loadPSVPicture.Visible = false;
+                    loadPSVPicture.Active = false;
+                    this.Cursor = Cursors.Arrow;
+                    tssLab.Text = torlaRia.Main.Resource.iResource.GetString("Ready");
+                    tspMsg.Visible = false;
+                }));
             }
 
         }

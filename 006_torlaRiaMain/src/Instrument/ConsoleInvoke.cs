@@ -1,11 +1,11 @@
 using System;
 using System.Windows.Forms;
 
-namespace torlaRia.Main.Instrument.iInstrumentApp
+namespace torlaRia.Main.Instrument
 {
     /// <summary>
-    /// The data-logger loaders of the ATC, PCB, RTC and UTC consoles run on a worker thread and hand their
-    /// control changes to the console through this.
+    /// The consoles' worker threads (the data-logger loaders of the ATC, PCB, RTC and UTC consoles, the
+    /// PGC2 and DPC-EX readers) hand their control changes to the console through this.
     /// </summary>
     internal static class ConsoleInvoke
     {
