@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Threading;
@@ -192,19 +191,13 @@ namespace Selbera.Tests
         public void NumbersGoOutWithAPointUnderACommaDecimalCulture()
         {
             // 006 runs a console's device calls in the user's UI culture.
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-            try
+            using (new MachineCulture("de-DE"))
             {
                 Assert.True(_apc2.SetCalibrationBarosensorOffset(0.25, 2026, 11, 30).IsCorrect);
                 Assert.Equal(0.25, _apc2.GetCalibrationBarosensorOffset().Result.ListStands[0]);
                 ElectricSourceRampConfig ramp = new ElectricSourceRampConfig() { Down = 4.5, Up = 19.5, UnitID = 1211, RiseTime = 20, FallTime = 15, WaitAt0 = 3, WaitAt100 = 4, Repeats = 2 };
                 Assert.True(_apc2.SetElectricSourceRampConfig(ramp).IsCorrect);
                 Assert.Equal(4.5, _apc2.GetElectricSourceRampConfig().Result.Down);
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 

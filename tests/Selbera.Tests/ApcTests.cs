@@ -185,17 +185,11 @@ namespace Selbera.Tests
         [Fact]
         public void ASourceCalibrationPointIsSentWithAPointOnACommaCulture()
         {
-            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            try
+            using (new MachineCulture("de-DE"))
             {
                 // The simulator does not calibrate (01), so the request itself shows what the device is sent.
                 iResponse response = _apc.ECal_Source_Record(4.5);
                 Assert.Contains("255:W:SCALVALUE:4.5", response.GetContent(withRequests: true));
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 

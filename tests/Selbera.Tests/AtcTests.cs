@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -166,23 +165,19 @@ namespace Selbera.Tests
         [Fact]
         public void SetsTheClockAndAColdJunctionValueUnderTheMachinesCulture()
         {
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            try
+            // A day-month-year machine: 6 May must not reach the instrument as 5 June.
+            using (new MachineCulture("en-GB"))
             {
-                // A day-month-year machine: 6 May must not reach the instrument as 5 June.
-                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
                 DateTime when = new DateTime(2030, 5, 6, 7, 8, 9);
                 Assert.True(_atc.SetSystemDateTime(when).IsCorrect);
                 Assert.InRange((_atc.GetSystemDateTime().Result - when).TotalSeconds, 0, 3);
+            }
 
-                // A decimal-comma machine: 23.5 must not reach the instrument as the two fields 23 and 5.
-                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            // A decimal-comma machine: 23.5 must not reach the instrument as the two fields 23 and 5.
+            using (new MachineCulture("de-DE"))
+            {
                 Assert.True(_atc.SetTCChannelProfile(ChannelEnum.CH1, TCSensorTypeList.TC_K, CJCType.FIX, 23.5).IsCorrect);
                 Assert.Equal(23.5, _atc.GetTCChannelProfile(1).Result.CJCCorrectedValue, 6);
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Threading;
 using Selbera.Comm.Commander;
 using Selbera.Comm.Data.Common;
@@ -99,18 +98,12 @@ namespace Selbera.Tests
         [Fact]
         public void SetsTheClockOnADayMonthYearMachine()
         {
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            try
+            // 6 May must not reach the instrument as 5 June.
+            using (new MachineCulture("en-GB"))
             {
-                // 6 May must not reach the instrument as 5 June.
-                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
                 DateTime when = new DateTime(2030, 5, 6, 7, 8, 9);
                 Assert.True(_hpc.SetSystemDateTime(when).IsCorrect);
                 Assert.InRange((_hpc.GetSystemDateTime().Result - when).TotalSeconds, 0, 3);
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 

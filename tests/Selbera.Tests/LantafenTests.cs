@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -211,20 +210,14 @@ namespace Selbera.Tests
         [Fact]
         public void CalibrationValuesKeepTheirPointUnderADecimalCommaCulture()
         {
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            try
+            // 0.25 must neither go out as the two fields 0 and 25 nor be read back as 25.
+            using (new MachineCulture("de-DE"))
             {
-                // 0.25 must neither go out as the two fields 0 and 25 nor be read back as 25.
-                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                 CalChannelMode channel = default(CalChannelMode).Parse(3, false);
                 Assert.True(_lantafen.SetCJCCalibrationData(channel, false, 0.25, new DateTime(2026, 12, 1)).IsCorrect);
                 Assert.Equal(0.25, _lantafen.GetCJCCalibrationData(channel, false).Result.OffSet);
                 Assert.True(_lantafen.SetClearZeroData(CalScanFunction.V, CalScanRange.V_1, 0.0012, "1240", new DateTime(2026, 12, 2)).IsCorrect);
                 Assert.Equal(0.0012, _lantafen.GetClearZeroData(CalScanFunction.V, CalScanRange.V_1).Result.ClearZeroValue);
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 

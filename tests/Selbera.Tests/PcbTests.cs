@@ -102,16 +102,10 @@ namespace Selbera.Tests
             Assert.Equal(1.0, _pcb.GetControllerFanSpeed().Result);
 
             // On a machine whose culture writes a decimal comma the half speed still goes out as 0.5.
-            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            try
+            using (new MachineCulture("de-DE"))
             {
                 Assert.True(_pcb.SetControllerFanSpeed(FanSpeed.HalfSpeed).IsCorrect);
                 Assert.Equal(0.5, _pcb.GetControllerFanSpeed().Result);
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 
@@ -185,17 +179,11 @@ namespace Selbera.Tests
             Assert.Equal(when.TimeOfDay.Hours, _pcb.GetSystemTime().Result.Hour);
 
             // On a day-month-year machine 6 May must not reach the instrument as 5 June.
-            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
-            try
+            using (new MachineCulture("en-GB"))
             {
                 DateTime may = new DateTime(2030, 5, 6, 7, 8, 9);
                 Assert.True(_pcb.SetSystemDateTime(may).IsCorrect);
                 Assert.InRange(_pcb.GetSystemDateTime().Result, may, may.AddSeconds(3));
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
             }
 
             Assert.True(_pcb.SetSerialNumber("PCB0077").IsCorrect);
