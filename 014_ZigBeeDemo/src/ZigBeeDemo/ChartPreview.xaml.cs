@@ -346,6 +346,10 @@ namespace ZigBeeDemo
                     if (Path.GetExtension(dlg.FileName).Equals(".csv"))
                     {
                         List<string> csvLines = new List<string>();
+                        // The culture's list separator is used, so the file splits into
+                        // columns in a locale whose separator is ";".
+                        string separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+                        string timeFormatStr = iProfile.GetTimeFormatStr();
                         for (int index = 0; index < rows.Count; index++)
                         {
                             LineChartData row = rows[index] as LineChartData;
@@ -371,10 +375,6 @@ namespace ZigBeeDemo
                             List<PressureData> lineDatas = new List<PressureData>();
                             lineDatas.AddMany(lineChart.Points);
 
-                            // The culture's list separator is used, so the file splits into
-                            // columns in a locale whose separator is ";".
-                            string separator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
-                            string timeFormatStr = iProfile.GetTimeFormatStr();
                             IEnumerable<string> itemList = from item in lineChart.Points
                                                            select item.DateTime.ToString(timeFormatStr) + separator +
                                                                DataConvert.RoundToString(item.Pressure, digitCount) + separator +
@@ -384,7 +384,7 @@ namespace ZigBeeDemo
                             csvLines.AddRange(itemList);
                         }
                         string newtemperatureUnit = "℃";
-                        string text = string.Format("Datetime{0}Pressure{0}Unit{0}Temperature({1}){0}Interval(s)\r\n", CultureInfo.CurrentCulture.TextInfo.ListSeparator, newtemperatureUnit);
+                        string text = string.Format("Datetime{0}Pressure{0}Unit{0}Temperature({1}){0}Interval(s)\r\n", separator, newtemperatureUnit);
                         File.WriteAllText(dlg.FileName, text + string.Join("\r\n", csvLines.ToArray()), Encoding.UTF8);
                     }
                     else
