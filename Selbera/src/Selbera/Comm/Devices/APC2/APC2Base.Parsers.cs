@@ -379,12 +379,12 @@ namespace Selbera.Comm.Devices
     }
 
     /// <summary>
-    /// 压力控制器回复的转换（APC2Base.2）：使用APC2Base.9中的回复解析。
+    /// 压力控制器回复的转换（APC2Base.PressureControl）：使用APC2Base.StatusParsers中的回复解析。
     /// </summary>
     public static class APC2Tools
     {
         /// <summary>
-        /// APC2Base.9的解析方法不使用实例状态；此实例只用于调用它们，不建立通讯。
+        /// APC2Base.StatusParsers的解析方法不使用实例状态；此实例只用于调用它们，不建立通讯。
         /// </summary>
         internal static readonly APC2Base Parsers = (APC2Base)FormatterServices.GetUninitializedObject(typeof(APC2Base));
 
@@ -423,7 +423,7 @@ namespace Selbera.Comm.Devices
 namespace Selbera.Comm.Devices.APC2
 {
     /// <summary>
-    /// 压力与电测量/输出参数回复的解析（APC2Base.3）：多数使用APC2Base.9中的回复解析。
+    /// 压力与电测量/输出参数回复的解析（APC2Base.MeasureAndElectric）：多数使用APC2Base.StatusParsers中的回复解析。
     /// </summary>
     public static class ParamConvertor
     {
@@ -573,7 +573,7 @@ namespace Selbera.Comm.Devices.APC2
     }
 
     /// <summary>
-    /// 校准与诊断回复的解析（APC2Base.7）。
+    /// 校准与诊断回复的解析（APC2Base.PAAndCalibration）。
     /// </summary>
     public class APC2Analyzer
     {
@@ -789,7 +789,7 @@ namespace Selbera.Comm.Devices.APC2
     }
 
     /// <summary>
-    /// PA（Profibus PA）过程值回复的解析（APC2Base.7）。
+    /// PA（Profibus PA）过程值回复的解析（APC2Base.PAAndCalibration）。
     /// </summary>
     public class PAAnalyzer2
     {
