@@ -1523,7 +1523,7 @@ namespace Selbera.Comm.Devices
 
             return _getConverter.Invoke(new string[] { GET_HARTPROCESS }, out item, (returnValue, out result) =>
             {
-                bool flag;
+                bool recognized;
                 // The match is exact and case-sensitive. These tokens must stay identical to the
                 // strings SetHartProcessType sends, or a value that was set will read back as
                 // UnKnown.
@@ -1531,40 +1531,40 @@ namespace Selbera.Comm.Devices
                 {
                     case "PV":
                         result = HartProcessItem.PV;
-                        flag = true;
+                        recognized = true;
                         break;
                     case "AO":
                         result = HartProcessItem.AO;
-                        flag = true;
+                        recognized = true;
                         break;
                     case "%":
                         result = HartProcessItem.Percent;
-                        flag = true;
+                        recognized = true;
                         break;
                     case "SV":
                         result = HartProcessItem.SV;
-                        flag = true;
+                        recognized = true;
                         break;
                     case "TV":
                         result = HartProcessItem.TV;
-                        flag = true;
+                        recognized = true;
                         break;
                     case "FV":
                         result = HartProcessItem.FV;
-                        flag = true;
+                        recognized = true;
                         break;
                     case "LoopCurrent":
                         result = HartProcessItem.LoopCurrent;
-                        flag = true;
+                        recognized = true;
                         break;
                     default:
                         result = HartProcessItem.UnKnown;
-                        flag = false;
+                        recognized = false;
 
                         break;
 
                 }
-                return flag;
+                return recognized;
             });
         }
 

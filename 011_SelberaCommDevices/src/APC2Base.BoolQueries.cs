@@ -280,7 +280,7 @@ namespace Selbera.Comm.Devices
                     ushort.TryParse(pid, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture, out PID))
                 {
                     List<DeviceProperties> pps = new List<DeviceProperties>();
-                    bool flag = false;
+                    bool locationAdded = false;
                     // USBDevice.Find fills pps with every matching device; when none is found, the
                     // method returns false.
                     if (USBDevice.Find(VID, PID, ref pps))
@@ -292,14 +292,14 @@ namespace Selbera.Comm.Devices
                             if (!result.Contains(item.DeviceLocation))
                             {
                                 result.Add(item.DeviceLocation);
-                                flag = true;
+                                locationAdded = true;
                             }
                         }
 
                         // If no location was added, the first found device's location is used so
                         // the list is never empty on success; this indexes pps[0] and assumes Find
                         // returned at least one entry when it reports success.
-                        if (!flag)
+                        if (!locationAdded)
                         {
                             result.Add(pps[0].DeviceLocation);
                         }

@@ -1077,8 +1077,8 @@ namespace Selbera.Comm.Devices
             List<iResult> objList = new List<iResult>();
             // The upgrade goes through ExetuteNonQuery rather than OnExecuteCheckError, and its
             // single result is wrapped in a response without an error code.
-            iResult result3 = ExetuteNonQuery(String.Format("DIAGnostic:SYSTem:UPDAte \"{0}\"", fileName));
-            objList.Add(result3);
+            iResult result = ExetuteNonQuery(String.Format("DIAGnostic:SYSTem:UPDAte \"{0}\"", fileName));
+            objList.Add(result);
             return new iResponse(objList);
         }
         

@@ -737,7 +737,7 @@
                       else
                       {
                           List<int> devices = new List<int>();
-                          bool flag = true;
+                          bool allParsed = true;
                           // Every field after the count is parsed, not just the first deviceCount
                           // of them. One malformed field marks the whole pass as failed, but the
                           // loop still goes on over the rest.
@@ -746,7 +746,7 @@
                               string[] deviceALL = datas[i].Split(',');
                               if (deviceALL.Length < 2)
                               {
-                                  flag = false;
+                                  allParsed = false;
                                   errorCode = iErrorCode.Fault2001;
                               }
                               else
@@ -756,7 +756,7 @@
                                   // Anything after it is ignored.
                                   if (!int.TryParse(deviceALL[0], out add))
                                   {
-                                      flag = false;
+                                      allParsed = false;
                                       errorCode = iErrorCode.Fault3001;
                                   }
                                   else
@@ -765,7 +765,7 @@
                           }
                           // Devices are returned only if every field in this pass parsed.
                           // Otherwise the list is dropped and the query runs again.
-                          if (flag)
+                          if (allParsed)
                               return new iResponse<List<int>>(results, devices);
                       }
                   }

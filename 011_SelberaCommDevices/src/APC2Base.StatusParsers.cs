@@ -760,13 +760,13 @@ namespace Selbera.Comm.Devices
         {
             state = new SwitchValue();
             var array = returnValue[0].Split(';');
-            var array1 = array[0].Split(',');
+            var stateFields = array[0].Split(',');
             // Code 4 is the switch function, matching the "4" → SW mapping in
             // GetDevicePressureControllerData_ElectricMeasureFun. Any other function returns
             // false.
-            if (Convert.ToInt32(array1[0]) != 4)
+            if (Convert.ToInt32(stateFields[0]) != 4)
                 return false;
-            state.CurrentStatus = array1[1] == "1" ? OpenCloseState.Open : OpenCloseState.Close;
+            state.CurrentStatus = stateFields[1] == "1" ? OpenCloseState.Open : OpenCloseState.Close;
             // Without an action group only the current state is filled and the call still
             // succeeds.
             if (array.Length < 2)

@@ -779,11 +779,11 @@ namespace Selbera.Comm.Devices
                 string strValue = string.Empty;
                 if (AnalyseResult(out strValue, out code, r))
                 {
-                    var flag = "ORAN:";
-                    var indexOf = strValue.IndexOf(flag);
+                    var prefix = "ORAN:";
+                    var indexOf = strValue.IndexOf(prefix);
                     if (indexOf != -1)
                     {
-                        var valueStr = strValue.Substring(indexOf + flag.Length);
+                        var valueStr = strValue.Substring(indexOf + prefix.Length);
                         if (valueStr.Length > 1)
                         {
                             var strs = valueStr.Split(':');
@@ -1124,10 +1124,10 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResult Execute(iPolicy policy, Selbera.Comm.Commander.ConST.RWMark mark, string command, params string[] args)
         {
-            Selbera.Comm.Commander.ConST.iConSTCommand text = new Selbera.Comm.Commander.ConST.iConSTCommand(Prefix, Address, mark, command, CmdPostfixs,
+            Selbera.Comm.Commander.ConST.iConSTCommand conSTCommand = new Selbera.Comm.Commander.ConST.iConSTCommand(Prefix, Address, mark, command, CmdPostfixs,
                 CommInstance.Settings != null && CommInstance.Settings.Encoding != null ? CommInstance.Settings.Encoding : Encoding.ASCII,
                 args.Length == 0 ? null : args);
-            return CommInstance.Execute(text, policy);
+            return CommInstance.Execute(conSTCommand, policy);
         }
 
         public virtual bool Test()
