@@ -30,7 +30,7 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public override bool Srce_Volt_Ctrl_OutputState_Q(out ElectricSourceRampConfig pc)
         {
-            bool IsTrue = this.QueryNoHeadByName<ElectricSourceRampConfig>(
+            return this.QueryNoHeadByName<ElectricSourceRampConfig>(
                 (returnValue, out pc) =>
                 {
 
@@ -92,7 +92,6 @@ namespace Selbera.Comm.Devices
                     }
                     else return false;
                 });
-            return IsTrue;
         }
 
         #endregion
@@ -1633,8 +1632,7 @@ namespace Selbera.Comm.Devices
 
         public override bool Cal_Start()
         {
-            bool isTrue = this.OperateByName();
-            return isTrue;
+            return this.OperateByName();
         }
 
         public override bool Cal_Status_Q(out string[] result)

@@ -103,8 +103,7 @@ namespace Selbera.Comm.Devices
         {
             // The value is formatted with the invariant culture, so 1.5 is always sent as "1.5".
             var cmdString = string.Format(CultureInfo.InvariantCulture, "DIAGnostic:CONTroller:Liquid:PISTon:OUTPut {0}", value);
-            var response = OnExecuteCheckError(cmdString);
-            return response;
+            return OnExecuteCheckError(cmdString);
         }
 
         public iResponse SetRepairVent()
@@ -112,8 +111,7 @@ namespace Selbera.Comm.Devices
             // Mode 4 is sent as a fixed value, and the controller's error status is checked after
             // the command.
             var cmdString = string.Format("DIAGnostic:TEST:CONTroller:MODE 4");
-            var response = OnExecuteCheckError(cmdString);
-            return response;
+            return OnExecuteCheckError(cmdString);
         }
 
         #endregion
@@ -172,8 +170,7 @@ namespace Selbera.Comm.Devices
             // OpenOrClose is a double and is formatted with the invariant culture, so a fractional
             // value is always sent with a point.
             var cmdString = string.Format(CultureInfo.InvariantCulture, "DIAGnostic:LIQuid:COMPonent {0},{1}", (int)PW, OpenOrClose);
-            var response = OnExecuteCheckError(cmdString);
-            return response;
+            return OnExecuteCheckError(cmdString);
         }
         #endregion
 

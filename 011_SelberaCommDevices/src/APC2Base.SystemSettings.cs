@@ -493,8 +493,7 @@ namespace Selbera.Comm.Devices
         public iResponse<OpenCloseState> GetWifiState()
         {
             const string cmd = "SYSTem:WLAN:STATe?";
-            iResponse<OpenCloseState> response = InnerGetOpenCloseState(cmd);
-            return response;
+            return InnerGetOpenCloseState(cmd);
 
         }
         /// <summary>

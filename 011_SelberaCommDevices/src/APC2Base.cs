@@ -877,8 +877,7 @@ namespace Selbera.Comm.Devices
                             errorCode = iErrorCode.Fault3001;
                         }
 
-                        ModelLimitSetting _ModelLimitSetting = new ModelLimitSetting(state, Low, Upper, (DeviceModelEnum)Enum.Parse(typeof(DeviceModelEnum), type.ToString()));
-                        return _ModelLimitSetting;
+                        return new ModelLimitSetting(state, Low, Upper, (DeviceModelEnum)Enum.Parse(typeof(DeviceModelEnum), type.ToString()));
                     }
                     else
                         errorCode = iErrorCode.Fault3001;

@@ -121,9 +121,7 @@ namespace Selbera.Comm.Devices
 
             iResult result = this.Execute(new iPolicy(100, 10, 1), cmd);
 
-            iResponse retValue = new iResponse(new List<iResult>() {result});
-
-            return retValue;
+            return new iResponse(new List<iResult>() {result});
         }
 
         /// <summary>
@@ -135,9 +133,7 @@ namespace Selbera.Comm.Devices
 
             iResult result = this.Execute(new iPolicy(100, 10, 1), cmd);
 
-            iResponse retValue = new iResponse(new List<iResult>() {result});
-
-            return retValue;
+            return new iResponse(new List<iResult>() {result});
         }
 
         /// <summary>
