@@ -41,52 +41,52 @@ namespace Selbera.Comm.Devices
                     // query still succeeds.
                     if (returnValues.Length >= 8)
                     {
-                        double f = 0;
-                        if (iAnalyzer.ICStringToDouble(returnValues[0], out f))
+                        double down = 0;
+                        if (iAnalyzer.ICStringToDouble(returnValues[0], out down))
                         {
-                            pc.Down = f;
+                            pc.Down = down;
                         }
 
-                        double z = 0;
-                        if (iAnalyzer.ICStringToDouble(returnValues[1], out z))
+                        double up = 0;
+                        if (iAnalyzer.ICStringToDouble(returnValues[1], out up))
                         {
-                            pc.Up = z;
+                            pc.Up = up;
                         }
 
-                        int d = 0;
-                        if (int.TryParse(returnValues[2], out d))
+                        int unitId = 0;
+                        if (int.TryParse(returnValues[2], out unitId))
                         {
-                            pc.UnitID = d;
+                            pc.UnitID = unitId;
                         }
 
-                        int m_d = 0;
-                        if (int.TryParse(returnValues[3], out m_d))
+                        int riseTime = 0;
+                        if (int.TryParse(returnValues[3], out riseTime))
                         {
-                            pc.RiseTime = m_d;
+                            pc.RiseTime = riseTime;
                         }
 
-                        int m_z = 0;
-                        if (int.TryParse(returnValues[4], out m_z))
+                        int fallTime = 0;
+                        if (int.TryParse(returnValues[4], out fallTime))
                         {
-                            pc.FallTime = m_z;
+                            pc.FallTime = fallTime;
                         }
 
-                        int m_f = 0;
-                        if (int.TryParse(returnValues[5], out m_f))
+                        int waitAt0 = 0;
+                        if (int.TryParse(returnValues[5], out waitAt0))
                         {
-                            pc.WaitAt0 = m_f;
+                            pc.WaitAt0 = waitAt0;
                         }
 
-                        int m_s = 0;
-                        if (int.TryParse(returnValues[6], out m_s))
+                        int waitAt100 = 0;
+                        if (int.TryParse(returnValues[6], out waitAt100))
                         {
-                            pc.WaitAt100 = m_s;
+                            pc.WaitAt100 = waitAt100;
                         }
 
-                        int m_x = 0;
-                        if (int.TryParse(returnValues[7], out m_x))
+                        int repeats = 0;
+                        if (int.TryParse(returnValues[7], out repeats))
                         {
-                            pc.Repeats = m_x;
+                            pc.Repeats = repeats;
                         }
                         return true;
                     }
