@@ -764,7 +764,7 @@ namespace Selbera.Comm.Devices
             // Code 4 is the switch function, matching the "4" → SW mapping in
             // GetDevicePressureControllerData_ElectricMeasureFun. Any other function returns
             // false.
-            if (Convert.ToInt32(stateFields[0]) != 4)
+            if (Convert.ToInt32(stateFields[0]) != (int)APC2.Data.ElectricMeasureFunction.SW)
                 return false;
             state.CurrentStatus = stateFields[1] == "1" ? OpenCloseState.Open : OpenCloseState.Close;
             // Without an action group only the current state is filled and the call still
