@@ -2354,7 +2354,7 @@ namespace Selbera.Comm.Devices
             return OnExecute<UIFunctionType>((string[] returnValue, out UIFunctionType result) =>
             {
                 result = UIFunctionType.SCMM;
-                string temp = returnValue[0];
+                string pattern = returnValue[0];
 
                 Dictionary<string, int> values = new Dictionary<string, int>();
                 Array arr = Enum.GetValues(typeof(UIFunctionType));
@@ -2363,7 +2363,7 @@ namespace Selbera.Comm.Devices
                     values.Add(item.ToString(), item.GetHashCode());
                 }
 
-                string key = values.Keys.FirstOrDefault(t => t.ToUpper().Equals(temp.ToUpper()));
+                string key = values.Keys.FirstOrDefault(t => t.ToUpper().Equals(pattern.ToUpper()));
                 if (!string.IsNullOrEmpty(key))
                 {
                     result = (UIFunctionType)values[key];
@@ -2628,7 +2628,7 @@ namespace Selbera.Comm.Devices
                 result.CalibrationDateTime = time;
 
                 List<double> points = new List<double>();
-                List<double> values2 = new List<double>();
+                List<double> calibrationPoints = new List<double>();
                 int count = (values.Length - 5) / 2;
                 for (int i = 0; i < count; i++)
                 {
@@ -2636,10 +2636,10 @@ namespace Selbera.Comm.Devices
                     if (!DataConverter.ICStringToDouble(values[2 + i], out temp)) return false;
                     points.Add(temp);
                     if (!DataConverter.ICStringToDouble(values[2 + count + i], out temp)) return false;
-                    values2.Add(temp);
+                    calibrationPoints.Add(temp);
                 }
                 result.RefValueList = points;
-                result.CalibrationPointList = values2;
+                result.CalibrationPointList = calibrationPoints;
 
                 return true;
             }, cmd);
@@ -3389,11 +3389,11 @@ namespace Selbera.Comm.Devices
             {
                 if (returnValue.Length != 0)
                 {
-                    string temp1 = returnValue[0];
-                    string[] temp = temp1.Split(',');
-                    if (temp.Length == 2)
+                    string reply = returnValue[0];
+                    string[] fields = reply.Split(',');
+                    if (fields.Length == 2)
                     {
-                        string base64 = temp[0];
+                        string base64 = fields[0];
                         //转换解码
                         byte[] filestr = Convert.FromBase64String(base64);
                         Stream fileData = new FileStream(saveFilePath, FileMode.Append);
@@ -4309,26 +4309,26 @@ namespace Selbera.Comm.Devices
                 result = new List<T>();
                 if (returnValue.Length != 0)
                 {
-                    string temp1 = returnValue[0];
-                    string FirstHead = temp1.Split(',').FirstOrDefault();
+                    string reply = returnValue[0];
+                    string FirstHead = reply.Split(',').FirstOrDefault();
                     if (FirstHead.ToLower().Contains("pbdata"))
                     {
 
-                        string[] temp = temp1.Split(new string[] { ",\"" }, StringSplitOptions.None);
-                        if (temp.Length != 3) return false;
+                        string[] parts = reply.Split(new string[] { ",\"" }, StringSplitOptions.None);
+                        if (parts.Length != 3) return false;
 
                         //字符串数据
-                        string[] temp2 = temp[1].Replace("\"", "").Split(',');
+                        string[] dataItems = parts[1].Replace("\"", "").Split(',');
                         //crc数据
-                        string[] temp3 = temp[2].Replace("\"", "").Split(',');
+                        string[] crcItems = parts[2].Replace("\"", "").Split(',');
 
-                        for (int i = 0; i < temp2.Length; i++)
+                        for (int i = 0; i < dataItems.Length; i++)
                         {
-                            char[] charData = temp2[i].ToCharArray();
+                            char[] charData = dataItems[i].ToCharArray();
                             if (charData.Length == 0) continue;
                             //字符串数据转换——>Byte[]
                             byte[] byteData = Convert.FromBase64CharArray(charData, 0, charData.Length);
-                            Int32 crc = Convert.ToInt32(temp3[i]);
+                            Int32 crc = Convert.ToInt32(crcItems[i]);
                             CRCEntity check = new CRCEntity(CRCCoding.CCITT);
                             Int32 checkCrc = Convert.ToInt32(check.Sum(byteData));
                             //CRC校验成功
@@ -4343,12 +4343,12 @@ namespace Selbera.Comm.Devices
                     }
                     else
                     {
-                        if (temp1.FirstOrDefault() == '[') temp1 = temp1.Remove(0, 1);
-                        if (temp1.LastOrDefault() == ']')  temp1 = temp1.Remove(temp1.Length-1, 1);
+                        if (reply.FirstOrDefault() == '[') reply = reply.Remove(0, 1);
+                        if (reply.LastOrDefault() == ']')  reply = reply.Remove(reply.Length-1, 1);
 
 
-                        string[] temp = temp1.Split(',');
-                        foreach (var item in temp)
+                        string[] items = reply.Split(',');
+                        foreach (var item in items)
                         {
                             string itemData = item;
                             if (itemData.FirstOrDefault() == '"') itemData = itemData.Remove(0, 1);
