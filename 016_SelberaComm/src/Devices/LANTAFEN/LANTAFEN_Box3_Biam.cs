@@ -149,8 +149,8 @@ namespace Selbera.Comm.Devices.LANTAFEN
                 if (returnValue.Length == 6)
                 {
                     // Bytes 1-4 of the 6-byte reply hold a float resistance in ohms.
-                    byte[] tb = returnValue.Skip(1).Take(4).ToArray();
-                    result = RtoT(DataConverter.ToSingle(tb, 0, false));
+                    byte[] floatBytes = returnValue.Skip(1).Take(4).ToArray();
+                    result = RtoT(DataConverter.ToSingle(floatBytes, 0, false));
                     // Reading AllChannelsCJC inside the reply handler can send another request to
                     // the box the first time it is used.
                     if (AllChannelsCJC != null && AllChannelsCJC.ContainsKey(channelNo))
@@ -189,11 +189,11 @@ namespace Selbera.Comm.Devices.LANTAFEN
                 {
                     for (int i = 0; i < 10; i++)
                     {
-                        byte[] tt = returnValue.Skip(i * 10).Take(10).ToArray();
-                        byte[] tb = tt.Skip(2).Take(4).ToArray();
+                        byte[] record = returnValue.Skip(i * 10).Take(10).ToArray();
+                        byte[] floatBytes = record.Skip(2).Take(4).ToArray();
                         // Block 0 holds the odd channels 1, 3, ... 19; each 10-byte record has a
                         // float at offset 2.
-                        cjcs.Add(i * 2 + 1, DataConverter.ToSingle(tb, 0, false));
+                        cjcs.Add(i * 2 + 1, DataConverter.ToSingle(floatBytes, 0, false));
                     }
                     return true;
                 }
@@ -207,18 +207,18 @@ namespace Selbera.Comm.Devices.LANTAFEN
                 {
                     for (int i = 0; i < 10; i++)
                     {
-                        byte[] tt = returnValue.Skip(i * 10).Take(10).ToArray();
-                        byte[] tb = tt.Skip(2).Take(4).ToArray();
+                        byte[] record = returnValue.Skip(i * 10).Take(10).ToArray();
+                        byte[] floatBytes = record.Skip(2).Take(4).ToArray();
                         // Block 100 holds the even channels 2, 4, ... 20.
-                        cjcs.Add((i + 1) * 2, DataConverter.ToSingle(tb, 0, false));
+                        cjcs.Add((i + 1) * 2, DataConverter.ToSingle(floatBytes, 0, false));
                     }
                     return true;
                 }
                 else
                     return false;
             };
-            iResponse<Dictionary<int, double>> i1 = OnExecute<Dictionary<int, double>>(analyzeReturnValue1, 0x03F4, new byte[] { 0x00 });
-            iResponse<Dictionary<int, double>> i2 = OnExecute<Dictionary<int, double>>(analyzeReturnValue2, 0x03F4, new byte[] { 100 });
+            iResponse<Dictionary<int, double>> oddResponse = OnExecute<Dictionary<int, double>>(analyzeReturnValue1, 0x03F4, new byte[] { 0x00 });
+            iResponse<Dictionary<int, double>> evenResponse = OnExecute<Dictionary<int, double>>(analyzeReturnValue2, 0x03F4, new byte[] { 100 });
             // Sorted by channel so the odd and even entries end up interleaved in order.
             cjcs = cjcs.OrderBy(t => t.Key).ToDictionary(t => t.Key, t => t.Value);
             return cjcs;
@@ -237,8 +237,8 @@ namespace Selbera.Comm.Devices.LANTAFEN
                 result = double.NaN;
                 if (returnValue.Length == 12)
                 {
-                    byte[] tb = returnValue.Skip(4).Take(4).ToArray();
-                    result = DataConverter.ToSingle(tb, 0, false);
+                    byte[] floatBytes = returnValue.Skip(4).Take(4).ToArray();
+                    result = DataConverter.ToSingle(floatBytes, 0, false);
                     return true;
                 }
                 else
@@ -248,14 +248,14 @@ namespace Selbera.Comm.Devices.LANTAFEN
             {
                 // Channels 1-10 fill the odd keys and channels 11-20 fill the even keys. Example:
                 // with i = 0, channel 1 maps to key 1 and channel 11 maps to key 2.
-                iResponse<double> i1 = OnExecute<double>(analyzeReturnValue, 0x03F7, new byte[] { (byte)(i + 1), (byte)(cascade ? 0x01 : 0x00), 0x01 });
-                iResponse<double> i2 = OnExecute<double>(analyzeReturnValue, 0x03F7, new byte[] { (byte)(i + 11), (byte)(cascade ? 0x01 : 0x00), 0x01 });
+                iResponse<double> oddResponse = OnExecute<double>(analyzeReturnValue, 0x03F7, new byte[] { (byte)(i + 1), (byte)(cascade ? 0x01 : 0x00), 0x01 });
+                iResponse<double> evenResponse = OnExecute<double>(analyzeReturnValue, 0x03F7, new byte[] { (byte)(i + 11), (byte)(cascade ? 0x01 : 0x00), 0x01 });
                 // A channel that did not answer is left out, so the dictionary can have fewer than
                 // 20 entries.
-                if (i1.IsCorrect)
-                    cjcs.Add(i * 2 + 1, i1.Result);
-                if (i2.IsCorrect)
-                    cjcs.Add((i + 1) * 2, i2.Result);
+                if (oddResponse.IsCorrect)
+                    cjcs.Add(i * 2 + 1, oddResponse.Result);
+                if (evenResponse.IsCorrect)
+                    cjcs.Add((i + 1) * 2, evenResponse.Result);
             }
             cjcs = cjcs.OrderBy(t => t.Key).ToDictionary(t => t.Key, t => t.Value);
             return cjcs;
