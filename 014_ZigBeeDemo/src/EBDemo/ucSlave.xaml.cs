@@ -773,14 +773,14 @@ namespace EBDemo
                 }));
                 return null;
             }
-            var ok = false;
+            var wasLogging = false;
             var lastState = this._device.GetLogInfo(module);
             // The log-info reply is expected to have four fields, and field 1 tells whether
             // logging is on. It is saved so that logging can be restarted afterwards.
             if (lastState.Length == 4)
             {
                 //0x1为正在记录 0x0为没记录
-                ok = lastState[1] == "1";
+                wasLogging = lastState[1] == "1";
             }
             ErrorLog.Exception(new Exception("Get the original logging state : " + DateTime.Now.ToString()));
             //停止采集在进行rtc校准时应不使RTC时间发生变化
@@ -901,14 +901,14 @@ namespace EBDemo
                     try
                     {
                         Marshal.Copy(tmpData, 0, structPtr, tmpData.Length);
-                        Package glWheelScale = (Package)(Marshal.PtrToStructure(structPtr,
+                        Package package = (Package)(Marshal.PtrToStructure(structPtr,
                                                                                                     selectType));
                         // The first copy of a package number wins. Later duplicates are dropped.
-                        if (dataReceives.ContainsKey((int)glWheelScale.PackageNum))
+                        if (dataReceives.ContainsKey(package.PackageNum))
                         {
                             continue;
                         }
-                        dataReceives.Add((int)glWheelScale.PackageNum, glWheelScale);
+                        dataReceives.Add(package.PackageNum, package);
                     }
                     finally
                     {
@@ -919,7 +919,7 @@ namespace EBDemo
                 {
                 }
             }
-            bool ok1 = true;
+            bool keepResending = true;
             List<int> noDataIndexs = new List<int>();
             // Package numbers are expected to run from 1 to packageCount. Every number with
             // nothing received is queued to be asked for again.
@@ -1039,13 +1039,13 @@ namespace EBDemo
                                 try
                                 {
                                     Marshal.Copy(tmpData, 0, structPtr, tmpData.Length);
-                                    Package glWheelScale = (Package)(Marshal.PtrToStructure(structPtr,
+                                    Package package = (Package)(Marshal.PtrToStructure(structPtr,
                                                                                                                 selectType));
-                                    if (dataReceives.ContainsKey((int)glWheelScale.PackageNum))
+                                    if (dataReceives.ContainsKey(package.PackageNum))
                                     {
                                         continue;
                                     }
-                                    dataReceives.Add((int)glWheelScale.PackageNum, glWheelScale);
+                                    dataReceives.Add(package.PackageNum, package);
                                 }
                                 finally
                                 {
@@ -1084,7 +1084,7 @@ namespace EBDemo
                 {
                     for (int i = 0; i < noDataIndexs.Count; i++)
                     {
-                        if (!ok1)
+                        if (!keepResending)
                         {
                             break;
                         }
@@ -1132,13 +1132,13 @@ namespace EBDemo
                                 try
                                 {
                                     Marshal.Copy(tmpData, 0, structPtr, tmpData.Length);
-                                    Package glWheelScale = (Package)(Marshal.PtrToStructure(structPtr,
+                                    Package package = (Package)(Marshal.PtrToStructure(structPtr,
                                                                                                                 selectType));
-                                    if (dataReceives.ContainsKey((int)glWheelScale.PackageNum))
+                                    if (dataReceives.ContainsKey(package.PackageNum))
                                     {
                                         continue;
                                     }
-                                    dataReceives.Add((int)glWheelScale.PackageNum, glWheelScale);
+                                    dataReceives.Add(package.PackageNum, package);
                                     // Leaves the retry loop once this package is stored. A
                                     // duplicate package number continues the loop, which asks
                                     // again.
@@ -1177,7 +1177,7 @@ namespace EBDemo
                 }
                 // Logging is restarted only if it was running before the export. A failed restart
                 // is written to the error log and does not fail the export.
-                if (ok)
+                if (wasLogging)
                 {
                     //重新开始记录
                     if (!this._device.SetLogStatus(module, 1))
@@ -1206,7 +1206,7 @@ namespace EBDemo
                         // bytes are kept as they are.
                         for (int j = 2; j < minData.Length; j++)
                         {
-                            int o = (int)minData[j];
+                            int o = minData[j];
                             int w = ((o >> 4) * 10) + (o & 0xf); //0xFF ---> 15*10+15 = 165
                             minData[j] = (byte)w;
                         }
@@ -1223,9 +1223,9 @@ namespace EBDemo
                         Array.Copy(minData, selectData, minData.Length);
                         Array.Copy(one, i, selectData, minData.Length, 7);
                         Marshal.Copy(selectData, 0, structPtr, selectData.Length);
-                        ZigBeeDemo.Data.DataItem glWheelScale = (ZigBeeDemo.Data.DataItem)(Marshal.PtrToStructure(structPtr,
+                        ZigBeeDemo.Data.DataItem dataItem = (ZigBeeDemo.Data.DataItem)(Marshal.PtrToStructure(structPtr,
                                                                                                     selectType));
-                        results.Add(glWheelScale);
+                        results.Add(dataItem);
                     }
                     catch (Exception ex)
                     {
