@@ -749,7 +749,7 @@ namespace EBDemo
             }
         }
 
-        private string Test20190111(string filename)
+        private string ReadLogDataFromTestFile(string filename)
         {
             List<byte> listData = new List<byte>();
             System.IO.StreamReader sr = new StreamReader(filename, Encoding.Default);
@@ -758,8 +758,7 @@ namespace EBDemo
             {
                 listData.Add(byte.Parse(line.Trim()));
             }
-            var p = Encoding.GetEncoding("ISO-8859-1").GetString(listData.ToArray());
-            return p;
+            return Encoding.GetEncoding("ISO-8859-1").GetString(listData.ToArray());
 
         }
 
@@ -838,7 +837,7 @@ namespace EBDemo
             string data = string.Empty;
             if (IsDetectUploadMode)
             {
-                data = Test20190111("C:\\Users\\tester\\Desktop\\Test.txt");
+                data = ReadLogDataFromTestFile("C:\\Users\\tester\\Desktop\\Test.txt");
                 module.MAC = "";
                 module.Address = "";
                 packageCount = 0;
