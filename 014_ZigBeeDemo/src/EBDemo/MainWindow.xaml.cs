@@ -393,7 +393,7 @@ namespace EBDemo
                 #region 5. 显示设备状态
                 // Run is always dispatched, even after a failed step, so the run button is enabled
                 // again. isRun tells it whether to draw the map.
-                this.Dispatcher.Invoke(new myHandle(Run), imlist, isRun);
+                this.Dispatcher.Invoke(new ShowModulesHandle(Run), imlist, isRun);
                 #endregion
             }
             catch (Exception ex)
@@ -401,7 +401,7 @@ namespace EBDemo
                 ErrorLog.Exception(ex);
                 MessageBox.Show(ex.Message, ZigBeeDemo.Properties.Resources.ErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                 // After an error the button is enabled again and no map is drawn.
-                this.Dispatcher.Invoke(new myHandle(Run), null, false);
+                this.Dispatcher.Invoke(new ShowModulesHandle(Run), null, false);
             }
         }
         /// <summary>
@@ -417,7 +417,7 @@ namespace EBDemo
         /// <summary>
         /// 设置线程委托
         /// </summary>
-        private delegate void myHandle(List<IModule> modules, bool isRun);
+        private delegate void ShowModulesHandle(List<IModule> modules, bool isRun);
 
         /// <summary>
         /// 显示系统结构
@@ -686,7 +686,7 @@ namespace EBDemo
                     {
                         dtCount = DateTime.Now;
                         List<IModule> imlist = Device.ReadModuleMapping();
-                        this.Dispatcher.Invoke(new myHandle(this.ShowUI), imlist, true);
+                        this.Dispatcher.Invoke(new ShowModulesHandle(this.ShowUI), imlist, true);
                     }
                 }
             }
