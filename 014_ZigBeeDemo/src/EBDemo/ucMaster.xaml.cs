@@ -49,7 +49,7 @@ namespace EBDemo
             "WirelessSignalStrength",
             typeof(int),
             typeof(ucMaster),
-            new PropertyMetadata((int)100, new PropertyChangedCallback(WirelessSignalStrengthPropertyChanged))
+            new PropertyMetadata(100, new PropertyChangedCallback(WirelessSignalStrengthPropertyChanged))
             );
 
         public int WirelessSignalStrength
