@@ -43,30 +43,30 @@ namespace ZigBeeDemo
 
         private static string GetProgID(OfficeAppType appType)
         {
-            string strFlag = string.Empty;
+            string progId = string.Empty;
             switch (appType)
             {
                 case OfficeAppType.Word:
-                    strFlag = "Word.Application";
+                    progId = "Word.Application";
                     break;
                 case OfficeAppType.Excel:
-                    strFlag = "Excel.Application";
+                    progId = "Excel.Application";
                     break;
                 case OfficeAppType.Outlook:
-                    strFlag = "Outlook.Application";
+                    progId = "Outlook.Application";
                     break;
                 case OfficeAppType.Access:
-                    strFlag = "Access.Application";
+                    progId = "Access.Application";
                     break;
                 case OfficeAppType.PowerPoint:
                     // Unknown app types give an empty ProgID, which callers treat as Unknown.
-                    strFlag = "Powerpoint.Application";
+                    progId = "Powerpoint.Application";
                     break;
                 case OfficeAppType.FrontPage:
-                    strFlag = "FrontPage.Application";
+                    progId = "FrontPage.Application";
                     break;
             }
-            return strFlag;
+            return progId;
         }
 
         /// <summary>
@@ -115,8 +115,8 @@ namespace ZigBeeDemo
         /// </summary>
         public static OfficeVersion GetOfficeVerson(OfficeAppType appType)
         {
-            string strFlag = GetProgID(appType);
-            if (string.IsNullOrEmpty(strFlag))
+            string progId = GetProgID(appType);
+            if (string.IsNullOrEmpty(progId))
                 return OfficeVersion.Unknown;
 
             OfficeVersion officeVersion = OfficeVersion.Unknown;
@@ -124,7 +124,7 @@ namespace ZigBeeDemo
             {
                 // The default value of CurVer names the versioned ProgID; its text after the last
                 // dot is the major version.
-                RegistryKey key = OpenSubKey(Registry.ClassesRoot, strFlag + "\\CurVer");
+                RegistryKey key = OpenSubKey(Registry.ClassesRoot, progId + "\\CurVer");
                 if (key == null)
                     return OfficeVersion.Unknown;
 
@@ -137,9 +137,9 @@ namespace ZigBeeDemo
                     // suffix is empty and maps to Unknown.
                     if (pos >= 0 && pos < value.Length)
                     {
-                        string flag = value.Substring(pos + 1);
+                        string majorVersion = value.Substring(pos + 1);
 
-                        officeVersion = StringToVerson(flag);
+                        officeVersion = StringToVerson(majorVersion);
                     }
                 }
             }
@@ -161,10 +161,10 @@ namespace ZigBeeDemo
                 return OfficeVersion.Unknown;
 
             string strGUIDPath = "CLSID\\{0}\\LocalServer32";
-            string strFlag = GetProgID(appType);
+            string progId = GetProgID(appType);
             try
             {
-                RegistryKey key = OpenSubKey(Registry.ClassesRoot, strFlag + "\\CLSID");
+                RegistryKey key = OpenSubKey(Registry.ClassesRoot, progId + "\\CLSID");
                 if (key == null)
                     return OfficeVersion.Unknown;
 
