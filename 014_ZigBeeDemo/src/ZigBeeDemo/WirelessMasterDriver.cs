@@ -182,17 +182,16 @@ namespace ZigBeeDemo
             List<string> listName = MulGetHardwareInfo(HardwareEnum.Win32_SerialPort, "Name");
             int idx = -1;
             for (int i = 0; i < listName.Count; i++) {
-                string temp = listName[i];
-                if (temp.Equals(name))
+                if (listName[i].Equals(name))
                 {
                     idx = i;
                     break;
                 }
             }
             if (idx < 0) return "";
-            var temp1 = MulGetHardwareInfo(HardwareEnum.Win32_SerialPortConfiguration, "Name");
-            if (!(temp1.Count == listName.Count)) return "";
-            return temp1[idx];
+            var configurationNames = MulGetHardwareInfo(HardwareEnum.Win32_SerialPortConfiguration, "Name");
+            if (!(configurationNames.Count == listName.Count)) return "";
+            return configurationNames[idx];
         }
         #region Install 
         private static string GetDriverFilePath()
