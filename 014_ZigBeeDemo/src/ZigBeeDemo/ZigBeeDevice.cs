@@ -676,9 +676,7 @@ namespace ZigBeeDemo
                 w = 100;
             if (w < 0)
                 w = 0;
-            int energyState = 100 - w;
-
-            batteryEnergy = energyState;
+            batteryEnergy = 100 - w;
             return true;
         }
 
@@ -809,8 +807,7 @@ namespace ZigBeeDemo
             string[] data = cmd.Replace(" ", "").Replace("\0", "").Split(':');
             if (data.Length < 5) return null;
 
-            Version r = new Version(data[4]);
-            return r;
+            return new Version(data[4]);
         }
 
         internal bool UpdateRFRate(IModule module, double rate)
