@@ -203,7 +203,7 @@ namespace EBDemo
             
             // The spinner's XAML minimum of 1 keeps the requested interval at one or more.
             if (!nudIntervalSetting.Value.HasValue) return;
-            double arg = (double)(nudIntervalSetting.Value.Value);
+            double arg = nudIntervalSetting.Value.Value;
             if (Device.SetLogInterval(Module, arg))
             {
                 RefreshLogInfo();

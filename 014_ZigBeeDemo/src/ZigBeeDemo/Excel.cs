@@ -120,7 +120,7 @@ namespace ZigBeeDemo
                             rowtemp.CreateCell(i).SetCellValue(StringToDouble(strarray[i]));
                             break;
                         case 4:
-                            rowtemp.CreateCell(i).SetCellValue((double)StringToInt(strarray[i]));
+                            rowtemp.CreateCell(i).SetCellValue(StringToInt(strarray[i]));
                             break;
                     }
                 }

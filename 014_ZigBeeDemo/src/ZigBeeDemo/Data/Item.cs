@@ -59,9 +59,9 @@ namespace ZigBeeDemo.Data
             IsIntervalMillisecond = data.IsIntervalUnitMillisecond;
             // An unknown unit code keeps its number as the label and sets Valid to false, so
             // callers can skip the record.
-            if (units.ContainsKey((int)data.Unit))
+            if (units.ContainsKey(data.Unit))
             {
-                Unit = units[(int)data.Unit];
+                Unit = units[data.Unit];
             }
             else
             {
