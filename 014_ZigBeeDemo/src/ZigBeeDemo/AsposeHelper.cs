@@ -152,8 +152,7 @@ namespace ZigBeeDemo
 
 		private Cell GetOrCreateColumn(Worksheet worksheet, int rowIndex, int colIndex)
 		{
-			var cell = worksheet.Cells[rowIndex, colIndex];
-			return cell;
+			return worksheet.Cells[rowIndex, colIndex];
 		}
 
 		/// <summary>

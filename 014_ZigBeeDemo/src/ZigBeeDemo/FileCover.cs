@@ -33,8 +33,7 @@ namespace ZigBeeDemo
 				return false;
 			}
 			string[] files = GetUpdateFiles(s);
-			bool ok = Update(files, s, t);
-			return ok;
+			return Update(files, s, t);
 		}
 
 		// All files will be added to array
