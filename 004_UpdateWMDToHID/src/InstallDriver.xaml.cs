@@ -92,10 +92,10 @@ namespace UpdateWMDToHID
             if (result.Contains("No matching devices found."))
             {
                 order = "rescan";
-                string command2 = devconPath + " " + order + " " + hardwareID;
+                string rescanCommand = devconPath + " " + order + " " + hardwareID;
                 txtMessage.Text += Application.Current.FindResource("Install_Message_Device_NotFound").ToString() + Application.Current.FindResource("Install_Message_ReSearching").ToString();
                 System.Windows.Forms.Application.DoEvents();
-                result = ExecuteCommand(command2);
+                result = ExecuteCommand(rescanCommand);
                 if (result.Contains("Scanning completed."))
                 {
                     txtMessage.Text += Application.Current.FindResource("Install_Message_Searching_Complete").ToString();
@@ -126,11 +126,11 @@ namespace UpdateWMDToHID
             order = "driverfiles";
             // A "Driver installed from" line means a driver is already bound, so the update step
             // is skipped.
-            string command1 = devconPath + " " + order + " " + hardwareID;
+            string driverFilesCommand = devconPath + " " + order + " " + hardwareID;
 
             txtMessage.Text += Application.Current.FindResource("Install_Message_DeviceDriver_Searching").ToString();
             System.Windows.Forms.Application.DoEvents();
-            result = ExecuteCommand(command1);
+            result = ExecuteCommand(driverFilesCommand);
             if (result.Contains("Driver installed from"))
             {
                 txtMessage.Text += Application.Current.FindResource("Install_Message_DeviceDriver_InstalledAlready").ToString();
@@ -143,10 +143,10 @@ namespace UpdateWMDToHID
                 // -r lets devcon restart Windows if the update requires it. update applies the INF
                 // to every device matching the hardware ID.
                 order = "-r update";
-                string command2 = devconPath + " " + order + " " + driverPath + " " + hardwareID;
+                string updateCommand = devconPath + " " + order + " " + driverPath + " " + hardwareID;
                 txtMessage.Text += Application.Current.FindResource("Install_Message_DeviceDriver_Installing").ToString();
                 System.Windows.Forms.Application.DoEvents();
-                result = ExecuteCommand(command2);
+                result = ExecuteCommand(updateCommand);
                 if (result.Contains("Drivers updated successfully."))
                 {
                     txtMessage.Text += Application.Current.FindResource("Install_Message_DeviceDriver_InstalledSuccessfully").ToString();
@@ -157,8 +157,8 @@ namespace UpdateWMDToHID
                     // When the update output lacks the success text, a second driverfiles query
                     // decides whether the install is reported as succeeded or failed.
                     order = "driverfiles";
-                    string command3 = devconPath + " " + order + " " + hardwareID;
-                    result = ExecuteCommand(command3);
+                    string recheckCommand = devconPath + " " + order + " " + hardwareID;
+                    result = ExecuteCommand(recheckCommand);
                     if (result.Contains("Driver installed from"))
                     {
                         txtMessage.Text += Application.Current.FindResource("Install_Message_DeviceDriver_InstalledSuccessfully").ToString();
