@@ -113,10 +113,10 @@ namespace UpdateWMDToHID
             do
             {
                 Sleep(50);
-                List<HidReport> tar = _Device.ReadInputReports();
-                if (tar.Count > 0)
+                List<HidReport> reports = _Device.ReadInputReports();
+                if (reports.Count > 0)
                 {
-                    foreach (HidReport report in tar)
+                    foreach (HidReport report in reports)
                     {
                         byteList.AddRange(report.Data);
                     }
@@ -210,13 +210,13 @@ namespace UpdateWMDToHID
         public string GetWMDVersion()
         {
 
-            string cmd = string.Format("RFD:900", new object[0]);
+            string cmd = string.Format("RFD:900");
             return this.SendCmd(cmd, 1000, 20);
         }
 
         public bool SetWMDToDisk()
         {
-            string cmd = string.Format("RFD:999", new object[0]);
+            string cmd = string.Format("RFD:999");
             string resMsg = this.SendCmd(cmd, 1000, 20);
             return resMsg.Contains("OK");
         }
@@ -282,12 +282,12 @@ namespace UpdateWMDToHID
         internal bool ReadWirelessSignalStrength(UC_HID module, out int wirelessSignalStrength)
         {
             wirelessSignalStrength = 0;
-            string rel = this.SendCmd(string.Format("{0}:255:R:MRFDB:", module.MAC, module.Address), 2000, 40);
-            string[] msg = rel.Replace(" ", "").Replace("\0", "").Split(new char[] { ':' });
+            string reply = this.SendCmd(string.Format("{0}:255:R:MRFDB:", module.MAC, module.Address), 2000, 40);
+            string[] msg = reply.Replace(" ", "").Replace("\0", "").Split(new char[] { ':' });
             // A valid reply has exactly 5 colon-separated fields and must echo this module's MAC
             // and address.
             if (msg.Length != 5) return false;
-            if (!rel.Contains(string.Format("{0}:{1}:F:MRFDB:", module.MAC, module.Address))) return false;
+            if (!reply.Contains(string.Format("{0}:{1}:F:MRFDB:", module.MAC, module.Address))) return false;
             int signalStrenth = 0;
             if (!int.TryParse(msg[4], out signalStrenth)) return false;
             wirelessSignalStrength = signalStrenth;
@@ -297,11 +297,11 @@ namespace UpdateWMDToHID
         internal bool ReadTemperature(UC_HID module, out string temperature)
         {
             temperature = string.Empty;
-            string rel = this.SendCmd(string.Format("{0}:255:R:OTEMP:0", module.MAC), 2000, 40);
-            string[] msg = rel.Replace(" ", "").Replace("\0", "").Split(new char[] { ':' });
+            string reply = this.SendCmd(string.Format("{0}:255:R:OTEMP:0", module.MAC), 2000, 40);
+            string[] msg = reply.Replace(" ", "").Replace("\0", "").Split(new char[] { ':' });
             // The temperature reply must have 6 fields; the value is the fifth.
             if (msg.Length != 6) return false;
-            if (!rel.Contains(string.Format("{0}:{1}:F:OTEMP", module.MAC, module.Address))) return false;
+            if (!reply.Contains(string.Format("{0}:{1}:F:OTEMP", module.MAC, module.Address))) return false;
             temperature = msg[4];
             return true;
         }
@@ -309,15 +309,15 @@ namespace UpdateWMDToHID
         internal bool ReadPressure(UC_HID module, out string pressure)
         {
             pressure = string.Empty;
-            string rel = this.SendCmd(string.Format("{0}:255:R:MRMD:", module.MAC), 2000, 40);
-            string[] msg = rel.Replace(" ", "").Replace("\0", "").Split(new char[] { ':' });
+            string reply = this.SendCmd(string.Format("{0}:255:R:MRMD:", module.MAC), 2000, 40);
+            string[] msg = reply.Replace(" ", "").Replace("\0", "").Split(new char[] { ':' });
             if (msg.Length != 6) return false;
-            if (!rel.Contains(string.Format("{0}:{1}:F:MRMD:", module.MAC, module.Address))) return false;
-            string p1 = msg[4];
-            string p2 = msg[5];
+            if (!reply.Contains(string.Format("{0}:{1}:F:MRMD:", module.MAC, module.Address))) return false;
+            string value = msg[4];
+            string unit = msg[5];
             // Pressure comes as two fields joined by a space, and both must be present.
-            if (string.IsNullOrEmpty(p1) || string.IsNullOrEmpty(p2)) return false;
-            pressure = string.Format("{0} {1}", p1, p2);
+            if (string.IsNullOrEmpty(value) || string.IsNullOrEmpty(unit)) return false;
+            pressure = string.Format("{0} {1}", value, unit);
             return true;
         }
     }
