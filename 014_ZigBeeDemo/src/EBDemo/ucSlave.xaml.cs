@@ -497,15 +497,15 @@ namespace EBDemo
                         System.IO.File.WriteAllText(dialog.FileName, title + string.Join("\r\n", texts.ToArray()), Encoding.UTF8);
                         break;
                     case 2:
-                        Excel o = new Excel();
-                        o.ExportExcel(dialog.FileName, texts.ToArray(), ItemListSeparator, currentTemperatureUnit, node, gaugeName);
+                        Excel excel = new Excel();
+                        excel.ExportExcel(dialog.FileName, texts.ToArray(), ItemListSeparator, currentTemperatureUnit, node, gaugeName);
                         break;
                     case 3:
-                        Excel o2 = new Excel();
+                        Excel excelForPdf = new Excel();
                         // The PDF is made from a temporary .xls next to the target file, which is
                         // deleted after conversion. The short sleep comes before the delete.
                         string tmpName = System.IO.Path.ChangeExtension(dialog.FileName, "xls");
-                        o2.ExportExcel(tmpName, texts.ToArray(), ItemListSeparator, currentTemperatureUnit, node, gaugeName);
+                        excelForPdf.ExportExcel(tmpName, texts.ToArray(), ItemListSeparator, currentTemperatureUnit, node, gaugeName);
                         ExcelToPDF.XLSConvertToPDF(tmpName, dialog.FileName);
                         System.Threading.Thread.Sleep(100);
                         System.IO.File.Delete(tmpName);
@@ -688,11 +688,11 @@ namespace EBDemo
                         var item = arrayData[i];
 
                         float pressure;
-                        bool success = float.TryParse(item.Pressure, out pressure);
+                        bool pressureOk = float.TryParse(item.Pressure, out pressure);
                         float temperture;
-                        bool success2 = float.TryParse(item.Temperature, out temperture);
+                        bool temperatureOk = float.TryParse(item.Temperature, out temperture);
                         var point = new PressureData(item.DateTime, float.NaN, item.Unit, float.NaN, item.Interval, item.OriTValue);
-                        if (!success)
+                        if (!pressureOk)
                         {
                             // A value that does not parse takes the previous point's value.
                             // Because the index is i-1 in pointList, it only lines up while no
@@ -704,7 +704,7 @@ namespace EBDemo
                         {
                             point.Pressure = pressure;
                         }
-                        if (!success2)
+                        if (!temperatureOk)
                         {
                             if (i > 0) point.Temperature = pointList[i - 1].Temperature;
                         }
