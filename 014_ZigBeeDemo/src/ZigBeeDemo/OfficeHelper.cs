@@ -18,12 +18,12 @@ namespace ZigBeeDemo
         /// <returns>true=支持,false不支持</returns>
         public static bool IsSupportPDFPreview()
         {
-            // The OfficeVersion enum's numeric value is compared with 12, the major version string
-            // mapped to Office2007.
+            // The OfficeVersion enum's numeric value is compared with that of Office2007, 12, the
+            // major version string mapped to it.
             int excelVersion = (int)OfficeVersionHelper.GetOfficeVerson(OfficeAppType.Excel);
-            if (excelVersion > 12)
+            if (excelVersion > (int)OfficeVersion.Office2007)
                 return true;
-            else if (excelVersion == 12 && OfficeVersionHelper.IsInstallOffice2007PDFAndXPSComponent())
+            else if (excelVersion == (int)OfficeVersion.Office2007 && OfficeVersionHelper.IsInstallOffice2007PDFAndXPSComponent())
                 return true;
             else
                 return false;
