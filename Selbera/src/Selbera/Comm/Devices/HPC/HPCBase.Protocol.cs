@@ -7,7 +7,7 @@ using Selbera.Comm.Commander;
 namespace Selbera.Comm.Devices
 {
     /// <summary>
-    /// The HPC's bool-returning query helpers (HPCBase.10/.11) and its binary register channel, written from
+    /// The HPC's bool-returning query helpers (HPCBase.Reads/.TryQueries) and its binary register channel, written from
     /// their callers. Binary blocks travel as Base64 inside SCPI (reply formats: stubs/devices/README.md):
     ///   DIAGnostic:BINary:WRITe[:COMPatible] &lt;base64&gt;  reply "[&lt;tag&gt;]" naming the block written
     ///   DIAGnostic:BINary:READ? &lt;register&gt;              reply &lt;base64 bytes&gt;
