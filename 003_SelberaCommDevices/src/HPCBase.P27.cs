@@ -133,7 +133,7 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResponse<PressureControllerData_AllData> GetP27PressureControllerData_AllData(bool isReadElectic)
         {
-            bool f(string[] returnValue, out PressureControllerData_AllData result)
+            bool ParseAllData(string[] returnValue, out PressureControllerData_AllData result)
             {
                 string[] values = returnValue[0].Split(';');
                 for (int i = 0; i < values.Length; i++) { double.TryParse(values[i], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out double v); }
@@ -142,7 +142,7 @@ namespace Selbera.Comm.Devices
                 // Field 22 maps "Low" to 0 and "Hi" to 1, passes a number through as it is, and
                 // gives NaN for any other text.
                 var atmos = values[22].Equals("Low") ? 0.0 : values[22].Equals("Hi") ? 1.0 :
-                    double.TryParse(values[22], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out double tember) ? tember : double.NaN;
+                    double.TryParse(values[22], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out double atmosValue) ? atmosValue : double.NaN;
                 // Fields 11, 12 and 18 to 20 are not used. Fields 1 to 17 and 23 to 24 go through
                 // double.Parse, so text that is not a number throws instead of returning false.
                 result = new PressureControllerData_AllData(
@@ -160,7 +160,7 @@ namespace Selbera.Comm.Devices
                 return true;
             };
             string cmd = "DIAGnostic:MAChine:PRESsure?";
-            AnalyseReturnValueHandler<PressureControllerData_AllData> ars2 = f;
+            AnalyseReturnValueHandler<PressureControllerData_AllData> ars = ParseAllData;
             // The lock is held through every retry and sleep, so other commands on this device
             // wait until the whole loop ends.
             lock (base.ExecuteLock)
@@ -177,7 +177,7 @@ namespace Selbera.Comm.Devices
                     string errorCode;
                     if (AnalyseResult(out errorCode, out ec, result))
                     {
-                        if (ars2(errorCode.Split(';'), out PressureControllerData_AllData data))
+                        if (ars(errorCode.Split(';'), out PressureControllerData_AllData data))
                             return new iResponse<PressureControllerData_AllData>(errorList, data);
                         else ec = iErrorCode.Fault3001;
                     }
@@ -196,7 +196,7 @@ namespace Selbera.Comm.Devices
         /// <summary>
         /// This is true only when the parsed version prefix is accepted by isHPC.
         /// </summary>
-        private bool f(string[] returnValue, out iVersion result)
+        private bool ParseHPCVersion(string[] returnValue, out iVersion result)
         {
             result = iAnalyzer.CSTVersionToiVersion(returnValue[0]);
             if (isHPC(result.Prefix))
