@@ -188,7 +188,7 @@ namespace Selbera.Comm.Devices
         public bool ReadPressureControllerData(out PressureControllerData_AllData result)
         {
             bool isReadElectic = this.Is_YM_PL_ZNGQ_Electircal || this.Is_WH_PL_ZNGQ_Electircal;
-            bool flag = QMeasureValue(":READ?", out result, (returnValue, out result) =>
+            return QMeasureValue(":READ?", out result, (returnValue, out result) =>
             {
                 bool ok = true;
                 result = PressureControllerData_AllData.Empty; Unit targetPressureUnit = Unit.unknown;
@@ -213,37 +213,37 @@ namespace Selbera.Comm.Devices
                             else if (electricalItmes[0].Equals("1")) result.SwitchValue.CurrentStatus = OpenCloseState.Open;
                             else ok = false;
 
-                            double value = double.NaN;
+                            double firstActionValue = double.NaN;
                             if (electricalItmes[1] == "---" || electricalItmes[2] == "---")
                             {//ON OFF
                                 result.SwitchValue.FitstActionValue = SwitchActionValue.Empty;
                             }
-                            else if (!iAnalyzer.ICStringToDouble(electricalItmes[2], out value))
+                            else if (!iAnalyzer.ICStringToDouble(electricalItmes[2], out firstActionValue))
                             {
                                 result.SwitchValue.FitstActionValue = SwitchActionValue.Empty;
                                 ok = false;
                             }
                             else
                             {//ON OFF  Value 
-                                if (electricalItmes[1].Equals("0")) result.SwitchValue.FitstActionValue = new SwitchActionValue(OpenCloseState.Close, new Pressure(value, PressureUnit.kPa));
-                                else if (electricalItmes[1].Equals("1")) result.SwitchValue.FitstActionValue = new SwitchActionValue(OpenCloseState.Open, new Pressure(value, PressureUnit.kPa));
+                                if (electricalItmes[1].Equals("0")) result.SwitchValue.FitstActionValue = new SwitchActionValue(OpenCloseState.Close, new Pressure(firstActionValue, PressureUnit.kPa));
+                                else if (electricalItmes[1].Equals("1")) result.SwitchValue.FitstActionValue = new SwitchActionValue(OpenCloseState.Open, new Pressure(firstActionValue, PressureUnit.kPa));
                                 else ok = false;
                             }
 
-                            double value2 = double.NaN;
+                            double secondActionValue = double.NaN;
                             if (electricalItmes[3] == "---" || electricalItmes[4] == "---")
                             {//OFF ON
                                 result.SwitchValue.SecondActionValue = SwitchActionValue.Empty;
                             }
-                            else if (!iAnalyzer.ICStringToDouble(electricalItmes[4], out value2))
+                            else if (!iAnalyzer.ICStringToDouble(electricalItmes[4], out secondActionValue))
                             {
                                 result.SwitchValue.SecondActionValue = SwitchActionValue.Empty;
                                 ok = false;
                             }
                             else
                             {//OFF ON Value
-                                if (electricalItmes[3].Equals("0")) result.SwitchValue.SecondActionValue = new SwitchActionValue(OpenCloseState.Close, new Pressure(value2, PressureUnit.kPa));
-                                else if (electricalItmes[3].Equals("1")) result.SwitchValue.SecondActionValue = new SwitchActionValue(OpenCloseState.Open, new Pressure(value2, PressureUnit.kPa));
+                                if (electricalItmes[3].Equals("0")) result.SwitchValue.SecondActionValue = new SwitchActionValue(OpenCloseState.Close, new Pressure(secondActionValue, PressureUnit.kPa));
+                                else if (electricalItmes[3].Equals("1")) result.SwitchValue.SecondActionValue = new SwitchActionValue(OpenCloseState.Open, new Pressure(secondActionValue, PressureUnit.kPa));
                                 else ok = false;
                             }
                         }
@@ -251,21 +251,21 @@ namespace Selbera.Comm.Devices
                     else
                     {
                         result.ElectricalUnit = returnValues[2];
-                        double returnValue2 = double.NaN;
-                        if (!iAnalyzer.ICStringToDouble(returnValues[1], out returnValue2))
+                        double electricalValue = double.NaN;
+                        if (!iAnalyzer.ICStringToDouble(returnValues[1], out electricalValue))
                         {
                             ok = false;
                         }
                         else
                         {
-                            result.ElectricalValue = returnValue2;
+                            result.ElectricalValue = electricalValue;
                         }
                     }
                 }
 
-                double num3 = double.NaN;
-                if (!iAnalyzer.ICStringToDouble(returnValues[3], out num3)) ok = false;
-                else result.TargetPressure = new Pressure(num3, targetPressureUnit);
+                double targetPressureValue = double.NaN;
+                if (!iAnalyzer.ICStringToDouble(returnValues[3], out targetPressureValue)) ok = false;
+                else result.TargetPressure = new Pressure(targetPressureValue, targetPressureUnit);
 
                 if (returnValues[4] == "0") result.StableState = PressureStableState.UnStabled;
                 else if (returnValues[4] == "1") result.StableState = PressureStableState.Stabled;
@@ -280,7 +280,6 @@ namespace Selbera.Comm.Devices
                 if (ok) return true;
                 else return false;
             });
-            return flag;
         }
         #endregion
 
