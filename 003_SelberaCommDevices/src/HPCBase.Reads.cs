@@ -140,10 +140,10 @@ I24VStateChangable
               (string[] returnValue, out double result) =>
               {
                   Double value = -1;
-                  string valuesArry = returnValue[0];
-                  if (valuesArry.Length > 0)
+                  string reply = returnValue[0];
+                  if (reply.Length > 0)
                   {
-                      if (Double.TryParse(valuesArry, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value))
+                      if (Double.TryParse(reply, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value))
                       {
                           result = value;
                           return true;
@@ -166,10 +166,10 @@ I24VStateChangable
                 (string[] returnValue, out Domain.Electricity.Voltage result) =>
                 {
                     Domain.Electricity.Voltage value = Domain.Electricity.Voltage.Empty;
-                    string valuesArry = returnValue[0];
-                    if (valuesArry.Length > 0)
+                    string reply = returnValue[0];
+                    if (reply.Length > 0)
                     {
-                        if (Domain.Electricity.Voltage.TryParse(valuesArry, Domain.Electricity.VoltageUnit.V, out value))
+                        if (Domain.Electricity.Voltage.TryParse(reply, Domain.Electricity.VoltageUnit.V, out value))
                         {
                             result = value;
                             return true;
@@ -192,10 +192,10 @@ I24VStateChangable
                 (string[] returnValue, out Domain.Electricity.Current result) =>
                 {
                     Domain.Electricity.Current value = Domain.Electricity.Current.Empty;
-                    string valuesArry = returnValue[0];
-                    if (valuesArry.Length > 0)
+                    string reply = returnValue[0];
+                    if (reply.Length > 0)
                     {
-                        if (Domain.Electricity.Current.TryParse(valuesArry, Domain.Electricity.CurrentUnit.mA, out value))
+                        if (Domain.Electricity.Current.TryParse(reply, Domain.Electricity.CurrentUnit.mA, out value))
                         {
                             result = value;
                             return true;
@@ -703,10 +703,10 @@ I24VStateChangable
                 (string[] returnValue, out Comm.Data.HPC.CheckStata result) =>
                 {
                     int value = Int32.MinValue;
-                    string valuesArry = returnValue[0];
-                    if (valuesArry.Length > 0)
+                    string reply = returnValue[0];
+                    if (reply.Length > 0)
                     {
-                        if (Int32.TryParse(valuesArry, out value))
+                        if (Int32.TryParse(reply, out value))
                         {
                             if (value == 1)
                             {
@@ -1294,10 +1294,10 @@ I24VStateChangable
             return ProtocolQuery(cmd, out output,
                 (string[] returnValue, out bool result) =>
                 {
-                    string valuesArry = returnValue[0];
-                    if (valuesArry.Length > 0)
+                    string reply = returnValue[0];
+                    if (reply.Length > 0)
                     {
-                        if (valuesArry == "TRUE")
+                        if (reply == "TRUE")
                         {
                             result = true;
                             return true;
@@ -1319,10 +1319,10 @@ I24VStateChangable
             return ProtocolQuery(cmd, out output,
                 (string[] returnValue, out bool result) =>
                 {
-                    string valuesArry = returnValue[0];
-                    if (valuesArry.Length > 0)
+                    string reply = returnValue[0];
+                    if (reply.Length > 0)
                     {
-                        if (valuesArry == "TRUE")
+                        if (reply == "TRUE")
                         {
                             result = true;
                             return true;
@@ -1344,10 +1344,10 @@ I24VStateChangable
             return ProtocolQuery(cmd, out output,
                 (string[] returnValue, out bool result) =>
                 {
-                    string valuesArry = returnValue[0];
-                    if (valuesArry.Length > 0)
+                    string reply = returnValue[0];
+                    if (reply.Length > 0)
                     {
-                        if (valuesArry == "TRUE")
+                        if (reply == "TRUE")
                         {
                             result = true;
                             return true;
@@ -1369,10 +1369,10 @@ I24VStateChangable
             return ProtocolQuery(cmd, out output,
               (string[] returnValue, out string result) =>
               {
-                  string valuesArry = returnValue[0];
-                  if (valuesArry.Length > 0)
+                  string reply = returnValue[0];
+                  if (reply.Length > 0)
                   {
-                      result = valuesArry;
+                      result = reply;
                       return true;
                   }
                   result = string.Empty;
@@ -1392,10 +1392,10 @@ I24VStateChangable
             return ProtocolQuery(cmd, out output,
                 (string[] returnValue, out string result) =>
                 {
-                    string valuesArry = returnValue[0];
-                    if (valuesArry.Length > 0)
+                    string reply = returnValue[0];
+                    if (reply.Length > 0)
                     {
-                        result = valuesArry;
+                        result = reply;
                         return true;
                     }
                     result = string.Empty;
@@ -1415,12 +1415,12 @@ I24VStateChangable
               (string[] returnValue, out Comm.Data.HPC.ProgramState result) =>
               {
                   result = Comm.Data.HPC.ProgramState.Unknown;
-                  string valuesArry = returnValue[0];
-                  if (valuesArry.Length > 0)
+                  string reply = returnValue[0];
+                  if (reply.Length > 0)
                   {
-                      if (valuesArry == "RUNNING")
+                      if (reply == "RUNNING")
                           result = Comm.Data.HPC.ProgramState.Running;
-                      else if (valuesArry == "EXITED")
+                      else if (reply == "EXITED")
                           result = Comm.Data.HPC.ProgramState.Exited;
                       return true;
                   }
@@ -1574,19 +1574,19 @@ I24VStateChangable
             return ProtocolQuery(cmd, out output,
               (string[] returnValue, out Comm.Data.HPC.USBType result) =>
               {
-                  string valuesArry = returnValue[0].ToUpper();
+                  string reply = returnValue[0].ToUpper();
 
-                  if (valuesArry.Equals("0"))
+                  if (reply.Equals("0"))
                   {
                       result = Comm.Data.HPC.USBType.Unknown;
                       return true;
                   }
-                  else if (valuesArry.Equals("1"))
+                  else if (reply.Equals("1"))
                   {
                       result = Comm.Data.HPC.USBType.Host;
                       return true;
                   }
-                  else if (valuesArry.Equals("2"))
+                  else if (reply.Equals("2"))
                   {
                       result = Comm.Data.HPC.USBType.Slave;
                       return true;
@@ -1654,15 +1654,15 @@ I24VStateChangable
             return ProtocolQuery(cmd, out output,
               (string[] returnValue, out Comm.Data.HPC.PumpState result) =>
               {
-                  string valuesArry = returnValue[0];
+                  string reply = returnValue[0];
 
-                  if (valuesArry.Equals("0"))
+                  if (reply.Equals("0"))
                   {
                       result = Comm.Data.HPC.PumpState.Stop;
                       return true;
                   }
 
-                  else if (valuesArry.Equals("1"))
+                  else if (reply.Equals("1"))
                   {
                       result = Comm.Data.HPC.PumpState.Start;
                       return true;
@@ -1737,10 +1737,9 @@ I24VStateChangable
                         // returning false.
                         int taskCheck = Convert.ToInt32(taskInfos[2]);
                         var crc = new Selbera.Comm.Commander.CRCEntity(Comm.Commander.CRCCoding.CCITA_CRC16);
-                        int result1 = crc.SumCcitt(proto);
                         // A mismatch yields an empty list and false, so the caller never sees a
                         // partially decoded task list.
-                        if (result1 == taskCheck)
+                        if (crc.SumCcitt(proto) == taskCheck)
                         {
                             System.IO.Stream ms = new MemoryStream(proto);
                             // The protobuf payload must be a serialized List<DITaskHeader>. The as
