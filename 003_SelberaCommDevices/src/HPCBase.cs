@@ -643,7 +643,7 @@ namespace Selbera.Comm.Devices
         {
             var results = new List<iResult> { };
             iResponse r;
-            string str3 = string.Empty;
+            string lockValue = string.Empty;
             if (state == OpenCloseState.Open)
             {
                 // Open means unlock: a correct IsKeyboardLocked result means it is locked, and
@@ -652,7 +652,7 @@ namespace Selbera.Comm.Devices
                 r = IsKeyboardLocked();
                 if (r.IsCorrect)
                     return r;
-                str3 = "0";
+                lockValue = "0";
                 results.AddRange(r.Content);
             }
             else if (state == OpenCloseState.Close)
@@ -660,7 +660,7 @@ namespace Selbera.Comm.Devices
                 r = IsKeyboardUnlocked();
                 if (r.IsCorrect)
                     return r;
-                str3 = "1";
+                lockValue = "1";
                 results.AddRange(r.Content);
             }
             else
@@ -669,7 +669,7 @@ namespace Selbera.Comm.Devices
                 // the device.
                 return new iResponse(results, iErrorCode.Fault4000);
             }
-            string cmd = "SYSTem:KLOCk " + str3;
+            string cmd = "SYSTem:KLOCk " + lockValue;
             return OnExecuteCheckError(cmd);
         }
         public iResponse LockKeyboard()
