@@ -280,18 +280,18 @@ namespace Selbera.Comm.Devices
             fs = fi.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             // The file is sent in 2048-byte blocks, each as one command carrying its Base64 text
             // and a CCITT checksum of the raw bytes.
-            int num = 2048;
-            byte[] txt = new byte[num];
+            int blockSize = 2048;
+            byte[] txt = new byte[blockSize];
             int count;
 
-            count = fs.Read(txt, 0, num);
+            count = fs.Read(txt, 0, blockSize);
             bool first = true;
             while (count != 0)
             {
                 byte[] chunk = txt;
                 // The last block is usually short; copying it keeps stale bytes from the previous
                 // read out of the Base64 text and the checksum.
-                if (count < num)
+                if (count < blockSize)
                 {
                     chunk = new byte[count];
                     Array.Copy(txt, chunk, count);
@@ -320,7 +320,7 @@ namespace Selbera.Comm.Devices
                     return false;
                 }
 
-                count = fs.Read(txt, 0, num);
+                count = fs.Read(txt, 0, blockSize);
             }
             fs.Close();
             fs.Dispose();
