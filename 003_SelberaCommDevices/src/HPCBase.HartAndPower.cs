@@ -59,8 +59,7 @@ namespace Selbera.Comm.Devices
                 Func<string, ValueAndUnit> func = (x) =>
                 {
                     int temp;
-                    bool s = int.TryParse(x, out temp);
-                    if (!s) x = ((ushort)(Single)Convert.ToDouble(x, System.Globalization.CultureInfo.InvariantCulture) * 4096).ToString();
+                    if (!int.TryParse(x, out temp)) x = ((ushort)(Single)Convert.ToDouble(x, System.Globalization.CultureInfo.InvariantCulture) * 4096).ToString();
                     ValueAndUnit vau;
                     string[] strvalue = x.Split(',');
                     // A bare number with no unit gets "%" appended as its unit. The reply "12" is
@@ -118,8 +117,7 @@ namespace Selbera.Comm.Devices
                     Func<string, ValueAndUnit> func = (x) =>
                     {
                         int temp;
-                        bool s = int.TryParse(x, out temp);
-                        if (!s) x = ((ushort)(Single)Convert.ToDouble(x, System.Globalization.CultureInfo.InvariantCulture) * 4096).ToString();
+                        if (!int.TryParse(x, out temp)) x = ((ushort)(Single)Convert.ToDouble(x, System.Globalization.CultureInfo.InvariantCulture) * 4096).ToString();
                         ValueAndUnit vau;
                         string[] strvalue = x.Split(',');
                         // As in the ECHO path, a bare number with no unit gets "%" appended as its
