@@ -924,37 +924,37 @@ namespace Selbera.Comm.Devices
                 // shifts every later field.
                 string[] Answer = text.Split(new char[]{','});
                 List<WifiNameAndConnector> list = new List<WifiNameAndConnector>();
-                int temp = 0;
-                while (temp < Answer.Length)
+                int index = 0;
+                while (index < Answer.Length)
                 {
                     WifiNameAndConnector nameAndConnector = new WifiNameAndConnector();
-                    int Answerdata = Convert.ToInt16(Answer[temp]);
+                    int Answerdata = Convert.ToInt16(Answer[index]);
                     // A value of zero or less ends the list, so whatever follows it is ignored.
                     if (Answerdata > 0)
                     {
-                        temp++;
+                        index++;
                         // Each group is read as four fields with no length check, so a reply cut
                         // short after the flag runs past the end of the array and throws.
-                        nameAndConnector.Name = Answer[temp];
-                        temp++;
+                        nameAndConnector.Name = Answer[index];
+                        index++;
                         // Any encryption text other than NONE, WEP or WPA leaves Encryption at its
                         // default value.
-                        if (Answer[temp] == "NONE")
+                        if (Answer[index] == "NONE")
                         {
                             nameAndConnector.Encryption = Common.WifiEncryption.NONE;
                         }
-                        else if (Answer[temp] == "WEP")
+                        else if (Answer[index] == "WEP")
                         {
                             nameAndConnector.Encryption = Common.WifiEncryption.WEP;
                         }
-                        else if (Answer[temp] == "WPA")
+                        else if (Answer[index] == "WPA")
                         {
                             nameAndConnector.Encryption = Common.WifiEncryption.WPA;
                         }
-                        temp++;
-                        nameAndConnector.Signal = Convert.ToInt16(Answer[temp]);
+                        index++;
+                        nameAndConnector.Signal = Convert.ToInt16(Answer[index]);
                         list.Add(nameAndConnector);
-                        temp++;
+                        index++;
                     }
                     else
                     {
