@@ -928,8 +928,7 @@ namespace Selbera.Comm.Devices
 
 			AnalyseReturnValueHandler<HartProcessItem> pFun = (string[] response, out HartProcessItem value) =>
 			{
-				bool isOK = Commands.SPC.GetHartProcess(response, out value);
-				return isOK;
+				return Commands.SPC.GetHartProcess(response, out value);
 			};
 			return this.OnExecute<HartProcessItem>(pFun, new iPolicy(4000, 50, 1, Policy.Eof), commander);
 		}
