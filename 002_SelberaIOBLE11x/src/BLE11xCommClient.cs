@@ -522,8 +522,7 @@ namespace Selbera.IO.BLE11x
                 index = 0;
                 // The handle is dropped when the characteristics cannot be set up, so a
                 // half-set-up link never counts as open.
-                bool init = SetCurrentCharacteristic(this, CharacteristicUuid, ServiceUuid, WriteCharacteristicUuid);
-                if (!init)
+                if (!SetCurrentCharacteristic(this, CharacteristicUuid, ServiceUuid, WriteCharacteristicUuid))
                 {
                     Debug.WriteLine("设置特征值失败");
                     DeviceHandle = null;
@@ -752,18 +751,18 @@ namespace Selbera.IO.BLE11x
         {
             if (!(data.Length > offset))
                 return;
-            byte[] data2 = new byte[data.Length - offset];
-            Array.Copy(data, offset, data2, 0, data2.Length);
-            Write(data2);
+            byte[] part = new byte[data.Length - offset];
+            Array.Copy(data, offset, part, 0, part.Length);
+            Write(part);
         }
 
         public void Write(byte[] data, int offset, int count)
         {
             if (data.Length < offset + count)
                 return;
-            byte[] data2 = new byte[count];
-            Array.Copy(data, offset, data2, 0, data2.Length);
-            Write(data2);
+            byte[] part = new byte[count];
+            Array.Copy(data, offset, part, 0, part.Length);
+            Write(part);
 
         }
         public void Dispose() 
@@ -802,19 +801,19 @@ namespace Selbera.IO.BLE11x
         {
             _hostProxy.StartDiscovery();
             Debug.WriteLine("Start discory BLE Stations!");
-            var b = FindStation(_hostProxy, name);
+            var station = FindStation(_hostProxy, name);
             // Find loops until a match appears, restarting discovery each round; it never returns
             // null and never times out.
-            while (b == null)
+            while (station == null)
             {
                 _hostProxy.StopDiscovery();
                 _hostProxy.StartDiscovery();
                 Debug.WriteLine("Find no device!");
-                b = FindStation(_hostProxy, name);
+                station = FindStation(_hostProxy, name);
 
             }
             Debug.WriteLine("Find device!");
-            return b;
+            return station;
         }
 
         private BLEStation FindStation(BLE11xDevice device, string deviceName)
