@@ -318,10 +318,10 @@ namespace Selbera.Comm.Devices
                     // The four status bytes start at offset 45 and are reversed before BitArray
                     // reads them. The guard only checks Length >= 45, so a block of 45 to 48 bytes
                     // still reads past its end.
-                    byte[] temp = DataConverter.ByteReverse(dg.Block, 45, 4);
-                    BitArray ba = new BitArray(temp);
+                    byte[] statusBytes = DataConverter.ByteReverse(dg.Block, 45, 4);
+                    BitArray ba = new BitArray(statusBytes);
                     char[] state = new char[ba.Length];
-                    // BitArray numbers bits from the least significant bit of temp[0]; filling
+                    // BitArray numbers bits from the least significant bit of statusBytes[0]; filling
                     // state back to front puts the most significant bit of the reversed four bytes
                     // at state[0], so index counts from the top bit. Valid indexes are 0 to 31;
                     // anything else throws inside the callback.
@@ -456,7 +456,6 @@ namespace Selbera.Comm.Devices
         public iResponse CPPI_SetTestProjectCode(TestProjectCode code)
         {
             int iCode = Convert.ToInt32(code);
-            Byte code1 = (Byte)(iCode);
 
             iCPPICommand cmd = new iCPPICommand(0x01, 0x023A, new byte[] { (Byte)(iCode) });//key value
             string str = String.Format("DIAGnostic:ElECtricity:COMMand \"{0}\"", Convert.ToBase64String(cmd.Data));
@@ -590,40 +589,40 @@ namespace Selbera.Comm.Devices
                         // Extra2. An unknown unit becomes Unit.unknown. A field that does not
                         // parse leaves that property at its default instead of failing the whole
                         // reply.
-                        string[] temp = blockStr[blockIndex].Split(new char[] { ',' });
+                        string[] fields = blockStr[blockIndex].Split(new char[] { ',' });
 
                         Unit pvUnit;
-                        if (!GetUnitByID(temp[0], out pvUnit))
+                        if (!GetUnitByID(fields[0], out pvUnit))
                         {
                             pvUnit = Unit.unknown;
                         }
                         ch.PVUnit = pvUnit;
-                        if (iAnalyzer.ICStringToDouble(temp[1], out analyseTempValue))
+                        if (iAnalyzer.ICStringToDouble(fields[1], out analyseTempValue))
                         {
                             ch.PV = analyseTempValue;
                         }
 
-                        if (!GetUnitByID(temp[2], out pvUnit))
+                        if (!GetUnitByID(fields[2], out pvUnit))
                         {
                             pvUnit = Unit.unknown;
                         }
                         ch.SVUnit = pvUnit;
-                        if (iAnalyzer.ICStringToDouble(temp[3], out analyseTempValue))
+                        if (iAnalyzer.ICStringToDouble(fields[3], out analyseTempValue))
                         {
                             ch.SV = analyseTempValue;
                         }
 
-                        if (iAnalyzer.ICStringToDouble(temp[4], out analyseTempValue))
+                        if (iAnalyzer.ICStringToDouble(fields[4], out analyseTempValue))
                         {
                             ch.TV = analyseTempValue;
                         }
 
-                        if (iAnalyzer.ICStringToDouble(temp[5], out analyseTempValue))
+                        if (iAnalyzer.ICStringToDouble(fields[5], out analyseTempValue))
                         {
                             ch.Extra1 = analyseTempValue;
                         }
 
-                        if (iAnalyzer.ICStringToDouble(temp[6], out analyseTempValue))
+                        if (iAnalyzer.ICStringToDouble(fields[6], out analyseTempValue))
                         {
                             ch.Extra2 = analyseTempValue;
                         }
