@@ -959,23 +959,23 @@ I24VStateChangable
                       // every locale.
                       if (valuesArry.Length > 1)
                       {
-                          string air3 = valuesArry[0];
-                          string air4 = valuesArry[1];
-                          string air5 = valuesArry[2];
-                          vlaue.Add(double.Parse(air3, System.Globalization.CultureInfo.InvariantCulture));
-                          vlaue.Add(double.Parse(air4, System.Globalization.CultureInfo.InvariantCulture));
-                          vlaue.Add(double.Parse(air5, System.Globalization.CultureInfo.InvariantCulture));
+                          string first = valuesArry[0];
+                          string second = valuesArry[1];
+                          string third = valuesArry[2];
+                          vlaue.Add(double.Parse(first, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(second, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(third, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return true;
                       }
                       else
                       {
-                          string air7 = valuesArry[0];
-                          string air8 = valuesArry[1];
-                          string air9 = valuesArry[2];
-                          vlaue.Add(double.Parse(air7, System.Globalization.CultureInfo.InvariantCulture));
-                          vlaue.Add(double.Parse(air8, System.Globalization.CultureInfo.InvariantCulture));
-                          vlaue.Add(double.Parse(air9, System.Globalization.CultureInfo.InvariantCulture));
+                          string first = valuesArry[0];
+                          string second = valuesArry[1];
+                          string third = valuesArry[2];
+                          vlaue.Add(double.Parse(first, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(second, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(third, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return false;
                       }
@@ -1072,19 +1072,19 @@ I24VStateChangable
                       List<double> vlaue = new List<double>();
                       if (valuesArry.Length > 1)
                       {
-                          string air3 = valuesArry[0];
-                          string air4 = valuesArry[1];
-                          vlaue.Add(double.Parse(air3, System.Globalization.CultureInfo.InvariantCulture));
-                          vlaue.Add(double.Parse(air4, System.Globalization.CultureInfo.InvariantCulture));
+                          string first = valuesArry[0];
+                          string second = valuesArry[1];
+                          vlaue.Add(double.Parse(first, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(second, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return true;
                       }
                       else
                       {
-                          string air7 = valuesArry[0];
-                          string air8 = valuesArry[1];
-                          vlaue.Add(double.Parse(air7, System.Globalization.CultureInfo.InvariantCulture));
-                          vlaue.Add(double.Parse(air8, System.Globalization.CultureInfo.InvariantCulture));
+                          string first = valuesArry[0];
+                          string second = valuesArry[1];
+                          vlaue.Add(double.Parse(first, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(second, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return false;
                       }
@@ -1114,19 +1114,19 @@ I24VStateChangable
                       List<double> vlaue = new List<double>();
                       if (valuesArry.Length > 1)
                       {
-                          string air3 = valuesArry[0];
-                          string air4 = valuesArry[1];
-                          vlaue.Add(double.Parse(air3, System.Globalization.CultureInfo.InvariantCulture));
-                          vlaue.Add(double.Parse(air4, System.Globalization.CultureInfo.InvariantCulture));
+                          string first = valuesArry[0];
+                          string second = valuesArry[1];
+                          vlaue.Add(double.Parse(first, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(second, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return true;
                       }
                       else
                       {
-                          string air7 = valuesArry[0];
-                          string air8 = valuesArry[1];
-                          vlaue.Add(double.Parse(air7, System.Globalization.CultureInfo.InvariantCulture));
-                          vlaue.Add(double.Parse(air8, System.Globalization.CultureInfo.InvariantCulture));
+                          string first = valuesArry[0];
+                          string second = valuesArry[1];
+                          vlaue.Add(double.Parse(first, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(second, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return false;
                       }
@@ -1155,19 +1155,19 @@ I24VStateChangable
                       List<double> vlaue = new List<double>();
                       if (valuesArry.Length > 1)
                       {
-                          string air3 = valuesArry[0];
-                          string air4 = valuesArry[1];
-                          vlaue.Add(double.Parse(air3, System.Globalization.CultureInfo.InvariantCulture));
-                          vlaue.Add(double.Parse(air4, System.Globalization.CultureInfo.InvariantCulture));
+                          string first = valuesArry[0];
+                          string second = valuesArry[1];
+                          vlaue.Add(double.Parse(first, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(second, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return true;
                       }
                       else
                       {
-                          string air7 = valuesArry[0];
-                          string air8 = valuesArry[1];
-                          vlaue.Add(double.Parse(air7, System.Globalization.CultureInfo.InvariantCulture));
-                          vlaue.Add(double.Parse(air8, System.Globalization.CultureInfo.InvariantCulture));
+                          string first = valuesArry[0];
+                          string second = valuesArry[1];
+                          vlaue.Add(double.Parse(first, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(second, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return false;
                       }
@@ -1197,19 +1197,19 @@ I24VStateChangable
                       List<double> vlaue = new List<double>();
                       if (valuesArry.Length > 1)
                       {
-                          string air3 = valuesArry[0];
-                          string air4 = valuesArry[1];
-                          vlaue.Add(double.Parse(air3, System.Globalization.CultureInfo.InvariantCulture));
-                          vlaue.Add(double.Parse(air4, System.Globalization.CultureInfo.InvariantCulture));
+                          string first = valuesArry[0];
+                          string second = valuesArry[1];
+                          vlaue.Add(double.Parse(first, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(second, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return true;
                       }
                       else
                       {
-                          string air7 = valuesArry[0];
-                          string air8 = valuesArry[1];
-                          vlaue.Add(double.Parse(air7, System.Globalization.CultureInfo.InvariantCulture));
-                          vlaue.Add(double.Parse(air8, System.Globalization.CultureInfo.InvariantCulture));
+                          string first = valuesArry[0];
+                          string second = valuesArry[1];
+                          vlaue.Add(double.Parse(first, System.Globalization.CultureInfo.InvariantCulture));
+                          vlaue.Add(double.Parse(second, System.Globalization.CultureInfo.InvariantCulture));
                           result = vlaue;
                           return false;
                       }
@@ -1239,19 +1239,19 @@ I24VStateChangable
                       List<int> vlaue = new List<int>();
                       if (valuesArry.Length > 1)
                       {
-                          string air3 = valuesArry[0];
-                          string air4 = valuesArry[1];
-                          vlaue.Add(int.Parse(air3));
-                          vlaue.Add(int.Parse(air4));
+                          string first = valuesArry[0];
+                          string second = valuesArry[1];
+                          vlaue.Add(int.Parse(first));
+                          vlaue.Add(int.Parse(second));
                           result = vlaue;
                           return true;
                       }
                       else
                       {
-                          string air7 = valuesArry[0];
-                          string air8 = valuesArry[1];
-                          vlaue.Add(int.Parse(air7));
-                          vlaue.Add(int.Parse(air8));
+                          string first = valuesArry[0];
+                          string second = valuesArry[1];
+                          vlaue.Add(int.Parse(first));
+                          vlaue.Add(int.Parse(second));
                           result = vlaue;
                           return false;
                       }
