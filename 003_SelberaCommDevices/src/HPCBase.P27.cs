@@ -71,7 +71,7 @@ namespace Selbera.Comm.Devices
                     // Quotes and spaces are stripped before the name is parsed; Enum.Parse throws
                     // on a name that P27DeviceType does not define.
                     if (datas.Length >= 1) { result = (P27DeviceType)Enum.Parse(typeof(P27DeviceType), datas[0].Replace("'", "").Trim()); return true; }
-                    result = (P27DeviceType)0; return false;
+                    result = P27DeviceType.Unknow; return false;
                 };
             return OnExecute(ars, cmd);
         }
