@@ -603,12 +603,12 @@ namespace Selbera.Comm.Devices
             {
                 //获取数据
                 string cmdStr = "DATALOGGER:DATA? " + guid.ToString() + "," + startIndex.ToString() + "," + 700.ToString();
-                // list.Result is used without checking the response, so a failed read surfaces
+                // reply.Result is used without checking the response, so a failed read surfaces
                 // here as an exception, not as an error response.
-                var list = OnExecute<float[]>(Analysers.MakeDataLoggerData, cmdStr);
+                var reply = OnExecute<float[]>(Analysers.MakeDataLoggerData, cmdStr);
                 // Each full 700-byte chunk decodes to 175 floats, so chunk i lands at float offset
                 // i * 175; startIndex advances in bytes while this offset advances in floats.
-                Array.Copy(list.Result, 0, bytes, i * 175, list.Result.Length);
+                Array.Copy(reply.Result, 0, bytes, i * 175, reply.Result.Length);
                 startIndex += 700;
             }
 
@@ -616,11 +616,11 @@ namespace Selbera.Comm.Devices
             {
                 //获取数据
                 string cmdStr = "DATALOGGER:DATA? " + guid.ToString() + "," + startIndex.ToString() + "," + lastLength.ToString();
-                var list = OnExecute<float[]>(Analysers.MakeDataLoggerData, cmdStr);
+                var reply = OnExecute<float[]>(Analysers.MakeDataLoggerData, cmdStr);
                 // The tail lands after the full chunks at count * 175 floats. If length is not a
                 // multiple of 4 the tail may decode to more floats than the buffer has room for,
                 // and Array.Copy then throws.
-                Array.Copy(list.Result, 0, bytes, count * 175, list.Result.Length);
+                Array.Copy(reply.Result, 0, bytes, count * 175, reply.Result.Length);
             }
 
             return bytes;
@@ -817,10 +817,10 @@ namespace Selbera.Comm.Devices
                 string rptStr = string.Empty;
                 if (AnalyseResult(out rptStr, out errorCode, res))
                 {
-                    string[] array = rptStr.Split(',');
+                    string[] fields = rptStr.Split(',');
                     // The reply needs at least four fields: set point, inlet valve value, outlet
                     // valve value, state text. A shorter reply counts as a fault and is retried.
-                    if (array.Length < 4)
+                    if (fields.Length < 4)
                         errorCode = iErrorCode.Fault2003;
                     else
                     {
@@ -828,30 +828,30 @@ namespace Selbera.Comm.Devices
                         // if the state field is still recognised the state is returned and that
                         // fault is dropped.
                         double val = double.NaN;
-                        if (iAnalyzer.ICStringToDouble(array[0], out val))
+                        if (iAnalyzer.ICStringToDouble(fields[0], out val))
                             message.SetPoint = val;
                         else errorCode = iErrorCode.Fault3001;
 
-                        if (iAnalyzer.ICStringToDouble(array[1], out val))
+                        if (iAnalyzer.ICStringToDouble(fields[1], out val))
                             message.InValveValue = val;
                         else errorCode = iErrorCode.Fault3001;
 
-                        if (iAnalyzer.ICStringToDouble(array[2], out val))
+                        if (iAnalyzer.ICStringToDouble(fields[2], out val))
                             message.OutValveValue = val;
                         else errorCode = iErrorCode.Fault3001;
 
                         // Matching is by substring, so the order of the checks decides which state
                         // wins if a reply contains more than one keyword.
-                        if (array[3].Contains("InProgress"))//正在执行自调零
+                        if (fields[3].Contains("InProgress"))//正在执行自调零
                         {
                             return new iResponse<TestState>(result, TestState.InProgress);
 
                         }
-                        else if (array[3].Contains("Completed"))//自调零完成
+                        else if (fields[3].Contains("Completed"))//自调零完成
                         {
                             return new iResponse<TestState>(result, TestState.Completed);
                         }
-                        else if (array[3].Contains("Exception"))
+                        else if (fields[3].Contains("Exception"))
                         {
                             return new iResponse<TestState>(result, TestState.Exception);
                         }
