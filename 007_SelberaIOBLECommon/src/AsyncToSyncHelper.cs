@@ -57,13 +57,11 @@ namespace Selbera.IO.BLECommon
             {
                 var retTask = Task.Factory.StartNew(async () =>
                 {
-                    var ret = await func(param1);
-                    return ret;
+                    return await func(param1);
                 }).Unwrap();
                 // Wait returns false on timeout; a faulted task throws AggregateException here and
                 // lands in the catch.
-                var ret1 = retTask.Wait(timeout);
-                if (ret1)
+                if (retTask.Wait(timeout))
                     return retTask.Result;
                 else
                     return default(TOut);
@@ -100,11 +98,9 @@ namespace Selbera.IO.BLECommon
             {
                 var retTask = Task.Factory.StartNew(async () =>
                 {
-                    var ret = await func(param1, param2);
-                    return ret;
+                    return await func(param1, param2);
                 }).Unwrap();
-                var ret1 = retTask.Wait(timeout);
-                if (ret1)
+                if (retTask.Wait(timeout))
                     return retTask.Result;
                 else
                     return default(TOut);
@@ -140,11 +136,9 @@ namespace Selbera.IO.BLECommon
             {
                 var retTask = Task.Factory.StartNew(async () =>
                 {
-                    var ret = await func(param1, param2, param3);
-                    return ret;
+                    return await func(param1, param2, param3);
                 }).Unwrap();
-                var ret1 = retTask.Wait(timeout);
-                if (ret1)
+                if (retTask.Wait(timeout))
                     return retTask.Result;
                 else
                     return default(TOut);
@@ -180,11 +174,9 @@ namespace Selbera.IO.BLECommon
             {
                 var retTask = Task.Factory.StartNew(async () =>
                 {
-                    var ret = await func(param1, param2, param3, param4);
-                    return ret;
+                    return await func(param1, param2, param3, param4);
                 }).Unwrap();
-                var ret1 = retTask.Wait(timeout);
-                if (ret1)
+                if (retTask.Wait(timeout))
                     return retTask.Result;
                 else
                     return default(TOut);
