@@ -245,8 +245,7 @@ namespace Selbera.Comm.Devices
 			Double[] nums = new double[] { inner_pressureRange.LowerValue, inner_pressureRange.UpperValue };
 			kvPa_LOW = nums.Min();
 			kvPa_HIGH = nums.Max();
-			iResponse response = SetSwitchAutoCalibrationPressureRange(kvPa_LOW, kvPa_HIGH);
-			return response;
+			return SetSwitchAutoCalibrationPressureRange(kvPa_LOW, kvPa_HIGH);
 		}
 
 		/// <summary>
@@ -398,8 +397,7 @@ namespace Selbera.Comm.Devices
 			var commander0 = @"DIAGnostic:ElECtricityEx?";
 			AnalyseReturnValueHandler<ValueAndUnit> pFun = (string[] response, out ValueAndUnit value) =>
 			{
-				Boolean isOK = Commands.SPC.GetMeasureValue(response, out value);
-				return isOK;
+				return Commands.SPC.GetMeasureValue(response, out value);
 			};
 			// The whole retry loop runs under ExecuteLock, so other commands on this device wait
 			// until all attempts and sleeps are done.
@@ -421,8 +419,7 @@ namespace Selbera.Comm.Devices
 					if (AnalyseResult(out strResult, out errorCode, result))
 					{
 						ValueAndUnit value;
-						Boolean isOK = pFun(new string[] { strResult }, out value);
-						if (isOK)
+						if (pFun(new string[] { strResult }, out value))
 						{
 							return new iResponse<ValueAndUnit>(resultList, value);
 						}
@@ -456,8 +453,7 @@ namespace Selbera.Comm.Devices
 			var commander0 = @"DIAGnostic:ElECtricityEx?";
 			AnalyseReturnValueHandler<ValueAndUnit> pFun = (string[] response, out ValueAndUnit value) =>
 			{
-				Boolean isOK = Commands.SPC.GetOriginalMeasureValue(response, out value);
-				return isOK;
+				return Commands.SPC.GetOriginalMeasureValue(response, out value);
 			};
 			return this.OnExecute<ValueAndUnit>(pFun, commander0);
 		}
@@ -470,8 +466,7 @@ namespace Selbera.Comm.Devices
 			var commander0 = @"DIAGnostic:ElECtricityEx?";
 			AnalyseReturnValueHandler<Current> pFun = (string[] response, out Current value) =>
 			{
-				Boolean isOK = Commands.SPC.GetOriginalMeasureValue_mA(response, out value);
-				return isOK;
+				return Commands.SPC.GetOriginalMeasureValue_mA(response, out value);
 			};
 			return this.OnExecute<Current>(pFun, commander0);
 		}
@@ -485,8 +480,7 @@ namespace Selbera.Comm.Devices
 			var commander0 = @"DIAGnostic:ElECtricityEx?";
 			AnalyseReturnValueHandler<Voltage> pFun = (string[] response, out Voltage value) =>
 			{
-				Boolean isOK = Commands.SPC.GetOriginalMeasureValue_V(response, out value);
-				return isOK;
+				return Commands.SPC.GetOriginalMeasureValue_V(response, out value);
 			};
 			return this.OnExecute<Voltage>(pFun, commander0);
 		}
@@ -500,8 +494,7 @@ namespace Selbera.Comm.Devices
 			var commander0 = @"MEASure:SCALar:CURRent?";
 			AnalyseReturnValueHandler<Current> pFun = (string[] response, out Current value) =>
 			{
-				Boolean isOK = Commands.SPC.GetMeasureValue_CURRent(response, out value);
-				return isOK;
+				return Commands.SPC.GetMeasureValue_CURRent(response, out value);
 			};
 			return this.OnExecute<Current>(pFun, commander0);
 		}
@@ -514,8 +507,7 @@ namespace Selbera.Comm.Devices
 			var commander0 = @"MEASure:SCALar:VOLTage?";
 			AnalyseReturnValueHandler<Voltage> pFun = (string[] response, out Voltage value) =>
 			{
-				Boolean isOK = Commands.SPC.GetMeasureValue_VOLTage(response, out value);
-				return isOK;
+				return Commands.SPC.GetMeasureValue_VOLTage(response, out value);
 			};
 			return this.OnExecute<Voltage>(pFun, commander0);
 		}
@@ -548,8 +540,7 @@ namespace Selbera.Comm.Devices
 			var set = @"SENSe:VOLTage:DC:RANGe?";
 			AnalyseReturnValueHandler<VoltageRange> pFun = (string[] response, out VoltageRange voltageRange) =>
 				{
-					Boolean isOK = Commands.SPC.GetMeasureValue_V_VoltageRange(response, out voltageRange);
-					return isOK;
+					return Commands.SPC.GetMeasureValue_V_VoltageRange(response, out voltageRange);
 				};
 			return this.OnExecute<VoltageRange>(pFun, set);
 		}
@@ -563,8 +554,7 @@ namespace Selbera.Comm.Devices
 			var set = @"SENSe:CURRent:DC:RANGe?";
 			AnalyseReturnValueHandler<CurrentRange> pFun = (string[] response, out CurrentRange voltageRange) =>
 			{
-				Boolean isOK = Commands.SPC.GetMeasureValue_I_CurrentRange(response, out voltageRange);
-				return isOK;
+				return Commands.SPC.GetMeasureValue_I_CurrentRange(response, out voltageRange);
 			};
 			return this.OnExecute<CurrentRange>(pFun, set);
 		}
@@ -634,8 +624,7 @@ namespace Selbera.Comm.Devices
 			var commander0 = @"OUTPut:24V:STATe?";
 			AnalyseReturnValueHandler<Power24VState> pFun = (string[] response, out Power24VState state) =>
 			{
-				Boolean isOK = Commands.SPC.Get24VState(response, out state);
-				return isOK;
+				return Commands.SPC.Get24VState(response, out state);
 			};
 			return this.OnExecute<Power24VState>(pFun, commander0);
 		}
@@ -703,8 +692,7 @@ namespace Selbera.Comm.Devices
 			var commander0 = @"OUTPut:CURRent:SOURce?";
 			AnalyseReturnValueHandler<Current> pFun = (string[] response, out Current value) =>
 			{
-				Boolean isOK = Commands.SPC.GetSourceCurrent(response, out value);
-				return isOK;
+				return Commands.SPC.GetSourceCurrent(response, out value);
 			};
 			return this.OnExecute<Current>(pFun, commander0);
 		}
@@ -775,8 +763,7 @@ namespace Selbera.Comm.Devices
 				return new iResponse(new List<iResult>(), iErrorCode.Fault4000);
 
 			var commander0 = "HART:SUPPLYMODE " + commander;
-			var result = OnExecuteCheckError(new string[] { commander0 });
-			return result;
+			return OnExecuteCheckError(new string[] { commander0 });
 		}
 
 		public iResponse<PowerSupplyMode> GetHartSupplyMode()
@@ -784,8 +771,7 @@ namespace Selbera.Comm.Devices
 			var commander0 = @"HART:SUPPLYMODE?";
 			AnalyseReturnValueHandler<PowerSupplyMode> pFun = (string[] response, out PowerSupplyMode state) =>
 			{
-				Boolean isOK = Commands.SPC.GetHartSupplyMode(response, out state);
-				return isOK;
+				return Commands.SPC.GetHartSupplyMode(response, out state);
 			};
 			return this.OnExecute<PowerSupplyMode>(pFun, commander0);
 		}
