@@ -70,8 +70,7 @@ namespace Selbera.Comm.Devices
                     double value;
                     // If the first field does not parse, the result is Vc.None with Unit.None
                     // instead of an exception.
-                    var res = double.TryParse(strvalue[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value);
-                    if (!res)
+                    if (!double.TryParse(strvalue[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value))
                         vau = new ValueAndUnit(Vc.None, Unit.None);
                     else
                     {
@@ -126,8 +125,7 @@ namespace Selbera.Comm.Devices
                             strvalue = (x + "," + "%").Split(',');
 
                         double value;
-                        var res = double.TryParse(strvalue[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value);
-                        if (!res)
+                        if (!double.TryParse(strvalue[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value))
                             vau = new ValueAndUnit(Vc.None, Unit.None);
                         else
                         {
