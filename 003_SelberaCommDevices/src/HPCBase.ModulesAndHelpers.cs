@@ -802,8 +802,7 @@ namespace Selbera.Comm.Devices
         public iResponse<OpenCloseState> GetElectricityState()
         {
             string cmd = "DIAGnostic:FEATures:ELECtrical?";
-            iResponse<OpenCloseState> result = InnerGetOpenCloseState(cmd);
-            return result;
+            return InnerGetOpenCloseState(cmd);
         }
     }
 }

@@ -937,8 +937,7 @@ namespace Selbera.Comm.Devices
                 quickModule = "DIAGnostic:SENSe:SAMPle:ENABled OFF";
             }
 
-            iResponse res = OnExecuteCheckError(quickModule);
-            return res;
+            return OnExecuteCheckError(quickModule);
 
             #endregion QuickReading
         }
