@@ -57,8 +57,7 @@ namespace Selbera.IO.BLE11x
         #region IClient
         public iResult Execute(iCommand command)
         {
-            var result = Execute(command, Policy);
-            return result;
+            return Execute(command, Policy);
         }
 
         public iResult Execute(iCommand command, iPolicy policy)
@@ -199,8 +198,7 @@ namespace Selbera.IO.BLE11x
         public iResult ExecuteScalar()
         {
             var policy = Policy;
-            var result = ExecuteScalar(policy);
-            return result;
+            return ExecuteScalar(policy);
         }
 
         /// <summary>
