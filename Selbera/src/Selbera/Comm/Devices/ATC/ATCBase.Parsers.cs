@@ -25,7 +25,7 @@ namespace Selbera.Comm.Devices
     /// <summary>
     /// The reply parsers of ATCBase, written from their callers. Each takes the reply text (the reply
     /// lines joined by ',') and answers the value, or null / an exception when it does not parse. Where
-    /// ATCBase.5 and ATCBase.9 hold a parser for the reply, it is used; the reply formats are listed
+    /// ATCBase.DeviceInfoAndHelpers and ATCBase.ReplyParsers hold a parser for the reply, it is used; the reply formats are listed
     /// in stubs/devices/README.md ("ATC").
     /// </summary>
     public partial class ATCBase
@@ -95,7 +95,7 @@ namespace Selbera.Comm.Devices
             return GetUnitByID(id.ToString(CultureInfo.InvariantCulture), out unit) ? unit : Unit.Parse(id);
         }
 
-        /// <summary>"lower,upper,unit" as ATCBase.9 reads a voltage range.</summary>
+        /// <summary>"lower,upper,unit" as ATCBase.ReplyParsers reads a voltage range.</summary>
         private VoltageRange ResolveVoltageRange(string text)
         {
             VoltageRange range;
@@ -104,7 +104,7 @@ namespace Selbera.Comm.Devices
             return range;
         }
 
-        #region Parsers of ATCBase.4 and ATCBase.Cmd (instance method groups)
+        #region Parsers of ATCBase.NetworkAndDiagnostics and ATCBase.Cmd (instance method groups)
 
         private string[] AnalyzeString(string v)
         {
@@ -507,7 +507,7 @@ namespace Selbera.Comm.Devices
                 return int.Parse(v.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
             }
 
-            /// <summary>"lower,upper,unit id" (the layout of ATCBase.5's range replies).</summary>
+            /// <summary>"lower,upper,unit id" (the layout of ATCBase.DeviceInfoAndHelpers's range replies).</summary>
             public TemperatureRange ToTemperatureRange(string v)
             {
                 string[] f = Fields(v);
