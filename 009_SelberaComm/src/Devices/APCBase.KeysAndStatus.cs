@@ -574,15 +574,15 @@ namespace Selbera.Comm.Devices
                 // field 4.
                 if (AnalyseResult(out response, out errorCode, result, cmd, 11, 3, 8))
                 {
-                    bool flag = true;
+                    bool parsed = true;
                     PressureControllerData_PressureData pressureData = PressureControllerData_PressureData.Empty;
 
                     double currentPressure = double.NaN;
-                    if (!iAnalyzer.ICStringToDouble(response[0], out currentPressure)) flag = false;
+                    if (!iAnalyzer.ICStringToDouble(response[0], out currentPressure)) parsed = false;
                     else pressureData.CurrentPressure = new Pressure(currentPressure, PressureUnit.kPa);
 
                     double targetPressure = double.NaN;
-                    if (!iAnalyzer.ICStringToDouble(response[3], out targetPressure)) flag = false;
+                    if (!iAnalyzer.ICStringToDouble(response[3], out targetPressure)) parsed = false;
                     else pressureData.TargetPressure = new Pressure(targetPressure, PressureUnit.kPa);
 
                     // A stability value other than "0" or "1" becomes Unknown without failing the
@@ -593,7 +593,7 @@ namespace Selbera.Comm.Devices
 
                     // If either pressure fails to parse, the partly filled data is discarded,
                     // Fault3001 is set and the read is retried.
-                    if (flag) return new iResponse<PressureControllerData_PressureData>(results, pressureData);
+                    if (parsed) return new iResponse<PressureControllerData_PressureData>(results, pressureData);
                     else errorCode = iErrorCode.Fault3001;
                 }
                 else if (errorCode == iErrorCode.Fault2001)
@@ -603,15 +603,15 @@ namespace Selbera.Comm.Devices
                     // fields 0, 1 and 2. No new command is sent.
                     if (AnalyseResult(out response, out errorCode, result, cmd, 9, 3, 6))
                     {
-                        bool flag = true;
+                        bool parsed = true;
                         PressureControllerData_PressureData pressureData = PressureControllerData_PressureData.Empty;
 
                         double currentPressure = double.NaN;
-                        if (!iAnalyzer.ICStringToDouble(response[0], out currentPressure)) flag = false;
+                        if (!iAnalyzer.ICStringToDouble(response[0], out currentPressure)) parsed = false;
                         else pressureData.CurrentPressure = new Pressure(currentPressure, PressureUnit.kPa);
 
                         double targetPressure = double.NaN;
-                        if (!iAnalyzer.ICStringToDouble(response[1], out targetPressure)) flag = false;
+                        if (!iAnalyzer.ICStringToDouble(response[1], out targetPressure)) parsed = false;
                         else pressureData.TargetPressure = new Pressure(targetPressure, PressureUnit.kPa);
 
                         if (response[2] == "0") pressureData.StableState = PressureStableState.Unstable;
@@ -620,7 +620,7 @@ namespace Selbera.Comm.Devices
 
                         // Any other first-parse error skips this branch and goes straight to the
                         // retry check, keeping that error code.
-                        if (flag)
+                        if (parsed)
                             return new iResponse<PressureControllerData_PressureData>(results, pressureData);
                         else
                             errorCode = iErrorCode.Fault3001;

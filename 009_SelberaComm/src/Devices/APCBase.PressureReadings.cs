@@ -267,7 +267,7 @@ namespace Selbera.Comm.Devices
             var retsults = new List<iResult>();
             var err = new iErrorCode();
 
-            var flag = true;
+            var ok = true;
 
             // 현재 압력 구간 획득
             iResponse<PressureRangeState> retRange = GetCurrentPressureRangeState();
@@ -282,13 +282,13 @@ namespace Selbera.Comm.Devices
                 else
                 {
                     err = retRange.ErrorCode;
-                    flag = false;
+                    ok = false;
                 }
             }
 
             // 압력 구간에 따라 설정 압력 정보 획득
             PressureRange info = PressureRange.Empty;
-            if (flag)
+            if (ok)
             {
                 if (retRange.Result == PressureRangeState.High)
                 {
@@ -304,7 +304,7 @@ namespace Selbera.Comm.Devices
                         else
                         {
                             err = retInfo.ErrorCode;
-                            flag = false;
+                            ok = false;
                         }
                     }
                 }
@@ -322,7 +322,7 @@ namespace Selbera.Comm.Devices
                         else
                         {
                             err = retInfo.ErrorCode;
-                            flag = false;
+                            ok = false;
                         }
                     }
                 }
@@ -334,7 +334,7 @@ namespace Selbera.Comm.Devices
                 }
             }
 
-            if (flag) return new iResponse<PressureRange>(retsults, info);
+            if (ok) return new iResponse<PressureRange>(retsults, info);
             else return new iResponse<PressureRange>(retsults, err);
         }
 
@@ -351,7 +351,7 @@ namespace Selbera.Comm.Devices
             var retsults = new List<iResult>();
             var err = new iErrorCode();
 
-            var flag = true;
+            var ok = true;
 
             // 현재 압력 구간 획득
             iResponse<PressureRangeState> retRange = GetCurrentPressureRangeState();
@@ -364,13 +364,13 @@ namespace Selbera.Comm.Devices
                 else
                 {
                     err = retRange.ErrorCode;
-                    flag = false;
+                    ok = false;
                 }
             }
 
             // 압력 구간에 따라 설정 압력 정보 획득
             PressureRangeDetailedInfo info = PressureRangeDetailedInfo.Empty;
-            if (flag)
+            if (ok)
             {
                 if (retRange.Result == PressureRangeState.High)
                 {
@@ -386,7 +386,7 @@ namespace Selbera.Comm.Devices
                         else
                         {
                             err = retInfo.ErrorCode;
-                            flag = false;
+                            ok = false;
                         }
                     }
                 }
@@ -404,7 +404,7 @@ namespace Selbera.Comm.Devices
                         else
                         {
                             err = retInfo.ErrorCode;
-                            flag = false;
+                            ok = false;
                         }
                     }
                 }
@@ -414,7 +414,7 @@ namespace Selbera.Comm.Devices
                 }
             }
 
-            if (flag) return new iResponse<PressureRangeDetailedInfo>(retsults, info);
+            if (ok) return new iResponse<PressureRangeDetailedInfo>(retsults, info);
             else return new iResponse<PressureRangeDetailedInfo>(retsults, err);
         }
 
@@ -661,7 +661,7 @@ namespace Selbera.Comm.Devices
 
             for (int retry = 0; ; retry++)
             {
-                var flag = true;
+                var ok = true;
 
                 // 현재 압력 구간 획득
                 iResponse<PressureRangeState> retRange = GetCurrentPressureRangeState();
@@ -676,12 +676,12 @@ namespace Selbera.Comm.Devices
                     else
                     {
                         err = retRange.ErrorCode;
-                        flag = false;
+                        ok = false;
                     }
                 }
 
                 // 압력 구간에 따라 설정 압력 정보 획득
-                if (flag)
+                if (ok)
                 {
                     if (retRange.Result == PressureRangeState.High)
                     {
@@ -699,7 +699,7 @@ namespace Selbera.Comm.Devices
                             else
                             {
                                 err = retInfo.ErrorCode;
-                                flag = false;
+                                ok = false;
                             }
                         }
                     }
@@ -719,7 +719,7 @@ namespace Selbera.Comm.Devices
                             else
                             {
                                 err = retInfo.ErrorCode;
-                                flag = false;
+                                ok = false;
                             }
                         }
                     }
@@ -731,7 +731,7 @@ namespace Selbera.Comm.Devices
                     }
                 }
 
-                if (flag) return new iResponse<bool>(retsults, ret);
+                if (ok) return new iResponse<bool>(retsults, ret);
 
                 if (retry >= RetryCount) break;
                 System.Threading.Thread.Sleep(RetryTimeSpan);
