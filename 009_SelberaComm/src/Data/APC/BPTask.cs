@@ -62,8 +62,7 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        byte num = this._taskType;
-        switch (num)
+        switch (this._taskType)
         {
           case 1:
             return BPTaskType.Digital;
@@ -355,7 +354,6 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        double num = 0.0;
         if (this.BPTaskingType == BPTaskType.Transmitter)
         {
           switch (this._checkedVeracityItem)
@@ -386,7 +384,7 @@ namespace Selbera.Comm.Data.APC
               return 0.025;
           }
         }
-        return num;
+        return 0.0;
       }
     }
 
@@ -521,10 +519,10 @@ namespace Selbera.Comm.Data.APC
       {
         if (this.BPTaskingType == BPTaskType.Transmitter)
         {
-          byte num = this._convertFunction;
-          if (num != 0)
+          byte function = this._convertFunction;
+          if (function != 0)
           {
-            if (num == 1)
+            if (function == 1)
             {
               return "开方";
             }
@@ -593,8 +591,7 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        byte num = this._switchType;
-        switch (num)
+        switch (this._switchType)
         {
           case 0:
             return Selbera.Comm.Data.Common.PressureSwitchTripType.RisingEdgeTrip;
@@ -708,8 +705,7 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        byte num = this._isPerformed;
-        switch (num)
+        switch (this._isPerformed)
         {
           case 1:
             return Selbera.Comm.Common.Data.DataEnumeration.TestDataType.UnQualified;
@@ -737,23 +733,23 @@ namespace Selbera.Comm.Data.APC
       {
         fixed (byte* numRef = this._pressureIBitNum)
         {
-          byte num = *numRef;
-          byte num2 = 0;
-          switch (num)
+          byte code = *numRef;
+          byte bitNum = 0;
+          switch (code)
           {
             case 0:
-              num2 = 6;
+              bitNum = 6;
               break;
 
             case 1:
-              num2 = 5;
+              bitNum = 5;
               break;
 
             case 2:
-              num2 = 4;
+              bitNum = 4;
               break;
           }
-          return num2;
+          return bitNum;
         }
       }
     }
@@ -764,23 +760,23 @@ namespace Selbera.Comm.Data.APC
       {
         fixed (byte* numRef = this._pressureIBitNum)
         {
-          byte num = numRef[1];
-          byte num2 = 0;
-          switch (num)
+          byte code = numRef[1];
+          byte bitNum = 0;
+          switch (code)
           {
             case 0:
-              num2 = 6;
+              bitNum = 6;
               break;
 
             case 1:
-              num2 = 5;
+              bitNum = 5;
               break;
 
             case 2:
-              num2 = 4;
+              bitNum = 4;
               break;
           }
-          return num2;
+          return bitNum;
         }
       }
     }
@@ -795,23 +791,23 @@ namespace Selbera.Comm.Data.APC
       {
         fixed (byte* numRef = this._pressureIBitNum)
         {
-          byte num = numRef[2];
-          byte num2 = 0;
-          switch (num)
+          byte code = numRef[2];
+          byte bitNum = 0;
+          switch (code)
           {
             case 0:
-              num2 = 6;
+              bitNum = 6;
               break;
 
             case 1:
-              num2 = 5;
+              bitNum = 5;
               break;
 
             case 2:
-              num2 = 4;
+              bitNum = 4;
               break;
           }
-          return num2;
+          return bitNum;
         }
       }
     }
@@ -822,23 +818,23 @@ namespace Selbera.Comm.Data.APC
       {
         fixed (byte* numRef = this._pressureIBitNum)
         {
-          byte num = numRef[3];
-          byte num2 = 0;
-          switch (num)
+          byte code = numRef[3];
+          byte bitNum = 0;
+          switch (code)
           {
             case 0:
-              num2 = 6;
+              bitNum = 6;
               break;
 
             case 1:
-              num2 = 5;
+              bitNum = 5;
               break;
 
             case 2:
-              num2 = 4;
+              bitNum = 4;
               break;
           }
-          return num2;
+          return bitNum;
         }
       }
     }
@@ -853,23 +849,23 @@ namespace Selbera.Comm.Data.APC
       {
         fixed (byte* numRef = this._couloMBitNum)
         {
-          byte num = *numRef;
-          byte num2 = 0;
-          switch (num)
+          byte code = *numRef;
+          byte bitNum = 0;
+          switch (code)
           {
             case 0:
-              num2 = 6;
+              bitNum = 6;
               break;
 
             case 1:
-              num2 = 5;
+              bitNum = 5;
               break;
 
             case 2:
-              num2 = 4;
+              bitNum = 4;
               break;
           }
-          return num2;
+          return bitNum;
         }
       }
     }
@@ -880,23 +876,23 @@ namespace Selbera.Comm.Data.APC
       {
         fixed (byte* numRef = this._couloMBitNum)
         {
-          byte num = numRef[1];
-          byte num2 = 0;
-          switch (num)
+          byte code = numRef[1];
+          byte bitNum = 0;
+          switch (code)
           {
             case 0:
-              num2 = 6;
+              bitNum = 6;
               break;
 
             case 1:
-              num2 = 5;
+              bitNum = 5;
               break;
 
             case 2:
-              num2 = 4;
+              bitNum = 4;
               break;
           }
-          return num2;
+          return bitNum;
         }
       }
     }
@@ -1116,64 +1112,64 @@ namespace Selbera.Comm.Data.APC
       List<ProcessCalibrationData> list = new List<ProcessCalibrationData>();
       // Out-of-range input is not an error: fewer than 2 points, more than 17 points, or a cycle
       // outside 0 to 2 all give an empty list.
-      if (((calPointCount >= 2) && (calPointCount <= 0x11)) && ((cycles >= 0) && (cycles <= 2)))
+      if (((calPointCount >= 2) && (calPointCount <= MAX_CAL_POINT_COUNT)) && ((cycles >= 0) && (cycles <= 2)))
       {
-        int num = 0;
-        int num2 = calPointCount;
+        int readingUpStart = 0;
+        int readingUpEnd = calPointCount;
         // Each block starts 0x11 = 17 slots after the previous one, whatever the point count, so
         // the stride must stay equal to MAX_CAL_POINT_COUNT.
-        int num3 = 0x11;
-        int num4 = 0x11 + calPointCount;
-        int num5 = 0x22;
-        int num6 = 0x22 + calPointCount;
-        int num7 = 0x33;
-        int num8 = 0x33 + calPointCount;
-        int num9 = 0x44;
-        int num10 = 0x44 + calPointCount;
-        int num11 = 0x55;
-        int num12 = 0x55 + calPointCount;
-        List<float> list2 = new List<float>();
-        for (int i = num; i < num2; i++)
+        int readingDownStart = 0x11;
+        int readingDownEnd = 0x11 + calPointCount;
+        int untappedUpStart = 0x22;
+        int untappedUpEnd = 0x22 + calPointCount;
+        int untappedDownStart = 0x33;
+        int untappedDownEnd = 0x33 + calPointCount;
+        int standardUpStart = 0x44;
+        int standardUpEnd = 0x44 + calPointCount;
+        int standardDownStart = 0x55;
+        int standardDownEnd = 0x55 + calPointCount;
+        List<float> readingsUp = new List<float>();
+        for (int i = readingUpStart; i < readingUpEnd; i++)
         {
-          list2.Add((float) this.AsFoundCalibrationData.GetValue(cycles, i));
+          readingsUp.Add((float) this.AsFoundCalibrationData.GetValue(cycles, i));
         }
-        List<float> list3 = new List<float>();
-        for (int j = num3; j < num4; j++)
+        List<float> readingsDown = new List<float>();
+        for (int j = readingDownStart; j < readingDownEnd; j++)
         {
-          list3.Add((float) this.AsFoundCalibrationData.GetValue(cycles, j));
+          readingsDown.Add((float) this.AsFoundCalibrationData.GetValue(cycles, j));
         }
-        List<float> list4 = new List<float>();
-        for (int k = num5; k < num6; k++)
+        List<float> untappedReadingsUp = new List<float>();
+        for (int k = untappedUpStart; k < untappedUpEnd; k++)
         {
-          list4.Add((float) this.AsFoundCalibrationData.GetValue(cycles, k));
+          untappedReadingsUp.Add((float) this.AsFoundCalibrationData.GetValue(cycles, k));
         }
-        List<float> list5 = new List<float>();
-        for (int m = num7; m < num8; m++)
+        List<float> untappedReadingsDown = new List<float>();
+        for (int m = untappedDownStart; m < untappedDownEnd; m++)
         {
-          list5.Add((float) this.AsFoundCalibrationData.GetValue(cycles, m));
+          untappedReadingsDown.Add((float) this.AsFoundCalibrationData.GetValue(cycles, m));
         }
-        List<float> list6 = new List<float>();
-        for (int n = num9; n < num10; n++)
+        List<float> standardsUp = new List<float>();
+        for (int n = standardUpStart; n < standardUpEnd; n++)
         {
-          list6.Add((float) this.AsFoundCalibrationData.GetValue(cycles, n));
+          standardsUp.Add((float) this.AsFoundCalibrationData.GetValue(cycles, n));
         }
-        List<float> list7 = new List<float>();
-        for (int num14 = num11; num14 < num12; num14++)
+        List<float> standardsDown = new List<float>();
+        for (int slot = standardDownStart; slot < standardDownEnd; slot++)
         {
-          list7.Add((float) this.AsFoundCalibrationData.GetValue(cycles, num14));
+          standardsDown.Add((float) this.AsFoundCalibrationData.GetValue(cycles, slot));
         }
         ProcessCalibrationData item = new ProcessCalibrationData();
         // Entry i of the result takes slot i from each of the six blocks, so all six lists must be
         // filled before this loop runs.
-        for (int num16 = 0; num16 < calPointCount; num16++)
+        for (int point = 0; point < calPointCount; point++)
         {
           item = new ProcessCalibrationData {
-            ReadingValueUp = list2[num16],
-            ReadingValueDown = list3[num16],
-            ReadingValueNoTappedUp = list4[num16],
-            ReadingValueNoTappedDown = list5[num16],
-            StandardValueUp = list6[num16],
-            StandardValueDown = list7[num16]
+            ReadingValueUp = readingsUp[point],
+            ReadingValueDown = readingsDown[point],
+            ReadingValueNoTappedUp = untappedReadingsUp[point],
+            ReadingValueNoTappedDown = untappedReadingsDown[point],
+            StandardValueUp = standardsUp[point],
+            StandardValueDown = standardsDown[point]
           };
           list.Add(item);
         }
@@ -1188,60 +1184,60 @@ namespace Selbera.Comm.Data.APC
     public List<ProcessCalibrationData> GetAsLeftCalibrationData(int calPointCount, int cycles)
     {
       List<ProcessCalibrationData> list = new List<ProcessCalibrationData>();
-      if (((calPointCount >= 2) && (calPointCount <= 0x11)) && ((cycles >= 0) && (cycles <= 2)))
+      if (((calPointCount >= 2) && (calPointCount <= MAX_CAL_POINT_COUNT)) && ((cycles >= 0) && (cycles <= 2)))
       {
-        int num = 0;
-        int num2 = calPointCount;
-        int num3 = 0x11;
-        int num4 = 0x11 + calPointCount;
-        int num5 = 0x22;
-        int num6 = 0x22 + calPointCount;
-        int num7 = 0x33;
-        int num8 = 0x33 + calPointCount;
-        int num9 = 0x44;
-        int num10 = 0x44 + calPointCount;
-        int num11 = 0x55;
-        int num12 = 0x55 + calPointCount;
-        List<float> list2 = new List<float>();
-        for (int i = num; i < num2; i++)
+        int readingUpStart = 0;
+        int readingUpEnd = calPointCount;
+        int readingDownStart = 0x11;
+        int readingDownEnd = 0x11 + calPointCount;
+        int untappedUpStart = 0x22;
+        int untappedUpEnd = 0x22 + calPointCount;
+        int untappedDownStart = 0x33;
+        int untappedDownEnd = 0x33 + calPointCount;
+        int standardUpStart = 0x44;
+        int standardUpEnd = 0x44 + calPointCount;
+        int standardDownStart = 0x55;
+        int standardDownEnd = 0x55 + calPointCount;
+        List<float> readingsUp = new List<float>();
+        for (int i = readingUpStart; i < readingUpEnd; i++)
         {
-          list2.Add((float) this.AsLeftCalibrationData.GetValue(cycles, i));
+          readingsUp.Add((float) this.AsLeftCalibrationData.GetValue(cycles, i));
         }
-        List<float> list3 = new List<float>();
-        for (int j = num3; j < num4; j++)
+        List<float> readingsDown = new List<float>();
+        for (int j = readingDownStart; j < readingDownEnd; j++)
         {
-          list3.Add((float) this.AsLeftCalibrationData.GetValue(cycles, j));
+          readingsDown.Add((float) this.AsLeftCalibrationData.GetValue(cycles, j));
         }
-        List<float> list4 = new List<float>();
-        for (int k = num5; k < num6; k++)
+        List<float> untappedReadingsUp = new List<float>();
+        for (int k = untappedUpStart; k < untappedUpEnd; k++)
         {
-          list4.Add((float) this.AsLeftCalibrationData.GetValue(cycles, k));
+          untappedReadingsUp.Add((float) this.AsLeftCalibrationData.GetValue(cycles, k));
         }
-        List<float> list5 = new List<float>();
-        for (int m = num7; m < num8; m++)
+        List<float> untappedReadingsDown = new List<float>();
+        for (int m = untappedDownStart; m < untappedDownEnd; m++)
         {
-          list5.Add((float) this.AsLeftCalibrationData.GetValue(cycles, m));
+          untappedReadingsDown.Add((float) this.AsLeftCalibrationData.GetValue(cycles, m));
         }
-        List<float> list6 = new List<float>();
-        for (int n = num9; n < num10; n++)
+        List<float> standardsUp = new List<float>();
+        for (int n = standardUpStart; n < standardUpEnd; n++)
         {
-          list6.Add((float) this.AsLeftCalibrationData.GetValue(cycles, n));
+          standardsUp.Add((float) this.AsLeftCalibrationData.GetValue(cycles, n));
         }
-        List<float> list7 = new List<float>();
-        for (int num14 = num11; num14 < num12; num14++)
+        List<float> standardsDown = new List<float>();
+        for (int slot = standardDownStart; slot < standardDownEnd; slot++)
         {
-          list7.Add((float) this.AsLeftCalibrationData.GetValue(cycles, num14));
+          standardsDown.Add((float) this.AsLeftCalibrationData.GetValue(cycles, slot));
         }
         ProcessCalibrationData item = new ProcessCalibrationData();
-        for (int num16 = 0; num16 < calPointCount; num16++)
+        for (int point = 0; point < calPointCount; point++)
         {
           item = new ProcessCalibrationData {
-            ReadingValueUp = list2[num16],
-            ReadingValueDown = list3[num16],
-            ReadingValueNoTappedUp = list4[num16],
-            ReadingValueNoTappedDown = list5[num16],
-            StandardValueUp = list6[num16],
-            StandardValueDown = list7[num16]
+            ReadingValueUp = readingsUp[point],
+            ReadingValueDown = readingsDown[point],
+            ReadingValueNoTappedUp = untappedReadingsUp[point],
+            ReadingValueNoTappedDown = untappedReadingsDown[point],
+            StandardValueUp = standardsUp[point],
+            StandardValueDown = standardsDown[point]
           };
           list.Add(item);
         }
