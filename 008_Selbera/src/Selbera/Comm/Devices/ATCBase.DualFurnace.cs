@@ -34,7 +34,7 @@ namespace Selbera.Comm.Devices
             double value = 0;
             // The parser's bool result is not used. On a short block the lambda sets 0, so a
             // caller cannot tell a real 0 from a failed read.
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     var data = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -70,7 +70,7 @@ namespace Selbera.Comm.Devices
             // offset read. Both values can therefore come from one reply layout.
             string order = ":Itermal:Temperature:CH2?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     var data = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -101,7 +101,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":Itermal:Temperature:CH2?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     var data = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -132,7 +132,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":Itermal:Temperature:CH2?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     var data = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -160,7 +160,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":Itermal:Temperature:CH2?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     var data = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -189,7 +189,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":Itermal:Temperature:CH2?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     var data = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -219,7 +219,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":Itermal:Temperature:CH2?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     var data = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -252,7 +252,7 @@ namespace Selbera.Comm.Devices
              // into ControllerRunInfo.
              string order = ":.GetResult?\n";
              controllerRunInfo = new ControllerRunInfo();
-            bool cnm = this.CommunicateOrder(order, 2000, out controllerRunInfo,
+            bool parsed = this.CommunicateOrder(order, 2000, out controllerRunInfo,
                 (string[] returnValue, out ControllerRunInfo runInfo) => {
                     // Fields that fail to parse keep the default from the ControllerRunInfo
                     // constructor. The method still reports success as long as there are at least
@@ -317,7 +317,7 @@ namespace Selbera.Comm.Devices
      );
              // The method returns the parser's success flag. controllerRunInfo is whatever the
              // parser produced, even when the call failed.
-             return cnm;
+             return parsed;
 
         }
 
@@ -384,7 +384,7 @@ namespace Selbera.Comm.Devices
             // offsets up to 42, but not the larger offsets used further below.
             string order = ":FETCh:UpControllerTemperture?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     CDatagram datagram = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -413,7 +413,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":FETCh:DownControllerTemperture?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     CDatagram datagram = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -445,7 +445,7 @@ namespace Selbera.Comm.Devices
             // One reply carries every field they read.
             string order = ":FETCh:[T]PrecisionTemperture?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     CDatagram datagram = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -474,7 +474,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":FETCh:[T]PrecisionTemperture?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     CDatagram datagram = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -503,7 +503,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":FETCh:[T]PrecisionTemperture?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     CDatagram datagram = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -532,7 +532,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":FETCh:[T]PrecisionTemperture?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     CDatagram datagram = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -561,7 +561,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":FETCh:[T]PrecisionTemperture?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     CDatagram datagram = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -591,7 +591,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":FETCh:[T]PrecisionTemperture?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     CDatagram datagram = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -621,7 +621,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":FETCh:[T]PrecisionTemperture?\n";
             OpenCloseState state;
-            bool cnm = this.CommunicateOrder(order, 2000, out state,
+            bool parsed = this.CommunicateOrder(order, 2000, out state,
                 (string[] returnValue, out OpenCloseState result) =>
                 {
                     CDatagram datagram = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -657,7 +657,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":FETCh:[T]PrecisionTemperture?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     CDatagram datagram = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -686,7 +686,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":FETCh:[T]PrecisionTemperture?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     CDatagram datagram = new CDatagram(Convert.FromBase64String(returnValue[0]));
@@ -715,7 +715,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":FETCh:[T]PrecisionTemperture?\n";
             double value = 0;
-            bool cnm = this.CommunicateOrder(order, 2000, out value,
+            bool parsed = this.CommunicateOrder(order, 2000, out value,
                 (string[] returnValue, out double result) =>
                 {
                     CDatagram datagram = new CDatagram(Convert.FromBase64String(returnValue[0]));

@@ -980,7 +980,7 @@ namespace Selbera.Comm.Devices
             string[] arr = response[0].Split(',');
 
             double value1;
-            int num;
+            int unitId;
             if (arr.Length >= 3)
             {
                 if (iAnalyzer.ICStringToDouble(arr[0], out value1))
@@ -1006,11 +1006,11 @@ namespace Selbera.Comm.Devices
                         }
                     }
                     value = value1;
-                    if ((num = unit2.ID) == ShapeUnit.unknown.ID)
+                    if ((unitId = unit2.ID) == ShapeUnit.unknown.ID)
                     {
                         return false;
                     }
-                    unit = num;
+                    unit = unitId;
                     return true;
                 }
             }

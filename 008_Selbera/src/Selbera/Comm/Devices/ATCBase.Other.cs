@@ -41,7 +41,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":SYST:LANG?\n";
             MachineLanguages language;
-            bool cnm = this.CommunicateOrder(order, 2000, out language,
+            bool parsed = this.CommunicateOrder(order, 2000, out language,
                 (string[] returnValue, out MachineLanguages result) => {
                     // Any other reply maps to Unknow and marks the parse as failed.
                     if (returnValue[0] == "zh-CN")
@@ -62,7 +62,7 @@ namespace Selbera.Comm.Devices
                 }
       );
             machineLanuguage = language;
-            return cnm;
+            return parsed;
         }
 
         /// <summary>
@@ -508,7 +508,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":FETCh:CNMData?\n";
             TemperatureDataValue Data = new TemperatureDataValue();
-            bool cnm = this.CommunicateOrder(order, 2000, out Data,
+            bool parsed = this.CommunicateOrder(order, 2000, out Data,
                 (string[] returnValue, out TemperatureDataValue result) =>
                 {
                     string[] temps = returnValue[0].Split(',');
@@ -549,7 +549,7 @@ namespace Selbera.Comm.Devices
                 }
         );
             TemperatureDataValue = Data;
-            return cnm;
+            return parsed;
 
 
         }
@@ -563,7 +563,7 @@ namespace Selbera.Comm.Devices
         {
             string order = ":FETCh:CH2Data?\n";
             TemperatureTestData Data = new TemperatureTestData();
-            bool cnm = this.CommunicateOrder(order, 2000, out Data,
+            bool parsed = this.CommunicateOrder(order, 2000, out Data,
                 (string[] returnValue, out TemperatureTestData result) =>
                 {
                     // The reply is laid out as a count N, then N set points, then N external
@@ -621,7 +621,7 @@ namespace Selbera.Comm.Devices
                 }
         );
             TemperatureDataValue = Data;
-            return cnm;
+            return parsed;
         }
 
         #endregion
