@@ -23,9 +23,9 @@ namespace Selbera.Comm.Data.APC
     /// The range-error and calibration-point arrays are sized to MAX_CAL_POINT_COUNT (17). Readers
     /// clamp their copies to that size.
     /// </summary>
-    private fixed float _rangeErrorValue[0x11];
+    private fixed float _rangeErrorValue[MAX_CAL_POINT_COUNT];
     private byte _calibrationPointNum;
-    private fixed double _calibrationPointValue[0x11];
+    private fixed double _calibrationPointValue[MAX_CAL_POINT_COUNT];
     private byte _runTimes;
     private double _tempCoefficient;
     private byte _tempUnit;
@@ -1118,8 +1118,8 @@ namespace Selbera.Comm.Data.APC
         int readingUpEnd = calPointCount;
         // Each block starts 0x11 = 17 slots after the previous one, whatever the point count, so
         // the stride must stay equal to MAX_CAL_POINT_COUNT.
-        int readingDownStart = 0x11;
-        int readingDownEnd = 0x11 + calPointCount;
+        int readingDownStart = MAX_CAL_POINT_COUNT;
+        int readingDownEnd = MAX_CAL_POINT_COUNT + calPointCount;
         int untappedUpStart = 0x22;
         int untappedUpEnd = 0x22 + calPointCount;
         int untappedDownStart = 0x33;
@@ -1188,8 +1188,8 @@ namespace Selbera.Comm.Data.APC
       {
         int readingUpStart = 0;
         int readingUpEnd = calPointCount;
-        int readingDownStart = 0x11;
-        int readingDownEnd = 0x11 + calPointCount;
+        int readingDownStart = MAX_CAL_POINT_COUNT;
+        int readingDownEnd = MAX_CAL_POINT_COUNT + calPointCount;
         int untappedUpStart = 0x22;
         int untappedUpEnd = 0x22 + calPointCount;
         int untappedDownStart = 0x33;

@@ -36,7 +36,7 @@ namespace Selbera.Comm.Data.APC
 		private float _readErrorValue;
 		private byte _fsPercent;
 		private byte _calibrationPointNum;
-		unsafe private fixed double _calibrationPointValue[17];
+		unsafe private fixed double _calibrationPointValue[MAX_CAL_POINT_COUNT];
 		private byte _runTimes;
 		private float _checkedDiagraphValue;
 		private byte _checkedDiagraphBit;
@@ -71,7 +71,7 @@ namespace Selbera.Comm.Data.APC
 		/// Sized for 17 points × 6 series × 3 cycles × 2 (as-found and as-left), which is 612
 		/// floats. The calibration-data readers walk the series in blocks of 17.
 		/// </summary>
-		unsafe private fixed float _calibrationPointResultValue[17*6*3*2];
+		unsafe private fixed float _calibrationPointResultValue[MAX_CAL_POINT_COUNT*6*3*2];
 
 		/// <summary>
 		/// Type codes 0 to 6 are mapped. Any other code is treated as None.
