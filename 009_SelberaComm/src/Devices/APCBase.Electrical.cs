@@ -252,7 +252,7 @@ namespace Selbera.Comm.Devices
                         // When the reply fails as value-plus-unit framing with Fault2001, it is
                         // read again as a single status field, a switch state; an unreadable
                         // number becomes -1 under the unit "SW".
-                        return new iResponse<ValueAndUnit>(results, new ValueAndUnit((double)iAnalyzer.GetIntValue(status, -1), "SW"));
+                        return new iResponse<ValueAndUnit>(results, new ValueAndUnit(iAnalyzer.GetIntValue(status, -1), "SW"));
                     }
                 }
 
