@@ -273,12 +273,11 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        string str = string.Empty;
         if (this.BPTaskingType == BPTaskType.Switch)
         {
           return ((this.TaskName == "") ? "" : $"({this.InputingLow}~{this.InputingHigh}){this.InputingUnit}");
         }
-        return str;
+        return string.Empty;
       }
     }
 

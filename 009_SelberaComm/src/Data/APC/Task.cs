@@ -234,9 +234,7 @@ namespace Selbera.Comm.Data.APC
             // versions use the 14-entry table, where codes 11 and 12 are the 20 °C water-column
             // units and 13 is hPa. The same stored code can therefore name different units
             // depending on the version.
-            bool b = (iv.MajorVersion == 1 && iv.MinorVersion < 27) || (iv.MajorVersion == 2 && iv.MinorVersion < 21) || (iv.MajorVersion == 3) || (iv.MajorVersion == 5 && iv.MinorVersion < 26);
-
-            if (b)
+            if ((iv.MajorVersion == 1 && iv.MinorVersion < 27) || (iv.MajorVersion == 2 && iv.MinorVersion < 21) || (iv.MajorVersion == 3) || (iv.MajorVersion == 5 && iv.MinorVersion < 26))
             {
                 string result = string.Empty;
                 switch (_outputType)
@@ -441,9 +439,7 @@ namespace Selbera.Comm.Data.APC
         /// </summary>
         public string GetInputingUnit(iVersion iv)
         {
-            bool b = (iv.MajorVersion == 1 && iv.MinorVersion < 27) || (iv.MajorVersion == 2 && iv.MinorVersion < 21) || (iv.MajorVersion == 3) || (iv.MajorVersion == 5 && iv.MinorVersion < 26);
-
-            if (b)
+            if ((iv.MajorVersion == 1 && iv.MinorVersion < 27) || (iv.MajorVersion == 2 && iv.MinorVersion < 21) || (iv.MajorVersion == 3) || (iv.MajorVersion == 5 && iv.MinorVersion < 26))
             {
                 string result = string.Empty;
                 switch (_inputType)
