@@ -618,11 +618,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        DateTime now = new DateTime();
         try
         {
-          now = new DateTime(_asFoundeTime.Year, _asFoundeTime.Month, _asFoundeTime.Day, _asFoundeTime.Hour, _asFoundeTime.Minute, _asFoundeTime.Second);
-          return now;
+          return new DateTime(_asFoundeTime.Year, _asFoundeTime.Month, _asFoundeTime.Day, _asFoundeTime.Hour, _asFoundeTime.Minute, _asFoundeTime.Second);
         }
         catch
         {
@@ -635,11 +633,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        DateTime now = new DateTime();
         try
         {
-          now = new DateTime(_asLeftTime.Year, _asLeftTime.Month, _asLeftTime.Day, _asLeftTime.Hour, _asLeftTime.Minute, _asLeftTime.Second);
-          return now;
+          return new DateTime(_asLeftTime.Year, _asLeftTime.Month, _asLeftTime.Day, _asLeftTime.Hour, _asLeftTime.Minute, _asLeftTime.Second);
         }
         catch
         {

@@ -244,8 +244,7 @@ namespace Selbera.Comm.Devices
         /// </summary>
         private static string ObjectToJson(object obj)
         {
-            var strReturn = JsonConvert.SerializeObject(obj);
-            return strReturn;
+            return JsonConvert.SerializeObject(obj);
         }
 
         /// <summary>
