@@ -95,15 +95,15 @@ namespace Selbera.Comm.Data.APC
       get
       {
         StringBuilder builder = new StringBuilder();
-        fixed (byte* numRef = this._fileName)
+        fixed (byte* chars = this._fileName)
         {
           for (int i = 0; i < 0x10; i++)
           {
-            if (numRef[i] == 0)
+            if (chars[i] == 0)
             {
               break;
             }
-            builder.Append((char) numRef[i]);
+            builder.Append((char) chars[i]);
           }
         }
         return builder.ToString();
@@ -397,11 +397,11 @@ namespace Selbera.Comm.Data.APC
       get
       {
         float[] destination = new float[this.CalibrationPointNum];
-        fixed (float* numRef = destination)
+        fixed (float* target = destination)
         {
-          fixed (float* numRef2 = this._rangeErrorValue)
+          fixed (float* source = this._rangeErrorValue)
           {
-            Win32.memcpy((void*) numRef, (void*) numRef2, Math.Min(destination.Length, MAX_CAL_POINT_COUNT) * 4);
+            Win32.memcpy(target, source, Math.Min(destination.Length, MAX_CAL_POINT_COUNT) * 4);
           }
         }
         return destination;
@@ -417,13 +417,13 @@ namespace Selbera.Comm.Data.APC
       {
         List<double> list = new List<double>();
         double[] destination = new double[this.CalibrationPointNum];
-        fixed (double* numRef = destination)
+        fixed (double* target = destination)
         {
-          fixed (double* numRef2 = this._calibrationPointValue)
+          fixed (double* source = this._calibrationPointValue)
           {
             // The clamp to 17 doubles (8 bytes each) keeps the copy inside the fixed buffer even
             // when the stored point count byte is larger.
-            Win32.memcpy((void*) numRef, (void*) numRef2, Math.Min(destination.Length, MAX_CAL_POINT_COUNT) * 8);
+            Win32.memcpy(target, source, Math.Min(destination.Length, MAX_CAL_POINT_COUNT) * 8);
           }
         }
         list.AddRange(destination);
@@ -568,15 +568,15 @@ namespace Selbera.Comm.Data.APC
       get
       {
         StringBuilder builder = new StringBuilder();
-        fixed (byte* numRef = this._hartTag)
+        fixed (byte* chars = this._hartTag)
         {
           for (int i = 0; i < 9; i++)
           {
-            if (numRef[i] == 0)
+            if (chars[i] == 0)
             {
               break;
             }
-            builder.Append((char) numRef[i]);
+            builder.Append((char) chars[i]);
           }
         }
         return builder.ToString();
@@ -648,9 +648,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (float* numRef = this._temperatureValue)
+        fixed (float* values = this._temperatureValue)
         {
-          return *numRef;
+          return *values;
         }
       }
     }
@@ -659,9 +659,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (float* numRef = this._temperatureValue)
+        fixed (float* values = this._temperatureValue)
         {
-          return numRef[1];
+          return values[1];
         }
       }
     }
@@ -674,9 +674,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._humidityValue)
+        fixed (byte* values = this._humidityValue)
         {
-          return *numRef;
+          return *values;
         }
       }
     }
@@ -685,9 +685,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._humidityValue)
+        fixed (byte* values = this._humidityValue)
         {
-          return numRef[1];
+          return values[1];
         }
       }
     }
@@ -726,9 +726,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._pressureIBitNum)
+        fixed (byte* values = this._pressureIBitNum)
         {
-          byte code = *numRef;
+          byte code = *values;
           byte bitNum = 0;
           switch (code)
           {
@@ -753,9 +753,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._pressureIBitNum)
+        fixed (byte* values = this._pressureIBitNum)
         {
-          byte code = numRef[1];
+          byte code = values[1];
           byte bitNum = 0;
           switch (code)
           {
@@ -784,9 +784,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._pressureIBitNum)
+        fixed (byte* values = this._pressureIBitNum)
         {
-          byte code = numRef[2];
+          byte code = values[2];
           byte bitNum = 0;
           switch (code)
           {
@@ -811,9 +811,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._pressureIBitNum)
+        fixed (byte* values = this._pressureIBitNum)
         {
-          byte code = numRef[3];
+          byte code = values[3];
           byte bitNum = 0;
           switch (code)
           {
@@ -842,9 +842,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._couloMBitNum)
+        fixed (byte* values = this._couloMBitNum)
         {
-          byte code = *numRef;
+          byte code = *values;
           byte bitNum = 0;
           switch (code)
           {
@@ -869,9 +869,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._couloMBitNum)
+        fixed (byte* values = this._couloMBitNum)
         {
-          byte code = numRef[1];
+          byte code = values[1];
           byte bitNum = 0;
           switch (code)
           {
@@ -896,9 +896,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._standardBit)
+        fixed (byte* values = this._standardBit)
         {
-          return *numRef;
+          return *values;
         }
       }
     }
@@ -907,9 +907,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._standardBit)
+        fixed (byte* values = this._standardBit)
         {
-          return numRef[1];
+          return values[1];
         }
       }
     }
@@ -918,9 +918,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (double* numRef = this._gasHeadCorrection)
+        fixed (double* values = this._gasHeadCorrection)
         {
-          return *numRef;
+          return *values;
         }
       }
     }
@@ -929,9 +929,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (double* numRef = this._gasHeadCorrection)
+        fixed (double* values = this._gasHeadCorrection)
         {
-          return numRef[1];
+          return values[1];
         }
       }
     }
@@ -944,13 +944,13 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._strockMode)
+        fixed (byte* values = this._strockMode)
         {
-          if (*numRef == 0)
+          if (*values == 0)
           {
             return TaskProcessMode.RoundTrip;
           }
-          if (*numRef == 1)
+          if (*values == 1)
           {
             return TaskProcessMode.OneWay;
           }
@@ -963,13 +963,13 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._strockMode)
+        fixed (byte* values = this._strockMode)
         {
-          if (numRef[1] == 0)
+          if (values[1] == 0)
           {
             return TaskProcessMode.RoundTrip;
           }
-          if (numRef[1] == 1)
+          if (values[1] == 1)
           {
             return TaskProcessMode.OneWay;
           }
@@ -982,9 +982,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._taskReportRunTimesCount)
+        fixed (byte* values = this._taskReportRunTimesCount)
         {
-          return *numRef;
+          return *values;
         }
       }
     }
@@ -993,9 +993,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._taskReportRunTimesCount)
+        fixed (byte* values = this._taskReportRunTimesCount)
         {
-          return numRef[1];
+          return values[1];
         }
       }
     }
@@ -1004,9 +1004,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._taskReportCheckPointCount)
+        fixed (byte* values = this._taskReportCheckPointCount)
         {
-          return *numRef;
+          return *values;
         }
       }
     }
@@ -1015,9 +1015,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._taskReportCheckPointCount)
+        fixed (byte* values = this._taskReportCheckPointCount)
         {
-          return numRef[1];
+          return values[1];
         }
       }
     }
@@ -1026,9 +1026,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._taskReportUpOrDown)
+        fixed (byte* values = this._taskReportUpOrDown)
         {
-          return *numRef;
+          return *values;
         }
       }
     }
@@ -1037,9 +1037,9 @@ namespace Selbera.Comm.Data.APC
     {
       get
       {
-        fixed (byte* numRef = this._taskReportUpOrDown)
+        fixed (byte* values = this._taskReportUpOrDown)
         {
-          return numRef[1];
+          return values[1];
         }
       }
     }
