@@ -467,7 +467,7 @@ namespace Selbera.Comm.Devices
          // The sensor type is written by name, followed by offset and count in that order, with no
          // validation of range or sign.
          string commandtext = string.Format("SENSor:CATalog? {0},{1},{2}", sensorType, offset, count);
-         AnalyseReturnValueHandler<List<Sensor>> analyzeHandler = this.AnalyzeSensorx;
+         AnalyseReturnValueHandler<List<Sensor>> analyzeHandler = this.AnalyzeSensorList;
          return this.OnExecute(analyzeHandler, commandtext);
 
       }
@@ -642,8 +642,8 @@ namespace Selbera.Comm.Devices
       {
          // The path is quoted and followed by the start index and count.
          string commandtext = string.Format("APPLication:DATas:DIAGnosis:RESult:DATa? \"{0}\",{1},{2}", path, index, count);
-         // The result is parsed by AnalyzeSensor2 into a single Sensor object.
-         AnalyseReturnValueHandler<Sensor> analyzeHandler = this.AnalyzeSensor2;
+         // The result is parsed by AnalyzeSensorData into a single Sensor object.
+         AnalyseReturnValueHandler<Sensor> analyzeHandler = this.AnalyzeSensorData;
          return this.OnExecute(analyzeHandler, commandtext);
       }
       #endregion
@@ -1168,7 +1168,7 @@ namespace Selbera.Comm.Devices
       {
          // By the method's note, a raw value of 8000 divided by 4000 gives a sensor voltage of 2.
          string commandtext = "MEASure:SV?";
-         AnalyseReturnValueHandler<MEASureData> analyzeHandler = this.AnalyzeMEASure2;
+         AnalyseReturnValueHandler<MEASureData> analyzeHandler = this.AnalyzeMEASureRaw;
          // This uses a different parser from MEASure:PV?, even though both return MEASureData.
          return this.OnExecute(analyzeHandler, commandtext);
       }

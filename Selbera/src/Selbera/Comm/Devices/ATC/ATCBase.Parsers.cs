@@ -120,7 +120,7 @@ namespace Selbera.Comm.Devices
             return result;
         }
 
-        private List<Sensor> AnalyzeSensorx(string v)
+        private List<Sensor> AnalyzeSensorList(string v)
         {
             List<Sensor> result;
             return Parsed(ParseSensorList(new[] { v }, out result), result);
@@ -132,7 +132,7 @@ namespace Selbera.Comm.Devices
             return Parsed(ParseSensorInfo(new[] { v }, out result), result);
         }
 
-        private Sensor AnalyzeSensor2(string v)
+        private Sensor AnalyzeSensorData(string v)
         {
             Sensor result;
             return Parsed(ParseSensorData(new[] { v }, out result), result);
@@ -179,7 +179,7 @@ namespace Selbera.Comm.Devices
         }
 
         /// <summary>MEASure:SV?: the four raw readings as decimal integers (raw / 4000 = the sensor's voltage).</summary>
-        private MEASureData AnalyzeMEASure2(string v)
+        private MEASureData AnalyzeMEASureRaw(string v)
         {
             string[] f = Fields(v);
             if (f.Length < 4)
