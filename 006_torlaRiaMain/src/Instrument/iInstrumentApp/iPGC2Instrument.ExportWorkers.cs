@@ -129,12 +129,12 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         {
                             try
                             {
-                                bool b = loggerData.DataLoggerHeader.Temperature.Contains("°");
+                                bool hasDegreeSign = loggerData.DataLoggerHeader.Temperature.Contains("°");
                                 // Otherwise the last character is kept as the unit, or the last
                                 // two when a '°' is present, for example "25.0°C" gives "°C" and
                                 // "77F" gives "F". If the text is shorter than that, Remove
                                 // throws, the catch ignores it and the unit stays "°C".
-                                unit = loggerData.DataLoggerHeader.Temperature.Remove(0, loggerData.DataLoggerHeader.Temperature.Length - (b ? 2 : 1));
+                                unit = loggerData.DataLoggerHeader.Temperature.Remove(0, loggerData.DataLoggerHeader.Temperature.Length - (hasDegreeSign ? 2 : 1));
                             }
                             catch
                             {

@@ -133,8 +133,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     {
                         this.Cursor = Cursors.WaitCursor;
                         LeakTestFileInfo fileInfo = (LeakTestFileInfo)lstLeakInfo.SelectedItems[0].Tag;
-                        bool flag = InstrumentInstance.DeleteFileByGuid(fileInfo.Guid, DataManagerType.LeakTest);
-                        if (flag)
+                        if (InstrumentInstance.DeleteFileByGuid(fileInfo.Guid, DataManagerType.LeakTest))
                         {
                             MessageBox.Show(iResource.GetString("LogData_Delete_Succeed"), iResource.GetString("Message_Info"),
                                     MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -169,16 +168,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 if (dr == DialogResult.Yes)
                 {
                     this.Cursor = Cursors.WaitCursor;
-                    bool flag = true;
+                    bool allDeleted = true;
                     foreach (ListViewItem fileItem in lstLeakInfo.Items)
                     {
                         LeakTestFileInfo fileInfo = (LeakTestFileInfo)fileItem.Tag;
-                        // Deleting continues past failures. The flag ends false if any delete
+                        // Deleting continues past failures. allDeleted ends false if any delete
                         // fails, and the single message reports the combined result. An empty list
-                        // leaves the flag true, so the success message is shown.
-                        flag &= InstrumentInstance.DeleteFileByGuid(fileInfo.Guid, DataManagerType.LeakTest);
+                        // leaves allDeleted true, so the success message is shown.
+                        allDeleted &= InstrumentInstance.DeleteFileByGuid(fileInfo.Guid, DataManagerType.LeakTest);
                     }
-                    if (flag)
+                    if (allDeleted)
                     {
                         MessageBox.Show(iResource.GetString("LogData_Delete_Succeed"), iResource.GetString("Message_Info"),
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -381,15 +380,15 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 if (dr == DialogResult.Yes)
                 {
                     this.Cursor = Cursors.WaitCursor;
-                    bool flag = true;
+                    bool allDeleted = true;
                     foreach (ListViewItem fileItem in lstQuickTestInfo.Items)
                     {
                         QuickTestFileInfo fileInfo = (QuickTestFileInfo)fileItem.Tag;
                         // Quick tests are deleted by their ID. The result of every item is
                         // combined, so one failure reports failure for the whole run.
-                        flag &= InstrumentInstance.DeleteFileByGuid(fileInfo.ID, DataManagerType.QuickTest);
+                        allDeleted &= InstrumentInstance.DeleteFileByGuid(fileInfo.ID, DataManagerType.QuickTest);
                     }
-                    if (flag)
+                    if (allDeleted)
                     {
                         MessageBox.Show(iResource.GetString("LogData_Delete_Succeed"), iResource.GetString("Message_Info"),
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -703,7 +702,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         /// <returns></returns>
         private bool WorkLoggerExport()
         {
-            bool flag = true;
+            bool ok = true;
             try
             {
                 //设置等待界面
@@ -787,7 +786,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
             catch (Exception ex)
             {
-                flag = false;
+                ok = false;
                 LogWrapper.Exception(ex);
             }
             finally
@@ -803,7 +802,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }));
             }
 
-            return flag;
+            return ok;
         }
         #endregion
     }

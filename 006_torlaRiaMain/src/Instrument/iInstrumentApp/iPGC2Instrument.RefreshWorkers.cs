@@ -569,12 +569,12 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 int rowIndex = 1;
                 int columnIndex = 1;
 
-                List<NPOIValue> list1 = new List<NPOIValue>();
-                list1.Add(new NPOIValue(rowIndex, columnIndex, InstrumentInstance.Model));
-                list1.Add(new NPOIValue(rowIndex + 1, columnIndex, InstrumentInstance.SerialNumber));
-                list1.Add(new NPOIValue(rowIndex + 2, columnIndex, leakTestStruct.LeakTestHeader.PressureRange));
-                list1.Add(new NPOIValue(rowIndex + 3, columnIndex, InstrumentInstance.Version.ToString()));
-                list1.Add(new NPOIValue(rowIndex + 4, columnIndex, InstrumentInstance.CustomName));
+                List<NPOIValue> baseInfoValues = new List<NPOIValue>();
+                baseInfoValues.Add(new NPOIValue(rowIndex, columnIndex, InstrumentInstance.Model));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 1, columnIndex, InstrumentInstance.SerialNumber));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 2, columnIndex, leakTestStruct.LeakTestHeader.PressureRange));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 3, columnIndex, InstrumentInstance.Version.ToString()));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 4, columnIndex, InstrumentInstance.CustomName));
 
                 // The unit IDs are parsed only to get the symbols appended to the pressure and
                 // temperature values below.
@@ -583,36 +583,36 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
                 // Test details go two columns to the right of the instrument details, one field
                 // per row, starting at row 1.
-                list1.Add(new NPOIValue(rowIndex, columnIndex + 2, info.Guid));
-                list1.Add(new NPOIValue(rowIndex + 1, columnIndex + 2, info.Name));
-                list1.Add(new NPOIValue(rowIndex + 2, columnIndex + 2, info.Operator));
-                list1.Add(new NPOIValue(rowIndex + 3, columnIndex + 2, string.Format("{0}{1}", info.WaitTimeSeconds, DateTimeFormat.S)));
-                list1.Add(new NPOIValue(rowIndex + 4, columnIndex + 2, string.Format("{0}{1}", info.TestTimeSeconds, DateTimeFormat.S)));
-                list1.Add(new NPOIValue(rowIndex + 5, columnIndex + 2, info.UnitID));
-                list1.Add(new NPOIValue(rowIndex + 6, columnIndex + 2, info.PType));
-                list1.Add(new NPOIValue(rowIndex + 7, columnIndex + 2, info.Decimals));
-                list1.Add(new NPOIValue(rowIndex + 8, columnIndex + 2, info.TUnitId));
-                list1.Add(new NPOIValue(rowIndex + 9, columnIndex + 2, info.TDecimals));
-                list1.Add(new NPOIValue(rowIndex + 10, columnIndex + 2, info.ActualCount));
-                list1.Add(new NPOIValue(rowIndex + 11, columnIndex + 2, info.DecimalSymbolIndex));
+                baseInfoValues.Add(new NPOIValue(rowIndex, columnIndex + 2, info.Guid));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 1, columnIndex + 2, info.Name));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 2, columnIndex + 2, info.Operator));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 3, columnIndex + 2, string.Format("{0}{1}", info.WaitTimeSeconds, DateTimeFormat.S)));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 4, columnIndex + 2, string.Format("{0}{1}", info.TestTimeSeconds, DateTimeFormat.S)));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 5, columnIndex + 2, info.UnitID));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 6, columnIndex + 2, info.PType));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 7, columnIndex + 2, info.Decimals));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 8, columnIndex + 2, info.TUnitId));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 9, columnIndex + 2, info.TDecimals));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 10, columnIndex + 2, info.ActualCount));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 11, columnIndex + 2, info.DecimalSymbolIndex));
                 // Pressures are written with four decimals and temperatures with two, each
                 // followed by its unit symbol.
-                list1.Add(new NPOIValue(rowIndex + 12, columnIndex + 2, DataConverter.ICStringToDouble(info.StartP).ToString("F4") + pressureUnit.Symbol));
-                list1.Add(new NPOIValue(rowIndex + 13, columnIndex + 2, DataConverter.ICStringToDouble(info.StartT).ToString("F2") + temperatureUnit.Symbol));
-                list1.Add(new NPOIValue(rowIndex + 14, columnIndex + 2, info.StartPTime));
-                list1.Add(new NPOIValue(rowIndex + 15, columnIndex + 2, DataConverter.ICStringToDouble(info.EndP).ToString("F4") + pressureUnit.Symbol));
-                list1.Add(new NPOIValue(rowIndex + 16, columnIndex + 2, DataConverter.ICStringToDouble(info.EndT).ToString("F2") + temperatureUnit.Symbol));
-                list1.Add(new NPOIValue(rowIndex + 17, columnIndex + 2, info.EndPTime));
-                list1.Add(new NPOIValue(rowIndex + 18, columnIndex + 2, DataConverter.ICStringToDouble(info.MinP).ToString("F4") + pressureUnit.Symbol));
-                list1.Add(new NPOIValue(rowIndex + 19, columnIndex + 2, DataConverter.ICStringToDouble(info.MinT).ToString("F2") + temperatureUnit.Symbol));
-                list1.Add(new NPOIValue(rowIndex + 20, columnIndex + 2, info.MinPTime));
-                list1.Add(new NPOIValue(rowIndex + 21, columnIndex + 2, DataConverter.ICStringToDouble(info.MaxP).ToString("F4") + pressureUnit.Symbol));
-                list1.Add(new NPOIValue(rowIndex + 22, columnIndex + 2, DataConverter.ICStringToDouble(info.MaxT).ToString("F2") + temperatureUnit.Symbol));
-                list1.Add(new NPOIValue(rowIndex + 23, columnIndex + 2, info.MaxPTime));
-                list1.Add(new NPOIValue(rowIndex + 24, columnIndex + 2, info.DateFormat));
-                list1.Add(new NPOIValue(rowIndex + 25, columnIndex + 2, info.TimeFormat));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 12, columnIndex + 2, DataConverter.ICStringToDouble(info.StartP).ToString("F4") + pressureUnit.Symbol));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 13, columnIndex + 2, DataConverter.ICStringToDouble(info.StartT).ToString("F2") + temperatureUnit.Symbol));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 14, columnIndex + 2, info.StartPTime));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 15, columnIndex + 2, DataConverter.ICStringToDouble(info.EndP).ToString("F4") + pressureUnit.Symbol));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 16, columnIndex + 2, DataConverter.ICStringToDouble(info.EndT).ToString("F2") + temperatureUnit.Symbol));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 17, columnIndex + 2, info.EndPTime));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 18, columnIndex + 2, DataConverter.ICStringToDouble(info.MinP).ToString("F4") + pressureUnit.Symbol));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 19, columnIndex + 2, DataConverter.ICStringToDouble(info.MinT).ToString("F2") + temperatureUnit.Symbol));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 20, columnIndex + 2, info.MinPTime));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 21, columnIndex + 2, DataConverter.ICStringToDouble(info.MaxP).ToString("F4") + pressureUnit.Symbol));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 22, columnIndex + 2, DataConverter.ICStringToDouble(info.MaxT).ToString("F2") + temperatureUnit.Symbol));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 23, columnIndex + 2, info.MaxPTime));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 24, columnIndex + 2, info.DateFormat));
+                baseInfoValues.Add(new NPOIValue(rowIndex + 25, columnIndex + 2, info.TimeFormat));
 
-                excel.SetDataByLocation(list1, "BaseInfo");
+                excel.SetDataByLocation(baseInfoValues, "BaseInfo");
 
                 // The chart is inserted only when the picture box holds an image. Without one, the
                 // template keeps its placeholder.

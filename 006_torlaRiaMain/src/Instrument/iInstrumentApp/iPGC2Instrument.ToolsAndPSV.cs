@@ -376,8 +376,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                             // Only the first selected file is deleted, even when several items are
                             // selected.
                             PSVTestFileInfo pData = (PSVTestFileInfo)lstPSVInfo.SelectedItems[0].Tag;
-                            bool b = InstrumentInstance.DeleteFileByGuid(pData.Guid, DataManagerType.PSVTest);
-                            if (b)
+                            if (InstrumentInstance.DeleteFileByGuid(pData.Guid, DataManagerType.PSVTest))
                             {
                                 MessageBox.Show(iResource.GetString("LogData_Delete_Succeed"), iResource.GetString("Message_Info"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             }
@@ -405,16 +404,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 if (result == DialogResult.Yes)
                 {
                     this.Cursor = Cursors.WaitCursor;
-                    bool b = true;
+                    bool allDeleted = true;
                     foreach (ListViewItem lstView in lstPSVInfo.Items)
                     {
                         PSVTestFileInfo pData = (PSVTestFileInfo)lstView.Tag;
                         // The non-short-circuit & is used so that every file is still deleted
                         // after an earlier failure. A single failure makes the whole result read
                         // as failed.
-                        b = b & InstrumentInstance.DeleteFileByGuid(pData.Guid, DataManagerType.PSVTest);
+                        allDeleted = allDeleted & InstrumentInstance.DeleteFileByGuid(pData.Guid, DataManagerType.PSVTest);
                     }
-                    if (b)
+                    if (allDeleted)
                     {
                         MessageBox.Show(iResource.GetString("LogData_Delete_Succeed"), iResource.GetString("Message_Info"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
