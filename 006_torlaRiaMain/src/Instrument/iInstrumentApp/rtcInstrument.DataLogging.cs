@@ -83,11 +83,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             lstDataLoggerHeader.Items.Clear();
             lstDataLoggerResult.Items.Clear();
             iRTC xRTC = instrument as iRTC;
-            bool b = true;
-            // A false b reports a read failure. The returned list is still checked separately,
+            bool readOk = true;
+            // A false readOk reports a read failure. The returned list is still checked separately,
             // because it may be null or empty either way.
-            List<TemControlDataLoggingInfo> logInfos = T01DataLoggingCore.GetItemInfoList(xRTC.DeviceInstance, out b);
-            if (!b)
+            List<TemControlDataLoggingInfo> logInfos = T01DataLoggingCore.GetItemInfoList(xRTC.DeviceInstance, out readOk);
+            if (!readOk)
             {//避免讀取失敗卻不告訴使用者
                 MessageBox.Show(iResource.GetString("MSGRefreshLoggerError"), string.Empty, System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Asterisk); 
             }
@@ -545,7 +545,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
         private bool deleteAll()
         {
             var x = instrument as iRTC;
-            int b = 0;
+            int failures = 0;
             // Every record is attempted even after a failure. The count only decides the result,
             // so true means no deletion failed.
             for (int loop = 0; loop < lstDataLoggerHeader.Items.Count; loop++)
@@ -553,10 +553,10 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // This uses the same Guid column as the single delete.
                 if (!x.DeleteDataLogging(lstDataLoggerHeader.Items[loop].SubItems[7].Text))
                 {
-                    b++;
+                    failures++;
                 }
             }
-            if (b > 0) return false;//fail
+            if (failures > 0) return false;//fail
 
             return true;//success
         }

@@ -575,15 +575,15 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             System.IO.FileInfo finfo = new System.IO.FileInfo(filePath);
             if (finfo.Exists)
             {
-                int i1 = newFileName.IndexOf("(");
-                int i2 = newFileName.IndexOf(")");
-                int i3 = -1;
-                if (i1 != -1 &&
-                    i2 != -1 &&
-                    i2 > i1 &&
-                    Int32.TryParse(newFileName.Substring(i1+1, i2 - i1-1), NumberStyles.Any, CultureInfo.InvariantCulture, out i3))
+                int start = newFileName.IndexOf("(");
+                int end = newFileName.IndexOf(")");
+                int number = -1;
+                if (start != -1 &&
+                    end != -1 &&
+                    end > start &&
+                    Int32.TryParse(newFileName.Substring(start+1, end - start-1), NumberStyles.Any, CultureInfo.InvariantCulture, out number))
                 {
-                    newFileName = string.Format("{0}{1}{2}", newFileName.Substring(0, i1 + 1), i3 + 1, newFileName.Substring(i2));
+                    newFileName = string.Format("{0}{1}{2}", newFileName.Substring(0, start + 1), number + 1, newFileName.Substring(end));
                     changedName = ChangeConflictFileName(newFileName, path);
                 }
                 else

@@ -819,7 +819,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // The cast to ATCUBase means both delete paths require the device instance to
                     // be that type. Any other type throws InvalidCastException.
                     iRTC mydevice = instrument as iRTC;
-                    bool flag = false;//返回的结果
+                    bool deleted = false;//返回的结果
                     if (!IsDeleteAll)
                     {
                         List<TreeNode> lst_treenodes = new List<TreeNode>();//用于找到所有delete的节点
@@ -834,16 +834,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         lst_delGuid.AddRange(lst_treenodes.FindAll(a => a.Tag != null).Select(b => b.Tag.ToString()));
 
                         iResponse itrs = ((ATCUBase)mydevice.DeviceInstance).DeleteResults(lst_delGuid.ToArray());
-                        flag = itrs.IsCorrect;
+                        deleted = itrs.IsCorrect;
                     }
                     else
                     {
                         iResponse itrs = ((ATCUBase)mydevice.DeviceInstance).DeleteAllResults();
-                        flag = itrs.IsCorrect;
+                        deleted = itrs.IsCorrect;
                     }
                     // The tree is changed only after the device confirms the delete, so a failed
                     // call leaves the displayed results as they were.
-                    if (flag)
+                    if (deleted)
                     {
                         // On Delete all or with a group selected, every node is removed, even when
                         // only that group's results were covered by the delete. If a result is
@@ -861,7 +861,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     }
                     // One message covers both paths, with an error icon when the device did not
                     // confirm the delete.
-                    MessageBox.Show((flag) ? iResource.GetString("DeleteSuccess") : iResource.GetString("DeleteFailed"), iResource.GetString("Message_Info"), MessageBoxButtons.OK, ((flag) ? MessageBoxIcon.Information : MessageBoxIcon.Error));
+                    MessageBox.Show((deleted) ? iResource.GetString("DeleteSuccess") : iResource.GetString("DeleteFailed"), iResource.GetString("Message_Info"), MessageBoxButtons.OK, ((deleted) ? MessageBoxIcon.Information : MessageBoxIcon.Error));
                     #endregion
                 }
             }
