@@ -122,8 +122,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
             // These flags record whether process or contact data was found, and they choose which
             // summary sheet stays visible at the end.
-            bool b = false;//加工有数据
-            bool d = false;//接触有数据
+            bool processHasData = false;//加工有数据
+            bool contactHasData = false;//接触有数据
             #endregion
             List<System.Windows.Forms.ListViewItem> destItems = new List<System.Windows.Forms.ListViewItem>();
             foreach (System.Windows.Forms.ListViewItem item in lstTaskData.Items)
@@ -148,7 +148,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // that block's column, and ProcessHeader1 starts five columns to its right.
                 if (group.Key.ToString().Contains("ProcessHeader0"))
                 {
-                    b = true;
+                    processHasData = true;
                     System.Data.DataTable dtSingal = new System.Data.DataTable();
                     for (int i = 0; i < ATCExcelPara.ProcessResultDataColCount; i++)
                     {
@@ -178,7 +178,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
                 if (group.Key.ToString().Contains("ProcessHeader1"))
                 {
-                    b = true;
+                    processHasData = true;
                     System.Data.DataTable dtSingal = new System.Data.DataTable();
                     for (int i = 0; i < ATCExcelPara.ProcessResultDataColCount; i++)
                     {
@@ -203,7 +203,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // ContactResultDataColIndex.
                 if (group.Key.ToString().Contains("ContactHeader"))
                 {
-                    d = true;
+                    contactHasData = true;
                     System.Data.DataTable dtSingal = new System.Data.DataTable();
                     for (int i = 0; i < ATCExcelPara.ContactResultDataColCount; i++)
                     {
@@ -232,7 +232,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             {
                 if (group.Key.ToString().Contains("ProcessCycle"))
                 {
-                    b = true;
+                    processHasData = true;
                     // The cycle number after "ProcessCycle" selects the start column from
                     // dicCycleInt. A number missing from that dictionary throws
                     // KeyNotFoundException, which the caller catches.
@@ -262,7 +262,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // ProcessHeader1.
                 if (group.Key.ToString().Contains("ProcessDTCycle"))
                 {
-                    b = true;
+                    processHasData = true;
                     string curvalue = group.Key.ToString().Replace("ProcessDTCycle", "");
                     System.Data.DataTable dtSingal = new System.Data.DataTable();
                     for (int i = 0; i < ATCExcelPara.ProcessResultDataColCount; i++)
@@ -314,7 +314,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
                 if (group.Key.ToString().Contains("Contact"))
                 {
-                    d = true;
+                    contactHasData = true;
                     System.Data.DataTable dtSingal = new System.Data.DataTable();
                     for (int i = 0; i < ATCExcelPara.ContactResultDataColCount; i++)
                     {
@@ -380,7 +380,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
 
             // A non-short-circuit & on two bools gives the same result as &&.
-            if (b & d)
+            if (processHasData & contactHasData)
             {
                 int index = workbook.GetSheetIndex(ATCExcelPara.SheetNmaeBoth);
                 // A template without the named sheet returns -1, and that sheet is then silently
@@ -391,7 +391,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     workbook.SetActiveSheet(index);
                 }
             }
-            else if (!b & d)
+            else if (!processHasData & contactHasData)
             {
                 int index = workbook.GetSheetIndex(ATCExcelPara.SheetNmaeOnlyContactResult);
                 if (index >= 0)
@@ -400,7 +400,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     workbook.SetActiveSheet(index);
                 }
             }
-            else if (b && !d)
+            else if (processHasData && !contactHasData)
             {
                 int index = workbook.GetSheetIndex(ATCExcelPara.SheetNmaeOnlyProcessResult);
                 if (index >= 0)
