@@ -128,18 +128,18 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // DOWN points, so each cycle lists its rows up and then back down.
                     foreach (var setitem in resultPointsWithoutProcessValuesItem)
                     {
-                        // AddProcessData advances num by ref. The electrical-deviation loop below
-                        // then uses num as the number of process values to read.
-                        int num = 0;
+                        // AddProcessData advances valueCount by ref. The electrical-deviation loop below
+                        // then uses valueCount as the number of process values to read.
+                        int valueCount = 0;
                         foreach (Selbera.Comm.Devices.PCB.Task.Serialization.DIResults.DIProcessResultPoint pitem in setitem)
                         {
                             if (pitem.ProcessDirection == ProcessDirection.UP)
                             {
-                                AddProcessData(result, itemList, isTotalGather, initList[0], verrorList[0], erroractList[0], errorsystemList[0], errorsystemactList[0], ref demicalOutPut, ref errorexcelLen, i, detailgroup, ref num, pitem);
+                                AddProcessData(result, itemList, isTotalGather, initList[0], verrorList[0], erroractList[0], errorsystemList[0], errorsystemactList[0], ref demicalOutPut, ref errorexcelLen, i, detailgroup, ref valueCount, pitem);
                                 if (pitem.SecondlyResultPoint != null)
                                 {
                                     hasSecondlyResult = true;
-                                    AddProcessData(result, itemList, isTotalGather, initList[1], verrorList[1], erroractList[1], errorsystemList[1], errorsystemactList[1], ref demicalOutPut, ref errorexcelLen, i, detailgroup, ref num, pitem.SecondlyResultPoint);
+                                    AddProcessData(result, itemList, isTotalGather, initList[1], verrorList[1], erroractList[1], errorsystemList[1], errorsystemactList[1], ref demicalOutPut, ref errorexcelLen, i, detailgroup, ref valueCount, pitem.SecondlyResultPoint);
                                 }
 
                             }
@@ -147,9 +147,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentDigitGauge).IsOutEnable && i == 1)
                         {
                             // Each j picks the j-th process value of every point at this set
-                            // value. Every point must have at least num values, or the index will
+                            // value. Every point must have at least valueCount values, or the index will
                             // throw.
-                            for (int j = 0; j < num; j++)
+                            for (int j = 0; j < valueCount; j++)
                             {
                                 var elecdata = from item1 in setitem
                                                where item1.ProcessDirection == ProcessDirection.UP
@@ -168,22 +168,22 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // Reverse re-runs the grouping query over the same points.
                     foreach (var setitem in resultPointsWithoutProcessValuesItem.Reverse())
                     {
-                        int num = 0;
+                        int valueCount = 0;
                         foreach (Selbera.Comm.Devices.PCB.Task.Serialization.DIResults.DIProcessResultPoint pitem in setitem)
                         {
                             if (pitem.ProcessDirection == ProcessDirection.DOWN)
                             {
-                                AddProcessData(result, itemList, isTotalGather, initList[0], verrorList[0], erroractList[0], errorsystemList[0], errorsystemactList[0], ref demicalOutPut, ref errorexcelLen, i, detailgroup, ref num, pitem);
+                                AddProcessData(result, itemList, isTotalGather, initList[0], verrorList[0], erroractList[0], errorsystemList[0], errorsystemactList[0], ref demicalOutPut, ref errorexcelLen, i, detailgroup, ref valueCount, pitem);
                                 if (pitem.SecondlyResultPoint != null)
                                 {
                                     hasSecondlyResult = true;
-                                    AddProcessData(result, itemList, isTotalGather, initList[1], verrorList[1], erroractList[1], errorsystemList[1], errorsystemactList[1], ref demicalOutPut, ref errorexcelLen, i, detailgroup, ref num, pitem.SecondlyResultPoint);
+                                    AddProcessData(result, itemList, isTotalGather, initList[1], verrorList[1], erroractList[1], errorsystemList[1], errorsystemactList[1], ref demicalOutPut, ref errorexcelLen, i, detailgroup, ref valueCount, pitem.SecondlyResultPoint);
                                 }
                             }
                         }
                         if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && (result.DUTInstrument as Selbera.Comm.Devices.PCB.Task.Serialization.DIInstruments.DIInstrumentDigitGauge).IsOutEnable && i == 1)
                         {
-                            for (int j = 0; j < num; j++)
+                            for (int j = 0; j < valueCount; j++)
                             {
                                 var elecdata = from item1 in setitem
                                                where item1.ProcessDirection == ProcessDirection.UP

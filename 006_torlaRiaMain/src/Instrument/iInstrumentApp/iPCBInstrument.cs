@@ -778,7 +778,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 if (dr == DialogResult.Yes)
                 {
                     iPCB pcb = instrument as iPCB;
-                    bool b = false;
+                    bool deleted = false;
 
                     if (!IsDeleteAll)
                     {
@@ -789,14 +789,14 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         // root sends an empty Id list.
                         ids.AddRange(tmpList.FindAll(a => a.Tag != null).Select(n => n.Tag.ToString()));
                         iResponse response = ((PCBBase)pcb.DeviceInstance).DeleteResults(ids.ToArray());
-                        b = response.IsCorrect;
+                        deleted = response.IsCorrect;
                     }
                     else
                     {
                         iResponse response = ((PCBBase)pcb.DeviceInstance).DeleteAllResults();
-                        b = response.IsCorrect;
+                        deleted = response.IsCorrect;
                     }
-                    if (b)
+                    if (deleted)
                     {
                         // Deleting a root or deleting all clears the whole tree locally. Deleting
                         // a child removes just that node.
@@ -810,8 +810,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                             tvTasks.Refresh();
                         }
                     }
-                    MessageBox.Show(b ? torlaRia.Main.Resource.iResource.GetString("DeleteSuccess") : torlaRia.Main.Resource.iResource.GetString("DeleteFailed"),
-                                    torlaRia.Main.Resource.iResource.GetString("Message_Info"), MessageBoxButtons.OK, b ? MessageBoxIcon.Information : MessageBoxIcon.Error);
+                    MessageBox.Show(deleted ? torlaRia.Main.Resource.iResource.GetString("DeleteSuccess") : torlaRia.Main.Resource.iResource.GetString("DeleteFailed"),
+                                    torlaRia.Main.Resource.iResource.GetString("Message_Info"), MessageBoxButtons.OK, deleted ? MessageBoxIcon.Information : MessageBoxIcon.Error);
                 }
             }
         }
