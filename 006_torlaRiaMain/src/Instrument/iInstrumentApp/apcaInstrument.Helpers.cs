@@ -55,25 +55,25 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
             // There is one DataTable per repeat, and each becomes its own sheet named
             // AsResultData1..N.
-            System.Data.DataTable[] dictionary = new System.Data.DataTable[Repeats];
-            for (int j = 0; j < dictionary.Length; j++)
+            System.Data.DataTable[] tables = new System.Data.DataTable[Repeats];
+            for (int j = 0; j < tables.Length; j++)
             {
-                dictionary[j] = new System.Data.DataTable();
+                tables[j] = new System.Data.DataTable();
             }
             //遍历ExcelTable列头 0->1 数据列
             for (int i = 1; i < lstTaskDataResult.Columns.Count; i++)
             {
-                for (int m = 0; m < dictionary.Length; m++)
+                for (int m = 0; m < tables.Length; m++)
                 {
-                    dictionary[m].Columns.Add(String.Format("COL{0}", i), typeof(String));
+                    tables[m].Columns.Add(String.Format("COL{0}", i), typeof(String));
                 }
             }
             //数据填充
-            for (int i = 0; i < dictionary.Length; i++)
+            for (int i = 0; i < tables.Length; i++)
             {
                 for (int j = 0; j < CyclePoint; j++)
                 {
-                    DataRow newRow = dictionary[i].NewRow();
+                    DataRow newRow = tables[i].NewRow();
                     for (int k = 1; k < lstTaskDataResult.Columns.Count; k++)
                     {
                         // Each cycle's rows are read from the list view group "Cycle{n}", 1-based,
@@ -86,16 +86,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         }
                     }
 
-                    dictionary[i].Rows.Add(newRow);
+                    tables[i].Rows.Add(newRow);
                 }
             }
 
             //保存Excel文件
             if (workbook == null)
                 workbook = new HSSFWorkbook();
-            for (int j = 0; j < dictionary.Length; j++)
+            for (int j = 0; j < tables.Length; j++)
             {
-                workbook = ADOExcelCreater.DataTableToExcel(workbook, tempFileName, String.Format("AsResultData{0}", j + 1), dictionary[j]);
+                workbook = ADOExcelCreater.DataTableToExcel(workbook, tempFileName, String.Format("AsResultData{0}", j + 1), tables[j]);
             }
             return workbook;
         }

@@ -493,17 +493,17 @@ public partial class apcaInstrument
         // values, kept at the reset value's decimals; e.g. reset 5.20 and actuation 4.85 give
         // 0.35.
         TValue differentialGap = new TValue(Math.Abs((double)(resetValueAvg - actuationValueAvg)), resetValueAvg.Decimals);
-        double num = 0.0;
+        double differentialGapError = 0.0;
 
         // Differential gap error is how far the gap falls outside the deadband; inside the band it
         // stays 0. With band (0.5~1.0) a gap of 0.35 gives 0.15, and a gap of 1.2 gives 0.2.
-        if ((double)(TValue)differentialGap < deadbandMin)
+        if ((double)differentialGap < deadbandMin)
         {
-            num = Math.Abs((double)((TValue)deadbandMin - (TValue)(double)differentialGap));
+            differentialGapError = Math.Abs((double)((TValue)deadbandMin - (TValue)(double)differentialGap));
         }
-        else if ((double)(TValue)differentialGap > deadbandMax)
+        else if ((double)differentialGap > deadbandMax)
         {
-            num = Math.Abs((double)((TValue)(double)differentialGap - (TValue)deadbandMax));
+            differentialGapError = Math.Abs((double)((TValue)(double)differentialGap - (TValue)deadbandMax));
         }
 
         #region Label Value
@@ -521,7 +521,7 @@ public partial class apcaInstrument
         this.lblName22.Text = iResource.GetString("DifferentialGap");
         lblData22.Text = this.DifferentialGap = differentialGap.ToString();
         this.lblName23.Text = iResource.GetString("DifferentialGapError");
-        lblData23.Text = this.DifferentialGapError = TextConverter.Format(num, differentialGap.Decimals, false);
+        lblData23.Text = this.DifferentialGapError = TextConverter.Format(differentialGapError, differentialGap.Decimals, false);
 
         #endregion Label Value
     }
