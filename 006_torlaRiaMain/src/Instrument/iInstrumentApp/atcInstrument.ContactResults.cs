@@ -109,16 +109,16 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 }
                 else
                 {
-                    double a = 0.0;
+                    double accuracy = 0.0;
                     // Accuracy is stored as text and parsed with the invariant culture, so it is
                     // read the same way in every locale. If it cannot be parsed the cell shows
                     // dashes.
-                    if (double.TryParse(result.DUTInstrument.Accuracy, NumberStyles.Any, CultureInfo.InvariantCulture, out a))
+                    if (double.TryParse(result.DUTInstrument.Accuracy, NumberStyles.Any, CultureInfo.InvariantCulture, out accuracy))
                     {
                         // Tolerance is the accuracy percentage applied to the span; for example a
                         // range of 0 to 100 at 0.5 gives 0.5. The instrument categories below then
                         // scale this value or replace it with a fixed 2.
-                        double per = (result.DUTInstrument.OutputInfo.Urv - result.DUTInstrument.OutputInfo.Lrv) * a * 0.01;
+                        double per = (result.DUTInstrument.OutputInfo.Urv - result.DUTInstrument.OutputInfo.Lrv) * accuracy * 0.01;
                         if (result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.BridgeBox || result.DUTInstrument.Category == Selbera.Comm.Devices.PCB.Task.Types.InstrumentCategory.Contact)
                         {
                             per *= 1.5;

@@ -441,12 +441,12 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                 // NaN and infinite errors are dropped. The maximum keeps its sign while being
                 // chosen by absolute size, so -0.4 beats 0.3. With nothing left, NaN is passed on
                 // for display.
-                var aa = hysteresInputErrors.Where(t => !Double.IsNaN(t) && !Double.IsInfinity(t)).ToList();
+                var finiteErrors = hysteresInputErrors.Where(t => !Double.IsNaN(t) && !Double.IsInfinity(t)).ToList();
                 double max;
-                if (aa == null || aa.Count == 0) {
+                if (finiteErrors == null || finiteErrors.Count == 0) {
                     max = double.NaN;
                 } else {
-                    max = Math.Round(aa.OrderByDescending(t => Math.Abs(t)).First(), demicalOutPut);
+                    max = Math.Round(finiteErrors.OrderByDescending(t => Math.Abs(t)).First(), demicalOutPut);
                 }
 
                 // This is the first position of the largest-magnitude error. It indexes
