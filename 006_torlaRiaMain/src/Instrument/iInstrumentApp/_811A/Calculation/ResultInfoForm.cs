@@ -578,8 +578,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp._811A.Calculation
                     // The row for cycle i is matched by RepeatIndex. The switch status value
                     // placed in the action column depends on the rising or falling setting, so the
                     // column swap here follows the same rule as the averages.
-                    DITResultContactPoint actionPoint = pointList.ResultPoints.Where(t => t.RepeatIndex == i && (int)t.SwStatus == (switchType == SwitchSetActionType.Rising ? 1 : 0)).FirstOrDefault();
-                    DITResultContactPoint resetPoint = pointList.ResultPoints.Where(t => t.RepeatIndex == i && (int)t.SwStatus == (switchType == SwitchSetActionType.Rising ? 0 : 1)).FirstOrDefault();
+                    DITResultContactPoint actionPoint = pointList.ResultPoints.Where(t => t.RepeatIndex == i && t.SwStatus == (switchType == SwitchSetActionType.Rising ? DISwitchStatus.Action : DISwitchStatus.Reset)).FirstOrDefault();
+                    DITResultContactPoint resetPoint = pointList.ResultPoints.Where(t => t.RepeatIndex == i && t.SwStatus == (switchType == SwitchSetActionType.Rising ? DISwitchStatus.Reset : DISwitchStatus.Action)).FirstOrDefault();
                     sbrs[i].AppendFormat(",{0},{1}", actionPoint != null ? actionPoint.ActionValue.ToString() : string.Empty, resetPoint != null ? resetPoint.ActionValue.ToString() : string.Empty);
                 }
             }
