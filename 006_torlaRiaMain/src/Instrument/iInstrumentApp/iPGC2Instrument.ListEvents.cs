@@ -346,8 +346,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     {
                         this.Cursor = Cursors.WaitCursor;
                         QuickTestFileInfo fileInfo = (QuickTestFileInfo)lstQuickTestInfo.SelectedItems[0].Tag;
-                        bool dr123 = InstrumentInstance.DeleteFileByGuid(fileInfo.ID, DataManagerType.QuickTest);
-                        if (dr123)
+                        if (InstrumentInstance.DeleteFileByGuid(fileInfo.ID, DataManagerType.QuickTest))
                         {
                             MessageBox.Show(iResource.GetString("LogData_Delete_Succeed"), iResource.GetString("Message_Info"),
                                     MessageBoxButtons.OK, MessageBoxIcon.Information);
