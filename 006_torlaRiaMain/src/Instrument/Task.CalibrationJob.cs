@@ -354,23 +354,23 @@ namespace torlaRia.Main.Instrument
             {
                 if (Category == AsCalCategory.SWITCH)
                 {
-                    double meanError = 0;
-                    bool flag = false;
+                    double maxError = 0;
+                    bool found = false;
                     double[] errors = AsFoundErrors;
                     for (int i = 0; i < AsFoundErrors.Length; i++)
                     {
                         // With >=, a later error of equal magnitude replaces an earlier one, so
-                        // -0.2 followed by 0.2 yields 0.2. Because meanError starts at 0, an error
-                        // of exactly 0 still sets the flag.
-                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(meanError))
+                        // -0.2 followed by 0.2 yields 0.2. Because maxError starts at 0, an error
+                        // of exactly 0 still counts as found.
+                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(maxError))
                         {
-                            meanError = errors[i];
-                            flag = true;
+                            maxError = errors[i];
+                            found = true;
                         }
                     }
-                    if (flag)
+                    if (found)
                     {
-                        return meanError;
+                        return maxError;
                     }
                     else
                     {
@@ -379,36 +379,36 @@ namespace torlaRia.Main.Instrument
                 }
                 else if (Category == AsCalCategory.FLOWTOTALIZER)
                 {
-                    double meanError = 0;
-                    bool flag = false;
+                    double maxError = 0;
+                    bool found = false;
                     double[] errors = AsFoundErrors;
                     for (int i = 0; i < errors.Length; i++)
                     {
-                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(meanError))
+                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(maxError))
                         {
-                            meanError = errors[i];
-                            flag = true;
+                            maxError = errors[i];
+                            found = true;
                         }
                     }
-                    if (flag) return meanError;
+                    if (found) return maxError;
                     else return double.NaN;
                 }
                 else
                 {
-                    double meanError = 0;
-                    bool flag = false;
+                    double maxError = 0;
+                    bool found = false;
                     double[] errors = AsFoundErrors;
                     for (int i = 0; i < CalPointCount; i++)
                     {
-                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(meanError))
+                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(maxError))
                         {
-                            meanError = errors[i];
-                            flag = true;
+                            maxError = errors[i];
+                            found = true;
                         }
                     }
-                    if (flag)
+                    if (found)
                     {
-                        return meanError;
+                        return maxError;
                     }
                     else
                     {
@@ -448,7 +448,7 @@ namespace torlaRia.Main.Instrument
         {
             get
             {
-                double meanError = 0;
+                double maxError = 0;
                 bool hasValue = false;
                 for (int i = 0; i < CalPointCount; i++)
                 {
@@ -458,16 +458,16 @@ namespace torlaRia.Main.Instrument
                     {
                         double err = AsFoundData[1, i] - AsFoundData[0, i];
                         hasValue = true;
-                        if (Math.Abs(err) > Math.Abs(meanError))
+                        if (Math.Abs(err) > Math.Abs(maxError))
                         {
-                            meanError = err;
+                            maxError = err;
                         }
                     }
                 }
                 if (hasValue)
                 {
                     // An output span of zero makes this Infinity or NaN.
-                    return 100d * (meanError / (double)Math.Abs(UUT_OutputMax - UUT_OutputMin));
+                    return 100d * (maxError / Math.Abs(UUT_OutputMax - UUT_OutputMin));
                 }
                 else
                 {
@@ -509,17 +509,17 @@ namespace torlaRia.Main.Instrument
                     }
                     if (valueList.Count > 0)
                     {
-                        double meanError = 0;
+                        double maxError = 0;
                         for (int i = 0; i < valueList.Count; i++)
                         {
-                            double err = (valueList[i] - (double)Math.Abs(UUT_OutputMax - UUT_OutputMin)) / (double)Math.Abs(UUT_OutputMax - UUT_OutputMin);
+                            double err = (valueList[i] - Math.Abs(UUT_OutputMax - UUT_OutputMin)) / Math.Abs(UUT_OutputMax - UUT_OutputMin);
                             err *= 100d;
-                            if (Math.Abs(err) >= Math.Abs(meanError))
+                            if (Math.Abs(err) >= Math.Abs(maxError))
                             {
-                                meanError = err;
+                                maxError = err;
                             }
                         }
-                        return meanError;
+                        return maxError;
                     }
                 }
 
@@ -650,7 +650,7 @@ namespace torlaRia.Main.Instrument
                         // a 4-20 span gives 0.04/16*100 = 0.25.
                         if (!double.IsNaN(errors[i]))
                         {
-                            errors[i] = errors[i] / (double)Math.Abs(UUT_OutputMax - UUT_OutputMin);
+                            errors[i] = errors[i] / Math.Abs(UUT_OutputMax - UUT_OutputMin);
                             errors[i] = errors[i] * 100d;
                         }
                     }
@@ -708,20 +708,20 @@ namespace torlaRia.Main.Instrument
             {
                 if (Category == AsCalCategory.SWITCH)
                 {
-                    double meanError = 0;
-                    bool flag = false;
+                    double maxError = 0;
+                    bool found = false;
                     double[] errors = AsLeftErrors;
                     for (int i = 0; i < AsLeftErrors.Length; i++)
                     {
-                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(meanError))
+                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(maxError))
                         {
-                            meanError = errors[i];
-                            flag = true;
+                            maxError = errors[i];
+                            found = true;
                         }
                     }
-                    if (flag)
+                    if (found)
                     {
-                        return meanError;
+                        return maxError;
                     }
                     else
                     {
@@ -730,36 +730,36 @@ namespace torlaRia.Main.Instrument
                 }
                 else if (Category == AsCalCategory.FLOWTOTALIZER)
                 {
-                    double meanError = 0;
-                    bool flag = false;
+                    double maxError = 0;
+                    bool found = false;
                     double[] errors = AsLeftErrors;
                     for (int i = 0; i < errors.Length; i++)
                     {
-                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(meanError))
+                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(maxError))
                         {
-                            meanError = errors[i];
-                            flag = true;
+                            maxError = errors[i];
+                            found = true;
                         }
                     }
-                    if (flag) return meanError;
+                    if (found) return maxError;
                     else return double.NaN;
                 }
                 else
                 {
-                    double meanError = 0;
-                    bool flag = false;
+                    double maxError = 0;
+                    bool found = false;
                     double[] errors = AsLeftErrors;
                     for (int i = 0; i < CalPointCount; i++)
                     {
-                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(meanError))
+                        if (!double.IsNaN(errors[i]) && Math.Abs(errors[i]) >= Math.Abs(maxError))
                         {
-                            meanError = errors[i];
-                            flag = true;
+                            maxError = errors[i];
+                            found = true;
                         }
                     }
-                    if (flag)
+                    if (found)
                     {
-                        return meanError;
+                        return maxError;
                     }
                     else
                     {
@@ -795,7 +795,7 @@ namespace torlaRia.Main.Instrument
         {
             get
             {
-                double meanError = 0;
+                double maxError = 0;
                 bool hasValue = false;
                 for (int i = 0; i < CalPointCount; i++)
                 {
@@ -803,15 +803,15 @@ namespace torlaRia.Main.Instrument
                     {
                         double err = AsLeftData[1, i] - AsLeftData[0, i];
                         hasValue = true;
-                        if (Math.Abs(err) > Math.Abs(meanError))
+                        if (Math.Abs(err) > Math.Abs(maxError))
                         {
-                            meanError = err;
+                            maxError = err;
                         }
                     }
                 }
                 if (hasValue)
                 {
-                    return 100d * (meanError / (double)Math.Abs(UUT_OutputMax - UUT_OutputMin));
+                    return 100d * (maxError / Math.Abs(UUT_OutputMax - UUT_OutputMin));
                 }
                 else return double.NaN;
             }
@@ -845,17 +845,17 @@ namespace torlaRia.Main.Instrument
                     }
                     if (valueList.Count > 0)
                     {
-                        double meanError = 0;
+                        double maxError = 0;
                         for (int i = 0; i < valueList.Count; i++)
                         {
-                            double err = (valueList[i] - (double)Math.Abs(UUT_OutputMax - UUT_OutputMin)) / (double)Math.Abs(UUT_OutputMax - UUT_OutputMin);
+                            double err = (valueList[i] - Math.Abs(UUT_OutputMax - UUT_OutputMin)) / Math.Abs(UUT_OutputMax - UUT_OutputMin);
                             err *= 100d;
-                            if (Math.Abs(err) >= Math.Abs(meanError))
+                            if (Math.Abs(err) >= Math.Abs(maxError))
                             {
-                                meanError = err;
+                                maxError = err;
                             }
                         }
-                        return meanError;
+                        return maxError;
                     }
                 }
 
@@ -979,7 +979,7 @@ namespace torlaRia.Main.Instrument
 
                         if (!double.IsNaN(errors[i]))
                         {
-                            errors[i] = errors[i] / (double)Math.Abs(UUT_OutputMax - UUT_OutputMin);
+                            errors[i] = errors[i] / Math.Abs(UUT_OutputMax - UUT_OutputMin);
                             errors[i] = errors[i] * 100d;
                         }
                     }
@@ -1038,7 +1038,7 @@ namespace torlaRia.Main.Instrument
                 if (Category == AsCalCategory.SWITCH)
                 {
                     double minDeadband = double.MaxValue;
-                    bool flag = false;
+                    bool found = false;
                     for (int i = 0; i < 3; i++)
                     {
                         if (AsFoundFlag[0, i] && AsFoundFlag[1, i])
@@ -1047,11 +1047,11 @@ namespace torlaRia.Main.Instrument
                             if (Math.Abs(band) < Math.Abs(minDeadband))
                             {
                                 minDeadband = band;
-                                flag = true;
+                                found = true;
                             }
                         }
                     }
-                    if (flag)
+                    if (found)
                     {
                         return minDeadband;
                     }
@@ -1086,7 +1086,7 @@ namespace torlaRia.Main.Instrument
                 if (Category == AsCalCategory.SWITCH)
                 {
                     double maxDeadband = 0;
-                    bool flag = false;
+                    bool found = false;
                     for (int i = 0; i < 3; i++)
                     {
                         if (AsFoundFlag[0, i] && AsFoundFlag[1, i])
@@ -1095,11 +1095,11 @@ namespace torlaRia.Main.Instrument
                             if (Math.Abs(band) >= Math.Abs(maxDeadband))
                             {
                                 maxDeadband = band;
-                                flag = true;
+                                found = true;
                             }
                         }
                     }
-                    if (flag)
+                    if (found)
                     {
                         return maxDeadband;
                     }
@@ -1130,7 +1130,7 @@ namespace torlaRia.Main.Instrument
                 if (Category == AsCalCategory.SWITCH)
                 {
                     double minDeadband = double.MaxValue;
-                    bool flag = false;
+                    bool found = false;
                     for (int i = 0; i < 3; i++)
                     {
                         if (AsLeftFlag[0, i] && AsLeftFlag[1, i])
@@ -1139,11 +1139,11 @@ namespace torlaRia.Main.Instrument
                             if (Math.Abs(band) < Math.Abs(minDeadband))
                             {
                                 minDeadband = band;
-                                flag = true;
+                                found = true;
                             }
                         }
                     }
-                    if (flag)
+                    if (found)
                     {
                         return minDeadband;
                     }
@@ -1177,20 +1177,20 @@ namespace torlaRia.Main.Instrument
                     // magnitude. The as-found version starts at 0 with >=, so on ties the as-left
                     // result keeps the earlier reading.
                     double maxDeadband = double.MinValue;
-                    bool flag = false;
+                    bool found = false;
                     for (int i = 0; i < 3; i++)
                     {
                         if (AsLeftFlag[0, i] && AsLeftFlag[1, i])
                         {
                             double band = AsLeftData[1, i] - AsLeftData[0, i];
-                            if (!flag || Math.Abs(band) > Math.Abs(maxDeadband))
+                            if (!found || Math.Abs(band) > Math.Abs(maxDeadband))
                             {
                                 maxDeadband = band;
-                                flag = true;
+                                found = true;
                             }
                         }
                     }
-                    if (flag)
+                    if (found)
                     {
                         return maxDeadband;
                     }
@@ -1265,7 +1265,7 @@ namespace torlaRia.Main.Instrument
                             // An input below UUT_InputMin gives NaN from the square root, and an
                             // input range of zero divides by zero. Either way the error at that
                             // point becomes NaN or Infinity.
-                            nops[i] = (double)(Math.Sqrt((CalPointList[i] - UUT_InputMin) / (UUT_InputMax - UUT_InputMin)) * (UUT_OutputMax - UUT_OutputMin) + UUT_OutputMin);
+                            nops[i] = Math.Sqrt((CalPointList[i] - UUT_InputMin) / (UUT_InputMax - UUT_InputMin)) * (UUT_OutputMax - UUT_OutputMin) + UUT_OutputMin;
                         }
                         else
                         {
