@@ -103,8 +103,7 @@ namespace torlaRia.Main.Instrument
                     // again when the refresh finishes.
                     lstLeakList.Enabled = false;
                     SetControlState(LandDataType.PSVTest, false);
-                    bool flag = InstrumentInstance.DeleteAllFiles(DataManagerType.PSVTestFile);
-                    if (flag)
+                    if (InstrumentInstance.DeleteAllFiles(DataManagerType.PSVTestFile))
                     {
                         MessageBox.Show(iResource.GetString("LogData_Delete_Succeed"), iResource.GetString("Message_Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
@@ -136,8 +135,7 @@ namespace torlaRia.Main.Instrument
                         // The Tag holds the file info set in DoWorkPSV; the device deletes the
                         // record by its record file name.
                         PSVTestFileInfo file = lstPSVList.SelectedItems[0].Tag as PSVTestFileInfo;
-                        bool flag = InstrumentInstance.DeleteFileByName(DataManagerType.PSVTestFile, file.RecordFileName);
-                        if (flag)
+                        if (InstrumentInstance.DeleteFileByName(DataManagerType.PSVTestFile, file.RecordFileName))
                         {
                             MessageBox.Show(iResource.GetString("LogData_Delete_Succeed"), iResource.GetString("Message_Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
@@ -539,8 +537,7 @@ namespace torlaRia.Main.Instrument
                         lstATTList.Enabled = false;
                         SetControlState(LandDataType.ATTTest, false);
                         ATTTestFileInfo file = lstATTList.SelectedItems[0].Tag as ATTTestFileInfo;
-                        bool flag = InstrumentInstance.DeleteFileByName(DataManagerType.ATTTestFile, file.RecordFileName);
-                        if (flag)
+                        if (InstrumentInstance.DeleteFileByName(DataManagerType.ATTTestFile, file.RecordFileName))
                         {
                             MessageBox.Show(iResource.GetString("LogData_Delete_Succeed"), iResource.GetString("Message_Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
@@ -569,8 +566,7 @@ namespace torlaRia.Main.Instrument
                     // list again.
                     lstLeakList.Enabled = false;
                     SetControlState(LandDataType.ATTTest, false);
-                    bool flag = InstrumentInstance.DeleteAllFiles(DataManagerType.ATTTestFile);
-                    if (flag)
+                    if (InstrumentInstance.DeleteAllFiles(DataManagerType.ATTTestFile))
                     {
                         MessageBox.Show(iResource.GetString("LogData_Delete_Succeed"), iResource.GetString("Message_Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
