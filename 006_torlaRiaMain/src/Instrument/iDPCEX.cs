@@ -715,7 +715,7 @@ namespace torlaRia.Main.Instrument
             {
                 // Decimal places from the input and output ranges are passed so the calculator can
                 // round to the instrument's display precision.
-                bool flag = DPCEX.ErrorCalculator.Initialize(instrument);
+                DPCEX.ErrorCalculator.Initialize(instrument);
                 return DPCEX.ErrorCalculator.CalculateMaxError(instrument.Error, result.Datas, instrument.inputRange.Decimals, instrument.outputRange.Decimals);
             }
             catch (Exception ex)
@@ -736,7 +736,7 @@ namespace torlaRia.Main.Instrument
         {
             try
             {
-                bool flag = DPCEX.ErrorCalculator.Initialize(instrument);
+                DPCEX.ErrorCalculator.Initialize(instrument);
                 // Hysteresis also needs the run list from runInfo to pair the up-stroke and
                 // down-stroke readings.
                 return DPCEX.ErrorCalculator.CalculateMaxHysteresis(instrument.Error, result.Datas, result.runInfo.Lists.ToList(), instrument.inputRange.Decimals, instrument.outputRange.Decimals);
@@ -759,7 +759,7 @@ namespace torlaRia.Main.Instrument
         {
             try
             {
-                bool flag = DPCEX.ErrorCalculator.Initialize(instrument);
+                DPCEX.ErrorCalculator.Initialize(instrument);
                 // Item1 is the zero-point error and Item2 the full-scale error. On failure both
                 // are new default results.
                 return DPCEX.ErrorCalculator.CalculateZeroSpanError(instrument.Error, result.Datas, instrument.inputRange.Decimals, instrument.outputRange.Decimals);
@@ -785,7 +785,7 @@ namespace torlaRia.Main.Instrument
         {
             try
             {
-                bool flag = DPCEX.ErrorCalculator.Initialize(instrument);
+                DPCEX.ErrorCalculator.Initialize(instrument);
                 // setPoint and deadZone come from the task's instrument settings, and Datas holds
                 // the recorded switching points.
                 return DPCEX.ErrorCalculator.CalculateSwitchSetPointError(instrument.Error, setPoint, deadZone, result.Datas);
@@ -810,7 +810,7 @@ namespace torlaRia.Main.Instrument
         {
             try
             {
-                bool flag = DPCEX.ErrorCalculator.Initialize(instrument);
+                DPCEX.ErrorCalculator.Initialize(instrument);
                 return DPCEX.ErrorCalculator.CalculateTemperatureSwitchSetPointError(instrument.Error, setPoint, deadZone, result.Datas);
             }
             catch (Exception ex)
@@ -832,7 +832,7 @@ namespace torlaRia.Main.Instrument
         {
             try
             {
-                bool flag = DPCEX.ErrorCalculator.Initialize(instrument);
+                DPCEX.ErrorCalculator.Initialize(instrument);
                 // Checks one cycle from its two switching inputs against the given set point.
                 return DPCEX.ErrorCalculator.CalculateSwitchSinglePointError(instrument.Error, setPoint, input1, input2);
             }
