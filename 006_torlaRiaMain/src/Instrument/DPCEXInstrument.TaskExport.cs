@@ -5,6 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Selbera.Comm.Devices.DPCEX;
+using DPCEX = Selbera.Comm.Devices.DPCEX;
 using Selbera.Domain.Repository;
 using System.Threading;
 using System.Text;
@@ -75,7 +76,7 @@ namespace torlaRia.Main.Instrument
 
                     values.Add(new NPOIValue(col + 13, row + 2, taskInstrument.PressureInstrument.Resolution.ToString()));
                     // Only the pressure switch task (4) fills the switch columns 16–18.
-                    if (taskInstrument.TTask.Category == 4)
+                    if (taskInstrument.TTask.Category == (uint)DPCEX.InstrumentCategory.PressureSwitch)
                     {
                         values.Add(new NPOIValue(col + 16, row + 2, taskInstrument.PressureInstrument.setPoint.ToString()));
                         values.Add(new NPOIValue(col + 17, row + 2, taskInstrument.PressureInstrument.actionType));
@@ -86,7 +87,7 @@ namespace torlaRia.Main.Instrument
                 }
                 else if (taskInstrument.TTask.Category <= 10)//回路电流
                 {
-                    if (taskInstrument.TTask.Category == 10)
+                    if (taskInstrument.TTask.Category == (uint)DPCEX.InstrumentCategory.LoopTest)
                     {
                         values.Add(new NPOIValue(col + 16, row + 2, taskInstrument.LoopInstrument.setPoint.ToString()));
                         values.Add(new NPOIValue(col + 17, row + 2, taskInstrument.LoopInstrument.actionType));
@@ -141,7 +142,7 @@ namespace torlaRia.Main.Instrument
                 values.Add(new NPOIValue(col + 9, row + 2, outputUnitName));
                 // Switch tasks relabel the four summary headers on row + 3. Other tasks use the
                 // error and hysteresis headers.
-                if (taskInstrument.TTask.Category == 4 || taskInstrument.TTask.Category == 10 || taskInstrument.TTask.Category == 13 || taskInstrument.TTask.Category == 14)
+                if (taskInstrument.TTask.Category == (uint)DPCEX.InstrumentCategory.PressureSwitch || taskInstrument.TTask.Category == (uint)DPCEX.InstrumentCategory.LoopTest || taskInstrument.TTask.Category == 13 || taskInstrument.TTask.Category == 14)
                 {
                     values.Add(new NPOIValue(col + 6, row + 3, iResource.GetString("SetPointError")));
                     values.Add(new NPOIValue(col + 7, row + 3, iResource.GetString("Deadband")));
@@ -179,7 +180,7 @@ namespace torlaRia.Main.Instrument
                         values.Add(new NPOIValue(col + 8, row + 4, "/"));
                         values.Add(new NPOIValue(col + 9, row + 4, "/"));
                     }
-                    else if (taskInstrument.TTask.Category == 4 || taskInstrument.TTask.Category == 10 || taskInstrument.TTask.Category == 13 || taskInstrument.TTask.Category == 14)
+                    else if (taskInstrument.TTask.Category == (uint)DPCEX.InstrumentCategory.PressureSwitch || taskInstrument.TTask.Category == (uint)DPCEX.InstrumentCategory.LoopTest || taskInstrument.TTask.Category == 13 || taskInstrument.TTask.Category == 14)
                     {
                         var switchTaskCalculate = this.InstrumentInstance.GetSwitchTaskCalculate(taskInstrument, taskInstrument.AsFoudResult);
                         // Switch summaries take their unit from the input range. This throws if
@@ -269,7 +270,7 @@ namespace torlaRia.Main.Instrument
                         values.Add(new NPOIValue(col + 8, row + 4, "/"));
                         values.Add(new NPOIValue(col + 9, row + 4, "/"));
                     }
-                    else if (taskInstrument.TTask.Category == 4 || taskInstrument.TTask.Category == 10 || taskInstrument.TTask.Category == 13 || taskInstrument.TTask.Category == 14)
+                    else if (taskInstrument.TTask.Category == (uint)DPCEX.InstrumentCategory.PressureSwitch || taskInstrument.TTask.Category == (uint)DPCEX.InstrumentCategory.LoopTest || taskInstrument.TTask.Category == 13 || taskInstrument.TTask.Category == 14)
                     {
                         var switchTaskCalculate = this.InstrumentInstance.GetSwitchTaskCalculate(taskInstrument, taskInstrument.AsLeftResult);
                         values.Add(new NPOIValue(col + 6, row + 4, switchTaskCalculate.SetpointError.ToString("F3") + " " + Unit.Parse(ins.inputRange.Unit).Symbol));
@@ -399,9 +400,9 @@ namespace torlaRia.Main.Instrument
         /// <returns></returns>
         private string[] GetTableTitle(TaskInstrument taskData)
         {
-            string text1 = iResource.GetString("Input");
-            string text2 = iResource.GetString("Output");
-            string text3 = iResource.GetString("Error");
+            string inputTitle = iResource.GetString("Input");
+            string outputTitle = iResource.GetString("Output");
+            string errorTitle = iResource.GetString("Error");
 
             string inputUnitName = string.Empty, outputUnitName = string.Empty;
             try
@@ -430,16 +431,16 @@ namespace torlaRia.Main.Instrument
 
                 // Switch tasks label their two value columns as action and reset points instead of
                 // input and output.
-                if (taskData.TTask.Category == 4 || taskData.TTask.Category == 10 || taskData.TTask.Category == 13 || taskData.TTask.Category == 14)
+                if (taskData.TTask.Category == (uint)DPCEX.InstrumentCategory.PressureSwitch || taskData.TTask.Category == (uint)DPCEX.InstrumentCategory.LoopTest || taskData.TTask.Category == 13 || taskData.TTask.Category == 14)
                 {
-                    text1 = iResource.GetString("ActionPoint");
-                    text2 = iResource.GetString("ResetPoint");
+                    inputTitle = iResource.GetString("ActionPoint");
+                    outputTitle = iResource.GetString("ResetPoint");
                 }
-                text3 = text3 + " (%FS)";
+                errorTitle = errorTitle + " (%FS)";
 
                 // The order here is index, input, output, error. SetHeaderInfo and the exported
                 // title row rely on exactly four entries in this order.
-                return new string[] { iResource.GetString("Index"), text1 + " (" + inputUnitName + ")", text2 + " (" + outputUnitName + ")", text3 };
+                return new string[] { iResource.GetString("Index"), inputTitle + " (" + inputUnitName + ")", outputTitle + " (" + outputUnitName + ")", errorTitle };
             }
             catch (Exception ex)
             {
@@ -464,7 +465,7 @@ namespace torlaRia.Main.Instrument
                 List<string[]> list = new List<string[]>();
                 // Switch tasks use only the first up and first down reading, the action and reset
                 // points, and produce one row indexed "1".
-                if (taskInstrument.TTask.Category == 4)
+                if (taskInstrument.TTask.Category == (uint)DPCEX.InstrumentCategory.PressureSwitch)
                 {
                     var error = this.InstrumentInstance.CalculateSwitchSinglePointError(taskInstrument.Instrument, taskInstrument.PressureInstrument.setPoint, taskData.Datas[cycle].Ups[0].Input, taskData.Datas[cycle].Downs[0].Input);
                     string[] temp = new string[]{ "1", taskData.Datas[cycle].Ups[0].Input.ToString(string.Format("F{0}", taskData.inputDecimals)),
@@ -472,7 +473,7 @@ namespace torlaRia.Main.Instrument
                                     error.SetpointErrorOfSpan.ToString("F3")};
                     list.Add(temp);
                 }
-                else if (taskInstrument.TTask.Category == 10)
+                else if (taskInstrument.TTask.Category == (uint)DPCEX.InstrumentCategory.LoopTest)
                 {
                     var error = this.InstrumentInstance.CalculateSwitchSinglePointError(taskInstrument.Instrument, taskInstrument.LoopInstrument.setPoint, taskData.Datas[cycle].Ups[0].Input, taskData.Datas[cycle].Downs[0].Input);
                     string[] temp = new string[]{"1", taskData.Datas[cycle].Ups[0].Input.ToString(string.Format("F{0}", taskData.inputDecimals)),
