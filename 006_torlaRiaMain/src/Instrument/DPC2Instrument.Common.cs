@@ -293,28 +293,28 @@ namespace torlaRia.Main.Instrument
                             // name. Two tokens mean the second is cut after ")" into range and
                             // unit, for example "P1 (0-100)kPa" gives range "(0-100)" and unit
                             // "kPa". Three tokens give name, range and unit.
-                            var list1 = s.Split(new[] { ' ' }).ToList();
-                            if (list1.Count == 1)
+                            var headerTokens = s.Split(new[] { ' ' }).ToList();
+                            if (headerTokens.Count == 1)
                             {
-                                dataloggerStruct.DataLoggerHeader.Add(new DataLoggerHeader() { HeaderText = list1[0] });
+                                dataloggerStruct.DataLoggerHeader.Add(new DataLoggerHeader() { HeaderText = headerTokens[0] });
                             }
-                            if (list1.Count == 2)
+                            if (headerTokens.Count == 2)
                             {
-                                var unit = list1[1].IndexOf(")");
+                                var unit = headerTokens[1].IndexOf(")");
                                 // A two-token column without ")" adds no header entry.
                                 if (unit >= 0)
                                 {
                                     dataloggerStruct.DataLoggerHeader.Add(new DataLoggerHeader()
                                     {
-                                        HeaderText = list1[0],
-                                        HeaderRange = list1[1].Substring(0, unit + 1),
-                                        HeaderUnit = list1[1].Substring(unit + 1)
+                                        HeaderText = headerTokens[0],
+                                        HeaderRange = headerTokens[1].Substring(0, unit + 1),
+                                        HeaderUnit = headerTokens[1].Substring(unit + 1)
                                     });
                                 }
                             }
-                            else if (list1.Count == 3)
+                            else if (headerTokens.Count == 3)
                             {
-                                dataloggerStruct.DataLoggerHeader.Add(new DataLoggerHeader() { HeaderText = list1[0], HeaderRange = list1[1], HeaderUnit = list1[2] });
+                                dataloggerStruct.DataLoggerHeader.Add(new DataLoggerHeader() { HeaderText = headerTokens[0], HeaderRange = headerTokens[1], HeaderUnit = headerTokens[2] });
                             }
                         }
                     }
@@ -325,7 +325,7 @@ namespace torlaRia.Main.Instrument
                     for (var i = 1; i <= actualCount; i++)
                     {
                         var dataList = txtList[i].Split(c).ToList();
-                        var list2 = new List<double>();
+                        var channelValues = new List<double>();
                         for (var j = 1; j < dataloggerStruct.DataLoggerHeader.Count; j++)
                         {
                             if (dataLogFileInfo.JsonLoggerInfo.DecimalSymbolIndex == "44")
@@ -333,14 +333,14 @@ namespace torlaRia.Main.Instrument
                                 // In this format a decimal comma inside a value is turned into a
                                 // dot before parsing. Empty fields are passed on as an empty
                                 // string.
-                                list2.Add(DataConverter.ICStringToDouble(string.IsNullOrEmpty(dataList[j]) ? string.Empty : dataList[j].Replace(",", ".")));
+                                channelValues.Add(DataConverter.ICStringToDouble(string.IsNullOrEmpty(dataList[j]) ? string.Empty : dataList[j].Replace(",", ".")));
                             }
                             else
                             {
-                                list2.Add(DataConverter.ICStringToDouble(dataList[j]));
+                                channelValues.Add(DataConverter.ICStringToDouble(dataList[j]));
                             }
                         }
-                        dataloggerStruct.DataLoggerFileData.Add(new DataLoggerFileData() { ChannelTime = dataList[0], ChnnelDatas = list2 });
+                        dataloggerStruct.DataLoggerFileData.Add(new DataLoggerFileData() { ChannelTime = dataList[0], ChnnelDatas = channelValues });
                     }
 
                     return (T)(object)dataloggerStruct;
@@ -405,19 +405,19 @@ namespace torlaRia.Main.Instrument
                     for (var i = 1; i <= actualCount; i++)
                     {
                         var dataList = txtList[i].Split(new[] { c }).ToList();
-                        var list2 = new List<double>();
+                        var channelValues = new List<double>();
                         for (var j = 1; j < leakTestStruct.LeakTestHeader.LeakHeaders.Count; j++)
                         {
                             if (dataFileInfo.DecimalSymbolIndex == "44")
                             {
-                                list2.Add(DataConverter.ICStringToDouble(string.IsNullOrEmpty(dataList[j]) ? string.Empty : dataList[j].Replace(",", ".")));
+                                channelValues.Add(DataConverter.ICStringToDouble(string.IsNullOrEmpty(dataList[j]) ? string.Empty : dataList[j].Replace(",", ".")));
                             }
                             else
                             {
-                                list2.Add(DataConverter.ICStringToDouble(dataList[j]));
+                                channelValues.Add(DataConverter.ICStringToDouble(dataList[j]));
                             }
                         }
-                        leakTestStruct.LeakTestDatas.Add(new LeakTestData() { ChannelTime = dataList[0], ChnnelDatas = list2 });
+                        leakTestStruct.LeakTestDatas.Add(new LeakTestData() { ChannelTime = dataList[0], ChnnelDatas = channelValues });
                     }
 
                     return (T)(object)leakTestStruct;
@@ -456,19 +456,19 @@ namespace torlaRia.Main.Instrument
                     for (var i = 1; i <= actualCount; i++)
                     {
                         var dataList = txtList[i].Split(new[] { c }).ToList();
-                        var list2 = new List<double>();
+                        var channelValues = new List<double>();
                         for (var j = 1; j < psvTestStruct.PSVTestHeader.Count; j++)
                         {
                             if (dataFileInfo.DecimalSymbolIndex == 44)
                             {
-                                list2.Add(DataConverter.ICStringToDouble(string.IsNullOrEmpty(dataList[j]) ? string.Empty : dataList[j].Replace(",", ".")));
+                                channelValues.Add(DataConverter.ICStringToDouble(string.IsNullOrEmpty(dataList[j]) ? string.Empty : dataList[j].Replace(",", ".")));
                             }
                             else
                             {
-                                list2.Add(DataConverter.ICStringToDouble(dataList[j]));
+                                channelValues.Add(DataConverter.ICStringToDouble(dataList[j]));
                             }
                         }
-                        psvTestStruct.PSVTestDatas.Add(new PSVTestData() { ChannelTime = dataList[0], ChnnelDatas = list2 });
+                        psvTestStruct.PSVTestDatas.Add(new PSVTestData() { ChannelTime = dataList[0], ChnnelDatas = channelValues });
                     }
 
                     return (T)(object)psvTestStruct;
@@ -570,8 +570,7 @@ namespace torlaRia.Main.Instrument
             {
                 // Only the first comma-separated field of the response is treated as the Base64
                 // payload.
-                string[] array = response.Result.Split(',');
-                byte[] recordBuffer = Convert.FromBase64String(array[0]);
+                byte[] recordBuffer = Convert.FromBase64String(response.Result.Split(',')[0]);
                 recordData.AddRange(recordBuffer);
                 // The start offset advances by the number of bytes actually decoded, not by the
                 // length that was requested.
