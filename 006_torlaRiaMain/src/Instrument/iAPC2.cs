@@ -40,17 +40,17 @@ namespace torlaRia.Main.Instrument
         /// <returns></returns>
         public override bool Update()
         {
-            string str, str2, str3;
+            string typeReply, serialReply, versionReply;
             // All three fields are reset to "???" first, so a failed or partial update never shows
             // values left over from a previously connected device.
             SerialNumber = Model = (Version.Text = "???");
 
             // Replies are colon-separated and the value is the fourth field, e.g.
             // "x:x:F:OTYPE:value" yields a[3].
-            str = SendCommand("255:R:OTYPE", "\x00", 3);
-            if (str.Contains("F:OTYPE"))
+            typeReply = SendCommand("255:R:OTYPE", "\x00", 3);
+            if (typeReply.Contains("F:OTYPE"))
             {
-                string[] a = str.Split(':');
+                string[] a = typeReply.Split(':');
                 if (a != null && a.Length > 3)
                 {
                     Model = a[3];
@@ -63,10 +63,10 @@ namespace torlaRia.Main.Instrument
                 return false;
             }
 
-            str2 = SendCommand("255:R:ODEVSN", "\x00", 3);
-            if (str2.Contains("F:ODEVSN"))
+            serialReply = SendCommand("255:R:ODEVSN", "\x00", 3);
+            if (serialReply.Contains("F:ODEVSN"))
             {
-                string[] a = str2.Split(':');
+                string[] a = serialReply.Split(':');
                 if (a != null && a.Length > 3)
                 {
                     SerialNumber = a[3];
@@ -77,10 +77,10 @@ namespace torlaRia.Main.Instrument
                 return false;
             }
 
-            str3 = SendCommand("255:R:OSOFTVER", "\x00", 3);
-            if (str3.Contains("F:OSOFTVER"))
+            versionReply = SendCommand("255:R:OSOFTVER", "\x00", 3);
+            if (versionReply.Contains("F:OSOFTVER"))
             {
-                string[] a = str3.Split(':');
+                string[] a = versionReply.Split(':');
                 if (a != null && a.Length > 3)
                 {
                     Version.Text = a[3];

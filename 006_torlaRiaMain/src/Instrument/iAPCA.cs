@@ -70,10 +70,10 @@ namespace torlaRia.Main.Instrument
                 {
                     return false;
                 }
-                var array = DeviceInstance.GetVersion().Result.Split(' ');
-                if (array.Length == 2)
+                var versionParts = DeviceInstance.GetVersion().Result.Split(' ');
+                if (versionParts.Length == 2)
                 {
-                    this.Version.Text = array[1].Replace("\0", "").Trim();
+                    this.Version.Text = versionParts[1].Replace("\0", "").Trim();
                 }
                 return !string.IsNullOrEmpty(this.Version.Text);
             }

@@ -766,10 +766,10 @@ namespace torlaRia.Main.Instrument
             lock (this.locker)
             {
                 var suppourt_press = GetPressureSupportUnit();
-                var custom_units = suppourt_press.FindAll(obj =>
+                var custom_units = suppourt_press.FindAll(unit =>
                 {
                     // A unit whose value is -1 is taken to be the custom unit entry.
-                    if ((int) obj.Value == -1) return true;
+                    if ((int) unit.Value == -1) return true;
                     return false;
                 });
                 // The custom unit is added only when it is asked for and not yet in the device's

@@ -103,10 +103,10 @@ namespace torlaRia.Main.Instrument
                  // exactly two parts. For example, "PCB 1.2.3" gives "1.2.3" after embedded NUL
                  // characters are removed and the text is trimmed. Any other shape leaves
                  // Version.Text unchanged.
-                 var array = DeviceInstance.GetVersion().Result.Split(' ');
-                 if (array.Length == 2)
+                 var versionParts = DeviceInstance.GetVersion().Result.Split(' ');
+                 if (versionParts.Length == 2)
                  {
-                     this.Version.Text = array[1].Replace("\0", "").Trim();
+                     this.Version.Text = versionParts[1].Replace("\0", "").Trim();
                  }
                  this.DeviceInstance.Close();
                  if (!string.IsNullOrEmpty(this.Version.Text) && Version.Text.Length > 0)
