@@ -164,7 +164,7 @@ namespace torlaRia.Main.Instrument
             // The cast goes through object and uses "as", so an instrument that is not an iDPCEX
             // gives null here, and the next line then throws; the caller must pass a DPCEX
             // instrument.
-            InstrumentInstance = (object)inst as iDPCEX;
+            InstrumentInstance = inst as iDPCEX;
             // The custom gauge name is stored per serial number, so two gauges of the same model
             // keep separate names in the profile.
             string customName = iProfile.GetValue("GaugeName", InstrumentInstance.SerialNumber, GlobalParameters.ProfileFilePath);
@@ -488,7 +488,7 @@ namespace torlaRia.Main.Instrument
                     thd.Name = "RefreshTaskData";
                     // The selected item's Tag, the task, goes to the worker, so the worker does
                     // not read the ListView from its own thread.
-                    thd.Start((object)((lstTaskList.SelectedItems[0]).Tag));
+                    thd.Start((lstTaskList.SelectedItems[0]).Tag);
                 }
             }
             catch (Exception ex)
@@ -771,7 +771,7 @@ namespace torlaRia.Main.Instrument
                     thd.CurrentUICulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
                     // The ListViewItem itself is passed to the worker, which is given the selected
                     // row.
-                    thd.Start((object)lstLoggingList.SelectedItems[0]);
+                    thd.Start(lstLoggingList.SelectedItems[0]);
                 }
 
             }

@@ -83,7 +83,7 @@ namespace torlaRia.Main.Instrument
             else
                 InstrumentInstance = inst as iDPG3;
             this.Text = string.Format("{0} ({1})", inst.Model, inst.CustomName);
-            this.Tag = (object)1;
+            this.Tag = 1;
             inst.DiscardString = null;
         }
 
@@ -178,7 +178,7 @@ namespace torlaRia.Main.Instrument
                         {
                             // The download runs off the UI thread. An empty listviewItems
                             // afterwards is treated as a failed download.
-                            bool isSuccess = this.RefreshLogData((object)(DataloggerFileInfo)lstLoggerInfo.SelectedItems[0].Tag);
+                            bool isSuccess = this.RefreshLogData((DataloggerFileInfo)lstLoggerInfo.SelectedItems[0].Tag);
                             try
                             {
                                 this.Invoke((MethodInvoker)(() =>
