@@ -94,8 +94,8 @@ namespace torlaRia.Main.Instrument
 
             // The group names "AsFound" and "AsLeft" are used as keys later in this method and in
             // btnTaskExport_Click, so they must not be renamed in only one place.
-            lstTaskData.Groups.Add("AsFound", (string)iResource.GetString("AsFound"));
-            lstTaskData.Groups.Add("AsLeft", (string)iResource.GetString("AsLeft"));
+            lstTaskData.Groups.Add("AsFound", iResource.GetString("AsFound"));
+            lstTaskData.Groups.Add("AsLeft", iResource.GetString("AsLeft"));
 
             // Vortex meters and loop signals show only the input name. Totalizers add the pulse
             // frequency, for example "Pulse(100Hz)". All other types add the range and unit.
@@ -713,7 +713,7 @@ namespace torlaRia.Main.Instrument
                             break;
                         }
 
-                        DialogResult result = MessageBox.Show((string)iResource.GetString("MSGObtaingCalibratorFailed"), "", MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Warning);
+                        DialogResult result = MessageBox.Show(iResource.GetString("MSGObtaingCalibratorFailed"), "", MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Warning);
 
                         if (result == DialogResult.Abort)
                         {
@@ -732,7 +732,7 @@ namespace torlaRia.Main.Instrument
             }
             else
             {
-                MessageBox.Show((string)iResource.GetString("MSGObtainingTaskError"), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(iResource.GetString("MSGObtainingTaskError"), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             // Selecting the first item raises SelectedIndexChanged, which loads that task into the
@@ -793,13 +793,13 @@ namespace torlaRia.Main.Instrument
                 }
                 else
                 {
-                    MessageBox.Show((string)iResource.GetString("MSGTaskDeleteFailed"), "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(iResource.GetString("MSGTaskDeleteFailed"), "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
         }
         private void btnTaskDeleteALL_Click(object sender, EventArgs e)
         {
-            if (MessageBox.Show((string)iResource.GetString("MSGQueryDeleteAllTask"), "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+            if (MessageBox.Show(iResource.GetString("MSGQueryDeleteAllTask"), "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
             {
                 iDPC dpc = instrument as iDPC;
 
@@ -1098,14 +1098,14 @@ namespace torlaRia.Main.Instrument
                 }
                 else
                 {
-                    MessageBox.Show((string)iResource.GetString("MSGDeleteSnapshotFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(iResource.GetString("MSGDeleteSnapshotFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
         private void btnSnapshotDeleteALL_Click(object sender, EventArgs e)
         {
             // 弹消息
-            if (MessageBox.Show((string)iResource.GetString("MSGQueryDeleteAllSnapshots"), "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+            if (MessageBox.Show(iResource.GetString("MSGQueryDeleteAllSnapshots"), "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
             {
                 iDPC dpc = instrument as iDPC;
 
@@ -1117,7 +1117,7 @@ namespace torlaRia.Main.Instrument
                 }
                 else
                 {
-                    MessageBox.Show((string)iResource.GetString("MSGDeleteAllSnapshotFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(iResource.GetString("MSGDeleteAllSnapshotFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }

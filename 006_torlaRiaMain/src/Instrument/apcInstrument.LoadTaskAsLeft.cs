@@ -564,7 +564,7 @@ namespace torlaRia.Main.Instrument
                                 }
                                 // HysterrError is |down - up| on the corrected readings, each
                                 // rounded to 4 places first.
-                                double HysterrError = Math.Abs(Math.Round((double)indicatorDown, resolutionBit) - Math.Round((double)indicatorUp, resolutionBit));
+                                double HysterrError = Math.Abs(Math.Round(indicatorDown, resolutionBit) - Math.Round(indicatorUp, resolutionBit));
                                 double ind = indicatorUp - Math.Round(cdHZ, resolutionBit);
                                 double ind1 = ind;
                                 double ind2;
