@@ -786,17 +786,17 @@ namespace torlaRia.Main.Instrument
                 // For PDF, the workbook is written as an .xls next to the target, converted, and
                 // then removed. Any existing .xls of the same name in that folder is overwritten
                 // and deleted.
-                string path1 = Path.ChangeExtension(fileName, "xls");
+                string xlsPath = Path.ChangeExtension(fileName, "xls");
 
                 // The print area is set before writing so the converted PDF covers the filled
                 // rows.
                 excel.AdjustPrintArea();
-                excel.WriteToFile(path1);
-                Base.ExportHelper.XLSConvertToPDF(path1, fileName);
+                excel.WriteToFile(xlsPath);
+                Base.ExportHelper.XLSConvertToPDF(xlsPath, fileName);
                 // This short pause gives the conversion time to release the intermediate file
                 // before it is deleted.
                 Thread.Sleep(100);
-                File.Delete(path1);
+                File.Delete(xlsPath);
             }
             else
             {

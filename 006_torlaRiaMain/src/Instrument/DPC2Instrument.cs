@@ -287,9 +287,7 @@ namespace torlaRia.Main.Instrument
 
                     lstLeakList.Enabled = false;
                     LeakTestFileInfo dataLoggerFileInfo = (LeakTestFileInfo)lstLeakList.SelectedItems[0].Tag;
-                    bool result1 = InstrumentInstance.DeleteFileByGuid(dataLoggerFileInfo.Guid, DataManagerType.LeakageTestDataManager);
-
-                    if (result1)
+                    if (InstrumentInstance.DeleteFileByGuid(dataLoggerFileInfo.Guid, DataManagerType.LeakageTestDataManager))
                     {
                         MessageBox.Show(Resource.iResource.GetString("LogData_Delete_Succeed"), Resource.iResource.GetString("Message_Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
@@ -320,9 +318,7 @@ namespace torlaRia.Main.Instrument
                 if (result == DialogResult.Yes)
                 {
                     lstLeakList.Enabled = false;
-                    bool result1 = InstrumentInstance.DeleteAllFiles(DataManagerType.LeakageTestDataManager);
-
-                    if (result1)
+                    if (InstrumentInstance.DeleteAllFiles(DataManagerType.LeakageTestDataManager))
                     {
                         MessageBox.Show(Resource.iResource.GetString("LogData_Delete_Succeed"), Resource.iResource.GetString("Message_Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
@@ -392,9 +388,7 @@ namespace torlaRia.Main.Instrument
                 {
                     lstSnapList.Enabled = false;
                     SnapShotFileInfo dataLoggerFileInfo = (SnapShotFileInfo)lstSnapList.SelectedItems[0].Tag;
-                    bool result1 = InstrumentInstance.DeleteFileByGuid(dataLoggerFileInfo.Guid, DataManagerType.SnapShotDataManager);
-
-                    if (result1)
+                    if (InstrumentInstance.DeleteFileByGuid(dataLoggerFileInfo.Guid, DataManagerType.SnapShotDataManager))
                     {
                         MessageBox.Show(Resource.iResource.GetString("LogData_Delete_Succeed"), Resource.iResource.GetString("Message_Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
@@ -424,9 +418,7 @@ namespace torlaRia.Main.Instrument
                 if (result == DialogResult.Yes)
                 {
                     lstSnapList.Enabled = false;
-                    bool result1 = InstrumentInstance.DeleteAllFiles(DataManagerType.SnapShotDataManager);
-
-                    if (result1)
+                    if (InstrumentInstance.DeleteAllFiles(DataManagerType.SnapShotDataManager))
                     {
                         MessageBox.Show(Resource.iResource.GetString("LogData_Delete_Succeed"), Resource.iResource.GetString("Message_Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
@@ -560,9 +552,7 @@ namespace torlaRia.Main.Instrument
                     // Tasks are deleted by ID, not through the file delete by GUID used for the
                     // other data types. On success no message is shown; only a failure is
                     // reported.
-                    bool result1 = InstrumentInstance.DeleteTask(dataLoggerFileInfo.ID.ToString());
-
-                    if (result1)
+                    if (InstrumentInstance.DeleteTask(dataLoggerFileInfo.ID.ToString()))
                     {
                         // The task list is refreshed only on success. After a failure it stays
                         // disabled.
@@ -598,9 +588,7 @@ namespace torlaRia.Main.Instrument
                     DITGroup selectedGroup = tvTaskFolders.SelectedNode == null ? null : tvTaskFolders.SelectedNode.Tag as DITGroup;
                     // DeleteTaskAll takes no folder, so every task is removed, not just those in
                     // the selected folder.
-                    bool result1 = InstrumentInstance.DeleteTaskAll();
-
-                    if (result1)
+                    if (InstrumentInstance.DeleteTaskAll())
                     {
                         if (selectedGroup != null)
                             RefreshTaskInfo();
