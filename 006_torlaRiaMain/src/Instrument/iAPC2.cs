@@ -46,14 +46,14 @@ namespace torlaRia.Main.Instrument
             SerialNumber = Model = (Version.Text = "???");
 
             // Replies are colon-separated and the value is the fourth field, e.g.
-            // "x:x:F:OTYPE:value" yields a[3].
+            // "x:x:F:OTYPE:value" yields fields[3].
             typeReply = SendCommand("255:R:OTYPE", "\x00", 3);
             if (typeReply.Contains("F:OTYPE"))
             {
-                string[] a = typeReply.Split(':');
-                if (a != null && a.Length > 3)
+                string[] fields = typeReply.Split(':');
+                if (fields != null && fields.Length > 3)
                 {
-                    Model = a[3];
+                    Model = fields[3];
                 }
             }
             else
@@ -66,10 +66,10 @@ namespace torlaRia.Main.Instrument
             serialReply = SendCommand("255:R:ODEVSN", "\x00", 3);
             if (serialReply.Contains("F:ODEVSN"))
             {
-                string[] a = serialReply.Split(':');
-                if (a != null && a.Length > 3)
+                string[] fields = serialReply.Split(':');
+                if (fields != null && fields.Length > 3)
                 {
-                    SerialNumber = a[3];
+                    SerialNumber = fields[3];
                 }
             }
             else
@@ -80,10 +80,10 @@ namespace torlaRia.Main.Instrument
             versionReply = SendCommand("255:R:OSOFTVER", "\x00", 3);
             if (versionReply.Contains("F:OSOFTVER"))
             {
-                string[] a = versionReply.Split(':');
-                if (a != null && a.Length > 3)
+                string[] fields = versionReply.Split(':');
+                if (fields != null && fields.Length > 3)
                 {
-                    Version.Text = a[3];
+                    Version.Text = fields[3];
                 }
             }
             else
