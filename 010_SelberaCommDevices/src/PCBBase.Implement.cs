@@ -3,14 +3,14 @@ namespace Selbera.Comm.Devices
 {
 	public partial class PCBBase : SCPI_ECHO_BaseDevice, Selbera.Comm.Devices.Interface.IResettable, Selbera.Comm.Devices.Interface.IVersionStringReadable, Selbera.Comm.Devices.Interface.ISerialNumberModifiable, Selbera.Comm.Devices.Interface.IDevTypeModifiable, Selbera.Comm.Devices.Interface.IKeyboardLockable, Selbera.Comm.Devices.Interface.ISystemDateTimeModifiable
 	{
-		private sealed partial class f
+		private sealed partial class PCBAnalyseParsers
 		{
 			/// <summary>
 			/// Reads "lower,upper,unit". A field that is exactly one space means "not set" and
 			/// leaves that bound as NaN without failing. Any other field that cannot be parsed
 			/// makes the result false.
 			/// </summary>
-			internal bool ik(string[] returnValue, out Selbera.Domain.Thermology.TemperatureRange Result)
+			internal bool TryParseTemperatureRange(string[] returnValue, out Selbera.Domain.Thermology.TemperatureRange Result)
 			{
 				Result = default(Selbera.Domain.Thermology.TemperatureRange);
 				string[] array = returnValue[0].Split(new char[]
@@ -67,7 +67,7 @@ namespace Selbera.Comm.Devices
 			/// Reads "lower,upper,?,unit" with at least four fields. Field 2 is skipped. On
 			/// failure, both bounds are NaN and the unit is unknown.
 			/// </summary>
-			internal bool il(string[] returnValue, out Selbera.Domain.Thermology.TemperatureRange Result)
+			internal bool TryParseFourFieldTemperatureRange(string[] returnValue, out Selbera.Domain.Thermology.TemperatureRange Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -100,7 +100,7 @@ namespace Selbera.Comm.Devices
 			/// Turns a comma list into flags. Only the exact text "1" becomes true, so "01" or " 1"
 			/// become false. An empty reply yields null and false.
 			/// </summary>
-			internal bool im(string[] returnValue, out System.Collections.Generic.List<bool> result)
+			internal bool TryParseFlagList(string[] returnValue, out System.Collections.Generic.List<bool> result)
 			{
 				string text = returnValue[0];
 				bool flag = text.Length > 0;
@@ -135,7 +135,7 @@ namespace Selbera.Comm.Devices
 				return result2;
 			}
 
-			internal bool io(string[] returnVaule, out Selbera.Domain.Thermology.Temperature result)
+			internal bool TryParseTemperature(string[] returnVaule, out Selbera.Domain.Thermology.Temperature result)
 			{
 				string[] array = returnVaule[0].Split(new char[]
 				{
@@ -161,7 +161,7 @@ namespace Selbera.Comm.Devices
 			/// Field 0 is the vendor id and field 1 the product id, both in hex. The product id is
 			/// parsed first, and both are passed to Find in (pid, vid) order.
 			/// </summary>
-			internal bool ip(string[] returnValue, out System.Collections.Generic.List<string> result)
+			internal bool TryParseUsbDeviceLocations(string[] returnValue, out System.Collections.Generic.List<string> result)
 			{
 				result = new System.Collections.Generic.List<string>();
 				ushort pid;
@@ -207,7 +207,7 @@ namespace Selbera.Comm.Devices
 			/// Needs at least two fields. Fields containing neither logo name are skipped, and the
 			/// method succeeds only if at least one logo was recognised.
 			/// </summary>
-			internal bool iq(string[] returnValue, out System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.StartupLogosModel> result)
+			internal bool TryParseStartupLogos(string[] returnValue, out System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.StartupLogosModel> result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -258,7 +258,7 @@ namespace Selbera.Comm.Devices
 			/// fail to parse keep the value the new MEASureData starts with, and the method still
 			/// returns true.
 			/// </summary>
-			internal bool ir(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.MEASureData result)
+			internal bool TryParseMEASureData(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.MEASureData result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -302,7 +302,7 @@ namespace Selbera.Comm.Devices
 				return result2;
 			}
 
-			internal bool it(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.MEASureData result)
+			internal bool TryParseMEASureData2(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.MEASureData result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -346,7 +346,7 @@ namespace Selbera.Comm.Devices
 				return result2;
 			}
 
-			internal bool iu(string[] returnValue, out Selbera.Comm.Data.Common.OpenCloseState result)
+			internal bool TryParseOpenCloseState(string[] returnValue, out Selbera.Comm.Data.Common.OpenCloseState result)
 			{
 				bool flag = returnValue[0] == "0";
 				bool result2;
@@ -376,7 +376,7 @@ namespace Selbera.Comm.Devices
 			/// The reply is Base64. Only the third decoded byte is returned, and decoded data
 			/// shorter than 3 bytes fails. Invalid Base64 throws.
 			/// </summary>
-			internal bool iv(string[] returnValue, out byte result)
+			internal bool TryParseSingleByte2(string[] returnValue, out byte result)
 			{
 				byte[] array = Convert.FromBase64String(returnValue[0]);
 				result = 0;
@@ -399,7 +399,7 @@ namespace Selbera.Comm.Devices
 			/// DateTime.MaxValue, and text that cannot be parsed maps to MinValue while still
 			/// returning true. Only an empty reply returns false.
 			/// </summary>
-			internal bool iw(string[] returnValue, out DateTime result)
+			internal bool TryParseElectricalDate(string[] returnValue, out DateTime result)
 			{
 				bool flag = returnValue[0].Length > 0;
 				bool result2;
@@ -431,7 +431,7 @@ namespace Selbera.Comm.Devices
 				return result2;
 			}
 
-			internal bool ix(string[] returnValue, out DateTime result)
+			internal bool TryParseDateTime(string[] returnValue, out DateTime result)
 			{
 				bool flag = returnValue[0].Length > 0;
 				bool result2;
@@ -465,7 +465,7 @@ namespace Selbera.Comm.Devices
 			/// Entries that cannot be parsed are dropped silently, so the list can be shorter than
 			/// the field count. Any non-empty reply returns true.
 			/// </summary>
-			internal bool iy(string[] returnValue, out System.Collections.Generic.List<double> result)
+			internal bool TryParseDoubleGroup(string[] returnValue, out System.Collections.Generic.List<double> result)
 			{
 				System.Collections.Generic.List<double> list = new System.Collections.Generic.List<double>();
 				bool flag = returnValue[0].Length > 0;
@@ -501,7 +501,7 @@ namespace Selbera.Comm.Devices
 			/// Succeeds only when the first field is exactly "0". The second field is then the text
 			/// returned.
 			/// </summary>
-			internal bool iz(string[] returnValue, out string result)
+			internal bool TryParseString(string[] returnValue, out string result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -526,7 +526,7 @@ namespace Selbera.Comm.Devices
 			/// The reply is Base64 for a CDatagram. Its block is decoded as ASCII, and an empty
 			/// block returns false.
 			/// </summary>
-			internal bool ja(string[] returnValue, out string result)
+			internal bool TryParseElectricalLoaderVersion(string[] returnValue, out string result)
 			{
 				Selbera.Comm.Commander.CPPI.CDatagram cDatagram = new Selbera.Comm.Commander.CPPI.CDatagram(Convert.FromBase64String(returnValue[0]));
 				bool flag = cDatagram.Block.Length != 0;
@@ -547,7 +547,7 @@ namespace Selbera.Comm.Devices
 			/// <summary>
 			/// Only the exact culture names are recognised. Case or extra whitespace gives Unknow.
 			/// </summary>
-			internal bool jb(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.MachineLanguages result)
+			internal bool TryParseLanguage(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.MachineLanguages result)
 			{
 				bool flag = returnValue[0] == "zh-CN";
 				bool result2;
@@ -578,7 +578,7 @@ namespace Selbera.Comm.Devices
 			/// indexed 0 to 19. Numeric fields that fail to parse keep the value the new
 			/// ControllerRunInfo starts with, and the method still returns true.
 			/// </summary>
-			internal bool jc(string[] returnValue, out Selbera.Comm.Data.PCB.ControllerRunInfo Result)
+			internal bool TryParseControllerRunInfo(string[] returnValue, out Selbera.Comm.Data.PCB.ControllerRunInfo Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -696,7 +696,7 @@ namespace Selbera.Comm.Devices
 			/// comma-separated status line. A line is accepted once it has at least 16 fields, or
 			/// 20 or 22 where noted. On failure Result is 0.0.
 			/// </summary>
-			internal bool jd(string[] returnValue, out double Result)
+			internal bool TryParseControllerLowerPower(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -715,7 +715,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool je(string[] returnValue, out double Result)
+			internal bool TryParseControllerHighPower(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -734,7 +734,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool jf(string[] returnValue, out double Result)
+			internal bool TryParseControllerFanOpen(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -753,7 +753,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool jg(string[] returnValue, out double Result)
+			internal bool TryParseControllerFanOutput(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -772,7 +772,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool jh(string[] returnValue, out double Result)
+			internal bool TryParseControllerFanSpeed(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -791,7 +791,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool ji(string[] returnValue, out double Result)
+			internal bool TryParseControllerTemperatureDifference(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -810,7 +810,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool jj(string[] returnValue, out double Result)
+			internal bool TryParseControllerRevisedTemperature(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -829,7 +829,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool jk(string[] returnValue, out double Result)
+			internal bool TryParseControllerSensorTemperature(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -848,7 +848,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool jl(string[] returnValue, out double Result)
+			internal bool TryParseControllerAtmosValue(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -871,7 +871,7 @@ namespace Selbera.Comm.Devices
 			/// Field 15 is a dash-separated group of at least four byte values. Result is false
 			/// when bit 0x20 of the first byte is set, and true otherwise.
 			/// </summary>
-			internal bool jm(string[] returnValue, out bool Result)
+			internal bool TryParseControllerAtmosState(string[] returnValue, out bool Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -909,7 +909,7 @@ namespace Selbera.Comm.Devices
 			/// Same group as above, but this tests bit 0x01 of the second byte. Result is true when
 			/// that bit is set.
 			/// </summary>
-			internal bool jn(string[] returnValue, out bool Result)
+			internal bool TryParseControllerTemperatureAlarmStatus(string[] returnValue, out bool Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -944,7 +944,7 @@ namespace Selbera.Comm.Devices
 			/// <summary>
 			/// Copies field 15 as raw text when present. The return value is true only when it is present.
 			/// </summary>
-			internal bool jo(string[] returnValue, out string Result)
+			internal bool TryParseControllerAlarm(string[] returnValue, out string Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -960,7 +960,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool jp(string[] returnValue, out double Result)
+			internal bool TryParseControllerAlternatingVoltage(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -979,7 +979,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool jq(string[] returnValue, out double Result)
+			internal bool TryParseControllerPowerCurrent(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -1002,7 +1002,7 @@ namespace Selbera.Comm.Devices
 			/// Requires 22 fields, even though it reads field 16, which is also read by the
 			/// 20-field reader above.
 			/// </summary>
-			internal bool jr(string[] returnValue, out double Result)
+			internal bool TryParseControllerPCBTemperature(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -1021,7 +1021,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool js(string[] returnValue, out double Result)
+			internal bool TryParseController12V(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -1040,7 +1040,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool jt(string[] returnValue, out double Result)
+			internal bool TryParseController5_85V(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -1059,7 +1059,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool ju(string[] returnValue, out double Result)
+			internal bool TryParseController5V(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -1078,7 +1078,7 @@ namespace Selbera.Comm.Devices
 				return false;
 			}
 
-			internal bool jv(string[] returnValue, out double Result)
+			internal bool TryParseController24V(string[] returnValue, out double Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -1101,7 +1101,7 @@ namespace Selbera.Comm.Devices
 			/// These four readers take fields 1, 3, 2 and 0 of a line with at least four fields.
 			/// The conversion throws on bad text instead of returning false.
 			/// </summary>
-			internal bool jw(string[] returnValue, out double result)
+			internal bool TryParseSystemVoltage(string[] returnValue, out double result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -1122,7 +1122,7 @@ namespace Selbera.Comm.Devices
 				return result2;
 			}
 
-			internal bool jx(string[] returnValue, out double result)
+			internal bool TryParseSystem5V(string[] returnValue, out double result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -1143,7 +1143,7 @@ namespace Selbera.Comm.Devices
 				return result2;
 			}
 
-			internal bool jy(string[] returnValue, out double result)
+			internal bool TryParseSystem12V(string[] returnValue, out double result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -1164,7 +1164,7 @@ namespace Selbera.Comm.Devices
 				return result2;
 			}
 
-			internal bool jz(string[] returnValue, out double result)
+			internal bool TryParseSystem3_3V(string[] returnValue, out double result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -1190,7 +1190,7 @@ namespace Selbera.Comm.Devices
 			/// outcome. For the first byte, 0 and 1 are named, and any other value maps to
 			/// "Speaker". For the other two, any non-zero value counts as completion or success.
 			/// </summary>
-			internal bool ka(string[] returnValue, out System.Collections.Generic.List<string> result)
+			internal bool TryParseCheckerState(string[] returnValue, out System.Collections.Generic.List<string> result)
 			{
 				System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
 				byte[] array = Convert.FromBase64String(returnValue[0]);
@@ -1249,7 +1249,7 @@ namespace Selbera.Comm.Devices
 			/// reference readings. Example: "2,a,b,c,d,e,f" pairs a with c and e, and b with d and
 			/// f.
 			/// </summary>
-			internal bool kb(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.TemperatureTestData Result)
+			internal bool TryParseTemperatureTestData(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.TemperatureTestData Result)
 			{
 				string[] array = returnValue[0].Split(new char[]
 				{
@@ -1325,7 +1325,7 @@ namespace Selbera.Comm.Devices
 			/// other than "1" or "2" maps to StageClose, and any state code outside 0 to 2 maps to
 			/// StateError.
 			/// </summary>
-			internal bool kc(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.TemperatureCalibrationState result)
+			internal bool TryParseTemperatureCalibrationState(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.TemperatureCalibrationState result)
 			{
 				bool flag = true;
 				result = new Selbera.Comm.Devices.PCB.Data.TemperatureCalibrationState();
@@ -1418,7 +1418,7 @@ namespace Selbera.Comm.Devices
 			/// then four blocks of M values, then year, month and day. Example:
 			/// "1,2,10,20,0.1,0.2,2020,5,6" gives N=2, points 10 and 20, values 0.1 and 0.2.
 			/// </summary>
-			internal bool kd(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.TemperatureCalibrationData Result)
+			internal bool TryParseTemperatureCalibrationData(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.TemperatureCalibrationData Result)
 			{
 				Result = new Selbera.Comm.Devices.PCB.Data.TemperatureCalibrationData();
 				string[] array = returnValue[0].Split(new char[]

@@ -17,8 +17,8 @@ namespace Selbera.Comm.Devices
 {
     /// <summary>
     /// The members of PCBBase that its pieces call and that no piece holds: reply helpers, the
-    /// parsers named by their callers, and PCBAnalyse (the readable name of the nested parser class
-    /// f in PCBBase.Implement.cs).
+    /// parsers named by their callers, and PCBAnalyse (which calls the nested parser class
+    /// PCBAnalyseParsers in PCBBase.Implement.cs).
     /// </summary>
     public partial class PCBBase
     {
@@ -512,12 +512,12 @@ namespace Selbera.Comm.Devices
 
         /// <summary>
         /// The parsers PCBBase.6 calls by name: each hands the reply lines to the matching parser of
-        /// the nested class f (PCBBase.Implement.cs) and gives its value, or throws FormatException
+        /// the nested class PCBAnalyseParsers (PCBBase.Implement.cs) and gives its value, or throws FormatException
         /// when the reply does not parse.
         /// </summary>
         private static class PCBAnalyse
         {
-            private static readonly f F = new f();
+            private static readonly PCBAnalyseParsers parsers = new PCBAnalyseParsers();
 
             private delegate bool Parser<T>(string[] returnValue, out T result);
 
@@ -530,42 +530,42 @@ namespace Selbera.Comm.Devices
             }
 
             /// <summary>The Base64 CDatagram reply of the electrical board's loader version.</summary>
-            public static readonly AnalyseReturnValueHandler<string> AnalyseElectricalLoaderVersionRead = F.ja;
+            public static readonly AnalyseReturnValueHandler<string> AnalyseElectricalLoaderVersionRead = parsers.TryParseElectricalLoaderVersion;
 
-            public static byte AnalyseSingleByte2(string[] p) { return Run<byte>(F.iv, p); }
-            public static DateTime AnalyseElectricalDate(string[] p) { return Run<DateTime>(F.iw, p); }
-            public static DateTime AnalyseDateTime(string[] p) { return Run<DateTime>(F.ix, p); }
-            public static List<double> AnalyseDoubleGroup(string[] p) { return Run<List<double>>(F.iy, p); }
-            public static T AnalyseString<T>(string[] p) { return (T)(object)Run<string>(F.iz, p); }
-            public static T AnalyseLangue<T>(string[] p) { return (T)(object)Run<MachineLanguages>(F.jb, p); }
-            public static ControllerRunInfo AnalyseControllerRunInfo(string[] p) { return Run<ControllerRunInfo>(F.jc, p); }
-            public static double AnalyseControllerLowerPower(string[] p) { return Run<double>(F.jd, p); }
-            public static double AnalyseControllerHighPower(string[] p) { return Run<double>(F.je, p); }
-            public static double AnalyseControllerFanOpen(string[] p) { return Run<double>(F.jf, p); }
-            public static double AnalyseControllerFanOutput(string[] p) { return Run<double>(F.jg, p); }
-            public static double AnalyseControllerFanSpeed(string[] p) { return Run<double>(F.jh, p); }
-            public static double AnalyseControllerTemperatureDifference(string[] p) { return Run<double>(F.ji, p); }
-            public static double AnalyseControllerRevisedTemperature(string[] p) { return Run<double>(F.jj, p); }
-            public static double AnalyseControllerSensorTemperature(string[] p) { return Run<double>(F.jk, p); }
-            public static double AnalyseControllerAtmosValue(string[] p) { return Run<double>(F.jl, p); }
-            public static bool AnalyseControllerAtmosState(string[] p) { return Run<bool>(F.jm, p); }
-            public static bool AnalyseControllerTemperatureAlarmStatus(string[] p) { return Run<bool>(F.jn, p); }
-            public static string AnalyseControllerAlarm(string[] p) { return Run<string>(F.jo, p); }
-            public static double AnalyseControllerAlternatingVoltage(string[] p) { return Run<double>(F.jp, p); }
-            public static double AnalyseControllerPowerCurrent(string[] p) { return Run<double>(F.jq, p); }
-            public static double AnalyseControllerPCBTemperature(string[] p) { return Run<double>(F.jr, p); }
-            public static double AnalyseController12V(string[] p) { return Run<double>(F.js, p); }
-            public static double AnalyseController5_85V(string[] p) { return Run<double>(F.jt, p); }
-            public static double AnalyseController5V(string[] p) { return Run<double>(F.ju, p); }
-            public static double AnalyseController24V(string[] p) { return Run<double>(F.jv, p); }
-            public static double AnalyzeSystemVoltage(string[] p) { return Run<double>(F.jw, p); }
-            public static double AnalyzeSystem5V(string[] p) { return Run<double>(F.jx, p); }
-            public static double AnalyzeSystem12V(string[] p) { return Run<double>(F.jy, p); }
-            public static double AnalyzeSystem3_3V(string[] p) { return Run<double>(F.jz, p); }
-            public static List<string> AnalyseCheckerState(string[] p) { return Run<List<string>>(F.ka, p); }
-            public static TemperatureTestData AnalyseTemperatureTestData(string[] p) { return Run<TemperatureTestData>(F.kb, p); }
-            public static TemperatureCalibrationState AnalyseTemperatureFieldData(string[] p) { return Run<TemperatureCalibrationState>(F.kc, p); }
-            public static TemperatureCalibrationData AnalyzeTemperatureCalibrationData(string[] p) { return Run<TemperatureCalibrationData>(F.kd, p); }
+            public static byte AnalyseSingleByte2(string[] p) { return Run<byte>(parsers.TryParseSingleByte2, p); }
+            public static DateTime AnalyseElectricalDate(string[] p) { return Run<DateTime>(parsers.TryParseElectricalDate, p); }
+            public static DateTime AnalyseDateTime(string[] p) { return Run<DateTime>(parsers.TryParseDateTime, p); }
+            public static List<double> AnalyseDoubleGroup(string[] p) { return Run<List<double>>(parsers.TryParseDoubleGroup, p); }
+            public static T AnalyseString<T>(string[] p) { return (T)(object)Run<string>(parsers.TryParseString, p); }
+            public static T AnalyseLangue<T>(string[] p) { return (T)(object)Run<MachineLanguages>(parsers.TryParseLanguage, p); }
+            public static ControllerRunInfo AnalyseControllerRunInfo(string[] p) { return Run<ControllerRunInfo>(parsers.TryParseControllerRunInfo, p); }
+            public static double AnalyseControllerLowerPower(string[] p) { return Run<double>(parsers.TryParseControllerLowerPower, p); }
+            public static double AnalyseControllerHighPower(string[] p) { return Run<double>(parsers.TryParseControllerHighPower, p); }
+            public static double AnalyseControllerFanOpen(string[] p) { return Run<double>(parsers.TryParseControllerFanOpen, p); }
+            public static double AnalyseControllerFanOutput(string[] p) { return Run<double>(parsers.TryParseControllerFanOutput, p); }
+            public static double AnalyseControllerFanSpeed(string[] p) { return Run<double>(parsers.TryParseControllerFanSpeed, p); }
+            public static double AnalyseControllerTemperatureDifference(string[] p) { return Run<double>(parsers.TryParseControllerTemperatureDifference, p); }
+            public static double AnalyseControllerRevisedTemperature(string[] p) { return Run<double>(parsers.TryParseControllerRevisedTemperature, p); }
+            public static double AnalyseControllerSensorTemperature(string[] p) { return Run<double>(parsers.TryParseControllerSensorTemperature, p); }
+            public static double AnalyseControllerAtmosValue(string[] p) { return Run<double>(parsers.TryParseControllerAtmosValue, p); }
+            public static bool AnalyseControllerAtmosState(string[] p) { return Run<bool>(parsers.TryParseControllerAtmosState, p); }
+            public static bool AnalyseControllerTemperatureAlarmStatus(string[] p) { return Run<bool>(parsers.TryParseControllerTemperatureAlarmStatus, p); }
+            public static string AnalyseControllerAlarm(string[] p) { return Run<string>(parsers.TryParseControllerAlarm, p); }
+            public static double AnalyseControllerAlternatingVoltage(string[] p) { return Run<double>(parsers.TryParseControllerAlternatingVoltage, p); }
+            public static double AnalyseControllerPowerCurrent(string[] p) { return Run<double>(parsers.TryParseControllerPowerCurrent, p); }
+            public static double AnalyseControllerPCBTemperature(string[] p) { return Run<double>(parsers.TryParseControllerPCBTemperature, p); }
+            public static double AnalyseController12V(string[] p) { return Run<double>(parsers.TryParseController12V, p); }
+            public static double AnalyseController5_85V(string[] p) { return Run<double>(parsers.TryParseController5_85V, p); }
+            public static double AnalyseController5V(string[] p) { return Run<double>(parsers.TryParseController5V, p); }
+            public static double AnalyseController24V(string[] p) { return Run<double>(parsers.TryParseController24V, p); }
+            public static double AnalyzeSystemVoltage(string[] p) { return Run<double>(parsers.TryParseSystemVoltage, p); }
+            public static double AnalyzeSystem5V(string[] p) { return Run<double>(parsers.TryParseSystem5V, p); }
+            public static double AnalyzeSystem12V(string[] p) { return Run<double>(parsers.TryParseSystem12V, p); }
+            public static double AnalyzeSystem3_3V(string[] p) { return Run<double>(parsers.TryParseSystem3_3V, p); }
+            public static List<string> AnalyseCheckerState(string[] p) { return Run<List<string>>(parsers.TryParseCheckerState, p); }
+            public static TemperatureTestData AnalyseTemperatureTestData(string[] p) { return Run<TemperatureTestData>(parsers.TryParseTemperatureTestData, p); }
+            public static TemperatureCalibrationState AnalyseTemperatureFieldData(string[] p) { return Run<TemperatureCalibrationState>(parsers.TryParseTemperatureCalibrationState, p); }
+            public static TemperatureCalibrationData AnalyzeTemperatureCalibrationData(string[] p) { return Run<TemperatureCalibrationData>(parsers.TryParseTemperatureCalibrationData, p); }
 
             /// <summary>
             /// DIAGnostic:CONTroller:TEMP:SDATa?: the layout of CALI:SET? (PCBBase.10): point count p,
