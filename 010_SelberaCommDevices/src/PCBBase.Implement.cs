@@ -73,17 +73,15 @@ namespace Selbera.Comm.Devices
 				{
 					','
 				});
-				bool flag = array.Length >= 4;
 				Selbera.Domain.Thermology.TemperatureRange result;
-				if (flag)
+				if (array.Length >= 4)
 				{
 					int unitType = 0;
 					double value = 0.0;
 					double value2 = 0.0;
 					// The && chain stops at the first failure, so later out values stay at their
 					// defaults. That does not matter, because failure replaces Result.
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[0], out value2) && Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[1], out value) && int.TryParse(array[3], out unitType);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[0], out value2) && Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[1], out value) && int.TryParse(array[3], out unitType))
 					{
 						Selbera.Domain.Unit unit = Selbera.Domain.Unit.Parse(unitType);
 						Result = new Selbera.Domain.Thermology.TemperatureRange(value2, value, unit);
@@ -103,9 +101,8 @@ namespace Selbera.Comm.Devices
 			internal bool TryParseFlagList(string[] returnValue, out System.Collections.Generic.List<bool> result)
 			{
 				string text = returnValue[0];
-				bool flag = text.Length > 0;
 				bool result2;
-				if (flag)
+				if (text.Length > 0)
 				{
 					result = new System.Collections.Generic.List<bool>();
 					string[] array = text.Split(new char[]
@@ -115,8 +112,7 @@ namespace Selbera.Comm.Devices
 					for (int i = 0; i < array.Length; i++)
 					{
 						string text2 = array[i];
-						bool flag2 = text2.Equals("1");
-						if (flag2)
+						if (text2.Equals("1"))
 						{
 							result.Add(true);
 						}
@@ -142,9 +138,8 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				result = default(Selbera.Domain.Thermology.Temperature);
-				bool flag = array.Length >= 2;
 				bool result3;
-				if (flag)
+				if (array.Length >= 2)
 				{
 					result.Value = Convert.ToDouble(array[0]);
 					result.Unit = Selbera.Domain.Unit.Parse(array[1]);
@@ -172,28 +167,24 @@ namespace Selbera.Comm.Devices
 				});
 				string value = array[0];
 				string value2 = array[1];
-				bool flag = ushort.TryParse(value2, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture, out pid) && ushort.TryParse(value, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture, out vid);
-				if (flag)
+				if (ushort.TryParse(value2, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture, out pid) && ushort.TryParse(value, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture, out vid))
 				{
 					System.Collections.Generic.List<Selbera.IO.USB.DeviceProperties> list = new System.Collections.Generic.List<Selbera.IO.USB.DeviceProperties>();
 					bool flag2 = false;
-					bool flag3 = Selbera.IO.USB.USBDevice.Find((int)pid, (int)vid, ref list);
-					if (flag3)
+					if (Selbera.IO.USB.USBDevice.Find((int)pid, (int)vid, ref list))
 					{
 						foreach (Selbera.IO.USB.DeviceProperties current in list)
 						{
 							// Locations are de-duplicated. If nothing new was added, the first
 							// found device's location is still returned, so a successful Find
 							// always yields at least one entry.
-							bool flag4 = !result.Contains(current.DeviceLocation);
-							if (flag4)
+							if (!result.Contains(current.DeviceLocation))
 							{
 								result.Add(current.DeviceLocation);
 								flag2 = true;
 							}
 						}
-						bool flag5 = !flag2;
-						if (flag5)
+						if (!flag2)
 						{
 							result.Add(list[0].DeviceLocation);
 						}
@@ -214,30 +205,26 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				result = new System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.StartupLogosModel>();
-				bool flag = array.Length > 1;
 				bool result2;
-				if (flag)
+				if (array.Length > 1)
 				{
 					string[] array2 = array;
 					for (int i = 0; i < array2.Length; i++)
 					{
 						string text = array2[i];
-						bool flag2 = text.Contains("Telveria");
-						if (flag2)
+						if (text.Contains("Telveria"))
 						{
 							result.Add(Selbera.Comm.Devices.PCB.Data.StartupLogosModel.Telveria);
 						}
 						else
 						{
-							bool flag3 = text.Contains("ConST");
-							if (flag3)
+							if (text.Contains("ConST"))
 							{
 								result.Add(Selbera.Comm.Devices.PCB.Data.StartupLogosModel.ConST);
 							}
 						}
 					}
-					bool flag4 = result.Count != 0;
-					if (flag4)
+					if (result.Count != 0)
 					{
 						result2 = true;
 					}
@@ -265,31 +252,26 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				result = new Selbera.Comm.Devices.PCB.Data.MEASureData();
-				bool flag = array.Length >= 4;
 				bool result2;
-				if (flag)
+				if (array.Length >= 4)
 				{
 					double controlBoard = double.NaN;
 					double channelA = double.NaN;
 					double channelB = double.NaN;
 					double externalPRT = double.NaN;
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[0], out controlBoard);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[0], out controlBoard))
 					{
 						result.ControlBoard = controlBoard;
 					}
-					bool flag3 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[1], out channelA);
-					if (flag3)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[1], out channelA))
 					{
 						result.ChannelA = channelA;
 					}
-					bool flag4 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[2], out channelB);
-					if (flag4)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[2], out channelB))
 					{
 						result.ChannelB = channelB;
 					}
-					bool flag5 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[3], out externalPRT);
-					if (flag5)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[3], out externalPRT))
 					{
 						result.ExternalPRT = externalPRT;
 					}
@@ -309,31 +291,26 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				result = new Selbera.Comm.Devices.PCB.Data.MEASureData();
-				bool flag = array.Length >= 4;
 				bool result2;
-				if (flag)
+				if (array.Length >= 4)
 				{
 					double controlBoard = double.NaN;
 					double channelA = double.NaN;
 					double channelB = double.NaN;
 					double externalPRT = double.NaN;
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[0], out controlBoard);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[0], out controlBoard))
 					{
 						result.ControlBoard = controlBoard;
 					}
-					bool flag3 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[1], out channelA);
-					if (flag3)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[1], out channelA))
 					{
 						result.ChannelA = channelA;
 					}
-					bool flag4 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[2], out channelB);
-					if (flag4)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[2], out channelB))
 					{
 						result.ChannelB = channelB;
 					}
-					bool flag5 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[3], out externalPRT);
-					if (flag5)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[3], out externalPRT))
 					{
 						result.ExternalPRT = externalPRT;
 					}
@@ -348,17 +325,15 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseOpenCloseState(string[] returnValue, out Selbera.Comm.Data.Common.OpenCloseState result)
 			{
-				bool flag = returnValue[0] == "0";
 				bool result2;
-				if (flag)
+				if (returnValue[0] == "0")
 				{
 					result = Selbera.Comm.Data.Common.OpenCloseState.Close;
 					result2 = true;
 				}
 				else
 				{
-					bool flag2 = returnValue[0] == "1";
-					if (flag2)
+					if (returnValue[0] == "1")
 					{
 						result = Selbera.Comm.Data.Common.OpenCloseState.Open;
 						result2 = true;
@@ -380,9 +355,8 @@ namespace Selbera.Comm.Devices
 			{
 				byte[] array = Convert.FromBase64String(returnValue[0]);
 				result = 0;
-				bool flag = array.Length >= 3;
 				bool result2;
-				if (flag)
+				if (array.Length >= 3)
 				{
 					result = array[2];
 					result2 = true;
@@ -401,13 +375,11 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseElectricalDate(string[] returnValue, out DateTime result)
 			{
-				bool flag = returnValue[0].Length > 0;
 				bool result2;
-				if (flag)
+				if (returnValue[0].Length > 0)
 				{
 					string s = returnValue[0].Replace(",", "/");
-					bool flag2 = s == "?";
-					if (flag2)
+					if (s == "?")
 					{
 						result = DateTime.MaxValue;
 					}
@@ -415,8 +387,7 @@ namespace Selbera.Comm.Devices
 					{
 						// DateTime.TryParse uses the current culture, so the order of day and
 						// month depends on the machine's settings.
-						bool flag3 = !DateTime.TryParse(s, out result);
-						if (flag3)
+						if (!DateTime.TryParse(s, out result))
 						{
 							result = DateTime.MinValue;
 						}
@@ -433,20 +404,17 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseDateTime(string[] returnValue, out DateTime result)
 			{
-				bool flag = returnValue[0].Length > 0;
 				bool result2;
-				if (flag)
+				if (returnValue[0].Length > 0)
 				{
 					string s = returnValue[0].Replace(",", "/");
-					bool flag2 = s == "?";
-					if (flag2)
+					if (s == "?")
 					{
 						result = DateTime.MaxValue;
 					}
 					else
 					{
-						bool flag3 = !DateTime.TryParse(s, out result);
-						if (flag3)
+						if (!DateTime.TryParse(s, out result))
 						{
 							result = DateTime.MinValue;
 						}
@@ -468,9 +436,8 @@ namespace Selbera.Comm.Devices
 			internal bool TryParseDoubleGroup(string[] returnValue, out System.Collections.Generic.List<double> result)
 			{
 				System.Collections.Generic.List<double> list = new System.Collections.Generic.List<double>();
-				bool flag = returnValue[0].Length > 0;
 				bool result2;
-				if (flag)
+				if (returnValue[0].Length > 0)
 				{
 					double value;
 					string[] array = returnValue[0].Split(new char[]
@@ -480,8 +447,7 @@ namespace Selbera.Comm.Devices
 					for (int i = 0; i < array.Length; i++)
 					{
 						string text = array[i];
-						bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(text, out value);
-						if (flag2)
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(text, out value))
 						{
 							list.Add(value);
 						}
@@ -508,9 +474,8 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				result = string.Empty;
-				bool flag = array.Length >= 2 && array[0].Equals("0");
 				bool result2;
-				if (flag)
+				if (array.Length >= 2 && array[0].Equals("0"))
 				{
 					result = array[1];
 					result2 = true;
@@ -529,9 +494,8 @@ namespace Selbera.Comm.Devices
 			internal bool TryParseElectricalLoaderVersion(string[] returnValue, out string result)
 			{
 				Selbera.Comm.Commander.CPPI.CDatagram cDatagram = new Selbera.Comm.Commander.CPPI.CDatagram(Convert.FromBase64String(returnValue[0]));
-				bool flag = cDatagram.Block.Length != 0;
 				bool result2;
-				if (flag)
+				if (cDatagram.Block.Length != 0)
 				{
 					result = System.Text.Encoding.ASCII.GetString(cDatagram.Block);
 					result2 = true;
@@ -549,17 +513,15 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseLanguage(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.MachineLanguages result)
 			{
-				bool flag = returnValue[0] == "zh-CN";
 				bool result2;
-				if (flag)
+				if (returnValue[0] == "zh-CN")
 				{
 					result = Selbera.Comm.Devices.PCB.Data.MachineLanguages.zh_CN;
 					result2 = true;
 				}
 				else
 				{
-					bool flag2 = returnValue[0] == "en-US";
-					if (flag2)
+					if (returnValue[0] == "en-US")
 					{
 						result = Selbera.Comm.Devices.PCB.Data.MachineLanguages.en_US;
 						result2 = true;
@@ -585,100 +547,82 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = new Selbera.Comm.Data.PCB.ControllerRunInfo();
-				bool flag = array.Length > 19;
 				bool result;
-				if (flag)
+				if (array.Length > 19)
 				{
 					double tickCounter;
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[0], out tickCounter);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[0], out tickCounter))
 					{
 						Result.TickCounter = tickCounter;
 					}
 					Result.ControlMode = array[1];
 					Result.MeasureConfiguration = array[2];
 					double tint;
-					bool flag3 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[3], out tint);
-					if (flag3)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[3], out tint))
 					{
 						// Field 3 maps to Tint2 and field 4 to Tint1, so the order here is not
 						// numeric by name. Keep this mapping if fields are added.
 						Result.Tint2 = tint;
 					}
-					bool flag4 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[4], out tint);
-					if (flag4)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[4], out tint))
 					{
 						Result.Tint1 = tint;
 					}
-					bool flag5 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[5], out tint);
-					if (flag5)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[5], out tint))
 					{
 						Result.Tex = tint;
 					}
-					bool flag6 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[6], out tint);
-					if (flag6)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[6], out tint))
 					{
 						Result.DTex = tint;
 					}
-					bool flag7 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[7], out tint);
-					if (flag7)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[7], out tint))
 					{
 						Result.DTex2 = tint;
 					}
-					bool flag8 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[8], out tint);
-					if (flag8)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[8], out tint))
 					{
 						Result.Tair = tint;
 					}
-					bool flag9 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[9], out tint);
-					if (flag9)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[9], out tint))
 					{
 						Result.Atmos = tint;
 					}
-					bool flag10 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[10], out tint);
-					if (flag10)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[10], out tint))
 					{
 						Result.OL = tint;
 					}
-					bool flag11 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[11], out tint);
-					if (flag11)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[11], out tint))
 					{
 						Result.OH = tint;
 					}
-					bool flag12 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[12], out tint);
-					if (flag12)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[12], out tint))
 					{
 						Result.OH2 = tint;
 					}
-					bool flag13 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[13], out tint);
-					if (flag13)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[13], out tint))
 					{
 						Result.OF = tint;
 					}
-					bool flag14 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[14], out tint);
-					if (flag14)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[14], out tint))
 					{
 						Result.OM = tint;
 					}
-					bool flag15 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[15], out tint);
-					if (flag15)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[15], out tint))
 					{
 						Result.RPM = tint;
 					}
 					// Field 16 is kept as raw text, not converted to a number.
 					Result.ErrorCode = array[16];
-					bool flag16 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[17], out tint);
-					if (flag16)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[17], out tint))
 					{
 						Result.Tint0 = tint;
 					}
-					bool flag17 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[18], out tint);
-					if (flag17)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[18], out tint))
 					{
 						Result.V = tint;
 					}
-					bool flag18 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[19], out tint);
-					if (flag18)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[19], out tint))
 					{
 						Result.I = tint;
 					}
@@ -703,11 +647,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 16;
-				if (flag)
+				if (array.Length >= 16)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[10], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[10], out Result))
 					{
 						return true;
 					}
@@ -722,11 +664,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 16;
-				if (flag)
+				if (array.Length >= 16)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[11], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[11], out Result))
 					{
 						return true;
 					}
@@ -741,11 +681,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 16;
-				if (flag)
+				if (array.Length >= 16)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[13], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[13], out Result))
 					{
 						return true;
 					}
@@ -760,11 +698,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 16;
-				if (flag)
+				if (array.Length >= 16)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[12], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[12], out Result))
 					{
 						return true;
 					}
@@ -779,11 +715,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 16;
-				if (flag)
+				if (array.Length >= 16)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[14], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[14], out Result))
 					{
 						return true;
 					}
@@ -798,11 +732,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 16;
-				if (flag)
+				if (array.Length >= 16)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[5], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[5], out Result))
 					{
 						return true;
 					}
@@ -817,11 +749,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 16;
-				if (flag)
+				if (array.Length >= 16)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[3], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[3], out Result))
 					{
 						return true;
 					}
@@ -836,11 +766,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 20;
-				if (flag)
+				if (array.Length >= 20)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[16], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[16], out Result))
 					{
 						return true;
 					}
@@ -855,11 +783,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 16;
-				if (flag)
+				if (array.Length >= 16)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[9], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[9], out Result))
 					{
 						return true;
 					}
@@ -878,20 +804,17 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = true;
-				bool flag = array.Length >= 16;
-				if (flag)
+				if (array.Length >= 16)
 				{
 					string[] array2 = array[15].Split(new char[]
 					{
 						'-'
 					});
-					bool flag2 = array2.Length >= 4;
-					if (flag2)
+					if (array2.Length >= 4)
 					{
 						// byte.Parse throws on non-numeric or out-of-range text instead of
 						// returning false.
-						bool flag3 = (byte.Parse(array2[0]) & 32) == 32;
-						if (flag3)
+						if ((byte.Parse(array2[0]) & 32) == 32)
 						{
 							Result = false;
 						}
@@ -916,18 +839,15 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = true;
-				bool flag = array.Length >= 16;
-				if (flag)
+				if (array.Length >= 16)
 				{
 					string[] array2 = array[15].Split(new char[]
 					{
 						'-'
 					});
-					bool flag2 = array2.Length >= 4;
-					if (flag2)
+					if (array2.Length >= 4)
 					{
-						bool flag3 = (byte.Parse(array2[1]) & 1) == 1;
-						if (flag3)
+						if ((byte.Parse(array2[1]) & 1) == 1)
 						{
 							Result = true;
 						}
@@ -951,8 +871,7 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = "";
-				bool flag = array.Length >= 16;
-				if (flag)
+				if (array.Length >= 16)
 				{
 					Result = array[15].ToString();
 					return true;
@@ -967,11 +886,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 20;
-				if (flag)
+				if (array.Length >= 20)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[18], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[18], out Result))
 					{
 						return true;
 					}
@@ -986,11 +903,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 20;
-				if (flag)
+				if (array.Length >= 20)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[19], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[19], out Result))
 					{
 						return true;
 					}
@@ -1009,11 +924,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 22;
-				if (flag)
+				if (array.Length >= 22)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[16], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[16], out Result))
 					{
 						return true;
 					}
@@ -1028,11 +941,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 22;
-				if (flag)
+				if (array.Length >= 22)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[17], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[17], out Result))
 					{
 						return true;
 					}
@@ -1047,11 +958,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 22;
-				if (flag)
+				if (array.Length >= 22)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[18], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[18], out Result))
 					{
 						return true;
 					}
@@ -1066,11 +975,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 22;
-				if (flag)
+				if (array.Length >= 22)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[19], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[19], out Result))
 					{
 						return true;
 					}
@@ -1085,11 +992,9 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = 0.0;
-				bool flag = array.Length >= 22;
-				if (flag)
+				if (array.Length >= 22)
 				{
-					bool flag2 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[20], out Result);
-					if (flag2)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[20], out Result))
 					{
 						return true;
 					}
@@ -1107,9 +1012,8 @@ namespace Selbera.Comm.Devices
 				{
 					','
 				});
-				bool flag = array.Length >= 4;
 				bool result2;
-				if (flag)
+				if (array.Length >= 4)
 				{
 					result = Convert.ToDouble(array[1]);
 					result2 = true;
@@ -1128,9 +1032,8 @@ namespace Selbera.Comm.Devices
 				{
 					','
 				});
-				bool flag = array.Length >= 4;
 				bool result2;
-				if (flag)
+				if (array.Length >= 4)
 				{
 					result = Convert.ToDouble(array[3]);
 					result2 = true;
@@ -1149,9 +1052,8 @@ namespace Selbera.Comm.Devices
 				{
 					','
 				});
-				bool flag = array.Length >= 4;
 				bool result2;
-				if (flag)
+				if (array.Length >= 4)
 				{
 					result = Convert.ToDouble(array[2]);
 					result2 = true;
@@ -1170,9 +1072,8 @@ namespace Selbera.Comm.Devices
 				{
 					','
 				});
-				bool flag = array.Length >= 4;
 				bool result2;
-				if (flag)
+				if (array.Length >= 4)
 				{
 					result = Convert.ToDouble(array[0]);
 					result2 = true;
@@ -1194,19 +1095,16 @@ namespace Selbera.Comm.Devices
 			{
 				System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
 				byte[] array = Convert.FromBase64String(returnValue[0]);
-				bool flag = array.Length >= 3;
 				bool result2;
-				if (flag)
+				if (array.Length >= 3)
 				{
-					bool flag2 = array[0] == 0;
-					if (flag2)
+					if (array[0] == 0)
 					{
 						list.Add("Badpixel");
 					}
 					else
 					{
-						bool flag3 = array[0] == 1;
-						if (flag3)
+						if (array[0] == 1)
 						{
 							list.Add("Touch");
 						}
@@ -1215,8 +1113,7 @@ namespace Selbera.Comm.Devices
 							list.Add("Speaker");
 						}
 					}
-					bool flag4 = array[1] == 0;
-					if (flag4)
+					if (array[1] == 0)
 					{
 						list.Add("BeingTested");
 					}
@@ -1224,8 +1121,7 @@ namespace Selbera.Comm.Devices
 					{
 						list.Add("TestCompletion");
 					}
-					bool flag5 = array[2] == 0;
-					if (flag5)
+					if (array[2] == 0)
 					{
 						list.Add("TestFailure");
 					}
@@ -1256,15 +1152,13 @@ namespace Selbera.Comm.Devices
 					','
 				});
 				Result = new Selbera.Comm.Devices.PCB.Data.TemperatureTestData();
-				bool flag = array.Length != 0;
-				if (flag)
+				if (array.Length != 0)
 				{
 					bool flag2 = true;
 					int dataCount;
 					// If the count fails to parse, it is left at 0, so the loop adds no items and
 					// the method returns false.
-					bool flag3 = int.TryParse(array[0], out dataCount);
-					if (flag3)
+					if (int.TryParse(array[0], out dataCount))
 					{
 						Result.DataCount = dataCount;
 					}
@@ -1279,8 +1173,7 @@ namespace Selbera.Comm.Devices
 					{
 						Selbera.Comm.Devices.PCB.Data.TemperatureTestItem temperatureTestItem = new Selbera.Comm.Devices.PCB.Data.TemperatureTestItem();
 						double setPoint;
-						bool flag4 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[i], out setPoint);
-						if (flag4)
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[i], out setPoint))
 						{
 							temperatureTestItem.SetPoint = setPoint;
 						}
@@ -1289,8 +1182,7 @@ namespace Selbera.Comm.Devices
 							flag2 = false;
 						}
 						double eXTTemperatureValue;
-						bool flag5 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[i + dataCount], out eXTTemperatureValue);
-						if (flag5)
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[i + dataCount], out eXTTemperatureValue))
 						{
 							temperatureTestItem.EXTTemperatureValue = eXTTemperatureValue;
 						}
@@ -1299,8 +1191,7 @@ namespace Selbera.Comm.Devices
 							flag2 = false;
 						}
 						double referenceTemperatureValue;
-						bool flag6 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[i + dataCount * 2], out referenceTemperatureValue);
-						if (flag6)
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[i + dataCount * 2], out referenceTemperatureValue))
 						{
 							temperatureTestItem.ReferenceTemperatureValue = referenceTemperatureValue;
 						}
@@ -1311,8 +1202,7 @@ namespace Selbera.Comm.Devices
 						list.Add(temperatureTestItem);
 					}
 					Result.DataList = list;
-					bool flag7 = flag2;
-					if (flag7)
+					if (flag2)
 					{
 						return true;
 					}
@@ -1329,8 +1219,7 @@ namespace Selbera.Comm.Devices
 			{
 				bool flag = true;
 				result = new Selbera.Comm.Devices.PCB.Data.TemperatureCalibrationState();
-				bool flag2 = System.Linq.Enumerable.Count<string>(returnValue) > 0;
-				if (flag2)
+				if (System.Linq.Enumerable.Count<string>(returnValue) > 0)
 				{
 					string[] array = returnValue[0].Split(new char[]
 					{
@@ -1338,15 +1227,13 @@ namespace Selbera.Comm.Devices
 					});
 					// Only fields 0 and 1 are compared as text. Only the run number in field 2
 					// decides whether the method returns true.
-					bool flag3 = array[0] == "1";
-					if (flag3)
+					if (array[0] == "1")
 					{
 						result.CurrentCalibrationStage = Selbera.Comm.Devices.PCB.Data.CalibrationStage.StageOne;
 					}
 					else
 					{
-						bool flag4 = array[0] == "2";
-						if (flag4)
+						if (array[0] == "2")
 						{
 							result.CurrentCalibrationStage = Selbera.Comm.Devices.PCB.Data.CalibrationStage.StageTwo;
 						}
@@ -1355,22 +1242,19 @@ namespace Selbera.Comm.Devices
 							result.CurrentCalibrationStage = Selbera.Comm.Devices.PCB.Data.CalibrationStage.StageClose;
 						}
 					}
-					bool flag5 = array[1] == "0";
-					if (flag5)
+					if (array[1] == "0")
 					{
 						result.CurrentCalibrationState = Selbera.Comm.Devices.PCB.Data.CalibrationState.StateClose;
 					}
 					else
 					{
-						bool flag6 = array[1] == "1";
-						if (flag6)
+						if (array[1] == "1")
 						{
 							result.CurrentCalibrationState = Selbera.Comm.Devices.PCB.Data.CalibrationState.StateRuning;
 						}
 						else
 						{
-							bool flag7 = array[1] == "2";
-							if (flag7)
+							if (array[1] == "2")
 							{
 								result.CurrentCalibrationState = Selbera.Comm.Devices.PCB.Data.CalibrationState.StateComplete;
 							}
@@ -1381,8 +1265,7 @@ namespace Selbera.Comm.Devices
 						}
 					}
 					int currentCalibrationNumber;
-					bool flag8 = int.TryParse(array[2], out currentCalibrationNumber);
-					if (flag8)
+					if (int.TryParse(array[2], out currentCalibrationNumber))
 					{
 						result.CurrentCalibrationNumber = currentCalibrationNumber;
 					}
@@ -1391,8 +1274,7 @@ namespace Selbera.Comm.Devices
 						flag = false;
 					}
 					int currentCalibrationSpot;
-					bool flag9 = int.TryParse(array[3], out currentCalibrationSpot);
-					if (flag9)
+					if (int.TryParse(array[3], out currentCalibrationSpot))
 					{
 						result.CurrentCalibrationSpot = currentCalibrationSpot;
 					}
@@ -1402,8 +1284,7 @@ namespace Selbera.Comm.Devices
 						// as failed.
 						result.CurrentCalibrationSpot = 0;
 					}
-					bool flag10 = flag;
-					if (flag10)
+					if (flag)
 					{
 						return true;
 					}
@@ -1425,8 +1306,7 @@ namespace Selbera.Comm.Devices
 				{
 					';'
 				});
-				bool flag = array.Length >= 2;
-				if (flag)
+				if (array.Length >= 2)
 				{
 					bool flag2 = true;
 					string[] array2 = array[0].Split(new char[]
@@ -1435,8 +1315,7 @@ namespace Selbera.Comm.Devices
 					});
 					Selbera.Comm.Devices.PCB.Data.ManufacturerTemperatureCalibrationData manufacturerTemperatureCalibrationData = new Selbera.Comm.Devices.PCB.Data.ManufacturerTemperatureCalibrationData();
 					int nowProjectUnit;
-					bool flag3 = int.TryParse(array2[0], out nowProjectUnit);
-					if (flag3)
+					if (int.TryParse(array2[0], out nowProjectUnit))
 					{
 						manufacturerTemperatureCalibrationData.NowProjectUnit = Selbera.Domain.Unit.Parse(nowProjectUnit);
 					}
@@ -1445,8 +1324,7 @@ namespace Selbera.Comm.Devices
 						flag2 = false;
 					}
 					int calibrationCount;
-					bool flag4 = int.TryParse(array2[1], out calibrationCount);
-					if (flag4)
+					if (int.TryParse(array2[1], out calibrationCount))
 					{
 						manufacturerTemperatureCalibrationData.CalibrationCount = calibrationCount;
 					}
@@ -1462,8 +1340,7 @@ namespace Selbera.Comm.Devices
 					{
 						Selbera.Comm.Devices.PCB.Data.StandardCalibration standardCalibration = new Selbera.Comm.Devices.PCB.Data.StandardCalibration();
 						double point;
-						bool flag5 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array2[i], out point);
-						if (flag5)
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array2[i], out point))
 						{
 							standardCalibration.point = point;
 						}
@@ -1472,8 +1349,7 @@ namespace Selbera.Comm.Devices
 							flag2 = false;
 						}
 						double value;
-						bool flag6 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array2[i + manufacturerTemperatureCalibrationData.CalibrationCount], out value);
-						if (flag6)
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array2[i + manufacturerTemperatureCalibrationData.CalibrationCount], out value))
 						{
 							standardCalibration.value = value;
 						}
@@ -1487,20 +1363,17 @@ namespace Selbera.Comm.Devices
 					int year;
 					// The date is taken from the end of the field list, so it does not depend on
 					// how many points come before it.
-					bool flag7 = !int.TryParse(array2[array2.Length - 3], out year);
-					if (flag7)
+					if (!int.TryParse(array2[array2.Length - 3], out year))
 					{
 						flag2 = false;
 					}
 					int month;
-					bool flag8 = !int.TryParse(array2[array2.Length - 2], out month);
-					if (flag8)
+					if (!int.TryParse(array2[array2.Length - 2], out month))
 					{
 						flag2 = false;
 					}
 					int day;
-					bool flag9 = !int.TryParse(array2[array2.Length - 1], out day);
-					if (flag9)
+					if (!int.TryParse(array2[array2.Length - 1], out day))
 					{
 						flag2 = false;
 					}
@@ -1513,8 +1386,7 @@ namespace Selbera.Comm.Devices
 					});
 					Selbera.Comm.Devices.PCB.Data.AxialCalibrationData axialCalibrationData = new Selbera.Comm.Devices.PCB.Data.AxialCalibrationData();
 					int nowProjectUnit2;
-					bool flag10 = int.TryParse(array3[0], out nowProjectUnit2);
-					if (flag10)
+					if (int.TryParse(array3[0], out nowProjectUnit2))
 					{
 						axialCalibrationData.NowProjectUnit = Selbera.Domain.Unit.Parse(nowProjectUnit2);
 					}
@@ -1523,8 +1395,7 @@ namespace Selbera.Comm.Devices
 						flag2 = false;
 					}
 					double height;
-					bool flag11 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[1], out height);
-					if (flag11)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[1], out height))
 					{
 						axialCalibrationData.Height = height;
 					}
@@ -1533,8 +1404,7 @@ namespace Selbera.Comm.Devices
 						flag2 = false;
 					}
 					double ambientTemperature;
-					bool flag12 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[2], out ambientTemperature);
-					if (flag12)
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[2], out ambientTemperature))
 					{
 						axialCalibrationData.AmbientTemperature = ambientTemperature;
 					}
@@ -1543,8 +1413,7 @@ namespace Selbera.Comm.Devices
 						flag2 = false;
 					}
 					int calibrationCount2;
-					bool flag13 = int.TryParse(array3[3], out calibrationCount2);
-					if (flag13)
+					if (int.TryParse(array3[3], out calibrationCount2))
 					{
 						axialCalibrationData.CalibrationCount = calibrationCount2;
 					}
@@ -1560,8 +1429,7 @@ namespace Selbera.Comm.Devices
 					{
 						Selbera.Comm.Devices.PCB.Data.CalibrationDataItem calibrationDataItem = new Selbera.Comm.Devices.PCB.Data.CalibrationDataItem();
 						double calibrationPoint;
-						bool flag14 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[j], out calibrationPoint);
-						if (flag14)
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[j], out calibrationPoint))
 						{
 							calibrationDataItem.CalibrationPoint = calibrationPoint;
 						}
@@ -1570,8 +1438,7 @@ namespace Selbera.Comm.Devices
 							flag2 = false;
 						}
 						double controlTemperatureDifference;
-						bool flag15 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[j + axialCalibrationData.CalibrationCount], out controlTemperatureDifference);
-						if (flag15)
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[j + axialCalibrationData.CalibrationCount], out controlTemperatureDifference))
 						{
 							calibrationDataItem.ControlTemperatureDifference = controlTemperatureDifference;
 						}
@@ -1580,8 +1447,7 @@ namespace Selbera.Comm.Devices
 							flag2 = false;
 						}
 						double kh;
-						bool flag16 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[j + 2 * axialCalibrationData.CalibrationCount], out kh);
-						if (flag16)
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[j + 2 * axialCalibrationData.CalibrationCount], out kh))
 						{
 							calibrationDataItem.kh = kh;
 						}
@@ -1590,8 +1456,7 @@ namespace Selbera.Comm.Devices
 							flag2 = false;
 						}
 						double kl;
-						bool flag17 = Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[j + 3 * axialCalibrationData.CalibrationCount], out kl);
-						if (flag17)
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[j + 3 * axialCalibrationData.CalibrationCount], out kl))
 						{
 							calibrationDataItem.kl = kl;
 						}
@@ -1603,20 +1468,17 @@ namespace Selbera.Comm.Devices
 					}
 					axialCalibrationData.CorrectionDatas = list2;
 					int year2;
-					bool flag18 = !int.TryParse(array3[array3.Length - 3], out year2);
-					if (flag18)
+					if (!int.TryParse(array3[array3.Length - 3], out year2))
 					{
 						flag2 = false;
 					}
 					int month2;
-					bool flag19 = !int.TryParse(array3[array3.Length - 2], out month2);
-					if (flag19)
+					if (!int.TryParse(array3[array3.Length - 2], out month2))
 					{
 						flag2 = false;
 					}
 					int day2;
-					bool flag20 = !int.TryParse(array3[array3.Length - 1], out day2);
-					if (flag20)
+					if (!int.TryParse(array3[array3.Length - 1], out day2))
 					{
 						flag2 = false;
 					}
@@ -1625,8 +1487,7 @@ namespace Selbera.Comm.Devices
 					// Both tables are attached to Result even when a field failed, so callers
 					// still see partial data alongside a false return.
 					Result.CorrectionData = manufacturerTemperatureCalibrationData;
-					bool flag21 = flag2;
-					if (flag21)
+					if (flag2)
 					{
 						return true;
 					}
