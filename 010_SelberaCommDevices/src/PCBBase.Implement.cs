@@ -13,49 +13,49 @@ namespace Selbera.Comm.Devices
 			internal bool TryParseTemperatureRange(string[] returnValue, out Selbera.Domain.Thermology.TemperatureRange Result)
 			{
 				Result = default(Selbera.Domain.Thermology.TemperatureRange);
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
-				if (array.Length >= 3)
+				if (fields.Length >= 3)
 				{
-					bool flag = true;
+					bool ok = true;
 					Result.UpperValue = double.NaN;
 					Result.LowerValue = double.NaN;
-					if (array[0] != " ")
+					if (fields[0] != " ")
 					{
-						double num;
-						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[0], out num))
+						double lower;
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[0], out lower))
 						{
-							Result.LowerValue = num;
+							Result.LowerValue = lower;
 						}
 						else
 						{
-							flag = false;
+							ok = false;
 						}
 					}
-					if (array[1] != " ")
+					if (fields[1] != " ")
 					{
-						double num2;
-						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[1], out num2))
+						double upper;
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[1], out upper))
 						{
-							Result.UpperValue = num2;
+							Result.UpperValue = upper;
 						}
 						else
 						{
-							flag = false;
+							ok = false;
 						}
 					}
 					int unitType;
-					if (int.TryParse(array[2], out unitType))
+					if (int.TryParse(fields[2], out unitType))
 					{
 						Result.Unit = Selbera.Domain.Unit.Parse(unitType);
 					}
 					else
 					{
-						flag = false;
+						ok = false;
 					}
-					if (flag)
+					if (ok)
 					{
 						return true;
 					}
@@ -69,28 +69,25 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseFourFieldTemperatureRange(string[] returnValue, out Selbera.Domain.Thermology.TemperatureRange Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
-				Selbera.Domain.Thermology.TemperatureRange result;
-				if (array.Length >= 4)
+				if (fields.Length >= 4)
 				{
 					int unitType = 0;
-					double value = 0.0;
-					double value2 = 0.0;
+					double upper = 0.0;
+					double lower = 0.0;
 					// The && chain stops at the first failure, so later out values stay at their
 					// defaults. That does not matter, because failure replaces Result.
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[0], out value2) && Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[1], out value) && int.TryParse(array[3], out unitType))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[0], out lower) && Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[1], out upper) && int.TryParse(fields[3], out unitType))
 					{
 						Selbera.Domain.Unit unit = Selbera.Domain.Unit.Parse(unitType);
-						Result = new Selbera.Domain.Thermology.TemperatureRange(value2, value, unit);
-						result = Result;
+						Result = new Selbera.Domain.Thermology.TemperatureRange(lower, upper, unit);
 						return true;
 					}
 				}
-				result = new Selbera.Domain.Thermology.TemperatureRange(double.NaN, double.NaN, Selbera.Domain.Unit.unknown);
-				Result = result;
+				Result = new Selbera.Domain.Thermology.TemperatureRange(double.NaN, double.NaN, Selbera.Domain.Unit.unknown);
 				return false;
 			}
 
@@ -101,18 +98,18 @@ namespace Selbera.Comm.Devices
 			internal bool TryParseFlagList(string[] returnValue, out System.Collections.Generic.List<bool> result)
 			{
 				string text = returnValue[0];
-				bool result2;
+				bool parsed;
 				if (text.Length > 0)
 				{
 					result = new System.Collections.Generic.List<bool>();
-					string[] array = text.Split(new char[]
+					string[] fields = text.Split(new char[]
 					{
 						','
 					}, StringSplitOptions.RemoveEmptyEntries);
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < fields.Length; i++)
 					{
-						string text2 = array[i];
-						if (text2.Equals("1"))
+						string field = fields[i];
+						if (field.Equals("1"))
 						{
 							result.Add(true);
 						}
@@ -121,35 +118,35 @@ namespace Selbera.Comm.Devices
 							result.Add(false);
 						}
 					}
-					result2 = true;
+					parsed = true;
 				}
 				else
 				{
 					result = null;
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			internal bool TryParseTemperature(string[] returnVaule, out Selbera.Domain.Thermology.Temperature result)
 			{
-				string[] array = returnVaule[0].Split(new char[]
+				string[] fields = returnVaule[0].Split(new char[]
 				{
 					','
 				});
 				result = default(Selbera.Domain.Thermology.Temperature);
-				bool result3;
-				if (array.Length >= 2)
+				bool parsed;
+				if (fields.Length >= 2)
 				{
-					result.Value = Convert.ToDouble(array[0]);
-					result.Unit = Selbera.Domain.Unit.Parse(array[1]);
-					result3 = true;
+					result.Value = Convert.ToDouble(fields[0]);
+					result.Unit = Selbera.Domain.Unit.Parse(fields[1]);
+					parsed = true;
 				}
 				else
 				{
-					result3 = false;
+					parsed = false;
 				}
-				return result3;
+				return parsed;
 			}
 
 			/// <summary>
@@ -161,32 +158,32 @@ namespace Selbera.Comm.Devices
 				result = new System.Collections.Generic.List<string>();
 				ushort pid;
 				ushort vid = 0;
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
-				string value = array[0];
-				string value2 = array[1];
-				if (ushort.TryParse(value2, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture, out pid) && ushort.TryParse(value, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture, out vid))
+				string vidText = fields[0];
+				string pidText = fields[1];
+				if (ushort.TryParse(pidText, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture, out pid) && ushort.TryParse(vidText, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture, out vid))
 				{
-					System.Collections.Generic.List<Selbera.IO.USB.DeviceProperties> list = new System.Collections.Generic.List<Selbera.IO.USB.DeviceProperties>();
-					bool flag2 = false;
-					if (Selbera.IO.USB.USBDevice.Find((int)pid, (int)vid, ref list))
+					System.Collections.Generic.List<Selbera.IO.USB.DeviceProperties> devices = new System.Collections.Generic.List<Selbera.IO.USB.DeviceProperties>();
+					bool addedAny = false;
+					if (Selbera.IO.USB.USBDevice.Find(pid, vid, ref devices))
 					{
-						foreach (Selbera.IO.USB.DeviceProperties current in list)
+						foreach (Selbera.IO.USB.DeviceProperties device in devices)
 						{
 							// Locations are de-duplicated. If nothing new was added, the first
 							// found device's location is still returned, so a successful Find
 							// always yields at least one entry.
-							if (!result.Contains(current.DeviceLocation))
+							if (!result.Contains(device.DeviceLocation))
 							{
-								result.Add(current.DeviceLocation);
-								flag2 = true;
+								result.Add(device.DeviceLocation);
+								addedAny = true;
 							}
 						}
-						if (!flag2)
+						if (!addedAny)
 						{
-							result.Add(list[0].DeviceLocation);
+							result.Add(devices[0].DeviceLocation);
 						}
 						return true;
 					}
@@ -200,25 +197,24 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseStartupLogos(string[] returnValue, out System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.StartupLogosModel> result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				result = new System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.StartupLogosModel>();
-				bool result2;
-				if (array.Length > 1)
+				bool parsed;
+				if (fields.Length > 1)
 				{
-					string[] array2 = array;
-					for (int i = 0; i < array2.Length; i++)
+					for (int i = 0; i < fields.Length; i++)
 					{
-						string text = array2[i];
-						if (text.Contains("Telveria"))
+						string field = fields[i];
+						if (field.Contains("Telveria"))
 						{
 							result.Add(Selbera.Comm.Devices.PCB.Data.StartupLogosModel.Telveria);
 						}
 						else
 						{
-							if (text.Contains("ConST"))
+							if (field.Contains("ConST"))
 							{
 								result.Add(Selbera.Comm.Devices.PCB.Data.StartupLogosModel.ConST);
 							}
@@ -226,18 +222,18 @@ namespace Selbera.Comm.Devices
 					}
 					if (result.Count != 0)
 					{
-						result2 = true;
+						parsed = true;
 					}
 					else
 					{
-						result2 = false;
+						parsed = false;
 					}
 				}
 				else
 				{
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			/// <summary>
@@ -247,104 +243,104 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseMEASureData(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.MEASureData result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				result = new Selbera.Comm.Devices.PCB.Data.MEASureData();
-				bool result2;
-				if (array.Length >= 4)
+				bool parsed;
+				if (fields.Length >= 4)
 				{
 					double controlBoard = double.NaN;
 					double channelA = double.NaN;
 					double channelB = double.NaN;
 					double externalPRT = double.NaN;
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[0], out controlBoard))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[0], out controlBoard))
 					{
 						result.ControlBoard = controlBoard;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[1], out channelA))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[1], out channelA))
 					{
 						result.ChannelA = channelA;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[2], out channelB))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[2], out channelB))
 					{
 						result.ChannelB = channelB;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[3], out externalPRT))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[3], out externalPRT))
 					{
 						result.ExternalPRT = externalPRT;
 					}
-					result2 = true;
+					parsed = true;
 				}
 				else
 				{
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			internal bool TryParseMEASureData2(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.MEASureData result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				result = new Selbera.Comm.Devices.PCB.Data.MEASureData();
-				bool result2;
-				if (array.Length >= 4)
+				bool parsed;
+				if (fields.Length >= 4)
 				{
 					double controlBoard = double.NaN;
 					double channelA = double.NaN;
 					double channelB = double.NaN;
 					double externalPRT = double.NaN;
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[0], out controlBoard))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[0], out controlBoard))
 					{
 						result.ControlBoard = controlBoard;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[1], out channelA))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[1], out channelA))
 					{
 						result.ChannelA = channelA;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[2], out channelB))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[2], out channelB))
 					{
 						result.ChannelB = channelB;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[3], out externalPRT))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[3], out externalPRT))
 					{
 						result.ExternalPRT = externalPRT;
 					}
-					result2 = true;
+					parsed = true;
 				}
 				else
 				{
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			internal bool TryParseOpenCloseState(string[] returnValue, out Selbera.Comm.Data.Common.OpenCloseState result)
 			{
-				bool result2;
+				bool parsed;
 				if (returnValue[0] == "0")
 				{
 					result = Selbera.Comm.Data.Common.OpenCloseState.Close;
-					result2 = true;
+					parsed = true;
 				}
 				else
 				{
 					if (returnValue[0] == "1")
 					{
 						result = Selbera.Comm.Data.Common.OpenCloseState.Open;
-						result2 = true;
+						parsed = true;
 					}
 					else
 					{
 						result = Selbera.Comm.Data.Common.OpenCloseState.UnKnow;
-						result2 = false;
+						parsed = false;
 					}
 				}
-				return result2;
+				return parsed;
 			}
 
 			/// <summary>
@@ -353,19 +349,19 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseSingleByte2(string[] returnValue, out byte result)
 			{
-				byte[] array = Convert.FromBase64String(returnValue[0]);
+				byte[] bytes = Convert.FromBase64String(returnValue[0]);
 				result = 0;
-				bool result2;
-				if (array.Length >= 3)
+				bool parsed;
+				if (bytes.Length >= 3)
 				{
-					result = array[2];
-					result2 = true;
+					result = bytes[2];
+					parsed = true;
 				}
 				else
 				{
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			/// <summary>
@@ -375,7 +371,7 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseElectricalDate(string[] returnValue, out DateTime result)
 			{
-				bool result2;
+				bool parsed;
 				if (returnValue[0].Length > 0)
 				{
 					string s = returnValue[0].Replace(",", "/");
@@ -392,19 +388,19 @@ namespace Selbera.Comm.Devices
 							result = DateTime.MinValue;
 						}
 					}
-					result2 = true;
+					parsed = true;
 				}
 				else
 				{
 					result = DateTime.MinValue;
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			internal bool TryParseDateTime(string[] returnValue, out DateTime result)
 			{
-				bool result2;
+				bool parsed;
 				if (returnValue[0].Length > 0)
 				{
 					string s = returnValue[0].Replace(",", "/");
@@ -419,14 +415,14 @@ namespace Selbera.Comm.Devices
 							result = DateTime.MinValue;
 						}
 					}
-					result2 = true;
+					parsed = true;
 				}
 				else
 				{
 					result = DateTime.MinValue;
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			/// <summary>
@@ -436,31 +432,31 @@ namespace Selbera.Comm.Devices
 			internal bool TryParseDoubleGroup(string[] returnValue, out System.Collections.Generic.List<double> result)
 			{
 				System.Collections.Generic.List<double> list = new System.Collections.Generic.List<double>();
-				bool result2;
+				bool parsed;
 				if (returnValue[0].Length > 0)
 				{
 					double value;
-					string[] array = returnValue[0].Split(new char[]
+					string[] fields = returnValue[0].Split(new char[]
 					{
 						','
 					});
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < fields.Length; i++)
 					{
-						string text = array[i];
-						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(text, out value))
+						string field = fields[i];
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(field, out value))
 						{
 							list.Add(value);
 						}
 					}
 					result = list;
-					result2 = true;
+					parsed = true;
 				}
 				else
 				{
 					result = list;
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			/// <summary>
@@ -469,22 +465,22 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseString(string[] returnValue, out string result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				result = string.Empty;
-				bool result2;
-				if (array.Length >= 2 && array[0].Equals("0"))
+				bool parsed;
+				if (fields.Length >= 2 && fields[0].Equals("0"))
 				{
-					result = array[1];
-					result2 = true;
+					result = fields[1];
+					parsed = true;
 				}
 				else
 				{
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			/// <summary>
@@ -494,18 +490,18 @@ namespace Selbera.Comm.Devices
 			internal bool TryParseElectricalLoaderVersion(string[] returnValue, out string result)
 			{
 				Selbera.Comm.Commander.CPPI.CDatagram cDatagram = new Selbera.Comm.Commander.CPPI.CDatagram(Convert.FromBase64String(returnValue[0]));
-				bool result2;
+				bool parsed;
 				if (cDatagram.Block.Length != 0)
 				{
 					result = System.Text.Encoding.ASCII.GetString(cDatagram.Block);
-					result2 = true;
+					parsed = true;
 				}
 				else
 				{
 					result = string.Empty;
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			/// <summary>
@@ -513,26 +509,26 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseLanguage(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.MachineLanguages result)
 			{
-				bool result2;
+				bool parsed;
 				if (returnValue[0] == "zh-CN")
 				{
 					result = Selbera.Comm.Devices.PCB.Data.MachineLanguages.zh_CN;
-					result2 = true;
+					parsed = true;
 				}
 				else
 				{
 					if (returnValue[0] == "en-US")
 					{
 						result = Selbera.Comm.Devices.PCB.Data.MachineLanguages.en_US;
-						result2 = true;
+						parsed = true;
 					}
 					else
 					{
 						result = Selbera.Comm.Devices.PCB.Data.MachineLanguages.Unknow;
-						result2 = false;
+						parsed = false;
 					}
 				}
-				return result2;
+				return parsed;
 			}
 
 			/// <summary>
@@ -542,89 +538,89 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseControllerRunInfo(string[] returnValue, out Selbera.Comm.Data.PCB.ControllerRunInfo Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = new Selbera.Comm.Data.PCB.ControllerRunInfo();
 				bool result;
-				if (array.Length > 19)
+				if (fields.Length > 19)
 				{
 					double tickCounter;
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[0], out tickCounter))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[0], out tickCounter))
 					{
 						Result.TickCounter = tickCounter;
 					}
-					Result.ControlMode = array[1];
-					Result.MeasureConfiguration = array[2];
-					double tint;
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[3], out tint))
+					Result.ControlMode = fields[1];
+					Result.MeasureConfiguration = fields[2];
+					double value;
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[3], out value))
 					{
 						// Field 3 maps to Tint2 and field 4 to Tint1, so the order here is not
 						// numeric by name. Keep this mapping if fields are added.
-						Result.Tint2 = tint;
+						Result.Tint2 = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[4], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[4], out value))
 					{
-						Result.Tint1 = tint;
+						Result.Tint1 = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[5], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[5], out value))
 					{
-						Result.Tex = tint;
+						Result.Tex = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[6], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[6], out value))
 					{
-						Result.DTex = tint;
+						Result.DTex = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[7], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[7], out value))
 					{
-						Result.DTex2 = tint;
+						Result.DTex2 = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[8], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[8], out value))
 					{
-						Result.Tair = tint;
+						Result.Tair = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[9], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[9], out value))
 					{
-						Result.Atmos = tint;
+						Result.Atmos = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[10], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[10], out value))
 					{
-						Result.OL = tint;
+						Result.OL = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[11], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[11], out value))
 					{
-						Result.OH = tint;
+						Result.OH = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[12], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[12], out value))
 					{
-						Result.OH2 = tint;
+						Result.OH2 = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[13], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[13], out value))
 					{
-						Result.OF = tint;
+						Result.OF = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[14], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[14], out value))
 					{
-						Result.OM = tint;
+						Result.OM = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[15], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[15], out value))
 					{
-						Result.RPM = tint;
+						Result.RPM = value;
 					}
 					// Field 16 is kept as raw text, not converted to a number.
-					Result.ErrorCode = array[16];
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[17], out tint))
+					Result.ErrorCode = fields[16];
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[17], out value))
 					{
-						Result.Tint0 = tint;
+						Result.Tint0 = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[18], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[18], out value))
 					{
-						Result.V = tint;
+						Result.V = value;
 					}
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[19], out tint))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[19], out value))
 					{
-						Result.I = tint;
+						Result.I = value;
 					}
 					result = true;
 				}
@@ -642,14 +638,14 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseControllerLowerPower(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 16)
+				if (fields.Length >= 16)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[10], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[10], out Result))
 					{
 						return true;
 					}
@@ -659,14 +655,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseControllerHighPower(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 16)
+				if (fields.Length >= 16)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[11], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[11], out Result))
 					{
 						return true;
 					}
@@ -676,14 +672,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseControllerFanOpen(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 16)
+				if (fields.Length >= 16)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[13], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[13], out Result))
 					{
 						return true;
 					}
@@ -693,14 +689,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseControllerFanOutput(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 16)
+				if (fields.Length >= 16)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[12], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[12], out Result))
 					{
 						return true;
 					}
@@ -710,14 +706,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseControllerFanSpeed(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 16)
+				if (fields.Length >= 16)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[14], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[14], out Result))
 					{
 						return true;
 					}
@@ -727,14 +723,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseControllerTemperatureDifference(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 16)
+				if (fields.Length >= 16)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[5], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[5], out Result))
 					{
 						return true;
 					}
@@ -744,14 +740,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseControllerRevisedTemperature(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 16)
+				if (fields.Length >= 16)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[3], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[3], out Result))
 					{
 						return true;
 					}
@@ -761,14 +757,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseControllerSensorTemperature(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 20)
+				if (fields.Length >= 20)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[16], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[16], out Result))
 					{
 						return true;
 					}
@@ -778,14 +774,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseControllerAtmosValue(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 16)
+				if (fields.Length >= 16)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[9], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[9], out Result))
 					{
 						return true;
 					}
@@ -799,22 +795,22 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseControllerAtmosState(string[] returnValue, out bool Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = true;
-				if (array.Length >= 16)
+				if (fields.Length >= 16)
 				{
-					string[] array2 = array[15].Split(new char[]
+					string[] statusBytes = fields[15].Split(new char[]
 					{
 						'-'
 					});
-					if (array2.Length >= 4)
+					if (statusBytes.Length >= 4)
 					{
 						// byte.Parse throws on non-numeric or out-of-range text instead of
 						// returning false.
-						if ((byte.Parse(array2[0]) & 32) == 32)
+						if ((byte.Parse(statusBytes[0]) & 32) == 32)
 						{
 							Result = false;
 						}
@@ -834,20 +830,20 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseControllerTemperatureAlarmStatus(string[] returnValue, out bool Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = true;
-				if (array.Length >= 16)
+				if (fields.Length >= 16)
 				{
-					string[] array2 = array[15].Split(new char[]
+					string[] statusBytes = fields[15].Split(new char[]
 					{
 						'-'
 					});
-					if (array2.Length >= 4)
+					if (statusBytes.Length >= 4)
 					{
-						if ((byte.Parse(array2[1]) & 1) == 1)
+						if ((byte.Parse(statusBytes[1]) & 1) == 1)
 						{
 							Result = true;
 						}
@@ -866,14 +862,14 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseControllerAlarm(string[] returnValue, out string Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = "";
-				if (array.Length >= 16)
+				if (fields.Length >= 16)
 				{
-					Result = array[15].ToString();
+					Result = fields[15];
 					return true;
 				}
 				return false;
@@ -881,14 +877,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseControllerAlternatingVoltage(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 20)
+				if (fields.Length >= 20)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[18], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[18], out Result))
 					{
 						return true;
 					}
@@ -898,14 +894,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseControllerPowerCurrent(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 20)
+				if (fields.Length >= 20)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[19], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[19], out Result))
 					{
 						return true;
 					}
@@ -919,14 +915,14 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseControllerPCBTemperature(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 22)
+				if (fields.Length >= 22)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[16], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[16], out Result))
 					{
 						return true;
 					}
@@ -936,14 +932,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseController12V(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 22)
+				if (fields.Length >= 22)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[17], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[17], out Result))
 					{
 						return true;
 					}
@@ -953,14 +949,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseController5_85V(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 22)
+				if (fields.Length >= 22)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[18], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[18], out Result))
 					{
 						return true;
 					}
@@ -970,14 +966,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseController5V(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 22)
+				if (fields.Length >= 22)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[19], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[19], out Result))
 					{
 						return true;
 					}
@@ -987,14 +983,14 @@ namespace Selbera.Comm.Devices
 
 			internal bool TryParseController24V(string[] returnValue, out double Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = 0.0;
-				if (array.Length >= 22)
+				if (fields.Length >= 22)
 				{
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[20], out Result))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[20], out Result))
 					{
 						return true;
 					}
@@ -1008,82 +1004,82 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseSystemVoltage(string[] returnValue, out double result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
-				bool result2;
-				if (array.Length >= 4)
+				bool parsed;
+				if (fields.Length >= 4)
 				{
-					result = Convert.ToDouble(array[1]);
-					result2 = true;
+					result = Convert.ToDouble(fields[1]);
+					parsed = true;
 				}
 				else
 				{
 					result = 0.0;
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			internal bool TryParseSystem5V(string[] returnValue, out double result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
-				bool result2;
-				if (array.Length >= 4)
+				bool parsed;
+				if (fields.Length >= 4)
 				{
-					result = Convert.ToDouble(array[3]);
-					result2 = true;
+					result = Convert.ToDouble(fields[3]);
+					parsed = true;
 				}
 				else
 				{
 					result = 0.0;
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			internal bool TryParseSystem12V(string[] returnValue, out double result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
-				bool result2;
-				if (array.Length >= 4)
+				bool parsed;
+				if (fields.Length >= 4)
 				{
-					result = Convert.ToDouble(array[2]);
-					result2 = true;
+					result = Convert.ToDouble(fields[2]);
+					parsed = true;
 				}
 				else
 				{
 					result = 0.0;
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			internal bool TryParseSystem3_3V(string[] returnValue, out double result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
-				bool result2;
-				if (array.Length >= 4)
+				bool parsed;
+				if (fields.Length >= 4)
 				{
-					result = Convert.ToDouble(array[0]);
-					result2 = true;
+					result = Convert.ToDouble(fields[0]);
+					parsed = true;
 				}
 				else
 				{
 					result = 0.0;
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			/// <summary>
@@ -1094,17 +1090,17 @@ namespace Selbera.Comm.Devices
 			internal bool TryParseCheckerState(string[] returnValue, out System.Collections.Generic.List<string> result)
 			{
 				System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
-				byte[] array = Convert.FromBase64String(returnValue[0]);
-				bool result2;
-				if (array.Length >= 3)
+				byte[] bytes = Convert.FromBase64String(returnValue[0]);
+				bool parsed;
+				if (bytes.Length >= 3)
 				{
-					if (array[0] == 0)
+					if (bytes[0] == 0)
 					{
 						list.Add("Badpixel");
 					}
 					else
 					{
-						if (array[0] == 1)
+						if (bytes[0] == 1)
 						{
 							list.Add("Touch");
 						}
@@ -1113,7 +1109,7 @@ namespace Selbera.Comm.Devices
 							list.Add("Speaker");
 						}
 					}
-					if (array[1] == 0)
+					if (bytes[1] == 0)
 					{
 						list.Add("BeingTested");
 					}
@@ -1121,7 +1117,7 @@ namespace Selbera.Comm.Devices
 					{
 						list.Add("TestCompletion");
 					}
-					if (array[2] == 0)
+					if (bytes[2] == 0)
 					{
 						list.Add("TestFailure");
 					}
@@ -1130,14 +1126,14 @@ namespace Selbera.Comm.Devices
 						list.Add("TestSuccess");
 					}
 					result = list;
-					result2 = true;
+					parsed = true;
 				}
 				else
 				{
 					result = list;
-					result2 = false;
+					parsed = false;
 				}
-				return result2;
+				return parsed;
 			}
 
 			/// <summary>
@@ -1147,24 +1143,24 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseTemperatureTestData(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.TemperatureTestData Result)
 			{
-				string[] array = returnValue[0].Split(new char[]
+				string[] fields = returnValue[0].Split(new char[]
 				{
 					','
 				});
 				Result = new Selbera.Comm.Devices.PCB.Data.TemperatureTestData();
-				if (array.Length != 0)
+				if (fields.Length != 0)
 				{
-					bool flag2 = true;
+					bool ok = true;
 					int dataCount;
 					// If the count fails to parse, it is left at 0, so the loop adds no items and
 					// the method returns false.
-					if (int.TryParse(array[0], out dataCount))
+					if (int.TryParse(fields[0], out dataCount))
 					{
 						Result.DataCount = dataCount;
 					}
 					else
 					{
-						flag2 = false;
+						ok = false;
 					}
 					System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.TemperatureTestItem> list = new System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.TemperatureTestItem>();
 					// The loop does not check the array length against D, so a reply shorter than
@@ -1173,36 +1169,36 @@ namespace Selbera.Comm.Devices
 					{
 						Selbera.Comm.Devices.PCB.Data.TemperatureTestItem temperatureTestItem = new Selbera.Comm.Devices.PCB.Data.TemperatureTestItem();
 						double setPoint;
-						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[i], out setPoint))
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[i], out setPoint))
 						{
 							temperatureTestItem.SetPoint = setPoint;
 						}
 						else
 						{
-							flag2 = false;
+							ok = false;
 						}
 						double eXTTemperatureValue;
-						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[i + dataCount], out eXTTemperatureValue))
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[i + dataCount], out eXTTemperatureValue))
 						{
 							temperatureTestItem.EXTTemperatureValue = eXTTemperatureValue;
 						}
 						else
 						{
-							flag2 = false;
+							ok = false;
 						}
 						double referenceTemperatureValue;
-						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array[i + dataCount * 2], out referenceTemperatureValue))
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(fields[i + dataCount * 2], out referenceTemperatureValue))
 						{
 							temperatureTestItem.ReferenceTemperatureValue = referenceTemperatureValue;
 						}
 						else
 						{
-							flag2 = false;
+							ok = false;
 						}
 						list.Add(temperatureTestItem);
 					}
 					Result.DataList = list;
-					if (flag2)
+					if (ok)
 					{
 						return true;
 					}
@@ -1217,23 +1213,23 @@ namespace Selbera.Comm.Devices
 			/// </summary>
 			internal bool TryParseTemperatureCalibrationState(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.TemperatureCalibrationState result)
 			{
-				bool flag = true;
+				bool ok = true;
 				result = new Selbera.Comm.Devices.PCB.Data.TemperatureCalibrationState();
 				if (System.Linq.Enumerable.Count<string>(returnValue) > 0)
 				{
-					string[] array = returnValue[0].Split(new char[]
+					string[] fields = returnValue[0].Split(new char[]
 					{
 						','
 					});
 					// Only fields 0 and 1 are compared as text. Only the run number in field 2
 					// decides whether the method returns true.
-					if (array[0] == "1")
+					if (fields[0] == "1")
 					{
 						result.CurrentCalibrationStage = Selbera.Comm.Devices.PCB.Data.CalibrationStage.StageOne;
 					}
 					else
 					{
-						if (array[0] == "2")
+						if (fields[0] == "2")
 						{
 							result.CurrentCalibrationStage = Selbera.Comm.Devices.PCB.Data.CalibrationStage.StageTwo;
 						}
@@ -1242,19 +1238,19 @@ namespace Selbera.Comm.Devices
 							result.CurrentCalibrationStage = Selbera.Comm.Devices.PCB.Data.CalibrationStage.StageClose;
 						}
 					}
-					if (array[1] == "0")
+					if (fields[1] == "0")
 					{
 						result.CurrentCalibrationState = Selbera.Comm.Devices.PCB.Data.CalibrationState.StateClose;
 					}
 					else
 					{
-						if (array[1] == "1")
+						if (fields[1] == "1")
 						{
 							result.CurrentCalibrationState = Selbera.Comm.Devices.PCB.Data.CalibrationState.StateRuning;
 						}
 						else
 						{
-							if (array[1] == "2")
+							if (fields[1] == "2")
 							{
 								result.CurrentCalibrationState = Selbera.Comm.Devices.PCB.Data.CalibrationState.StateComplete;
 							}
@@ -1265,16 +1261,16 @@ namespace Selbera.Comm.Devices
 						}
 					}
 					int currentCalibrationNumber;
-					if (int.TryParse(array[2], out currentCalibrationNumber))
+					if (int.TryParse(fields[2], out currentCalibrationNumber))
 					{
 						result.CurrentCalibrationNumber = currentCalibrationNumber;
 					}
 					else
 					{
-						flag = false;
+						ok = false;
 					}
 					int currentCalibrationSpot;
-					if (int.TryParse(array[3], out currentCalibrationSpot))
+					if (int.TryParse(fields[3], out currentCalibrationSpot))
 					{
 						result.CurrentCalibrationSpot = currentCalibrationSpot;
 					}
@@ -1284,7 +1280,7 @@ namespace Selbera.Comm.Devices
 						// as failed.
 						result.CurrentCalibrationSpot = 0;
 					}
-					if (flag)
+					if (ok)
 					{
 						return true;
 					}
@@ -1302,37 +1298,37 @@ namespace Selbera.Comm.Devices
 			internal bool TryParseTemperatureCalibrationData(string[] returnValue, out Selbera.Comm.Devices.PCB.Data.TemperatureCalibrationData Result)
 			{
 				Result = new Selbera.Comm.Devices.PCB.Data.TemperatureCalibrationData();
-				string[] array = returnValue[0].Split(new char[]
+				string[] tables = returnValue[0].Split(new char[]
 				{
 					';'
 				});
-				if (array.Length >= 2)
+				if (tables.Length >= 2)
 				{
-					bool flag2 = true;
-					string[] array2 = array[0].Split(new char[]
+					bool ok = true;
+					string[] manufacturerFields = tables[0].Split(new char[]
 					{
 						','
 					});
 					Selbera.Comm.Devices.PCB.Data.ManufacturerTemperatureCalibrationData manufacturerTemperatureCalibrationData = new Selbera.Comm.Devices.PCB.Data.ManufacturerTemperatureCalibrationData();
 					int nowProjectUnit;
-					if (int.TryParse(array2[0], out nowProjectUnit))
+					if (int.TryParse(manufacturerFields[0], out nowProjectUnit))
 					{
 						manufacturerTemperatureCalibrationData.NowProjectUnit = Selbera.Domain.Unit.Parse(nowProjectUnit);
 					}
 					else
 					{
-						flag2 = false;
+						ok = false;
 					}
 					int calibrationCount;
-					if (int.TryParse(array2[1], out calibrationCount))
+					if (int.TryParse(manufacturerFields[1], out calibrationCount))
 					{
 						manufacturerTemperatureCalibrationData.CalibrationCount = calibrationCount;
 					}
 					else
 					{
-						flag2 = false;
+						ok = false;
 					}
-					System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.StandardCalibration> list = new System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.StandardCalibration>();
+					System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.StandardCalibration> standardCalibrations = new System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.StandardCalibration>();
 					// Points start at index 2, and each value sits N places after its point. A
 					// reply with fewer fields than the count promises will index past the end of
 					// the array.
@@ -1340,88 +1336,88 @@ namespace Selbera.Comm.Devices
 					{
 						Selbera.Comm.Devices.PCB.Data.StandardCalibration standardCalibration = new Selbera.Comm.Devices.PCB.Data.StandardCalibration();
 						double point;
-						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array2[i], out point))
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(manufacturerFields[i], out point))
 						{
 							standardCalibration.point = point;
 						}
 						else
 						{
-							flag2 = false;
+							ok = false;
 						}
 						double value;
-						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array2[i + manufacturerTemperatureCalibrationData.CalibrationCount], out value))
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(manufacturerFields[i + manufacturerTemperatureCalibrationData.CalibrationCount], out value))
 						{
 							standardCalibration.value = value;
 						}
 						else
 						{
-							flag2 = false;
+							ok = false;
 						}
-						list.Add(standardCalibration);
+						standardCalibrations.Add(standardCalibration);
 					}
-					manufacturerTemperatureCalibrationData.StandardCalibrations = list;
+					manufacturerTemperatureCalibrationData.StandardCalibrations = standardCalibrations;
 					int year;
 					// The date is taken from the end of the field list, so it does not depend on
 					// how many points come before it.
-					if (!int.TryParse(array2[array2.Length - 3], out year))
+					if (!int.TryParse(manufacturerFields[manufacturerFields.Length - 3], out year))
 					{
-						flag2 = false;
+						ok = false;
 					}
 					int month;
-					if (!int.TryParse(array2[array2.Length - 2], out month))
+					if (!int.TryParse(manufacturerFields[manufacturerFields.Length - 2], out month))
 					{
-						flag2 = false;
+						ok = false;
 					}
 					int day;
-					if (!int.TryParse(array2[array2.Length - 1], out day))
+					if (!int.TryParse(manufacturerFields[manufacturerFields.Length - 1], out day))
 					{
-						flag2 = false;
+						ok = false;
 					}
 					// DateTime rejects out-of-range parts, so a field that failed to parse and was
 					// left at 0 makes this constructor throw instead of returning false.
 					manufacturerTemperatureCalibrationData.Date = new DateTime(year, month, day);
-					string[] array3 = array[1].Split(new char[]
+					string[] axialFields = tables[1].Split(new char[]
 					{
 						','
 					});
 					Selbera.Comm.Devices.PCB.Data.AxialCalibrationData axialCalibrationData = new Selbera.Comm.Devices.PCB.Data.AxialCalibrationData();
-					int nowProjectUnit2;
-					if (int.TryParse(array3[0], out nowProjectUnit2))
+					int axialProjectUnit;
+					if (int.TryParse(axialFields[0], out axialProjectUnit))
 					{
-						axialCalibrationData.NowProjectUnit = Selbera.Domain.Unit.Parse(nowProjectUnit2);
+						axialCalibrationData.NowProjectUnit = Selbera.Domain.Unit.Parse(axialProjectUnit);
 					}
 					else
 					{
-						flag2 = false;
+						ok = false;
 					}
 					double height;
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[1], out height))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(axialFields[1], out height))
 					{
 						axialCalibrationData.Height = height;
 					}
 					else
 					{
-						flag2 = false;
+						ok = false;
 					}
 					double ambientTemperature;
-					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[2], out ambientTemperature))
+					if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(axialFields[2], out ambientTemperature))
 					{
 						axialCalibrationData.AmbientTemperature = ambientTemperature;
 					}
 					else
 					{
-						flag2 = false;
+						ok = false;
 					}
-					int calibrationCount2;
-					if (int.TryParse(array3[3], out calibrationCount2))
+					int axialCalibrationCount;
+					if (int.TryParse(axialFields[3], out axialCalibrationCount))
 					{
-						axialCalibrationData.CalibrationCount = calibrationCount2;
+						axialCalibrationData.CalibrationCount = axialCalibrationCount;
 					}
 					else
 					{
-						flag2 = false;
+						ok = false;
 					}
-					System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.CalibrationDataItem> list2 = new System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.CalibrationDataItem>();
+					System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.CalibrationDataItem> correctionDatas = new System.Collections.Generic.List<Selbera.Comm.Devices.PCB.Data.CalibrationDataItem>();
 					// Axial items start at index 4. Their point, control difference, kh and kl are
 					// spread across four blocks of M. Example: for M=2 and j=4, the fields read
 					// are 4, 6, 8 and 10.
@@ -1429,65 +1425,65 @@ namespace Selbera.Comm.Devices
 					{
 						Selbera.Comm.Devices.PCB.Data.CalibrationDataItem calibrationDataItem = new Selbera.Comm.Devices.PCB.Data.CalibrationDataItem();
 						double calibrationPoint;
-						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[j], out calibrationPoint))
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(axialFields[j], out calibrationPoint))
 						{
 							calibrationDataItem.CalibrationPoint = calibrationPoint;
 						}
 						else
 						{
-							flag2 = false;
+							ok = false;
 						}
 						double controlTemperatureDifference;
-						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[j + axialCalibrationData.CalibrationCount], out controlTemperatureDifference))
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(axialFields[j + axialCalibrationData.CalibrationCount], out controlTemperatureDifference))
 						{
 							calibrationDataItem.ControlTemperatureDifference = controlTemperatureDifference;
 						}
 						else
 						{
-							flag2 = false;
+							ok = false;
 						}
 						double kh;
-						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[j + 2 * axialCalibrationData.CalibrationCount], out kh))
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(axialFields[j + 2 * axialCalibrationData.CalibrationCount], out kh))
 						{
 							calibrationDataItem.kh = kh;
 						}
 						else
 						{
-							flag2 = false;
+							ok = false;
 						}
 						double kl;
-						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(array3[j + 3 * axialCalibrationData.CalibrationCount], out kl))
+						if (Selbera.Comm.Data.Common.iAnalyzer.ICStringToDouble(axialFields[j + 3 * axialCalibrationData.CalibrationCount], out kl))
 						{
 							calibrationDataItem.kl = kl;
 						}
 						else
 						{
-							flag2 = false;
+							ok = false;
 						}
-						list2.Add(calibrationDataItem);
+						correctionDatas.Add(calibrationDataItem);
 					}
-					axialCalibrationData.CorrectionDatas = list2;
-					int year2;
-					if (!int.TryParse(array3[array3.Length - 3], out year2))
+					axialCalibrationData.CorrectionDatas = correctionDatas;
+					int axialYear;
+					if (!int.TryParse(axialFields[axialFields.Length - 3], out axialYear))
 					{
-						flag2 = false;
+						ok = false;
 					}
-					int month2;
-					if (!int.TryParse(array3[array3.Length - 2], out month2))
+					int axialMonth;
+					if (!int.TryParse(axialFields[axialFields.Length - 2], out axialMonth))
 					{
-						flag2 = false;
+						ok = false;
 					}
-					int day2;
-					if (!int.TryParse(array3[array3.Length - 1], out day2))
+					int axialDay;
+					if (!int.TryParse(axialFields[axialFields.Length - 1], out axialDay))
 					{
-						flag2 = false;
+						ok = false;
 					}
-					axialCalibrationData.Date = new DateTime(year2, month2, day2);
+					axialCalibrationData.Date = new DateTime(axialYear, axialMonth, axialDay);
 					Result.AxialCalibrationDataItem = axialCalibrationData;
 					// Both tables are attached to Result even when a field failed, so callers
 					// still see partial data alongside a false return.
 					Result.CorrectionData = manufacturerTemperatureCalibrationData;
-					if (flag2)
+					if (ok)
 					{
 						return true;
 					}
