@@ -30,7 +30,7 @@ namespace Selbera.Comm.Devices
         /// <summary>A check of the reply lines of a set command (true: the device confirmed it).</summary>
         protected delegate bool AnalyseReturnValueHandler(string[] returnValue);
 
-        /// <summary>The reply parsers of PCBBase.2.2.cs.</summary>
+        /// <summary>The reply parsers of PCBBase.ReplyParsers.cs.</summary>
         [NonSerialized]
         private readonly ReplyParsers Parsers = new ReplyParsers();
 
@@ -511,7 +511,7 @@ namespace Selbera.Comm.Devices
         #region PCBAnalyse
 
         /// <summary>
-        /// The parsers PCBBase.6 calls by name: each hands the reply lines to the matching parser of
+        /// The parsers PCBBase.Diagnostics calls by name: each hands the reply lines to the matching parser of
         /// the nested class PCBAnalyseParsers (PCBBase.Implement.cs) and gives its value, or throws FormatException
         /// when the reply does not parse.
         /// </summary>
@@ -568,7 +568,7 @@ namespace Selbera.Comm.Devices
             public static TemperatureCalibrationData AnalyzeTemperatureCalibrationData(string[] p) { return Run<TemperatureCalibrationData>(parsers.TryParseTemperatureCalibrationData, p); }
 
             /// <summary>
-            /// DIAGnostic:CONTroller:TEMP:SDATa?: the layout of CALI:SET? (PCBBase.10): point count p,
+            /// DIAGnostic:CONTroller:TEMP:SDATa?: the layout of CALI:SET? (PCBBase.DeviceInfo): point count p,
             /// unit id, then twelve blocks of p values (set point, difference, reference, gradient,
             /// internal, difference temperature, ambient, upper and lower power, fan, voltage, current).
             /// </summary>

@@ -166,7 +166,7 @@ namespace Selbera.Comm.Devices.PCB.Data
 
     /// <summary>
     /// The text CAL2PT RESULT sends: "unitId,count,points...,values...,day,month,year,temp,height,kh"
-    /// (the layout the CAL2PT readers of PCBBase.5.2 parse).
+    /// (the layout the CAL2PT readers of PCBBase.CommandElectricityCalibration parse).
     /// </summary>
     public static class CalibrationCalculationHelper
     {

@@ -150,7 +150,7 @@ namespace Selbera.Comm.Devices
             return Execute(analyser, "CALI:SET?");
         }
         
-#if PCB_SYS_DIALECT // GetSystemTime: the same method stands in PCBBase.2 with the DIAGnostic/SYSTem command that PCBBase.7 (GetName/GetSN) and 006 use; this SYS: copy stays out of the build.
+#if PCB_SYS_DIALECT // GetSystemTime: the same method stands in PCBBase.ControlAndElectricity with the DIAGnostic/SYSTem command that PCBBase.CppiAndHelpers (GetName/GetSN) and 006 use; this SYS: copy stays out of the build.
         public iResponse<DateTime> GetSystemTime()
         {
             AnalyseReturnValueHandler<DateTime> analyse = (string[] returnValue, out DateTime result) =>
@@ -247,7 +247,7 @@ namespace Selbera.Comm.Devices
             return OnExecute(analyser, "SYS:DEBUG?");
         }
 
-#if PCB_SYS_DIALECT // GetSerialNumber, GetDevType: the same method stands in PCBBase.5 with the DIAGnostic/SYSTem command that PCBBase.7 (GetName/GetSN) and 006 use; this SYS: copy stays out of the build.
+#if PCB_SYS_DIALECT // GetSerialNumber, GetDevType: the same method stands in PCBBase.FilesAndMaintenance with the DIAGnostic/SYSTem command that PCBBase.CppiAndHelpers (GetName/GetSN) and 006 use; this SYS: copy stays out of the build.
         public virtual iResponse<string> GetSerialNumber()
         {
             AnalyseReturnValueHandler<string> analyser = (string[] returnValue, out string result) =>
