@@ -73,8 +73,7 @@ namespace Selbera.Comm.Devices
                             if (returnValue.Length > 0)
                             {
                                 // An empty reply gives 0; non-numeric text throws FormatException.
-                                int num = string.IsNullOrEmpty(returnValue[0]) ? 0 : System.Convert.ToInt32(returnValue[0]);
-                                return num;
+                                return string.IsNullOrEmpty(returnValue[0]) ? 0 : System.Convert.ToInt32(returnValue[0]);
                             }
                             else
                             {

@@ -271,7 +271,7 @@ namespace Selbera.Comm.Devices.PCB
         public iResponse SetEndItemDiagnosed()
         {
             // The value 255 leaves item diagnosis, as opposed to choosing channel 1-4.
-            string commText = "DIAGnostic:ELECtricity:IDIagnosis " + ((int)255).ToString();
+            string commText = "DIAGnostic:ELECtricity:IDIagnosis " + 255.ToString();
             return OnExecuteCheckError(commText);
         }
         /// <summary>
