@@ -6,7 +6,7 @@ import legacy
 
 split_serial = legacy.split_serial
 
-# AppType in the high byte of an app number (006 InstrumentEnums: E 0, PM 3), the app in bits 16-23 (Task.2.cs).
+# AppType in the high byte of an app number (006 InstrumentEnums: E 0, PM 3), the app in bits 16-23 (Task.CalibrationJob.cs).
 APP_PRESSURE = 3 << 24
 APP_MA = 4 << 16  # E, AppMEANumber.mA
 
