@@ -12,7 +12,7 @@ using Xunit;
 
 namespace torlaRiaMain.Tests
 {
-    /// <summary>006's exports (issue 28): a workbook filled through iNPOIExcelApplication from a shipped template.</summary>
+    /// <summary>006's exports: a workbook filled through iNPOIExcelApplication from a shipped template.</summary>
     public class ExportsTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "exports-" + Guid.NewGuid().ToString("N").Substring(0, 8));

@@ -19,7 +19,7 @@ using iProfile = torlaRia.Main.iProfile;
 namespace torlaRiaMain.Tests
 {
     /// <summary>
-    /// 006's start and its main window's jobs (issue 18). The jobs that read 006's files beside the program run in
+    /// 006's start and its main window's jobs. The jobs that read 006's files beside the program run in
     /// 006's folder (ProgramFolder), with this test's profile folder, documents and stand-in settings.
     /// </summary>
     public class IntegrationTests : IDisposable
