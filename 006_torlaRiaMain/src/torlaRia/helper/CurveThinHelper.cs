@@ -17,8 +17,7 @@ namespace torlaRia.helper
         {
             // Perpendicular distance from the point to the line y = kx + b. For example point
             // (1,3) and k=1, b=0 give |1−3|/√2 ≈ 1.414.
-            double div = Math.Abs(cs.k * dot.x - dot.y + cs.b) / Math.Sqrt(cs.k * cs.k + 1);
-            return div;
+            return Math.Abs(cs.k * dot.x - dot.y + cs.b) / Math.Sqrt(cs.k * cs.k + 1);
         }
         public class MyPoint
         {
@@ -96,10 +95,8 @@ namespace torlaRia.helper
             // Stops splitting once more than maxPoint points have been collected, so the output
             // can be coarser than d allows.
             if (outPoint.Count() > maxPoint) return;
-            int count = InPoints.Count();
-            int flag = 0;
-            line n = new line();
-            n = parameter(InPoints[n1], InPoints[n2 - 1]);
+            int farthest = 0;
+            line n = parameter(InPoints[n1], InPoints[n2 - 1]);
             double max = 0;
             // A zero tolerance replaces the shared buffer with a copy of the input list.
             if (d == 0) { outPoint = new List<MyPoint>(InPoints); return; }
@@ -108,41 +105,41 @@ namespace torlaRia.helper
                 double result = distance(InPoints[i], n);
                 if (result > d && result >= max)
                 {
-                    flag = i;
+                    farthest = i;
                     max = result;
                 }
             }
-            // Flag is 0 when no point exceeds d. Index 0 can never be chosen, because the scan
+            // farthest is 0 when no point exceeds d. Index 0 can never be chosen, because the scan
             // starts at n1+1.
-            if (flag == 0)
+            if (farthest == 0)
             {
                 outPoint.Add(InPoints[n1]);
                 outPoint.Add(InPoints[n2 - 1]);
             }
             else
             {
-                if (n1 + 1 == flag && !(n2 - 2 == flag))
+                if (n1 + 1 == farthest && !(n2 - 2 == farthest))
                 {
-                    Douglas(InPoints, flag, n2, d, maxPoint);
+                    Douglas(InPoints, farthest, n2, d, maxPoint);
                     outPoint.Add(InPoints[n1]);
                     return;
                 }
-                if (n2 - 2 == flag && !(n1 + 1 == flag))
+                if (n2 - 2 == farthest && !(n1 + 1 == farthest))
                 {
-                    // Recurses from n1 up to flag.
-                    Douglas(InPoints, n1, flag + 1, d, maxPoint);
+                    // Recurses from n1 up to farthest.
+                    Douglas(InPoints, n1, farthest + 1, d, maxPoint);
                     outPoint.Add(InPoints[n2 - 1]);
                     return;
                 }
-                if (n1 + 1 == flag && n2 - 2 == flag)
+                if (n1 + 1 == farthest && n2 - 2 == farthest)
                 {
-                    outPoint.Add(InPoints[flag - 1]);
-                    outPoint.Add(InPoints[flag]);
-                    outPoint.Add(InPoints[flag + 1]);
+                    outPoint.Add(InPoints[farthest - 1]);
+                    outPoint.Add(InPoints[farthest]);
+                    outPoint.Add(InPoints[farthest + 1]);
                     return;
                 }
-                Douglas(InPoints, n1, flag + 1, d, maxPoint);
-                Douglas(InPoints, flag, n2, d, maxPoint);
+                Douglas(InPoints, n1, farthest + 1, d, maxPoint);
+                Douglas(InPoints, farthest, n2, d, maxPoint);
             }
         }
     }
