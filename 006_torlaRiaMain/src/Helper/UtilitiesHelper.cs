@@ -29,7 +29,7 @@ namespace torlaRia.Main.Helper
                 Directory.CreateDirectory(directory);
             }
 
-            int state = WritePrivateProfileString(Section, Key, Value, FilePath);
+            WritePrivateProfileString(Section, Key, Value, FilePath);
         }
 
         public static void DeleteINIKey(string FilePath, string Section, string Key)
@@ -43,7 +43,7 @@ namespace torlaRia.Main.Helper
             StringBuilder stringBuilder = new StringBuilder(1024);
             // Values longer than 1023 characters are cut off. A missing file, section or key gives
             // the "" default.
-            int num = GetPrivateProfileString(Section, Key, "", stringBuilder, 1024, FilePath);//必须设置，不然出来始终是空你
+            GetPrivateProfileString(Section, Key, "", stringBuilder, 1024, FilePath);//必须设置，不然出来始终是空你
             return stringBuilder.ToString();
         }
         //设置返回值的默认值
@@ -158,15 +158,15 @@ namespace torlaRia.Main.Helper
             {
                 int startPoint = newFileName.IndexOf("(");
                 int stopPoint = newFileName.IndexOf(")");
-                int num = -1;
+                int sequence = -1;
 
                 // Uses the first "(" and the first ")". If "Report" exists this tries "Report
                 // (1)", then "Report (2)", and so on. It recurses until no file with that name
                 // exists.
-                if (startPoint != -1 && stopPoint != -1 && stopPoint > startPoint && int.TryParse(newFileName.Substring(startPoint + 1, stopPoint - startPoint - 1), out num))
+                if (startPoint != -1 && stopPoint != -1 && stopPoint > startPoint && int.TryParse(newFileName.Substring(startPoint + 1, stopPoint - startPoint - 1), out sequence))
                 {
                     //已经存在的(n)的形式
-                    newFileName = string.Format("{0}{1}{2}", newFileName.Substring(0, startPoint + 1), (num + 1), newFileName.Substring(stopPoint));
+                    newFileName = string.Format("{0}{1}{2}", newFileName.Substring(0, startPoint + 1), (sequence + 1), newFileName.Substring(stopPoint));
                     result = ChangeConflictFileName(newFileName,path);
                 }
                 else
