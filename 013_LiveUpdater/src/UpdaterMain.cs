@@ -380,9 +380,8 @@ namespace LiveUpdater
                 return false;
             }            
             //检查下载的升级文件是否与目前安装版本的一致
-            INIClass obj = null;
-            obj = new INIClass(localUpdateFilesLocation + "\\ProductInfo.ini");
-            string serverVersion = obj.IniReadValue("ProductInfo", "Version");
+            INIClass productInfo = new INIClass(localUpdateFilesLocation + "\\ProductInfo.ini");
+            string serverVersion = productInfo.IniReadValue("ProductInfo", "Version");
 
             if (Constant.SoftwareVersion == string.Empty)
                 return false;
@@ -754,14 +753,14 @@ namespace LiveUpdater
                 Application.DoEvents();
 
                 #region check if has ini file under the uncompressed folder
-                INIClass obj = null;
+                INIClass productInfo = null;
                 string strFileName = offlineUpdateFiles.Substring(offlineUpdateFiles.LastIndexOf("\\") + 1);
                 string updateSoftwareName = string.Empty;
 
                 if (File.Exists(offlineUpdateFiles.Replace(".zip", "") + "\\ProductInfo.ini"))
                 {
-                    obj = new INIClass(offlineUpdateFiles.Replace(".zip", "") + "\\ProductInfo.ini");
-                    updateSoftwareName = obj.IniReadValue("ProductInfo", "Name");
+                    productInfo = new INIClass(offlineUpdateFiles.Replace(".zip", "") + "\\ProductInfo.ini");
+                    updateSoftwareName = productInfo.IniReadValue("ProductInfo", "Name");
                 }
                 else
                 {
@@ -871,9 +870,8 @@ namespace LiveUpdater
         private bool VersionCompared(string offlineINI)
         {
             //检查下载的升级文件是否与目前安装版本的一致         
-            INIClass obj = null;
-            obj = new INIClass(offlineINI);
-            string offlineVersion = obj.IniReadValue("ProductInfo", "Version");
+            INIClass productInfo = new INIClass(offlineINI);
+            string offlineVersion = productInfo.IniReadValue("ProductInfo", "Version");
 
             if (Constant.SoftwareVersion == string.Empty)
             {
