@@ -386,7 +386,7 @@ namespace torlaRia.Main {
             StringBuilder strBuilder = new StringBuilder(256);
 
             //每次从ini中读取多少字节   
-            int i = GetPrivateProfileString(Section, Key, "", strBuilder, 256, filepath);
+            GetPrivateProfileString(Section, Key, "", strBuilder, 256, filepath);
             return strBuilder.ToString();
         }
 
@@ -419,7 +419,7 @@ namespace torlaRia.Main {
             // zero.
             Byte[] bys = new Byte[256];
             //每次从ini中读取多少字节   
-            int i = GetPrivateProfileString(section, key, "", bys, 256, filePath);
+            GetPrivateProfileString(section, key, "", bys, 256, filePath);
             return bys;
         }
     }
