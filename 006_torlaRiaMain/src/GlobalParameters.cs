@@ -70,8 +70,7 @@ namespace torlaRia.Main
             {
                 // This reads the Profile.ini beside the executable, not the per-user
                 // ProfileFilePath copy used by the other settings.
-                string _SoftwareAppType = iProfile.GetValue("SoftwareAppType", "Type", string.Format("{0}\\Profile.ini", System.Windows.Forms.Application.StartupPath));
-                return _SoftwareAppType;
+                return iProfile.GetValue("SoftwareAppType", "Type", string.Format("{0}\\Profile.ini", System.Windows.Forms.Application.StartupPath));
             }
         }
 
@@ -136,8 +135,8 @@ namespace torlaRia.Main
         {
             get
             {
-                Version version4 = Assembly.GetExecutingAssembly().GetName().Version;
-                return string.Format("{0}.{1}.{2}", version4.Major, version4.Minor, version4.Build);
+                Version version = Assembly.GetExecutingAssembly().GetName().Version;
+                return string.Format("{0}.{1}.{2}", version.Major, version.Minor, version.Build);
             }
         }
 
