@@ -134,7 +134,7 @@ namespace torlaRia.Main
                 StringBuilder sb = new StringBuilder(255);
                 // NLog.cfg is read relative to the current directory. Disable=1 leaves logging off
                 // for good.
-                int i = GetPrivateProfileString("NLog", "Disable", "", sb, 255, "./NLog.cfg");
+                GetPrivateProfileString("NLog", "Disable", "", sb, 255, "./NLog.cfg");
                 if (sb.ToString().Equals("1"))
                 {
                     enable = false;
@@ -310,11 +310,11 @@ namespace torlaRia.Main
                     string name = Path.GetFileNameWithoutExtension(fi.FullName);
                     // Only the Debug_, Info_ and Error_ prefixes are removed. Trace_, Warn_ and
                     // Fatal_ files do not parse as dates and are never deleted.
-                    string name2 = name.Replace("Debug_", "");
-                    name2 = name2.Replace("Info_", "");
-                    name2 = name2.Replace("Error_", "");
+                    string dateText = name.Replace("Debug_", "");
+                    dateText = dateText.Replace("Info_", "");
+                    dateText = dateText.Replace("Error_", "");
                     DateTime date = DateTime.Now;
-                    if (DateTime.TryParse(name2, out date))
+                    if (DateTime.TryParse(dateText, out date))
                     {
                         // The file date is midnight, so with days = 30 a file from 31 days ago is
                         // deleted around the time of day it was created.
@@ -349,12 +349,11 @@ namespace torlaRia.Main
                         IDbDataParameter dbParameter = cmd.CreateParameter();
                         dbParameter.ParameterName = "@date";
                         dbParameter.DbType = DbType.DateTime;
-                        IDbDataParameter parameter = dbParameter;
                         // Keeps today and the previous days-1 days; with days = 30, rows before
                         // the day 29 days ago are removed.
-                        parameter.Value = DateTime.Now.Date.AddDays(-days + 1);
+                        dbParameter.Value = DateTime.Now.Date.AddDays(-days + 1);
                         cmd.Parameters.Add(dbParameter);
-                        int rows = cmd.ExecuteNonQuery();
+                        cmd.ExecuteNonQuery();
                     }
                 }
                 catch (Exception exc)
@@ -381,10 +380,10 @@ namespace torlaRia.Main
                     continue;
                 }
                 string name = Path.GetFileNameWithoutExtension(fi.FullName);
-                string name2 = name.Replace("Debug_", "");
-                name2 = name2.Replace("Error_", "");
+                string dateText = name.Replace("Debug_", "");
+                dateText = dateText.Replace("Error_", "");
                 DateTime date = DateTime.Now;
-                if (DateTime.TryParse(name2, out date))
+                if (DateTime.TryParse(dateText, out date))
                 {
                     string movefile = logDirInfo.FullName + "\\" + Guid.NewGuid().ToString() + ".log";
                     try
@@ -456,7 +455,7 @@ namespace torlaRia.Main
         private static OutputType ReadOutputType()
         {
             StringBuilder sb = new StringBuilder(255);
-            int i = GetPrivateProfileString("NLog", "OutputType", "", sb, 255, "./NLog.cfg");
+            GetPrivateProfileString("NLog", "OutputType", "", sb, 255, "./NLog.cfg");
             string output = sb.ToString().ToLower();
             if (output.Equals("file")) return OutputType.File;
             else if (output.Equals("database")) return OutputType.Database;
