@@ -88,13 +88,13 @@ namespace torlaRia
                                 // there is more than one, otherwise from the only entry. The
                                 // number format is then set on that cell's style.
                                 int index = cols.Count() > 1 ? 1 : 0;//make sure gradlevel
-                                CellValue value_1 = cols.ToList()[index];
-                                Cell cell = GetOrCreateColumn(worksheet, value_1.RowIndex, value_1.ColIndex);
+                                CellValue styleSource = cols.ToList()[index];
+                                Cell cell = GetOrCreateColumn(worksheet, styleSource.RowIndex, styleSource.ColIndex);
                                 Style style = cell.GetStyle();
                                 style.Custom = numberStr;
                                 // GroupBy gives each ColIndex once, so this Add never meets a
                                 // duplicate key.
-                                dic.Add(value_1.ColIndex, style);
+                                dic.Add(styleSource.ColIndex, style);
                             }
 
                         }
