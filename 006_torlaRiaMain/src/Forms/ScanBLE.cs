@@ -97,8 +97,8 @@ namespace torlaRia.Main.Forms
                 bool IsUserCustomBLEScaner = false;
 
                 // Found by name through reflection. If the scanner type has no such public method,
-                // sss is null and the Invoke below throws on every pass.
-                MethodInfo sss = _TypeObj.GetMethod("FindStionList");
+                // findStationList is null and the Invoke below throws on every pass.
+                MethodInfo findStationList = _TypeObj.GetMethod("FindStionList");
 
                 string devComm = string.Empty;
                 if (IsUserCustomBLEScaner)
@@ -125,8 +125,7 @@ namespace torlaRia.Main.Forms
                             // BLEConfig must carry Vid and Pid attributes, or GetNamedItem returns
                             // null and the pass is dropped.
                             doc.Load(Application.StartupPath + @"\Config\BLE\BLEConfig.xml");
-                            XmlNode root = null;
-                            root = doc.SelectSingleNode("BLEConfig");
+                            XmlNode root = doc.SelectSingleNode("BLEConfig");
                             foreach (XmlNode xn in root.ChildNodes)
                             {
                                 lstVid.Add(xn.Attributes.GetNamedItem("Vid").Value);
@@ -134,14 +133,14 @@ namespace torlaRia.Main.Forms
                             }
                             if (IsUserCustomBLEScaner)
                             {
-                                (sss.Invoke(_Instance, new object[] { devComm, lstPid, lstVid }) as List<Selbera.Comm.Core.Data.BLEStation>).ForEach(t =>
+                                (findStationList.Invoke(_Instance, new object[] { devComm, lstPid, lstVid }) as List<Selbera.Comm.Core.Data.BLEStation>).ForEach(t =>
                                 {
                                     AddDeviceToList(t, root);
                                 });
                             }
                             else
                             {
-                                (sss.Invoke(_Instance, new object[] { lstPid, lstVid }) as List<Selbera.Comm.Core.Data.BLEStation>).ForEach(t =>
+                                (findStationList.Invoke(_Instance, new object[] { lstPid, lstVid }) as List<Selbera.Comm.Core.Data.BLEStation>).ForEach(t =>
                                 {
                                     AddDeviceToList(t, root);
                                 });
