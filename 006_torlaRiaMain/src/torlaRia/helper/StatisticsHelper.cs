@@ -109,15 +109,14 @@ namespace torlaRia.helper
         {
             try
             {
-                double max = double.MaxValue;
+                double min = double.MaxValue;
                 string result = string.Empty;
                 for (int i = 0; i < rows.Count; i++)
                 {
-                    // Despite its name, max holds the running minimum. The time of the first
-                    // minimum is kept.
-                    if (rows[i].ChnnelDatas[index] < max)
+                    // The time of the first minimum is kept.
+                    if (rows[i].ChnnelDatas[index] < min)
                     {
-                        max = rows[i].ChnnelDatas[index];
+                        min = rows[i].ChnnelDatas[index];
                         result = rows[i].ChannelTime;
                     }
                 }
@@ -181,11 +180,11 @@ namespace torlaRia.helper
                 double mean = listValue.Sum() / count;//平均值mean=(x1+x2+...+xn)/n
                 double sum = listValue.Sum(v => Math.Pow(v - mean, 2));// 按照标准偏差的公式，需要各个数值平方的总和
                 // Divides by n, not n−1: this is the population deviation. For example {1, 3}
-                // gives mean 2, sum 2, rate 1 and result 1.
-                double rate = sum / count;
-                double rate2 = Math.Sqrt(rate);
+                // gives mean 2, sum 2, variance 1 and result 1.
+                double variance = sum / count;
+                double deviation = Math.Sqrt(variance);
 
-                return Math.Round(rate2, 5);
+                return Math.Round(deviation, 5);
             }
             catch (Exception ex)
             {
