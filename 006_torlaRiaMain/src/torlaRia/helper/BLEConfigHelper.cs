@@ -44,7 +44,7 @@ namespace torlaRia.helper
                     {
                         if (pid == attribute.Value)
                         {
-                            return node.Attributes["IsDigitalPressureGauge"].Value.Equals("1") ? true : false;
+                            return node.Attributes["IsDigitalPressureGauge"].Value.Equals("1");
                         }
                     }
                 }
@@ -62,7 +62,7 @@ namespace torlaRia.helper
                     {
                         if (pid == attribute.Value)
                         {
-                            return node.Attributes["IsLabDevice"].Value.Equals("1") ? true : false;
+                            return node.Attributes["IsLabDevice"].Value.Equals("1");
                         }
                     }
                 }
