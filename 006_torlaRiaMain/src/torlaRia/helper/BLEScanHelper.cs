@@ -56,8 +56,7 @@ namespace torlaRia.helper
             XmlDocument doc = new XmlDocument();
             doc.Load(Application.StartupPath + "\\Config\\BLE\\BLEConfig.xml");
 
-            XmlNode node = null;
-            node = doc.SelectSingleNode("BLEConfig");
+            XmlNode node = doc.SelectSingleNode("BLEConfig");
             foreach (XmlNode childNode in node.ChildNodes)
             {
                 // Vid and Pid entries are added in pairs, so index i of each list describes the
@@ -150,11 +149,11 @@ namespace torlaRia.helper
             // The bytes are loaded rather than the file path, so the DLL file is not kept open.
             // Each call loads a fresh copy of the assembly into the process.
             Byte[] AssemblyData = File.ReadAllBytes(fileName);
-            Assembly ass = Assembly.Load(AssemblyData);
-            _TypeObj = ass.GetType(className);
+            Assembly assembly = Assembly.Load(AssemblyData);
+            _TypeObj = assembly.GetType(className);
             // If the class is not found, _ScanInstance stays null. Invoking the scan will then
             // fail.
-            if ((ass != null) && (_TypeObj != null))
+            if ((assembly != null) && (_TypeObj != null))
             {
                 _ScanInstance = Activator.CreateInstance(_TypeObj, null);
                 _FindDeviceMethod = _TypeObj.GetMethod("FindStionList");
