@@ -316,7 +316,7 @@ namespace torlaRia.Main
                                        System.Windows.MessageBoxImage image, System.Windows.MessageBoxResult defaultResult)
         {
             LandMessageBoxView tView = new LandMessageBoxView(title, content, button, image, defaultResult);
-            DialogResult tResult = tView.ShowDialog();
+            tView.ShowDialog();
             tView.Close();
 
             // MbResult is only set by the countdown. A button click leaves it at its initial None.
@@ -327,7 +327,7 @@ namespace torlaRia.Main
                                        System.Windows.MessageBoxImage image, System.Windows.MessageBoxResult defaultResult, int countDownSecond)
         {
             LandMessageBoxView tView = new LandMessageBoxView(title, content, button, image, defaultResult, countDownSecond);
-            DialogResult tResult = tView.ShowDialog();
+            tView.ShowDialog();
             tView.Close();
 
             return tView.MbResult;
