@@ -15,15 +15,15 @@ namespace torlaRia.Main.ListBox
     public class iListBox : Panel
     {
         #region Members
-        private iInstrument m = null;
+        private iInstrument instrument = null;
         private int itemHeight = 30;
         #endregion
 
         #region Properties
         public iInstrument Instrument
         {
-            get { return m; }
-            set { m = value; }
+            get { return instrument; }
+            set { instrument = value; }
         }
 
         
@@ -104,8 +104,6 @@ namespace torlaRia.Main.ListBox
 
         protected override void OnControlRemoved(ControlEventArgs e)
         {
-            iListBoxItem item = e.Control as iListBoxItem;
-
             // Scrolling is turned off while rows are moved up to close the gap, then turned back
             // on so the scroll range is worked out again for the shorter list.
             AutoScroll = false;
