@@ -113,15 +113,15 @@ namespace torlaRia.Main.ListBox
 
             if (IsImage)
             {
-                Image img1 = Resources.Image_icon;
+                Image icon = Resources.Image_icon;
                 // The icon is centred vertically: with a 30 pixel row and a 16 pixel image, Top =
                 // (30 - 16) / 2 = 7.
-                graphics.DrawImage(img1, new RectangleF(20, (Height - img1.Height) / 2, img1.Width, img1.Height));
+                graphics.DrawImage(icon, new RectangleF(20, (Height - icon.Height) / 2, icon.Width, icon.Height));
             }
             else
             {
-                Image img2 = Resources.font_type_3_icon;
-                graphics.DrawImage(img2, new RectangleF(20, (Height - img2.Height) / 2, img2.Width, img2.Height));
+                Image icon = Resources.font_type_3_icon;
+                graphics.DrawImage(icon, new RectangleF(20, (Height - icon.Height) / 2, icon.Width, icon.Height));
             }
 
             if (Selected)
@@ -137,7 +137,6 @@ namespace torlaRia.Main.ListBox
 
             // The border is drawn after the fill, icon and text so that it stays on top.
             DrawRoundedRectangle(graphics, rect, 5, pBorder);
-            SolidBrush brush = new SolidBrush(Color.Black);
 
             base.OnPaint(e);
         }
