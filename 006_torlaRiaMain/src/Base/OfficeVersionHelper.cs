@@ -167,8 +167,8 @@ namespace torlaRia.Main.Base
         /// </returns>
         public static OfficeVersion GetOfficeVerson(OfficeAppType appType)
         {
-            string p = GetProgID(appType);
-            if (string.IsNullOrEmpty(p))
+            string progId = GetProgID(appType);
+            if (string.IsNullOrEmpty(progId))
                 return OfficeVersion.Unknown;
 
             OfficeVersion version = OfficeVersion.Unknown;
@@ -178,20 +178,20 @@ namespace torlaRia.Main.Base
             {
                 // The default value of the ProgID's CurVer key names the versioned ProgID. For
                 // example "Word.Application" may read "Word.Application.14".
-                RegistryKey reg = OpenSubKey(Registry.ClassesRoot, p + "\\CurVer");
+                RegistryKey reg = OpenSubKey(Registry.ClassesRoot, progId + "\\CurVer");
                 if (reg == null)
                     return OfficeVersion.Unknown;
 
-                string x = reg.GetValue("") as string;
-                if (!string.IsNullOrEmpty(x))
+                string curVer = reg.GetValue("") as string;
+                if (!string.IsNullOrEmpty(curVer))
                 {
-                    x = x.Trim();
-                    int index = x.LastIndexOf('.');
+                    curVer = curVer.Trim();
+                    int index = curVer.LastIndexOf('.');
                     // The index is always below Length here, so a trailing dot gives an empty
                     // suffix, which maps to Unknown.
-                    if (index >= 0 && index < x.Length)
+                    if (index >= 0 && index < curVer.Length)
                     {
-                        string strVersion = x.Substring(index + 1);
+                        string strVersion = curVer.Substring(index + 1);
                         version = StringToVerson(strVersion);
                     }
                 }
@@ -222,41 +222,41 @@ namespace torlaRia.Main.Base
                 return OfficeVersion.Unknown;
             const string ServerExePath = "CLSID\\{0}\\LocalServer32";
 
-            string fileExtension = GetProgID(appType);
+            string progId = GetProgID(appType);
 
             try
             {
                 // The default value of ProgID\CLSID holds the class GUID, which is then used to
                 // read LocalServer32 for the server command line.
-                RegistryKey reg = OpenSubKey(Registry.ClassesRoot, fileExtension + "\\" + "CLSID");
+                RegistryKey reg = OpenSubKey(Registry.ClassesRoot, progId + "\\" + "CLSID");
                 if (reg == null)
                     return OfficeVersion.Unknown;
 
-                string wordKey = reg.GetValue("") as string;
-                if (!string.IsNullOrEmpty(wordKey))
+                string clsid = reg.GetValue("") as string;
+                if (!string.IsNullOrEmpty(clsid))
                 {
-                    wordKey = wordKey.Trim();
+                    clsid = clsid.Trim();
 
-                    reg = OpenSubKey(Registry.ClassesRoot, string.Format(ServerExePath, wordKey));
+                    reg = OpenSubKey(Registry.ClassesRoot, string.Format(ServerExePath, clsid));
                     if (reg != null)
                     {
-                        string wordPath = reg.GetValue("") as string;
-                        if (!string.IsNullOrEmpty(wordPath))
+                        string serverPath = reg.GetValue("") as string;
+                        if (!string.IsNullOrEmpty(serverPath))
                         {
-                            wordPath = wordPath.Trim();
+                            serverPath = serverPath.Trim();
                             // The command line may carry switches after the executable, such as
                             // "...\EXCEL.EXE /automation". Splitting on '/' keeps only the part
                             // before the first switch.
-                            string[] s1 = wordPath.Split('/');
-                            s1[0] = s1[0].Trim().Trim('"');
+                            string[] parts = serverPath.Split('/');
+                            parts[0] = parts[0].Trim().Trim('"');
                             // The FileInfo constructor never returns null, so the else branch
                             // cannot run. A path FileInfo rejects throws, and the catch below then
                             // sets the version to Unknown.
-                            FileInfo fileInfo = new FileInfo(s1[0]);
+                            FileInfo fileInfo = new FileInfo(parts[0]);
                             if (fileInfo != null)
                                 appPath = fileInfo.FullName;
                             else
-                                appPath = s1[0];
+                                appPath = parts[0];
                         }
                     }
                 }
