@@ -37,12 +37,12 @@ namespace torlaRia.Main.Base
         {
             // Any version above 12 is accepted. Version 12 is accepted only when the PDF and XPS
             // add-in is present.
-            int version = (int)OfficeVersionHelper.GetOfficeVerson(OfficeAppType.Excel);
-            if (version > 12) //office2010
+            OfficeVersion version = OfficeVersionHelper.GetOfficeVerson(OfficeAppType.Excel);
+            if (version > OfficeVersion.Office2007) //office2010
             {
                 return true;
             }
-            else if (version == 12 && OfficeVersionHelper.IsInstallOffice2007PDFAndXPSComponent())  //office2007
+            else if (version == OfficeVersion.Office2007 && OfficeVersionHelper.IsInstallOffice2007PDFAndXPSComponent())  //office2007
             {
                 return true;
             }
