@@ -372,9 +372,9 @@ namespace LiveUpdater
             {
                 return false;
             }
-            string f = localUpdateFilesLocation + "\\" + inifileName;
-            string p = Path.GetDirectoryName(f);
-            bool zipUncompress = Zip.Uncompress(f, p);
+            string iniPackage = localUpdateFilesLocation + "\\" + inifileName;
+            string folder = Path.GetDirectoryName(iniPackage);
+            bool zipUncompress = Zip.Uncompress(iniPackage, folder);
             if (!zipUncompress)
             {
                 return false;
