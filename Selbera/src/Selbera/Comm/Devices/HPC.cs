@@ -191,7 +191,7 @@ namespace Selbera.Comm.Devices
             return QMeasureValue(":READ?", out result, (returnValue, out result) =>
             {
                 bool ok = true;
-                result = PressureControllerData_AllData.Empty; Unit targetPressureUnit = Unit.unknown;
+                result = PressureControllerData_AllData.Empty; Unit targetPressureUnit = PressureUnit.kPa;
                 var returnValues = returnValue[0].Split(':');
                 if (!ok || returnValues.Length < 8) return false;
 
