@@ -646,10 +646,10 @@ namespace Selbera.Comm.Devices
             string lockValue = string.Empty;
             if (state == OpenCloseState.Open)
             {
-                // Open means unlock: a correct IsKeyboardLocked result means it is locked, and
-                // since the check is inverted here, a correct result causes an early return. The
-                // query results collected in results are not included in the final response.
-                r = IsKeyboardLocked();
+                // Open means unlock: a correct IsKeyboardUnlocked result means it is already
+                // unlocked, so it is returned without sending. The query results collected in
+                // results are not included in the final response.
+                r = IsKeyboardUnlocked();
                 if (r.IsCorrect)
                     return r;
                 lockValue = "0";
@@ -657,7 +657,7 @@ namespace Selbera.Comm.Devices
             }
             else if (state == OpenCloseState.Close)
             {
-                r = IsKeyboardUnlocked();
+                r = IsKeyboardLocked();
                 if (r.IsCorrect)
                     return r;
                 lockValue = "1";
