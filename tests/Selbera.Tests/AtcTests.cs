@@ -163,6 +163,18 @@ namespace Selbera.Tests
         }
 
         [Fact]
+        public void LocksAndUnlocksTheKeyboard()
+        {
+            Assert.True(_atc.LockKeyboard().IsCorrect);
+            Assert.True(_atc.IsKeyboardLocked().IsCorrect);
+            Assert.False(_atc.IsKeyboardUnlocked().IsCorrect);
+
+            Assert.True(_atc.UnlockKeyboard().IsCorrect);
+            Assert.False(_atc.IsKeyboardLocked().IsCorrect);
+            Assert.True(_atc.IsKeyboardUnlocked().IsCorrect);
+        }
+
+        [Fact]
         public void SetsTheClockAndAColdJunctionValueUnderTheMachinesCulture()
         {
             // A day-month-year machine: 6 May must not reach the instrument as 5 June.

@@ -4,8 +4,8 @@ Stands in for the ATC instrument and, through the CPPI tunnels DIAGnostic:ElECtr
 DIAGnostic:CONTroller:COMMand, its electrical and controller boards.
 State: the block temperature (kept in degC), which approaches the target exponentially (time constant TAU
 seconds) once a target is set; the stability band; the display unit; the TC profiles of the measurement
-channels; the 24 V output of the electrical board; the sensor library, tasks and results (protobuf records
-kept as sent); stored files; identity (serial number, model, versions); the clock (an offset to the host
+channels; the keyboard lock; the 24 V output of the electrical board; the sensor library, tasks and results
+(protobuf records kept as sent); stored files; identity (serial number, model, versions); the clock (an offset to the host
 clock); and the SCPI error queue.
 Replies: README.md beside simulator.py ("ATC").
 """
@@ -57,6 +57,7 @@ class Instrument(scpi.Instrument, Records):
         self.unit = 1001
         self.channels = {}
         self.power24 = 0
+        self.keyboard = 1  # SYSTem:KLOCk as ATCBase sends it: 1 the keys open, 0 locked
         self.sensors = []
         self.init_records(options, (self.min_c, self.max_c), self.block.tau, self.ambient_c)
         self.files = {}
@@ -100,6 +101,13 @@ class Instrument(scpi.Instrument, Records):
             if unit not in TO_C:
                 return self.error(-224)
             self.unit = unit
+            return None
+        if match("SYSTem", "KLOCk"):
+            if query:
+                return str(self.keyboard)
+            if self.integer(arg) not in (0, 1):
+                return self.error(-224)
+            self.keyboard = self.integer(arg)
             return None
         if match("SOURce", "TEMPerature", "TARGet"):
             if query:

@@ -735,14 +735,14 @@ namespace Selbera.Comm.Devices
             // and no KLOCk command is sent. Open sends parameter 1 and Close sends 0.
             if (state == OpenCloseState.Open)
             {
-                response = this.IsKeyboardLocked();
+                response = this.IsKeyboardUnlocked();
                 if (response.IsCorrect) { return response; }
                 parameter = "1";
                 errors.AddRange(response.Content);
             }
             else if (state == OpenCloseState.Close)
             {
-                response = this.IsKeyboardUnlocked();
+                response = this.IsKeyboardLocked();
                 if (response.IsCorrect) { return response; }
                 parameter = "0";
                 errors.AddRange(response.Content);
@@ -792,12 +792,12 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResponse IsKeyboardLocked()
         {
-            // This returns success when the device reports Open and Fault3003 otherwise. A failed
+            // This returns success when the device reports Close and Fault3003 otherwise. A failed
             // query passes its own error code through.
             var result = this.GetKeyboardState();
             if (result.IsCorrect)
             {
-                if (result.Result == OpenCloseState.Open)
+                if (result.Result == OpenCloseState.Close)
                 {
                     return new iResponse(result.Content);
                 }
@@ -818,12 +818,12 @@ namespace Selbera.Comm.Devices
         /// <returns></returns>
         public iResponse IsKeyboardUnlocked()
         {
-            // This returns success when the device reports Close and Fault3003 otherwise. A failed
+            // This returns success when the device reports Open and Fault3003 otherwise. A failed
             // query passes its own error code through.
             var result = this.GetKeyboardState();
             if (result.IsCorrect)
             {
-                if (result.Result == OpenCloseState.Close)
+                if (result.Result == OpenCloseState.Open)
                 {
                     return new iResponse(result.Content);
                 }

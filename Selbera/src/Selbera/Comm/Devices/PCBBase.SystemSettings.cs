@@ -62,9 +62,9 @@ namespace Selbera.Comm.Devices
             string arg = string.Empty;
             if (state == OpenCloseState.Open)
             {
-                // The pre-check helper is named IsKeyboardLocked, but it succeeds when the state
-                // reads Open. So a success here means the keyboard is already unlocked.
-                resp = this.IsKeyboardLocked();
+                // IsKeyboardUnlocked succeeds when the state reads Open, so a success here means
+                // the keyboard is already unlocked.
+                resp = this.IsKeyboardUnlocked();
                 // The state already matches, so the query result stands in for the set result.
                 if (resp.IsCorrect) return resp;
                 arg = "1";
@@ -75,9 +75,9 @@ namespace Selbera.Comm.Devices
             }
             else if (state == OpenCloseState.Close)
             {
-                // Succeeds when the state reads Close, which means it is already locked. This is
-                // the mirror of the Open branch.
-                resp = this.IsKeyboardUnlocked();
+                // IsKeyboardLocked succeeds when the state reads Close, which means it is already
+                // locked. This is the mirror of the Open branch.
+                resp = this.IsKeyboardLocked();
                 if (resp.IsCorrect) return resp;
                 arg = "0";
                 rts.AddRange(resp.Content);
@@ -120,7 +120,7 @@ namespace Selbera.Comm.Devices
         }
 
         /// <summary>
-        /// Success means the keyboard reads Open, even though the name says locked. It returns
+        /// Success means the keyboard reads Close (locked). It returns
         /// Fault3003 when the state differs. A failed query passes its own error code through.
         /// </summary>
         public iResponse IsKeyboardLocked()
@@ -128,7 +128,7 @@ namespace Selbera.Comm.Devices
             var resp = this.GetKeyboardState();
             if (resp.IsCorrect)
             {
-                if (resp.Result == OpenCloseState.Open)
+                if (resp.Result == OpenCloseState.Close)
                     return new iResponse(resp.Content);
                 else
                     return new iResponse(resp.Content, iErrorCode.Fault3003);
@@ -140,7 +140,7 @@ namespace Selbera.Comm.Devices
         }
 
         /// <summary>
-        /// Success means the keyboard reads Close. It returns Fault3003 when the state differs, and
+        /// Success means the keyboard reads Open (unlocked). It returns Fault3003 when the state differs, and
         /// otherwise passes the query error through.
         /// </summary>
         public iResponse IsKeyboardUnlocked()
@@ -148,7 +148,7 @@ namespace Selbera.Comm.Devices
             var resp = this.GetKeyboardState();
             if (resp.IsCorrect)
             {
-                if (resp.Result == OpenCloseState.Close)
+                if (resp.Result == OpenCloseState.Open)
                     return new iResponse(resp.Content);
                 else
                     return new iResponse(resp.Content, iErrorCode.Fault3003);
