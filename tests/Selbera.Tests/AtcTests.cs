@@ -175,6 +175,13 @@ namespace Selbera.Tests
         }
 
         [Fact]
+        public void ReadsTheNameOfTheWifiNetwork()
+        {
+            Assert.True(_atc.ConnectWifiToHotspot("Lab-5G", "WPA2", "secret").IsCorrect);
+            Assert.Equal("Lab-5G", _atc.GetWifiSSID().Result.ToString());
+        }
+
+        [Fact]
         public void SetsTheClockAndAColdJunctionValueUnderTheMachinesCulture()
         {
             // A day-month-year machine: 6 May must not reach the instrument as 5 June.

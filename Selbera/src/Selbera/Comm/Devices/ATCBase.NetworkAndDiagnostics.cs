@@ -47,10 +47,10 @@ namespace Selbera.Comm.Devices
       /// 以终端的身份查询所要连接的WiFi名称。
       /// </summary>
       /// <returns></returns>
-      public iResponse<OpenCloseState> GetWifiSSID()
+      public iResponse<string> GetWifiSSID()
       {
          string commandtext = "SYSTem:COMMunicate:SOCKet:WLAN:SSID?";
-         return this.InnerGetOpenCloseState(commandtext);
+         return this.InnerGetString(commandtext);
       }
       /// <summary>
       /// 连接到指定热点

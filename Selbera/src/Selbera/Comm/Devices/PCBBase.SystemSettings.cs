@@ -286,12 +286,12 @@ namespace Selbera.Comm.Devices
         }
 
         /// <summary>
-        /// The SSID query reply is parsed as an Open/Close state and not as a string.
+        /// The name of the WiFi network, the SSID query's reply as it comes.
         /// </summary>
-        public iResponse<OpenCloseState> GetWifiSSID()
+        public iResponse<string> GetWifiSSID()
         {
             var cmdFrm = "SYSTem:COMMunicate:SOCKet:WLAN:SSID?";
-            return InnerGetOpenCloseState(cmdFrm);
+            return InnerGetString(cmdFrm);
         }
 
         public iResponse ConnectWifiToHotspot(string ssid, string encryptionMode, string password)
