@@ -191,6 +191,13 @@ namespace Selbera.Tests
         }
 
         [Fact]
+        public void SetsTheEventStatusEnableRegister()
+        {
+            Assert.True(_pcb.SetUpRegister(32).IsCorrect);
+            Assert.Equal("32", _pcb.GetRegister().Result);
+        }
+
+        [Fact]
         public void DrivesTheAirValveBoardOverCppi()
         {
             AirValveComponent board = new AirValveComponent(_simulator.Address, _boardPort);

@@ -5,9 +5,10 @@ families/utc.py) are built on it. State: identity (serial number, model, version
 (unit, set-point, measured temperature approaching the set-point with time constant TAU seconds, control state),
 the manual outputs of the controller (heaters, fans), the electrical channels (a transmitter on the block: 4-20 mA
 over 0..660 C, across 250 ohm), stored tasks and results (their protobuf bytes), the calibration-due date, the
-clock (an offset to the host clock) and the SCPI error queue. The controller and electrical boards also answer
-CPPI frames tunnelled in DIAGnostic:CONTroller:COMMand / DIAGnostic:ElECtricity:COMMand ("<base64 frame>"), and
-with the option board_port=<port> the air-valve sub-board answers raw CPPI frames on that TCP port.
+standard event status enable register (*ESE), the clock (an offset to the host clock) and the SCPI error queue.
+The controller and electrical boards also answer CPPI frames tunnelled in DIAGnostic:CONTroller:COMMand /
+DIAGnostic:ElECtricity:COMMand ("<base64 frame>"), and with the option board_port=<port> the air-valve sub-board
+answers raw CPPI frames on that TCP port.
 Replies: README.md beside simulator.py ("PCB, RTC, UTC").
 """
 import base64
@@ -83,6 +84,7 @@ class Instrument(scpi.Instrument, Records):
         if options.get("double_switch") == "1":
             self.results.add(double_contact_switch(TAU, self.now()))
         self.cal_due = None
+        self.event_enable = 0  # *ESE, the standard event status enable register
         self.board_valves = {}
         self.board_fans = {}
         self.board_leds = {}
@@ -197,6 +199,16 @@ class Instrument(scpi.Instrument, Records):
         reply = self.record_commands(match, query, arg)
         if reply is not False:
             return reply
+        if match("*ESE"):
+            if query:
+                return str(self.event_enable)
+            value = self.integer(arg)
+            if value is None:
+                return self.error(-224)
+            if not 0 <= value <= 255:
+                return self.error(-222)
+            self.event_enable = value
+            return None
         if match("DIAGnostic", "CalDueDate"):
             if query:
                 return "?" if self.cal_due is None else "%d,%d,%d" % (self.cal_due.year, self.cal_due.month, self.cal_due.day)

@@ -470,10 +470,10 @@ namespace Selbera.Comm.Devices
         /// 设置标准状态使能寄存器（*ESE<enable value>）
         /// </summary>
         /// <returns></returns>
-        public iResponse<string> SetUpRegister()
+        public iResponse SetUpRegister(int enableValue)
         {
-            string scpi = "*ESE  <enable value>";
-            return InnerGetString(scpi);
+            string scpi = string.Format("*ESE {0}", enableValue);
+            return OnExecuteCheckError(scpi);
         }
 
         /// <summary>
@@ -547,10 +547,10 @@ namespace Selbera.Comm.Devices
         /// 服务请求状态
         /// </summary>
         /// <returns></returns>
-        public iResponse<string> SetStatusRegister()
+        public iResponse SetStatusRegister(int enableValue)
         {
-            string scpi = "*SRE  <enable value>";
-            return InnerGetString(scpi);
+            string scpi = string.Format("*SRE {0}", enableValue);
+            return OnExecuteCheckError(scpi);
         }
 
         /// <summary>

@@ -134,12 +134,10 @@ namespace Selbera.Comm.Devices
         /// 设置状态使能寄存器位，使STB状态寄存器的第5位（ESB），有效
         /// ESB：标准事件寄存器位，当SCR中有任何事件使能位有效(true)，则为true
         /// </summary>
-        public iResponse<string> SetUpRegister()
+        public iResponse SetUpRegister(int enableValue)
         {
-            // The placeholder text "<enable value>" is sent to the board as written, because no
-            // value is put in.
-            string cmdstr = "*ESE  <enable value>";
-            return InnerGetString(cmdstr);
+            string cmdstr = string.Format("*ESE {0}", enableValue);
+            return OnExecuteCheckError(cmdstr);
         }
         //获取状态使能寄存器的值
         public iResponse<string> GetRegister()
@@ -198,11 +196,10 @@ namespace Selbera.Comm.Devices
         /// 设置服务请求（SRQ）寄存器，每个开启使能位表示，当状态字节（STB）寄存器中的条件发生时，就产生服务请求。SRQ:服务请求寄存器/
         /// </summary>
         /// <returns></returns>
-        public iResponse<string> SetStatusRegister()
+        public iResponse SetStatusRegister(int enableValue)
         {
-            // Same as SetUpRegister: the placeholder text is sent literally.
-            string cmdstr = "*SRE  <enable value>";
-            return InnerGetString(cmdstr);
+            string cmdstr = string.Format("*SRE {0}", enableValue);
+            return OnExecuteCheckError(cmdstr);
         }
         /// <summary>
         /// 查询状态使能（SRE）寄存器的值
