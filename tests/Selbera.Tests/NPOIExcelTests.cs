@@ -44,5 +44,32 @@ namespace Selbera.Tests
                 File.Delete(file);
             }
         }
+
+        /// <summary>
+        /// Double and decimal values are written as numeric cells, by position and by placeholder.
+        /// </summary>
+        [Fact]
+        public void SetDataAndSetDictionaryDataWriteFloatingPointNumbers()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "setdata-" + Guid.NewGuid() + ".xlsx");
+            try
+            {
+                IWorkbook book = new XSSFWorkbook();
+                book.CreateSheet("Data").CreateRow(0).CreateCell(0).SetCellValue("#Temp#");
+                using (FileStream fs = File.Create(file))
+                    book.Write(fs);
+
+                NPOIExcelApplication excel = new NPOIExcelApplication(file);
+                excel.SetData(new System.Collections.Generic.List<NPOIValue> { new NPOIValue(1, 0, 12.5), new NPOIValue(1, 1, 0.25m) }, "Data");
+                excel.SetDictionaryData(new System.Collections.Generic.Dictionary<string, NPOIValue> { { "Temp", new NPOIValue(23.4) } }, "Data");
+                ISheet sheet = excel.Workbook.GetSheet("Data");
+                Assert.Equal(CellType.Numeric, sheet.GetRow(1).GetCell(0).CellType);
+                Assert.Equal(new double[] { 23.4, 12.5, 0.25 }, new[] { sheet.GetRow(0).GetCell(0).NumericCellValue, sheet.GetRow(1).GetCell(0).NumericCellValue, sheet.GetRow(1).GetCell(1).NumericCellValue });
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }

@@ -237,10 +237,10 @@ namespace Selbera.NPOI.Excel
                     int.TryParse(p.Value.ToString(), out intV);
                     cell.SetCellValue(intV);
                     break;
-                // Decimal and Double are written as empty strings, the same as DBNull, so numeric
-                // values do not reach the cell through this path.
                 case "System.Decimal"://浮点型
                 case "System.Double":
+                    cell.SetCellValue(Convert.ToDouble(value));
+                    break;
                 case "System.DBNull"://空值处理
                     cell.SetCellValue("");
                     break;
