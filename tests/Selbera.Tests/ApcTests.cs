@@ -256,6 +256,7 @@ namespace Selbera.Tests
                     Assert.Equal(BPTaskType.Digital, task.Result.BPTaskingType);
                     Assert.True(task.Result.IsPerformed);
                     Assert.Equal(5, task.Result.CalibrationPointNum);
+                    Assert.Equal(new[] { 5, 5, 5, 5 }, new[] { task.Result.HighAsFoundPressureIBitNum, task.Result.HighAsLeftPressureIBitNum, task.Result.LowAsFoundPressureIBitNum, task.Result.LowAsLeftPressureIBitNum });
                     List<ProcessCalibrationData> asFound = task.Result.GetAsFoundCalibrationData(task.Result.CalibrationPointNum, 0);
                     List<ProcessCalibrationData> asLeft = task.Result.GetAsLeftCalibrationData(task.Result.CalibrationPointNum, 1);
                     Assert.Equal(5, asFound.Count);

@@ -97,6 +97,7 @@ def make_task(task_type, name, points, cycles, performed, when):
     if performed:
         t.reportRunTimes[:] = [cycles, cycles]
         t.reportCheckPoints[:] = [len(points), len(points)]
+        t.pressureIBitNum[:] = [1, 1]  # pressure readings to 5 digits (code 1) in both runs
     t.strockMode[0] = t.strockMode[1] = 0  # round trip
     t.switchType = 0
     stamp = ADateTime(when.year, when.month, when.day, when.hour, when.minute, when.second)

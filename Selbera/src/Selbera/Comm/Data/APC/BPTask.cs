@@ -719,8 +719,9 @@ namespace Selbera.Comm.Data.APC
         (this._isPerformed != 0);
 
     /// <summary>
-    /// The four-byte field is read as index 0 (high as-found), 1 (high as-left), 2 (low as-found)
-    /// and 3 (low as-left). Codes 0, 1 and 2 map to 6, 5 and 4. Any other code gives 0.
+    /// The two-byte field holds the as-found (index 0) and as-left (index 1) pressure digit codes;
+    /// a BP task has no separate low-range codes, so the low-range counts read the same two bytes.
+    /// Codes 0, 1 and 2 map to 6, 5 and 4. Any other code gives 0.
     /// </summary>
     public unsafe int HighAsFoundPressureIBitNum
     {
@@ -776,17 +777,13 @@ namespace Selbera.Comm.Data.APC
       }
     }
 
-    /// <summary>
-    /// Index 2 lies past the two-byte declared length of the fixed buffer. Fixed buffers are not
-    /// bounds-checked, so this reads the bytes that follow it in the struct.
-    /// </summary>
     public unsafe int LowAsFoundPressureIBitNum
     {
       get
       {
         fixed (byte* values = this._pressureIBitNum)
         {
-          byte code = values[2];
+          byte code = *values;
           byte bitNum = 0;
           switch (code)
           {
@@ -813,7 +810,7 @@ namespace Selbera.Comm.Data.APC
       {
         fixed (byte* values = this._pressureIBitNum)
         {
-          byte code = values[3];
+          byte code = values[1];
           byte bitNum = 0;
           switch (code)
           {
