@@ -400,6 +400,9 @@ namespace torlaRiaMain.Tests
                 tasks.Groups[0].Items[0].Selected = true;
                 Application.DoEvents();
                 Assert.Equal(10, WindowHelpers.Field<ListView>(console, "lstTaskDataAsFound").Items.Count);
+                // The hPa conversion of the altimeter views: a listed unit by its factor, another unchanged.
+                Assert.Equal(25.0, (double)WindowHelpers.Call(console, "PressureUnitConversionToHpa", "kPa", 2.5), 9);
+                Assert.Equal(750.0, (double)WindowHelpers.Call(console, "PressureUnitConversionToHpa", "Torr", 750.0), 9);
 
                 string file = Path.Combine(dir, "PG-101.xls");
                 WindowHelpers.Call(console, "ExportDigitalBarometerReport", file, (Selbera.Comm.Data.APC.BPTask)tasks.Groups[0].Items[0].Tag, false);

@@ -175,9 +175,9 @@ namespace torlaRia.Main.Instrument
                 unit = Regex.Replace(unit.ToUpper(), @"\s",""); //去除空格
                 switch (unit)
                 {
-                    // Any unit not listed returns the constant 1, whatever the pressure.
+                    // Any unit not listed returns the pressure unchanged.
                     default:
-                        return 1;
+                        return pressure;
                     case "PA":
                         return 0.01 * pressure;
                     case "KPA":

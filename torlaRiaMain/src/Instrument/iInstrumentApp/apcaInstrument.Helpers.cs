@@ -447,10 +447,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                     // to one atmosphere. They are not altitude inputs.
                     case "METERS": return 1013.129874 * pressure;
                     case "FEET": return 1013.213384 * pressure;
-                    // An unknown unit returns the factor 1, not the pressure. The caller then gets
-                    // a constant 1 hPa whatever the input. The catch below returns the pressure
-                    // unchanged only when unit handling throws, for example when unit is null.
-                    default: return 1;
+                    // An unknown unit returns the pressure unchanged, as the catch below does when
+                    // unit handling throws, for example when unit is null.
+                    default: return pressure;
                 }
             }
             catch (Exception)
