@@ -387,7 +387,7 @@ namespace torlaRiaMain.Tests
         }
 
         /// <summary>A result of two repeats stopped in the second cycle (3 points a cycle, 4 taken): each cycle shows its
-        /// own points.</summary>
+        /// own points; the tapping rows show every reading of a point.</summary>
         [Fact]
         public void AStoppedResultShowsThePointsOfEachCycle()
         {
@@ -416,6 +416,15 @@ namespace torlaRiaMain.Tests
                 WindowHelpers.Call(console, "SetTypicalGeneralData", new TaskInfoHeader() { Instrument = gauge }, result);
                 Assert.Equal(new[] { "Cycle1", "Cycle1", "Cycle1", "Cycle2" }, data.Items.Cast<ListViewItem>().Select(i => i.Group.Name));
                 Assert.Equal(new[] { "100.3", "0.4" }, data.Items.Cast<ListViewItem>().Skip(2).Select(i => i.SubItems[3].Text));
+
+                // The tapping rows: a point read three times shows each reading on a row of its own, after the header row.
+                DITResultProcessPoint three = point(50, 50.2);
+                three.ReadingCount = 3;
+                three.OutputProcessValue = three.OutputSecondProcessValue = new[] { 50.2, 50.3, 50.4 };
+                result.Result.ResultData.ProcessPointList.ResultPoints = new List<DITResultProcessPoint>() { three };
+                data.Items.Clear();
+                WindowHelpers.Call(console, "GetTappingDataInfo", new TaskInfoHeader() { Instrument = gauge }, result);
+                Assert.Equal(new[] { "50.2", "50.3", "50.4" }, data.Items.Cast<ListViewItem>().Skip(1).Select(i => i.SubItems[3].Text));
             }
         }
 

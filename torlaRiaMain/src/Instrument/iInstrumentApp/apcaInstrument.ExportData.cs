@@ -107,11 +107,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
                         string[] items2 = null;
                         ListViewItem item2 = null;
-                        // The loop has no braces, so only the items2 assignment repeats; the row
-                        // is built and added once after the loop, holding the last reading (index
+                        // One continuation row is added for each later reading (index 1 to
                         // ReadingCount - 1). Each column is bounds-checked against its own array,
                         // so a shorter array leaves that cell empty.
                         for (int i = 1; i < point.ReadingCount; i++)
+                        {
                             items2 = new string[] { 
                                 "",
                                 string.Empty, 
@@ -120,8 +120,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                 i < point.OutputSecondProcessValue.Count() ? point.OutputSecondProcessValue[i].ToString() : string.Empty, 
                                 string.Empty, 
                             string.Empty};
-                        item2 = new ListViewItem(items2, lstTaskDataResult.Groups[string.Format("Cycle{0}", Cycle)]);
-                        lstTaskDataResult.Items.Add(item2);
+                            item2 = new ListViewItem(items2, lstTaskDataResult.Groups[string.Format("Cycle{0}", Cycle)]);
+                            lstTaskDataResult.Items.Add(item2);
+                        }
                     }
                     else
                     {
