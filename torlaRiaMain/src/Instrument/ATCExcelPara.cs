@@ -24,6 +24,7 @@ namespace torlaRia.Main.Instrument
         public const int DeviceInfoStartColIndex = 0;
         public const int DeviceInfoColCount = 2;
         public const int ReferenceInfoStartRowIndex = 1;
+        public const int ReferenceInfoStartColIndex = 2;
         public const int ReferenceInfoColCount = 2;
         public const int EnvironmentInfoStartRowIndex = 8;
         public const int EnvironmentInfoStartColIndex = 2;

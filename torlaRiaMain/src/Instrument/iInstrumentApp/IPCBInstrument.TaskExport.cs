@@ -459,9 +459,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             dtReferenceInfo.Rows.Add(new string[] { lblReferTemp2.Text, lblReferTemp2R.Text });
             dtReferenceInfo.Rows.Add(new string[] { lblReferTemp3.Text, lblReferTemp3R.Text });
 
-            // The reference block gets ReferenceInfoColCount both as the column count and as the
-            // start column.
-            workbook = ADOExcelCreater.DataTableToExcel(workbook, tempFileName, ATCExcelPara.SheetNameInfo, dtReferenceInfo, ATCExcelPara.ReferenceInfoStartRowIndex, ATCExcelPara.ReferenceInfoColCount);
+            // Reference info fills ReferenceInfoColCount columns starting at the configured row and
+            // column.
+            workbook = ADOExcelCreater.DataTableToExcel(workbook, tempFileName, ATCExcelPara.SheetNameInfo, dtReferenceInfo, ATCExcelPara.ReferenceInfoStartRowIndex, ATCExcelPara.ReferenceInfoStartColIndex);
             #endregion
 
             #region 获取环境信息数据

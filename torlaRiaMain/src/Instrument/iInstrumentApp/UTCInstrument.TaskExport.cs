@@ -463,9 +463,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             bRefer.Rows.Add(new string[] { lblReferTemp2.Text, lblReferTemp2R.Text });
             bRefer.Rows.Add(new string[] { lblReferTemp3.Text, lblReferTemp3R.Text });
 
-            // The column argument here is ReferenceInfoColCount, not a start-column constant, so
-            // the reference block's position depends on that count.
-            workbook = ADOExcelCreater.DataTableToExcel(workbook, tempFileName, ATCExcelPara.SheetNameInfo, bRefer, ATCExcelPara.ReferenceInfoStartRowIndex, ATCExcelPara.ReferenceInfoColCount);
+            workbook = ADOExcelCreater.DataTableToExcel(workbook, tempFileName, ATCExcelPara.SheetNameInfo, bRefer, ATCExcelPara.ReferenceInfoStartRowIndex, ATCExcelPara.ReferenceInfoStartColIndex);
             //导出环境信息
             System.Data.DataTable dtEnvInfo = new System.Data.DataTable();
             for (int i = 0; i < ATCExcelPara.EnvironmentInfoColCount; i++)

@@ -433,9 +433,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             tables.Rows.Add(lblReferTemp1.Text, lblReferTemp1R.Text);
             tables.Rows.Add(lblReferTemp2.Text, lblReferTemp2R.Text);
             tables.Rows.Add(lblReferTemp3.Text, lblReferTemp3R.Text);
-            // The reference block passes ReferenceInfoColCount where the other blocks pass a start
-            // column index, so its column position depends on that count's value.
-            workbook = ADOExcelCreater.DataTableToExcel(workbook, tempFileName, ATCExcelPara.SheetNameInfo, tables, ATCExcelPara.ReferenceInfoStartRowIndex, ATCExcelPara.ReferenceInfoColCount);
+            workbook = ADOExcelCreater.DataTableToExcel(workbook, tempFileName, ATCExcelPara.SheetNameInfo, tables, ATCExcelPara.ReferenceInfoStartRowIndex, ATCExcelPara.ReferenceInfoStartColIndex);
 
             //测试环境信息
             tables = new DataTable();

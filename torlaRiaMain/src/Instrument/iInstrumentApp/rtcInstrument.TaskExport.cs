@@ -448,9 +448,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             referDataTable.Rows.Add(lblReferTemp1.Text, lblReferTemp1R.Text);
             referDataTable.Rows.Add(lblReferTemp2.Text, lblReferTemp2R.Text);
             referDataTable.Rows.Add(lblReferTemp3.Text, lblReferTemp3R.Text);
-            // ReferenceInfoColCount is passed where the other blocks pass a start column, so the
-            // reference block's column equals its column count.
-            workbook = ADOExcelCreater.DataTableToExcel(workbook, tempFileName, ATCExcelPara.SheetNameInfo, referDataTable, ATCExcelPara.ReferenceInfoStartRowIndex, ATCExcelPara.ReferenceInfoColCount);
+            workbook = ADOExcelCreater.DataTableToExcel(workbook, tempFileName, ATCExcelPara.SheetNameInfo, referDataTable, ATCExcelPara.ReferenceInfoStartRowIndex, ATCExcelPara.ReferenceInfoStartColIndex);
 
             DataTable environmentDataTable = new DataTable();
             for (int i = 0; i < ATCExcelPara.EnvironmentInfoColCount; i++)
