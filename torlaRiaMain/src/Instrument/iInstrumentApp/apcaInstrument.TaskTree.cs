@@ -283,6 +283,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 
         private void RefreshTasks(object sender)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<object>(RefreshTasks), sender);
+                return;
+            }
             if (this.tvTasks.SelectedNode.Nodes.Count > 0)
             {
                 // AfterSelect is detached while the loop changes SelectedNode, so moving through
