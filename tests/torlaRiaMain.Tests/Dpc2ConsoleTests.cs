@@ -69,6 +69,10 @@ namespace torlaRiaMain.Tests
         {
             ListView list = Refresh(_dpc2, "tabDataLogger", "RefreshLogger", "lstLoggingList", 2);
             Assert.Equal(new[] { "2", "Logger 2", "Li", "2026-12-02 09:30:00", "1s", "00:00:09", "10", "10" }, WindowHelpers.Texts(list.Items[1]));
+            // A count above the headers the device gives (a file deleted after the count) ends with the two it gives.
+            System.Threading.Tasks.Task<object> headers = System.Threading.Tasks.Task.Run(() => _dpc2.Call("ListDataLogerFileInfo", 3));
+            Assert.True(headers.Wait(10000), "the header list did not end");
+            Assert.Equal(2, ((List<DataLoggerFileInfo>)headers.Result).Count);
 
             // Logger 2 is UTF-16 with tabs and decimal commas (DecimalSymbolIndex 44).
             ListView data = Show(_dpc2, "lstLoggingList", 1, "lstLoggingData");

@@ -363,12 +363,15 @@ namespace torlaRia.Main.Instrument
                     }
                     var fileInfos = this.InstrumentInstance.GetDataLoggerInfos(list.Count, rowForCommand);
                     // If a batch comes back empty, the same offset is asked again for a single
-                    // entry. If that also returns nothing, list.Count does not move and the loop
-                    // asks again with the same offset.
+                    // entry. If that also returns nothing, the loop ends with the headers read so far.
                     if (fileInfos.Count == 0)
                     {
                         rowForCommand = 1;
                         fileInfos = this.InstrumentInstance.GetDataLoggerInfos(list.Count, rowForCommand);
+                        if (fileInfos.Count == 0)
+                        {
+                            break;
+                        }
                     }
                     list.AddRange(fileInfos);
                     // A short pause between commands, so requests to the device are spaced out.
