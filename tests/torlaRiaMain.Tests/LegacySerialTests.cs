@@ -232,6 +232,9 @@ namespace torlaRiaMain.Tests
                 Assert.Equal("PT-101", task.TaskCalInfo.UUTID);
                 Assert.True(task.TaskCalInfo.IsCalibratedAsFound);
                 Assert.Equal(4.02f, task.TaskCalData.CalDataAsFound.UpProcessOutputPointList[0], 3);
+                // Five points a way as nine dissymmetric ones: a limit per standard, the top once (full scale to 50 %, then 0.1 % of reading).
+                List<float> limits = task.TaskCalData.CalDataAsFound.accuracyList(TaskCalPointMode.Dissymmetric, 9, 0.25f, 0.1f, 50, 1000);
+                Assert.Equal(new[] { 0.25, 0.25, 0.25, 0.075, 0.1, 0.075, 0.25, 0.25, 0.25 }, limits.Select(l => Math.Round(l, 4)));
                 Assert.True(dpca.GetTask(1, out task));
                 Assert.False(task.TaskCalInfo.IsCalibratedAsFound || task.TaskCalInfo.IsCalibratedAsLeft);
                 Assert.False(dpca.GetTask(5, out task));

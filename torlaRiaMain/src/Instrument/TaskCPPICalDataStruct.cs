@@ -326,12 +326,13 @@ namespace torlaRia.Main.Instrument
         /// <summary>
         /// 获取精度等级集合
         /// </summary>
-        public List<float> accuracyList(TaskCalPointMode calPointMode, float fsAccuracy, float rdAccuracy, int fsPercent, float inputRangeValue)
+        public List<float> accuracyList(TaskCalPointMode calPointMode, int calPointCount, float fsAccuracy, float rdAccuracy, int fsPercent, float inputRangeValue)
         {
             List<float> list = new List<float>();
-            // Walks all 11 rising slots, whatever the point count, so the list can be longer than
-            // the value lists built by OneWayDataList.
-            for (int i = 0; i < UpProcessInputPointList.Count; i++)
+            // Half count as in OneWayDataList, so each limit lines up with the standard and
+            // indicator value of the same index.
+            int calPointHalfCount = calPointMode == TaskCalPointMode.Dissymmetric ? (calPointCount + 1) / 2 : calPointCount / 2;
+            for (int i = 0; i < calPointHalfCount; i++)
             {
                 // At or below inputRangeValue * fsPercent / 100, the limit is the full-scale accuracy.
                 // Above it, the reading accuracy is scaled by input / range. For example, with
@@ -345,11 +346,11 @@ namespace torlaRia.Main.Instrument
                     list.Add(rdAccuracy * UpProcessInputPointList[i] / inputRangeValue);
                 }
             }
-            // Runs from slot 10 down to 0. In dissymmetric mode slot 10 is skipped, matching the
-            // single top point in OneWayDataList.
-            for (int i = DownProcessInputPointList.Count - 1; i >= 0; i--)
+            // Runs from the top point down to 0. In dissymmetric mode the top point is skipped,
+            // matching the single top point in OneWayDataList.
+            for (int i = calPointHalfCount - 1; i >= 0; i--)
             {
-                if (i == (DownProcessInputPointList.Count - 1) && calPointMode == TaskCalPointMode.Dissymmetric)
+                if (i == (calPointHalfCount - 1) && calPointMode == TaskCalPointMode.Dissymmetric)
                 {
                     //非奇对称
                 }
