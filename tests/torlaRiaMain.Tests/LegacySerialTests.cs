@@ -485,8 +485,12 @@ namespace torlaRiaMain.Tests
                 Assert.True(apc2.GetTask(1, 0, out task));
                 gauge.LoadTask(task);
                 Assert.True(apc2.GetTask(2, 0, out task));
+                // The as-left run at 25.5 °C (the as-found one at 23.5 °C): the digital gauge keeps the as-left conditions its own.
+                object asLeft = typeof(Task2).GetField("asLeft", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(task);
+                asLeft.GetType().GetField("Temperature").SetValue(asLeft, 25.5);
                 indicator.LoadTask(task);
                 Assert.Equal(new[] { "2.00", "1.20" }, new Control[] { gauge, indicator }.Select(c => c.Controls.Find("lblMaxHysteresisError", true).Single().Text));
+                Assert.Equal("25.5°C", WindowHelpers.Field<string>(indicator, "temperatureAsLeft"));
             }
         }
 

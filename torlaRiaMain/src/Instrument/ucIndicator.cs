@@ -150,11 +150,11 @@ namespace torlaRia.Main.Instrument
         private void ShowAsLeftCalibrationData(ApcInstrumentation.Task2 task)
         {
             //校准日期
-            calDateAsLeft = task.AsFoundTime.ToString("yyyy-MM-dd");
+            calDateAsLeft = task.AsLeftTime.ToString("yyyy-MM-dd");
             //环境温度
-            temperatureAsLeft = string.Format("{0}°C", task.AsFoundTemperature.ToString());
+            temperatureAsLeft = string.Format("{0}°C", task.AsLeftTemperature.ToString());
             //环境湿度
-            humidityAsLeft = string.Format("{0}%RH", task.AsFoundHumidity.ToString());
+            humidityAsLeft = string.Format("{0}%RH", task.AsLeftHumidity.ToString());
 
             
             this.lblCalDate.Text = calDateAsLeft;
