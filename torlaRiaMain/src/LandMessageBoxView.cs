@@ -113,8 +113,8 @@ namespace torlaRia.Main
 
                 if (tCountButton > 0)
                 {
-                    // Only the placeholder handler is removed. The designer's DialogResult.Cancel
-                    // stays, so any button still closes the dialog.
+                    // Only the result handler is removed, so a click leaves MbResult as it is. The
+                    // designer's DialogResult.Cancel stays, so any button still closes the dialog.
                     this.btnOk.Click -= new EventHandler(btnOk_Click);
                     torlaRia.Main.LandMessageBoxButton landButton = landMessageBoxButtons.ElementAt(0);
                     SetPropertiesToButton(landButton, ref btnOk);
@@ -268,17 +268,17 @@ namespace torlaRia.Main
 
         void btnOk_Click(object sender, EventArgs e)
         {
-
+            MbResult = _Button == System.Windows.MessageBoxButton.OKCancel ? System.Windows.MessageBoxResult.OK : System.Windows.MessageBoxResult.Yes;
         }
 
         void btnNo_Click(object sender, EventArgs e)
         {
-
+            MbResult = _Button == System.Windows.MessageBoxButton.OKCancel ? System.Windows.MessageBoxResult.Cancel : System.Windows.MessageBoxResult.No;
         }
 
         void btnCancel_Click(object sender, EventArgs e)
         {
-
+            MbResult = _Button == System.Windows.MessageBoxButton.OK ? System.Windows.MessageBoxResult.OK : System.Windows.MessageBoxResult.Cancel;
         }
 
         private void SetPropertiesToButton(torlaRia.Main.LandMessageBoxButton landMessageBoxButton, ref System.Windows.Forms.Button button)
@@ -319,7 +319,7 @@ namespace torlaRia.Main
             tView.ShowDialog();
             tView.Close();
 
-            // MbResult is only set by the countdown. A button click leaves it at its initial None.
+            // A button click sets MbResult to that button's answer; the countdown sets defaultResult.
             return tView.MbResult;
         }
 
