@@ -99,6 +99,11 @@ namespace torlaRiaMain.Tests
                 Assert.Equal(new[] { "I/I converter", "Line A", "Line B", "Workshop" }, Children(tree.Nodes[0]));
                 Assert.Equal(new[] { "Transducer" }, Children(Node(tree.Nodes, "Line B")));
                 Assert.Equal(new[] { "AsLeft" }, ((TaskInfoHeader)Node(tree.Nodes, "I/I converter").Tag).ResultInfos.Select(r => r.ResutlType));
+
+                // The context menu's refresh of the root, with that task outside any folder, ends without an exception.
+                tree.SelectedNode = tree.Nodes[0];
+                apc2.Call("RefreshTasks", apc2.Window);
+                Assert.True(apc2.Find<Control>("tabPanelTask").Enabled);
             }
         }
 

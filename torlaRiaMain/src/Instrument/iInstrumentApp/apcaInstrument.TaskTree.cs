@@ -297,7 +297,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 {
                     this.tvTasks.SelectedNode = node;
                     this.tvTasks.SelectedNode.Nodes.Clear();
-                    Guid id = new Guid(node.Tag.ToString());
+                    // A task outside any folder carries its TaskInfoHeader, not a folder id.
+                    Guid.TryParse(node.Tag.ToString(), out Guid id);
                 }
 
                 this.Cursor = Cursors.Default;
