@@ -800,382 +800,449 @@ namespace EBDemo
                 }));
                 return null;
             }
-            var dataCount = this._device.GetLogDataCount(module);
-            // The data-count reply must have three fields: field 1 is the number of packages and
-            // field 2 the number of readings. Field 0 is parsed but not used.
-            if (dataCount.Length != 3)
+            try
             {
-                this.Dispatcher.Invoke(new ThreadStart(() =>
-                {
-                    this.tbReading.Text = Properties.Resources.Message_Export_GetDataCountFailed;
-                }));
-                return null;
-            }
-            int reading = 0; int packageCount = 0; int count = 0;
-            if (!int.TryParse(dataCount[0], out reading) || !int.TryParse(dataCount[1], out packageCount) || !int.TryParse(dataCount[2], out count))
-            {
-                this.Dispatcher.Invoke(new ThreadStart(() =>
-                {
-                    this.tbReading.Text = Properties.Resources.Message_Export_AnalysisDataCountFailed;
-                }));
-                return null;
-            }
-
-            if (IsNoteOriData)//添加日志
-            {
-                string fileName = GlobalParameters.OriDataFilePath;
-                File.AppendAllText(fileName, "----------------------------------------------------------------------------");
-                File.AppendAllText(fileName, System.DateTime.Now.ToString() + "_Parameter:" + System.Environment.NewLine);
-                File.AppendAllLines(fileName, new List<string>() { "packageCount:" + packageCount.ToString(), "packageCount:" + module.MAC, " module.Address:" + module.Address
-                });
-                File.AppendAllText(fileName, "----------------------------------------------------------------------------");
-            }
-
-            // Blocks the context menu and the Setup button while the download runs. AsynExport's
-            // finally clears this flag, including on early null returns.
-            GlobalParameters.IsUploadThreadRunning = true;
-            string data = string.Empty;
-            if (IsDetectUploadMode)
-            {
-                data = ReadLogDataFromTestFile("C:\\Users\\tester\\Desktop\\Test.txt");
-                module.MAC = "";
-                module.Address = "";
-                packageCount = 0;
-            }
-            else
-            {
-                data = this._device.GetLogData(module, packageCount);
-            }
-
-            // A valid bulk reply starts with "MAC:Address:F:OFSAP:1\0". Anything else is reported
-            // as a failed download.
-            string maxPatternValue = string.Format("{0}:{1}:F:OFSAP:1\0", module.MAC, module.Address);
-            if (!data.StartsWith(maxPatternValue) || data.Length < maxPatternValue.Length)
-            {
-                this.Dispatcher.Invoke(new ThreadStart(() =>
-                {
-                    this.tbReading.Text = Properties.Resources.Message_Export_GetLogDataFailed;
-                }));
-
-                return null;
-            }
-
-            // Drops the reply header, then turns every "MAC:" prefix into a '┋' separator so the
-            // stream can be split into one string per package. Element 0 is whatever came before
-            // the first prefix, so the loop below starts at 1.
-            string maximumDataStr = data.Substring(maxPatternValue.Length, data.Length - maxPatternValue.Length).Replace(module.MAC + ":", "┋");
-
-            var strDatas = maximumDataStr.Split(new char[] { '┋' });
-
-            Dictionary<int, Package> dataReceives = new Dictionary<int, Package>();
-            Type selectType = typeof(Package);
-            int length = Marshal.SizeOf(selectType);
-
-            for (int i = 1; i < strDatas.Length; i++)
-            {
-                // ISO-8859-1 maps each char 0–255 to exactly one byte, so raw bytes held in the
-                // string come back unchanged.
-                byte[] onePackage = Encoding.GetEncoding("ISO-8859-1").GetBytes(strDatas[i]);
-
-                // Only full 123-byte packages are accepted, except the last piece, which may be
-                // short. The first 82 bytes are copied into the Package structure and the rest is
-                // ignored. A short piece is zero-padded up to 82 bytes.
-                if (onePackage.Length != 123 && i != strDatas.Length - 1)
-                {
-                    continue;
-                }
-
-                byte[] tmpData = new byte[82];
-                if (onePackage.Length > 82)
-                {
-                    Array.Copy(onePackage, tmpData, tmpData.Length);
-                }
-                else
-                {
-                    Array.Copy(onePackage, tmpData, onePackage.Length);
-                }
-                try
-                {
-                    IntPtr structPtr = Marshal.AllocHGlobal(length);
-                    try
-                    {
-                        Marshal.Copy(tmpData, 0, structPtr, tmpData.Length);
-                        Package package = (Package)(Marshal.PtrToStructure(structPtr,
-                                                                                                    selectType));
-                        // The first copy of a package number wins. Later duplicates are dropped.
-                        if (dataReceives.ContainsKey(package.PackageNum))
-                        {
-                            continue;
-                        }
-                        dataReceives.Add(package.PackageNum, package);
-                    }
-                    finally
-                    {
-                        Marshal.FreeHGlobal(structPtr);
-                    }
-                }
-                catch
-                {
-                }
-            }
-            bool keepResending = true;
-            List<int> noDataIndexs = new List<int>();
-            // Package numbers are expected to run from 1 to packageCount. Every number with
-            // nothing received is queued to be asked for again.
-            for (int i = 1; i <= packageCount; i++)
-            {
-                if (dataReceives.ContainsKey(i))
-                {
-                    continue;
-                }
-                noDataIndexs.Add(i);
-            }
-            if (noDataIndexs.Count > 0)
-            {
-                // With more than 3000 missing packages the export gives up rather than
-                // re-requesting them all.
-                if (noDataIndexs.Count > 3000)
+                var dataCount = this._device.GetLogDataCount(module);
+                // The data-count reply must have three fields: field 1 is the number of packages and
+                // field 2 the number of readings. Field 0 is parsed but not used.
+                if (dataCount.Length != 3)
                 {
                     this.Dispatcher.Invoke(new ThreadStart(() =>
                     {
-                        this.tbReading.Text = string.Format(Properties.Resources.Message_Export_LostDataPackage, noDataIndexs.Count);
+                        this.tbReading.Text = Properties.Resources.Message_Export_GetDataCountFailed;
                     }));
                     return null;
                 }
-                var node = module as ZigBeeDemo.Node;
-
-                // Firmware 1.8 and later can resend several packages in one request. Older
-                // firmware is asked for one package at a time.
-                if (node.VersionInfo.Major > 1 || (node.VersionInfo.Major == 1 && node.VersionInfo.Minor >= 8))
+                int reading = 0; int packageCount = 0; int count = 0;
+                if (!int.TryParse(dataCount[0], out reading) || !int.TryParse(dataCount[1], out packageCount) || !int.TryParse(dataCount[2], out count))
                 {
-                    //没有数据的帧序变换为string的形式
-                    List<int> specialDataIndex = noDataIndexs.ToList<int>();
-                    var specialRemoveIndex = -1;
-                    // Up to five rounds of batched re-requests. After each round, only the
-                    // packages still missing are asked for again. Reaching five rounds without a
-                    // full set counts as failure.
-                    do
+                    this.Dispatcher.Invoke(new ThreadStart(() =>
                     {
-                        specialRemoveIndex += 1;
-                        StringBuilder sb = new StringBuilder();
+                        this.tbReading.Text = Properties.Resources.Message_Export_AnalysisDataCountFailed;
+                    }));
+                    return null;
+                }
 
-                        string strPackage;
-                        string maximumData;
-                        List<string> specialData = new List<string>();
-                        for (int i = 0; i < specialDataIndex.Count; i++)
-                        {
-                            // The list of requested package numbers is ":n:n:..." and is kept to
-                            // at most 47 characters per request. For example, with sb at 45 chars,
-                            // appending ":123" (1+3 chars) would give 49, so the current batch is
-                            // sent first.
-                            if ((sb.Length + 1 + specialDataIndex[i].ToString().Length) > 47)
-                            {
-                                strPackage = this._device.GetLogDataByPackageNumber(module, sb.ToString(), dataReceives.Count + specialData.Count, packageCount);
-                                maximumData = strPackage.Replace(module.MAC + ":", "┋");
-                                specialData.AddRange(maximumData.Split(new char[] { '┋' }).ToList<string>());
-                                // RemoveAt followed by k++ skips the element that slid into
-                                // position k. Two empty strings in a row therefore leave one of
-                                // them in place. Any empty string that survives fails the 123-byte
-                                // length check below.
-                                for (int k = 0; k < specialData.Count; k++)
-                                {
-                                    if (string.IsNullOrEmpty(specialData[k]))
-                                    {
-                                        specialData.RemoveAt(k);
-                                    }
-                                }
-                                sb.Clear();
-                            }
-                            sb.Append(":" + specialDataIndex[i].ToString());
-                            if (i == specialDataIndex.Count - 1)
-                            {
-                                strPackage = this._device.GetLogDataByPackageNumber(module, sb.ToString(), dataReceives.Count + specialData.Count, packageCount);
-                                maximumData = strPackage.Replace(module.MAC + ":", "┋");
-                                specialData.AddRange(maximumData.Split(new char[] { '┋' }).ToList<string>());
-                                for (int k = 0; k < specialData.Count; k++)
-                                {
-                                    if (string.IsNullOrEmpty(specialData[k]))
-                                    {
-                                        specialData.RemoveAt(k);
-                                    }
-                                }
-                            }
-                        }
-                        for (int m = 0; m < specialData.Count; m++)
-                        {
-                            byte[] onePackage = Encoding.GetEncoding("ISO-8859-1").GetBytes(specialData[m]);
-                            if (onePackage.Length != 123)
-                            {
-                                // In tolerance mode, a short resent package is zero-padded to 123
-                                // bytes instead of being thrown away. The profile key
-                                // Comunicate/IsEnterIgnoringState switches this on.
-                                if (IsEnterTolerenceState)
-                                {
-                                    if (onePackage.Length < 123)
-                                    {
-                                        byte[] temp = new byte[123];
-                                        onePackage.CopyTo(temp, 0);
-                                        onePackage = temp;
-                                    }
-                                }
-                                else
-                                {
-                                    continue;
-                                }
-                            }
-                            byte[] tmpData = new byte[82];
-                            if (onePackage.Length > 82)
-                            {
-                                Array.Copy(onePackage, tmpData, tmpData.Length);
-                            }
-                            else
-                            {
-                                Array.Copy(onePackage, tmpData, onePackage.Length);
-                            }
-                            try
-                            {
-                                IntPtr structPtr = Marshal.AllocHGlobal(length);
-                                try
-                                {
-                                    Marshal.Copy(tmpData, 0, structPtr, tmpData.Length);
-                                    Package package = (Package)(Marshal.PtrToStructure(structPtr,
-                                                                                                                selectType));
-                                    if (dataReceives.ContainsKey(package.PackageNum))
-                                    {
-                                        continue;
-                                    }
-                                    dataReceives.Add(package.PackageNum, package);
-                                }
-                                finally
-                                {
-                                    Marshal.FreeHGlobal(structPtr);
-                                }
-                            }
-                            catch { }
-                        }
-                        specialDataIndex = new List<int>();
-                        for (int i = 0; i < noDataIndexs.Count; i++)
-                        {
-                            if (dataReceives.ContainsKey(noDataIndexs[i]))
-                            {
-                                continue;
-                            }
-                            specialDataIndex.Add(noDataIndexs[i]);
-                        }
-                        // Stops retrying as soon as every package number is present.
-                        if (dataReceives.Count == packageCount)
-                        {
-                            break;
-                        }
-                    }
-                    while (specialRemoveIndex < 5);
-                    // Reached only after five rounds without a full set.
-                    if (specialRemoveIndex >= 5)
-                    {
-                        this.Dispatcher.Invoke(new ThreadStart(() =>
-                        {
-                            this.tbReading.Text = Properties.Resources.Message_Export_GetAppointedDataFailed;
-                        }));
-                        return null;
-                    }
+                if (IsNoteOriData)//添加日志
+                {
+                    string fileName = GlobalParameters.OriDataFilePath;
+                    File.AppendAllText(fileName, "----------------------------------------------------------------------------");
+                    File.AppendAllText(fileName, System.DateTime.Now.ToString() + "_Parameter:" + System.Environment.NewLine);
+                    File.AppendAllLines(fileName, new List<string>() { "packageCount:" + packageCount.ToString(), "packageCount:" + module.MAC, " module.Address:" + module.Address
+                    });
+                    File.AppendAllText(fileName, "----------------------------------------------------------------------------");
+                }
+
+                // Blocks the context menu and the Setup button while the download runs. AsynExport's
+                // finally clears this flag, including on early null returns.
+                GlobalParameters.IsUploadThreadRunning = true;
+                string data = string.Empty;
+                if (IsDetectUploadMode)
+                {
+                    data = ReadLogDataFromTestFile("C:\\Users\\tester\\Desktop\\Test.txt");
+                    module.MAC = "";
+                    module.Address = "";
+                    packageCount = 0;
                 }
                 else
                 {
-                    for (int i = 0; i < noDataIndexs.Count; i++)
+                    data = this._device.GetLogData(module, packageCount);
+                }
+
+                // A valid bulk reply starts with "MAC:Address:F:OFSAP:1\0". Anything else is reported
+                // as a failed download.
+                string maxPatternValue = string.Format("{0}:{1}:F:OFSAP:1\0", module.MAC, module.Address);
+                if (!data.StartsWith(maxPatternValue) || data.Length < maxPatternValue.Length)
+                {
+                    this.Dispatcher.Invoke(new ThreadStart(() =>
                     {
-                        if (!keepResending)
+                        this.tbReading.Text = Properties.Resources.Message_Export_GetLogDataFailed;
+                    }));
+
+                    return null;
+                }
+
+                // Drops the reply header, then turns every "MAC:" prefix into a '┋' separator so the
+                // stream can be split into one string per package. Element 0 is whatever came before
+                // the first prefix, so the loop below starts at 1.
+                string maximumDataStr = data.Substring(maxPatternValue.Length, data.Length - maxPatternValue.Length).Replace(module.MAC + ":", "┋");
+
+                var strDatas = maximumDataStr.Split(new char[] { '┋' });
+
+                Dictionary<int, Package> dataReceives = new Dictionary<int, Package>();
+                Type selectType = typeof(Package);
+                int length = Marshal.SizeOf(selectType);
+
+                for (int i = 1; i < strDatas.Length; i++)
+                {
+                    // ISO-8859-1 maps each char 0–255 to exactly one byte, so raw bytes held in the
+                    // string come back unchanged.
+                    byte[] onePackage = Encoding.GetEncoding("ISO-8859-1").GetBytes(strDatas[i]);
+
+                    // Only full 123-byte packages are accepted, except the last piece, which may be
+                    // short. The first 82 bytes are copied into the Package structure and the rest is
+                    // ignored. A short piece is zero-padded up to 82 bytes.
+                    if (onePackage.Length != 123 && i != strDatas.Length - 1)
+                    {
+                        continue;
+                    }
+
+                    byte[] tmpData = new byte[82];
+                    if (onePackage.Length > 82)
+                    {
+                        Array.Copy(onePackage, tmpData, tmpData.Length);
+                    }
+                    else
+                    {
+                        Array.Copy(onePackage, tmpData, onePackage.Length);
+                    }
+                    try
+                    {
+                        IntPtr structPtr = Marshal.AllocHGlobal(length);
+                        try
                         {
-                            break;
-                        }
-                        int index = -1;
-                        // Tries each missing package up to five times. The pass on index 5 reports
-                        // failure and aborts the whole export.
-                        while (index <= 5)
-                        {
-                            index += 1;
-                            if (index == 5)
+                            Marshal.Copy(tmpData, 0, structPtr, tmpData.Length);
+                            Package package = (Package)(Marshal.PtrToStructure(structPtr,
+                                                                                                        selectType));
+                            // The first copy of a package number wins. Later duplicates are dropped.
+                            if (dataReceives.ContainsKey(package.PackageNum))
                             {
-                                this.Dispatcher.Invoke(new ThreadStart(() =>
-                                {
-                                    this.tbReading.Text = Properties.Resources.Message_Export_GetAppointedDataFailed;
-                                }));
-                                return null;
+                                continue;
                             }
-                            data = this._device.GetLogDataByPackageNumber(module, string.Format(":{0}", noDataIndexs[i]), dataReceives.Count, packageCount);
-                            maxPatternValue = string.Format("{0}:{1}:F:OFSSP:{2}", module.MAC, module.Address, noDataIndexs[i]);
-                            // Removes this package's own reply header and the MAC prefix, so that
-                            // only the package bytes remain.
-                            maximumDataStr = data.Replace(maxPatternValue, string.Empty).Replace(module.MAC + ":", string.Empty); ;
-                            byte[] onePackage = Encoding.GetEncoding("ISO-8859-1").GetBytes(maximumDataStr);
-                            if (onePackage.Length != 123)
+                            dataReceives.Add(package.PackageNum, package);
+                        }
+                        finally
+                        {
+                            Marshal.FreeHGlobal(structPtr);
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
+                bool keepResending = true;
+                List<int> noDataIndexs = new List<int>();
+                // Package numbers are expected to run from 1 to packageCount. Every number with
+                // nothing received is queued to be asked for again.
+                for (int i = 1; i <= packageCount; i++)
+                {
+                    if (dataReceives.ContainsKey(i))
+                    {
+                        continue;
+                    }
+                    noDataIndexs.Add(i);
+                }
+                if (noDataIndexs.Count > 0)
+                {
+                    // With more than 3000 missing packages the export gives up rather than
+                    // re-requesting them all.
+                    if (noDataIndexs.Count > 3000)
+                    {
+                        this.Dispatcher.Invoke(new ThreadStart(() =>
+                        {
+                            this.tbReading.Text = string.Format(Properties.Resources.Message_Export_LostDataPackage, noDataIndexs.Count);
+                        }));
+                        return null;
+                    }
+                    var node = module as ZigBeeDemo.Node;
+
+                    // Firmware 1.8 and later can resend several packages in one request. Older
+                    // firmware is asked for one package at a time.
+                    if (node.VersionInfo.Major > 1 || (node.VersionInfo.Major == 1 && node.VersionInfo.Minor >= 8))
+                    {
+                        //没有数据的帧序变换为string的形式
+                        List<int> specialDataIndex = noDataIndexs.ToList<int>();
+                        var specialRemoveIndex = -1;
+                        // Up to five rounds of batched re-requests. After each round, only the
+                        // packages still missing are asked for again. Reaching five rounds without a
+                        // full set counts as failure.
+                        do
+                        {
+                            specialRemoveIndex += 1;
+                            StringBuilder sb = new StringBuilder();
+
+                            string strPackage;
+                            string maximumData;
+                            List<string> specialData = new List<string>();
+                            for (int i = 0; i < specialDataIndex.Count; i++)
                             {
-                                if (IsEnterTolerenceState) //获取数据中，如果数据长度不足123，添满123个虚拟数据
+                                // The list of requested package numbers is ":n:n:..." and is kept to
+                                // at most 47 characters per request. For example, with sb at 45 chars,
+                                // appending ":123" (1+3 chars) would give 49, so the current batch is
+                                // sent first.
+                                if ((sb.Length + 1 + specialDataIndex[i].ToString().Length) > 47)
                                 {
-                                    if (onePackage.Length < 123)
+                                    strPackage = this._device.GetLogDataByPackageNumber(module, sb.ToString(), dataReceives.Count + specialData.Count, packageCount);
+                                    maximumData = strPackage.Replace(module.MAC + ":", "┋");
+                                    specialData.AddRange(maximumData.Split(new char[] { '┋' }).ToList<string>());
+                                    // RemoveAt followed by k++ skips the element that slid into
+                                    // position k. Two empty strings in a row therefore leave one of
+                                    // them in place. Any empty string that survives fails the 123-byte
+                                    // length check below.
+                                    for (int k = 0; k < specialData.Count; k++)
                                     {
-                                        byte[] temp = new byte[123];
-                                        onePackage.CopyTo(temp, 0);
-                                        onePackage = temp;
+                                        if (string.IsNullOrEmpty(specialData[k]))
+                                        {
+                                            specialData.RemoveAt(k);
+                                        }
+                                    }
+                                    sb.Clear();
+                                }
+                                sb.Append(":" + specialDataIndex[i].ToString());
+                                if (i == specialDataIndex.Count - 1)
+                                {
+                                    strPackage = this._device.GetLogDataByPackageNumber(module, sb.ToString(), dataReceives.Count + specialData.Count, packageCount);
+                                    maximumData = strPackage.Replace(module.MAC + ":", "┋");
+                                    specialData.AddRange(maximumData.Split(new char[] { '┋' }).ToList<string>());
+                                    for (int k = 0; k < specialData.Count; k++)
+                                    {
+                                        if (string.IsNullOrEmpty(specialData[k]))
+                                        {
+                                            specialData.RemoveAt(k);
+                                        }
                                     }
                                 }
-                                else
-                                {
-                                    continue;
-                                }
                             }
-                            byte[] tmpData = new byte[82];
-                            Array.Copy(onePackage, tmpData, tmpData.Length);
-                            try
+                            for (int m = 0; m < specialData.Count; m++)
                             {
-                                IntPtr structPtr = Marshal.AllocHGlobal(length);
-                                try
+                                byte[] onePackage = Encoding.GetEncoding("ISO-8859-1").GetBytes(specialData[m]);
+                                if (onePackage.Length != 123)
                                 {
-                                    Marshal.Copy(tmpData, 0, structPtr, tmpData.Length);
-                                    Package package = (Package)(Marshal.PtrToStructure(structPtr,
-                                                                                                                selectType));
-                                    if (dataReceives.ContainsKey(package.PackageNum))
+                                    // In tolerance mode, a short resent package is zero-padded to 123
+                                    // bytes instead of being thrown away. The profile key
+                                    // Comunicate/IsEnterIgnoringState switches this on.
+                                    if (IsEnterTolerenceState)
+                                    {
+                                        if (onePackage.Length < 123)
+                                        {
+                                            byte[] temp = new byte[123];
+                                            onePackage.CopyTo(temp, 0);
+                                            onePackage = temp;
+                                        }
+                                    }
+                                    else
                                     {
                                         continue;
                                     }
-                                    dataReceives.Add(package.PackageNum, package);
-                                    // Leaves the retry loop once this package is stored. A
-                                    // duplicate package number continues the loop, which asks
-                                    // again.
-                                    break;
                                 }
-                                finally
+                                byte[] tmpData = new byte[82];
+                                if (onePackage.Length > 82)
                                 {
-                                    Marshal.FreeHGlobal(structPtr);
+                                    Array.Copy(onePackage, tmpData, tmpData.Length);
                                 }
+                                else
+                                {
+                                    Array.Copy(onePackage, tmpData, onePackage.Length);
+                                }
+                                try
+                                {
+                                    IntPtr structPtr = Marshal.AllocHGlobal(length);
+                                    try
+                                    {
+                                        Marshal.Copy(tmpData, 0, structPtr, tmpData.Length);
+                                        Package package = (Package)(Marshal.PtrToStructure(structPtr,
+                                                                                                                    selectType));
+                                        if (dataReceives.ContainsKey(package.PackageNum))
+                                        {
+                                            continue;
+                                        }
+                                        dataReceives.Add(package.PackageNum, package);
+                                    }
+                                    finally
+                                    {
+                                        Marshal.FreeHGlobal(structPtr);
+                                    }
+                                }
+                                catch { }
                             }
-                            catch (Exception ex)
+                            specialDataIndex = new List<int>();
+                            for (int i = 0; i < noDataIndexs.Count; i++)
                             {
-                                ErrorLog.Exception(ex);
-                                this.Dispatcher.Invoke(new ThreadStart(() =>
+                                if (dataReceives.ContainsKey(noDataIndexs[i]))
                                 {
-                                    this.tbReading.Text = Properties.Resources.Message_Export_AnalysisAppointedDataFailed;
-                                }));
-                                return null;
+                                    continue;
+                                }
+                                specialDataIndex.Add(noDataIndexs[i]);
+                            }
+                            // Stops retrying as soon as every package number is present.
+                            if (dataReceives.Count == packageCount)
+                            {
+                                break;
+                            }
+                        }
+                        while (specialRemoveIndex < 5);
+                        // Reached only after five rounds without a full set.
+                        if (specialRemoveIndex >= 5)
+                        {
+                            this.Dispatcher.Invoke(new ThreadStart(() =>
+                            {
+                                this.tbReading.Text = Properties.Resources.Message_Export_GetAppointedDataFailed;
+                            }));
+                            return null;
+                        }
+                    }
+                    else
+                    {
+                        for (int i = 0; i < noDataIndexs.Count; i++)
+                        {
+                            if (!keepResending)
+                            {
+                                break;
+                            }
+                            int index = -1;
+                            // Tries each missing package up to five times. The pass on index 5 reports
+                            // failure and aborts the whole export.
+                            while (index <= 5)
+                            {
+                                index += 1;
+                                if (index == 5)
+                                {
+                                    this.Dispatcher.Invoke(new ThreadStart(() =>
+                                    {
+                                        this.tbReading.Text = Properties.Resources.Message_Export_GetAppointedDataFailed;
+                                    }));
+                                    return null;
+                                }
+                                data = this._device.GetLogDataByPackageNumber(module, string.Format(":{0}", noDataIndexs[i]), dataReceives.Count, packageCount);
+                                maxPatternValue = string.Format("{0}:{1}:F:OFSSP:{2}", module.MAC, module.Address, noDataIndexs[i]);
+                                // Removes this package's own reply header and the MAC prefix, so that
+                                // only the package bytes remain.
+                                maximumDataStr = data.Replace(maxPatternValue, string.Empty).Replace(module.MAC + ":", string.Empty); ;
+                                byte[] onePackage = Encoding.GetEncoding("ISO-8859-1").GetBytes(maximumDataStr);
+                                if (onePackage.Length != 123)
+                                {
+                                    if (IsEnterTolerenceState) //获取数据中，如果数据长度不足123，添满123个虚拟数据
+                                    {
+                                        if (onePackage.Length < 123)
+                                        {
+                                            byte[] temp = new byte[123];
+                                            onePackage.CopyTo(temp, 0);
+                                            onePackage = temp;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        continue;
+                                    }
+                                }
+                                byte[] tmpData = new byte[82];
+                                Array.Copy(onePackage, tmpData, tmpData.Length);
+                                try
+                                {
+                                    IntPtr structPtr = Marshal.AllocHGlobal(length);
+                                    try
+                                    {
+                                        Marshal.Copy(tmpData, 0, structPtr, tmpData.Length);
+                                        Package package = (Package)(Marshal.PtrToStructure(structPtr,
+                                                                                                                    selectType));
+                                        if (dataReceives.ContainsKey(package.PackageNum))
+                                        {
+                                            continue;
+                                        }
+                                        dataReceives.Add(package.PackageNum, package);
+                                        // Leaves the retry loop once this package is stored. A
+                                        // duplicate package number continues the loop, which asks
+                                        // again.
+                                        break;
+                                    }
+                                    finally
+                                    {
+                                        Marshal.FreeHGlobal(structPtr);
+                                    }
+                                }
+                                catch (Exception ex)
+                                {
+                                    ErrorLog.Exception(ex);
+                                    this.Dispatcher.Invoke(new ThreadStart(() =>
+                                    {
+                                        this.tbReading.Text = Properties.Resources.Message_Export_AnalysisAppointedDataFailed;
+                                    }));
+                                    return null;
+                                }
                             }
                         }
                     }
                 }
-            }
-            try
-            {
-                // Each package carries 80 payload bytes, and they are laid end to end in
-                // package-number order. The loop reads keys 1..Count, so it assumes package
-                // numbers run with no gaps from 1. Any gap throws KeyNotFoundException, which the
-                // catch below turns into a null result.
-                byte[] one = new byte[80 * dataReceives.Count];
-
-                for (int i = 1; i <= dataReceives.Count; i++)
+                try
                 {
-                    var p = dataReceives[i];
-                    Array.Copy(p.Data, 0, one, (i - 1) * 80, p.Data.Length);
+                    // Each package carries 80 payload bytes, and they are laid end to end in
+                    // package-number order. The loop reads keys 1..Count, so it assumes package
+                    // numbers run with no gaps from 1. Any gap throws KeyNotFoundException, which the
+                    // catch below turns into a null result.
+                    byte[] one = new byte[80 * dataReceives.Count];
+
+                    for (int i = 1; i <= dataReceives.Count; i++)
+                    {
+                        var p = dataReceives[i];
+                        Array.Copy(p.Data, 0, one, (i - 1) * 80, p.Data.Length);
+                    }
+                    List<ZigBeeDemo.Data.DataItem> results = new List<DataItem>();
+                    byte[] minData = null;
+                    selectType = typeof(DataItem);
+                    length = Marshal.SizeOf(selectType);
+                    // Decodes the joined payload into readings. Each 4-byte EB A5 A5 A7 marker is
+                    // followed by an 8-byte header, and every other 7-byte step is one reading. A
+                    // 15-byte record is built from the latest 8-byte header plus 7 reading bytes. A
+                    // reading before any marker leaves minData null, so Array.Copy throws, and the
+                    // outer catch makes the whole export return null.
+                    for (int i = 0; i < one.Length && i + 7 < one.Length; )
+                    {
+                        if (one[i] == 0xEB && one[i + 1] == 0xA5 && one[i + 2] == 0xA5 && one[i + 3] == 0xA7)
+                        {
+                            minData = new byte[8];
+                            Array.Copy(one, i + 4, minData, 0, minData.Length);
+                            // Header bytes from index 2 onward are treated as packed BCD and turned
+                            // into plain values, e.g. 0x25 becomes 2*10+5 = 25. The first two header
+                            // bytes are kept as they are.
+                            for (int j = 2; j < minData.Length; j++)
+                            {
+                                int o = minData[j];
+                                int w = ((o >> 4) * 10) + (o & 0xf); //0xFF ---> 15*10+15 = 165
+                                minData[j] = (byte)w;
+                            }
+
+                            // Skips past the 4 marker bytes and the 8 header bytes, so the next step
+                            // starts at the first reading.
+                            i = i + 4 + 8;
+                            continue;
+                        }
+                        IntPtr structPtr = Marshal.AllocHGlobal(length);
+                        try
+                        {
+                            byte[] selectData = new byte[15];
+                            Array.Copy(minData, selectData, minData.Length);
+                            Array.Copy(one, i, selectData, minData.Length, 7);
+                            Marshal.Copy(selectData, 0, structPtr, selectData.Length);
+                            ZigBeeDemo.Data.DataItem dataItem = (ZigBeeDemo.Data.DataItem)(Marshal.PtrToStructure(structPtr,
+                                                                                                        selectType));
+                            results.Add(dataItem);
+                        }
+                        catch (Exception ex)
+                        {
+                            ZigBeeDemo.ErrorLog.Exception(ex);
+                        }
+                        finally
+                        {
+                            Marshal.FreeHGlobal(structPtr);
+                        }
+                        i = i + 7;
+                    }
+                    // Padding at the end of the last block can decode as extra readings. Trimming the
+                    // list down to the count the gauge reported removes them. If that count is 0,
+                    // every reading is dropped.
+                    while (results.Count > count && results.Count > 0)
+                        results.RemoveAt(results.Count - 1);
+                    return results;
                 }
-                // Logging is restarted only if it was running before the export. A failed restart
-                // is written to the error log and does not fail the export.
+                catch (Exception)
+                {
+                    return null;
+                }
+            }
+            finally
+            {
+                // Logging is restarted if it was running before the export, also when the export
+                // fails. A failed restart is written to the error log and does not fail the export.
                 if (wasLogging)
                 {
                     //重新开始记录
@@ -1184,68 +1251,6 @@ namespace EBDemo
                         ErrorLog.Exception(new Exception("Fail to restart logging : " + DateTime.Now.ToString()));
                     }
                 }
-
-                List<ZigBeeDemo.Data.DataItem> results = new List<DataItem>();
-                byte[] minData = null;
-                selectType = typeof(DataItem);
-                length = Marshal.SizeOf(selectType);
-                // Decodes the joined payload into readings. Each 4-byte EB A5 A5 A7 marker is
-                // followed by an 8-byte header, and every other 7-byte step is one reading. A
-                // 15-byte record is built from the latest 8-byte header plus 7 reading bytes. A
-                // reading before any marker leaves minData null, so Array.Copy throws, and the
-                // outer catch makes the whole export return null.
-                for (int i = 0; i < one.Length && i + 7 < one.Length; )
-                {
-                    if (one[i] == 0xEB && one[i + 1] == 0xA5 && one[i + 2] == 0xA5 && one[i + 3] == 0xA7)
-                    {
-                        minData = new byte[8];
-                        Array.Copy(one, i + 4, minData, 0, minData.Length);
-                        // Header bytes from index 2 onward are treated as packed BCD and turned
-                        // into plain values, e.g. 0x25 becomes 2*10+5 = 25. The first two header
-                        // bytes are kept as they are.
-                        for (int j = 2; j < minData.Length; j++)
-                        {
-                            int o = minData[j];
-                            int w = ((o >> 4) * 10) + (o & 0xf); //0xFF ---> 15*10+15 = 165
-                            minData[j] = (byte)w;
-                        }
-
-                        // Skips past the 4 marker bytes and the 8 header bytes, so the next step
-                        // starts at the first reading.
-                        i = i + 4 + 8;
-                        continue;
-                    }
-                    IntPtr structPtr = Marshal.AllocHGlobal(length);
-                    try
-                    {
-                        byte[] selectData = new byte[15];
-                        Array.Copy(minData, selectData, minData.Length);
-                        Array.Copy(one, i, selectData, minData.Length, 7);
-                        Marshal.Copy(selectData, 0, structPtr, selectData.Length);
-                        ZigBeeDemo.Data.DataItem dataItem = (ZigBeeDemo.Data.DataItem)(Marshal.PtrToStructure(structPtr,
-                                                                                                    selectType));
-                        results.Add(dataItem);
-                    }
-                    catch (Exception ex)
-                    {
-                        ZigBeeDemo.ErrorLog.Exception(ex);
-                    }
-                    finally
-                    {
-                        Marshal.FreeHGlobal(structPtr);
-                    }
-                    i = i + 7;
-                }
-                // Padding at the end of the last block can decode as extra readings. Trimming the
-                // list down to the count the gauge reported removes them. If that count is 0,
-                // every reading is dropped.
-                while (results.Count > count && results.Count > 0)
-                    results.RemoveAt(results.Count - 1);
-                return results;
-            }
-            catch (Exception)
-            {
-                return null;
             }
         }
 
