@@ -6,7 +6,7 @@ using System.Windows;
 namespace ZigBeeDemo.Animations
 {
     /// <summary>
-    /// Zooms an element in from a scale of -1 to 0 with an elastic easing.
+    /// Zooms an element in from a scale of -1 to its full size (1) with an elastic easing.
     /// </summary>
     public class ZooinAnimation
     {
@@ -51,7 +51,7 @@ namespace ZigBeeDemo.Animations
             DoubleAnimation doubleAnimationX = new DoubleAnimation();
             doubleAnimationX.EasingFunction = new ElasticEase() { EasingMode = EasingMode.EaseInOut, Oscillations = 2, Springiness = 0.1 };
             doubleAnimationX.Duration = duration;
-            doubleAnimationX.To = 0d;
+            doubleAnimationX.To = 1d;
 
             Storyboard storyboard = new Storyboard();
             storyboard.Duration = duration;
