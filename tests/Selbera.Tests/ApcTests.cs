@@ -201,6 +201,17 @@ namespace Selbera.Tests
             Assert.False(crc.IsCorrect);
             Assert.Equal(_apc.RetryCount + 1, crc.Content.Count);
         }
+
+        [Fact]
+        public void APressureTypeThatCannotBeReadIsAnError()
+        {
+            // No instrument answers: neither CPFORMSTAT nor the high-pressure module's range and type can be read.
+            APCV01 gone = new APCV01(_simulator.Address, InstrumentSimulator.FreePort());
+            iResponse<PressureType> type = gone.GetPressureType();
+            gone.Close();
+            Assert.False(type.IsCorrect);
+            Assert.Equal(PressureType.Unknown, type.Result);
+        }
     }
 
     public class ApcOlderFirmwareTests

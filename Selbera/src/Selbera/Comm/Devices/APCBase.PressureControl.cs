@@ -306,10 +306,11 @@ namespace Selbera.Comm.Devices
                 else
                 {
                     // Only a failed CPFORMSTAT exchange lands here, and it returns at once without
-                    // retrying, using the type from GetPressureRangeDetailedInfo_HPM. Its
-                    // IsCorrect is not checked, so a failed range read still comes back as a
-                    // success carrying whatever Type that Result holds.
-                    PressureType type = GetPressureRangeDetailedInfo_HPM().Result.PressureType;
+                    // retrying, using the type from GetPressureRangeDetailedInfo_HPM. A failed
+                    // range read comes back as its error with an unknown type.
+                    iResponse<PressureRangeDetailedInfo> info = GetPressureRangeDetailedInfo_HPM();
+                    if (!info.IsCorrect) return new iResponse<PressureType>(resultList, info.ErrorCode, PressureType.unknown);
+                    PressureType type = info.Result.PressureType;
                     return new iResponse<PressureType>(resultList, type);
                 }
                 t++;
