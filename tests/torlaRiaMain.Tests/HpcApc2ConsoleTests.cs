@@ -355,6 +355,11 @@ namespace torlaRiaMain.Tests
             Assert.Equal("0.80%", TErrorCalculation.CalculateMaxTappedError(gauge, points).RealErrorText);
             // The tapped readings' hysteresis, down minus up, the largest at 50 kPa (0.7), in % of span.
             Assert.Equal("0.70%", TErrorCalculation.CalcMaxTappedHysteresis(gauge, points).RealErrorText);
+            // With the error table split at 50 kPa (1 % of span below, 2 % above), full scale takes the upper band.
+            gauge.TError.Errors[0].SegmentInfo.Upper = 50;
+            gauge.TError.Errors = new[] { gauge.TError.Errors[0], new DISegmentError() { ErrorType = ErrorType.RELATIVETOSPAN, SegmentInfo = new DISegmentInfo() { Lower = 50, Upper = 100 },
+                Tolerace = new DISpanErrorTolerance() { Accuracy = 2, AccuracyDecimals = 2, ToleranceUnit = new DIUnit() { Name = "%" } } } };
+            Assert.Equal(2.0, TErrorCalculation.CalculateError(gauge, new TValue(100, 2), new TValue(100.4, 2)).ToleranceUpper, 6);
         }
 
         /// <summary>A switch's figures from its contact points: the average and spread of the switching values, the

@@ -202,8 +202,8 @@ namespace Selbera.Comm.Devices.APC2.Data.ApplicationData
         #region 计算当前误差
         /// <summary>
         /// Finds the segment whose [Lower, Upper) holds the value. A value below the first segment
-        /// maps to the first, and one above the last maps to the last. A value in a gap between
-        /// segments also falls back to index 0.
+        /// maps to the first, and one at or above the last's upper bound maps to the last. A value
+        /// in a gap between segments also falls back to index 0.
         /// </summary>
         public static DISegmentError GetSegmentError(DITError errorInfo, double inputValue)
         {
@@ -219,7 +219,7 @@ namespace Selbera.Comm.Devices.APC2.Data.ApplicationData
             // The checks against the first and last segments run after the loop, so they override
             // it for values outside the table.
             if (inputValue < errorInfo.Errors[0].SegmentInfo.Lower) needIndex = 0;
-            if (inputValue > errorInfo.Errors[errorInfo.Errors.Length - 1].SegmentInfo.Upper) needIndex = errorInfo.Errors.Length - 1;
+            if (inputValue >= errorInfo.Errors[errorInfo.Errors.Length - 1].SegmentInfo.Upper) needIndex = errorInfo.Errors.Length - 1;
             return errorInfo.Errors[needIndex];
         }
 
