@@ -191,6 +191,16 @@ namespace torlaRiaMain.Tests
             Show(_dpc2, "lstTaskResultHeader", 1, "lstTaskDataResult");
             Assert.Equal(new[] { "500.000", "500.000", "499.800", "-0.02" }, WindowHelpers.Texts(points.Items[1]));
 
+            // Here, outside the program's folder, the Task.xls template is missing: the export and Export all write
+            // nothing, and show no message that they did (Answer fails on a message it has no answer for).
+            results.Items[0].Checked = true;
+            WindowHelpers.Answer(() => _dpc2.Click("btnExportTask_Click"), "Save", (Action<Form>)(dialog => WindowHelpers.FileName(dialog).Text = _dpc2.File("task.xls")));
+            Assert.False(File.Exists(_dpc2.File("task.xls")));
+            string folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "dpc2-" + Guid.NewGuid().ToString("N"))).FullName;
+            WindowHelpers.Answer(() => _dpc2.Click("btnTaskExportAll_Click"), "OK", WindowHelpers.PickFolder(folder));
+            Assert.Empty(Directory.GetFiles(folder));
+            Directory.Delete(folder);
+
             DITTaskHeader task = (DITTaskHeader)_dpc2.Find<ListView>("lstTaskList").Items[0].Tag;
             Assert.True(Instrument.DeleteTask(task.ID.ToString()));
             Assert.Equal(2, Instrument.GetAllTaskCount());

@@ -131,6 +131,16 @@ namespace torlaRiaMain.Tests
             Assert.Equal("PT-101", task.Name);
             Assert.Equal(new[] { "1", "0.000", "4.0100", "0.062" }, found.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
 
+            // Here, outside the program's folder, the Task.xls template is missing: the export and Export all write
+            // nothing, and show no message that they did (Answer fails on a message it has no answer for).
+            string saved = Path.Combine(_dir, "task.xls");
+            WindowHelpers.Answer(() => WindowHelpers.Call(_console, "btnExportTask_Click", _console, EventArgs.Empty), "Save", (Action<Form>)(dialog => WindowHelpers.FileName(dialog).Text = saved));
+            Assert.False(File.Exists(saved));
+            string folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "dpcex-" + Guid.NewGuid().ToString("N"))).FullName;
+            WindowHelpers.Answer(() => WindowHelpers.Call(_console, "btnTaskExportAll_Click", _console, EventArgs.Empty), "OK", WindowHelpers.PickFolder(folder));
+            Assert.Empty(Directory.GetFiles(folder));
+            Directory.Delete(folder);
+
             Assert.True(_instrument.DeleteTaskByGuid(1, task));
             Assert.Equal(2, _instrument.GetTaskCount());
             Assert.True(_instrument.DeleteTaskByCategory(InstrumentCategory.DPCEX));

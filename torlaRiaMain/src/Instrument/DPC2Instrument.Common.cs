@@ -209,6 +209,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                throw;
             }
         }
 

@@ -61,15 +61,14 @@ namespace torlaRia.Main.Instrument
        /// <summary>
        /// Fills one certificate per selected result from a single template workbook, then writes it
        /// once as .xls or, when fileName ends in ".pdf", converts a temporary .xls to PDF. Any
-       /// exception is logged and swallowed, so the caller gets no signal that nothing was written.
+       /// exception is logged and thrown on, so the caller does not report the export as done.
        /// </summary>
        private void ExportTaskData(string fileName, DITTaskHeader taskHeader, List<DITRsultInfoHeader> selectResults)
        {
             try
             {
                 // The culture name picks the template folder, so each language needs its own
-                // Templates tree under the startup path; a missing template fails here and is only
-                // logged.
+                // Templates tree under the startup path; a missing template fails here.
                 string cultureName = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
                 // The template is chosen by the runtime type name of InstrumentInstance, so every
                 // instrument class that can export needs a matching folder holding Task.xls.
@@ -533,7 +532,7 @@ namespace torlaRia.Main.Instrument
                     torlaRia.Main.Base.ExportHelper.XLSConvertToPDF(filePath, fileName);
                     // The short pause gives the converter time to let go of the .xls before it is
                     // deleted; if the file is still locked, File.Delete throws and the export is
-                    // logged as failed even though the PDF was written.
+                    // taken as failed even though the PDF was written.
                     Thread.Sleep(100);
                     File.Delete(filePath);
                 }
@@ -545,6 +544,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                throw;
             }
        }
     }

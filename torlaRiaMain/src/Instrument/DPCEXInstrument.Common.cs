@@ -26,8 +26,8 @@ namespace torlaRia.Main.Instrument
         /// <param name="folderPath"></param>
         private void ExportAllTask(bool IsExportAsPDF, String folderPath)
         {
-            // One try covers the whole loop, so a failure on any task stops the remaining tasks
-            // and is only logged.
+            // One try covers the whole loop, so a failure on any task stops the remaining tasks;
+            // it is logged and thrown on, so no success is reported.
             try
             {
                 for (int i = 0; i < lstTaskList.Items.Count; i++)
@@ -57,6 +57,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception Ex)
             {
                 LogWrapper.Exception(Ex);
+                throw;
             }
         }
 

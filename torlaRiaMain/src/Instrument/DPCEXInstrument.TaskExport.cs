@@ -353,9 +353,10 @@ namespace torlaRia.Main.Instrument
             }
             catch (Exception ex)
             {
-                // Any failure is only logged. The caller gets no exception, and the file may be
-                // missing or partly written.
+                // Any failure is logged and thrown on, so the caller does not report the export
+                // as done.
                 LogWrapper.Exception(ex);
+                throw;
             }
         }
         #endregion
