@@ -190,6 +190,12 @@ namespace torlaRiaMain.Tests
             Assert.Equal(new[] { "0.000", "0.000", "-1.000", "-0.10" }, WindowHelpers.Texts(points.Items[0]));
             Show(_dpc2, "lstTaskResultHeader", 1, "lstTaskDataResult");
             Assert.Equal(new[] { "500.000", "500.000", "499.800", "-0.02" }, WindowHelpers.Texts(points.Items[1]));
+            // The first result selected and the selection cleared at once (a click beside the rows): the first is shown.
+            results.SelectedItems.Clear();
+            results.Items[0].Selected = true;
+            results.SelectedItems.Clear();
+            WindowHelpers.Pump(() => points.Items.Count == 6, 15000);
+            Assert.Equal(new[] { "0.000", "0.000", "-1.000", "-0.10" }, WindowHelpers.Texts(points.Items[0]));
 
             // Here, outside the program's folder, the Task.xls template is missing: the export and Export all write
             // nothing, and show no message that they did (Answer fails on a message it has no answer for).

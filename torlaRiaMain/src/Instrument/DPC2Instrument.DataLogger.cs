@@ -163,11 +163,11 @@ namespace torlaRia.Main.Instrument
                     lstTaskDataResult.Enabled = false;
                     lstTaskDataResult.Clear();
                     lstTaskDataResult.Items.Clear();
+                    // SelectedItems[0] is read here on the UI thread, where the count check above makes it safe.
+                    object selectedResultTag = lstTaskResultHeader.SelectedItems[0].Tag;
                     new System.Threading.Thread(new System.Threading.ThreadStart(delegate()
                     {
-                        // SelectedItems is read on the worker thread when the thread runs, not
-                        // when it is created.
-                        RefreshTaskResultData(lstTaskResultHeader.SelectedItems[0].Tag);
+                        RefreshTaskResultData(selectedResultTag);
                     })).Start();
                 }
             }
