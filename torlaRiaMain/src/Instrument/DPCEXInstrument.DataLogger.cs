@@ -41,11 +41,11 @@ namespace torlaRia.Main.Instrument
             // when reading throws.
             try
             {
-                lstLoggingList.Enabled = false;
+                this.Invoke(new MethodInvoker(() => lstLoggingList.Enabled = false));
 
                 DataLoggerFileInfo FileInfo = (DataLoggerFileInfo)((ListViewItem)param).Tag;
                 //序号
-                int index = lstLoggingList.Items.IndexOf((ListViewItem)param);
+                int index = (int)this.Invoke(new Func<int>(() => lstLoggingList.Items.IndexOf((ListViewItem)param)));
                 // fileDataLength is not used here. GetDataLoggerDatas reads the length again from
                 // the device.
                 int fileDataLength = InstrumentInstance.GetDataLength(DataManagerType.DataLogger, FileInfo.UserConfig.RecordFileName, index);
