@@ -82,19 +82,22 @@ namespace torlaRia.Main.Helper
             {
                 aryLine = strLine.Split(new char[] { ',', '\t' });
                 columnCount = aryLine.Length;
+                // The first line names the columns and is not stored as a data row.
+                bool isHeader = i == 0;
 
                 if (i < columnCount)
                 {
                     for (int j = 0; j < columnCount - i; j++)
                     {
-                        // Column names come from the fields of the line being read, so the first
-                        // line names the columns and is also stored as a data row. Repeated header
-                        // text makes Add throw.
+                        // Column names come from the fields of the line being read. Repeated
+                        // header text makes Add throw.
                         DataColumn dc = new DataColumn((aryLine[j]));//每次动态加载i根datacolumn对象  
                         dt.Columns.Add(dc);
                     }
                     i = columnCount;
                 }
+                if (isHeader)
+                    continue;
                 DataRow dr = dt.NewRow();
                 for (int j = 0; j < columnCount; j++)
                 {
