@@ -240,6 +240,24 @@ namespace torlaRiaMain.Tests
                 Assert.Equal(new[] { 1.0, 1.01, 1.02, 1.03, 1.04 }, Enumerable.Range(1, 5).Select(c => baseInfo.GetRow(1).GetCell(c).NumericCellValue));
                 Assert.Equal(2, Directory.GetFiles(folder, "*.xls").Length);
                 Directory.Delete(folder, true);
+                // With a company template that is no workbook (File > Import takes a .pdf too), export all writes nothing
+                // and says so.
+                string custom = Directory.CreateDirectory(Path.Combine(Application.StartupPath, "en-US", "Templates", "iAPC2", "Custom")).FullName;
+                File.WriteAllText(Path.Combine(custom, "BREAtherValve.xls"), "%PDF-1.4");
+                folder = Directory.CreateDirectory(folder).FullName;
+                string message = null;
+                try
+                {
+                    WindowHelpers.Answer(() => apc2.Click("btnBreatherExportAll_Click"), "OK", WindowHelpers.PickFolder(folder), "OK",
+                        (Action<Form>)(box => message = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box)));
+                }
+                finally
+                {
+                    Directory.Delete(custom, true);
+                }
+                Assert.Equal("Export all failed", message);
+                Assert.Empty(Directory.GetFiles(folder));
+                Directory.Delete(folder, true);
                 // Export: the selected record's workbook, as Export all wrote it.
                 WindowHelpers.Pump(() => data.Tag == records.Items[0].Tag && records.Enabled);
                 records.Items[1].Selected = true;

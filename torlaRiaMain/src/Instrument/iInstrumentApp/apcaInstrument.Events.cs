@@ -64,6 +64,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
 				}
 				if (dia.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 					toolStripStatusLabel1.Text = iResource.GetString("ExportAll_Start");
+					bool saved = true;
 					for (int i = 0; i < lstBreatherValveInfo.Items.Count; i++) {
 						BREAtherValveStruct srt = (BREAtherValveStruct)lstBreatherValveInfo.Items[i].Tag;
 						// The "yyyyMMddHHmmssfff" stamp adds 17 digits, so each file name is
@@ -76,10 +77,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
 						// ExportBreather reads lstBreatherValveData.Tag, so this call must run
 						// before each export.
 						RefreshBreatherValveData(srt);
-						ExportBreather(fileName, lstBreatherValveInfo.Items[i]);
+						if (!ExportBreather(fileName, lstBreatherValveInfo.Items[i]))
+							saved = false;
 					}
 					BreatherValveMethod(null);
-					System.Windows.Forms.MessageBox.Show(iResource.GetString("ExportAll_Successfully"), iResource.GetString("ExportAll_Information"));
+					System.Windows.Forms.MessageBox.Show(iResource.GetString(saved ? "ExportAll_Successfully" : "ExportAll_Failed"), iResource.GetString("ExportAll_Information"));
 					toolStripStatusLabel1.Text = iResource.GetString("ExportAll_End");
 					// SystemDirectory followed by ".\..\" climbs to its parent folder. Explorer is
 					// started only when it is found there.
@@ -97,13 +99,14 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
 			}
 		}
 
-		private void ExportBreather(string fileName, ListViewItem listViewItem) {
+		// Returns whether the file was written; a failure is logged.
+		private bool ExportBreather(string fileName, ListViewItem listViewItem) {
 			try {
 				// The comparison is case-sensitive, so only a lower-case ".pdf" takes the PDF
 				// route. Export-all always passes ".xls" names.
 				if (Path.GetExtension(fileName).Equals(".pdf")) {
 					if (!OfficeHelper.CheckOfficeComponents(true, true)) {
-						return;
+						return false;
 					}
 				}
 				try {
@@ -183,13 +186,14 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
 					} else {
 						excel.WriteToFile(fileName);
 					}
-
+					return true;
 				} catch (Exception ex) {
 					LogWrapper.Exception(ex);
 				}
 			} catch (Exception ex) {
 				LogWrapper.Exception(ex);
 			}
+			return false;
 		}
 
 
