@@ -100,10 +100,15 @@ namespace torlaRiaMain.Tests
                 Assert.Equal(new[] { "Transducer" }, Children(Node(tree.Nodes, "Line B")));
                 Assert.Equal(new[] { "AsLeft" }, ((TaskInfoHeader)Node(tree.Nodes, "I/I converter").Tag).ResultInfos.Select(r => r.ResutlType));
 
-                // The context menu's refresh of the root, with that task outside any folder, ends without an exception.
+                // The context menu's refresh of the root, with that task outside any folder, ends without an exception
+                // and fills its folders again; that of a task, its folder.
                 tree.SelectedNode = tree.Nodes[0];
                 apc2.Call("RefreshTasks", apc2.Window);
                 Assert.True(apc2.Find<Control>("tabPanelTask").Enabled);
+                Assert.Equal(new[] { "Transducer" }, Children(Node(tree.Nodes, "Line B")));
+                tree.SelectedNode = Node(tree.Nodes, "Transducer");
+                apc2.Click("refreshToolStripMenuItem_Click");
+                Assert.Equal(new[] { "Transducer" }, Children(Node(tree.Nodes, "Line B")));
             }
         }
 

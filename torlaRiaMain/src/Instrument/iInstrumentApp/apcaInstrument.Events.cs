@@ -252,10 +252,15 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
 						// Changing SelectedNode raises AfterSelect for the parent before its
 						// children are cleared.
 						tvTasks.SelectedNode = tvTasks.SelectedNode.Parent;
+						// The folder's tasks are taken from its nodes before they are cleared, and
+						// placed again with its subfolders read anew from the device.
+						List<TreeNode> nodes = new List<TreeNode>();
+						GetAllNodes(tvTasks.SelectedNode, nodes);
 						tvTasks.SelectedNode.Nodes.Clear();
 						// The node Tag must be a GUID string, or this throws FormatException,
 						// which is not caught here.
 						Guid id = new Guid(tvTasks.SelectedNode.Tag.ToString());
+						BuidlTreeView(tvTasks.SelectedNode, new Selbera.Comm.Devices.APC2.Task.Serialization.DITGroup() { ID = id }, nodes.Select(n => n.Tag).OfType<TaskInfoHeader>().ToList());
 						tvTasks.SelectedNode.ExpandAll();
 					} else {
 						tvTasks.SelectedNode.Nodes.Clear();

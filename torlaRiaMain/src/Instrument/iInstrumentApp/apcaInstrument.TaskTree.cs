@@ -296,9 +296,14 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 foreach (TreeNode node in this.tvTasks.SelectedNode.Nodes)
                 {
                     this.tvTasks.SelectedNode = node;
+                    // A folder's tasks are taken from its nodes before they are cleared, and placed
+                    // again with its subfolders read anew from the device.
+                    List<TreeNode> nodes = new List<TreeNode>();
+                    GetAllNodes(node, nodes);
                     this.tvTasks.SelectedNode.Nodes.Clear();
                     // A task outside any folder carries its TaskInfoHeader, not a folder id.
-                    Guid.TryParse(node.Tag.ToString(), out Guid id);
+                    if (Guid.TryParse(node.Tag.ToString(), out Guid id))
+                        BuidlTreeView(node, new DITGroup() { ID = id }, nodes.Select(n => n.Tag).OfType<_811A.TaskInfoHeader>().ToList());
                 }
 
                 this.Cursor = Cursors.Default;
