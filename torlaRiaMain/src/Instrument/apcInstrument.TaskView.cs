@@ -491,8 +491,8 @@ namespace torlaRia.Main.Instrument
                         ListViewItem lvi = new ListViewItem(new string[]{
                                     String.Empty,
                                     s.SetPointText,
-                                    s.DownDataText[k],
                                     s.UpDataText[k],
+                                    s.DownDataText[k],
                                     s.HysteresisText[k],
                                     s.ErrorsText[k]},
                                     lstTaskDataAsFound.Groups[String.Format("#{0}", k + 1)]);
