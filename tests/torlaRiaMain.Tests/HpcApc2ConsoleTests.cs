@@ -212,6 +212,18 @@ namespace torlaRiaMain.Tests
                     (Action<Form>)(dialog => WindowHelpers.FileName(dialog).Text = Path.Combine(both, "report.xlsx")));
                 Assert.Equal(both, defaultDirectory());
             }
+            // Export with two as-found results of the task checked: each saved where its dialog is told.
+            using (CardConsole<apcaInstrument> apc2 = new CardConsole<apcaInstrument>("apc2", "found_runs=2"))
+            {
+                TreeView tree = Refresh(apc2, null, 0);
+                tree.SelectedNode = Node(tree.Nodes, "Digital gauge");
+                CheckedListBox results = apc2.Find<CheckedListBox>("clbTaskResults");
+                for (int i = 0; i < results.Items.Count; i++)
+                    results.SetItemChecked(i, ((ResultInfo)results.Items[i]).ResutlType == "AsFound");
+                Func<string, Action<Form>> save = name => dialog => WindowHelpers.FileName(dialog).Text = apc2.File(name);
+                WindowHelpers.Answer(() => apc2.Click("btnTaskExport_Click"), "Save", save("found1.xls"), "Save", save("found2.xls"));
+                Assert.True(File.Exists(apc2.File("found1.xls")) && File.Exists(apc2.File("found2.xls")));
+            }
         }
 
         /// <summary>The breather-valve tab: refresh lists the records and shows the first's points and figures; export

@@ -259,6 +259,7 @@ class Instrument(scpi.Instrument):
         self.checks = {}
         self.date_format, self.date_separator, self.time_24h, self.utc = 3, 1, 1, 8
         self.wlan_dhcp = 0
+        self.found_runs = int(options.get("found_runs", "1"))
         self.tasks_init()
         port = int(options.get("board_port", "0"))
         if port:
@@ -283,14 +284,14 @@ class Instrument(scpi.Instrument):
                 "points": [round(rin[0] + (rin[1] - rin[0]) * k / 4, DECIMALS) for k in range(5)]})
         for f in self.folders:
             f["tasks"] = len([i for i in self.instruments if i["group"] == f["id"]])
-        # each instrument: as found (drifted, out of tolerance), then as left (adjusted)
+        # each instrument: as found (drifted, out of tolerance), then as left (adjusted), then found_runs - 1 more as found
         self.results = []
         for n, inst in enumerate(self.instruments):
-            for kind, drift in ((0, 1.6), (1, 0.4)):
+            for run, (kind, drift) in enumerate([(0, 1.6), (1, 0.4)] + [(0, 1.6)] * (self.found_runs - 1)):
                 inst["results"] += 1
-                r = {"id": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-result-%d-%d" % (n, kind))), "instrument": inst["id"],
+                r = {"id": str(uuid.uuid5(uuid.NAMESPACE_DNS, "apc2-result-%d-%d" % (n, run))), "instrument": inst["id"],
                      "type": kind, "operator": ("Li", "Wang")[kind], "drift": drift, "oneway": kind == 1 and inst["oneway"],
-                     "time": now + timedelta(days=n, hours=kind), "temperature": 20.0 + kind, "humidity": 45.0 + n}
+                     "time": now + timedelta(days=n, hours=run), "temperature": 20.0 + kind, "humidity": 45.0 + n}
                 r["passed"] = result_passed(inst, r)
                 self.results.append(r)
         self.breather = []

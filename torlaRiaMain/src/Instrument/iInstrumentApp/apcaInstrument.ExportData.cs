@@ -429,9 +429,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 try
                 {
                     if (!System.IO.Directory.Exists(GlobalParameters.ExportTempFolderDir)) System.IO.Directory.CreateDirectory(GlobalParameters.ExportTempFolderDir); ;
-                    // Two temporary workbooks collect the results: as-found ones go to one file,
-                    // all other result types to the other. Several results of one type write to
-                    // the same file in turn.
+                    // Two temporary workbooks collect the results: the as-found one goes to one
+                    // file, the as-left one to the other (btnTaskExport_Click comes here with one
+                    // checked result of each type).
                     string tempfoundpath = System.IO.Path.Combine(GlobalParameters.ExportTempFolderDir, Guid.NewGuid().ToString() + ".xls");
                     string templeftpath = System.IO.Path.Combine(GlobalParameters.ExportTempFolderDir, Guid.NewGuid().ToString() + ".xls");
                     foreach (var item in clbTaskResults.CheckedItems)
@@ -451,8 +451,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                         ExportDatas(taskInfoHeader, resultInfo, filePath);
                     }
 
-                    // Both temporary files must exist here; if either kind is not checked, opening
-                    // it fails and the exception is only logged.
+                    // Both temporary files exist here: one result of each type was exported above.
                     ConsolidatedReport(path, tempfoundpath, templeftpath);
                     if(isOpen)
                     {

@@ -750,9 +750,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 // passes null to the export.
                 TaskInfoHeader hedaer = (tvTasks.SelectedNode.Tag as TaskInfoHeader);
                 isOpen = true;
-                // Which export routine runs depends on whether exactly two result types are
-                // checked.
-                if (clbTaskResults.CheckedItems.Count == 2)
+                // Two checked results of the two result types (as found, as left) go into one
+                // report; otherwise each checked result is saved on its own.
+                if (clbTaskResults.CheckedItems.Count == 2 && (clbTaskResults.CheckedItems[0] as ResultInfo).Result.ResultType != (clbTaskResults.CheckedItems[1] as ResultInfo).Result.ResultType)
                 {
                     ExportDataExportDataBySelectResult(hedaer);
                 }
