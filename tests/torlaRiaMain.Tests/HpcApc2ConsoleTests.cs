@@ -211,6 +211,16 @@ namespace torlaRiaMain.Tests
                 WindowHelpers.Answer(() => apc2.Call("ExportDataExportDataBySelectResult", tree.SelectedNode.Tag), "Save",
                     (Action<Form>)(dialog => WindowHelpers.FileName(dialog).Text = Path.Combine(both, "report.xlsx")));
                 Assert.Equal(both, defaultDirectory());
+
+                // Export all (Excel) of the task into a folder where its as-found file cannot be written (a folder holds
+                // that name): the failure is reported.
+                string target = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "all-" + Guid.NewGuid().ToString("N"))).FullName;
+                Directory.CreateDirectory(Path.Combine(target, "Digital gauge_AsFound_20261203093000.xls"));
+                string message = null;
+                WindowHelpers.Answer(() => apc2.Click("btnTaskExportAll_Click"), "OK", WindowHelpers.PickFolder(target), "Yes", "OK",
+                    (Action<Form>)(box => message = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box)));
+                Assert.Equal("Export all failed", message);
+                Directory.Delete(target, true);
             }
             // Export with two as-found results of the task checked: each saved where its dialog is told.
             using (CardConsole<apcaInstrument> apc2 = new CardConsole<apcaInstrument>("apc2", "found_runs=2"))

@@ -237,6 +237,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
 						System.Diagnostics.Process.Start(dia.SelectedPath);
 					} catch (Exception ex) {
 						LogWrapper.Exception(ex);
+						MessageBox.Show(iResource.GetString("ExportAll_Failed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 				}
 				this.Cursor = System.Windows.Forms.Cursors.Default;

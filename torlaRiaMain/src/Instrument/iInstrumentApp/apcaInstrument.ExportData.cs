@@ -603,7 +603,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
             catch (Exception ex)
             {
+                // Export all stops here and reports the failure.
                 LogWrapper.Exception(ex);
+                throw;
             }
         }
 
