@@ -118,6 +118,13 @@ namespace torlaRiaMain.Tests
             Assert.Equal(7, data.Items.Count);
             Assert.Equal("498.5", data.Items[1].SubItems[2].Text);
 
+            // Here, outside the program's folder, the LeakDataLogger.xls template is missing: Export all writes nothing,
+            // and shows no message that it did (Answer fails on a message it has no answer for).
+            string folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "dpc2-" + Guid.NewGuid().ToString("N"))).FullName;
+            WindowHelpers.Answer(() => _dpc2.Click("btnLeaktestExportAll_Click"), "OK", WindowHelpers.PickFolder(folder));
+            Assert.Empty(Directory.GetFiles(folder));
+            Directory.Delete(folder);
+
             Assert.True(Instrument.DeleteFileByGuid(((LeakTestFileInfo)list.Items[0].Tag).Guid, DataManagerType.LeakageTestDataManager));
             Assert.Equal(1, Instrument.GetFileCount(DataManagerType.LEAKTEST));
             Assert.True(Instrument.DeleteAllFiles(DataManagerType.LeakageTestDataManager));
@@ -228,7 +235,7 @@ namespace torlaRiaMain.Tests
 
         /// <summary>The exports (in the program's folder, where the templates are): leak test, PSV test, snapshot and
         /// task fill their templates through NPOI; the data logger's goes through Aspose and ends in the licence
-        /// refusal, writing nothing.</summary>
+        /// refusal, which it passes on, writing nothing.</summary>
         [Fact]
         public void EachExportFillsItsTemplateAndTheDataLoggerExportIsRefusedItsLicence()
         {
@@ -279,7 +286,7 @@ namespace torlaRiaMain.Tests
                 Assert.Equal("-2.0000", calData.GetRow(41).GetCell(3).StringCellValue);
 
                 DataLoggerFileInfo logger = instrument.GetDataLoggerInfos(0, 1)[0];
-                dpc2.Call("ExportDataLogger", dpc2.File("logger.xlsx"), logger, instrument.GetDataLoggerStruct(logger));
+                Assert.ThrowsAny<Exception>(() => dpc2.Call("ExportDataLogger", dpc2.File("logger.xlsx"), logger, instrument.GetDataLoggerStruct(logger)));
                 Assert.False(File.Exists(dpc2.File("logger.xlsx")));
             }
         }

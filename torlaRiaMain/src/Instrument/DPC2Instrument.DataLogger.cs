@@ -668,6 +668,7 @@ namespace torlaRia.Main.Instrument
             {
 
                 LogWrapper.Exception(exception);
+                throw;
             }
         }
 
@@ -704,6 +705,7 @@ namespace torlaRia.Main.Instrument
             {
 
                 LogWrapper.Exception(exception);
+                throw;
             }
         }
 

@@ -443,8 +443,8 @@ namespace torlaRia.Main.Instrument
 
         private void ExportAllLeak(bool IsExportAsPDF,string folderPath)
         {
-            // A failure on any record ends the whole loop. Records after it are not exported and
-            // the error is only logged.
+            // A failure on any record ends the whole loop. Records after it are not exported, and
+            // the error is logged and thrown on, so no success is reported.
             try
             {
                 for (int index = 0; index < lstLeakList.Items.Count; index++)
@@ -471,6 +471,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                throw;
             }
         }
 
