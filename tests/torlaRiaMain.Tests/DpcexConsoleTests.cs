@@ -106,6 +106,17 @@ namespace torlaRiaMain.Tests
             ListView data = Shown("lstLeakList", "lstLeakData", false);
             Assert.Equal(60, data.Items.Count);
             Assert.Equal("499.980", data.Items[1].SubItems[1].Text);
+
+            // Here, outside the program's folder, the LeakDataLogger.xls template is missing: Export all writes nothing,
+            // and shows no message that it did (Answer fails on a message it has no answer for); a selection then
+            // still shows its test's samples.
+            string folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "dpcex-" + Guid.NewGuid().ToString("N"))).FullName;
+            WindowHelpers.Answer(() => WindowHelpers.Call(_console, "btnLeakExportAll_Click", _console, EventArgs.Empty), "OK", WindowHelpers.PickFolder(folder));
+            Assert.Empty(Directory.GetFiles(folder));
+            Directory.Delete(folder);
+            list.SelectedItems.Clear();
+            data.Items.Clear();
+            Assert.Equal(60, Shown("lstLeakList", "lstLeakData").Items.Count);
             DeleteOneThenAll(DataManagerType.LeakTest, ((LeakTestFileInfo)list.Items[0].Tag).Name);
         }
 

@@ -203,6 +203,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception e)
             {
                 LogWrapper.Exception(e);
+                throw;
             }
         }
         /// <summary>
@@ -242,6 +243,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception e)
             {
                 LogWrapper.Exception(e);
+                throw;
             }
         }
         #endregion
@@ -750,6 +752,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception e)
             {
                 LogWrapper.Exception(e);
+                throw;
             }
         }
         #endregion

@@ -458,52 +458,58 @@ namespace torlaRia.Main.Instrument
         private void ExportAllCommon(DataManagerType dataType, bool IsExportAsPDF)
         {
             // Marks a bulk export in progress for the duration of the selected export. It is
-            // cleared at the end whether or not the dialog was confirmed.
+            // cleared at the end, also when the dialog was cancelled or an export failed.
             IsExportingAll = true;
-            FolderBrowserDialog fbd = new FolderBrowserDialog();
-            fbd.ShowNewFolderButton = true;
-            String strFolder = iProfile.GetValue("Globalization", "DefaultDirectory", GlobalParameters.ProfileFilePath);
-            if (Directory.Exists(strFolder))
+            try
             {
-                fbd.SelectedPath = strFolder;
-            }
-            if (fbd.ShowDialog() == DialogResult.OK)
-            {
-                tssLab.Text = iResource.GetString("ExportAll_Start");
-                switch ((DataManagerType)dataType)
+                FolderBrowserDialog fbd = new FolderBrowserDialog();
+                fbd.ShowNewFolderButton = true;
+                String strFolder = iProfile.GetValue("Globalization", "DefaultDirectory", GlobalParameters.ProfileFilePath);
+                if (Directory.Exists(strFolder))
                 {
-                    case DataManagerType.Leak:
-                        ExportAllLeak(IsExportAsPDF, fbd.SelectedPath);
-                        break;
-                    case DataManagerType.PSV:
-                        ExportAllPSVData(IsExportAsPDF, fbd.SelectedPath);
-                        break;
-                    case DataManagerType.Snap:
-                        ExportAllSnap(IsExportAsPDF, fbd.SelectedPath);
-                        break;
-                    case DataManagerType.Logger:
-                        ExportAllLogger(IsExportAsPDF, fbd.SelectedPath);
-                        break;
-                    case DataManagerType.ATT:
-                        ExportAllATTData(IsExportAsPDF, fbd.SelectedPath);
-                        break;
-                    case DataManagerType.QuickTest:
-                        ExportAllQuickTest(IsExportAsPDF, fbd.SelectedPath);
-                        break;
+                    fbd.SelectedPath = strFolder;
                 }
+                if (fbd.ShowDialog() == DialogResult.OK)
+                {
+                    tssLab.Text = iResource.GetString("ExportAll_Start");
+                    switch ((DataManagerType)dataType)
+                    {
+                        case DataManagerType.Leak:
+                            ExportAllLeak(IsExportAsPDF, fbd.SelectedPath);
+                            break;
+                        case DataManagerType.PSV:
+                            ExportAllPSVData(IsExportAsPDF, fbd.SelectedPath);
+                            break;
+                        case DataManagerType.Snap:
+                            ExportAllSnap(IsExportAsPDF, fbd.SelectedPath);
+                            break;
+                        case DataManagerType.Logger:
+                            ExportAllLogger(IsExportAsPDF, fbd.SelectedPath);
+                            break;
+                        case DataManagerType.ATT:
+                            ExportAllATTData(IsExportAsPDF, fbd.SelectedPath);
+                            break;
+                        case DataManagerType.QuickTest:
+                            ExportAllQuickTest(IsExportAsPDF, fbd.SelectedPath);
+                            break;
+                    }
 
-                // Shown whenever the folder dialog was confirmed. The per-type exports do not
-                // report back here.
-                MessageBox.Show(iResource.GetString("ExportAll_Successfully"), iResource.GetString("ExportAll_Information"), MessageBoxButtons.OK);
-                tssLab.Text = iResource.GetString("ExportAll_End");
-                // System directory plus ".\..\" resolves to explorer.exe in the parent of the
-                // system directory. The folder is opened only when that file exists.
-                if (File.Exists(System.Environment.SystemDirectory + @".\..\explorer.exe"))
-                {
-                    System.Diagnostics.Process.Start(System.Environment.SystemDirectory + @".\..\explorer.exe", fbd.SelectedPath);
+                    // Shown when the folder dialog was confirmed and the per-type export returned; a
+                    // failed one throws past it.
+                    MessageBox.Show(iResource.GetString("ExportAll_Successfully"), iResource.GetString("ExportAll_Information"), MessageBoxButtons.OK);
+                    tssLab.Text = iResource.GetString("ExportAll_End");
+                    // System directory plus ".\..\" resolves to explorer.exe in the parent of the
+                    // system directory. The folder is opened only when that file exists.
+                    if (File.Exists(System.Environment.SystemDirectory + @".\..\explorer.exe"))
+                    {
+                        System.Diagnostics.Process.Start(System.Environment.SystemDirectory + @".\..\explorer.exe", fbd.SelectedPath);
+                    }
                 }
             }
-            IsExportingAll = false;
+            finally
+            {
+                IsExportingAll = false;
+            }
         }
 
         public void SetStyle(string Name)

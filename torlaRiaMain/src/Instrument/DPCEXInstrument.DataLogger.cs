@@ -419,6 +419,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                throw;
             }
 
         }
@@ -486,6 +487,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                throw;
             }
         }
 

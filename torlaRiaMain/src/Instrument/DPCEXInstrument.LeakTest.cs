@@ -440,7 +440,7 @@ namespace torlaRia.Main.Instrument
                     ExportLeakData(name, fileInfo);
                 }
             }
-            catch (Exception ex) { LogWrapper.Exception(ex); }
+            catch (Exception ex) { LogWrapper.Exception(ex); throw; }
         }
 
         #endregion

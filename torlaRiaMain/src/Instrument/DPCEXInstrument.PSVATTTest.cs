@@ -479,6 +479,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception exc)
             {
                 LogWrapper.Exception(exc);
+                throw;
             }
         }
         private void ExportAllPSVData(bool IsExportAsPDF, string folderPath)
@@ -518,6 +519,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception exc)
             {
                 LogWrapper.Exception(exc);
+                throw;
             }
         }
 

@@ -22,7 +22,7 @@ namespace torlaRia.Main.Instrument
         private void ExportAllQuickTest(bool IsExportAsPDFFile, string folderPath)
         {
             // One failing test aborts the whole loop: files already written stay on disk, later
-            // tests are skipped, and the error is only logged.
+            // tests are skipped, and the error is logged and thrown on.
             try
             {
                 //---Set Cursor to WaitCursor---//
@@ -67,6 +67,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                throw;
             }
             finally
             {

@@ -397,7 +397,7 @@ namespace torlaRia.Main.Instrument
 
         /// <summary>
         /// Snapshots are exported one by one in list order. An exception stops the remaining
-        /// exports and is only logged.
+        /// exports and is logged and thrown on.
         /// </summary>
         private void ExportAllSnap(bool IsExportAsPDF, string folderPath)
         {
@@ -433,6 +433,7 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                throw;
             }
         }
         #endregion
