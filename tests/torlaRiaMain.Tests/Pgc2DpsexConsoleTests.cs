@@ -143,6 +143,14 @@ namespace torlaRiaMain.Tests
         [Fact]
         public void PsvExportAllWritesEachTestWithItsSetPressure()
         {
+            // Here, outside the program's folder, the PSVTest.xls template is missing: Export all writes nothing, and
+            // shows no message that it did (Answer fails on a message it has no answer for).
+            Assert.True((bool)WindowHelpers.Call(_console, "DoworkPSVExport"));
+            string folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "pgc2-" + Guid.NewGuid().ToString("N"))).FullName;
+            WindowHelpers.Answer(() => WindowHelpers.Call(_console, "btnExportAllPSV_Click", _console, EventArgs.Empty), "OK", WindowHelpers.PickFolder(folder));
+            Assert.Empty(Directory.GetFiles(folder));
+            Directory.Delete(folder);
+
             ProgramFolder.Run(typeof(Pgc2ConsoleTests), nameof(ExportAllPsvTests));
         }
 

@@ -396,6 +396,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             catch (Exception e)
             {
                 LogWrapper.Exception(e);
+                throw;
             }
         }
 

@@ -677,6 +677,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             catch (Exception ex)
             {
                 LogWrapper.Exception(ex);
+                throw;
             }
         }
 

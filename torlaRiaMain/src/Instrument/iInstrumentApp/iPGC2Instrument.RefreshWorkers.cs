@@ -718,8 +718,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
             catch (Exception ex)
             {
-                // Errors are only logged, so the caller is not told that the export failed.
+                // Errors are logged and thrown on, so the caller is told that the export failed.
                 LogWrapper.Exception(ex);
+                throw;
             }
         }
     }

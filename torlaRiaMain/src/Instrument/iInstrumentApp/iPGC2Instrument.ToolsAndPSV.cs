@@ -127,8 +127,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
             catch (Exception e)
             {
-                // Errors are logged only; the caller gets no sign that the export failed.
+                // Errors are logged and thrown on, so the caller is told that the export failed.
                 LogWrapper.Exception(e);
+                throw;
             }
         }
         /// <summary>

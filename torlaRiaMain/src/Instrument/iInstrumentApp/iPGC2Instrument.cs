@@ -782,6 +782,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
             catch (Exception ex)
             {
+                ExportAllFailed = true;
                 LogWrapper.Exception(ex);
             }
 
@@ -818,6 +819,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
             }
             catch (Exception ex)
             {
+                ExportAllFailed = true;
                 LogWrapper.Exception(ex);
             }
             finally
