@@ -388,7 +388,7 @@ namespace Selbera.Comm.Devices
                     double value;
                     if (iAnalyzer.ICStringToDouble(tmp[0], out value))
                     {
-                        return Math.Round(t.Value, 7) == t.Value && t.Unit == unit;
+                        return Math.Round(t.Value, 7) == value && t.Unit == unit;
                     }
                 }
                 return false;

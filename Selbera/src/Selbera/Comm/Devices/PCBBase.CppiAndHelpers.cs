@@ -534,9 +534,9 @@ namespace Selbera.Comm.Devices
                         double value;
                         if (iAnalyzer.ICStringToDouble(data[0], out value))
                         {
-                            // Success compares the requested temperature with itself and the
-                            // reply's unit; the parsed reply value is not compared.
-                            return Math.Round(t.Value, 7) == t.Value && t.Unit == unit;
+                            // Success compares the requested temperature, as sent to 7 decimals,
+                            // with the reply's value and unit.
+                            return Math.Round(t.Value, 7) == value && t.Unit == unit;
                         }
                     }
 
