@@ -182,6 +182,14 @@ namespace Selbera.Tests
         }
 
         [Fact]
+        public void ReadsTheLanguagesOnOffer()
+        {
+            iResponse<string> languages = _atc.GetLanguageStates();
+            Assert.True(languages.IsCorrect);
+            Assert.Equal("zh-CN,en-US", languages.Result);
+        }
+
+        [Fact]
         public void SetsTheClockAndAColdJunctionValueUnderTheMachinesCulture()
         {
             // A day-month-year machine: 6 May must not reach the instrument as 5 June.

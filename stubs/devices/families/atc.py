@@ -4,9 +4,9 @@ Stands in for the ATC instrument and, through the CPPI tunnels DIAGnostic:ElECtr
 DIAGnostic:CONTroller:COMMand, its electrical and controller boards.
 State: the block temperature (kept in degC), which approaches the target exponentially (time constant TAU
 seconds) once a target is set; the stability band; the display unit; the TC profiles of the measurement
-channels; the keyboard lock; the WiFi network; the 24 V output of the electrical board; the sensor library,
-tasks and results (protobuf records kept as sent); stored files; identity (serial number, model, versions); the
-clock (an offset to the host clock); and the SCPI error queue.
+channels; the keyboard lock; the WiFi network; the languages on offer; the 24 V output of the electrical board;
+the sensor library, tasks and results (protobuf records kept as sent); stored files; identity (serial number,
+model, versions); the clock (an offset to the host clock); and the SCPI error queue.
 Replies: README.md beside simulator.py ("ATC").
 """
 import base64
@@ -60,6 +60,7 @@ class Instrument(scpi.Instrument, Records):
         self.power24 = 0
         self.keyboard = 1  # SYSTem:KLOCk as ATCBase sends it: 1 the keys open, 0 locked
         self.ssid = ""  # the WiFi network of the last SYSTem:COMMunicate:SOCKet:WLAN:CONNect
+        self.languages = "zh-CN,en-US"  # the languages the instrument offers (DIAGnostic:LANGuage:CONFig?)
         self.sensors = []
         self.init_records(options, (self.min_c, self.max_c), self.block.tau, self.ambient_c)
         self.files = {}
@@ -119,6 +120,8 @@ class Instrument(scpi.Instrument, Records):
             return None
         if match("SYSTem", "COMMunicate", "SOCKet", "WLAN", "SSID") and query:
             return self.ssid
+        if match("DIAGnostic", "LANGuage", "CONFig") and query:
+            return self.languages
         if match("SOURce", "TEMPerature", "TARGet"):
             if query:
                 return "%s,%d" % (fmt(self.show(self.block.target)), self.unit)

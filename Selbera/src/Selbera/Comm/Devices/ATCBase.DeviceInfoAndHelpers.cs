@@ -282,7 +282,7 @@ namespace Selbera.Comm.Devices
         /// <returns>语言状态集合</returns>
         public iResponse<string> GetLanguageStates()
         {
-            string cmd = "DIAGnostic:LANGuage <QuoteStr>";
+            string cmd = "DIAGnostic:LANGuage:CONFig?";
             return InnerGetString(cmd);
         }
         #endregion
