@@ -90,9 +90,9 @@ namespace Selbera.Comm.Devices
                 }
 
                 List<string> enumList = new List<string>() { "two", "three", "four" };
-                // Wire types are matched from arr[3] by name: "two" maps to 2, "three" to 3 and
-                // "four" to 4. Any other value leaves WireType unchanged.
-                int intIndex = enumList.IndexOf(arr[3].ToLower());
+                // Wire types are matched from arr[5], when the reply holds it, by name: "two" maps to
+                // 2, "three" to 3 and "four" to 4. Any other value leaves WireType unchanged.
+                int intIndex = arr.Length > 5 ? enumList.IndexOf(arr[5].ToLower()) : -1;
                 if (intIndex >= 0)
                 {
                     rtdChannel.WireType = intIndex + 2;
