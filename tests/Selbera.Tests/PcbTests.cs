@@ -74,6 +74,17 @@ namespace Selbera.Tests
         }
 
         [Fact]
+        public void ReadsTheControllerSettings()
+        {
+            // The instrument starts with an absolute slew rate of 10, in its unit C.
+            iResponse<ControllingTemperatureSettings> settings = _pcb.GetControllingTemperatureSettings();
+            Assert.True(settings.IsCorrect);
+            Assert.Equal(SlewrateValueType.VALUE, settings.Result.SlewrateType);
+            Assert.Equal(10, settings.Result.Slewrate.Value);
+            Assert.Equal(TemperatureUnit.C, settings.Result.Slewrate.Unit);
+        }
+
+        [Fact]
         public void ReadsTheChannelCurrentAndVoltage()
         {
             iResponse<Tuple<PhysicalData, PhysicalData>> values = _pcb.GetChannelValues(RequestChannelValueType.PV);

@@ -3,9 +3,10 @@
 Stands in for the PCB instrument (device class Selbera.Comm.Devices.PCB.PCB); RTC and UTC (005, families/rtc.py,
 families/utc.py) are built on it. State: identity (serial number, model, versions), the temperature controller
 (unit, set-point, measured temperature approaching the set-point with time constant TAU seconds, control state),
-the manual outputs of the controller (heaters, fans), the electrical channels (a transmitter on the block: 4-20 mA
-over 0..660 C, across 250 ohm), stored tasks and results (their protobuf bytes), the calibration-due date, the
-standard event status enable register (*ESE), the clock (an offset to the host clock) and the SCPI error queue.
+the manual outputs of the controller (heaters, fans), its options (SOURce:TEMPerature:OPTions), the electrical
+channels (a transmitter on the block: 4-20 mA over 0..660 C, across 250 ohm), stored tasks and results (their
+protobuf bytes), the calibration-due date, the standard event status enable register (*ESE), the clock (an offset
+to the host clock) and the SCPI error queue.
 The controller and electrical boards also answer CPPI frames tunnelled in DIAGnostic:CONTroller:COMMand /
 DIAGnostic:ElECtricity:COMMand ("<base64 frame>"), and with the option board_port=<port> the air-valve sub-board
 answers raw CPPI frames on that TCP port.
@@ -80,6 +81,9 @@ class Instrument(scpi.Instrument, Records):
         self.lag = Lag(float(options.get("ambient_c", "23.0")), TAU)  # the block temperature
         self.manual = [0.0] * 6
         self.cooling_mode = 0
+        # SOURce:TEMPerature:OPTions: unit id, then stability, its duration (s), deviation, slew type (0 percent,
+        # 1 value), slew, limit on, lower, upper, control method, air valve.
+        self.options = [1001, repr(STABLE_BAND), "60", "0.1", "1", "10.0", "0", "0", "0", "0", "0"]
         self.init_records(options, RANGE_C, TAU, float(options.get("ambient_c", "23.0")))
         if options.get("double_switch") == "1":
             self.results.add(double_contact_switch(TAU, self.now()))
@@ -169,6 +173,14 @@ class Instrument(scpi.Instrument, Records):
             if mode not in (0, 1, 2):
                 return self.error(-224)
             self.cooling_mode = mode
+            return None
+        if match("SOURce", "TEMPerature", "OPTions"):
+            if query:
+                return ",".join([UNIT_NAMES[self.options[0]]] + self.options[1:])
+            fields = arg.split(",")
+            if len(fields) != 11 or self.integer(fields[0]) not in TEMPERATURE_UNITS:
+                return self.error(-224)
+            self.options = [self.integer(fields[0])] + fields[1:]
             return None
         n = match("DIAGnostic", "CONTroller", "RUNinfo")
         if n and query:

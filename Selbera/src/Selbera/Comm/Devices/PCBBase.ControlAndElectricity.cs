@@ -163,6 +163,7 @@ namespace Selbera.Comm.Devices
                         // Setting Slewrate.Value directly on the property would not compile.
                         Temperature rslew = ret.Result.Slewrate;
                         rslew.Value = vslew;
+                        rslew.Unit = ret.Result.Unit;
                         ret.Result.Slewrate = rslew;
                     }
                 }
