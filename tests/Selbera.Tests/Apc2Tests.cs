@@ -48,6 +48,10 @@ namespace Selbera.Tests
             Assert.Equal("APC2-2000", _apc2.GetName());
             Assert.Equal("APC2X0042", _apc2.GetSN());
             Assert.Equal("APC2 V1.02", _apc2.GetVersion().Result);
+            // The secondary type is read from its own entry, not from the model (nor the primary type).
+            Assert.True(_apc2.SetPrimaryDevType("APC2INT").IsCorrect);
+            Assert.True(_apc2.SetSecondaryDevType("3WIRE").IsCorrect);
+            Assert.Equal("-3WIRE", _apc2.GetSecondaryDevType().Result);
         }
 
         [Fact]

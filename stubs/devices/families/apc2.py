@@ -237,6 +237,7 @@ class Instrument(scpi.Instrument):
         scpi.Instrument.__init__(self, options)
         self.serial = options.get("serial", "APC2026120001")
         self.model = options.get("model", "APC2-2000")
+        self.model_types = {}   # DIAGnostic:MODel0 / MODel1: the primary and secondary device type
         self.version = options.get("version", "APC2 V1.02")
         self.range_pa = float(options.get("range_kpa", "2000")) * 1e3
         self.atmos_pa = 101325.0
@@ -357,6 +358,11 @@ class Instrument(scpi.Instrument):
             return self.version
         if h == "DIAGNOSTIC:MODEL" and query:
             return self.model
+        if h in ("DIAGNOSTIC:MODEL0", "DIAGNOSTIC:MODEL1"):
+            if query:
+                return self.model_types.get(h[-1], "")
+            self.model_types[h[-1]] = args[0] if args else ""
+            return None
         if h == "DIAGNOSTIC:IDN":
             if query:
                 return self.serial

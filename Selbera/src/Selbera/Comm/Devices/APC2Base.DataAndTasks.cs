@@ -744,7 +744,7 @@ namespace Selbera.Comm.Devices
         /// </summary>
         public iResponse<string> GetSecondaryDevType()
         {
-            string scpi = "DIAGnostic:MODel?";
+            string scpi = "DIAGnostic:MODel1?";
             return OnExecute<string>(
                 this.AnalyseReturnValue<string>,
                 scpi);
