@@ -160,7 +160,7 @@ namespace Selbera.Comm.Devices
         public bool GetVref(out double result)
         {
             result = 0;
-            return _getConverter.Invoke(new string[] { GET_LOOPPOWERSTATUS }, out result, (returnValue, out value) =>
+            return _getConverter.Invoke(new string[] { GET_VREF }, out result, (returnValue, out value) =>
             {
                 value = 0;
                 var receive = returnValue[0].Split(',');
