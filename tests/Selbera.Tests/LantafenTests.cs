@@ -9,6 +9,7 @@ using Selbera.Comm.Data.Common;
 using Selbera.Comm.Data.LANTAFEN;
 using Selbera.Comm.Devices;
 using Selbera.Comm.Devices.LANTAFEN;
+using Selbera.Domain;
 using Selbera.Domain.Electricity;
 using Xunit;
 
@@ -271,6 +272,17 @@ namespace Selbera.Tests
 
             Assert.True(_lantafen.SetSerialNumber("LTF0099").IsCorrect);
             Assert.Equal("LTF0099", _lantafen.GetSerialNumber().Result);
+        }
+
+        [Fact]
+        public void UnitIdsAreReadBackAsTheUnitsTheyWereSentFor()
+        {
+            foreach (Unit sent in new Unit[] { VoltageUnit.V, VoltageUnit.mV, CurrentUnit.mA, ResistanceUnit.kOhm })
+            {
+                Unit read;
+                Assert.True(_lantafen.GetUnitByID(LANTAFENBase.GetUnitID(sent), out read));
+                Assert.Equal(sent, read);
+            }
         }
 
         [Fact]

@@ -3158,7 +3158,7 @@ namespace Selbera.Comm.Devices
             else if (uid == 1211) unit = CurrentUnit.mA;
             else if (uid == 1212) unit = CurrentUnit.uA;
             else if (uid == 1240) unit = VoltageUnit.V;
-            else if (uid == 1241) unit = VoltageUnit.MV;
+            else if (uid == 1241) unit = VoltageUnit.mV;
             else if (uid == 1243) unit = VoltageUnit.mV;
             else if (uid == 1281) unit = ResistanceUnit.Ohm;
             else if (uid == 1284) unit = ResistanceUnit.kOhm;
