@@ -286,6 +286,24 @@ namespace Selbera.Tests
         }
 
         [Fact]
+        public void UsbLocationIsThePortOfTheInstrumentsVidAndPid()
+        {
+            string list = Path.GetTempFileName();
+            string previous = Environment.GetEnvironmentVariable("SELBERA_USB_DEVICES");
+            try
+            {
+                File.WriteAllText(list, "2e19 011e usb-2.3 127.0.0.1:" + _simulator.Port + " LANTAFEN\n");
+                Environment.SetEnvironmentVariable("SELBERA_USB_DEVICES", list);
+                Assert.Equal(new List<string>() { "usb-2.3" }, _lantafen.GetUSB_Location().Result);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("SELBERA_USB_DEVICES", previous);
+                File.Delete(list);
+            }
+        }
+
+        [Fact]
         public void JunctionBoxSwitchesTheChannelTheElectricBoardMeasures()
         {
             LANTAFEN_Box3 box = new LANTAFEN_Box3(_simulator.Address, _cppiPort);

@@ -75,6 +75,7 @@ class Instrument(scpi.Instrument):
         self.serial = options.get("serial", "LTF2026120001")
         self.model = options.get("model", "LANTAFEN-8A")
         self.version = options.get("version", "LANTAFEN V1.05")
+        self.vpid = options.get("vpid", "2E19,011E")   # DIAGnostic:SYSTem:VPID?: <vid hex>,<pid hex>
         self.sweep_s = float(options.get("sweep_ms", "10")) / 1000.0
         self.modules = {}          # module index -> list of channel configs (JSON objects)
         self.scan = []             # channel names in scan order
@@ -318,6 +319,8 @@ class Instrument(scpi.Instrument):
             return self.model
         if h == "DIAGNOSTIC:MODEL":
             return self.error(-221)  # the model is set in the factory only
+        if h == "DIAGNOSTIC:SYSTEM:VPID?":
+            return self.vpid
         # clock
         if h == "SYSTEM:DATE?":
             return self.date_reply()

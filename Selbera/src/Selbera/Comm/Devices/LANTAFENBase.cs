@@ -1664,7 +1664,7 @@ namespace Selbera.Comm.Devices
                     {
                         List<DeviceProperties> USBPorNames = new List<DeviceProperties>();
                         bool isSpecial = false;
-                        if (USBDevice.Find(pid, vid, ref USBPorNames))
+                        if (USBDevice.Find(vid, pid, ref USBPorNames))
                         {
                             foreach (var item in USBPorNames)
                             {
