@@ -200,6 +200,9 @@ namespace Selbera.Tests
             Assert.Equal(0.25, cjc.OffSet);
             Assert.Equal(new DateTime(2026, 12, 1), cjc.CalibrationDateTime);
             Assert.False(_lantafen.GetCJCCalibrationData(channel, true).Result.IsEffective);
+            // Deleting the CJC data of all roles clears it.
+            Assert.True(_lantafen.DeleteCalibrationData(CalScanFunction.Cjc, RoleType.All).IsCorrect);
+            Assert.False(_lantafen.GetCJCCalibrationData(channel, false).Result.IsEffective);
 
             Assert.True(_lantafen.SetClearZeroData(CalScanFunction.V, CalScanRange.V_1, 0.0012, "1240", new DateTime(2026, 12, 2)).IsCorrect);
             ClearZeroData zero = _lantafen.GetClearZeroData(CalScanFunction.V, CalScanRange.V_1).Result;

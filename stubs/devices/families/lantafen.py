@@ -505,6 +505,14 @@ class Instrument(scpi.Instrument):
             d = date or datetime(2000, 1, 1)
             return "%s,%s,%d,%d,%s,%d,%d,%d" % (a[3], a[2], 1 if a[0].upper() == "MANUFACTOR" else 0,
                                                 1 if date else 0, repr(offset), d.year, d.month, d.day)
+        if h == "CALIBRATION:ELECTRICITY:CLEAR":
+            roles = {"70": ("MANUFACTOR",), "85": ("USER",), "255": ("MANUFACTOR", "USER")}
+            if len(a) != 2 or a[1] not in roles:
+                return self.error(-224)
+            if a[0] == "5":   # CalScanFunction.Cjc: the CJC records of those roles
+                for key in [k for k in self.cjc if (k[0] if k[0] == "MANUFACTOR" else "USER") in roles[a[1]]]:
+                    del self.cjc[key]
+            return None
         if h == "CALIBRATION:ELECTRICITY:ZEROCAL":
             if len(a) != 7:
                 return self.error(-109)

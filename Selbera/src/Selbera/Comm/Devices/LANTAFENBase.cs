@@ -2830,8 +2830,8 @@ namespace Selbera.Comm.Devices
         /// </remarks>
         public iResponse DeleteCalibrationData(CalScanFunction function, RoleType roleType)
         {
-            string roleTypeAll = roleType == RoleType.All ? "0xff" : roleType.ToString();
-            string cmd = string.Format("CALibration:ELECtricity:CLEar {0},{1}", (int)function, System.Text.Encoding.ASCII.GetBytes(roleTypeAll)[0]);
+            byte roleTypeAll = roleType == RoleType.All ? (byte)0xff : System.Text.Encoding.ASCII.GetBytes(roleType.ToString())[0];
+            string cmd = string.Format("CALibration:ELECtricity:CLEar {0},{1}", (int)function, roleTypeAll);
 
             return OnExecuteCheckError(cmd);
         }
