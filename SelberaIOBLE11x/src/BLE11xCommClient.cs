@@ -800,10 +800,12 @@ namespace Selbera.IO.BLE11x
             _hostProxy.StartDiscovery();
             Debug.WriteLine("Start discory BLE Stations!");
             var station = FindStation(_hostProxy, name);
-            // Find loops until a match appears, restarting discovery each round; it never returns
-            // null and never times out.
-            while (station == null)
+            int index = 0;
+            // Find restarts discovery for up to three more rounds until a match appears; without
+            // one it returns null.
+            while (station == null && index < 3)
             {
+                index++;
                 _hostProxy.StopDiscovery();
                 _hostProxy.StartDiscovery();
                 Debug.WriteLine("Find no device!");

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using BGLib.Wand;
 using Selbera.Comm.Commander;
 using Selbera.Comm.Core;
@@ -70,6 +71,12 @@ namespace Selbera.BLE11x.Tests
                 Assert.Equal("02F8", station.Pid);
 
                 Assert.Empty(scanner.FindStionList(bled.Port, new List<string> { "02F9" }, new List<string> { "2E19" }));
+
+                // Find by name on the same dongle: the station, or null for a name nothing advertises.
+                Assert.Equal(Mac, scanner.Find("HPC-BLE").Mac);
+                Task<BLEStation> missing = Task.Run(() => scanner.Find("HPC-NONE"));
+                Assert.True(missing.Wait(10000), "Find of a name nothing advertises did not return");
+                Assert.Null(missing.Result);
             }
         }
 
