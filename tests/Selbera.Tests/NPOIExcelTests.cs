@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using Selbera.NPOI.Excel;
@@ -65,6 +66,38 @@ namespace Selbera.Tests
                 ISheet sheet = excel.Workbook.GetSheet("Data");
                 Assert.Equal(CellType.Numeric, sheet.GetRow(1).GetCell(0).CellType);
                 Assert.Equal(new double[] { 23.4, 12.5, 0.25 }, new[] { sheet.GetRow(0).GetCell(0).NumericCellValue, sheet.GetRow(1).GetCell(0).NumericCellValue, sheet.GetRow(1).GetCell(1).NumericCellValue });
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// SetCellBorder gives its cell the borders asked for, leaving a cell of the same style as it was;
+        /// SetRowHeight hides rowCount rows from the start row.
+        /// </summary>
+        [Fact]
+        public void SetCellBorderAndSetRowHeightTouchOnlyTheirCellsAndRows()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "border-" + Guid.NewGuid() + ".xlsx");
+            try
+            {
+                IWorkbook book = new XSSFWorkbook();
+                ISheet data = book.CreateSheet("Data");
+                for (int i = 0; i < 10; i++)
+                    data.CreateRow(i).CreateCell(0).SetCellValue(i);
+                using (FileStream fs = File.Create(file))
+                    book.Write(fs);
+
+                NPOIExcelApplication excel = new NPOIExcelApplication(file);
+                excel.SetCellBorder("Data", 0, 0, (short)BorderStyle.Thin, (short)BorderStyle.Medium, (short)BorderStyle.Thin, (short)BorderStyle.Thick);
+                excel.SetRowHeight("Data", 5, 3);
+                ISheet sheet = excel.Workbook.GetSheet("Data");
+                ICellStyle style = sheet.GetRow(0).GetCell(0).CellStyle;
+                Assert.Equal(new[] { BorderStyle.Thin, BorderStyle.Medium, BorderStyle.Thin, BorderStyle.Thick }, new[] { style.BorderTop, style.BorderBottom, style.BorderLeft, style.BorderRight });
+                Assert.Equal(BorderStyle.None, sheet.GetRow(1).GetCell(0).CellStyle.BorderTop);
+                Assert.Equal(new[] { false, true, true, true, false }, new[] { 4, 5, 6, 7, 8 }.Select(i => sheet.GetRow(i).Height == 0));
             }
             finally
             {

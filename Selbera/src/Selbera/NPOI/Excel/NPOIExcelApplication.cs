@@ -520,13 +520,15 @@ namespace Selbera.NPOI.Excel
             ICell cell = row.GetCell(cellIndex);
             if (cell == null)
                 return;
-            // The top, bottom, left and right arguments are ignored; all four sides become
-            // DASH_DOT. The style object is changed in place, so every cell sharing it changes
-            // too.
-            cell.CellStyle.BorderTop = BorderStyle.DashDot;
-            cell.CellStyle.BorderBottom = BorderStyle.DashDot;
-            cell.CellStyle.BorderLeft = BorderStyle.DashDot;
-            cell.CellStyle.BorderRight = BorderStyle.DashDot;
+            // The four sides take the given border styles on a copy of the cell's style, so the
+            // other cells sharing the old style are unaffected.
+            ICellStyle borderStyle = workbook.CreateCellStyle();
+            borderStyle.CloneStyleFrom(cell.CellStyle);
+            borderStyle.BorderTop = (BorderStyle)top;
+            borderStyle.BorderBottom = (BorderStyle)bottom;
+            borderStyle.BorderLeft = (BorderStyle)left;
+            borderStyle.BorderRight = (BorderStyle)right;
+            cell.CellStyle = borderStyle;
            
 
               int i= cell.CellStyle.Index;
@@ -569,9 +571,9 @@ namespace Selbera.NPOI.Excel
         {
             ISheet sheet = workbook.GetSheet(sheetName);
             if (sheet == null) return;
-            // rowCount is used as an exclusive end index, not a count: start 5 with rowCount 8
-            // hides rows 5 to 7. Missing rows are skipped, not created.
-            for (int i = startRowIndex; i < rowCount; i++)
+            // rowCount is a count: start 5 with rowCount 3 hides rows 5 to 7. Missing rows are
+            // skipped, not created.
+            for (int i = startRowIndex; i < startRowIndex + rowCount; i++)
             {
                 IRow row = sheet.GetRow(i);
                 if (row != null)
