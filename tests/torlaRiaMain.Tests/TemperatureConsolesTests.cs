@@ -227,10 +227,33 @@ namespace torlaRiaMain.Tests
         }
 
         /// <summary>
+        /// The first point of a result read three times, as the device stores a point of several readings: the
+        /// reference 0.1 and the indication 0.3 higher at each reading, the point's values their means.
+        /// </summary>
+        private void ReadFirstPointThrice(string dut)
+        {
+            ATC.Documenting.Serialization.DIResults.DIResult atcResult = null;
+            Selbera.Comm.Devices.PCB.Task.Serialization.DIResults.DIResult pcbResult = null;
+            if (_instrument is iATC atc)
+                atcResult = atc.DeviceInstance.GetResult(atc.DeviceInstance.GetResultHeaders(new ATCResultSearch(), 0, 100).Result.Single(r => r.DUTName == dut).Id.ToString()).Result;
+            else
+                pcbResult = Controller().GetResult(Controller().GetResultHeaders(new PCBResultSearch(), 0, 100).Result.Single(r => r.DUTName == dut).Id.ToString()).Result;
+            var point = (atcResult?.ResultData ?? pcbResult.ResultData).ProcessResultPointLists[0].ResultPoints[0];
+            double input = point.InputValue, output = point.OutputValue;
+            point.ReadingCount = 3;
+            point.InputProcessValues = new[] { input, input + 0.1, input + 0.2 };
+            point.OutputProcessValues = new[] { output, output + 0.3, output + 0.6 };
+            point.InputProccessDecimals = point.OutputProccessDecimals = new[] { 2, 2, 2 };
+            point.InputValue = input + 0.1;
+            point.OutputValue = output + 0.3;
+            Assert.True((atcResult != null ? ((iATC)_instrument).DeviceInstance.AddResult(atcResult) : Controller().AddResult(pcbResult)).IsCorrect);
+        }
+
+        /// <summary>
         /// A thermometer's process points and a switch's contact points as the console shows them: each point's error
-        /// is its indication less its input, the largest against the tolerance; the contact's differential gap is the
-        /// closing less the opening value, the set-point error against its tolerance; and a result whose error stays
-        /// within its tolerance is the one the instrument passed.
+        /// is its indication less its input, the largest against the tolerance (also for each reading of a point read
+        /// three times); the contact's differential gap is the closing less the opening value, the set-point error
+        /// against its tolerance; and a result whose error stays within its tolerance is the one the instrument passed.
         /// </summary>
         [Theory]
         [InlineData("atc")]
@@ -240,6 +263,7 @@ namespace torlaRiaMain.Tests
         public void ViewShowsEachPointsErrorAgainstTheToleranceAsTheResultPassed(string family)
         {
             Open(family);
+            ReadFirstPointThrice("TI-1");
             Refresh();
             Dictionary<string, bool> passed = Passed();
 
@@ -247,7 +271,7 @@ namespace torlaRiaMain.Tests
             {
                 List<ListViewItem> rows = View(dut);
                 List<ListViewItem> points = rows.Where(r => r.Group?.Tag?.ToString().StartsWith("ProcessCycle") == true).ToList();
-                Assert.Equal(new[] { "Up", "Up", "Up", "Down", "Down", "Down" }, points.Select(p => p.SubItems[1].Text));
+                Assert.Equal(Enumerable.Repeat("Up", dut == "TI-1" ? 5 : 3).Concat(Enumerable.Repeat("Down", 3)), points.Select(p => p.SubItems[1].Text));
                 foreach (ListViewItem point in points)
                 {
                     Assert.Equal(Math.Round(Number(point.SubItems[4].Text) - Number(point.SubItems[3].Text), 2), Number(point.SubItems[5].Text), 6);

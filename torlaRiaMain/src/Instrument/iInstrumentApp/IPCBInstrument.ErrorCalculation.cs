@@ -95,15 +95,14 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                 ReferValueLsit.Add(item.InputProcessValues[id]);
                 double allowedError = double.NaN;
                 // A digit meter with analog output enabled uses the digital-thermometer conversion
-                // on the second pass (i == 1), with the per-slot output reading rather than the
-                // point's OutputValue.
+                // on the second pass (i == 1); both conversions take the per-slot output reading.
                 if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((result.DUTInstrument as DIInstrumentDigitGauge).IsOutEnable && i == 1))
                 {
                     allowedError = TempToElecValueWithDigitalThermometer(item.OutputProcessValues[id], item.InputValue, result);
                 }
                 else
                 {
-                    allowedError = TempToElecValue(item.OutputValue, item.InputValue, result);
+                    allowedError = TempToElecValue(item.OutputProcessValues[id], item.InputProcessValues[id], result);
                 }
                 double error;
                 double urv2Lrv = result.DUTInstrument.InputInfo.Urv - result.DUTInstrument.InputInfo.Lrv;

@@ -153,7 +153,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     }
                                     else
                                     {
-                                        temp = TempToElecValue(t.OutputValue, t.InputValue, result);//阈值缩放输出
+                                        temp = TempToElecValue(t.OutputProcessValues[j], t.InputProcessValues[j], result);//阈值缩放输出
                                     }
 
                                     double UrvLrvDiff = result.DUTInstrument.InputInfo.Urv - result.DUTInstrument.InputInfo.Lrv;
@@ -245,7 +245,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     }
                                     else
                                     {
-                                        TempDouble = TempToElecValue(t.OutputValue, t.InputValue, result);//阈值缩放输出
+                                        TempDouble = TempToElecValue(t.OutputProcessValues[j], t.InputProcessValues[j], result);//阈值缩放输出
                                     }
 
                                     double TempDouble1;

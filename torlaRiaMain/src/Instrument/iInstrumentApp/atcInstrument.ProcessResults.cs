@@ -215,7 +215,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                                 if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
                                     isTDOutTemp = TempToElecValueWithDigitalThermometer(rp.OutputProcessValues[i], rp.InputValue, result);
                                 } else {
-                                    isTDOutTemp = TempToElecValue(rp.OutputValue, rp.InputValue, result);
+                                    isTDOutTemp = TempToElecValue(rp.OutputProcessValues[i], rp.InputProcessValues[i], result);
                                 }
 
 
@@ -303,7 +303,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp {
                                 if (result.DUTInstrument.Category == InstrumentCategory.DigitalThermometer && ((DIInstrumentDigitGauge)result.DUTInstrument).IsOutEnable && processIndex == 1) {
                                     isTDOutTemp = TempToElecValueWithDigitalThermometer(rp.OutputProcessValues[i], rp.InputValue, result);
                                 } else {
-                                    isTDOutTemp = TempToElecValue(rp.OutputValue, rp.InputValue, result);
+                                    isTDOutTemp = TempToElecValue(rp.OutputProcessValues[i], rp.InputProcessValues[i], result);
                                 }
 
 

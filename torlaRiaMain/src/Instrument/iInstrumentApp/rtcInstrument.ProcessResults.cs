@@ -159,14 +159,13 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                         && pointListIndex == 1)
                                     {
                                         // For the analog output, the error is computed from the
-                                        // individual reading at this index. The other branch uses
-                                        // the point's single OutputValue, so every reading of that
-                                        // point shows the same error.
+                                        // individual reading at this index, as in the other branch,
+                                        // so each reading of a point shows its own error.
                                         lastTempData = TempToElecValueWithDigitalThermometer(pointData.OutputProcessValues[dataIndex], pointData.InputValue, result);
                                     }
                                     else
                                     {
-                                        lastTempData = TempToElecValue(pointData.OutputValue, pointData.InputValue, result);
+                                        lastTempData = TempToElecValue(pointData.OutputProcessValues[dataIndex], pointData.InputProcessValues[dataIndex], result);
                                     }
 
                                     double inputDetalVal = result.DUTInstrument.InputInfo.Urv - result.DUTInstrument.InputInfo.Lrv;
@@ -265,7 +264,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                                     }
                                     else
                                     {
-                                        lastTempData = TempToElecValue(pointData.OutputValue, pointData.InputValue, result);
+                                        lastTempData = TempToElecValue(pointData.OutputProcessValues[dataIndex], pointData.InputProcessValues[dataIndex], result);
                                     }
                                     double inputDetalVal = result.DUTInstrument.InputInfo.Urv - result.DUTInstrument.InputInfo.Lrv;
                                     double outputDetalVal = result.DUTInstrument.OutputInfo.Urv - result.DUTInstrument.OutputInfo.Lrv;
