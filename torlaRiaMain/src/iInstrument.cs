@@ -193,10 +193,10 @@ namespace torlaRia . Main . Instrument
             }
             else
             {
-                // Only reached when the first reply was empty, contained ERROR or lacked OVER; an
-                // ERROR reply is non-empty, so this loop sends nothing and just checks it for
-                // "DPC-EX".
+                // Only reached when the first reply was empty, contained ERROR or lacked OVER; that
+                // reply is dropped, so the version query is sent and its reply checked for "DPC-EX".
                 i = 0 ;
+                retVal = string . Empty ;
                 while ( string . IsNullOrEmpty ( retVal ) && i++ < retryCount )
                 {
                     retVal = SendCommand ( "SYSTem:VERSion?" , "\0" , retryCount , 50 ) ;
