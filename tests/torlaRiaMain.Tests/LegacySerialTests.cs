@@ -406,6 +406,11 @@ namespace torlaRiaMain.Tests
                 // The hPa conversion of the altimeter views: a listed unit by its factor, another unchanged.
                 Assert.Equal(25.0, (double)WindowHelpers.Call(console, "PressureUnitConversionToHpa", "kPa", 2.5), 9);
                 Assert.Equal(750.0, (double)WindowHelpers.Call(console, "PressureUnitConversionToHpa", "Torr", 750.0), 9);
+                // An I/P converter task: its input set points under Set point, in the input unit.
+                torlaRia.Main.Instrument.Tasking.iAPC.Tapc converter;
+                Assert.True(torlaRia.Main.Instrument.Tasking.iAPC.TIPConverter.TryParse("255:F:TASK:IP-1:G:0.25:20:100:kPa:1::4:20:mA::3:4,12,20:0", out converter));
+                WindowHelpers.Call(console, "LoadTask", converter);
+                Assert.Equal("Set point(mA)", WindowHelpers.Field<ListView>(console, "lstTaskDataAsFound").Columns[1].Text);
 
                 string file = Path.Combine(dir, "PG-101.xls");
                 WindowHelpers.Call(console, "ExportDigitalBarometerReport", file, (Selbera.Comm.Data.APC.BPTask)tasks.Groups[0].Items[0].Tag, false);

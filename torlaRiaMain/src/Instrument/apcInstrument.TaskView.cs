@@ -524,7 +524,7 @@ namespace torlaRia.Main.Instrument
                 lblData10.Text = String.Format("{0}{1}", c.MaxHysteresisText, c.PressureUnit);
 
                 lstTaskDataAsFound.Columns.Add(string.Empty);
-                lstTaskDataAsFound.Columns.Add(string.Format("{0}({1})", iResource.GetString("Error"), c.IntputUnit));
+                lstTaskDataAsFound.Columns.Add(string.Format("{0}({1})", iResource.GetString("SetPoint"), c.IntputUnit));
                 lstTaskDataAsFound.Columns.Add(string.Format("{0}({1})", iResource.GetString("IdealOutput"), c.PressureUnit));
                 lstTaskDataAsFound.Columns.Add(string.Format("{0}({1})", iResource.GetString("Up"), c.PressureUnit));
                 lstTaskDataAsFound.Columns.Add(string.Format("{0}({1})", iResource.GetString("Down"), c.PressureUnit));
