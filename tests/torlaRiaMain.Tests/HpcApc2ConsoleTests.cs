@@ -168,7 +168,12 @@ namespace torlaRiaMain.Tests
                 Directory.CreateDirectory(folder);
                 // Export all with Excel chosen: a folder a tree folder, a file a result.
                 typeof(apcaInstrument).GetField("suffixName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(apc2.Window, ".xls");
+                // Each result loaded (and so exported) once: a load shows the task's name.
+                Label name = apc2.Find<Label>("lblData1");
+                int loads = 0;
+                name.TextChanged += (s, e) => loads += name.Text == "-----" ? 0 : 1;
                 apc2.Call("RecursiveExportByTreeNode", tree.Nodes[0], folder);
+                Assert.Equal(20, loads);
                 Func<string> defaultDirectory = () => torlaRia.Main.Instrument.iProfile.GetValue("Globalization", "DefaultDirectory", GlobalParameters.ProfileFilePath);
                 Assert.True(Directory.Exists(defaultDirectory()));
                 Func<string, IWorkbook> book = name => WindowHelpers.Workbook(Directory.GetFiles(folder, name + "_AsFound_*.xls", SearchOption.AllDirectories).Single());

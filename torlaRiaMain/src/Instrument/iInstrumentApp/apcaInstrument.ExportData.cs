@@ -559,10 +559,11 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
                             ExportDataToFolderByResult(thder, resultInfo, selectedPath);
                         }
                     }
-                    // Every child is walked again after its task results were exported above, so a
-                    // task child is exported twice; ChangeConflictFileName keeps the second set
-                    // under other names.
-                    RecursiveExportByTreeNode(node, selectedPath);
+                    // A task child's results were exported above; only the other children are walked.
+                    else
+                    {
+                        RecursiveExportByTreeNode(node, selectedPath);
+                    }
                 }
             }
         }
