@@ -149,6 +149,14 @@ namespace torlaRiaMain.Tests
                 WindowHelpers.Answer(() => apc2.Call("Delete", true), "Yes", "OK");
                 Assert.Equal(0, device.GetAllTaskResultCount().Result);
             }
+            // Four set points, up and down: the process points' rows, each with its set point.
+            using (CardConsole<apcaInstrument> apc2 = new CardConsole<apcaInstrument>("apc2", "points=4"))
+            {
+                TaskInfoHeader transmitter = (TaskInfoHeader)Node(Refresh(apc2, null, 0).Nodes, "Transmitter").Tag;
+                apc2.Call("SetPressureResultInfo", transmitter, transmitter.ResultInfos[0]);
+                Assert.Equal(new[] { "0", "333.333", "666.667", "1000", "1000", "666.667", "333.333", "0" },
+                    apc2.Find<ListView>("lstTaskDataResult").Items.Cast<ListViewItem>().Select(r => r.SubItems[1].Text));
+            }
         }
 
         /// <summary>The exports fill the category's template from the program's folder: its name, with -Tapping

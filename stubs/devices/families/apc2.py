@@ -261,6 +261,7 @@ class Instrument(scpi.Instrument):
         self.date_format, self.date_separator, self.time_24h, self.utc = 3, 1, 1, 8
         self.wlan_dhcp = 0
         self.found_runs = int(options.get("found_runs", "1"))
+        self.points = int(options.get("points", "5"))
         self.tasks_init()
         port = int(options.get("board_port", "0"))
         if port:
@@ -282,7 +283,7 @@ class Instrument(scpi.Instrument):
                 "group": root if folder is None else self.folders[folder]["id"], "tap": opts.get("tap", False), "oneway": opts.get("oneway", False),
                 "division": opts.get("division", 0.0), "setpoint": opts.get("setpoint", 0.0), "deadband": opts.get("deadband", 0.0),
                 "contacts": opts.get("contacts", ()), "repeats": opts.get("repeats", 1),
-                "points": [round(rin[0] + (rin[1] - rin[0]) * k / 4, DECIMALS) for k in range(5)]})
+                "points": [round(rin[0] + (rin[1] - rin[0]) * k / (self.points - 1), DECIMALS) for k in range(self.points)]})
         for f in self.folders:
             f["tasks"] = len([i for i in self.instruments if i["group"] == f["id"]])
         # each instrument: as found (drifted, out of tolerance), then as left (adjusted), then found_runs - 1 more as found

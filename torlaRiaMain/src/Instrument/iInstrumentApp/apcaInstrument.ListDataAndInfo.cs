@@ -248,7 +248,7 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 			// 1.The result contact points is used to obtain the setting value
 			DITResultProcessPointList processPointList = ResultInfo.Result.ResultData.ProcessPointList;
 			// 2.The test point and the intentimeter begin to set the error of the point
-			int setpoint = ResultInfo.Result.TestInfo.ProcessSetting.ProcessMode == DIStroke.Inter5 ? 5 : 10;
+			int setpoint = ResultInfo.Result.TestInfo.ProcessSetting.TestPointList.Count * (ResultInfo.Result.TestInfo.ProcessSetting.ProcessMode == DIStroke.Inter5 ? 1 : 2);
 
 			// 3.Circulation number of points
 			int cycles = processPointList.ResultPoints.Count / setpoint;
@@ -261,9 +261,9 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
               if (buildcount >=1 && buildcount <= setpoint)
               {
 					// Rows come from the flat result list: cycle k starts at k * setpoint and the
-					// last cycle runs to the end of the list. For example, 23 points in Inter5
-					// mode give cycles = 4 and ranges 0-4, 5-9, 10-14 and 15-22, so the last cycle
-					// also takes the 3 leftover points.
+					// last cycle runs to the end of the list. For example, 23 points with 5 set
+					// points in Inter5 mode give cycles = 4 and ranges 0-4, 5-9, 10-14 and 15-22,
+					// so the last cycle also takes the 3 leftover points.
 					for (int index = cycleIndex * setpoint; index < (cycleIndex == cycles - 1 ? processPointList.ResultPoints.Count : (cycleIndex + 1) * setpoint); index++)
 					{
 						DITResultProcessPoint ndt = processPointList.ResultPoints[index] as DITResultProcessPoint;
@@ -383,8 +383,8 @@ namespace torlaRia.Main.Instrument.iInstrumentApp
 						{
 							// The lookup returns null Value when GetTypicalDataInfo built no
 							// "point{cycle}-{index}" key for this index. That happens when Repeats
-							// and TestPointList give a different split than the 5/10 stride used
-							// there.
+							// gives a different split than the count of result points over the
+							// points per cycle used there.
 							ListViewItem viewItem = new ListViewItem(digitalPoint.Where(t=>t.Key == string.Format("point{0}-{1}",cycleIndex,index)).FirstOrDefault().Value, lstTaskDataResult.Groups[string.Format("Cycle{0}", cycleIndex + 1)]);
 							lstTaskDataResult.Items.Add(viewItem);
 							// This prefix can also pick up keys of a two-digit cycle such as
