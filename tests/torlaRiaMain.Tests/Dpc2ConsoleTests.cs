@@ -84,6 +84,12 @@ namespace torlaRiaMain.Tests
             Assert.Equal(1, Instrument.GetFileCount(DataManagerType.DataLogger));
             Assert.True(Instrument.DeleteAllFiles(DataManagerType.DataLoggerDataManager));
             Assert.Equal(0, Instrument.GetFileCount(DataManagerType.DataLogger));
+            // A deleted file, still listed, selected: its data reads as no rows (fewer than its count), and the
+            // list is usable again.
+            list.SelectedItems.Clear();
+            list.Items[0].Selected = true;
+            Assert.False(list.Enabled);
+            WindowHelpers.Pump(() => list.Enabled && !_dpc2.Find<Control>("loadLoggerData").Visible, 15000);
 
             // A run of 90000 s keeps its day: 25 hours.
             using (CardConsole<DPC2Instrument> day = new CardConsole<DPC2Instrument>("dpc2", "logger_samples=90001"))

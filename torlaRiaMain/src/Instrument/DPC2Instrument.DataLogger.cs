@@ -485,8 +485,8 @@ namespace torlaRia.Main.Instrument
                         else
                         {
                             // DataLoggerFileData must hold at least ActualCount entries, or
-                            // indexing by i throws. The catch below would then leave the loading
-                            // state on.
+                            // indexing by i throws. The catch below then ends the loading state
+                            // with the rows added so far.
                             for (int i = 0; i < count; i++)
                             {
                                 ListViewItem item = new ListViewItem(new string[] { string.Format("{0}", (i + 1)), this.LoggerDatafileData.DataLoggerFileData[i].ChannelTime });
@@ -506,6 +506,19 @@ namespace torlaRia.Main.Instrument
             catch (Exception exception)
             {
                 LogWrapper.Exception(exception);
+                // The form may be closed by now, so a failed Invoke is ignored.
+                try
+                {
+                    Invoke(new MethodInvoker(() =>
+                    {
+                        loadLoggerData.Visible = false;
+                        loadLoggerData.Active = false;
+                        lstLoggingData.Visible = true;
+                        tabLogging.Enabled = true;
+                        lstLoggingList.Enabled = true;
+                    }));
+                }
+                catch { }
             }
         }
 
