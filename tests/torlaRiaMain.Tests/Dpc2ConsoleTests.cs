@@ -149,6 +149,20 @@ namespace torlaRiaMain.Tests
             list.SelectedItems.Clear();
             Assert.True(list.Enabled);
 
+            // Here, outside the program's folder, the Snapshot.xls template is missing: Export all (on its own thread)
+            // writes nothing and says that it failed.
+            string folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "dpc2-" + Guid.NewGuid().ToString("N"))).FullName;
+            string message = null;
+            WindowHelpers.Answer(() =>
+            {
+                _dpc2.Click("btnExportAllSnap_Click");
+                for (Stopwatch watch = Stopwatch.StartNew(); message == null && watch.ElapsedMilliseconds < 15000; Thread.Sleep(10))
+                    Application.DoEvents();
+            }, "OK", WindowHelpers.PickFolder(folder), "OK", (Action<Form>)(box => message = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box)));
+            Assert.Equal("Export all failed", message);
+            Assert.Empty(Directory.GetFiles(folder));
+            Directory.Delete(folder);
+
             Assert.True(Instrument.DeleteFileByGuid(((SnapShotFileInfo)list.Items[0].Tag).Guid, DataManagerType.SnapShotDataManager));
             Assert.True(Instrument.DeleteAllFiles(DataManagerType.SnapShotDataManager));
             Assert.Equal(0, Instrument.GetFileCount(DataManagerType.SnapshotData));

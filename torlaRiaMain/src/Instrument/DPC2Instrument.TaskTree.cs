@@ -84,10 +84,10 @@ namespace torlaRia.Main.Instrument
                 }
                 catch (Exception ex)
                 {
-                    // The tips are also shown when an export fails part way, so the user still
-                    // sees the target folder. The snapshots written before the failure remain in
-                    // it.
-                    ExportAllTips(folderPath);
+                    // An export that fails part way ends the loop, and the user is told that it
+                    // failed (from this thread, as the tips are). The snapshots written before the
+                    // failure remain in the folder.
+                    MessageBox.Show(iResource.GetString("ExportAll_Failed"), iResource.GetString("ExportAll_Information"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     LogWrapper.Exception(ex);
                 }
             }
