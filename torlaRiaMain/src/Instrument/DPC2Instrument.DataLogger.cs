@@ -333,8 +333,14 @@ namespace torlaRia.Main.Instrument
             }
             catch (Exception exception)
             {
+                // When reading fails the loading state is undone and the user sees a warning.
                 this.Invoke(new MethodInvoker(() =>
                {
+                   tabLogging.Enabled = true;
+                   loadLoggerInfo.Visible = false;
+                   loadLoggerInfo.Active = false;
+                   lstLoggingList.Visible = true;
+                   lstLoggingList.Enabled = true;
                    MessageBox.Show(Resource.iResource.GetString("MSGObtaingCalibratorFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                }));
                 LogWrapper.Exception(exception);

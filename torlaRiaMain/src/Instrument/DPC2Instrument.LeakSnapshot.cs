@@ -160,9 +160,16 @@ namespace torlaRia.Main.Instrument
             }
             catch (Exception ex)
             {
-                // Invoke is needed because the message box is shown from the worker thread.
+                // Invoke is needed because the controls are reset and the message box is shown
+                // from the worker thread.
                 this.Invoke(new MethodInvoker(() =>
                 {
+                    this.loadLeakInfo.Visible = false;
+                    this.loadLeakInfo.Active = false;
+                    this.lstLeakList.Enabled = true;
+                    this.lstLeakList.Visible = true;
+                    this.tabLeakTest.Visible = true;
+                    this.tabLeakTest.Enabled = true;
                     MessageBox.Show(iResource.GetString("MSGObtaingCalibratorFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }));
                 LogWrapper.Exception(ex);
@@ -582,6 +589,12 @@ namespace torlaRia.Main.Instrument
             {
                 this.Invoke(new MethodInvoker(() =>
                 {
+                    this.loadSnapInfo.Visible = false;
+                    this.loadSnapInfo.Active = false;
+                    this.lstSnapList.Enabled = true;
+                    this.lstSnapList.Visible = true;
+                    this.tabSnapShot.Visible = true;
+                    this.tabSnapShot.Enabled = true;
                     MessageBox.Show(iResource.GetString("MSGObtaingCalibratorFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }));
                 LogWrapper.Exception(ex);

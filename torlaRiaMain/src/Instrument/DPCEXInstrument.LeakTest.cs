@@ -164,9 +164,13 @@ namespace torlaRia.Main.Instrument
             catch (Exception ex)
             {
                 // Any failure, including a bad timestamp in one record, ends the whole load with a
-                // warning.
+                // warning, and the loading state is undone.
                 this.Invoke(new MethodInvoker(() =>
                 {
+                    loadLeakInfo.Visible = false;
+                    loadLeakInfo.Active = false;
+                    lstLeakList.Visible = true;
+                    lstLeakList.Enabled = true;
                     MessageBox.Show(iResource.GetString("MSGObtaingCalibratorFailed"), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }));
                 LogWrapper.Exception(ex);
