@@ -74,6 +74,13 @@ namespace torlaRiaMain.Tests
             Assert.True(headers.Wait(10000), "the header list did not end");
             Assert.Equal(2, ((List<DataLoggerFileInfo>)headers.Result).Count);
 
+            // Export all with no file shown (outside the program's folder, refused like any Aspose export): each file's
+            // headers are its own, and the data list is left without columns.
+            string folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "dpc2-" + Guid.NewGuid().ToString("N"))).FullName;
+            WindowHelpers.Answer(() => _dpc2.Click("btnDataloggerExportAll_Click"), "OK", WindowHelpers.PickFolder(folder));
+            Assert.Empty(_dpc2.Find<ListView>("lstLoggingData").Columns);
+            Directory.Delete(folder);
+
             // Logger 2 is UTF-16 with tabs and decimal commas (DecimalSymbolIndex 44).
             ListView data = Show(_dpc2, "lstLoggingList", 1, "lstLoggingData");
             Assert.Equal(new[] { "Index", "Time", "P1(0-1000)kPa", "E1(4-20)mA" }, data.Columns.Cast<ColumnHeader>().Select(c => c.Text));

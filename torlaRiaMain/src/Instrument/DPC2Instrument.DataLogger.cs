@@ -540,15 +540,16 @@ namespace torlaRia.Main.Instrument
             {
                 string Culture = iProfile.GetValue("Langs", "Culture", GlobalParameters.ProfileFilePath);
                 string filepath = System.Windows.Forms.Application.StartupPath + @"\" + Culture + @"\Templates\" + this.InstrumentInstance.GetType().Name + @"\DataLogging.xlsx";
-                // This is the live column collection of the data list. When the list shows no
-                // columns, adding headers here also puts them on screen.
-                var headers = this.lstLoggingData.Columns;
+                // The data list's column texts are the headers only while it shows the exported
+                // data (the Export of the shown file). Otherwise, as in Export all, they are built
+                // from the exported file's own headers, and the list is left as it is.
+                List<string> headers = LoggerDatafileData == this.LoggerDatafileData ? this.lstLoggingData.Columns.Cast<ColumnHeader>().Select(c => c.Text).ToList() : new List<string>();
                 if (headers.Count == 0)
                 {
-                    headers.Add(Resource.iResource.GetString("Index"), 50, HorizontalAlignment.Center);
+                    headers.Add(Resource.iResource.GetString("Index"));
                     foreach (var header in LoggerDatafileData.DataLoggerHeader)
                     {
-                        headers.Add(header.HeaderText + header.HeaderRange + header.HeaderUnit, 200, HorizontalAlignment.Center);
+                        headers.Add(header.HeaderText + header.HeaderRange + header.HeaderUnit);
                     }
                 }
                 int count = Convert.ToInt32(fileInfo.JsonLoggerInfo.ActualCount);
@@ -597,7 +598,7 @@ namespace torlaRia.Main.Instrument
                 {
                     // The header index i starts at 2. The channel headers are read from the third
                     // list column onward.
-                    excelValuesSheet1.Add(new CellValue(startRowSheet1, i, headers[i].Text));
+                    excelValuesSheet1.Add(new CellValue(startRowSheet1, i, headers[i]));
                 }
                 helper.SetDataByLocation(excelValuesSheet1, "Certificate");
 
