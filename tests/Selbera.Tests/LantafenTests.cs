@@ -209,6 +209,9 @@ namespace Selbera.Tests
             Assert.Equal(0.0012, zero.ClearZeroValue);
             Assert.Equal(VoltageUnit.V, zero.CurrentUnit);
             Assert.Equal(new DateTime(2026, 12, 2), zero.ClearZeroDateTime);
+            // Clearing the channel's zero data leaves no zero record.
+            Assert.True(_lantafen.ClearClearZeroCalibrationData(CalScanFunction.V, CalScanRange.V_1).IsCorrect);
+            Assert.Equal(0.0, _lantafen.GetClearZeroData(CalScanFunction.V, CalScanRange.V_1).Result.ClearZeroValue);
         }
 
         [Fact]

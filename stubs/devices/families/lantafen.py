@@ -528,6 +528,14 @@ class Instrument(scpi.Instrument):
         if h == "CALIBRATION:ELECTRICITY:ZEROCAL?":
             value, unit, date = self.zero.get((int(a[0]), int(a[1])), (0.0, V, datetime(2000, 1, 1)))
             return "%s,%d,%s" % (repr(value), unit, date.strftime("%Y-%m-%d"))
+        if h == "CALIBRATION:ELECTRICITY:CZERO":
+            if len(a) != 2:
+                return self.error(-109)
+            try:
+                self.zero.pop((int(a[0]), int(a[1])), None)
+            except ValueError:
+                return self.error(-224)
+            return None
         return self.error(-113)
 
     # ---- CPPI boards ----------------------------------------------------------------------------

@@ -2814,7 +2814,7 @@ namespace Selbera.Comm.Devices
         public iResponse ClearClearZeroCalibrationData(CalScanFunction function, CalScanRange range)
         {
             StringBuilder command = new StringBuilder();
-            command.Append("CALibration:ELECtricity: ");
+            command.Append("CALibration:ELECtricity:CZERo ");
             command.Append((int)function + ",");
             command.Append((int)range);
             return this.OnExecuteCheckError(command.ToString());
