@@ -160,6 +160,10 @@ namespace Selbera.Tests
             Assert.Equal("Oven 1", data.TestName);
             Assert.Equal(60, data.ReadCount);
             Assert.Equal(120.25, data.TemperatureAverage);
+
+            // With the instrument gone, a search of its files gives the failed response.
+            _simulator.Dispose();
+            Assert.False(_lantafen.GetApplicationFileInfo(new ApplicationDataSearchCondition() { IsSearchAll = true }, ApplicationTypes.SpaceTemperatureFieldTest).IsCorrect);
         }
 
         [Fact]

@@ -4096,7 +4096,7 @@ namespace Selbera.Comm.Devices
             string typeStr = ConverterTypeToString.DicTypeToString[type];
             string cmd = string.Format("SEARch:JSON:TDINfo:{0}? \"{1}\"", typeStr, cond);
             var items = GetETFFilesInfo<List<FileResultItem>>(cmd);
-            items.Result.All(t =>
+            items.Result?.All(t =>
             {
                 t.ApplicationType = type;
                 return true;
