@@ -202,6 +202,21 @@ namespace Selbera.Tests
         }
 
         [Fact]
+        public void ListsTheLogFiles()
+        {
+            // Each log file is named by the instrument's clock when logging starts, with dashes and no space.
+            Assert.True(_pcb.SetSystemDateTime(new DateTime(2014, 8, 25, 12, 1, 52)).IsCorrect);
+            Assert.True(_pcb.StartLogging().IsCorrect);
+            Assert.True(_pcb.StopLogging().IsCorrect);
+            Assert.True(_pcb.SetSystemDateTime(new DateTime(2014, 8, 26, 12, 1, 19)).IsCorrect);
+            Assert.True(_pcb.StartLogging().IsCorrect);
+
+            iResponse<string[]> logs = _pcb.GetAllLog();
+            Assert.True(logs.IsCorrect);
+            Assert.Equal(new[] { "a_2014-8-25_12-1-52.log", "a_2014-8-26_12-1-19.log" }, logs.Result);
+        }
+
+        [Fact]
         public void SetsTheEventStatusEnableRegister()
         {
             Assert.True(_pcb.SetUpRegister(32).IsCorrect);

@@ -5,7 +5,8 @@ families/utc.py) are built on it. State: identity (serial number, model, version
 (unit, set-point, measured temperature approaching the set-point with time constant TAU seconds, control state),
 the manual outputs of the controller (heaters, fans), its options (SOURce:TEMPerature:OPTions), the electrical
 channels (a transmitter on the block: 4-20 mA over 0..660 C, across 250 ohm), stored tasks and results (their
-protobuf bytes), the calibration-due date, the standard event status enable register (*ESE), the clock (an offset
+protobuf bytes), the trace log files (TRACe:STARt begins one, named by the clock; the simulator writes nothing
+into them), the calibration-due date, the standard event status enable register (*ESE), the clock (an offset
 to the host clock) and the SCPI error queue.
 The controller and electrical boards also answer CPPI frames tunnelled in DIAGnostic:CONTroller:COMMand /
 DIAGnostic:ElECtricity:COMMand ("<base64 frame>"), and with the option board_port=<port> the air-valve sub-board
@@ -40,6 +41,7 @@ RANGE_C = (-40.0, 660.0)
 MA_ID, V_ID = 1211, 1240
 # Controller states (Selbera.Domain.Thermology.ControllingTemperatureState).
 STOP, HEATING, COOLING, STABLE = 0, 1, 2, 3
+LOG_CAPACITY_KB = 90
 
 
 def fmt(value):
@@ -87,6 +89,8 @@ class Instrument(scpi.Instrument, Records):
         self.init_records(options, RANGE_C, TAU, float(options.get("ambient_c", "23.0")))
         if options.get("double_switch") == "1":
             self.results.add(double_contact_switch(TAU, self.now()))
+        self.logs = []  # the trace log files' names, the oldest first
+        self.logging = False
         self.cal_due = None
         self.event_enable = 0  # *ESE, the standard event status enable register
         self.board_valves = {}
@@ -221,6 +225,19 @@ class Instrument(scpi.Instrument, Records):
                 return self.error(-222)
             self.event_enable = value
             return None
+        if match("TRACe", "STARt") and not query:
+            if not self.logging:
+                t = self.now()
+                self.logs.append("a_%d-%d-%d_%d-%d-%d.log" % (t.year, t.month, t.day, t.hour, t.minute, t.second))
+            self.logging = True
+            return None
+        if match("TRACe", "STOP") and not query:
+            self.logging = False
+            return None
+        if match("TRACe", "STATe") and query:
+            return str(int(self.logging))
+        if match("TRACe", "CATalog") and query:
+            return "Capacity= %d(KB), Total Size= 0(bytes)" % LOG_CAPACITY_KB + "".join(", <%s>" % name for name in self.logs)
         if match("DIAGnostic", "CalDueDate"):
             if query:
                 return "?" if self.cal_due is None else "%d,%d,%d" % (self.cal_due.year, self.cal_due.month, self.cal_due.day)

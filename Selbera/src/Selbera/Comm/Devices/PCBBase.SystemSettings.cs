@@ -707,7 +707,7 @@ namespace Selbera.Comm.Devices
                     var builder = new StringBuilder();
                     var value = s.ToString();
                     //"Capacity= 90(KB), Total Size= 0(bytes), <a_2014-8-25_12-1-52.log>, <a_2014-8-26_12-1-19.log>"   
-                    string pattern = ", <(\\w* \\w*.log)>";
+                    string pattern = ", <([\\w -]*.log)>";
                     envirment(value, builder, pattern);
                     string transformVoice = builder.ToString().Trim();
                     // Splitting on a comma means a name that contains a comma is cut into parts.
