@@ -190,6 +190,15 @@ namespace Selbera.Tests
         }
 
         [Fact]
+        public void SetsTheHostDescription()
+        {
+            Assert.True(_atc.SetEquipment("TelveRia").IsCorrect);
+            iResponse<string> equipment = _atc.GetEquipment();
+            Assert.True(equipment.IsCorrect);
+            Assert.Equal("TelveRia", equipment.Result);
+        }
+
+        [Fact]
         public void SetsTheClockAndAColdJunctionValueUnderTheMachinesCulture()
         {
             // A day-month-year machine: 6 May must not reach the instrument as 5 June.

@@ -4,9 +4,10 @@ Stands in for the ATC instrument and, through the CPPI tunnels DIAGnostic:ElECtr
 DIAGnostic:CONTroller:COMMand, its electrical and controller boards.
 State: the block temperature (kept in degC), which approaches the target exponentially (time constant TAU
 seconds) once a target is set; the stability band; the display unit; the TC profiles of the measurement
-channels; the keyboard lock; the WiFi network; the languages on offer; the 24 V output of the electrical board;
-the sensor library, tasks and results (protobuf records kept as sent); stored files; identity (serial number,
-model, versions); the clock (an offset to the host clock); and the SCPI error queue.
+channels; the keyboard lock; the host description (DIAGnostic:SYSTem:VPID); the WiFi network; the languages on
+offer; the 24 V output of the electrical board; the sensor library, tasks and results (protobuf records kept as
+sent); stored files; identity (serial number, model, versions); the clock (an offset to the host clock); and the
+SCPI error queue.
 Replies: README.md beside simulator.py ("ATC").
 """
 import base64
@@ -16,7 +17,7 @@ import scpi
 import wire
 from lag import Lag
 from records import UNIT_NAMES, Records
-from scpi import split_args
+from scpi import keyword, split_args
 from wire import crc_ccitt, pb_bytes, pb_fields, pb_list, pb_varint, read_varint
 
 TCP_TERMINATOR = b"\n"
@@ -30,6 +31,7 @@ SPAN = {1000: 1.0, 1001: 1.0, 1002: 1.8}  # size of one degree of the unit in de
 TC_RANGES = {"S": (-50, 1768), "R": (-50, 1768), "B": (250, 1820), "K": (-200, 1372), "N": (-200, 1300),
              "E": (-200, 1000), "J": (-210, 1200), "T": (-200, 400)}
 CJC_MODES = ("FIX", "USER")
+VPIDS = ("MICRosoft", "TelveRia")  # the host descriptions DIAGnostic:SYSTem:VPID takes
 STATE_STOP, STATE_HEATING, STATE_COOLING, STATE_STABLE = 0, 1, 2, 3
 
 
@@ -59,6 +61,7 @@ class Instrument(scpi.Instrument, Records):
         self.channels = {}
         self.power24 = 0
         self.keyboard = 1  # SYSTem:KLOCk as ATCBase sends it: 1 the keys open, 0 locked
+        self.vpid = options.get("vpid", "MICRosoft")  # DIAGnostic:SYSTem:VPID?: the description last chosen
         self.ssid = ""  # the WiFi network of the last SYSTem:COMMunicate:SOCKet:WLAN:CONNect
         self.languages = "zh-CN,en-US"  # the languages the instrument offers (DIAGnostic:LANGuage:CONFig?)
         self.sensors = []
@@ -111,6 +114,14 @@ class Instrument(scpi.Instrument, Records):
             if self.integer(arg) not in (0, 1):
                 return self.error(-224)
             self.keyboard = self.integer(arg)
+            return None
+        if match("DIAGnostic", "SYSTem", "VPID"):
+            if query:
+                return self.vpid
+            chosen = [v for v in VPIDS if keyword(v, arg.strip())]
+            if not chosen:
+                return self.error(-224)
+            self.vpid = chosen[0]
             return None
         if match("SYSTem", "COMMunicate", "SOCKet", "WLAN", "CONNect") and not query:
             args = split_args(arg)

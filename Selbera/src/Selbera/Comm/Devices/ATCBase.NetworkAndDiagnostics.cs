@@ -1032,12 +1032,12 @@ namespace Selbera.Comm.Devices
       /// <summary>
       /// 设置主机说明，重启生效
       /// </summary>
+      /// <param name="equipment">MICRosoft 或 TelveRia</param>
       /// <returns></returns>
-      public iResponse<string> SetEquipment()
+      public iResponse SetEquipment(string equipment)
       {
-         // The argument is a fixed literal, so no caller input reaches this command.
-         string commandtext = "DIAGnostic:SYSTem:VPID MICRosoft|TelveRia";
-         return this.InnerGetString(commandtext);
+         string commandtext = string.Format("DIAGnostic:SYSTem:VPID {0}", equipment);
+         return this.OnExecuteCheckError(commandtext);
       }
       /// <summary>
       /// 从机器硬盘中删除程序的配置文件和日志文件。
