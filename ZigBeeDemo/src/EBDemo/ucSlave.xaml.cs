@@ -528,9 +528,9 @@ namespace EBDemo
             for (int i = 0; i < this.ListBox1.Items.Count; i++)
             {
                 var info = (ZigBeeDemo.Data.Item)this.ListBox1.Items[i];
-                // float.Parse throws on a value that does not parse, and this handler has no
-                // catch.
-                var pd = new PressureData(info.DateTime, float.Parse(info.Pressure), info.Unit, float.Parse(info.Temperature), info.Interval, info.OriTValue);
+                float pressure, temperature;
+                if (!float.TryParse(info.Pressure, out pressure) || !float.TryParse(info.Temperature, out temperature)) continue;
+                var pd = new PressureData(info.DateTime, pressure, info.Unit, temperature, info.Interval, info.OriTValue);
                 points.Add(pd);
             }
             var chart = new ZigBeeDemo.ChartPreview(points, currentTemperatureUnit, this.DataContext as Node, ItemsDevideInfo);
