@@ -694,11 +694,9 @@ namespace EBDemo
                         var point = new PressureData(item.DateTime, float.NaN, item.Unit, float.NaN, item.Interval, item.OriTValue);
                         if (!pressureOk)
                         {
-                            // A value that does not parse takes the previous point's value.
-                            // Because the index is i-1 in pointList, it only lines up while no
-                            // point has been skipped so far. A leading value that does not parse
-                            // stays NaN, and that point is dropped.
-                            if (i > 0) point.Pressure = pointList[i - 1].Pressure;
+                            // A value that does not parse takes the previous kept point's value.
+                            // A leading value that does not parse stays NaN, and that point is dropped.
+                            if (pointList.Count > 0) point.Pressure = pointList[pointList.Count - 1].Pressure;
                         }
                         else
                         {
@@ -706,7 +704,7 @@ namespace EBDemo
                         }
                         if (!temperatureOk)
                         {
-                            if (i > 0) point.Temperature = pointList[i - 1].Temperature;
+                            if (pointList.Count > 0) point.Temperature = pointList[pointList.Count - 1].Temperature;
                         }
                         else
                         {
